@@ -1,0 +1,23 @@
+//-------------------------------------
+// DIALOG: COLLECT SCREEN     
+//-------------------------------------
+
+namespace StarChef
+{
+    using Scene;
+    using SCConfig;
+    using UnityEngine;
+    using WebServices;
+    using ConfigServices;
+
+    #region CONSTANTS
+    public enum SCDailyBonusBox
+    {
+        /// <summary>
+        /// The enum contains only these two members, with unrelated values.
+        /// </summary>
+        eSCDailyBonusBoxBonusAnim3 = 9522,
+        eSCDailyBonusBoxSpecialAnim = 11051,
+    }
+    #endregion
+}

@@ -1,0 +1,33 @@
+namespace StarChef
+{
+    using BluLabel;
+    using Dt.CurvedLayout;
+    using Dt.Dialog;
+    using UnityEngine;
+
+    #region CONSTANTS
+    public enum SCDailyCalendarBriefSceneTags
+    {
+        /// <summary>
+        /// The close button is 13280 and the mystery box is 13283.
+        /// </summary>
+        eSCDlyCalBriefCloseBtn = 13280,
+        eSCDlyCalBriefMysteryBox = 13283,
+        eSCDlyCalBriefHdrLine = 12266,
+        eSCDlyCalBriefHdrLine2 = 12267,
+        eSCDlyCalBriefHdrDesign = 12269,
+        eSCDlyCalBriefStarGlow = 12282,
+        eSCDlyCalTutorialArrow = 12497,
+        eSCDlyCalBriefHdrNameTxt = 14268,        
+
+        /// <summary>
+        /// These four members share 12391 to 12394 with the redeem reward lock-open tags.
+        /// </summary>
+        eSCDlyCalBriefMysteryLockOpen1 = 12391,
+        eSCDlyCalBriefMysteryLockOpen2 = 12392,
+        eSCDlyCalBriefMysteryLockOpen3 = 12393,
+        eSCDlyCalBriefMysteryLockOpen4 = 12394,
+    }
+
+    #endregion
+}

@@ -1,0 +1,27 @@
+//-------------------------------------
+// DIALOG: DAILY CALENDAR EVENT FAILURE     
+//-------------------------------------
+using DesktopMake;
+using Dt.CurvedLayout;
+using SCConfig;
+
+namespace StarChef
+{
+    #region Scene Tags
+    public enum SCDailyCalendarEventFailure
+    {
+        // Design assets Tags //
+        eSCDailyCalendarEventFailureDialogCloseControl = 13325,
+        /// <summary>
+        /// The five texts run 14320 to 14324, so text n has tag 14319 + n.
+        /// </summary>
+        eSCDailyCalendarEventFailureDialogText1 = 14320,
+        eSCDailyCalendarEventFailureDialogText2 = 14321,
+        eSCDailyCalendarEventFailureDialogText3 = 14322,
+        eSCDailyCalendarEventFailureDialogText4 = 14323,
+        eSCDailyCalendarEventFailureDialogText5 = 14324,
+        eSCDailyCalendarEventFailureDialogMysteryBox = 12328,
+        eSCDailyCalendarEventFailureDialogSupportControl= 13329,
+    }
+    #endregion
+}

@@ -1,0 +1,37 @@
+//-------------------------------------
+// DIALOG: DAILY CALENDAR GOAL COMPLETED     
+//-------------------------------------
+
+using Dt.CurvedLayout;
+using SCConfig;
+
+namespace StarChef
+{
+    #region Scene Tags
+    /// <summary>
+    /// Scene tags for goal completed dialog
+    /// </summary>
+    public enum SCDailyCalendarGoalCompletedSceneTags
+    {
+        // Desigin Tags
+        eSCDlyCalGoalCmpltdStarGlow = 12294,
+        /// <summary>
+        /// The members are not in numeric order; the star glow at 12294 is listed before the date
+        /// block at 12291.
+        /// </summary>
+        eSCDlyCalGoalCmpltdDateBlock = 12291,
+        eSCDlyCalGoalCmpltdChefHat = 12295,
+        eSCDlyCalGoalCmpltdButton = 13297,
+        eSCDlyCalGoalCmpltdUpStringTxt = 14292,
+        eSCDlyCalGoalCmpltdUpStringTxt1 = 14293,
+        eSCDlyCalGoalCmpltdCollectTxt = 14297,
+        eSCDlyCalGoalCmpltdColTxt = 14296,
+        eSCDlyCalGoalCmpltdDateTxt = 14437,
+        /// <summary>
+        /// The date block outline is 12435, one below the date block at 12436.
+        /// </summary>
+        eSCDlyCalGoalCmpltdDtDateBlock = 12436,
+        eSCDlyCalGoalCmpltdDtDateBlockOutline = 12435,
+    }
+    #endregion
+}

@@ -1,0 +1,13 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Mystery reward kinds; none is zero.
+	/// </summary>
+	public enum SCMysteryRewardType
+	{
+		eSCMysteryRewardTypeNone,
+		eSCMysteryRewardTypeCash,
+		eSCMysteryRewardTypeBoosterPack,
+		eSCMysteryRewardTypeChefHats
+	}
+}

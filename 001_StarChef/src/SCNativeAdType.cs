@@ -1,0 +1,13 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Native ad providers; none is zero.
+	/// </summary>
+	public enum SCNativeAdType
+	{
+		eSCNativeAdTypeNone,
+		eSCNativeAdTypeFacebook,
+		eSCNativeAdTypeInMobi,
+		eSCNativeAdTypeMoPub
+	}
+}

@@ -1,0 +1,14 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Parking lot part kinds; none is zero.
+	/// </summary>
+	public enum SCParkingLotPartSubTypes
+	{
+		eSCParkingLotPartNone,
+		eSCParkingLotPartPatch,
+		eSCParkingLotPartBooth,
+		eSCParkingLotPartBrick,
+		eSCParkingLotPartWorkInProgressBoard
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace StarChef
+{
+	public class SCVideoAdDialogHeader
+	{
+		public SCVideoAdDialogHeader()
+		{
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace StarChef
+{
+	public enum SpecialEventGoalType
+	{
+		/// <summary>
+		/// Whether a special-event goal concerns recipes or farming.
+		/// </summary>
+		eSpecialEventGoalTypeNone,
+		eSpecialEventGoalTypeRecipe,
+		eSpecialEventGoalTypeFarm
+	}
+}

@@ -1,0 +1,346 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Facebook.Unity;
+using Stores;
+
+namespace StarChef
+{
+	public partial class UserInterfaceScene : MonoBehaviour
+	{
+		public Button mCaterTruckButton, mSettingButton, mSocialButton, mBottomMenuStoreButton, mBottomMenuCloseButton, mMailToUsButton;
+		public Button mNewsLetterButton, mHelpButton, mFBShareButton, mReferFriendButton, mVIPStatusButton;
+		public Button mStoreAppliancesButton, mStoreFarmItemButton, mStoreTableSetButton, mStoreStaffsButton, mStoreDecorativesButton;
+		public GameObject mDailyCalendarControl, mSplEventGoalControl;
+		public GameObject mDailyCalendarComingSoonCntrl;
+		public Button mCommunityEventTruckButton;
+		public GameObject mOfferPackControl;
+		public GameObject mBoosterPackPanel;
+		public Button mSCChefHatsButton;
+		public Button mRedesignControlOk, mRedesignControlCancel, mRedesignControlFlip, mRedesignControlStore, mUpgradeCancelControlElement, mRedesignBtn, mRedesignDone;
+		public ChefHatsPanel mChefHatsPanel;
+		public GameObject mHintAlertControl;
+		public Button mVIPIntroDlgBtn, mRemyCrossPromoBtn, mPILStausBtn;
+
+		//The 0 Entity Id cannt be used elsewhere
+		private uint mNewlyAddedChefEntityId = 0;
+
+		/// <summary>
+		/// Shows the privacy-consent dialog only when the game config asks for it and the player
+		/// has not accepted yet.
+		/// </summary>
+		public void ShowGDPRDialog()
+		{
+			bool canShow = SCGameVariablesConfigManager.Instance().ShouldShowGDPRDialogToPlayer() &&
+				!SCUserDetailsManager.Instance.HasPlayerAcceptedPrivaryPolicy();
+			if(canShow)
+			{
+				// The scene handler is asked first, so repeated calls never stack a second consent
+				// dialog on top of an open one.
+				GDPRDialog gdprDialogScene = (GDPRDialog) SceneHandler.Instance().GetDialogScene ((int)SC_DIALOG_SCENE_ENUM.SC_DLG_GDPR);
+
+				//Show the Dialog Scene only if it does not exist already
+				if (gdprDialogScene == null)
+				{
+					// Loading and showing both use high priority, so the consent prompt ranks
+					// above lower-priority dialogs.
+					gdprDialogScene = SCDialogManager.Instance.LoadDialogFor<GDPRDialog> ((int)SC_DIALOG_SCENE_ENUM.SC_DLG_GDPR, (int)SCDialogManager.Priority.PRIORITY_HIGH);
+					SCDialogManager.Instance.SetupAndShowDialog (gdprDialogScene, (int)SCDialogManager.Priority.PRIORITY_HIGH);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The VIP intro is checked first, then the academy, workshop and play-in-luxury intros,
+		/// and the music intro last.
+		/// </summary>
+		public void CheckForAnyIntroDialogs()
+		{
+			CheckAndShowVIPIntroDlgControl();
+
+			ShowAcademyIntroDialog ();
+			ShowWorkShopIntroDialog ();
+			ShowPlayInLuxuryIntroDialog ();
+			
+			//Show Apple Music Intro dialogs if either apple music or dailay recommendations level
+			if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() == SCMusicConfigManager.Instance.GetAppleMusicLevel() 
+				|| SCUserDetailsManager.Instance.GetCurrentLevelNumber() == SCMusicConfigManager.Instance.GetAppleMusicDailyRecommendationsLevel() )
+			{
+				// The music intro runs only when the current level equals one of the two
+				// configured music levels; on any other level it is skipped.
+				CheckAndShowAppleMusic(false);
+			}
+		}
+
+		public void OnDidPurchaseNewChef(uint chefEntityId)
+		{
+			// The id is kept so the arrival callback can match this chef; 0 is reserved as "no
+			// chef pending", so a real chef id of 0 would never be matched.
+			mNewlyAddedChefEntityId = chefEntityId;
+
+			// The menu bar is toggled before the lock is set, so the button stays disabled even if
+			// ShowHideStoreMenuBar enables it.
+			ShowHideStoreMenuBar();
+			// now disabled and wait for the chef to reach his reception
+			mBottomMenuStoreButton.interactable = false;
+		}
+
+		/// <summary>
+		/// Only the chef recorded by OnDidPurchaseNewChef unlocks the store; arrivals of any other
+		/// chef leave the button as it is.
+		/// </summary>
+		public void OnDidNewlyPurchasedChefReachedAppliance(uint chefEntityId)
+		{
+			// A second purchase before the first chef arrives overwrites the recorded id, so only
+			// the later chef's arrival unlocks the store.
+			if(mNewlyAddedChefEntityId == chefEntityId)
+			{
+				// we can reset the entity Id to its default value
+				mNewlyAddedChefEntityId = 0;
+				mBottomMenuStoreButton.interactable = true;
+			}
+		}
+
+		/// <summary>
+		/// Every listener is added, never replaced, so calling this more than once makes each
+		/// button fire its handler more than once.
+		/// </summary>
+		public void AssignBtnActionListeners()
+		{
+			mCaterTruckButton.onClick.AddListener(
+				() => { OnClickCaterTruckButton (); }
+			);
+			mSettingButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickSettingButton ();
+				}
+			);
+			mSocialButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickSocialButton (); 
+				}
+			);
+			mBottomMenuStoreButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickBottomMenuStoreButton (); 
+				}
+			);
+			mBottomMenuCloseButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickBottomMenuCloseButton (); 
+				}
+			);
+			mMailToUsButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickMailToUsButton (); 
+				}
+			);
+			mHelpButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickHelpButton (); 
+				}
+			);
+			mFBShareButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickFBShareButton (); 
+				}
+			);
+			mReferFriendButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickReferFriendButton (); 
+				}
+			);
+			mStoreAppliancesButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickStoreAppliancesButton (); 
+				}
+			);
+			mStoreFarmItemButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickStoreFarmItemButton (); 
+				}
+			);
+			mStoreTableSetButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickStoreTableSetButton (); 
+				}
+			);
+			mStoreStaffsButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickStoreStaffsButton (); 
+				}
+			);
+			mStoreDecorativesButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickStoreDecorativesButton (); 
+				}
+			);
+			// These controls are plain GameObjects, so each must carry a Button component or
+			// GetComponent returns null and the AddListener call throws.
+			mDailyCalendarControl.GetComponent<Button>().onClick.AddListener(
+				() => 
+				{ 
+					OnClickDailyCalendarControl (); 
+				}
+			);
+			mSplEventGoalControl.GetComponent<Button> ().onClick.AddListener(
+				() => 
+				{ 
+					OnClickSplEventGoalControl (); 
+				}
+			);
+			mDailyCalendarComingSoonCntrl.GetComponent<Button>().onClick.AddListener(
+				() => 
+				{ 
+					OnClickDailyCalendarComingSoonCntrl (); 
+				}
+			);
+			mCommunityEventTruckButton.onClick.AddListener(
+				() => 
+				{
+					OnClickCommunityEventTruckButton ();
+				}
+			);
+			mOfferPackControl.GetComponent<Button>().onClick.AddListener(
+				() => 
+				{ 
+					OnClickOfferPackControl (); 
+				}
+			);
+			mBoosterPackPanel.GetComponent<Button>().onClick.AddListener(
+				() => 
+				{ 
+					OnClickBoosterPackPanel (); 
+				}
+			);
+			mHintAlertControl.GetComponent<Button>().onClick.AddListener(
+				() => 
+				{ 
+					OnClickHintAlertControl (); 
+				}
+			);
+			mSCChefHatsButton.onClick.AddListener(
+				() => 
+				{
+					OnClickSCChefHatsButton ();
+				}
+			);
+			mRedesignControlOk.onClick.AddListener(
+				() => 
+				{
+					OnClickRedesignControlOk ();
+				}
+			);
+			mRedesignControlCancel.onClick.AddListener(
+				() => 
+				{
+					OnClickRedesignControlCancel ();
+				}
+			);
+			mRedesignControlFlip.onClick.AddListener(
+				() => 
+				{
+					OnClickRedesignControlFlip ();
+				}
+			);
+			mRedesignControlStore.onClick.AddListener(
+				() => 
+				{
+					OnClickRedesignControlStore ();
+				}
+			);
+			mUpgradeCancelControlElement.onClick.AddListener(
+				() => 
+				{
+					OnClickUpgradeCancelControlElement ();
+				}
+			);
+			mRedesignBtn.onClick.AddListener(
+				() => 
+				{
+					OnClickRedesignBtn ();
+				}
+			);
+			mRedesignDone.onClick.AddListener(
+				() =>
+				{
+				OnClickRedesignDone ();
+			});
+			// The hats panel button is reached through nested fields, so mChefHatsPanel and its
+			// inner panel must be assigned before this runs.
+			mChefHatsPanel.m_HatsPanel.m_Button.GetComponent<Button>().onClick.AddListener(
+				() =>
+				{
+					OnClickChefHatsPanelButton();
+				}
+			);
+			mNewsLetterButton.GetComponent<Button>().onClick.AddListener(
+				() => 
+				{ 
+					OnClickMailBoxButton ();
+				}
+			);
+
+			mVIPStatusButton.onClick.AddListener(
+				() => 
+				{ 
+					OnClickVIPStatusButton ();
+				}
+			);
+
+			mVIPIntroDlgBtn.onClick.AddListener(
+				() => 
+				{ 
+					CheckAndShowVIPSystemIntroDialog ();
+				}
+			);
+
+			mRemyCrossPromoBtn.onClick.AddListener(
+				() => 
+				{
+					ShowRemyCrossPromoDialog ();
+				}
+			);
+
+			mPILStausBtn.onClick.AddListener(
+				() => 
+				{
+					ShowPlayInLuxuryDialog ();
+				}
+			);
+		}
+
+		/// <summary>
+		/// These durations are read once, when the class is first used, so the device check is not
+		/// repeated; the iPad values are longer, e.g. 0.48 s against 0.32 s to show.
+		/// </summary>
+		public static readonly float SC_BOTTOM_UI_SHOW_ANIM_DURATION = (SCUtilities.IsDeviceIPad() == true ? 0.48f : 0.32f);
+		public static readonly float SC_BOTTOM_UI_HIDE_ANIM_DURATION = (SCUtilities.IsDeviceIPad() == true ? 0.54f : 0.29f);
+
+		/// <summary>
+		/// Same one-time device check, giving 0.14 on iPad and 0.11 elsewhere.
+		/// </summary>
+		public static readonly float SC_COLLECT_ANIMATION_DURATION_MULTIPLIER = (SCUtilities.IsDeviceIPad() == true ? 0.14f : 0.11f);
+
+		/// <summary>
+		/// Static, so every instance of this scene shares one value.
+		/// </summary>
+		public static int topMenuZOrder = 0;
+
+		public delegate void UICallBackHandler(Neuron.CRenderElement inElement);
+	}
+}
