@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine: UnityEngine.EventSystems.BaseEventData.
+namespace UnityEngine.EventSystems
+{
+	public class BaseEventData
+	{
+		public GameObject selectedObject { get; set; }
+	}
+}

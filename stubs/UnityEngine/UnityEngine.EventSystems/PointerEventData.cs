@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: UnityEngine.EventSystems.PointerEventData, a pointer event on the UI.
+namespace UnityEngine.EventSystems
+{
+	public class PointerEventData : BaseEventData
+	{
+		public Vector2 position { get; set; }
+		public GameObject pointerPress { get; set; }
+		public int clickCount { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: UnityEngine.UI.InputField; it holds the text typed in it.
+namespace UnityEngine.UI
+{
+	public class InputField : Selectable
+	{
+		public string text { get; set; } = "";
+		public int characterLimit { get; set; }
+		public Text textComponent { get; set; }
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine: UnityEngine.UI.MaskableGraphic.
+namespace UnityEngine.UI
+{
+	public abstract class MaskableGraphic : Graphic
+	{
+		public bool maskable { get; set; } = true;
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for the Unity engine: UnityEngine.AsyncOperation; what the stand-in starts is done at once.
+namespace UnityEngine
+{
+	public class AsyncOperation : YieldInstruction
+	{
+		public bool isDone { get { return true; } }
+		public float progress { get { return 1f; } }
+	}
+}

@@ -1,0 +1,101 @@
+// Stand-in for the Unity engine: UnityEngine.Camera. It draws nothing; it holds its settings and maps
+// world points to screen pixels as an orthographic or perspective camera does.
+using UnityEngine.LowLevel;
+
+namespace UnityEngine
+{
+	public sealed class Camera : Behaviour
+	{
+		public static Camera main
+		{
+			get
+			{
+				foreach (GameObject go in PlayerLoop.AllGameObjects())
+				{
+					if (go.tag == "MainCamera" && go.activeInHierarchy)
+					{
+						Camera c = go.GetComponent<Camera>();
+						if (c != null && c.enabled)
+						{
+							return c;
+						}
+					}
+				}
+				return null;
+			}
+		}
+
+		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
+		public int cullingMask { get; set; } = -1;
+		public float depth { get; set; }
+		public bool orthographic { get; set; }
+		public float orthographicSize { get; set; } = 5f;
+		public float fieldOfView { get; set; } = 60f;
+		public float nearClipPlane { get; set; } = 0.3f;
+		public float farClipPlane { get; set; } = 1000f;
+
+		Matrix4x4? mProjection;
+
+		public Matrix4x4 projectionMatrix
+		{
+			get
+			{
+				if (mProjection.HasValue)
+				{
+					return mProjection.Value;
+				}
+				float aspect = (float)Screen.width / Screen.height;
+				if (orthographic)
+				{
+					return Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, -orthographicSize, orthographicSize, nearClipPlane, farClipPlane);
+				}
+				float f = 1f / Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+				Matrix4x4 m = Matrix4x4.zero;
+				m.m00 = f / aspect;
+				m.m11 = f;
+				m.m22 = -(farClipPlane + nearClipPlane) / (farClipPlane - nearClipPlane);
+				m.m23 = -2f * farClipPlane * nearClipPlane / (farClipPlane - nearClipPlane);
+				m.m32 = -1f;
+				return m;
+			}
+			set { mProjection = value; }
+		}
+
+		public void ResetProjectionMatrix() { mProjection = null; }
+
+		public Matrix4x4 worldToCameraMatrix
+		{
+			get
+			{
+				// Unity's camera space looks down -z.
+				Matrix4x4 flip = Matrix4x4.identity;
+				flip.m22 = -1f;
+				return flip * Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse;
+			}
+		}
+
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			Vector3 view = worldToCameraMatrix.MultiplyPoint3x4(position);
+			Vector4 clip = projectionMatrix * new Vector4(view.x, view.y, view.z, 1f);
+			float w = clip.w == 0f ? 1f : clip.w;
+			return new Vector3((clip.x / w + 1f) * 0.5f * Screen.width, (clip.y / w + 1f) * 0.5f * Screen.height, -view.z);
+		}
+
+		public Vector3 ScreenToWorldPoint(Vector3 position)
+		{
+			Matrix4x4 inverse = (projectionMatrix * worldToCameraMatrix).inverse;
+			float x = position.x / Screen.width * 2f - 1f;
+			float y = position.y / Screen.height * 2f - 1f;
+			Vector4 clipNear = new Vector4(x, y, 0f, 1f);
+			if (!orthographic)
+			{
+				// Depth given in world units in front of the camera: find the clip z for it.
+				Vector4 p = projectionMatrix * new Vector4(0f, 0f, -position.z, 1f);
+				clipNear.z = p.z / p.w;
+			}
+			Vector4 world = inverse * clipNear;
+			return new Vector3(world.x, world.y, world.z) / (world.w == 0f ? 1f : world.w);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine: UnityEngine.Canvas; it holds its sorting settings.
+namespace UnityEngine
+{
+	public sealed class Canvas : Behaviour
+	{
+		public string sortingLayerName { get; set; } = "Default";
+		public int sortingOrder { get; set; }
+		public RenderMode renderMode { get; set; }
+		public Camera worldCamera { get; set; }
+	}
+}

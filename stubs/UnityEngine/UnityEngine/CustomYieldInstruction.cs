@@ -1,0 +1,15 @@
+// Stand-in for the Unity engine: UnityEngine.CustomYieldInstruction, a wait that ends when keepWaiting
+// turns false.
+using System.Collections;
+
+namespace UnityEngine
+{
+	public abstract class CustomYieldInstruction : IEnumerator
+	{
+		public abstract bool keepWaiting { get; }
+
+		public object Current { get { return null; } }
+		public bool MoveNext() { return keepWaiting; }
+		public virtual void Reset() { }
+	}
+}

@@ -1,0 +1,153 @@
+// Stand-in for the Unity engine: UnityEngine.Object, base of everything the engine holds. A destroyed
+// object compares equal to null, as in Unity.
+using System;
+using UnityEngine.LowLevel;
+
+namespace UnityEngine
+{
+	public class Object
+	{
+		static int sNextInstanceID;
+
+		string mName;
+		int mInstanceID = ++sNextInstanceID;
+		internal bool mDestroyed;
+
+		public string name
+		{
+			get { return GetName(); }
+			set { SetName(value); }
+		}
+
+		internal virtual string GetName() { return mName ?? ""; }
+		internal virtual void SetName(string inName) { mName = inName; }
+
+		public HideFlags hideFlags { get; set; }
+
+		public int GetInstanceID() { return mInstanceID; }
+
+		public static void Destroy(Object obj) { Destroy(obj, 0f); }
+
+		public static void Destroy(Object obj, float t)
+		{
+			if (obj is null || obj.mDestroyed)
+			{
+				return;
+			}
+			PlayerLoop.QueueDestroy(obj, t);
+		}
+
+		public static void DestroyImmediate(Object obj)
+		{
+			if (obj is null || obj.mDestroyed)
+			{
+				return;
+			}
+			PlayerLoop.DestroyNow(obj);
+		}
+
+		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
+
+		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
+		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
+
+		public static void DontDestroyOnLoad(Object target)
+		{
+			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+			if (go != null)
+			{
+				go.transform.root.gameObject.mDontDestroyOnLoad = true;
+			}
+		}
+
+		public static Object Instantiate(Object original)
+		{
+			return Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity, true);
+		}
+
+		public static Object Instantiate(Object original, Transform parent)
+		{
+			return Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity, false);
+		}
+
+		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
+		{
+			return Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity, instantiateInWorldSpace);
+		}
+
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{
+			return Cloner.Clone(original, null, true, position, rotation, true);
+		}
+
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
+		{
+			return Cloner.Clone(original, parent, true, position, rotation, true);
+		}
+
+		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
+
+		public static T FindObjectOfType<T>() where T : Object
+		{
+			return (T)FindObjectOfType(typeof(T));
+		}
+
+		public static Object FindObjectOfType(Type type)
+		{
+			Object[] found = FindObjectsOfType(type);
+			return found.Length > 0 ? found[0] : null;
+		}
+
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			System.Collections.Generic.List<Object> result = new System.Collections.Generic.List<Object>();
+			foreach (GameObject go in PlayerLoop.AllGameObjects())
+			{
+				if (!go.activeInHierarchy)
+				{
+					continue;
+				}
+				if (type.IsInstanceOfType(go))
+				{
+					result.Add(go);
+				}
+				foreach (Component c in go.mComponents)
+				{
+					if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled))
+					{
+						result.Add(c);
+					}
+				}
+			}
+			return result.ToArray();
+		}
+
+		internal Object ShallowCopy()
+		{
+			Object copy = (Object)MemberwiseClone();
+			copy.mInstanceID = ++sNextInstanceID;
+			return copy;
+		}
+
+		public static bool operator ==(Object x, Object y)
+		{
+			bool xNull = x is null || x.mDestroyed;
+			bool yNull = y is null || y.mDestroyed;
+			if (xNull || yNull)
+			{
+				return xNull && yNull;
+			}
+			return ReferenceEquals(x, y);
+		}
+
+		public static bool operator !=(Object x, Object y) { return !(x == y); }
+
+		public static implicit operator bool(Object exists) { return !(exists is null) && !exists.mDestroyed; }
+
+		public override bool Equals(object other) { return other is Object o ? this == o : (other == null && mDestroyed); }
+		public override int GetHashCode() { return mInstanceID; }
+		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+	}
+}

@@ -1,0 +1,18 @@
+// Stand-in for the Unity engine: UnityEngine.Screen, a phone screen in landscape; the host may set
+// another size with SetResolution.
+namespace UnityEngine
+{
+	public sealed class Screen
+	{
+		public static int width { get; private set; } = 1280;
+		public static int height { get; private set; } = 720;
+		public static float dpi { get; set; } = 320f;
+		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+
+		public static void SetResolution(int inWidth, int inHeight, bool fullscreen)
+		{
+			width = inWidth;
+			height = inHeight;
+		}
+	}
+}

@@ -1,0 +1,43 @@
+// Stand-in for the Unity engine: UnityEngine.Texture2D; it holds its size and its pixels.
+namespace UnityEngine
+{
+	public class Texture2D : Texture
+	{
+		Color[] mPixels;
+
+		public Texture2D(int width, int height)
+		{
+			mWidth = width;
+			mHeight = height;
+			mPixels = new Color[width * height];
+		}
+
+		public static Texture2D whiteTexture
+		{
+			get
+			{
+				Texture2D t = new Texture2D(4, 4);
+				for (int i = 0; i < t.mPixels.Length; i++)
+				{
+					t.mPixels[i] = Color.white;
+				}
+				return t;
+			}
+		}
+
+		public void SetPixel(int x, int y, Color color)
+		{
+			if (x >= 0 && y >= 0 && x < mWidth && y < mHeight)
+			{
+				mPixels[y * mWidth + x] = color;
+			}
+		}
+
+		public Color GetPixel(int x, int y)
+		{
+			return x >= 0 && y >= 0 && x < mWidth && y < mHeight ? mPixels[y * mWidth + x] : Color.clear;
+		}
+
+		public void Apply() { }
+	}
+}
