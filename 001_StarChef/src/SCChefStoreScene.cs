@@ -12,7 +12,7 @@ namespace StarChef
 /// slots. On the player's own store (Main scene), extra cells follow them in this order: unlocked
 /// FB slots, the locked FB slot, the buy slot, then the native ad.
 /// </summary>
-[RequireComponentAttribute (typeof (SCDialogScene))]
+[RequireComponent (typeof (SCDialogScene))]
 public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 {
 	//ITEM INDEXES

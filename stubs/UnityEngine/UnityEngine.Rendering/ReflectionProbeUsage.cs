@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine: UnityEngine.Rendering.ReflectionProbeUsage.
+namespace UnityEngine.Rendering
+{
+	public enum ReflectionProbeUsage
+	{
+		Off = 0,
+		BlendProbes = 1,
+		BlendProbesAndSkybox = 2,
+		Simple = 3
+	}
+}
