@@ -17,5 +17,8 @@ namespace UnityEngine
 		}
 
 		public void AddEvent(AnimationEvent evt) { mEvents.Add(evt); }
+
+		// Nothing is animated here.
+		public void SampleAnimation(GameObject go, float time) { }
 	}
 }

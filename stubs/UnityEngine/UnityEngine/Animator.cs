@@ -42,5 +42,8 @@ namespace UnityEngine
 		public void Update(float deltaTime) { }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return mState; }
+
+		// Nothing plays here, so no clip is current.
+		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
 	}
 }
