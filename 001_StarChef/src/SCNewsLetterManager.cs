@@ -118,7 +118,7 @@ namespace StarChef
 				Dictionary<string,object> lMessageData = lDictionary["message_data"] as Dictionary<string,object>;
 				if (lMessageData.ContainsKey("status")) {
 					int lStatus = System.Convert.ToInt32(lMessageData["status"]);
-					if (lStatus == SC_MESSAGE_STATUS.SC_MSG_ST_OK) {
+					if (lStatus == (int)SC_MESSAGE_STATUS.SC_STATUS_SUCCESS) {
 						switch ((SC_MESSAGE_TYPE)lMessageType) {
 						case SC_MESSAGE_TYPE.SCM_GET_NOTES_FROM_SERVER:
 							{

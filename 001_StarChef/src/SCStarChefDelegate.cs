@@ -232,6 +232,12 @@ namespace StarChef
             // starting immediately.
             InvokeRepeating("CheckNetwork", 0, 5);
 
+            // GAME_SERVER_URL points the game at another server (the stand-in on this machine).
+            string serverURL = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+            if (!string.IsNullOrEmpty(serverURL))
+            {
+                SCDefaults.SC_SERVER_URL = serverURL;
+            }
             SCNetworkInterface.Instance().InitNetworkInteface(SCDefaults.SC_SERVER_URL);
 
             CLocalizationManager LocalizationMgr = CLocalizationManager.Instance();
