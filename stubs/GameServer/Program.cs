@@ -1,0 +1,198 @@
+// Stand-in for the game's server (the real one is not rebuilt): a small HTTP server on 127.0.0.1
+// that takes the client's messages ({"message_type", "message_data", "game_id"} as JSON in a POST)
+// and answers each with its reply type (request + 100, 1001 and up + 1000) and a success status.
+// It keeps each player's saved game and hands it back on load, answers server time with its
+// clock, tells whether a device's id has a game, and hands out the game's config bundles from
+// the plain JSON files in 001_StarChef/assets/config, gzipped and base64-encoded as the client
+// expects them, with their MD5 fingerprints.
+//   dotnet run --project stubs/GameServer [-- PORT]     (default 8642; the client's URL is
+//   http://127.0.0.1:PORT/, given to it through GAME_SERVER_URL)
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public class Program
+	{
+		// Bundle key on the wire = file name of the bundle (without .gz), where the two differ.
+		const string kBundleFiles = "level_details=level_data tutorial_details=tutorial_data inapp_details=inapp_data "
+			+ "variable_details=config_variables star_ratings=star_ratings_data collectible_details=collectibles_data "
+			+ "traffic_details=traffic_data bot1_profile=example1 bot_details=bot_info gc_achievement_info=gc_achievement_info "
+			+ "cuisine_dialogs=cuisine_intro_conf order_now=order_now_info daily_login=daily_login_info fest_rwd=fest_rwd_info "
+			+ "catering_order=catering_order_info notif_infs=notif_infos wine_counter_fill_info=wine_ctr_info shr_infs=shr_infos "
+			+ "evnt_infs=evnt_infos chf_hat_infs=ch_infos misc_infs=misc_infos ftn_ht=ftn_infos pl_pty_infs=pp_infos "
+			+ "spl_evnt_goal=spl_evnt_goal_infos daily_challenge_goal=daily_challenge_goal_infos cal_evnt_info=cal_evnt_infos "
+			+ "cte_is=com_evt_infos text_details=text_data_iphone";
+
+		readonly Dictionary<string, JsonObject> mSavedGames = new Dictionary<string, JsonObject>();
+		readonly Dictionary<string, string> mBundleFiles = new Dictionary<string, string>();
+		readonly string mConfigFolder;
+
+		public Program(string inConfigFolder)
+		{
+			mConfigFolder = inConfigFolder;
+			foreach (string pair in kBundleFiles.Split(' '))
+			{
+				string[] parts = pair.Split('=');
+				mBundleFiles[parts[0]] = parts[1];
+			}
+		}
+
+		public static void Main(string[] args)
+		{
+			int port = args.Length > 0 ? int.Parse(args[0]) : 8642;
+			Program server = new Program(FindConfigFolder());
+			HttpListener listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Start();
+			Console.WriteLine("game server stand-in on http://127.0.0.1:" + port + "/");
+			while (true)
+			{
+				HttpListenerContext context = listener.GetContext();
+				byte[] reply;
+				try
+				{
+					string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+					reply = Encoding.UTF8.GetBytes(server.Answer(JsonNode.Parse(body).AsObject()).ToJsonString());
+				}
+				catch (Exception e)
+				{
+					Console.WriteLine("bad request: " + e.Message);
+					context.Response.StatusCode = 400;
+					reply = new byte[0];
+				}
+				context.Response.ContentType = "application/json";
+				context.Response.OutputStream.Write(reply, 0, reply.Length);
+				context.Response.Close();
+			}
+		}
+
+		static string FindConfigFolder()
+		{
+			DirectoryInfo folder = new DirectoryInfo(AppContext.BaseDirectory);
+			while (folder != null && !File.Exists(Path.Combine(folder.FullName, "Game.csproj")))
+			{
+				folder = folder.Parent;
+			}
+			return Path.Combine(folder == null ? Directory.GetCurrentDirectory() : folder.FullName, "001_StarChef", "assets", "config");
+		}
+
+		public JsonObject Answer(JsonObject inMessage)
+		{
+			int type = (int)inMessage["message_type"];
+			JsonObject data = inMessage["message_data"] as JsonObject ?? new JsonObject();
+			string gameId = (string)inMessage["game_id"] ?? string.Empty;
+			JsonObject reply = new JsonObject { ["status"] = 301 };
+			double now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0;
+			switch (type)
+			{
+				case 100: // SCM_SERVR_REACHABLE
+					break;
+				case 101: // SCM_GAME_SETTINGS
+					JsonObject configs = new JsonObject();
+					foreach (JsonNode key in data["required_configs"] as JsonArray ?? new JsonArray())
+					{
+						byte[] bundle = GetBundle((string)key);
+						if (bundle != null)
+						{
+							configs[(string)key] = Convert.ToBase64String(bundle);
+						}
+					}
+					reply["game_config"] = configs;
+					break;
+				case 115: // SCM_FRIEND_GAME
+					string friendId = (string)data["user_id"] ?? string.Empty;
+					reply["user_id"] = friendId;
+					if (mSavedGames.TryGetValue(friendId, out JsonObject friendGame))
+					{
+						reply["game_data"] = friendGame["game_data"]?.DeepClone();
+					}
+					else
+					{
+						reply["status"] = 302;
+					}
+					break;
+				case 116: // SCM_GET_SERVER_TIME
+				case 117: // SCM_GET_SERVER_TIME_NEW
+					reply["server_time"] = now;
+					reply["fingerprint"] = GetFingerprint();
+					break;
+				case 118: // SCM_COMPRESSED_GET_GAME
+					if (mSavedGames.TryGetValue(gameId, out JsonObject savedGame))
+					{
+						reply["game_data"] = savedGame["game_data"]?.DeepClone();
+						reply["updated_time"] = savedGame["updated_time"]?.DeepClone();
+					}
+					break;
+				case 119: // SCM_COMPRESSED_SAVE_GAME
+				case 120: // SCM_SELECTIVE_SAVE
+					JsonObject stored = new JsonObject
+					{
+						["game_data"] = data["game_data"]?.DeepClone(),
+						["aux_data"] = data["aux_data"]?.DeepClone(),
+						["updated_time"] = now
+					};
+					mSavedGames[gameId] = stored;
+					reply["updated_time"] = now;
+					reply["token"] = data["token"]?.DeepClone();
+					break;
+				case 163: // SCM_DEVICE_MEM_CHECK
+					reply["is_synched"] = mSavedGames.ContainsKey(gameId);
+					break;
+			}
+			return new JsonObject { ["message_type"] = type >= 1001 ? type + 1000 : type + 100, ["message_data"] = reply };
+		}
+
+		byte[] GetBundle(string inKey)
+		{
+			string name = mBundleFiles.TryGetValue(inKey, out string file) ? file : inKey;
+			string path = Path.Combine(mConfigFolder, name + ".json");
+			if (!File.Exists(path) && File.Exists(Path.Combine(mConfigFolder, "language_" + inKey + ".json")))
+			{
+				path = Path.Combine(mConfigFolder, "language_" + inKey + ".json");
+			}
+			if (!File.Exists(path))
+			{
+				return null;
+			}
+			using (MemoryStream output = new MemoryStream())
+			{
+				using (GZipStream gzip = new GZipStream(output, CompressionLevel.Optimal))
+				{
+					byte[] text = File.ReadAllBytes(path);
+					gzip.Write(text, 0, text.Length);
+				}
+				return output.ToArray();
+			}
+		}
+
+		JsonObject GetFingerprint()
+		{
+			JsonObject fingerprint = new JsonObject();
+			if (Directory.Exists(mConfigFolder))
+			{
+				foreach (string path in Directory.GetFiles(mConfigFolder, "*.json"))
+				{
+					string name = Path.GetFileNameWithoutExtension(path);
+					string key = name.StartsWith("language_") ? name.Substring(9) : name;
+					foreach (KeyValuePair<string, string> pair in mBundleFiles)
+					{
+						if (pair.Value == name)
+						{
+							key = pair.Key;
+						}
+					}
+					fingerprint[key] = Convert.ToHexString(MD5.HashData(GetBundle(key))).ToLowerInvariant();
+				}
+			}
+			return fingerprint;
+		}
+	}
+}
