@@ -1,0 +1,9 @@
+using UnityEngine;
+
+// Stand-in for the Apsalar analytics SDK: events are taken and dropped.
+public class Apsalar : MonoBehaviour
+{
+	public static void SendEvent(string inEventName, params object[] inArgs)
+	{
+	}
+}
