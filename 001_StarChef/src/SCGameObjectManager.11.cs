@@ -9,7 +9,7 @@ using StarChef;
 
 using StarChef.External;
 
-using Tapjoy;
+using TapjoyUnity;
 
 namespace StarChef
 {

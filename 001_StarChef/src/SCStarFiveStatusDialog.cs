@@ -22,7 +22,7 @@ using Neuron;
 
 using NativeAlert;
 
-using Tapjoy;
+using TapjoyUnity;
 
 
 

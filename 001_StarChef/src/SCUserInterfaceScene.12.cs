@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Neuron;
 using NativeAlert;
 
-using Tapjoy;
+using TapjoyUnity;
 
 namespace StarChef
 {

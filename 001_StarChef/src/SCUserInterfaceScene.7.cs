@@ -6,7 +6,7 @@ using Neuron;
 using UnityEngine;
 using StarChef;
 using StarChef.DiaryBookSpace;
-using Tapjoy;
+using TapjoyUnity;
 
 namespace StarChef
 {
