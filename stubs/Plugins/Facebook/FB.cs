@@ -63,7 +63,7 @@ namespace Facebook.Unity
 				inCallback(StandInResult.MakeEmpty());
 		}
 
-		public static void LogAppEvent(string inLogEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
+		public static void LogAppEvent(string inLogEvent, float? inValueToSum = null, Dictionary<string, object> parameters = null)
 		{
 		}
 
