@@ -472,7 +472,7 @@ namespace StarChef
       if (mCanShowAd)
       {
         // Closing the dialog after any claim requests an interstitial ad for this placement.
-        SCAdManager.Instance.ShowFBInterstitialWithPlacement((int)(FB_N2P3_ActionType.eFBAction_CloseAchievements));
+        SCAdManager.Instance.ShowFBInterstitialWithPlacement((int)(SCNativeAdInfoIds.eSCNativeAdAsInterstitialAchievementClaim));
       }
     }
     //

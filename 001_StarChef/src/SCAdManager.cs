@@ -237,10 +237,10 @@ namespace StarChef
 					// one that issues a request. Only Facebook issues requests; other providers
 					// fall through without effect.
 					for (int adTypesIdx = 0; adTypesIdx < adTypesCount && !isNativeAdCached; adTypesIdx++) {
-						AdProvider adProvider = inNativeAdInfo.GetAdTypes()[adTypesIdx];
+						SCNativeAdType adProvider = inNativeAdInfo.GetAdTypes()[adTypesIdx];
 						switch (adProvider)
 						{
-							case AdProvider.Facebook:
+							case SCNativeAdType.eSCNativeAdTypeFacebook:
 							{
                                 if (GetFBNativeAdRequestCount() > 0 && elapsedTime >= SCGameVariablesConfigManager.Instance().GetFBNativeAdRequestInterval()) {
 									CFacebookHandler.SharedManager().LoadNativeAdWithPlacementID(inNativeAdInfo.GetPlacementId());
@@ -479,7 +479,7 @@ namespace StarChef
 								// A slot that cannot show an ad drops its type and placement id,
 								// so it no longer refers to any ad.
 								if (!canShowNativeAd) {
-									scAdCoverImage.SetNativeAdType(SCNativeAdTypes.eSCNativeAdTypeNone);
+									scAdCoverImage.SetNativeAdType((int)SCNativeAdType.eSCNativeAdTypeNone);
 									scAdCoverImage.SetPlacementId(string.Empty);
 								}
 								renderElement.SetIsVisible(canShowNativeAd);
@@ -511,7 +511,7 @@ namespace StarChef
 									fadeAnim.SetTag(SCAnimTag.eAnim_FbCouponIndicatorFadeIn);
 								}
 								if (!canShowNativeAd) {
-									scBuildingIcon.SetNativeAdType(SCNativeAdTypes.eSCNativeAdTypeNone);
+									scBuildingIcon.SetNativeAdType((int)SCNativeAdType.eSCNativeAdTypeNone);
 									scBuildingIcon.SetPlacementId(string.Empty);
 								}
 								if (txtBldnSpnsdSlot != null && !txtBldnSpnsdSlot.ShouldDisplayAsTexImage()) {
@@ -549,7 +549,7 @@ namespace StarChef
 									fadeAnim.SetTag(SCAnimTag.eAnim_FbCouponIndicatorFadeIn);
 								}
 								if (!canShowNativeAd) {
-									scSmallBoardIcon.SetNativeAdType(SCNativeAdTypes.eSCNativeAdTypeNone);
+									scSmallBoardIcon.SetNativeAdType((int)SCNativeAdType.eSCNativeAdTypeNone);
 									scSmallBoardIcon.SetPlacementId(string.Empty);
 								}
 								renderElement.SetIsVisible(canShowNativeAd);
@@ -628,7 +628,7 @@ namespace StarChef
 					{
 						inElement.renderElement.UseTexture(iconTexture);
 						inElement.SetPlacementId(inNativeAdInfo.GetPlacementId());
-						inElement.SetNativeAdType(SCNativeAdTypes.eSCNativeAdTypeFacebook);
+						inElement.SetNativeAdType((int)SCNativeAdType.eSCNativeAdTypeFacebook);
 					}
 				}
 			}
@@ -646,7 +646,7 @@ namespace StarChef
 						{
 							inElement.renderElement.UseTexture(coverTexture);
 							inElement.SetPlacementId(inNativeAdInfo.GetPlacementId());
-							inElement.SetNativeAdType(SCNativeAdTypes.eSCNativeAdTypeFacebook);
+							inElement.SetNativeAdType((int)SCNativeAdType.eSCNativeAdTypeFacebook);
 						}
 					}
 			}
@@ -690,7 +690,7 @@ namespace StarChef
 		/// A click sends both an interaction event and a click event.
 		/// </summary>
 		public void FBNativeAdDidClick(CFBNativeAd inNativeAd) {
-			SCEventManager.Instance.SendAdInteractionsEvent(SCNativeAdTypes.eSCNativeAdTypeFacebook, SCFacebookAdTypes.eSCFacebookAdNativeType);
+			SCEventManager.Instance.SendAdInteractionsEvent((int)SCNativeAdType.eSCNativeAdTypeFacebook, SCFacebookAdTypes.eSCFacebookAdNativeType);
 			SCEventManager.Instance.SendFANClick_ApsalarEvent();
 		}
 		

@@ -125,7 +125,7 @@ namespace StarChef
 			
 				SCUtilityItem utilityItem = (SCUtilityItem)gameObj.GetGameEntityRef();	
 				SCEventManager.Instance.SendInstantOptionUsedEvent((int)SCTimerType.eSCTimerTypeDelivery, utilityItem.GetEntityName(), mCashRequired);	
-				SCEventManager.Instance.SendCashSinksByLevelEvent((int)SCSinkTypes.eCashSink_Instant, mCashRequired);	
+				SCEventManager.Instance.SendCashSinksByLevelEvent((int)SCEventCashSinksByLevel.eSCEventCashSinksByLevelAttributeSinkApplianceBypass, mCashRequired);	
 
 				CloseDialog();
 			}

@@ -208,7 +208,7 @@ namespace StarChef
 				if (mBoosterPackInfo != null) {
 					if (mBoosterPackInfo.GetCurrencyType () == 1) {
 						if (SCInappPurchaseManager.Instance.IsProductFetchedWithId (mBoosterPackInfo.GetPackId ())) {
-							SCInappPurchaseManager.Instance.BuyProductWithId (mBoosterPackInfo.GetPackId (), (int)InappAPP_PURCHASE_NOTIF_TYPES.APP_PURCHASE_NOTIF_TYPE_BOOSTER_PACK);
+							SCInappPurchaseManager.Instance.BuyProductWithId (mBoosterPackInfo.GetPackId (), (int)SCIAPPackType.eSCIAPPackTypeBooster);
 							// Taps are blocked and the buy button is disabled until a transaction
 							// callback resets the flag.
 							mCanHandleTap = false;

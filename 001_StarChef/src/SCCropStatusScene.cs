@@ -162,7 +162,7 @@ namespace StarChef
 				
 				SCEventManager.Instance.SendInstantOptionUsedEvent((int)SCTimerType.eSCTimerTypeTwend, entity.GetEntityName(), cashRequired);	
 				SCUserDetailsManager.Instance.SpendCash(cashRequired, true);
-				SCEventManager.Instance.SendCashSinksByLevelEvent((int)SCSinkTypes.eCashSink_Mega, cashRequired);	
+				SCEventManager.Instance.SendCashSinksByLevelEvent((int)SCEventCashSinksByLevel.eSCEventCashSinksByLevelAttributeSinkInstantHarvest, cashRequired);	
 			}
 			else
 			{

@@ -411,7 +411,7 @@ namespace StarChef
             se.ClearGraphics();
             var paths1 = new List<string>();
             // Any hat type other than eStandard gets the premium hat icon.
-            if (chefHatType == (int)SCChefHatTypes.eStandard)
+            if (chefHatType == (int)SCChefHatsType.eSCChefHatsStandardId)
             {
                 paths1.Add(SCDailyCalendarRenderSceneConstants.SC_DC_GAMEPLAY_UI_ASSET_PATH + SCDailyCalendarRenderSceneConstants.SC_DC_STANDARD_CHEF_HATS_ICON);
             }

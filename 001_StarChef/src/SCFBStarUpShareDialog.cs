@@ -92,7 +92,7 @@ namespace StarChef
 							dict.Add(SCFacebookHandler.kSCFBOGShareRewardAmount, SCShareConfigManager.Instance.GetStarUpShareCash((int)SCUserDetailsManager.Instance.GetStarRating()));
 							dict.Add(SCFacebookHandler.kSCFBOGShareRewardType, (int)SCRewardItemInfo.REWARDTYPEENUM.CASH);
 							dict.Add(CFacebookHandler.kFBShareLink, (string)SCGameVariablesConfigManager.Instance().GetFBShareLink());
-							dict.Add(SCFacebookHandler.kSCFBOGShareSource, (int)SCFacebookHandler.SCFBOGSOURCEENUM.STAR_UP);
+							dict.Add(SCFacebookHandler.kSCFBOGShareSource, (int)SCFBOGShareSource.eSCFBOGShareSourceStarUp);
 							dict.Add(CFacebookHandler.kFBGraphStoryActionGraphPath, fbStoryInfo.GetActionGraphPath());
 							dict.Add(SCFacebookHandler.kSCFBOGShareStoryID, fbStoryInfo.GetID());
 							SCFacebookHandler.Instance.PublishOpenGraphStory(dict, null, null, null);

@@ -391,7 +391,7 @@ namespace StarChef
 									// The missed-offer dialog shows when the reward cannot be
 									// given, the user already claimed it, or any item has an
 									// unsupported type.
-									if( fbRwdInfo.CanReward() == false || userFBRwdInfo.GetState() == (int)SCUserFBRewardState.eSCUserFBRewardStateClaimed || HasValidFBRewardItems( fbRwdInfo) == false)
+									if( fbRwdInfo.CanReward() == false || userFBRwdInfo.GetState() == (int)SCFBRewardState.eSCFBRewardStateClaimed || HasValidFBRewardItems( fbRwdInfo) == false)
 									{
 										SCFBRewardErrorDialog fbRewardErrorDialog 	= SCDialogManager.Instance.LoadDialogFor< SCFBRewardErrorDialog>( "main_ui/missed_offer", (int)SCDialogScene.DialogType.eSCDialogTypeNoReset, null, new Neuron.CControlElement.TouchHandler(userInterfaceScene.HandleTouchEndEvent));
 										fbRewardErrorDialog.SetRewardInfo( fbRwdInfo);

@@ -346,7 +346,7 @@ namespace StarChef
 						SCUserDetailsManager.Instance.SpendCoins(itemInfo.mSalePrice);
 						itemInfo.mCreditedCoins = 0;
 						
-						SCEventManager.Instance.SendCoinSinksByLevelEvent((int)SC_Coin_Sink_Point.food_truck, itemInfo.mSalePrice);
+						SCEventManager.Instance.SendCoinSinksByLevelEvent((int)SCEventCoinSinksByLevel.eSCEventCoinSinksByLevelAttributeSinkFoodTruck, itemInfo.mSalePrice);
 						SCEventManager.Instance.SendChefsStore_FoodTruckItemBoughtEvent(purchasedItem.GetEntityName(), itemInfo.mSaleCount, itemInfo.mSalePrice, (int)entityType);
 						
 						if(updateTarget.mSelector != null)
@@ -566,7 +566,7 @@ namespace StarChef
 									SCUserDetailsManager.Instance.SpendCoins(purchasedItemInfo.mSalePrice);
 									purchasedItemInfo.mCreditedCoins = 0;
 									
-									SCEventManager.Instance.SendCoinSinksByLevelEvent((int)SC_Coin_Sink_Point.food_truck, purchasedItemInfo.mSalePrice);
+									SCEventManager.Instance.SendCoinSinksByLevelEvent((int)SCEventCoinSinksByLevel.eSCEventCoinSinksByLevelAttributeSinkFoodTruck, purchasedItemInfo.mSalePrice);
 									SCEventManager.Instance.SendChefsStore_FoodTruckItemBoughtEvent(purchasedItem.GetEntityName(), purchasedItemInfo.mSaleCount, purchasedItemInfo.mSalePrice, (int)entityType);
 								}
 								

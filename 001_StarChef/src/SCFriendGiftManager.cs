@@ -84,9 +84,9 @@ namespace StarChef
                     // Amount is uniform over min to max inclusive, since the integer Random.Range
                     // excludes its upper bound.
                     giftInfo.SetAmount(socialGiftItemInfo.GetMinAmount() + UnityEngine.Random.Range(0, (socialGiftItemInfo.GetMaxAmount() - socialGiftItemInfo.GetMinAmount()) + 1));
-                    switch ((SCSocialGiftItemTypes)socialGiftItemInfo.GetGiftType())
+                    switch ((SCSocialGiftType)socialGiftItemInfo.GetGiftType())
                     {
-                        case SCSocialGiftItemTypes.eSCSocialGiftItemTypeRecipe:
+                        case SCSocialGiftType.eSCSocialGiftTYpeRecipes:
                             {
                                 int itemID = 0;
                                 // Prefers recipes cooked at least once, then new recipes, then a
@@ -107,7 +107,7 @@ namespace StarChef
                             }
                             break;
 
-                        case SCSocialGiftItemTypes.eSCSocialGiftItemTypeIngredient:
+                        case SCSocialGiftType.eSCSocialGiftTypeIngredients:
                             {
                                 int itemID = 0;
                                 // Picks from ingredients unlocked up to the chosen level, with a

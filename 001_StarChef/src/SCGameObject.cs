@@ -884,7 +884,7 @@ namespace StarChef {
 
                     noteRect.origin.y -= noteRect.size.height * 0.5f;
                     UIScene.ShowCoinsCollectingAnimation(noteRect, mCoinsReceived);
-                    SCEventManager.Instance.SendCoinSourcesByLevelEvent((int)SCCoinsEvent.eCoinsServingTable, mCoinsReceived);
+                    SCEventManager.Instance.SendCoinSourcesByLevelEvent((int)SCEventCoinSourcesByLevel.eSCEventCoinSourcesByLevelAttributeSourceDishesServed, mCoinsReceived);
                 }
 
                 if (!isFullOrder) {

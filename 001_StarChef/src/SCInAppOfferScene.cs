@@ -260,10 +260,10 @@ namespace StarChef
                 // A starter pack is bought as a chef pack product, and every other offer type as
                 // an offer pack.
                 if (mOfferPackType == (uint)eBuyOrder.eBuyOrderStarterPack) {
-                    SCInappPurchaseManager.Instance.BuyProductWithId(mPackId, SCPurchaseProductType.eSCPurchaseProductChefPack);
+                    SCInappPurchaseManager.Instance.BuyProductWithId(mPackId, (int)SCIAPPackType.eSCIAPPackTypeStarter);
                 }
                 else {
-                    SCInappPurchaseManager.Instance.BuyProductWithId(mPackId, SCPurchaseProductType.eSCPurchaseProductOfferPack);
+                    SCInappPurchaseManager.Instance.BuyProductWithId(mPackId, (int)SCIAPPackType.eSCIAPPackTypeOffer);
                 }
 				// The button stays disabled until a transaction callback re-enables it or the
 				// dialog closes.

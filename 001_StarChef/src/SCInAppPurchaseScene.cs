@@ -67,7 +67,7 @@ namespace StarChef
 			// The ad is skipped if the user tapped any pack while the scene was open, whether or
 			// not the purchase finished.
 			if (mCanShowAd) {
-				SCAdManager.Instance.ShowFBInterstitialWithPlacement((int)SCAdPlacements.eSC_AD_PLACE_SHOP_CLOSED);
+				SCAdManager.Instance.ShowFBInterstitialWithPlacement((int)SCNativeAdInfoIds.eSCNativeAdAsInterstitialNonIAP);
 			}
 		}
 

@@ -1307,7 +1307,7 @@ namespace StarChef
                     // The ad button hides itself after starting the ad.
                     case 12252:
                     {
-                        SCUserDetailsManager.Instance.SetVideoAdPlacement((int)SCSuperSonicPlacement.SC_STORE_UI);
+                        SCUserDetailsManager.Instance.SetVideoAdPlacement(SCTapjoyHandler.SUPERSONIC_STORE_KITCHEN_SCENE);
                         SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowSuperSonicVideoAdsInStoreUI(); 
                         renderElement.ChildWithTag(12252).SetIsVisible(false); 
 

@@ -316,13 +316,13 @@ namespace StarChef
 				switch (mInstantType) 
 				{
 				case SCInstantType.eSCInstantCook:
-					SCEventManager.Instance.SendCashSinksByLevelEvent(SCCashSinkTypes.eByCook, (int) mCashRequired);
+					SCEventManager.Instance.SendCashSinksByLevelEvent((int)SCEventCashSinksByLevel.eSCEventCashSinksByLevelAttributeSinkInstantCook, (int) mCashRequired);
 					break;
 				case SCInstantType.eSCInstantHire:
-					SCEventManager.Instance.SendCashSinksByLevelEvent(SCCashSinkTypes.eByHire, (int) mCashRequired);
+					SCEventManager.Instance.SendCashSinksByLevelEvent((int)SCEventCashSinksByLevel.eSCEventCashSinksByLevelAttributeSinkStaffBypass, (int) mCashRequired);
 					break;
 				case SCInstantType.eSCInstantServe:
-					SCEventManager.Instance.SendCashSinksByLevelEvent(SCCashSinkTypes.eByServe, (int) mCashRequired);
+					SCEventManager.Instance.SendCashSinksByLevelEvent((int)SCEventCashSinksByLevel.eSCEventCashSinksByLevelAttributeSinkOrderBypass, (int) mCashRequired);
 					break;	
 				default:
 					break;

@@ -1081,7 +1081,7 @@ namespace StarChef
 							CRect mStartRect = CGeometry.CRectMake((mUiScreenSize.width/2) - (mMovementRectSize.width/2), (mUiScreenSize.height/2) - (mMovementRectSize.height/2), mMovementRectSize.width, mMovementRectSize.height);
 							SCUserDetailsManager.Instance.AddToCashCount(SCFacebookHandler.Instance.GetPendingFBShareRewardCash());
 							SCUserInterfaceManager.Instance ().GetUserInterfaceScene ().ShowCashCollectingAnimation(mStartRect, SCFacebookHandler.Instance.GetPendingFBShareRewardCash());
-							SCEventManager.Instance.SendCashSourcesByLevel((int)CashEvents.FACEBOOKSHARECLAIM, SCFacebookHandler.Instance.GetPendingFBShareRewardCash());
+							SCEventManager.Instance.SendCashSourcesByLevel((int)SCEventCashSourcesByLevel.eSCEventCashSourcesByLevelAttributeSourceFacebookShares, SCFacebookHandler.Instance.GetPendingFBShareRewardCash());
 						}
 						if(SCFacebookHandler.Instance.GetPendingFBShareRewardGoodies() > 0)
 						{

@@ -281,7 +281,7 @@ namespace StarChef
 						SCUserDetailsManager.Instance.SetOrderedItem( 0 );
 						SCOrderNowManager.Instance.RemoveOrderItemInfo();						
 						
-						SCEventManager.Instance.SendCoinSinksByLevelEvent((int) CoinSinkLevelArgValues.OrderNowPurchase, amountForSale);
+						SCEventManager.Instance.SendCoinSinksByLevelEvent((int) SCEventCoinSinksByLevel.eSCEventCoinSinksByLevelAttributeSinkJoeDelivery, amountForSale);
 						SCEventManager.Instance.SendOrderNowPurchaseEvent( entity.GetEntityName(), itemCount);
 						
 						CRenderElement itemElement = listElement.GetObjectAtIndex((int)itemOrder.x, (int)itemOrder.y);

@@ -103,7 +103,7 @@ namespace StarChef
 					SCUserInterfaceManager.Instance().GetGameScene().MoveDeliveryGuyToBoothAfterBreak();
 					SCUserDetailsManager.Instance.SetOrderNowState( (int)SCOrderNowState.eSCOrderNowStateReadyForWork );
 					SCUserDetailsManager.Instance.SpendCash( (int)spendCash, true);
-					SCEventManager.Instance.SendCashSinksByLevelEvent((int) CashSinkLevelArgValues.OrderNowInstant, (int) spendCash );
+					SCEventManager.Instance.SendCashSinksByLevelEvent((int) SCEventCashSinksByLevel.eSCEventCashSinksByLevelAttributeSinkCallJoeSpeedUp, (int) spendCash );
 					SCEventManager.Instance.SendInstantOptionUsedEvent( (int) SCUserAction.eSCUserActionOrderNow, "OrderNow_Instant", (int) spendCash);
 					
 					CloseDialog();

@@ -274,7 +274,7 @@ namespace StarChef
 						SCUserBoosterPackInfo boosterInfo = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo();
 						// Shown only while a buying speed-up booster is active; it is paused when
 						// hidden so it does not keep playing.
-						recipeCookStateAnimEle.SetIsVisible(boosterInfo.IsOfType(SCBoosterPackType.BuyingSpeedUp) && boosterInfo.IsActive());
+						recipeCookStateAnimEle.SetIsVisible(boosterInfo.IsOfType((int)SCBoosterPackType.eSCBoosterPackTypeCookTime) && boosterInfo.IsActive());
 						
 						if(recipeCookStateAnimEle.IsVisible())
 						{
@@ -516,7 +516,7 @@ namespace StarChef
 							SCAnimationManager.Instance.LoadBoosterMagicAnimation(pTempElement);
 						}
 						
-						pTempElement.SetIsVisible(boosterInfo.IsOfType(SCBoosterPackType.BuyingSpeedUp) && boosterInfo.IsActive());
+						pTempElement.SetIsVisible(boosterInfo.IsOfType((int)SCBoosterPackType.eSCBoosterPackTypeCookTime) && boosterInfo.IsActive());
 						
 						if(pTempElement.IsVisible())
 						{
@@ -531,12 +531,12 @@ namespace StarChef
 					CRenderElement helpAnimEle = recipeCookStateEle.ChildWithTag(9793);
 					if(helpAnimEle != null)
 					{
-						helpAnimEle.SetIsVisible(boosterInfo.IsOfType(SCBoosterPackType.BuyingSpeedUp) && boosterInfo.IsActive());
+						helpAnimEle.SetIsVisible(boosterInfo.IsOfType((int)SCBoosterPackType.eSCBoosterPackTypeCookTime) && boosterInfo.IsActive());
 					}
 
 					// The cook element goes fully transparent while the speed-up booster is
 					// active, matching when the booster anim shows.
-					eleCook.SetAlpha(boosterInfo.IsOfType(SCBoosterPackType.BuyingSpeedUp) && boosterInfo.IsActive() ? 0 : 1);
+					eleCook.SetAlpha(boosterInfo.IsOfType((int)SCBoosterPackType.eSCBoosterPackTypeCookTime) && boosterInfo.IsActive() ? 0 : 1);
 					
 					// Completion is signalled for any state at or past complete-without-reward, so
 					// both complete states count as done.

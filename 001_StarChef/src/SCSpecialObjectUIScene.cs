@@ -609,7 +609,7 @@ namespace StarChef
                                         // Coins are deducted after UpgradeStage. The amount uses
                                         // the captured slot index, so it is the price just shown.
                                         SCUserDetailsManager.Instance.SpendCoins((int)slotInfos[currentSlotLevel].mUnlockCash);
-                                        SCEventManager.Instance.SendCoinSinksByLevelEvent((int)SCCoinSink.eSCParkingLotUnlock, (int)slotInfos[currentSlotLevel].mUnlockCash);
+                                        SCEventManager.Instance.SendCoinSinksByLevelEvent((int)SCEventCoinSinksByLevel.eSCEventCoinSinksByLevelAttributeSinkParkingLotUpgrade, (int)slotInfos[currentSlotLevel].mUnlockCash);
                                     }
                                     else
                                     {
@@ -671,7 +671,7 @@ namespace StarChef
                                         upgradeHappened = true;
 
                                         SCUserDetailsManager.Instance.SpendCoins((int)slotInfos[currentSlotLevel].mUnlockCash);
-                                        SCEventManager.Instance.SendCoinSinksByLevelEvent((int)SCCoinSink.eSCSingerStageUnlock, (int)slotInfos[currentSlotLevel].mUnlockCash);
+                                        SCEventManager.Instance.SendCoinSinksByLevelEvent((int)SCEventCoinSinksByLevel.eSCEventCoinSinksByLevelAttributeSinkSingerStageUpgrade, (int)slotInfos[currentSlotLevel].mUnlockCash);
                                     }
                                     else
                                     {

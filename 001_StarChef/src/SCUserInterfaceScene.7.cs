@@ -410,7 +410,7 @@ namespace StarChef
 
             // The friend type is a bit set. A friend can be both a Facebook and a Game Center
             // friend, and then both bits are set. An unknown ID leaves it at eFriendTypeNone.
-            Int32 friendType = (int)SCFriendTypeInfo.eFriendTypeNone;
+            Int32 friendType = (int)SCFriendType.eSCFreindTypeNone;
             string playerId = inPlayerID;
 
             SCFriendInfo friendInfo = SCFriendInfoManager.Instance.GetFriendInfoWithUniqueId(inPlayerID);
@@ -419,14 +419,14 @@ namespace StarChef
                 SCUserStateManager.Instance.SetFriendName(friendInfo.mFriendName);
                 if (friendInfo.mIsFBFriend)
                 {
-                    friendType |= (int)SCFriendTypeInfo.eFriendTypeFB;
+                    friendType |= (int)SCFriendType.eSCFriendTypeFB;
                     // For Facebook friends, the Facebook ID replaces the unique ID as the chef ID
                     // and scene key. Everyone else is looked up by the ID that was passed in.
                     playerId = friendInfo.mFriendFBID;
                 }
                 if (friendInfo.mIsGCFriend)
                 {
-                    friendType |= (int)SCFriendTypeInfo.eFriendTypeGamecenter;
+                    friendType |= (int)SCFriendType.eSCFriendTypeGC;
                 }
             }
 
@@ -443,18 +443,18 @@ namespace StarChef
             if (SCRestaurentManager.Instance.GetIsPaused())
                 SCUserInterfaceManager.Instance().GetUserInterfaceScene().EndRedesignMode();
             
-            Int32 friendType = (int)SCFriendTypeInfo.eFriendTypeNone;
+            Int32 friendType = (int)SCFriendType.eSCFreindTypeNone;
 
             SCFriendInfo friendInfo = SCFriendInfoManager.Instance.GetFriendInfoWithUniqueId(inPlayerID);
             if(friendInfo != null)
             {
                 if (friendInfo.mIsFBFriend)
                 {
-                    friendType |= (int)SCFriendTypeInfo.eFriendTypeFB;
+                    friendType |= (int)SCFriendType.eSCFriendTypeFB;
                 }
                 if (friendInfo.mIsGCFriend)
                 {
-                    friendType |= (int)SCFriendTypeInfo.eFriendTypeGamecenter;
+                    friendType |= (int)SCFriendType.eSCFriendTypeGC;
                 }
             }
             SCUserStateManager.Instance.SetFriendType(friendType);
