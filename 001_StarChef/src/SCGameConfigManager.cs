@@ -513,6 +513,7 @@ namespace StarChef {
 				SCInAppOfferConfigManager.Instance.InitFromJSON(aInAppJson);
 				IAPInterface.SharedInstance().InitFromJSON(aInAppJson);
 				SCInAppConfigManager.Instance.LoadFromJson(aInAppJson);
+				SCSaleInfoConfigManager.Instance.LoadFromJson(aInAppJson);
 				
 			}
 			else {
@@ -667,6 +668,8 @@ namespace StarChef {
 			
 			aContent = GET_CONTENT("assets/config/watch_cfg_info.gz");
 			if (aContent.Length > 0) {
+				Dictionary<string, object> aJson = (Dictionary<string, object>)SCUtilities.Deserialize(aContent);
+				SCVideoRewardConfigManager.Instance().LoadFromJson(aJson);
 			}
 			else {
 				DebugLog.Log("\nError : ...Loading chefhats infos from JSON....");

@@ -818,6 +818,26 @@ public partial class SCUserDetailsManager
 	{
 		mDecorativeOfferDuration = inDuration;
 	}
+
+	public void SetApplianceOfferStartTime(double inTime)
+	{
+		mApplianceOfferStartTime = inTime;
+	}
+
+	public void SetApplianceFreqStartTime(double inTime)
+	{
+		mApplianceFreqStartTime = inTime;
+	}
+
+	public void SetDecorativeOfferStartTime(double inTime)
+	{
+		mDecorativeOfferStartTime = inTime;
+	}
+
+	public void SetDecorativeFreqStartTime(double inTime)
+	{
+		mDecorativeFreqStartTime = inTime;
+	}
 	
 	public double GetFBFriendChefHatCreditTime()
 	{
