@@ -286,7 +286,7 @@ namespace StarChef
                     break;
                 case 83:
                 case 84:
-                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene(FriendListType.CHEFCIRCLE);
+                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene((int)SCChefCircleTabNames.eChefCircleSceneTabTypeFriend);
                     break;
                 case 88:
                     StarChef.SCBotInfoManager.Instance.SetGiftSentByBotTime(SCConstants.BOT_ID_MATT, StarChef.SCGameTimeManager.Instance().GetCurrentTime());
@@ -516,7 +516,7 @@ namespace StarChef
                     SCFriendInfoManager.Instance.AddMattHelpRequest();
                     break;
                 case 252:
-                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene(FriendListType.CHEFCIRCLE, 0, SCConstants.DEFAULT_TAG_VALUE, false);
+                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene((int)SCChefCircleTabNames.eChefCircleSceneTabTypeFriend, 0, SCConstants.DEFAULT_TAG_VALUE, false);
                     SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleSceneClose(false);
                     break;
                 case 256:
