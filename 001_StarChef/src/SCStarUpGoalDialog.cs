@@ -1122,7 +1122,7 @@ namespace StarChef
 							List< SCPlacementRule > tempRuleList = starLevelDetails.GetUtitilityConstructions();
 							for( int i = 0; i < tempRuleList.Count; i ++ )
 							{
-								SCPlacementRule tempRule = tempRuleList[i] as SCPlacementRule;
+								SCPlacementRule tempRule = tempRuleList[i];
 								
 								Dictionary<int, int> plotConstructObjectList = tempRule.mObjectList;
 								foreach (KeyValuePair<int, int> entry in plotConstructObjectList)
