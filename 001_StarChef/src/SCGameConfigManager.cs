@@ -514,6 +514,8 @@ namespace StarChef {
 				IAPInterface.SharedInstance().InitFromJSON(aInAppJson);
 				SCInAppConfigManager.Instance.LoadFromJson(aInAppJson);
 				SCSaleInfoConfigManager.Instance.LoadFromJson(aInAppJson);
+				SCVIPConfigManager.Instance().LoadFromJson(aInAppJson);
+				SCPlayInLuxuryManager.Instance().LoadFromJson(aInAppJson);
 				
 			}
 			else {
