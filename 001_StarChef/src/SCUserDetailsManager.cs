@@ -288,6 +288,9 @@ public partial class SCUserDetailsManager
 		return mUseFBFriendAddGodyMaxLimit;
 	}
 
+	private SCUserFaceBookInfo mUserFacebookInfo;
+	private SCUserFBStarUpShareInfo mFBStarUpShareInfo = new SCUserFBStarUpShareInfo();
+
 	private SCUserFBStarUpShareInfo GetFBStarUpShareInfo()
 	{
 		return mFBStarUpShareInfo;
