@@ -13,6 +13,7 @@ namespace StarChef
 		protected int mId;
 		protected string mPackId = string.Empty;
 		protected string mName = string.Empty;
+		protected string mEventName = string.Empty;
 		protected string mDescription = string.Empty;
 		protected string mActiveDescription = string.Empty;
 		protected string mPurchasedDescription = string.Empty;
@@ -35,6 +36,7 @@ namespace StarChef
 		public int GetId() { return mId; }
 		public string GetPackId() { return mPackId; }
 		public string GetName() { return mName; }
+		public string GetEventName() { return mEventName; }
 		public string GetDescription() { return mDescription; }
 		public string GetActiveDescription() { return mActiveDescription; }
 		public string GetPurchasedDescription() { return mPurchasedDescription; }
@@ -89,6 +91,7 @@ namespace StarChef
 			mId = SCEconomyJSON.GetInt(inJson, "id");
 			mPackId = SCEconomyJSON.GetString(inJson, "product_id");
 			mName = SCEconomyJSON.GetString(inJson, "name");
+			mEventName = SCEconomyJSON.GetString(inJson, "evt");
 			mDescription = SCEconomyJSON.GetString(inJson, "desc");
 			mActiveDescription = SCEconomyJSON.GetString(inJson, "act_desc");
 			mPurchasedDescription = SCEconomyJSON.GetString(inJson, "pur_desc");
@@ -117,6 +120,7 @@ namespace StarChef
 			mId = inInfo.mId;
 			mPackId = inInfo.mPackId;
 			mName = inInfo.mName;
+			mEventName = inInfo.mEventName;
 			mDescription = inInfo.mDescription;
 			mActiveDescription = inInfo.mActiveDescription;
 			mPurchasedDescription = inInfo.mPurchasedDescription;
