@@ -693,7 +693,7 @@ namespace StarChef
                     // nothing.
                     if(SCGameVariablesConfigManager.Instance().IsSetTarEventsEnabled()){
                         SCOfferStore offerStore = SCInAppOfferConfigManager.Instance.GetOfferStoreDetailsForID(inOfferPackId);
-                        if(offerSource == SCOfferStore.CHEF_CIRCLE_OFFER_PACK)
+                        if(offerSource == (int)SCOfferSourceType.eSCOfferSourceSEGTAR)
                         {
                             int segtarId = offerSourceId;
                             if (segtarId > 0)
@@ -723,7 +723,7 @@ namespace StarChef
                 SCEventManager.Instance.SendOfferPackShownEvent(inOfferPackId);
                 if(SCGameVariablesConfigManager.Instance().IsSetTarEventsEnabled()){
                 
-                    if(offerSource == SCOfferStore.CHEF_CIRCLE_OFFER_PACK)
+                    if(offerSource == (int)SCOfferSourceType.eSCOfferSourceSEGTAR)
                     {
                         int segtarId = offerSourceId;
                         if (segtarId > 0)
