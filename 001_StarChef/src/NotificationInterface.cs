@@ -112,19 +112,19 @@ public void notificationReceivedEvent(Dictionary<string,object> dict)
 					int type = Convert.ToInt32(itemValue);
 					// Each flag is set at most once, so every refresh below runs no more than once
 					// per push.
-					if(!isFriendRequest && (type == (int)LOCAL_NOTIFICATION_TYPE.LNT_FRIEND_REQUEST))
+					if(!isFriendRequest && (type == (int)eSCRemoteNotifType.eSCRemoteNotifTypeFrndGift))
 					{
 						//The user received a push for a friend request
 						isFriendRequest = true;
 						
 					}
-					else if(!isChefStoreUpdate && (type == (int)LOCAL_NOTIFICATION_TYPE.LNT_CHEFSTORE_ITEM_KEPT))
+					else if(!isChefStoreUpdate && (type == (int)eSCRemoteNotifType.eSCRemoteNotifTypeChfStrPurc))
 					{
 						//The user received a push for an item sold
 						isChefStoreUpdate = true;
 						
 					}
-					else if(!isHelpRequest && (type == (int)LOCAL_NOTIFICATION_TYPE.LNT_HELP_STATION))
+					else if(!isHelpRequest && (type == (int)eSCRemoteNotifType.eSCRemoteNotifTypeFriendHlpd))
 					{
 						// Help requests count only while the current scene is SCT_SC_TOP, in both
 						// branches.
@@ -172,7 +172,7 @@ public void notificationReceivedEvent(Dictionary<string,object> dict)
 				{
 					// Convert.ToInt32 throws if the "typ" value is not numeric.
 					int type = Convert.ToInt32(itemValue);
-					if(type == (int)LOCAL_NOTIFICATION_TYPE.LNT_HELP_STATION
+					if(type == (int)eSCRemoteNotifType.eSCRemoteNotifTypeFriendHlpd
 						&& SCUserSceneManager.Instance().GetCurrentUserScene() == SC_USER_SCENE_TYPE.SCT_SC_TOP)
 					{
 						//The user received a push for a help request

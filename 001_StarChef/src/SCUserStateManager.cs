@@ -1557,7 +1557,7 @@ namespace StarChef
 
 		public void OverrideStartPositionValuesBySwrveABTest()
 		{
-			int cashTest = SCEventManager.Instance.GetSwrveABTestStartingPositionResourceInt((int)SCCurrencyValueType.CASH);
+			int cashTest = SCEventManager.Instance.GetSwrveABTestStartingPositionResourceInt((int)SCCurrencyType.eSCCurrencyCash);
 			// -9999 means the A/B test gives no value for this currency, and the current count is
 			// kept.
 			if(cashTest != -9999)
@@ -1565,13 +1565,13 @@ namespace StarChef
 				SCUserDetailsManager.Instance.SetCashCount(cashTest);
 			}
 			
-			int coinsTest = SCEventManager.Instance.GetSwrveABTestStartingPositionResourceInt((int)SCCurrencyValueType.COINS);
+			int coinsTest = SCEventManager.Instance.GetSwrveABTestStartingPositionResourceInt((int)SCCurrencyType.eSCCurrencyCoins);
 			if(coinsTest != -9999)
 			{
 				SCUserDetailsManager.Instance.SetCoinsCount (coinsTest);
 			}
 			
-			int goodiesTest = SCEventManager.Instance.GetSwrveABTestStartingPositionResourceInt((int)SCCurrencyValueType.GOODIES);
+			int goodiesTest = SCEventManager.Instance.GetSwrveABTestStartingPositionResourceInt((int)SCCurrencyType.eSCCurrencyGoodies);
 			if(goodiesTest != -9999)
 			{
 				SCUserDetailsManager.Instance.SetGoodiesCount(goodiesTest);
