@@ -3,7 +3,7 @@
 // and answers each with its reply type (request + 100, 1001 and up + 1000) and a success status.
 // It keeps each player's saved game and hands it back on load, answers server time with its
 // clock, tells whether a device's id has a game, and hands out the game's config bundles from
-// the plain JSON files in 001_StarChef/assets/config, gzipped and base64-encoded as the client
+// the plain JSON files in assets/config, gzipped and base64-encoded as the client
 // expects them, with their MD5 fingerprints.
 //   dotnet run --project stubs/GameServer [-- PORT]     (default 8642; the client's URL is
 //   http://127.0.0.1:PORT/, given to it through GAME_SERVER_URL)
@@ -81,7 +81,7 @@ namespace GameServer
 			{
 				folder = folder.Parent;
 			}
-			return Path.Combine(folder == null ? Directory.GetCurrentDirectory() : folder.FullName, "001_StarChef", "assets", "config");
+			return Path.Combine(folder == null ? Directory.GetCurrentDirectory() : folder.FullName, "assets", "config");
 		}
 
 		public JsonObject Answer(JsonObject inMessage)
