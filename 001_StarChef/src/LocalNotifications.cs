@@ -58,7 +58,7 @@ class LocalNotifications : MonoBehaviour
 		if(!pauseStatus){
 			clearAllNotification();
 		}else{
-			if(StarChef.SCUserSceneManager.Instance().GetCurrentUserScene()	== StarChef.USER_SCENE.HOME)
+			if(StarChef.SCUserSceneManager.Instance().GetCurrentUserScene()	== SCUserSceneTag.eSCUserSceneSelf)
 			{
 				StarChef.SCLocalNotificationManager.Instance.CreateAllLocalNotifications();
 			}

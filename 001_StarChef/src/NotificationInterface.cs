@@ -128,7 +128,7 @@ public void notificationReceivedEvent(Dictionary<string,object> dict)
 					{
 						// Help requests count only while the current scene is SCT_SC_TOP, in both
 						// branches.
-						if(SCUserSceneManager.Instance().GetCurrentUserScene() == SC_USER_SCENE_TYPE.SCT_SC_TOP)
+						if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 						{
 							//The user received a push for a help request
 							isHelpRequest = true;	
@@ -173,7 +173,7 @@ public void notificationReceivedEvent(Dictionary<string,object> dict)
 					// Convert.ToInt32 throws if the "typ" value is not numeric.
 					int type = Convert.ToInt32(itemValue);
 					if(type == (int)LOCAL_NOTIFICATION_TYPE.LNT_HELP_STATION
-						&& SCUserSceneManager.Instance().GetCurrentUserScene() == SC_USER_SCENE_TYPE.SCT_SC_TOP)
+						&& SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 					{
 						//The user received a push for a help request
 						toShowHelpRequest = true;

@@ -430,7 +430,7 @@ namespace StarChef
 		
 		public void CheckAndShowNativeAds() {
 			// Ad objects are refreshed only in the main scene.
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneType.eSCUserSceneTypeMain) {
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf) {
 				List<SCGameObject> fbNativeBillboardList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCGameEntityId.eSCGameEntityIdFBNAdBillboard);
 				List<SCGameObject> fbNativeBuildingList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCGameEntityId.eSCGameEntityIdFBNAdBuilding);
 				List<SCGameObject> fbNativeSmallBoardList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCGameEntityId.eSCGameEntityIdFBNAdSmallBoard);

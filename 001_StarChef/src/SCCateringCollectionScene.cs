@@ -467,7 +467,7 @@ using UnityEngine;
         {
             // The level-up check only runs while the current user scene is the kitchen.
             int uisceneIndex = (int)(SCUserSceneManager.Instance().GetCurrentUserScene());
-            if(uisceneIndex == (int)(SCUserScene.KITCHEN))
+            if(uisceneIndex == (int)(SCUserSceneTag.eSCUserSceneSelf))
             {
                 int level = (int)(SCUserDetailsManager.Instance.GetCurrentLevelNumber());
                 SCGameLevel levelDetails = SCGameLevelConfigManager.Instance().GetDetailsOfLevel((uint)level);

@@ -193,13 +193,13 @@ namespace StarChef
 				}
 				// New next events and truck set-up happen only in the normal game scene.
 				// Elsewhere, expired events are still removed.
-				if( _userScene == (int)SCUserScene.eNormalGame )
+				if( _userScene == (int)SCUserSceneTag.eSCUserSceneSelf )
 				{
 					CreateNextEventForTruck( truckId ) ;
 				}
 			}
 			
-			if( _userScene == (int)SCUserScene.eNormalGame )
+			if( _userScene == (int)SCUserSceneTag.eSCUserSceneSelf )
 			{
 				CheckAndSetUpCateringTruck();
 			}
@@ -216,7 +216,7 @@ namespace StarChef
 				SCUserInterfaceManager.Instance().GetGameScene().ShowAllLockedTerrainForSale() ;
 			}
 			
-			if( (int)SCUserSceneManager.Instance().GetCurrentUserScene() == (int)SCUserScene.eNormalGame )
+			if( (int)SCUserSceneManager.Instance().GetCurrentUserScene() == (int)SCUserSceneTag.eSCUserSceneSelf )
 			{
 				SCUserAchievementInfo achievementInfo = null ;
 				achievementInfo = SCUserDetailsManager.Instance.GetUserAchievementInfoWithId( SCGameCenterHeader.kGCCateringEnthusiast_I ) ;
@@ -347,7 +347,7 @@ namespace StarChef
 									SetFillRecipeCountForTruckIdAndRecipeId( item.Key, recipeItem.Key ) ;
 									SetFilledRecipeIndexForTruckIdAndRecipeId( item.Key, recipeItem.Key, IDIDX ) ;
 									
-									if( (int)SCUserSceneManager.Instance().GetCurrentUserScene() == (int)SCUserScene.eNormalGame )
+									if( (int)SCUserSceneManager.Instance().GetCurrentUserScene() == (int)SCUserSceneTag.eSCUserSceneSelf )
 									{
 										SCGameCenterAcheivementTracker.Instance.PostAchievementWithIdentifier( SCGameCenterHeader.kGCEverybodyLovesMe_I, 1 ) ;
 										SCGameCenterAcheivementTracker.Instance.PostAchievementWithIdentifier( SCGameCenterHeader.kGCEverybodyLovesMe_II, 1 ) ;
@@ -2350,7 +2350,7 @@ namespace StarChef
 			}
 			
 			int _userScene = (int)SCUserSceneManager.Instance().GetCurrentUserScene();
-			if( _userScene == (int)SCUserScene.eNormalGame)
+			if( _userScene == (int)SCUserSceneTag.eSCUserSceneSelf)
 			{
 				SCTutorialManager.Instance().GetTutorialHandler().CateringManagerInitializedCallback();
 				
@@ -2425,7 +2425,7 @@ namespace StarChef
 							           mTruckCoolDownTimeInfo[ inTruckId ] == 0d )
 							{
 								int _currentUserScene = (int)SCUserSceneManager.Instance().GetCurrentUserScene();
-								if( _currentUserScene == (int)SCUserScene.eNormalGame)
+								if( _currentUserScene == (int)SCUserSceneTag.eSCUserSceneSelf)
 								{
 									_cateringTruckObj.SetFollowPathOn() ;
 								}

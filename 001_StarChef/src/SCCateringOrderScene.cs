@@ -251,7 +251,7 @@ namespace StarChef
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText, "cat_evnt_time_desc");
 
 			int currentScene = (int)SCUserSceneManager.Instance().GetCurrentUserScene();
-			if (currentScene == (int)UserSceneType.eUSER_SCENE_TYPE_FRIEND_SCENE)
+			if (currentScene == (int)SCUserSceneTag.eSCUserSceneFriend)
 			{
 				CRenderElement timerExtendButton = renderElement.ChildWithTag(TAG_EXTEND_TIMER_BUTTON);
 				timerExtendButton.SetIsVisible(false);
@@ -468,7 +468,7 @@ namespace StarChef
 			for (int i = 0; i < recipeCount; i++)
 			{
 				int recipeId = SCCateringOrderManager.Instance.GetRecipeIdAtIndexForTruck(mTruckId, i);
-				if (userSceneType == (int)UserSceneType.eUSER_SCENE_TYPE_LOCAL_USER_SCENE)
+				if (userSceneType == (int)SCUserSceneTag.eSCUserSceneSelf)
 				{
 					int recipeFilledSlotCount = SCCateringOrderManager.Instance.GetFilledContainerCountForTruckIdAndRecipeId(mTruckId, recipeId);
 					if (recipeFilledSlotCount != CONTAINER_COUNT_PER_RECIPE)
@@ -533,7 +533,7 @@ namespace StarChef
 			int userSceneType = (int)SCUserSceneManager.Instance().GetCurrentUserScene();
 			CRenderElement overallBonusDetails = renderElement.ChildWithTag(TAG_OVERALL_BONUS_DETAILS);
 			CControlElement finishCateringButton = overallBonusDetails.ChildWithTag<CControlElement>(TAG_FINISH_BUTTON, true);
-			if (userSceneType == (int)UserSceneType.eUSER_SCENE_TYPE_LOCAL_USER_SCENE)
+			if (userSceneType == (int)SCUserSceneTag.eSCUserSceneSelf)
 			{
 				// The finish button is armed only once: in the player's own scene, when every
 				// order is filled, the bonus has not been collected and the button is still
@@ -603,7 +603,7 @@ namespace StarChef
 					overallHatCurrencyImage.SetScaleValue(CGeometry.CPointMake(2.0f, 1.0f));
 				}
 				int currentScene = (int)SCUserSceneManager.Instance().GetCurrentUserScene();
-				if (currentScene == (int)UserSceneType.eUSER_SCENE_TYPE_FRIEND_SCENE)
+				if (currentScene == (int)SCUserSceneTag.eSCUserSceneFriend)
 				{
 					// A visiting friend cannot cancel the owner's event.
 					CControlElement cancelCateringButton = overallBonusDetails.ChildWithTag<CControlElement>(TAG_CANCEL_BUTTON, true);
@@ -937,7 +937,7 @@ namespace StarChef
 					// A visitor never sees the complete button. Each container is drawn as a
 					// grayscale snapshot unless the friend-scene check below finds an open help
 					// request for it.
-					if (currentScene == (int)UserSceneType.eUSER_SCENE_TYPE_FRIEND_SCENE)
+					if (currentScene == (int)SCUserSceneTag.eSCUserSceneFriend)
 					{
 						containerCompleteButton.SetIsVisible(false);
 						sellRecipeForInstantOrderExpensive = true;
@@ -947,7 +947,7 @@ namespace StarChef
 					if (helpRequestIds.Contains(i))
 					{
 						SCHelpRequest helpRequest = SCHelpRequestManager.Instance.GetHelpRequestFor((uint)mTruckId, i, inRecipeId);
-						if (currentScene == (int)UserSceneType.eUSER_SCENE_TYPE_FRIEND_SCENE)
+						if (currentScene == (int)SCUserSceneTag.eSCUserSceneFriend)
 						{
 							// A visitor can act only on a container that has a help request, is
 							// not served and is not filled. That container gets a bouncing overlay
@@ -1091,7 +1091,7 @@ namespace StarChef
 					List<int> filledIndexList = SCCateringOrderManager.Instance.GetFilledContainerIndexListForTruckIdAndRecipeId(mTruckId, recipeId);
 					int currentScene = (int)SCUserSceneManager.Instance().GetCurrentUserScene();
 					List<int> helpRequestIds = SCCateringOrderManager.Instance.GetHelpRequestIndexListForTruckIdAndRecipeId(mTruckId, recipeId);
-					if (currentScene == (int)UserSceneType.eUSER_SCENE_TYPE_FRIEND_SCENE)
+					if (currentScene == (int)SCUserSceneTag.eSCUserSceneFriend)
 					{
 						SCHelpRequest helpRequest = SCHelpRequestManager.Instance.GetHelpRequestFor((uint)mTruckId, inContainerIndex, recipeId);
 						if (helpRequest != null && helpRequest.mRequestState == SCHelpRequestState.eSCHelpRequestStateServed)
@@ -1148,7 +1148,7 @@ namespace StarChef
 							CRenderElement containerList = renderElement.ChildWithTag(TAG_CONTAINER_LIST);
 							CRenderElement containerGroup = containerList.ChildWithTag(TAG_FIRST_CONTAINER + inContainerIndex);
 
-							if (currentScene == (int)UserSceneType.eUSER_SCENE_TYPE_LOCAL_USER_SCENE)
+							if (currentScene == (int)SCUserSceneTag.eSCUserSceneSelf)
 							{
 								// The owner records the fill directly and clears any help request
 								// on that slot. A visitor's fill counts only against an open
@@ -1543,7 +1543,7 @@ namespace StarChef
 		public void CheckForLevelUp()
 		{
 			int currentScene = (int)SCUserSceneManager.Instance().GetCurrentUserScene();
-			if (currentScene == (int)UserSceneType.eUSER_SCENE_TYPE_LOCAL_USER_SCENE)
+			if (currentScene == (int)SCUserSceneTag.eSCUserSceneSelf)
 			{
 				int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
 				SCGameLevel gameLevel = SCGameLevelConfigManager.Instance().GetDetailsOfLevel((uint)currentLevelNumber);
@@ -1864,7 +1864,7 @@ namespace StarChef
 
 			int recipeId = SCCateringOrderManager.Instance.GetRecipeIdAtIndexForTruck(mTruckId, inIndex);
 			int currentScene = (int)SCUserSceneManager.Instance().GetCurrentUserScene();
-			if (currentScene == (int)UserSceneType.eUSER_SCENE_TYPE_FRIEND_SCENE)
+			if (currentScene == (int)SCUserSceneTag.eSCUserSceneFriend)
 			{
 				List<int> filledContainerIds = SCCateringOrderManager.Instance.GetFilledContainerIndexListForTruckIdAndRecipeId(mTruckId, recipeId);
 				for (int i = 0; i < CONTAINER_COUNT_PER_RECIPE; i++)
@@ -1881,7 +1881,7 @@ namespace StarChef
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(requiredContainerCount, "cat_fill_cnt");
 			int filledRecipeCount = SCCateringOrderManager.Instance.GetFilledContainerCountForTruckIdAndRecipeId(mTruckId, recipeId);
 			requiredContainerCount.SetText(string.Format("{0}/{1}", filledRecipeCount, CONTAINER_COUNT_PER_RECIPE));
-			if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() != (int)UserSceneType.eUSER_SCENE_TYPE_LOCAL_USER_SCENE)
+			if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() != (int)SCUserSceneTag.eSCUserSceneSelf)
 			{
 				requiredContainerCount.renderElement.SetIsVisible(false);
 			}
@@ -2012,7 +2012,7 @@ namespace StarChef
 				if (helpItem != null && SCGameVariablesConfigManager.Instance().IsHelpRequestEnabled())
 				{
 					int currentScene = (int)SCUserSceneManager.Instance().GetCurrentUserScene();
-					if (currentScene == (int)UserSceneType.eUSER_SCENE_TYPE_LOCAL_USER_SCENE)
+					if (currentScene == (int)SCUserSceneTag.eSCUserSceneSelf)
 					{
 						SCHelpRequest helpRequest = SCHelpRequestManager.Instance.GetHelpRequestFor((uint)mTruckId, i, recipeId);
 						if (helpRequest != null && helpRequest.mRequestState == SCHelpRequestState.eSCHelpRequestStateServed)

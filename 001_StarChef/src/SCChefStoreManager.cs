@@ -290,7 +290,7 @@ public class SCChefStoreManager
 	public bool IsFBSlotAvailable()
 	{
 		bool result = false;
-		if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScenes.eSCUserFarmScene && SCGameStateManager.Instance.IsFacebookEnabled() && SCGameVariablesConfigManager.Instance().GetMaxFBChefStoreSlots() > 0 && SCTutorialManager.Instance().GetTutorialHandler().IsChefStoreTutorialCompleted() && 9u <= SCUserDetailsManager.Instance.GetCurrentUserLevelNumber()) {
+		if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf && SCGameStateManager.Instance.IsFacebookEnabled() && SCGameVariablesConfigManager.Instance().GetMaxFBChefStoreSlots() > 0 && SCTutorialManager.Instance().GetTutorialHandler().IsChefStoreTutorialCompleted() && 9u <= SCUserDetailsManager.Instance.GetCurrentUserLevelNumber()) {
 			result = true;
 		}
 		return result;

@@ -81,7 +81,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 		// restores them under the same condition, so both checks must stay identical or the menus
 		// stay hidden.
 		if(SCUserInterfaceManager.Instance().GetUserInterfaceScene() != null
-		   && SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+		   && SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{
 			SCUserInterfaceManager.Instance().GetUserInterfaceScene().SetUIButtonsVisibility(false, true);
 			
@@ -108,7 +108,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 	public void OnDestroy ()
 	{
 		if(SCUserInterfaceManager.Instance().GetUserInterfaceScene() != null
-		   && SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+		   && SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{
 			SCUserInterfaceManager.Instance().GetUserInterfaceScene().SetUIButtonsVisibility(true, true);
 
@@ -189,7 +189,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 					int indexToPanTo 			= -1;
 					// On the own store, newly unlocked FB slots take priority over sold items when
 					// choosing where to pan.
-					if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+					if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 					{
 						List<SCChefStoreSlotInfo> soldItems	= SCChefStoreManager.Instance.GetSoldItems();
 						if(mUnlockedFBSlotIndices.Count > 0)
@@ -482,7 +482,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 		CListElement 	itemListElement			= backContentElement.ChildWithTag<CListElement>(9253, true);
 		bool			showFBSlotUnlock		= false;
 
-		if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{
 			//SEND QUERIES TO SERVER
 			SCChefStoreManager.Instance.VisitChefStore();
@@ -567,7 +567,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 	public void EmptySlotTapped(int inSlotId)
 	{
 		//CHECK
-		if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{
 			CRenderElement 	backContentElement		= renderElement.ChildWithTag(9255);
 			CListElement 	itemListElement			= backContentElement.ChildWithTag<CListElement>(9253, true);
@@ -585,7 +585,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 	{
 		//FIND THE ELEMENT
 		///CHECK
-		if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{
 			CRenderElement 	backContentElement		= renderElement.ChildWithTag(9255);
 			CListElement 	itemListElement			= backContentElement.ChildWithTag<CListElement>(9253, true);
@@ -700,7 +700,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 					else
 					{
 						// The storage dialog's flag is true only on the player's own store.
-						if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+						if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 						{
 							SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageFullDialog((int)storageType, true);
 						}
@@ -836,7 +836,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 	public void SoldSlotTapped(int inSlotId)
 	{
 		//CHECK
-		if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{
 			SCChefStoreSlotInfo cSlotInfo 				= SCChefStoreManager.Instance.GetSaleSlotInfo(inSlotId);
 			
@@ -890,7 +890,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 	public void UnlockNewSlot()
 	{
 		//CHECK
-		if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{
 			SCChefStoreManager.Instance.UnlockNextSlot();
 
@@ -927,7 +927,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 		if(inListItem != null)
 		{
 			CTextImageElement contentTextElement		= inListItem.ChildWithTag<CTextImageElement>(11250, true);
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				contentTextElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("CS_ADD"));
 			}
@@ -958,7 +958,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 			uint				unlockLevel						= (uint)cGameEntity.GetUnlockLevel();
 			
 			//CHECK IF THE ITEM IS SOLD ON UI MODE ONLY
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() != eSCUserScene.Main && unlockLevel > userLevel)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserSceneTag.eSCUserSceneSelf && unlockLevel > userLevel)
 			{
 				lockedStatus	= true;
 			}
@@ -987,7 +987,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 				
 				CRenderElement		visitMeControl				= inListItem.ChildWithTag((uint)10274, false);
 				
-				if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+				if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 				{
 					CRenderElement		profileDummy				= visitMeControl.ChildWithTag((uint)1027);
 					CTextImageElement 	nameTextElement				= profileDummy.ChildWithTag<CTextImageElement>(11268, true);
@@ -1044,7 +1044,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 			uint				unlockLevel						= (uint)cGameEntity.GetUnlockLevel();
 			
 			//CHECK IF THE ITEM IS SOLD ON UI MODE ONLY
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() != eSCUserScene.Main && unlockLevel > userLevel)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserSceneTag.eSCUserSceneSelf && unlockLevel > userLevel)
 			{
 				lockedStatus	= true;
 			}
@@ -1074,7 +1074,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 				
 				CRenderElement		visitMeControl					= inListItem.ChildWithTag((uint)10274, false);
 				
-				if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+				if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 				{
 					CRenderElement		profileDummy					= visitMeControl.ChildWithTag((uint)1027);
 					CTextImageElement 	nameTextElement					= profileDummy.ChildWithTag<CTextImageElement>(11268, true);
@@ -1105,7 +1105,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 				coinTextElement.SetText(cSlotInfo.mSalePrice.ToString());
 				
 				CRenderElement		visitMeControl					= inListItem.ChildWithTag((uint)10267, false);
-				if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+				if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 				{
 					CRenderElement		profileDummy					= visitMeControl.ChildWithTag((uint)1027);
 					CTextImageElement 	nameTextElement					= profileDummy.ChildWithTag<CTextImageElement>(11268, true);
@@ -1147,7 +1147,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 		
 		// Extra cells exist only on the own store. Their indices are never below the unlocked slot
 		// count, so this branch and the one above do not both create a cell for the same index.
-		if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{
 			if(selectedIndex == mBuySlotIndex
 			   || selectedIndex == mLockedFBSlotIndex 
@@ -1237,7 +1237,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 			bool  lockedStatus					= false;
 			
 			//CHECK IF THE ITEM IS SOLD ON UI MODE ONLY
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() != eSCUserScene.Main)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserSceneTag.eSCUserSceneSelf)
 			{
 				uint  userLevel								= SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				SCGameEntity 		cGameEntity				= SCGameEntityManager.Instance.GetGameEntity((uint)(cChefStoreSlotInfo.mItermID));
@@ -1261,7 +1261,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 				
 				CControlElement		visitMeControl						= inListItem.ChildWithTag<CControlElement>(10274, false);
 				
-				if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+				if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 				{
 					//CREATE NAME
 					CAnimatorHelper visitAnim 					= SCSchemaManager.Instance.LoadAnimationForElement(visitMeControl.renderElement, renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>(), "ui/player_visit_anim", string.Empty, "assets/images/ui_graphics/chefs_store_ui", false, 1, null);
@@ -1336,7 +1336,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 				// The discount badge is shown only to visitors, and only when the config enables
 				// it.
 				if(SCGameVariablesConfigManager.Instance().GetShouldShowFoodTruckDiscountPercent() != 0 
-				   && SCUserSceneManager.Instance().GetCurrentUserScene() != eSCUserScene.Main)
+				   && SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserSceneTag.eSCUserSceneSelf)
 				{
 					cChefStoreSlotInfo							= SCChefStoreManager.Instance.GetSaleSlotInfo(inItemIndex);
 
@@ -1386,7 +1386,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 			bool  lockedStatus					= false;
 			
 			//CHECK IF THE ITEM IS SOLD ON UI MODE ONLY
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() != eSCUserScene.Main)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserSceneTag.eSCUserSceneSelf)
 			{
 				uint  userLevel								= SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				SCGameEntity 		cGameEntity				= SCGameEntityManager.Instance.GetGameEntity((uint)(cChefStoreSlotInfo.mItermID));
@@ -1410,7 +1410,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 				
 				CControlElement		visitMeControl						= inListItem.ChildWithTag<CControlElement>(10274, false);
 
-				if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+				if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 				{
 					//CREATE NAME
 					CAnimatorHelper visitAnim 					= SCSchemaManager.Instance.LoadAnimationForElement(visitMeControl.renderElement, renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>(), "ui/player_visit_anim", string.Empty, "assets/images/ui_graphics/chefs_store_ui", false, 1, null);
@@ -1464,7 +1464,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 				
 				CControlElement		visitMeControl						= inListItem.ChildWithTag<CControlElement>(10267, false);
 				
-				if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+				if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 				{
 					//CREATE NAME
 					CAnimatorHelper visitAnim 					= SCSchemaManager.Instance.LoadAnimationForElement(visitMeControl.renderElement, renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>(), "ui/player_visit_anim", string.Empty, "assets/images/ui_graphics/chefs_store_ui", false, 1, null);
@@ -1916,7 +1916,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 		mNativeAdIndex 								= -1;
 		mUnlockedFBSlotIndices.Clear();
 
-		if(SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.Main)
+		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{
 			//FACEBOOK UNLOCKS
 			int fbUnlockedSlotsCount						= SCChefStoreManager.Instance.GetUnlockedFBSlotsCount();

@@ -273,7 +273,7 @@ namespace StarChef
 		
 		public void FetchPlayerExtraInfos()
 		{
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				// Rewarded events carry no player extra info, so nothing is fetched then.
 				if (mCommunityEventInfo != null && mCommunityEventInfo.HasRewarded() == false)//extra infos not filled when rewarded
@@ -296,7 +296,7 @@ namespace StarChef
 		public bool CanRequestEventInfo()
 		{
 			bool aCanRequestEventInfo = false;
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				float aRequestRefreshTime = SCGameVariablesConfigManager.Instance().GetCommunityEventInfoRefreshInterval();
 				SCCommunityEventConfig aEventConfig = SCCommunityEventConfigManager.Instance.GetCommunityEventConfigWithId(mCommunityEventInfo.GetId());
@@ -341,7 +341,7 @@ namespace StarChef
 		public bool CanRequestEventStatus()
 		{
 			bool aCanRequestEventStatus = false;
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				float aStatusRefreshTime = SCGameVariablesConfigManager.Instance().GetCommunityEventStatusRefreshInterval();
 				SCCommunityEventConfig aEventConfig = SCCommunityEventConfigManager.Instance.GetCommunityEventConfigWithId(mCommunityEventInfo.GetId());
@@ -479,7 +479,7 @@ namespace StarChef
 						switch(aMsgType)
 						{
 						case 273:
-							if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame)
+							if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 							{
 								if (aMsgData.ContainsKey("ei"))
 								{
@@ -538,7 +538,7 @@ namespace StarChef
 							}
 							break;
 						case 274:
-							if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame)
+							if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 							{
 								LoadFromServerJson(aMsgData);
 								SCUserInterfaceScene aUserInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
@@ -559,7 +559,7 @@ namespace StarChef
 							}
 							break;
 						case 275:
-							if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame)
+							if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 							{
 								if (aMsgData.ContainsKey("ei"))
 								{
@@ -695,8 +695,8 @@ namespace StarChef
 							}
 							else
 							{
-								USER_SCENE aUserScene = SCUserSceneManager.Instance().GetCurrentUserScene();
-								if (aUserScene == USER_SCENE.e_SCUserSceneGame)//rest no need to specify any action move for
+								SCUserSceneTag aUserScene = SCUserSceneManager.Instance().GetCurrentUserScene();
+								if (aUserScene == SCUserSceneTag.eSCUserSceneSelf)//rest no need to specify any action move for
 								{//for moment of map game scene or game scene will be enough to reach
 									newObject.SetFollowPathOn();//you don't to be stopped at intemediate stops of your
 								}//move to another user scene like gameandboards or game
@@ -714,8 +714,8 @@ namespace StarChef
 				SCVehicle aTruck = aLoadedTrucks[0] as SCVehicle;
 				if (aTruck != null && aTruck.IsFollowPathOn() == false)
 				{
-					USER_SCENE aUserScene = SCUserSceneManager.Instance().GetCurrentUserScene();
-					if (aUserScene == USER_SCENE.e_SCUserSceneGame)
+					SCUserSceneTag aUserScene = SCUserSceneManager.Instance().GetCurrentUserScene();
+					if (aUserScene == SCUserSceneTag.eSCUserSceneSelf)
 					{
 						aTruck.SetParkOn();
 					}
@@ -790,7 +790,7 @@ namespace StarChef
 			// Rewards are handled only in the loaded game scene with no truck or top-contributor
 			// dialog open, so end dialogs do not stack over them.
 			if (SCUserInterfaceManager.Instance().GetGameScene() != null &&
-			    SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame &&
+			    SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf &&
 			    mCommunityEventInfo != null && mCommunityEventInfo.GetId() > 0 &&
 			    mCommunityEventInfo.GetState() == STATE_REWARDED &&
 			    SCDialogManager.Instance.DoesDialogExists (DIALOG_TRUCK_PURCHASE) == false &&

@@ -349,7 +349,7 @@ namespace StarChef
 
 							// Help requests are keyed by object, slot index and 0, and are cleared
 							// only in the garden scene.
-							if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScenes.eSCUserSceneGarden)
+							if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 							{
 								SCHelpRequest request = SCHelpRequestManager.Instance.GetHelpRequestFor(mObjectID, i, 0);
 								if (request != null)

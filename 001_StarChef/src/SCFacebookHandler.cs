@@ -719,7 +719,7 @@ namespace StarChef
 			int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
 			// Outside the game scene the user's own level is reported instead of the current
 			// level. The placement is always MAIN_MENU.
-			if( SCUserSceneManager.Instance().GetCurrentUserScene() != SC_USER_SCENE.SCU_GAME_SCENE)
+			if( SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserSceneTag.eSCUserSceneSelf)
 			{
 				levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			}

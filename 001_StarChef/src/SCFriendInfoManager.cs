@@ -1389,7 +1389,7 @@ namespace StarChef
 
 			// The icon flag is only written on the menu scene, so a change computed elsewhere is
 			// not stored.
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneMenu && SCUserInterfaceManager.Instance().GetUserInterfaceScene() != null)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf && SCUserInterfaceManager.Instance().GetUserInterfaceScene() != null)
 			{
 				SCUserDetailsManager.Instance.SetShouldShowNewHelpRequestIcon(showNotif);
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().UpdateSocialNotifIcon(true);
@@ -1704,7 +1704,7 @@ namespace StarChef
 			}
 
 			// Update Gift Notif Image If New Gift Came and Screen is Not Social Scene
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneMenu && SCUserInterfaceManager.Instance().GetUserInterfaceScene() != null)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf && SCUserInterfaceManager.Instance().GetUserInterfaceScene() != null)
 			{
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().UpdateSocialNotifIcon(true);
 			}

@@ -61,7 +61,7 @@ namespace StarChef
                             // Outside the main scene the level number comes from the user level
                             // instead of the current level.
                             int lLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
-                            if (SCUserSceneManager.Instance().GetCurrentUserScene() != UserScene.US_UserMainScene)
+                            if (SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserSceneTag.eSCUserSceneSelf)
                                 lLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
                             SCEventManager.Instance.SendAchievementCompleteEvent(lAchievementInfo.GetId(), lLevelNumber);

@@ -301,7 +301,7 @@ namespace StarChef{
 						{
 							SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowAchievementDialog((int)mCurrentObject.GetObjectID());
 						}else if (entity.GetEntityID() == 10102){ // Entity ID for restaurant like
-							if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTypes.eSCUserSceneKitchen){// Check for kitchen scene and restaurant like should be enabled
+							if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf){// Check for kitchen scene and restaurant like should be enabled
 								if(SCGameVariablesConfigManager.Instance().IsRestaurantLikeEnabled()){
 									SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowRestaurantLikeDialog();
 								}

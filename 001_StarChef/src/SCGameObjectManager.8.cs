@@ -158,7 +158,7 @@ namespace StarChef
             }
             // In the player's own restaurant, the third waiter follows the player's own hire flag;
             // anywhere else it follows the friend's flag.
-            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScenes.eSCUserSceneUser)
+            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
             {
                 if (SCUserDetailsManager.Instance.GetHasHiredThirdWaiter() == true)
                 {
@@ -526,7 +526,7 @@ namespace StarChef
                     }
                     // Outside the player's own restaurant, the likes shown come from the bot or
                     // friend value and replace the count above.
-                    if (SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserScenes.eSCUserSceneUser)
+                    if (SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserSceneTag.eSCUserSceneSelf)
                     {
                         SCUserFaceBookInfo fbInfo = SCUserDetailsManager.Instance.GetFaceBookInfo();
                         if (SCBotConfigManager.Instance().CheckIsBotId(fbInfo.mFaceBookID))
@@ -585,7 +585,7 @@ namespace StarChef
                                         // the player's own restaurant, and only when the tier
                                         // differs from the stored one. Repeat calls therefore send
                                         // nothing.
-                                        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScenes.eSCUserSceneUser)
+                                        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
                                         {
                                             int currRestaurantRating = SCUserDetailsManager.Instance.GetRestaurantLikeLevel();
                                             if (currRestaurantRating != ratingCtr)
@@ -612,7 +612,7 @@ namespace StarChef
                             }
                         }
                         bool showArrowAnimation = false;
-                        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScenes.eSCUserSceneUser)
+                        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
                         {
                             // The arrow shows only in the player's own restaurant, and only while
                             // the like dialog has not been shown or someone has liked recently.
@@ -706,8 +706,8 @@ namespace StarChef
                                 // Popup tags come in pairs by position. Even positions show in the
                                 // player's own restaurant and odd positions show elsewhere, and
                                 // the unmatched one is always hidden.
-                                if (((SCUserScenes.eSCUserSceneUser == SCUserSceneManager.Instance().GetCurrentUserScene()) && (popupTagCount % 2 == 0)) ||
-                                (SCUserScenes.eSCUserSceneUser != SCUserSceneManager.Instance().GetCurrentUserScene()) && (popupTagCount % 2 == 1))
+                                if (((SCUserSceneTag.eSCUserSceneSelf == SCUserSceneManager.Instance().GetCurrentUserScene()) && (popupTagCount % 2 == 0)) ||
+                                (SCUserSceneTag.eSCUserSceneSelf != SCUserSceneManager.Instance().GetCurrentUserScene()) && (popupTagCount % 2 == 1))
                                 {
                                     popUpEle.SetIsVisible(shouldShow);
                                     // The animation loads only into a visible popup that has no
@@ -716,7 +716,7 @@ namespace StarChef
                                     if (popUpEle.IsVisible() == true && popUpEle.GetSubElements().Count == 0)
                                     {
                                         string imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeStore, 0);
-                                        if (SCUserScenes.eSCUserSceneUser == SCUserSceneManager.Instance().GetCurrentUserScene())
+                                        if (SCUserSceneTag.eSCUserSceneSelf == SCUserSceneManager.Instance().GetCurrentUserScene())
                                         {
                                             SCSchemaManager.Instance.LoadAnimationForElement(popUpEle, GetTileMapScene().renderScene, "store/chef_outlet_coin_anim", string.Empty, imagePath, true, 1, null);
                                         }

@@ -693,7 +693,7 @@ namespace StarChef
 
 			int maxHelpReq = SCGameVariablesConfigManager.Instance().GetMaximumHelpRequestForBot();
 
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() ==SCUserSceneTag.eSCUserSceneKitchen 
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() ==SCUserSceneTag.eSCUserSceneSelf 
 			    && mTotalReqSentSinceFirstLaunch <= maxHelpReq)
 			{		
 				handleByBot = true;
@@ -711,7 +711,7 @@ namespace StarChef
 		{			
 			SCGameObjectManager objectManager = SCGameObjectManager.Instance;
 			// only show in home scene here! not anywhere else
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() ==SCUserSceneTag.eSCUserSceneKitchen)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() ==SCUserSceneTag.eSCUserSceneSelf)
 			{					
 				Dictionary <int, int> objectToClear = new Dictionary<int, int>();
 				
@@ -948,7 +948,7 @@ namespace StarChef
 			if (mDeltaAccum > refreshInterval)
 			{
 				// only check for queries for help in 'kitchen' user scene
-				if (SCUserSceneManager.Instance().GetCurrentUserScene() ==SCUserSceneTag.eSCUserSceneKitchen)
+				if (SCUserSceneManager.Instance().GetCurrentUserScene() ==SCUserSceneTag.eSCUserSceneSelf)
 				{
 					CheckAllHelpRequests();
 				}

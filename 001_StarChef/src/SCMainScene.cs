@@ -536,7 +536,7 @@ namespace StarChef
 
 			// A level session is counted only when coming back from the background into the base
 			// scene.
-			if ( mIsFromBackground && SCUserSceneManager.Instance ().GetCurrentUserScene () == UserScenes.BASE_SCENE) {
+			if ( mIsFromBackground && SCUserSceneManager.Instance ().GetCurrentUserScene () == SCUserSceneTag.eSCUserSceneSelf) {
 				SCUserDetailsManager.Instance.SetLevelSessions(SCUserDetailsManager.Instance.GetLevelSessions()+1);
 			}
 
@@ -552,7 +552,7 @@ namespace StarChef
 			}
 
 			SCFacebookHandler.Instance.ClaimPendingFBShareRewards();
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == UserScenes.BASE_SCENE) {
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf) {
 				// Special rewards are checked 0.7 s later, after the 0.6 s loader fade, and only
 				// in the base scene.
 				renderElement.PerformSelectorAfterDelay(ClaimSpecialRewards, 0.7f);

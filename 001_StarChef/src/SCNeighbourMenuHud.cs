@@ -227,7 +227,7 @@ namespace StarChef
             var likeImage                                   = renderElement.ChildWithTag((int)SCNeighbourMenuHudTags.eTagThumbsUpBtn);
             // The like button needs the visitor to be away from home, and both the visited level
             // and the player's level must reach the vote level.
-            if (SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserScene.eUserHomeScene &&
+            if (SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserSceneTag.eSCUserSceneSelf &&
                 SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= SCGameVariablesConfigManager.Instance().GetRestaurantVoteLevel() &&
                 SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCGameVariablesConfigManager.Instance().GetRestaurantVoteLevel())
             {
@@ -375,7 +375,7 @@ namespace StarChef
 
             // A like given while away from home on a bot's restaurant counts toward bot likes, and
             // every other like counts toward friend likes.
-            if (SCUserScene.eUserHomeScene != SCUserSceneManager.Instance().GetCurrentUserScene() && SCBotConfigManager.Instance().CheckIsBotId(SCUserDetailsManager.Instance.GetFaceBookInfo().mFaceBookID))
+            if (SCUserSceneTag.eSCUserSceneSelf != SCUserSceneManager.Instance().GetCurrentUserScene() && SCBotConfigManager.Instance().CheckIsBotId(SCUserDetailsManager.Instance.GetFaceBookInfo().mFaceBookID))
             {
                 SCUserDetailsManager.Instance.SetBotRestaurantLikes(SCUserDetailsManager.Instance.GetBotRestaurantLikes() + 1);
             }

@@ -66,7 +66,7 @@ namespace StarChef
 		/// </summary>
 		public void LoadNewsLettersFromServer()
 		{
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScene.SCScene_Kitchen) {
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf) {
 				int lNewsLetterUpdateInterval = SCGameVariablesConfigManager.Instance().GetNewsLetterUpdateInterval();
 				double lCurrentTime = SCGameTimeManager.Instance().GetCurrentTime();
 				double lNextCheckTime = mLastCheckTime + lNewsLetterUpdateInterval;
@@ -180,7 +180,7 @@ namespace StarChef
 		
 		public void CheckAndUpdateGameObjectForNewsLetters()
 		{
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScene.SCScene_Kitchen) {
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf) {
 				
 				double lLatestNewId = GetLatestNewsLetterId();
 				double lLastReadNewsId = GetLastReadNewsId();

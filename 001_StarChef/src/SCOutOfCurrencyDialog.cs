@@ -208,7 +208,7 @@ public class SCOutOfCurrencyDialog : MonoBehaviour
                 sceneControl.CloseDialog();
             }
 
-            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTypes.eSCUserSceneTypesKitchenScene)
+            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
             {
                 // The reported shortfall is the cash required minus the cash currently held, e.g.
                 // 30 required with 12 held sends 18.

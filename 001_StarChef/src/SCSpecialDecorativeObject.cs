@@ -107,7 +107,7 @@ namespace StarChef
 			
 			// Generation only advances while the store scene is shown; time in other scenes leaves
 			// mDelayAccum untouched.
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneManager.SCUserScene.eSCUserSceneStore)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				mDelayAccum += inVal;
 				CRenderElement renderRef = GetRenderElementRef();

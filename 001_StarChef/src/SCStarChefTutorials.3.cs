@@ -292,7 +292,7 @@ namespace StarChef
                     StarChef.SCBotInfoManager.Instance.SetGiftSentByBotTime(SCConstants.BOT_ID_MATT, StarChef.SCGameTimeManager.Instance().GetCurrentTime());
                     SCUserInterfaceScene userInterfaceScene = StarChef.SCUserInterfaceManager.Instance().GetUserInterfaceScene();
                     CRenderElement giftButton = userInterfaceScene.renderElement.ChildWithTag((uint)SCSceneElementIDs.SC_ELEM_ID_SOCIAL_GIFT_BTN_0);
-                    if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() == (uint)SCUserSceneTypes.eSCKitchenScene)
+                    if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() == (uint)SCUserSceneTag.eSCUserSceneSelf)
                     {
                         giftButton.SetIsVisible(true);
                     }

@@ -1223,7 +1223,7 @@ namespace StarChef
 					SCTutorialManager.Instance().TutorialStepCompleted();
 					// Completing the chef circle step also opens the star-up tutorial right away,
 					// but only when the player is in the backyard and has not done it yet.
-					if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScenes.eSCUserSceneBackyard && !SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutStarUpTutorial))
+					if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf && !SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutStarUpTutorial))
 					{
 						SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eSCTutStarUpTutorial);
 					}

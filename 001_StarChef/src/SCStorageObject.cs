@@ -46,7 +46,7 @@ public class SCStorageObject : SCGameObject
 		
 		// In the virtual kitchen the count comes from game state: a shelf stays at 0 and so shows
 		// no stages.
-		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneManager.UserScenes.VirtualKitchen)
+		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{			
 			//check if current entity is shelf or woodencabinet
 			if(inEntity.GetEntitySubType() == (uint)SCUtilityItemTypes.Shelf)

@@ -66,7 +66,7 @@ namespace StarChef
 		/// </summary>
 		private void CheckAndCreateDeliveryGuy()
 		{
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTypes.eUserSceneKitchen)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				uint userLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
 				int orderNowUnlockLevel = SCGameVariablesConfigManager.Instance ().GetOrderNowUnlockLevel ();

@@ -907,7 +907,7 @@ namespace StarChef
 
 				bool isGameObjectTouched = false;
 
-				if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneState.eSCUserSceneStateRestaurant)
+				if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 				{
 					isGameObjectTouched = SCGameObjectManager.Instance.HandleGameObjectTouchBegin(inTouches[0].currentPoint);
 				}

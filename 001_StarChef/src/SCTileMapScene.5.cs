@@ -44,7 +44,7 @@ namespace StarChef
 				}
 				if ( !CGeometry.CPointEqualToPoint( mTouchPoint, lCurrentPoint ) )
 				{
-					if ( SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneOwn )
+					if ( SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf )
 					{
 						// Dragging a selected object resets the pan references to the current
 						// point so that, when the object drag ends, the scene does not fling from
@@ -203,7 +203,7 @@ namespace StarChef
 							// In the own scene, a release within the tap radius goes to the object
 							// manager. In the friend scene it goes to the friend-scene handler
 							// instead.
-							if ( SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneOwn
+							if ( SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf
 								&& lSqDist < 6.0f )
 							{
 								lHandled = SCGameObjectManager.Instance.HandleGameObjectTouchEnded( inTouches[ 0 ].currentPoint );
@@ -769,7 +769,7 @@ namespace StarChef
 					{
 						SCRestaurantLikeManager.Instance.Update( lDelta );
 					}
-					if ( SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneOwn )
+					if ( SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf )
 					{
 						SCOrderNowManager.Instance.UpdateOrderNowDetails();
 					}
@@ -797,7 +797,7 @@ namespace StarChef
 				}
 				else
 				{
-					if ( SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneOwn )
+					if ( SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf )
 					{
 						SCTutorialManager.Instance().GetTutorialHandler().ShowTutorialForLevel();
 					}

@@ -535,7 +535,7 @@ namespace StarChef
 			}
 			
 			//check for special levels
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScene.eSCUserSceneRestaurant)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				SCGameCenterManager.Instance.LogInToGameCenter();
 			}

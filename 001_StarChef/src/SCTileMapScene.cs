@@ -531,7 +531,7 @@ public partial class SCTileMapScene : MonoBehaviour
 		SCUserSceneTag sceneTag =  SCUserSceneManager.Instance().GetCurrentUserScene();
 		// Only the player's own restaurant records the garden construction level, writes storage
 		// capacity to the game state and schedules the cuisine-intro check.
-		if(sceneTag == SCUserSceneTag.eUserSceneNone)
+		if(sceneTag == SCUserSceneTag.eSCUserSceneSelf)
 		{
 		
 			// Set Garden restaurant unlock level if not already done
@@ -560,7 +560,7 @@ public partial class SCTileMapScene : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Finishes loading the scene. The player's own restaurant (eUserSceneNone) runs bonuses,
+	/// Finishes loading the scene. The player's own restaurant (eSCUserSceneSelf) runs bonuses,
 	/// reminders, credits and trucks; a friend's restaurant only places a visit collectible and the
 	/// catering truck. An instant load skips the collectible for friends, the camera move and the
 	/// zoom-in.
@@ -573,7 +573,7 @@ public partial class SCTileMapScene : MonoBehaviour
 
 		SCStarChefDelegate.Instance().initSegTar(); 
 		if(SCStarChefDelegate.Instance().isSegTarInitialized() && 
-		   SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eUserSceneNone)
+		   SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{
 			SCEventManager.Instance.SendSegTarVirtualCurrencyData();
 		}
@@ -600,7 +600,7 @@ public partial class SCTileMapScene : MonoBehaviour
         
 		CheckAndShowCateringBoard();		
 
-		if(userScene == (int)SCUserSceneTag.eUserSceneNone)
+		if(userScene == (int)SCUserSceneTag.eSCUserSceneSelf)
 		{
 		
 			
@@ -771,7 +771,7 @@ public partial class SCTileMapScene : MonoBehaviour
 		// At level 9 or above on the player's own restaurant, the camera moves only when the load
 		// is not instant and the chef store is enabled; it targets the store's centre if new items
 		// were sold.
-		if(currentLevel >= 9 && userScene == (int)SCUserSceneTag.eUserSceneNone)
+		if(currentLevel >= 9 && userScene == (int)SCUserSceneTag.eSCUserSceneSelf)
 		{
 			if(!isInstant && !SCGameVariablesConfigManager.Instance().IsChefStoreDisabled())
 			{
@@ -808,7 +808,7 @@ public partial class SCTileMapScene : MonoBehaviour
 		
 		CheckAndCallTutorialCallback();
 		
-		if( SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eUserSceneNone )
+		if( SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf )
 		{
 			// On the player's own restaurant the zoom-in waits until tutorial step 3 is complete;
 			// friend visits always zoom unless the load is instant.
@@ -866,7 +866,7 @@ public partial class SCTileMapScene : MonoBehaviour
 	private void AuthenticateGameCenter()
 	{
 		int currentLevel = (int) SCUserDetailsManager.Instance.GetCurrentLevelNumber();
-		if((int) SCUserSceneManager.Instance().GetCurrentUserScene() == (int) SCUserSceneTag.eUserSceneNone )
+		if((int) SCUserSceneManager.Instance().GetCurrentUserScene() == (int) SCUserSceneTag.eSCUserSceneSelf )
 		{
 			if(SCGameCenterManager.Instance.CanAskForLogin())
 			{

@@ -84,7 +84,7 @@ public class SCTutorialSmallTopDialog : MonoBehaviour
 				SCTutorialStep lNextTutorialData = SCTutorialManager.Instance().GetDetailsOfTutorial(lTutorialData.mNextTutStep);
 				
 				// The tutorial no longer exists or it does and it uses a different dialog
-				if((lNextTutorialData == null || lTutorialData.mDialogTypeID != lNextTutorialData.mDialogTypeID) && (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScene.Eatery))
+				if((lNextTutorialData == null || lTutorialData.mDialogTypeID != lNextTutorialData.mDialogTypeID) && (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf))
 				{
 					lTheSCScene.ShowTopMenu(true);
 				}

@@ -1076,7 +1076,7 @@ public partial class SCUserDetailsManager
         			// The level-up dialog and the session and day analytics are only sent when the
         			// level is gained in the kitchen scene; in any other scene the level still
         			// rises but these events are skipped.
-        			if (SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.SC_KITCHEN_SCENE)
+        			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
         			{
 	        			userInterfaceScene.ShowLevelUp();
 
@@ -1147,7 +1147,7 @@ public partial class SCUserDetailsManager
 		userInterfaceScene.UpdateTopMenuLevelNumber();
 		mIsDataUpdated = true;
 
-        if (SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.SC_KITCHEN_SCENE)
+        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		    SCEventManager.Instance.SetLevelCustomDimension((int)mLevelNumber);
 	}
 	
@@ -1291,7 +1291,7 @@ public partial class SCUserDetailsManager
 	{
 		mHasMadeInApp = inMadeInApp;
 
-        if (SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.SC_KITCHEN_SCENE)
+        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		    SCEventManager.Instance.SetIAPCustomDimension(HasMadeInApp());
 	}
 	

@@ -796,7 +796,7 @@ namespace StarChef
         {
             // Runs only on the map scene. Elsewhere no dialog appears and the displayed flag is
             // left unchanged.
-            if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE_Enums.SC_SCENE_MAP)
+            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
             {
                 int cashValue = SCStarChefDelegate.Instance().getSTECashValue();
                 int coinValue = SCStarChefDelegate.Instance().getSTECoinValue();
@@ -880,7 +880,7 @@ namespace StarChef
 
         public void ShowSupportCreditDialog()
         {
-            if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE_Enums.SC_SCENE_MAP)
+            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
             {
                 // Shows at most once until UpdateUserProfileWithServerCredit resets the flag.
                 // Unlike the GME version, there is no early return when all amounts are zero.
@@ -957,7 +957,7 @@ namespace StarChef
         
         public void UpdateUserProfileWithServerCredit()
         {
-            if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE_Enums.SC_SCENE_MAP)
+            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
             {
                 // Resets the displayed flag before crediting, so a later server credit can show
                 // its dialog again.
@@ -1025,7 +1025,7 @@ namespace StarChef
         /// </summary>
         public void UpdateUserProfileGMECredit(int cashVal, int coinVal, int goodieVal, int standardChefHatVal, int premiumChefHatVal)
         {
-            if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE_Enums.SC_SCENE_MAP)
+            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
             {
                 SCUserInterfaceScene uiScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
                 CSize uiScreenSize = SCUserInterfaceManager.Instance().GetUIScreenSize();

@@ -264,7 +264,7 @@ namespace StarChef
 			if(SCUserInterfaceManager.Instance().GetGameScene() != null 
 				&& SCUserInterfaceManager.Instance().GetGameScene().IsGameLoadingCompleted()){
 
-				if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScene.GameplayScene){
+				if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf){
 					SCDailyChallengeGoalManager.Instance.UpdateEvent();
 					UpdateDailyChallengeGoalControl();
 					UpdateDailyCalendarEventControl();

@@ -46,7 +46,7 @@ namespace StarChef
 			xpValText.renderElement.Release( );
 			
 			// Disabling Touch for a second, Until the XP is Collected 
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScene.eUserSceneStation)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				// Touch is blocked only in the station scene, but the completion handler clears
 				// the flag in every scene.
@@ -428,7 +428,7 @@ namespace StarChef
 			// A 900-unit flight at 300 takes 3 seconds. Currency, goodies and chef hat branches
 			// replace it with GetCollectAnimDuration().
 			uint animDuration = 300;
-			if( (int)(SCUserSceneManager.Instance( ).GetCurrentUserScene( )) == (int)SCUserScene.eUserSceneStation )
+			if( (int)(SCUserSceneManager.Instance( ).GetCurrentUserScene( )) == (int)SCUserSceneTag.eSCUserSceneSelf )
 			{
 				switch (collectible.GetEntitySubType( ))
 				{

@@ -572,7 +572,7 @@ namespace StarChef
 				}
 				
 				// The interstitial shows only when returning into the cafe scene.
-				if (SCUserSceneManager.Instance ().GetCurrentUserScene () == SCUserSceneTag.eSCUserSceneCafe) {
+				if (SCUserSceneManager.Instance ().GetCurrentUserScene () == SCUserSceneTag.eSCUserSceneSelf) {
 					SCAdManager.Instance.ShowFBInterstitialWithPlacement(12);
 				}
 			}
@@ -606,7 +606,7 @@ namespace StarChef
 
 		public void CheckAndShowChefStoreTutorial()
 		{
-			if(SCUserSceneManager.Instance().GetCurrentUserScene()  == SCUserSceneTag.eSCUserSceneCafe)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene()  == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				if(SCDialogManager.Instance.IsShowingOrQueuedAnyDialog())
 				{
@@ -626,7 +626,7 @@ namespace StarChef
 
 		public void ShowChefStoreTutorial()
 		{
-			if(SCUserSceneManager.Instance().GetCurrentUserScene()  == SCUserSceneTag.eSCUserSceneCafe)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene()  == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				if(SCDialogManager.Instance.IsShowingOrQueuedAnyDialog())
 				{
@@ -641,7 +641,7 @@ namespace StarChef
 		
 		public void CheckAndShowChefHatTutorial()
 		{
-			if(SCUserSceneManager.Instance().GetCurrentUserScene()  == SCUserSceneTag.eSCUserSceneCafe)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene()  == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				if(SCDialogManager.Instance.IsShowingOrQueuedAnyDialog())
 				{
@@ -680,7 +680,7 @@ namespace StarChef
 		
 		public void CheckAndShowFortuneHutTutorial()
 		{
-			if(SCUserSceneManager.Instance().GetCurrentUserScene()  == SCUserSceneTag.eSCUserSceneCafe)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene()  == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				if(SCDialogManager.Instance.IsShowingOrQueuedAnyDialog())
 				{
@@ -709,7 +709,7 @@ namespace StarChef
 
 		public void CheckAndShowHelpRequestTutorial()
 		{
-			if(SCUserSceneManager.Instance().GetCurrentUserScene()  == SCUserSceneTag.eSCUserSceneCafe)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene()  == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				if(SCDialogManager.Instance.IsShowingOrQueuedAnyDialog())
 				{
@@ -773,7 +773,7 @@ namespace StarChef
 		
 		public void CheckAndShowFoodTutorial()
 		{
-			if(SCUserSceneManager.Instance().GetCurrentUserScene()  == SCUserSceneTag.eSCUserSceneCafe)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene()  == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				if(SCDialogManager.Instance.IsShowingOrQueuedAnyDialog())
 				{

@@ -323,7 +323,7 @@ namespace StarChef
 						
 						int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
 						int OfferWallUnlockLevel = SCGameVariablesConfigManager.Instance().GetTapjoyOffersUnlockLevel();
-						if(currentLevel == OfferWallUnlockLevel && SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneLocal)
+						if(currentLevel == OfferWallUnlockLevel && SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 						{
 							ShowOfferWallTutorial();				
 						}

@@ -39,7 +39,7 @@ namespace StarChef
 
 			// Neighbour scenes get only the neighbour bar and HUD; order, redesign and top menu
 			// setup run only at home.
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserSceneType.eSCUserSceneHome)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserSceneTag.eSCUserSceneSelf)
 			{
 				UpdateNeighbourTopMenu();
 				SetupNeighbourHud();
@@ -64,7 +64,7 @@ namespace StarChef
 			if (lBottomMenu != null)
 			{
 				CRenderElement lBottomButtonAll = lBottomMenu.ChildWithTag((int)SCUserInterfaceMenuTags.kBottomMenuGroupAllItems);
-				if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneType.eSCUserSceneHome)
+				if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 				{
 					// The badge count is the unlocked terrain entities plus the decorative items
 					// still placeable at this level, e.g. 2 unlocked and a limit of 5 with 3
@@ -382,7 +382,7 @@ namespace StarChef
 
 		public void ShowChefDesigIconForStar()
 		{
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneType.eSCUserSceneHome)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				// update top menu will take care of Chef Hats status
 				UpdateTopMenu();

@@ -130,7 +130,7 @@ namespace StarChef
 		public void SlideOutSpecialEventPanel()
 		{
 			// Slide-out runs only in the gameplay scene. The slide-in methods have no such check.
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneManager.UserScene.GAMEPLAY)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				CRenderElement specialEventGoalControl = renderElement.ChildWithTag(SCTags.MESSAGE_ICON);
 				if (specialEventGoalControl != null && specialEventGoalControl.IsVisible() == true)
@@ -155,7 +155,7 @@ namespace StarChef
 		#region Daily Challenge Event Methods
 		public void SlideOutDailyChallengePanel()
 		{
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneManager.UserScene.GAMEPLAY)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				CRenderElement specialEventGoalControl = renderElement.ChildWithTag(SCTags.MESSAGE_ICON);
 				if (specialEventGoalControl != null && specialEventGoalControl.IsVisible() == true)

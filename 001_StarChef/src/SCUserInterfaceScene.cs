@@ -173,7 +173,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 		// tutorials are queued.
 		mDontHandleTouch = false ;
 		
-		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScene.eUserScene_GamePlay)
+		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{
 			MakeCaterTruckBtnInvisible();
 			
@@ -392,7 +392,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 			pChefHatsPanel.SetDefaultChefHats();
 		}
 		
-		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScene.eUserScene_GamePlay)
+		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{	
 			//For Lcoalytics
 			SCEventManager.Instance.CheckAndSetInitialPayerStatusCustomDimension();

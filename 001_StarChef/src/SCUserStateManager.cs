@@ -329,7 +329,7 @@ namespace StarChef
 		/// </summary>
 		public void SaveUserStateForPlayer(bool isInstant = false, bool forceServerSave = false)
 		{
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneUser)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				if(SCUIDManager.Instance.CanSaveToUID())
 				{
@@ -545,7 +545,7 @@ namespace StarChef
 		/// </summary>
 		public void LoadUserStateForPlayer(string inODIN = "")
 		{
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneUser) 
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf) 
 			{
 				if(inODIN == string.Empty)
 				{
@@ -746,7 +746,7 @@ namespace StarChef
 			// Cloning in Update stays off while the map is being rebuilt.
 			SCUnityAnimationController.Instance().CanCloneNewObjectInUpdate = false;
 			//Blocking Read
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneUser) 
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf) 
 			{
 				document = (Dictionary<string, object>) SCUtilities.Deserialize (mUserGameState);
 				Dictionary<string, object> checkProfileData = null;
@@ -1345,7 +1345,7 @@ namespace StarChef
 				//Daily Event
 				SCDailyCalendarEventManager.Instance.LoadSavedDailyCalendarEventDetails(profileData);
 				// Community event data is loaded only in the player's own scene.
-				if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneUser )
+				if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf )
 				{
 					SCCommunityEventManager.Instance().LoadFromJson(profileData);
 				}
@@ -1401,7 +1401,7 @@ namespace StarChef
 				SCGameObjectManager.Instance.GetTileMapScene().UpdateOrderWheelOnTerrain ();
 				yield return new WaitForSeconds(0.0001f);
 
-				if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneUser)
+				if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 				{
 					SCGameStateManager.Instance.CheckForUnlockedRecipes();
 				}
@@ -1713,7 +1713,7 @@ namespace StarChef
 		public string GetGameId()
 		{
 			string gameId = string.Empty;
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneUser)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				gameId = SCUIDManager.Instance.GetUIDFromStore();
 			}
@@ -2147,7 +2147,7 @@ namespace StarChef
 						if(serverStatus == 301)
 						{
 							mIsUserStateSaved = true;
-							if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneUser)
+							if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 							{
 								SCTutorialManager.Instance().UpdatedToServer(serverToken);
 								SCTerrainUnlockManager.Instance.UpdatedToServer(serverToken);
@@ -2606,7 +2606,7 @@ namespace StarChef
 		
 		public void UpdateGoodies()
 		{
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneUser)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				double remainingTimeForRefreshGoodies = SCUserDetailsManager.Instance.GetGoodiesRefillStartTime();
 				double currentTime = SCGameTimeManager.Instance().GetCurrentTime();
