@@ -185,7 +185,7 @@ namespace StarChef
                     // Set up the animation, uvr, button
 					if (charEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeCustomer
                         || charEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypePoolPartyGuest
-						|| (charEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeActor && charEntity.GetEntitySubType() != (uint)SCActorSubType.Caterer))
+						|| (charEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeActor && charEntity.GetEntitySubType() != (uint)SCModelIdentifier.eSCModelIdentifierCater))
 					{
 						outfitSetInfo = charEntity.GetOutfitSets()[mOutfitSetID];
 					}
@@ -270,7 +270,7 @@ namespace StarChef
 						// Set up the animation, uvr, button
 						if (charEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeCustomer
                             || charEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypePoolPartyGuest
-						    || (charEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeActor && charEntity.GetEntitySubType() != (uint)SCActorSubType.Caterer))
+						    || (charEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeActor && charEntity.GetEntitySubType() != (uint)SCModelIdentifier.eSCModelIdentifierCater))
 						{
 							outfitSetInfo = charEntity.GetOutfitSets()[mOutfitSetID];
 						}
@@ -719,11 +719,11 @@ namespace StarChef
 							
 							List<SCGameObject> gameObjectList = new List<SCGameObject>();
 							
-							if (lineCookEntity.GetEntitySubType() == (uint) SCActorSubType.Inline)
+							if (lineCookEntity.GetEntitySubType() == (uint) SCActorSubTypes.eSCActorTypeMaleLineCook)
 							{
 								gameObjectList = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, (uint)SCEntitySubType.Fridge);
 							}
-                            else if (lineCookEntity.GetEntitySubType() == (uint) SCActorSubType.Dessert)
+                            else if (lineCookEntity.GetEntitySubType() == (uint) SCActorSubTypes.eSCActorTypeFemaleLineCook)
 							{
 								gameObjectList = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, (uint)SCEntitySubType.Chiller);
 							}
@@ -753,12 +753,12 @@ namespace StarChef
 
 						SCCharacterEntity lineCookEntity = (SCCharacterEntity) GetGameEntityRef();
 
-						if (lineCookEntity.GetEntitySubType() == (uint) SCActorSubType.Inline)
+						if (lineCookEntity.GetEntitySubType() == (uint) SCActorSubTypes.eSCActorTypeMaleLineCook)
 						{
                             PlayNextExpression("idle0", false);
 							SetTableID(0);
 						}
-                        else if (lineCookEntity.GetEntitySubType() == (uint)SCActorSubType.Dessert)
+                        else if (lineCookEntity.GetEntitySubType() == (uint)SCActorSubTypes.eSCActorTypeFemaleLineCook)
                         {
                             // mTableID is set to a cooking station ID by the randInt 1 branch and
                             // reset to 0 by both of these branches. The plate wipe plays only

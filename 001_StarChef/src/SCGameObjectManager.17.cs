@@ -1082,7 +1082,7 @@ namespace StarChef
 				// can change it, though.
 				if (entityType == SCGameEntityTypes.eSCGameEntityTypeActor) 
 				{
-					if (entitySubType == (int)SCActorSubType.eSCActorSubTypeSickCustomer 	 				) 
+					if (entitySubType == (int)SCActorSubTypes.eSCActorSubTypeSickCustomer 	 				) 
 					{
 					    retVal = false;
 					}

@@ -946,12 +946,12 @@ namespace StarChef {
                                                 // types not listed.
                                                 uint heightOffset = 10;
                                                 CTextImageElement textElemObj = textElement.gameObject.GetComponent<CTextImageElement>();
-                                                if (utilitEntity.GetEntitySubType() == (uint)WorldStoreType.eWorldStoreSonomaOnly) {
+                                                if (utilitEntity.GetEntitySubType() == (uint)SCStoreSubTypes.eSCStoreTypeChef) {
                                                     SCTextConfigManager.Instance().ApplyConfigToTextElement(textElemObj, "chef_store_hdr");
                                                     SCSchemaManager.Instance.LoadGuideAnimationForElement(textElement, "guide/skewed_text");
                                                     heightOffset = 13;
                                                 }
-                                                else if (utilitEntity.GetEntitySubType() == (uint)WorldStoreType.eWorldStoreDairy) {
+                                                else if (utilitEntity.GetEntitySubType() == (uint)SCStoreSubTypes.eSCStoreTypeDairy) {
                                                     SCTextConfigManager.Instance().ApplyConfigToTextElement(textElemObj, "dairy_store_hdr");
                                                     SCSchemaManager.Instance.LoadGuideAnimationForElement(textElement, "guide/skewed_text");
                                                     CRect position = textElement.GetFrame();
@@ -961,7 +961,7 @@ namespace StarChef {
                                                     textElement.SetFrame(position);
                                                     heightOffset = 12;
                                                 }
-                                                else if (utilitEntity.GetEntitySubType() == (uint)WorldStoreType.eWorldStoreButcher) {
+                                                else if (utilitEntity.GetEntitySubType() == (uint)SCStoreSubTypes.eSCStoreTypeMeat) {
                                                     SCTextConfigManager.Instance().ApplyConfigToTextElement(textElemObj, "meat_store_hdr");
                                                     SCSchemaManager.Instance.LoadGuideAnimationForElement(textElement, "guide/skewed_text");
                                                     heightOffset = 22;
@@ -972,7 +972,7 @@ namespace StarChef {
                                                         textElemObj.SetFontWithSize(textElemObj.GetFontName(), textElemObj.GetFontSize() - 6);
                                                     }
                                                 }
-                                                else if (utilitEntity.GetEntitySubType() == (uint)WorldStoreType.eWorldStoreSuper) {
+                                                else if (utilitEntity.GetEntitySubType() == (uint)SCStoreSubTypes.eSCStoreTypeSuperMarket) {
                                                     SCTextConfigManager.Instance().ApplyConfigToTextElement(textElemObj, "super_market_hdr");
                                                     SCSchemaManager.Instance.LoadGuideAnimationForElement(textElement, "guide/skewed_text_flip");
                                                     heightOffset = 12;
@@ -987,7 +987,7 @@ namespace StarChef {
 
                                 // This store subtype hides every child and strips its animations,
                                 // undoing the animation setup above.
-                                if (utilitEntity.GetEntitySubType() == (uint)WorldStoreType.eWorldStoreSonomaOnly) {
+                                if (utilitEntity.GetEntitySubType() == (uint)SCStoreSubTypes.eSCStoreTypeChef) {
                                     List<CRenderElement> subElements = inElement.GetSubElements();
                                     for (int ind = 0; ind < subElements.Count; ++ind) {
                                         CRenderElement childRenderElement = subElements[ind];
@@ -1144,7 +1144,7 @@ namespace StarChef {
                                                 // Only the catering board shows its text. It is
                                                 // configured, skewed and switched to a localized
                                                 // texture, while other boards hide their text.
-                                                if (utilitEntity.GetEntityID() == (uint)WorldTerrainItem.WorldTerrainCateringBoard) {
+                                                if (utilitEntity.GetEntityID() == (uint)SCGameEntityId.eSCGameEntityIdCaterBoard) {
                                                     CTextImageElement textElemObj = currentElement.gameObject.GetComponent<CTextImageElement>();
                                                     SCTextConfigManager.Instance().ApplyConfigToTextElement(textElemObj, "catering_terrain_hdr");
                                                     currentElement.SetRotationAngle(0.0f);

@@ -350,7 +350,7 @@ namespace StarChef
         /// </summary>
         public void ShowRestaurentChefStore(bool withAnimation = false)
         {
-            List<SCGameObject> gameObjects= GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStore, (uint)SCActorSubTypes.eSCStoreTypeHat, false);
+            List<SCGameObject> gameObjects= GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStore, (uint)SCStoreSubTypes.eSCStoreTypeChef, false);
             if (gameObjects.Count > 0)
             {
                 SCGameObject hatStoreObject = gameObjects[0];
@@ -365,7 +365,7 @@ namespace StarChef
                         SCUtilityItem utilityItem = (SCUtilityItem)hatStoreObject.GetGameEntityRef();
                         Dictionary<string, List<int>> animOutputPlaces = utilityItem.GetOutputPlaces();
                         List<SCAnimationPlaceInfo> animationInfos = utilityItem.GetAnimationPlaceInfos();
-                        string imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeStore, (int)SCActorSubTypes.eSCStoreTypeHat);
+                        string imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeStore, (int)SCStoreSubTypes.eSCStoreTypeChef);
                         List<CRenderElement> subRenders = textEle.GetSubElements();
                         for (int i = 0; i < subRenders.Count; i++)
                         {
@@ -475,7 +475,7 @@ namespace StarChef
                                     {
                                         aEle.SetRotationAngle(0f);
                                         CTextImageElement aTextEle = aEle.gameObject.GetComponent<CTextImageElement>();
-                                        if (utilityItem.GetEntitySubType() == (uint)SCActorSubTypes.eSCStoreTypeHat)
+                                        if (utilityItem.GetEntitySubType() == (uint)SCStoreSubTypes.eSCStoreTypeChef)
                                         {
                                             SCTextConfigManager.Instance().ApplyConfigToTextElement(aTextEle, "chef_store_hdr");
                                             SCSchemaManager.Instance.LoadGuideAnimationForElement(aEle, "guide/skewed_text");
@@ -687,7 +687,7 @@ namespace StarChef
         /// </summary>
         public void ShowChefStoreCallout(bool shouldShow)
         {
-            List<SCGameObject> gameObjects = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStore, (uint)SCActorSubTypes.eSCStoreTypeHat, false);
+            List<SCGameObject> gameObjects = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStore, (uint)SCStoreSubTypes.eSCStoreTypeChef, false);
             if (gameObjects.Count > 0)
             {
                 SCGameObject storeObject = gameObjects[0];

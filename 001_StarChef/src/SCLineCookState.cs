@@ -121,9 +121,9 @@ namespace StarChef
 					// The chop cook reports cutting done after one full play of the current
 					// expression, so the chop animation runs exactly once before leaving the
 					// table.
-					if (charEntity.GetEntitySubType () == (UInt32)SCCharacterSubTypes.eSCCharSubTypeChopCook) {
+					if (charEntity.GetEntitySubType () == (UInt32)SCActorSubTypes.eSCActorTypeMaleLineCook) {
 						SCMessageDispatcher.Instance ().DispatchMessage (SCMessagesID.eSCMessageLineCookCuttingDone, inMsg.GetReceiverId (), inMsg.GetReceiverId (), character.GetTotalTimeForCurrentExpression (), null);
-					} else if (charEntity.GetEntitySubType () == (UInt32)SCCharacterSubTypes.eSCCharSubTypeBlenderCook) {
+					} else if (charEntity.GetEntitySubType () == (UInt32)SCActorSubTypes.eSCActorTypeFemaleLineCook) {
 							
 						CRenderElement renderElement = character.GetRenderElementRef ();
 						CPoint originalScale = renderElement.GetScaleValue ();
@@ -162,9 +162,9 @@ namespace StarChef
 					
 					// Only the chop and blender subtypes get a carrying walk; any other subtype
 					// walks with the move task's default expression.
-					if (charEntity.GetEntitySubType () == (UInt32)SCCharacterSubTypes.eSCCharSubTypeChopCook) {
+					if (charEntity.GetEntitySubType () == (UInt32)SCActorSubTypes.eSCActorTypeMaleLineCook) {
 						moveTask.SetWalkExpressionName ("walk_with_plate");
-					} else if (charEntity.GetEntitySubType () == (UInt32)SCCharacterSubTypes.eSCCharSubTypeBlenderCook) {
+					} else if (charEntity.GetEntitySubType () == (UInt32)SCActorSubTypes.eSCActorTypeFemaleLineCook) {
 							moveTask.SetWalkExpressionName ("walk_with_bottle");
 					}
 					
@@ -214,7 +214,7 @@ namespace StarChef
 			// If the station is gone or no longer cooking, the cook is sent to wait and its table
 			// id is cleared so it is free for new work.
 			if (destStorage != null && destStorage.IsCooking ()) {
-				if (lineCookEntity.GetEntitySubType () == (uint)SCCharacterSubTypes.eSCCharSubTypeChopCook) {
+				if (lineCookEntity.GetEntitySubType () == (uint)SCActorSubTypes.eSCActorTypeMaleLineCook) {
 					List<SCGameObject> choppingTablesList = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType (SCGameEntityTypes.eSCGameEntityTypeAppliance, (uint)SCApplianceSubTypes.eSCAppSubTypeChoppingStation, false);
 					
 					if (choppingTablesList.Count > 0) {
@@ -239,7 +239,7 @@ namespace StarChef
 						
 						SCMessageDispatcher.Instance ().DispatchMessage (SCMessagesID.eSCMessageLineCookMoveToCuttingTable, mLineCookID, mLineCookID, (double)(0.01), infoDict);	
 					}
-				} else if (lineCookEntity.GetEntitySubType () == (uint)SCCharacterSubTypes.eSCCharSubTypeBlenderCook) {
+				} else if (lineCookEntity.GetEntitySubType () == (uint)SCActorSubTypes.eSCActorTypeFemaleLineCook) {
 					SCGameObject bottlesStation = destStorage;
 					CPoint bottlesStationPos = bottlesStation.GetTilePosition ();
 					

@@ -216,7 +216,7 @@ namespace StarChef
                     {
                         foreach (SCGameObject soilPlot in plotList)
                         {
-                            if (soilPlot.GetSubObjects().Count == 0 && soilPlot.GetObjectDesignState() == SCGameObjectView.DesignStates.DS_Placed)
+                            if (soilPlot.GetSubObjects().Count == 0 && soilPlot.GetObjectDesignState() == SCGameObjectDesignStates.eSCGameObjectStateIdle)
                             {
                                 FocusCameraOnObject(soilPlot.GetObjectID());
                                 HighlightObject(soilPlot.GetObjectID(), true);

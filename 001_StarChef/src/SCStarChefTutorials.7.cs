@@ -946,15 +946,15 @@ public partial class SCStarChefTutorials {
 						// Count at 0 and shows nothing.
 						List<SCRecipeIngredentReq> items = new List<SCRecipeIngredentReq>();
 						
-						if (shopType == (uint)SCMapEntityType.eMapEntityTypeShopFruit)
+						if (shopType == (uint)SCStoreSubTypes.eSCStoreTypeDairy)
 						{
 							items = SCGameStateManager.Instance.GetRequestedDairyRecipes();	
 						}
-						else if (shopType == (uint)SCMapEntityType.eMapEntityTypeShopMeat)
+						else if (shopType == (uint)SCStoreSubTypes.eSCStoreTypeMeat)
 						{
 							items = SCGameStateManager.Instance.GetRequestedMeatRecipes();	
 						}
-						else if (shopType == (uint)SCMapEntityType.eMapEntityTypeShopSupermarket)
+						else if (shopType == (uint)SCStoreSubTypes.eSCStoreTypeSuperMarket)
 						{
 							items = SCGameStateManager.Instance.GetRequestedSuperMarketRecipes();
 						}

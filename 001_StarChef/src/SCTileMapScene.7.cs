@@ -539,7 +539,7 @@ namespace StarChef
 			{
 				SCGameObject currentObject = gameObjs[i];
 				
-				if(currentObject.GetObjectState() == SCGameObjectState.eStateBeforeConstruction)
+				if(currentObject.GetObjectState() == SCGameObjectStates.eSCGameObjectStateZero)
 				{
 					SCTerrainUnlockManager.Instance.ResetBeforeConstructionAnimation(currentObject);
 				}

@@ -519,7 +519,7 @@ namespace StarChef
 			// Clearing the pending amount stops the same reward being credited twice if this is
 			// called again.
 			SCTapjoyHandler.Instance.SetOffersRewardAmount(0);
-			SCEventManager.Instance.SendTapjoyOfferWallConversions(OfferWallOperations.CreditCoin, rewardAmount);
+			SCEventManager.Instance.SendTapjoyOfferWallConversions((int)SCVideoAdRewardType.eSCVideoAdRewardTypeCoins, rewardAmount);
 			// Re-evaluates the icon so it turns inactive at once when this reward reaches the
 			// daily cap.
 			CheckAndShowOfferWall(null);
