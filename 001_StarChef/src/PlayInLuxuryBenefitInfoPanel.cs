@@ -275,7 +275,7 @@ namespace StarChef
 			// scene id.
 			if(mDisplayScene == 5202)
 			{
-				OrderViewScene orderView = SceneHandler.Instance().GetDialogScene<OrderViewScene>(mDisplayScene);
+				SCOrderViewScene orderView = SceneHandler.Instance().GetDialogScene<SCOrderViewScene>(mDisplayScene);
 				orderView.CloseOrderView();
 			}
 			else
