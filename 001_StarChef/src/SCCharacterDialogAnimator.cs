@@ -151,6 +151,30 @@ namespace StarChef
             }
         }
 
+        /// <summary>
+        /// The character's slide (or the background's fade) starts: the dialog shows.
+        /// </summary>
+        public void AnimationWillStart( CAnimation inObject )
+        {
+            SCDialogScene dialogScene = GetAnimationReceiver().gameObject.GetComponent<SCDialogScene>();
+            if (dialogScene != null)
+            {
+                dialogScene.DialogShowWillStart( this );
+            }
+        }
+
+        /// <summary>
+        /// The character's slide (or the background's fade) ended: the dialog is shown.
+        /// </summary>
+        public void AnimationDidEnd( CAnimation inObject )
+        {
+            SCDialogScene dialogScene = GetAnimationReceiver().gameObject.GetComponent<SCDialogScene>();
+            if (dialogScene != null)
+            {
+                dialogScene.DialogShowComplete( this );
+            }
+        }
+
         public void ScaleAnimationDidEnd( CAnimation inObject )
         {
             if(inObject != null)

@@ -10,6 +10,17 @@ namespace StarChef
     /// </summary>
     public class SCCharacterEntity : SCTiledGameEntity
     {
+        /// <summary>
+        /// Actor sub types whose picture is a chef's: the chef and the sommelier take the numbers
+        /// of their SCCharacterRole.
+        /// </summary>
+        public enum ActorTypes
+        {
+            ActorTypeChefSC = (int)SCCharacterRole.Chef,
+            ActorTypeSommelierSC = (int)SCCharacterRole.BarTender,
+            ActorTypeChefNS = 13
+        }
+
         public SCCharacterEntity() : base()
         {
             mAnimationInfo = new Dictionary<string, string>();

@@ -12,6 +12,27 @@ namespace StarChef
 		/// </summary>
 		public const int kCookingCompleteBufferTime = 10;
 
+		/// <summary>
+		/// An item cooks in at most as many slots as a cooking station has.
+		/// </summary>
+		public const int kMaximumSlotsForAnItem = SCUtilityItem.kCookingStationMaxSlot;
+
+		/// <summary>
+		/// The output places where cooked recipes show ("cooked_recipe" in the item's data).
+		/// </summary>
+		public const string kSCOutputPlacesIdentifierCookedRecipe = "cooked_recipe";
+
+		/// <summary>
+		/// The stations whose chefs (Bella, Salvatore) play the special expressions.
+		/// </summary>
+		public const uint kSCBellaEntityId = (uint)SCGameEntityId.eSCGameEntityIdSaladBar;
+		public const uint kSCSalvatoreEntityId = (uint)SCGameEntityId.eSCGameEntityIdWoodFireOven;
+
+		/// <summary>
+		/// A station just bought, waiting for its delivery.
+		/// </summary>
+		public const SCGameObjectStates OBJECT_STATE_NEW = SCGameObjectStates.eSCGameObjectStateZero;
+
 		protected List<SCSlotCookInfo> mSlotCookInfos;
 		protected SCCharacterObject mAssociatedChef;
 		protected SCCharacterObject mAssociatedLineCook;

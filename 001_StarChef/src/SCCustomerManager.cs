@@ -24,6 +24,49 @@ namespace StarChef
 
         public static SCCustomerManager Instance { get { return instance; } }
 
+        /// <summary>
+        /// Layers of an actor's picture: the body image comes first, the arm is drawn over it.
+        /// </summary>
+        public enum LayerIndex
+        {
+            eActorLayerTypeBody = 0,
+            eActorLayerTypeArm = 1
+        }
+
+        /// <summary>
+        /// Seconds the tutorial waits before it picks a seated customer who has no order yet.
+        /// </summary>
+        private const float kTutorialUnbusyCustomerDelay = 5.0f;
+
+        private uint mTutorialUnbusyCustomerID = 0xFFFFFFFF;
+
+        /// <summary>
+        /// The customer the tutorial picked, or 0xFFFFFFFF while none is picked.
+        /// </summary>
+        public uint GetTutorialUnbusyCustomerID()
+        {
+            return mTutorialUnbusyCustomerID;
+        }
+
+        public void StartTutorialUnbusyCustomersTimer()
+        {
+            CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(new CSelector(PickTutorialUnbusyCustomer), this, kTutorialUnbusyCustomerDelay);
+        }
+
+        private void PickTutorialUnbusyCustomer()
+        {
+            foreach (SCGameObject customer in SCGameObjectManager.Instance.GetGameObjectsOfEntityType(SCGameEntityTypes.eSCGameEntityTypeCustomer))
+            {
+                SCCharacterObject character = customer as SCCharacterObject;
+                SCGameObject table = (character != null) ? SCGameObjectManager.Instance.GetGameObjectFromId(character.GetTableID()) : null;
+                if (table != null && table.GetTableOrder() == null)
+                {
+                    mTutorialUnbusyCustomerID = character.GetObjectID();
+                    return;
+                }
+            }
+        }
+
         List<SCSpawnedCustomerDetails> mSpawnedIDs;
         /// <summary>
         /// Counts refused spawns in a row. When it reaches 3, a repeated look is allowed so a

@@ -221,6 +221,25 @@ namespace StarChef
             return sprite;
         }
 
+        /// <summary>
+        /// For a texture that is a sprite of a sheet: the sprite's name and its rectangle in the
+        /// sheet as texture coordinates (0 to 1). False when the texture is no such sprite.
+        /// </summary>
+        public bool GetSpriteNameAndUVForTextureName(string inTextureName, out string outSpriteName, out Rect outUV)
+        {
+            outSpriteName = string.Empty;
+            outUV = new Rect(0, 0, 0, 0);
+            Sprite sprite = GetSprite(inTextureName);
+            if (sprite == null || sprite.texture == null || sprite.texture.width == 0 || sprite.texture.height == 0)
+            {
+                return false;
+            }
+            Rect rect = sprite.rect;
+            outSpriteName = sprite.name;
+            outUV = new Rect(rect.x / sprite.texture.width, rect.y / sprite.texture.height, rect.width / sprite.texture.width, rect.height / sprite.texture.height);
+            return true;
+        }
+
         public Texture2D LoadTextureWithFile(string inFileName)
         {
             Texture2D texture = null;

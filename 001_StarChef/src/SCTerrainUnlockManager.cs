@@ -455,6 +455,27 @@ namespace StarChef
 			return lRetVal;
 		}
 
+		/// <summary>
+		/// Terrain groups of special areas, as IsTerrainGroupUnlocked takes them.
+		/// </summary>
+		public static class SCSpecialTerrainGroups
+		{
+			public const int eSCSpecialTerrainPoolParty = 36;
+			public const int eSCScratchCards = 37;
+		}
+
+		/// <summary>
+		/// Notes a terrain object as under construction (its construction was started elsewhere).
+		/// </summary>
+		public void AddUnderConstructionTerrainObjectID(uint inGameObjectID)
+		{
+			if (!mUnderConstructionTerrainObjectID.Contains(inGameObjectID))
+			{
+				mUnderConstructionTerrainObjectID.Add(inGameObjectID);
+				mIsDataUpdated = true;
+			}
+		}
+
 		public void BeginTerrainUnlocking(uint inGameObjectID)
 		{
 			// There is no duplicate check; starting the same object twice adds its ID twice.
