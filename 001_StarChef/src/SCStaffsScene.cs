@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+
+namespace StarChef
+{
+	/// <summary>
+	/// The staff store: chefs on the purchase tab, the other staff (waiters, cleaners, gardeners)
+	/// on the boosters tab. The plus and minus buttons set how many speed-ups to buy.
+	/// </summary>
+	public class SCStaffsScene : SCEntityStoreScene
+	{
+		private SCStaffsTabNames mSelectedTab = SCStaffsTabNames.eSCStaffsTabPurchase;
+		private int mSpeedyCount;
+
+		protected override List<SCGameEntity> GetItems()
+		{
+			if (mSelectedTab == SCStaffsTabNames.eSCStaffsTabPurchase)
+			{
+				return GetUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeActor, (int)SCCharacterRole.Chef);
+			}
+			List<SCGameEntity> items = GetUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeActor, (int)SCCharacterRole.Waiter);
+			items.AddRange(GetUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeActor, (int)SCCharacterRole.Cleaner));
+			items.AddRange(GetUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeActor, (int)SCCharacterRole.Gardener));
+			return items;
+		}
+
+		protected override int GetNameTextTag() { return (int)SCStaffsSceneTags.eSCStaffsSceneNameText; }
+		protected override int GetDescriptionTextTag() { return (int)SCStaffsSceneTags.eSCStaffsSceneDescriptionText; }
+		protected override int GetCoinTextTag() { return (int)SCStaffsSceneTags.eSCStaffsSceneCoinText; }
+		protected override int GetBottomPanelTag() { return (int)SCStaffsSceneTags.eSCStaffsSceneBottom; }
+
+		public void SetSelectedTab(SCStaffsTabNames inTab)
+		{
+			mSelectedTab = inTab;
+			if (dialogScene != null)
+			{
+				SetupScene();
+			}
+		}
+
+		private void SetSpeedyCount(int inCount)
+		{
+			mSpeedyCount = System.Math.Max(0, inCount);
+			Neuron.CTextImageElement text = renderElement.ChildWithTag<Neuron.CTextImageElement>((int)SCStaffsSceneTags.eSCStaffsSceneSpeedyCountText, true);
+			if (text != null)
+			{
+				text.SetText(mSpeedyCount.ToString());
+			}
+		}
+
+		public void HandleButtonAction(int inButtonTag)
+		{
+			switch (inButtonTag)
+			{
+				case (int)SCStaffsSceneTags.eSCStaffsSceneBuyButton:
+					BuySelectedItem();
+					break;
+				case (int)SCStaffsSceneTags.eSCStaffsSceneCloseButton:
+					CloseDialog();
+					break;
+				case (int)SCStaffsSceneTags.eSCStaffsSceneTabCheffsButton:
+					SetSelectedTab(SCStaffsTabNames.eSCStaffsTabPurchase);
+					break;
+				case (int)SCStaffsSceneTags.eSCStaffsSceneTabStaffButton:
+					SetSelectedTab(SCStaffsTabNames.eSCStaffsTabBoosters);
+					break;
+				case (int)SCStaffsSceneTags.eSCStaffsSceneMinusButton:
+					SetSpeedyCount(mSpeedyCount - 1);
+					break;
+				case (int)SCStaffsSceneTags.eSCStaffsScenePlusButton:
+					SetSpeedyCount(mSpeedyCount + 1);
+					break;
+				case (int)SCStaffsSceneTags.eSCStaffsSceneInfoTab:
+					ShowBottomPanelWithAnimation();
+					break;
+			}
+		}
+	}
+}
