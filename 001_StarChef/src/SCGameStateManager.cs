@@ -100,9 +100,10 @@ namespace StarChef
 			return total;
 		}
 
+		/// <summary>A copy: callers count down in it.</summary>
 		public Dictionary<uint, uint> GetAvailableIngredients()
 		{
-			return mAvailableIngredients;
+			return new Dictionary<uint, uint>(mAvailableIngredients);
 		}
 
 		public Dictionary<uint, uint> GetAvailableRefrigeratorIngredients()
@@ -184,7 +185,7 @@ namespace StarChef
 
 		public Dictionary<uint, uint> GetCookedRecipes()
 		{
-			return mCookedRecipes;
+			return new Dictionary<uint, uint>(mCookedRecipes);
 		}
 
 		public int GetAvailableRecipeCount()
@@ -451,15 +452,15 @@ namespace StarChef
 					recipeReq.mIngredientReqs = new List<SCIngredientRequestInfo>();
 					result.Add(recipeReq);
 				}
-				SCIngredientRequestInfo ingredientReq = recipeReq.mIngredientReqs.Find(i => i.mIngredientID == (int)request.mIngredientID);
+				SCIngredientRequestInfo ingredientReq = recipeReq.mIngredientReqs.Find(i => i.mIngredientID == request.mIngredientID);
 				if (ingredientReq == null)
 				{
 					ingredientReq = new SCIngredientRequestInfo();
-					ingredientReq.mIngredientID = (int)request.mIngredientID;
+					ingredientReq.mIngredientID = request.mIngredientID;
 					recipeReq.mIngredientReqs.Add(ingredientReq);
 				}
-				ingredientReq.mIngredientRequestCount += request.mCount;
-				ingredientReq.mIngredientPurchaseCount += (int)request.mPurchaseCount;
+				ingredientReq.mIngredientRequestCount += (uint)request.mCount;
+				ingredientReq.mIngredientPurchaseCount += request.mPurchaseCount;
 				ingredientReq.mIsPurchased = request.mIsPurchased;
 			}
 			return result;
@@ -566,11 +567,11 @@ namespace StarChef
 			return GetIsAllIngredientsPurchasedForRecipe(inRecipeID, SCIngredientTabNames.eSCIngredientTabSuperMarket);
 		}
 
-		public void SetIngredientWithRecipePurchased(int inRecipeID, int inIngredientID, uint inPurchaseCount)
+		public void SetIngredientWithRecipePurchased(int inRecipeID, long inIngredientID, uint inPurchaseCount)
 		{
 			foreach (SCIngredientRequest request in mRequests)
 			{
-				if (request.mRecipeID == inRecipeID && request.mIngredientID == (uint)inIngredientID)
+				if (request.mRecipeID == inRecipeID && request.mIngredientID == inIngredientID)
 				{
 					request.mIsPurchased = true;
 					request.mPurchaseCount = inPurchaseCount;
@@ -579,11 +580,11 @@ namespace StarChef
 			}
 		}
 
-		public void SetIngredientWithRecipeNotPurchased(int inRecipeID, int inIngredientID)
+		public void SetIngredientWithRecipeNotPurchased(int inRecipeID, long inIngredientID)
 		{
 			foreach (SCIngredientRequest request in mRequests)
 			{
-				if (request.mRecipeID == inRecipeID && request.mIngredientID == (uint)inIngredientID)
+				if (request.mRecipeID == inRecipeID && request.mIngredientID == inIngredientID)
 				{
 					request.mIsPurchased = false;
 					request.mPurchaseCount = 0;
@@ -642,7 +643,7 @@ namespace StarChef
 			foreach (KeyValuePair<uint, SCGameEntity> item in SCGameEntityManager.Instance.GetGameEntities(SCGameEntityTypes.eSCGameEntityTypeDecorative))
 			{
 				uint subType = item.Value.GetEntitySubType();
-				bool isGarden = subType == (uint)SCDecorativeTypes.eSCDecorativeTypeGardenFloor || subType == (uint)SCDecorativeTypes.eSCDecorativeTypeGardenWall;
+				bool isGarden = subType == (uint)SCDecorativeSubTypes.eSCDecorativeTypeGardenFloor || subType == (uint)SCDecorativeSubTypes.eSCDecorativeTypeGardenWall;
 				if (isGarden && item.Value.GetUnlockLevel() <= inLevel)
 				{
 					AddNewUnlockedItem(item.Value);
@@ -660,7 +661,7 @@ namespace StarChef
 		public void AddNewUnlockedEntityOnPlacingTable()
 		{
 			int level = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
-			foreach (KeyValuePair<uint, SCGameEntity> item in SCGameEntityManager.Instance.GetGameEntities(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeTypes.eSCDecorativeTypeChair))
+			foreach (KeyValuePair<uint, SCGameEntity> item in SCGameEntityManager.Instance.GetGameEntities(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeSubTypes.eSCDecorativeTypeTable))
 			{
 				if (item.Value.GetUnlockLevel() <= level)
 				{
@@ -706,12 +707,12 @@ namespace StarChef
 		public int GetCountOfUnlockedDecoEntities()
 		{
 			return GetCountOfUnlockedEntitiesOfType(SCGameEntityTypes.eSCGameEntityTypeDecorative)
-				- GetCountOfUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeDecorative, (uint)SCDecorativeTypes.eSCDecorativeTypeChair);
+				- GetCountOfUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeDecorative, (uint)SCDecorativeSubTypes.eSCDecorativeTypeTable);
 		}
 
 		public int GetCountOfUnlockedTableSetEntities()
 		{
-			return GetCountOfUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeDecorative, (uint)SCDecorativeTypes.eSCDecorativeTypeChair);
+			return GetCountOfUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeDecorative, (uint)SCDecorativeSubTypes.eSCDecorativeTypeTable);
 		}
 
 		public int GetCountOfUnlockedFarmEntities()
