@@ -269,21 +269,21 @@ namespace StarChef
 			return mCookedOnceRecipes;
 		}
 
-		public void AddToCookedOnceRecipes(int inRecipeID)
+		public void AddToCookedOnceRecipes(uint inRecipeID)
 		{
-			if (!mCookedOnceRecipes.Contains(inRecipeID))
+			if (!mCookedOnceRecipes.Contains((int)inRecipeID))
 			{
-				mCookedOnceRecipes.Add(inRecipeID);
-				mNewRecipes.Remove(inRecipeID);
+				mCookedOnceRecipes.Add((int)inRecipeID);
+				mNewRecipes.Remove((int)inRecipeID);
 				mIsDataUpdated = true;
 			}
 		}
 
-		public void AddToCookedOnceSubRecipes(int inRecipeID)
+		public void AddToCookedOnceSubRecipes(uint inRecipeID)
 		{
-			if (!mCookedOnceSubRecipes.Contains(inRecipeID))
+			if (!mCookedOnceSubRecipes.Contains((int)inRecipeID))
 			{
-				mCookedOnceSubRecipes.Add(inRecipeID);
+				mCookedOnceSubRecipes.Add((int)inRecipeID);
 				mIsDataUpdated = true;
 			}
 		}
