@@ -617,10 +617,17 @@ namespace StarChef
 			}
 		}
 
-		/// <summary>Marks as new every entity that unlocks at inLevel; an appliance is noted as newly introduced at that level.</summary>
+		/// <summary>The entity types the stores sell, whose new entities are marked.</summary>
+		private static readonly SCGameEntityTypes[] kStoreEntityTypes = new SCGameEntityTypes[]
+		{
+			SCGameEntityTypes.eSCGameEntityTypeAppliance, SCGameEntityTypes.eSCGameEntityTypeStorage, SCGameEntityTypes.eSCGameEntityTypeDecorative,
+			SCGameEntityTypes.eSCGameEntityTypeFarmItems, SCGameEntityTypes.eSCGameEntityTypeActor, SCGameEntityTypes.eSCGameEntityTypeTerrain
+		};
+
+		/// <summary>Marks as new every store entity that unlocks at inLevel; an appliance is noted as newly introduced at that level.</summary>
 		public void UpdateAllUnlockedItemsForLevel(int inLevel)
 		{
-			for (SCGameEntityTypes type = SCGameEntityTypes.eSCGameEntityTypeAppliance; type < SCGameEntityTypes.eSCGameEntityTypeCount; type++)
+			foreach (SCGameEntityTypes type in kStoreEntityTypes)
 			{
 				foreach (KeyValuePair<uint, SCGameEntity> item in SCGameEntityManager.Instance.GetGameEntities(type))
 				{
