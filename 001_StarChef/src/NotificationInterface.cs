@@ -126,7 +126,7 @@ public void notificationReceivedEvent(Dictionary<string,object> dict)
 					}
 					else if(!isHelpRequest && (type == (int)LOCAL_NOTIFICATION_TYPE.LNT_HELP_STATION))
 					{
-						// Help requests count only while the current scene is SCT_SC_TOP, in both
+						// Help requests count only while the player's own scene is shown, in both
 						// branches.
 						if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 						{

@@ -369,7 +369,7 @@ namespace StarChef
 							SCTutorialManager.Instance().GetTutorialHandler().CookingCompletedCallback();
 
 							// Help requests are keyed by object, slot index and 0, and are cleared
-							// only in the garden scene.
+							// only in the player's own scene.
 							if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 							{
 								SCHelpRequest request = SCHelpRequestManager.Instance.GetHelpRequestFor(mObjectID, i, 0);

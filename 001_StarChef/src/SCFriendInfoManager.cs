@@ -1387,7 +1387,7 @@ namespace StarChef
 				showNotif = false;
 			}
 
-			// The icon flag is only written on the menu scene, so a change computed elsewhere is
+			// The icon flag is only written in the player's own scene, so a change computed elsewhere is
 			// not stored.
 			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf && SCUserInterfaceManager.Instance().GetUserInterfaceScene() != null)
 			{

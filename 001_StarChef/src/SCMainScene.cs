@@ -534,7 +534,7 @@ namespace StarChef
 				SCGameCenterAcheivementTracker.Instance.CheckForCompletedAchievements ();
 			}
 
-			// A level session is counted only when coming back from the background into the base
+			// A level session is counted only when coming back from the background into the player's own
 			// scene.
 			if ( mIsFromBackground && SCUserSceneManager.Instance ().GetCurrentUserScene () == SCUserSceneTag.eSCUserSceneSelf) {
 				SCUserDetailsManager.Instance.SetLevelSessions(SCUserDetailsManager.Instance.GetLevelSessions()+1);
@@ -554,7 +554,7 @@ namespace StarChef
 			SCFacebookHandler.Instance.ClaimPendingFBShareRewards();
 			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf) {
 				// Special rewards are checked 0.7 s later, after the 0.6 s loader fade, and only
-				// in the base scene.
+				// in the player's own scene.
 				renderElement.PerformSelectorAfterDelay(ClaimSpecialRewards, 0.7f);
 			}
 

@@ -105,7 +105,7 @@ namespace StarChef
 		{
 			base.Update(inVal);
 			
-			// Generation only advances while the store scene is shown; time in other scenes leaves
+			// Generation only advances while the player's own scene is shown; time in other scenes leaves
 			// mDelayAccum untouched.
 			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{

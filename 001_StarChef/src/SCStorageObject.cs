@@ -44,7 +44,7 @@ public class SCStorageObject : SCGameObject
 		int ingredientsCount = 0;
 		int capacity = (int)mStorageCapacity;
 		
-		// In the virtual kitchen the count comes from game state: a shelf stays at 0 and so shows
+		// In the player's own scene the count comes from game state: a shelf stays at 0 and so shows
 		// no stages.
 		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{			

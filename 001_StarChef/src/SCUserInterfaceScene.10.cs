@@ -794,7 +794,7 @@ namespace StarChef
 
         public void ShowGMESupportCreditDialog()
         {
-            // Runs only on the map scene. Elsewhere no dialog appears and the displayed flag is
+            // Runs only in the player's own scene. Elsewhere no dialog appears and the displayed flag is
             // left unchanged.
             if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
             {
@@ -1020,7 +1020,7 @@ namespace StarChef
         }
         
         /// <summary>
-        /// Grants the given amounts and plays their collect animations, but only on the map scene.
+        /// Grants the given amounts and plays their collect animations, but only in the player's own scene.
         /// On any other scene nothing is credited.
         /// </summary>
         public void UpdateUserProfileGMECredit(int cashVal, int coinVal, int goodieVal, int standardChefHatVal, int premiumChefHatVal)

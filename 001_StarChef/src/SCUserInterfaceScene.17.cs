@@ -48,7 +48,7 @@ namespace StarChef
 			// Disabling Touch for a second, Until the XP is Collected 
 			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
-				// Touch is blocked only in the station scene, but the completion handler clears
+				// Touch is blocked only in the player's own scene, but the completion handler clears
 				// the flag in every scene.
 				mDontHandleTouch = true; 
 			}
@@ -424,7 +424,7 @@ namespace StarChef
 			CRect collIconClbkRect = SCUserInterfaceManager.Instance( ).GetUIRect( renderElement.ChildWithTag(1002, false).ChildWithTag(5010, false).GetTouchRect( ) );			
 			CPoint destIconPos = collIconClbkRect.origin;
 
-			// This is also a speed divisor, used on the recipe path and outside the station scene.
+			// This is also a speed divisor, used on the recipe path and outside the player's own scene.
 			// A 900-unit flight at 300 takes 3 seconds. Currency, goodies and chef hat branches
 			// replace it with GetCollectAnimDuration().
 			uint animDuration = 300;
