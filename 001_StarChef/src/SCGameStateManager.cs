@@ -67,8 +67,10 @@ namespace StarChef
 			{
 				return false;
 			}
+			// The refrigerator keeps what the shops sell (dairy, meat, spices, groceries); crops go
+			// to the wooden cabinet.
 			uint subType = entity.GetEntitySubType();
-			return subType == (uint)SCIngredientSubTypes.eSCIngredientTypeMilkProducts || subType == (uint)SCIngredientSubTypes.eSCIngredientTypeMeats;
+			return subType >= (uint)SCIngredientSubTypes.eSCIngredientTypeMilkProducts && subType <= (uint)SCIngredientSubTypes.eSCIngredientTypeGrocery;
 		}
 
 		private static SCIngredientTabNames GetShopOfIngredient(uint inIngredientID)
