@@ -1,10 +1,11 @@
 namespace StarChef
 {
 	/// <summary>
-	/// The placement region of objects that stand on the ground of the object layer (walls).
+	/// Objects standing on the ground of the object layer (walls): looked up as the decorative
+	/// entity type they are.
 	/// </summary>
 	public enum SCGameObjectEntryLevel
 	{
-		eObjectEntryGround = 1
+		eObjectEntryGround = (int)SCGameEntityTypes.eSCGameEntityTypeDecorative
 	}
 }

@@ -1,12 +1,12 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Flags of a placed object; together (Alive | New) they name the ground region of the object
-	/// layer, as SCGameObjectEntryLevel.eObjectEntryGround does.
+	/// Flags of a placed object; together (Alive | New) they give the decorative entity type under
+	/// which walls are looked up on the object layer, as SCGameObjectEntryLevel.eObjectEntryGround.
 	/// </summary>
 	public enum SCGameObjectState
 	{
-		eGameObjectStateNew = 0,
-		eGameObjectStateAlive = 1
+		eGameObjectStateAlive = 1,
+		eGameObjectStateNew = 2
 	}
 }

@@ -6,7 +6,8 @@ namespace StarChef
 	/// <summary>
 	/// Keeps which object occupies each tile on each layer of the map. A tile of a layer holds one
 	/// object for each placement region; an object covers the tiles of its footprint, counted back
-	/// from its tile position (x - w, y - h) as SCGameObject checks them.
+	/// from its tile position (x - w, y - h) as SCGameObject checks them. Objects on a tile are
+	/// looked up by their entity type.
 	/// </summary>
 	public class SCObjectLayerManager
 	{
@@ -21,6 +22,7 @@ namespace StarChef
 		private static SCObjectLayerManager _instance;
 
 		private Dictionary<SCLayerCell, int> mCells = new Dictionary<SCLayerCell, int>();
+		private Dictionary<SCLayerCell, List<int>> mTileObjects = new Dictionary<SCLayerCell, List<int>>();
 		private Dictionary<int, List<SCLayerCell>> mObjectCells = new Dictionary<int, List<SCLayerCell>>();
 
 		public static SCObjectLayerManager Instance
@@ -71,6 +73,15 @@ namespace StarChef
 					SCLayerCell cell = MakeCell(CGeometry.CPointMake(tilePos.x - w, tilePos.y - h), layer, region);
 					mCells[cell] = objectID;
 					cells.Add(cell);
+					SCLayerCell tile = cell;
+					tile.mRegion = 0;
+					List<int> tileObjects;
+					if (!mTileObjects.TryGetValue(tile, out tileObjects))
+					{
+						tileObjects = new List<int>();
+						mTileObjects[tile] = tileObjects;
+					}
+					tileObjects.Add(objectID);
 				}
 			}
 			mObjectCells[objectID] = cells;
@@ -88,16 +99,40 @@ namespace StarChef
 					{
 						mCells.Remove(cell);
 					}
+					SCLayerCell tile = cell;
+					tile.mRegion = 0;
+					List<int> tileObjects;
+					if (mTileObjects.TryGetValue(tile, out tileObjects))
+					{
+						tileObjects.Remove((int)inObjectID);
+					}
 				}
 				mObjectCells.Remove((int)inObjectID);
 			}
 		}
 
-		/// <summary>The object on the tile of that layer and region, or -1.</summary>
-		public int GetObjectIdForCoordinate(CPoint inTileCoord, SCGameObjectLayer inLayer, uint inRegion)
+		private int GetObjectIdForRegion(CPoint inTileCoord, SCGameObjectLayer inLayer, uint inRegion)
 		{
 			int objectID;
 			return mCells.TryGetValue(MakeCell(inTileCoord, inLayer, inRegion), out objectID) ? objectID : -1;
+		}
+
+		/// <summary>The object of entity type inEntityType on the tile of that layer, or -1.</summary>
+		public int GetObjectIdForCoordinate(CPoint inTileCoord, SCGameObjectLayer inLayer, uint inEntityType)
+		{
+			List<int> tileObjects;
+			if (mTileObjects.TryGetValue(MakeCell(inTileCoord, inLayer, 0), out tileObjects))
+			{
+				foreach (int objectID in tileObjects)
+				{
+					SCGameObject gameObject = SCGameObjectManager.Instance.GetGameObjectFromId((uint)objectID);
+					if (gameObject != null && gameObject.GetGameEntityRef() != null && (uint)gameObject.GetGameEntityRef().GetEntityType() == inEntityType)
+					{
+						return objectID;
+					}
+				}
+			}
+			return -1;
 		}
 
 		/// <summary>
@@ -106,10 +141,10 @@ namespace StarChef
 		/// </summary>
 		public bool CanPlaceObjectAtLocation(CPoint inTileCoord, SCGameObjectLayer inLayer, uint inRegion, ref int outBlockingObjectId, bool inShouldCheckSpecial)
 		{
-			int objectID = GetObjectIdForCoordinate(inTileCoord, inLayer, inRegion);
+			int objectID = GetObjectIdForRegion(inTileCoord, inLayer, inRegion);
 			if (objectID < 0 && inShouldCheckSpecial)
 			{
-				objectID = GetObjectIdForCoordinate(inTileCoord, SCGameObjectLayer.eGameObjectLayerSpecial, inRegion);
+				objectID = GetObjectIdForRegion(inTileCoord, SCGameObjectLayer.eGameObjectLayerSpecial, inRegion);
 			}
 			if (objectID >= 0)
 			{
@@ -122,7 +157,7 @@ namespace StarChef
 		/// <summary>An object can replace another only where one lies on that layer and region.</summary>
 		public bool CanReplaceObjectAtLocation(CPoint inTileCoord, SCGameObjectLayer inLayer, uint inRegion)
 		{
-			return GetObjectIdForCoordinate(inTileCoord, inLayer, inRegion) >= 0;
+			return GetObjectIdForRegion(inTileCoord, inLayer, inRegion) >= 0;
 		}
 
 		/// <summary>The objects of every layer on the footprint of inDimension at inTileCoord.</summary>
