@@ -864,6 +864,15 @@ namespace StarChef
 				return;
 			}
 			Dictionary<string, object> state = (Dictionary<string, object>)value;
+			mAvailableIngredients.Clear();
+			mCookedRecipes.Clear();
+			mStock.Clear();
+			mNewlyIntroducedAppliances.Clear();
+			mCookedOnceRecipes.Clear();
+			mCookedOnceSubRecipes.Clear();
+			mNewRecipes.Clear();
+			mNewUnlockedItems.Clear();
+			mRequests.Clear();
 			LoadCounts(state, "ingredients", (k, v) => mAvailableIngredients[uint.Parse(k)] = Convert.ToUInt32(v));
 			LoadCounts(state, "recipes", (k, v) => mCookedRecipes[uint.Parse(k)] = Convert.ToUInt32(v));
 			LoadCounts(state, "stock", (k, v) => mStock[int.Parse(k)] = Convert.ToInt32(v));
