@@ -288,6 +288,9 @@ public partial class SCUserDetailsManager
 		return mUseFBFriendAddGodyMaxLimit;
 	}
 
+	private SCUserFaceBookInfo mUserFacebookInfo;
+	private SCUserFBStarUpShareInfo mFBStarUpShareInfo = new SCUserFBStarUpShareInfo();
+
 	private SCUserFBStarUpShareInfo GetFBStarUpShareInfo()
 	{
 		return mFBStarUpShareInfo;
@@ -817,6 +820,26 @@ public partial class SCUserDetailsManager
 	public void SetDecorativeOfferDuration(int inDuration)
 	{
 		mDecorativeOfferDuration = inDuration;
+	}
+
+	public void SetApplianceOfferStartTime(double inTime)
+	{
+		mApplianceOfferStartTime = inTime;
+	}
+
+	public void SetApplianceFreqStartTime(double inTime)
+	{
+		mApplianceFreqStartTime = inTime;
+	}
+
+	public void SetDecorativeOfferStartTime(double inTime)
+	{
+		mDecorativeOfferStartTime = inTime;
+	}
+
+	public void SetDecorativeFreqStartTime(double inTime)
+	{
+		mDecorativeFreqStartTime = inTime;
 	}
 	
 	public double GetFBFriendChefHatCreditTime()
