@@ -126,9 +126,9 @@ public void notificationReceivedEvent(Dictionary<string,object> dict)
 					}
 					else if(!isHelpRequest && (type == (int)eSCRemoteNotifType.eSCRemoteNotifTypeFriendHlpd))
 					{
-						// Help requests count only while the current scene is SCT_SC_TOP, in both
+						// Help requests count only while the player's own scene is shown, in both
 						// branches.
-						if(SCUserSceneManager.Instance().GetCurrentUserScene() == SC_USER_SCENE_TYPE.SCT_SC_TOP)
+						if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 						{
 							//The user received a push for a help request
 							isHelpRequest = true;	
@@ -173,7 +173,7 @@ public void notificationReceivedEvent(Dictionary<string,object> dict)
 					// Convert.ToInt32 throws if the "typ" value is not numeric.
 					int type = Convert.ToInt32(itemValue);
 					if(type == (int)eSCRemoteNotifType.eSCRemoteNotifTypeFriendHlpd
-						&& SCUserSceneManager.Instance().GetCurrentUserScene() == SC_USER_SCENE_TYPE.SCT_SC_TOP)
+						&& SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 					{
 						//The user received a push for a help request
 						toShowHelpRequest = true;

@@ -105,9 +105,9 @@ namespace StarChef
 		{
 			base.Update(inVal);
 			
-			// Generation only advances while the store scene is shown; time in other scenes leaves
+			// Generation only advances while the player's own scene is shown; time in other scenes leaves
 			// mDelayAccum untouched.
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneManager.SCUserScene.eSCUserSceneStore)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				mDelayAccum += inVal;
 				CRenderElement renderRef = GetRenderElementRef();

@@ -216,7 +216,7 @@ namespace StarChef
                     {
                         foreach (SCGameObject soilPlot in plotList)
                         {
-                            if (soilPlot.GetSubObjects().Count == 0 && soilPlot.GetObjectDesignState() == SCGameObjectView.DesignStates.DS_Placed)
+                            if (soilPlot.GetSubObjects().Count == 0 && soilPlot.GetObjectDesignState() == SCGameObjectDesignStates.eSCGameObjectStateIdle)
                             {
                                 FocusCameraOnObject(soilPlot.GetObjectID());
                                 HighlightObject(soilPlot.GetObjectID(), true);
@@ -292,7 +292,7 @@ namespace StarChef
                     StarChef.SCBotInfoManager.Instance.SetGiftSentByBotTime(SCConstants.BOT_ID_MATT, StarChef.SCGameTimeManager.Instance().GetCurrentTime());
                     SCUserInterfaceScene userInterfaceScene = StarChef.SCUserInterfaceManager.Instance().GetUserInterfaceScene();
                     CRenderElement giftButton = userInterfaceScene.renderElement.ChildWithTag((uint)SCSceneElementIDs.SC_ELEM_ID_SOCIAL_GIFT_BTN_0);
-                    if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() == (uint)SCUserSceneTypes.eSCKitchenScene)
+                    if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() == (uint)SCUserSceneTag.eSCUserSceneSelf)
                     {
                         giftButton.SetIsVisible(true);
                     }
