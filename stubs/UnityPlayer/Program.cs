@@ -1,0 +1,200 @@
+// The start: stands in for the host part of the Unity player on the device. It builds the scene of the
+// start named on the command line, runs frames through the engine stand-in's PlayerLoop, turns
+// `tap X Y` into touches, runs more with `frames N`, and prints what the screen shows on `dump` and at
+// the end of the run.
+//
+//   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]      commands: tap X Y | frames N | dump
+//
+// The commands come from the arguments, then from standard input (one a line) when it is redirected.
+// Tap coordinates are screen pixels with the origin at the bottom left, as Unity's touches have them.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using UnityEngine;
+using UnityEngine.LowLevel;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class Program
+{
+	const int kDefaultFrames = 30;
+
+	static int Main(string[] args)
+	{
+		List<string> words = new List<string>(args);
+		if (words.Count == 0)
+		{
+			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | frames N | dump]...   starts: " + string.Join(", ", kStarts));
+			return 2;
+		}
+		string start = words[0];
+		words.RemoveAt(0);
+		int frames = kDefaultFrames;
+		if (words.Count > 0 && int.TryParse(words[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out int n))
+		{
+			frames = n;
+			words.RemoveAt(0);
+		}
+		string data = PlayerLoop.DataFolder;
+		int at = words.IndexOf("--data");
+		if (at >= 0 && at + 1 < words.Count)
+		{
+			data = words[at + 1];
+			words.RemoveRange(at, 2);
+		}
+
+		PlayerLoop.Reset(data);
+		if (!BuildScene(start))
+		{
+			Console.Error.WriteLine("unknown start '" + start + "'; starts: " + string.Join(", ", kStarts));
+			return 2;
+		}
+		Console.WriteLine("start '" + start + "', data in " + data);
+		PlayerLoop.RunFrames(frames);
+
+		if (!RunCommands(string.Join(" ", words)))
+		{
+			return 2;
+		}
+		if (Console.IsInputRedirected)
+		{
+			string line;
+			while (!PlayerLoop.QuitRequested && (line = Console.In.ReadLine()) != null)
+			{
+				if (!RunCommands(line))
+				{
+					return 2;
+				}
+			}
+		}
+		Console.Write(Dump());
+		return 0;
+	}
+
+	static readonly string[] kStarts = { "empty" };
+
+	/// <summary>Builds the scene that the player loads for a start. A new start is one more case here.</summary>
+	static bool BuildScene(string inStart)
+	{
+		switch (inStart)
+		{
+			case "empty":
+				Console.WriteLine("the empty start: no scene to load yet, the scene stays empty");
+				return true;
+			default:
+				return false;
+		}
+	}
+
+	/// <summary>The camera every scene of the game has: "Main Camera", tagged MainCamera.</summary>
+	static GameObject MainCamera()
+	{
+		GameObject go = new GameObject("Main Camera");
+		go.tag = "MainCamera";
+		go.AddComponent<Camera>();
+		return go;
+	}
+
+	static bool RunCommands(string inLine)
+	{
+		string[] w = inLine.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		for (int i = 0; i < w.Length && !PlayerLoop.QuitRequested; i++)
+		{
+			if (w[i] == "dump")
+			{
+				Console.Write(Dump());
+			}
+			else if (w[i] == "frames" && i + 1 < w.Length && int.TryParse(w[i + 1], NumberStyles.Integer, CultureInfo.InvariantCulture, out int count))
+			{
+				PlayerLoop.RunFrames(count);
+				i++;
+			}
+			else if (w[i] == "tap" && i + 2 < w.Length
+				&& float.TryParse(w[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+				&& float.TryParse(w[i + 2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+			{
+				// The touch begins in one frame and ends in the next.
+				PlayerLoop.Tap(x, y);
+				PlayerLoop.RunFrames(2);
+				i += 2;
+			}
+			else
+			{
+				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | frames N | dump");
+				return false;
+			}
+		}
+		return true;
+	}
+
+	/// <summary>What the screen shows: each active GameObject of the tree with its components and any text or sprite it shows.</summary>
+	public static string Dump()
+	{
+		StringBuilder sb = new StringBuilder();
+		sb.AppendFormat(CultureInfo.InvariantCulture, "-- screen at frame {0} ({1:F2} s) --\n", Time.frameCount, Time.time);
+		int shown = 0;
+		foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
+		{
+			shown += DumpObject(root, 0, sb);
+		}
+		if (shown == 0)
+		{
+			sb.Append("(the scene is empty)\n");
+		}
+		return sb.ToString();
+	}
+
+	static int DumpObject(GameObject go, int depth, StringBuilder sb)
+	{
+		if (!go.activeInHierarchy)
+		{
+			return 0;
+		}
+		sb.Append(new string(' ', depth * 2)).Append(go.name);
+		if (go.tag != "Untagged")
+		{
+			sb.Append(" [").Append(go.tag).Append(']');
+		}
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			if (c is Transform)
+			{
+				continue;
+			}
+			sb.Append("  ").Append(c.GetType().Name);
+			if (c is Behaviour b && !b.enabled)
+			{
+				sb.Append("(disabled)");
+			}
+			string shows = Shows(c);
+			if (shows != null)
+			{
+				sb.Append(' ').Append(shows);
+			}
+		}
+		sb.Append('\n');
+		int count = 1;
+		for (int i = 0; i < go.transform.childCount; i++)
+		{
+			count += DumpObject(go.transform.GetChild(i).gameObject, depth + 1, sb);
+		}
+		return count;
+	}
+
+	static string Shows(Component c)
+	{
+		switch (c)
+		{
+			case Text t:
+				return "\"" + t.text.Replace("\n", "\\n") + "\"";
+			case Image i when i.sprite != null:
+				return "sprite=" + i.sprite.name;
+			case SpriteRenderer s when s.sprite != null:
+				return "sprite=" + s.sprite.name;
+			case Renderer r when r.sharedMaterial != null && r.sharedMaterial.mainTexture != null:
+				return "texture=" + r.sharedMaterial.mainTexture.name;
+		}
+		return null;
+	}
+}
