@@ -439,11 +439,6 @@ namespace UnityEngine.LowLevel
 			sInvokes.RemoveAll(e => ReferenceEquals(e.mOwner, owner) && (inMethod == null || e.mMethod == inMethod));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour owner, string inMethod)
-		{
-			return sInvokes.Exists(e => ReferenceEquals(e.mOwner, owner) && (inMethod == null || e.mMethod == inMethod));
-		}
-
 		internal static void QueueDestroy(Object obj, float t)
 		{
 			sDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));

@@ -9,10 +9,7 @@ namespace UnityEngine.UI
 	{
 		public virtual Color color { get; set; } = Color.white;
 		public virtual Material material { get; set; }
-		public bool raycastTarget { get; set; } = true;
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
-
-		public virtual void SetAllDirty() { }
 
 		// Unity calls it when it builds the mesh; nothing is drawn here.
 		protected virtual void OnPopulateMesh(VertexHelper vh) { }

@@ -4,7 +4,5 @@ namespace UnityEngine.UI
 	public class InputField : Selectable
 	{
 		public string text { get; set; } = "";
-		public int characterLimit { get; set; }
-		public Text textComponent { get; set; }
 	}
 }

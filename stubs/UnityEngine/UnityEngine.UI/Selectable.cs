@@ -6,6 +6,5 @@ namespace UnityEngine.UI
 	public class Selectable : UIBehaviour
 	{
 		public bool interactable { get; set; } = true;
-		public Graphic targetGraphic { get; set; }
 	}
 }

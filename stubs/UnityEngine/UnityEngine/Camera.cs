@@ -61,8 +61,6 @@ namespace UnityEngine
 			set { mProjection = value; }
 		}
 
-		public void ResetProjectionMatrix() { mProjection = null; }
-
 		public Matrix4x4 worldToCameraMatrix
 		{
 			get

@@ -5,7 +5,5 @@ namespace UnityEngine
 	{
 		public string sortingLayerName { get; set; } = "Default";
 		public int sortingOrder { get; set; }
-		public RenderMode renderMode { get; set; }
-		public Camera worldCamera { get; set; }
 	}
 }

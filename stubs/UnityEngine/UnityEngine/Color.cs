@@ -16,18 +16,7 @@ namespace UnityEngine
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
-		public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-
-		public static Color Lerp(Color x, Color y, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-		}
 
 		public static Color operator *(Color x, Color y) { return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a); }
 		public static Color operator *(Color x, float d) { return new Color(x.r * d, x.g * d, x.b * d, x.a * d); }

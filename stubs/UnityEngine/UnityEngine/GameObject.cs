@@ -51,8 +51,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool CompareTag(string inTag) { return tag == inTag; }
-
 		public void SetActive(bool value)
 		{
 			if (mActiveSelf == value || mDestroyed)
@@ -163,32 +161,6 @@ namespace UnityEngine
 			foreach (Transform child in go.mTransform.mChildren)
 			{
 				CollectInChildren(child.gameObject, includeInactive, result);
-			}
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = mTransform; t != null; t = t.parent)
-			{
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null)
-				{
-					return c;
-				}
-			}
-			return default(T);
-		}
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
-		public void SendMessage(string methodName, object value)
-		{
-			foreach (Component c in mComponents.ToArray())
-			{
-				if (c is MonoBehaviour mb && !mb.mDestroyed)
-				{
-					PlayerLoop.Call(mb, methodName, value);
-				}
 			}
 		}
 

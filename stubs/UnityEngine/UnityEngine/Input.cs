@@ -11,8 +11,6 @@ namespace UnityEngine
 		public static Touch[] touches { get { return (Touch[])sTouches.Clone(); } }
 		public static Touch GetTouch(int index) { return sTouches[index]; }
 		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetKey(KeyCode key) { return false; }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 
 		internal static void SetTouches(Touch[] inTouches) { sTouches = inTouches; }
 	}

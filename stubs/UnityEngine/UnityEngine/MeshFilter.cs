@@ -5,8 +5,6 @@ namespace UnityEngine
 	{
 		Mesh mMesh;
 
-		public Mesh sharedMesh { get { return mMesh; } set { mMesh = value; } }
-
 		public Mesh mesh
 		{
 			get { return mMesh ?? (mMesh = new Mesh()); }

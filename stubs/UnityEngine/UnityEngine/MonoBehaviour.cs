@@ -11,8 +11,6 @@ namespace UnityEngine
 		internal bool mStarted;
 		internal bool mOnEnableCalled;
 
-		public bool useGUILayout { get; set; } = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return PlayerLoop.StartCoroutine(this, routine, null);
@@ -29,14 +27,11 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutines(this, c => ReferenceEquals(c.mRoutine, routine)); }
 		public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutines(this, c => ReferenceEquals(c, routine)); }
 		public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutines(this, c => c.mMethodName == methodName); }
-		public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, c => true); }
 
 		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
-		public bool IsInvoking() { return PlayerLoop.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

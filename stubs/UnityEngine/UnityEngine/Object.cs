@@ -24,8 +24,6 @@ namespace UnityEngine
 
 		public HideFlags hideFlags { get; set; }
 
-		public int GetInstanceID() { return mInstanceID; }
-
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
 		public static void Destroy(Object obj, float t)
@@ -88,41 +86,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
-		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] found = FindObjectsOfType(type);
-			return found.Length > 0 ? found[0] : null;
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			System.Collections.Generic.List<Object> result = new System.Collections.Generic.List<Object>();
-			foreach (GameObject go in PlayerLoop.AllGameObjects())
-			{
-				if (!go.activeInHierarchy)
-				{
-					continue;
-				}
-				if (type.IsInstanceOfType(go))
-				{
-					result.Add(go);
-				}
-				foreach (Component c in go.mComponents)
-				{
-					if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled))
-					{
-						result.Add(c);
-					}
-				}
-			}
-			return result.ToArray();
-		}
 
 		internal Object ShallowCopy()
 		{

@@ -61,14 +61,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			Save();
-		}
-
 		public static void SetInt(string key, int value) { Set(key, "i:" + value.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetFloat(string key, float value) { Set(key, "f:" + value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, "s:" + value); }
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
@@ -77,14 +70,6 @@ namespace UnityEngine
 		{
 			string v = Get(key, "i:");
 			return v != null ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-		}
-
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			string v = Get(key, "f:");
-			return v != null ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
 		}
 
 		public static string GetString(string key) { return GetString(key, ""); }

@@ -5,8 +5,6 @@ namespace UnityEngine
 	{
 		static System.Random sRandom = new System.Random();
 
-		public static void InitState(int seed) { sRandom = new System.Random(seed); }
-
 		public static float value { get { return (float)sRandom.NextDouble(); } }
 
 		/// <summary>Between min and max, both included.</summary>

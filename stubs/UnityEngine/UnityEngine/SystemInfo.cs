@@ -8,8 +8,5 @@ namespace UnityEngine
 		public static int processorCount { get { return Environment.ProcessorCount; } }
 		public static int systemMemorySize { get { return 4096; } }
 		public static int graphicsMemorySize { get { return 1024; } }
-		public static string deviceUniqueIdentifier { get { return "0123456789abcdef"; } }
-		public static string deviceModel { get { return "Android Device"; } }
-		public static string operatingSystem { get { return "Android OS 9 / API-28"; } }
 	}
 }

@@ -33,11 +33,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Color GetPixel(int x, int y)
-		{
-			return x >= 0 && y >= 0 && x < mWidth && y < mHeight ? mPixels[y * mWidth + x] : Color.clear;
-		}
-
 		public void Apply() { }
 	}
 }

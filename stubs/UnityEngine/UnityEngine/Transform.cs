@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine: UnityEngine.Transform, position in the tree of GameObjects.
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.LowLevel;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform mParent;
 		internal readonly List<Transform> mChildren = new List<Transform>();
@@ -75,7 +74,6 @@ namespace UnityEngine
 		public Quaternion localRotation { get { return mLocalRotation; } set { mLocalRotation = value; } }
 		public Vector3 localScale { get { return mLocalScale; } set { mLocalScale = value; } }
 		public Vector3 localEulerAngles { get { return mLocalRotation.eulerAngles; } set { mLocalRotation = Quaternion.Euler(value); } }
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
 		public Matrix4x4 localToWorldMatrix
 		{
@@ -105,17 +103,6 @@ namespace UnityEngine
 			get { return mParent != null ? Vector3.Scale(mParent.lossyScale, mLocalScale) : mLocalScale; }
 		}
 
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-
-		public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
-		public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
-
-		public void Translate(Vector3 translation) { mLocalPosition += mParent != null ? Quaternion.Inverse(mParent.rotation) * (rotation * translation) : rotation * translation; }
-
-		public void Rotate(Vector3 eulers) { mLocalRotation = mLocalRotation * Quaternion.Euler(eulers); }
-
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -139,34 +126,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public Transform FindChild(string n) { return Find(n); }
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.mParent)
-			{
-				if (ReferenceEquals(t, p))
-				{
-					return true;
-				}
-			}
-			return false;
-		}
-
-		public int GetSiblingIndex() { return mParent != null ? mParent.mChildren.IndexOf(this) : 0; }
-
-		public void SetSiblingIndex(int index)
-		{
-			if (mParent != null)
-			{
-				mParent.mChildren.Remove(this);
-				mParent.mChildren.Insert(Mathf.Clamp(index, 0, mParent.mChildren.Count), this);
-			}
-		}
-
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
 		public void DetachChildren()
 		{
 			foreach (Transform c in mChildren.ToArray())
@@ -174,8 +133,6 @@ namespace UnityEngine
 				c.SetParent(null);
 			}
 		}
-
-		public IEnumerator GetEnumerator() { return mChildren.ToArray().GetEnumerator(); }
 
 		// Puts another Transform (a RectTransform) in this one's place in the tree and the component list.
 		internal void ReplaceWith(Transform other)
