@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine: UnityEngine.WWW, an HTTP GET done for real through HttpClient. A
-// coroutine that yields it resumes once it is done. The texture holds the image's size when the data is
-// a PNG (no pixels are decoded), else Unity's 8x8 placeholder.
+// Stand-in for the Unity engine: UnityEngine.WWW, an HTTP GET (or POST, given data) done for real
+// through HttpClient. A coroutine that yields it resumes once it is done. The texture holds the image's
+// size when the data is a PNG (no pixels are decoded), else Unity's 8x8 placeholder.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -18,14 +18,22 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			mTask = Fetch(url);
+			mTask = Fetch(url, null);
 		}
 
-		async Task Fetch(string inUrl)
+		public WWW(string url, byte[] postData)
+		{
+			this.url = url;
+			mTask = Fetch(url, postData);
+		}
+
+		async Task Fetch(string inUrl, byte[] inPost)
 		{
 			try
 			{
-				using (HttpResponseMessage response = await sClient.GetAsync(inUrl).ConfigureAwait(false))
+				ByteArrayContent body = inPost == null ? null : new ByteArrayContent(inPost);
+				body?.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
+				using (HttpResponseMessage response = await (body == null ? sClient.GetAsync(inUrl) : sClient.PostAsync(inUrl, body)).ConfigureAwait(false))
 				{
 					mBytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
 					if (!response.IsSuccessStatusCode)
