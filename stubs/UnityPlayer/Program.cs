@@ -6,7 +6,8 @@
 //   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]      commands: tap X Y | frames N | dump
 //
 // The commands come from the arguments, then from standard input (one a line) when it is redirected.
-// Tap coordinates are screen pixels with the origin at the bottom left, as Unity's touches have them.
+// Tap coordinates are screen pixels with the origin at the bottom left, as Unity's touches have them;
+// the dump gives each object's origin in them (@(x, y)) once the scene has a main camera.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -155,6 +156,13 @@ public class Program
 		if (go.tag != "Untagged")
 		{
 			sb.Append(" [").Append(go.tag).Append(']');
+		}
+		Camera cam = Camera.main;
+		if (cam != null)
+		{
+			// Where its origin is on the screen, in the coordinates `tap` takes.
+			Vector3 p = cam.WorldToScreenPoint(go.transform.position);
+			sb.AppendFormat(CultureInfo.InvariantCulture, " @({0:F0}, {1:F0})", p.x, p.y);
 		}
 		foreach (Component c in go.GetComponents<Component>())
 		{
