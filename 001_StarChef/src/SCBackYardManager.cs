@@ -935,7 +935,7 @@ namespace StarChef
 				{
 					SCGameStateManager.Instance.AddAvailableIngredient(inGameObject.GetOutputEntityID(), itemCount);
 					
-					if(inGameObject.GetOutputEntityID() == (uint)SCIngredientIDs.eSCIngredientID_Tomato
+					if(inGameObject.GetOutputEntityID() == (uint)SCGameEntityId.eSCGameEntityIdTomato
 					   && SCUserDetailsManager.Instance.GetIsTomatoHarvested() == false)
 					{
 						SCUserDetailsManager.Instance.SetIsTomatoHarvested(true);

@@ -42,7 +42,7 @@ namespace StarChef
 
             dialogScene.SetBGColor(SCDefaults.SC_TRANS_DARK_COLOR);
 
-            CTextImageElement label = renderElement.ChildWithTag<CTextImageElement>((ElementTags)SCUserInterfaceConsts.DlCalRdmCropUpstrngTag,true);
+            CTextImageElement label = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalRdmCropUpstrngTag,true);
 
             if(SCUtilities.IsDeviceIPad())
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(label,"dl_cal_rdm_crop_upstrng");
@@ -50,7 +50,7 @@ namespace StarChef
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(label,"dl_cal_rdm_crop_upstrng_ip");
             
 
-            label = renderElement.ChildWithTag<CTextImageElement>((ElementTags)SCUserInterfaceConsts.DlCalRdmCropRedeemTxtTag, true);
+            label = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalRdmCropRedeemTxtTag, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(label,"dl_cal_rdm_crop_collect");
 
             // The price must be computed before any redeem press, because HandleButtonAction
@@ -60,7 +60,7 @@ namespace StarChef
             
 
             // loading crops
-            CRenderElement cropContainerEle = renderElement.ChildWithTag((ElementTags)SCUserInterfaceConsts.DlCalRdmCropContainerTag);
+            CRenderElement cropContainerEle = renderElement.ChildWithTag((int)SCUserInterfaceConsts.DlCalRdmCropContainerTag);
             if(cropContainerEle != null)
             {
                 cropContainerEle.ClearGraphics();
@@ -70,10 +70,10 @@ namespace StarChef
             }
 
             // GIFT BOX
-            CRenderElement giftBoxEle = renderElement.ChildWithTag((ElementTags)SCUserInterfaceConsts.DlCalRdmCropGiftBoxTag);
+            CRenderElement giftBoxEle = renderElement.ChildWithTag((int)SCUserInterfaceConsts.DlCalRdmCropGiftBoxTag);
             giftBoxEle.SetIsVisible(false);
 
-            CRenderElement growLightEle = renderElement.ChildWithTag((ElementTags)SCUserInterfaceConsts.DlCalRdmCropGrowLightTag);
+            CRenderElement growLightEle = renderElement.ChildWithTag((int)SCUserInterfaceConsts.DlCalRdmCropGrowLightTag);
             growLightEle.ClearGraphics();
             
             // RotatingAnim
@@ -117,7 +117,7 @@ namespace StarChef
             
             mCropCount = SCDailyCalendarEventConfigManager.Instance.GetBundleSizeForDay(SCDailyCalendarEventManager.Instance.GetDailyCalendarEventId(),SCDailyCalendarEventManager.Instance.GetDailyCalendarDayNumber());
 
-            label = renderElement.ChildWithTag<CTextImageElement>((ElementTags)SCUserInterfaceConsts.DlCalRdmCropDwnStrngTag,true);
+            label = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalRdmCropDwnStrngTag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(label,"dl_cal_rdm_crop_dwnstrng");
             
             // setting localized entity name

@@ -28,23 +28,23 @@ namespace StarChef
 
             dialogScene.SetBGColor(SCDefaults.SC_TRANS_DARK_COLOR);
 
-            CTextImageElement upstrng_txt = renderElement.ChildWithTag<CTextImageElement>((ElementTags)SCUserInterfaceConsts.DlCalSuccDiaUpstrng1Tag,true);
+            CTextImageElement upstrng_txt = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalSuccDiaUpstrng1Tag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(upstrng_txt,"dl_cal_succ_dia_upstrng1");
 
-            upstrng_txt = renderElement.ChildWithTag<CTextImageElement>((ElementTags)SCUserInterfaceConsts.DlCalSuccDiaUpstrng2Tag,true);
+            upstrng_txt = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalSuccDiaUpstrng2Tag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(upstrng_txt,"dl_cal_succ_dia_upstrng2");
 
-            CTextImageElement shareTextEle = renderElement.ChildWithTag<CTextImageElement>((ElementTags)SCUserInterfaceConsts.DlCalSuccDiaShareTxtTag,true);
+            CTextImageElement shareTextEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalSuccDiaShareTxtTag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(shareTextEle,"dl_cal_succ_dia_share_txt");
 
-            CTextImageElement collectTextEle = renderElement.ChildWithTag<CTextImageElement>((ElementTags)SCUserInterfaceConsts.DlCalSuccDiaCollectTxtTag,true);
+            CTextImageElement collectTextEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalSuccDiaCollectTxtTag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(collectTextEle,"dl_cal_succ_dia_collect_txt");
 
             // The toggle starts on only when a Facebook session is already open. Otherwise
             // canShareOnFB stays false.
             if(CFacebookHandler.SharedManager().IsSessionOpen())
             {
-                COnOffControl shareOnFbToggleBtn = renderElement.ChildWithTag<COnOffControl>((ElementTags)SCUserInterfaceConsts.DlCalSuccDiaShareOnFbToggleBtnTag,true);
+                COnOffControl shareOnFbToggleBtn = renderElement.ChildWithTag<COnOffControl>((int)SCUserInterfaceConsts.DlCalSuccDiaShareOnFbToggleBtnTag,true);
                 if(shareOnFbToggleBtn != null)
                 {
                     shareOnFbToggleBtn.SetState(true);
@@ -58,7 +58,7 @@ namespace StarChef
         /// </summary>
         private void UpdateButtonStatus()
         {
-            COnOffControl shareOnFbToggleBtn = renderElement.ChildWithTag<COnOffControl>((ElementTags)SCUserInterfaceConsts.DlCalSuccDiaShareOnFbToggleBtnTag,true);
+            COnOffControl shareOnFbToggleBtn = renderElement.ChildWithTag<COnOffControl>((int)SCUserInterfaceConsts.DlCalSuccDiaShareOnFbToggleBtnTag,true);
             
             if(shareOnFbToggleBtn.GetState())
             {

@@ -652,7 +652,8 @@ public enum SCInAppTabNames {
     eSCInAppTabTrade,
     eSCInAppTabChefHats,
     eSCInAppTabStarterPack,
-    eSCInAppTabComboOfferPack
+    eSCInAppTabComboOfferPack,
+    eSCInAppTabOfferPacks = eSCInAppTabStarterPack
 }
 
 /// <summary>

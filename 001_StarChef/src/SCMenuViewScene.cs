@@ -1459,7 +1459,7 @@ namespace StarChef
             bool resolved = SCTutorialManager.Instance().GetTutorialHandler().HandleMenuButtonTappedCallback((uint)control.renderElement.GetTag());
             if(!resolved)
             {
-                switch( control.renderElement.GetTag() )
+                switch( ( uint )control.renderElement.GetTag() )
                 {
                     case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneCloseButton:
                         CheckForTutorialRecipe();

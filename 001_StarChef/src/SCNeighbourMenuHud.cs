@@ -22,23 +22,23 @@ namespace StarChef
             // Loads the status panel schema into the tagged popup child and wires its touches to
             // the UI scene. The popup's own sprite is then cleared and tinted clear, so only its
             // children draw.
-            CRenderElement hudBgImgElement = renderElement.ChildWithTag((int)SCGenericTags.eSocialMenuHudTag); //POPUP ELEMENT
+            CRenderElement hudBgImgElement = renderElement.ChildWithTag((int)SCNeighbourMenuHudTags.eSocialMenuHudTag); //POPUP ELEMENT
             SCSchemaManager.Instance.LoadSceneSchemaForElement(hudBgImgElement, userInterfaceScene.renderScene, "main_ui/friend_status_panel", true);
             hudBgImgElement.UpdateChildList(null, userInterfaceScene.HandleTouchEndEvent);
             hudBgImgElement.ClearGraphics();        // Clear Popup Graphics
             hudBgImgElement.SetColor(SCDefaults.SC_CLEAR_COLOR);        // Clear Popup Sprite Color
 			renderElement.ChildWithTag((int)SCNeighbourMenuHudTags.eTagFriendAddBtn).SetIsVisible(false);
 
-            var labelElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(renderElement, (int)SCGenericTags.eNeighbourMenuRestaurantNameLbl,true);
+            var labelElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(renderElement, (int)SCNeighbourMenuHudTags.eNeighbourMenuRestaurantNameLbl,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(labelElement, "neighbour_menu_profile_name");
             labelElement.SetShouldDisplayAsTexImage(true);
 			labelElement.SetText(SCUserDetailsManager.Instance.GetRestaurantName());
 		
-            var levelLabelElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(renderElement, (int)SCGenericTags.eNeighbourMenuLevelLbl,true);
+            var levelLabelElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(renderElement, (int)SCNeighbourMenuHudTags.eNeighbourMenuLevelLbl,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(levelLabelElement, "neighbour_menu_level");
             levelLabelElement.SetText(SCUserDetailsManager.Instance.GetCurrentLevelNumber().ToString());
 
-            var starRatingLabel = CRenderElement_Ext.ChildWithTag<CTextImageElement>(renderElement, (int)SCGenericTags.eNeighbourMenuStarLbl,true);
+            var starRatingLabel = CRenderElement_Ext.ChildWithTag<CTextImageElement>(renderElement, (int)SCNeighbourMenuHudTags.eNeighbourMenuStarLbl,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(starRatingLabel, "neighbour_menu_star");
             starRatingLabel.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("LEVEL"));
 
@@ -66,7 +66,7 @@ namespace StarChef
                 restaurantLikeButtonElement.AddSubControlElementTag(likeButtonText.GetTag());
             }
 
-            var likeButtonElement = restaurantLikeButtonElement.renderElement.ChildWithTag((int)SCGenericTags.eSocialHudRestaurantLikeBtnLike);
+            var likeButtonElement = restaurantLikeButtonElement.renderElement.ChildWithTag((int)SCNeighbourMenuHudTags.eSocialHudRestaurantLikeBtnLike);
             if (null != likeButtonElement)
             {
                 likeButtonElement.SetIsVisible(false);
@@ -74,7 +74,7 @@ namespace StarChef
             // Players at or below the social unlock level do not see the ribbon button.
             if (SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() <= SCDefaults.SC_LEVEL_TO_UNLOCK_SOCIAL)
             {
-                var ribbonBtnElement            = renderElement.ChildWithTag((int)SCGenericTags.eSocialMenuHudRibbonBtn);
+                var ribbonBtnElement            = renderElement.ChildWithTag((int)SCNeighbourMenuHudTags.eSocialMenuHudRibbonBtn);
                 if (ribbonBtnElement != null)
                     ribbonBtnElement.SetIsVisible(false);
             }
@@ -100,12 +100,12 @@ namespace StarChef
         /// </summary>
         public void UpdateWithValues()
         {
-            CRenderElement hudBgImgElement                  = renderElement.ChildWithTag((int)SCGenericTags.eSocialMenuHudTag);
-            CTextImageElement restaurantNameTextElement     = CRenderElement_Ext.ChildWithTag<CTextImageElement>(hudBgImgElement, (int)SCGenericTags.eNeighbourMenuRestaurantNameLbl);
+            CRenderElement hudBgImgElement                  = renderElement.ChildWithTag((int)SCNeighbourMenuHudTags.eSocialMenuHudTag);
+            CTextImageElement restaurantNameTextElement     = CRenderElement_Ext.ChildWithTag<CTextImageElement>(hudBgImgElement, (int)SCNeighbourMenuHudTags.eNeighbourMenuRestaurantNameLbl);
 
             restaurantNameTextElement.SetText(SCUserDetailsManager.Instance.GetRestaurantName());
             // Level Number
-            CTextImageElement userLevelTextElement          = CRenderElement_Ext.ChildWithTag<CTextImageElement>(hudBgImgElement, (int)SCGenericTags.eNeighbourMenuLevelLbl);
+            CTextImageElement userLevelTextElement          = CRenderElement_Ext.ChildWithTag<CTextImageElement>(hudBgImgElement, (int)SCNeighbourMenuHudTags.eNeighbourMenuLevelLbl);
             userLevelTextElement.SetText(SCUserDetailsManager.Instance.GetCurrentLevelNumber().ToString());
 
             CControlElement addFriendElement                = CRenderElement_Ext.ChildWithTag<CControlElement>(hudBgImgElement, (int)SCNeighbourMenuHudTags.eTagFriendAddBtn);
@@ -137,7 +137,7 @@ namespace StarChef
             List<string> starImage                          =   new List<string>();
             starImage.Add(str2);
 
-            var starRatingElement                           = renderElement.ChildWithTag((int)SCGenericTags.eNeighbourMenuStarSprite);
+            var starRatingElement                           = renderElement.ChildWithTag((int)SCNeighbourMenuHudTags.eNeighbourMenuStarSprite);
             starRatingElement.SetGraphics(starImage);
             starRatingElement.UseLocalizedTexture(true);
             #endregion
@@ -148,7 +148,7 @@ namespace StarChef
             {
                 SCUserFaceBookInfo userInfo                 = SCUserDetailsManager.Instance.GetFaceBookInfo();
                 string profilePhotoUrl                      = userInfo.mFaceBookImage;
-                var profileImageElement                     = hudBgImgElement.ChildWithTag((int)SCGenericTags.eNeighbourMenuProfileImg, false);
+                var profileImageElement                     = hudBgImgElement.ChildWithTag((int)SCNeighbourMenuHudTags.eNeighbourMenuProfileImg, false);
                 // A download starts only when there is no texture or its name differs from the
                 // photo URL. This assumes the downloaded texture is named after its URL, so
                 // repeated updates do not refetch.
@@ -163,7 +163,7 @@ namespace StarChef
             {
                 List<string> texturePath                    = new List<string>();
                 texturePath.Add("assets/images/ui_graphics/social_scene/gusteau.png");
-                CRenderElement profileImageElement          = hudBgImgElement.ChildWithTag((int)SCGenericTags.eNeighbourMenuProfileImg, false);
+                CRenderElement profileImageElement          = hudBgImgElement.ChildWithTag((int)SCNeighbourMenuHudTags.eNeighbourMenuProfileImg, false);
                 profileImageElement.SetGraphics(texturePath);
             }
             #region	Update_Add_Friend_Btn
@@ -249,7 +249,7 @@ namespace StarChef
                 }
 
                 // Re-Position Neighbour Menu HUD
-                var hudElement              = renderElement.ChildWithTag((int)SCGenericTags.eSocialMenuHudTag);
+                var hudElement              = renderElement.ChildWithTag((int)SCNeighbourMenuHudTags.eSocialMenuHudTag);
                 // With the like button shown, the panel goes back to its schema frame.
                 hudElement.SetFrame(hudElement.GetOriginalFrame());
             }
@@ -260,7 +260,7 @@ namespace StarChef
                 likeImage.SetIsVisible(false);
 
                 // Centre Align Neighbour Menu HUD
-                var hudElement              = renderElement.ChildWithTag((int)SCGenericTags.eSocialMenuHudTag);
+                var hudElement              = renderElement.ChildWithTag((int)SCNeighbourMenuHudTags.eSocialMenuHudTag);
                 CSize screenSize            = SCUserInterfaceManager.Instance().GetUIScreenSize();
                 CRect frame                 = hudElement.GetFrame();
                 // Without the like button, the panel is centred horizontally. For example, a
@@ -272,12 +272,12 @@ namespace StarChef
         }
         public void profileImageDownloaded(object inTexture)
         {
-            var hudBGImgElement                     = renderElement.ChildWithTag((int)SCGenericTags.eSocialMenuHudTag);
+            var hudBGImgElement                     = renderElement.ChildWithTag((int)SCNeighbourMenuHudTags.eSocialMenuHudTag);
             // If the popup child is missing, this falls back to searching the whole HUD for the
             // profile image.
-            CRenderElement profileImageElement      = renderElement.ChildWithTag((int)SCGenericTags.eNeighbourMenuProfileImg, false);
+            CRenderElement profileImageElement      = renderElement.ChildWithTag((int)SCNeighbourMenuHudTags.eNeighbourMenuProfileImg, false);
             if (hudBGImgElement != null)
-                profileImageElement                 = hudBGImgElement.ChildWithTag((int)SCGenericTags.eNeighbourMenuProfileImg, false);
+                profileImageElement                 = hudBGImgElement.ChildWithTag((int)SCNeighbourMenuHudTags.eNeighbourMenuProfileImg, false);
             
             // A null result from the download, or a non-Texture2D object, leaves the current image
             // in place.
@@ -392,7 +392,7 @@ namespace StarChef
 			{				
 				// Any earlier alert label under this element is removed first, so only one alert
 				// shows at a time.
-				CTextImageElement likeTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(inElement ,Convert.ToInt32(SCGenericTags.eSocialHudAlertTextLbl), true);
+				CTextImageElement likeTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(inElement ,Convert.ToInt32(SCNeighbourMenuHudTags.eSocialHudAlertTextLbl), true);
 				if(likeTextElement != null)
 				{
 					likeTextElement.renderElement.RemoveFromParent();
@@ -405,7 +405,7 @@ namespace StarChef
 				likeTextElement.renderElement.SetIsVisible(true);
 				likeTextElement.renderElement.SetZOrder(100f);
 				likeTextElement.renderElement.SetColor( CGeometry.CRectMake(1, 1, 1, 1));
-				likeTextElement.renderElement.SetTag((int)SCGenericTags.eSocialHudAlertTextLbl);	
+				likeTextElement.renderElement.SetTag((int)SCNeighbourMenuHudTags.eSocialHudAlertTextLbl);	
 				inElement.AddChild(likeTextElement.renderElement, false);
 				likeTextElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey(inTextKey));
 				// The frame is sized to the rendered string, centred on the parent's x origin, and
@@ -489,7 +489,7 @@ namespace StarChef
 					// A first like plays the ribbon blast on a clear helper element centred in the
 					// alert area, half its size. For a 200 by 100 area, that gives 100 by 50 at
 					// (50, 25).
-					CRenderElement likeAlertText	= renderElement.ChildWithTag((int)SCGenericTags.eSocialMenuHudAlertText, false);
+					CRenderElement likeAlertText	= renderElement.ChildWithTag((int)SCNeighbourMenuHudTags.eSocialMenuHudAlertText, false);
 					if(SCRestaurantLikeManager.Instance.HasLikedRestaurant(SCUserStateManager.Instance.GetGameId()) == true)
 					{
 						ShowAlertText(likeAlertText, "ALRDY_LKD");
@@ -546,7 +546,7 @@ namespace StarChef
 		}
  public void ShowRanFrdMaxLimitTextAnimation()
  {
-            CRenderElement element                              = renderElement.ChildWithTag((int)SCGenericTags.eSocialMenuHudAddBtn);
+            CRenderElement element                              = renderElement.ChildWithTag((int)SCNeighbourMenuHudTags.eSocialMenuHudAddBtn);
             if (null != element)
             {
             CRect fromFrame                                     = element.GetFrame();

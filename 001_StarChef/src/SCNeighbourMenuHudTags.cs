@@ -33,6 +33,32 @@ namespace StarChef
 		eSCNeighbourMenuHudAlertText = 420,
 		eSCNeighbourMenuHudLikeIcon = 1027,
 		eSCNeighbourMenuHudChefCircleControl = 10530,
-		eSCNeighbourMenuHudChefCircleIcon = 9530
+		eSCNeighbourMenuHudChefCircleIcon = 9530,
+
+		/// <summary>
+		/// The HUD's code reads the tags above under these names as well.
+		/// </summary>
+		eTagFriendAddBtn = eSCNeighbourMenuHudFriendAdd,
+		eTagFriendBtnBg = eSCNeighbourMenuHudFriendIcon,
+		eTagFriendBtnLbl = eSCNeighbourMenuHudFriendAddText,
+		eTagUnFriendBtn = eSCNeighbourMenuHudUnfriendButton,
+		eTagUnFriendBtnBg = 9484,
+		eTagUnFriendBtnLbl = 11484,
+		eTagRestaurantLikeBtn = eSCNeighbourMenuHudLikeButton,
+		eTagRestaurantLikeBtnText = 11469,
+		eTagThumbsUpBtn = eSCNeighbourMenuHudLikedIcon,
+		eTagTipBackgroundImg = 9600,
+		eTagChefCircleHomeBtn = eSCNeighbourMenuHudChefCircleControl,
+		eSocialMenuHudTag = eSCNeighbourMenuHudPanel,
+		eNeighbourMenuRestaurantNameLbl = eSCNeighbourMenuHudProfileName,
+		eNeighbourMenuLevelLbl = eSCNeighbourMenuHudlevelValue,
+		eNeighbourMenuStarLbl = eSCNeighbourMenuHudStarValue,
+		eNeighbourMenuStarSprite = eSCNeighbourMenuHudStarIcon,
+		eNeighbourMenuProfileImg = eSCNeighbourMenuHudProfileImage,
+		eSocialMenuHudAlertText = eSCNeighbourMenuHudAlertText,
+		eSocialMenuHudAddBtn = eSCNeighbourMenuHudFriendAdd,
+		eSocialHudRestaurantLikeBtnLike = eSCNeighbourMenuHudLikeIcon,
+		eSocialMenuHudRibbonBtn = 10600,
+		eSocialHudAlertTextLbl = 11600
 	}
 }

@@ -556,6 +556,8 @@ public partial class SCUserDetailsManager
 		return mRestaurantLikeLevel;
 	}
 
+	List<string> mPreviouslyLikedPlayerGameIDs;
+
 	public void SetPreviouslyLikedPlayerGameIDs(List<string> inGameIDs)
 	{
 		mPreviouslyLikedPlayerGameIDs = inGameIDs;

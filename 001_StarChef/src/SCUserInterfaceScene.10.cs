@@ -796,7 +796,7 @@ namespace StarChef
         {
             // Runs only on the map scene. Elsewhere no dialog appears and the displayed flag is
             // left unchanged.
-            if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE_Enums.SC_SCENE_MAP)
+            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.SC_SCENE_MAP)
             {
                 int cashValue = SCStarChefDelegate.Instance().getSTECashValue();
                 int coinValue = SCStarChefDelegate.Instance().getSTECoinValue();
@@ -880,7 +880,7 @@ namespace StarChef
 
         public void ShowSupportCreditDialog()
         {
-            if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE_Enums.SC_SCENE_MAP)
+            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.SC_SCENE_MAP)
             {
                 // Shows at most once until UpdateUserProfileWithServerCredit resets the flag.
                 // Unlike the GME version, there is no early return when all amounts are zero.
@@ -957,7 +957,7 @@ namespace StarChef
         
         public void UpdateUserProfileWithServerCredit()
         {
-            if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE_Enums.SC_SCENE_MAP)
+            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.SC_SCENE_MAP)
             {
                 // Resets the displayed flag before crediting, so a later server credit can show
                 // its dialog again.
@@ -1001,14 +1001,14 @@ namespace StarChef
                 
                 if (standardChefHatValue > 0)
                 {
-                    SCUserDetailsManager.Instance.AddChefHats((int)SC_CHEFHAT_TYPE_Enums.STANDARD, standardChefHatValue);
-                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SC_CHEFHAT_TYPE_Enums.STANDARD, standardChefHatValue);
+                    SCUserDetailsManager.Instance.AddChefHats((int)SCChefHatsType.eSCChefHatsStandardId, standardChefHatValue);
+                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SCChefHatsType.eSCChefHatsStandardId, standardChefHatValue);
                 }
                 
                 if (premiumChefHatValue > 0)
                 {
-                    SCUserDetailsManager.Instance.AddChefHats((int)SC_CHEFHAT_TYPE_Enums.PREMIUM, premiumChefHatValue);
-                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SC_CHEFHAT_TYPE_Enums.PREMIUM, premiumChefHatValue);
+                    SCUserDetailsManager.Instance.AddChefHats((int)SCChefHatsType.eSCChefHatsPremiumId, premiumChefHatValue);
+                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SCChefHatsType.eSCChefHatsPremiumId, premiumChefHatValue);
                 }
                 
                 // Saves straight away after crediting and then marks the server values as
@@ -1025,7 +1025,7 @@ namespace StarChef
         /// </summary>
         public void UpdateUserProfileGMECredit(int cashVal, int coinVal, int goodieVal, int standardChefHatVal, int premiumChefHatVal)
         {
-            if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE_Enums.SC_SCENE_MAP)
+            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.SC_SCENE_MAP)
             {
                 SCUserInterfaceScene uiScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
                 CSize uiScreenSize = SCUserInterfaceManager.Instance().GetUIScreenSize();
@@ -1055,14 +1055,14 @@ namespace StarChef
                 
                 if (standardChefHatVal > 0)
                 {
-                    SCUserDetailsManager.Instance.AddChefHats((int)SC_CHEFHAT_TYPE_Enums.STANDARD, standardChefHatVal);
-                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SC_CHEFHAT_TYPE_Enums.STANDARD, standardChefHatVal);
+                    SCUserDetailsManager.Instance.AddChefHats((int)SCChefHatsType.eSCChefHatsStandardId, standardChefHatVal);
+                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SCChefHatsType.eSCChefHatsStandardId, standardChefHatVal);
                 }
                 
                 if (premiumChefHatVal > 0)
                 {
-                    SCUserDetailsManager.Instance.AddChefHats((int)SC_CHEFHAT_TYPE_Enums.PREMIUM, premiumChefHatVal);
-                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SC_CHEFHAT_TYPE_Enums.PREMIUM, premiumChefHatVal);
+                    SCUserDetailsManager.Instance.AddChefHats((int)SCChefHatsType.eSCChefHatsPremiumId, premiumChefHatVal);
+                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SCChefHatsType.eSCChefHatsPremiumId, premiumChefHatVal);
                 }
                 
                 SCUserStateManager.Instance.DoImmediateSave();

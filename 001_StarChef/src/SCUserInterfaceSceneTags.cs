@@ -321,6 +321,32 @@ namespace StarChef
 		eDailyCalenderscene = 30018,
 		eDailyCalendarShareYourSuccessDialog,
 		eDailyCalendarComingSoonDialog,
-		eHelperPopUp = 30021
+		eHelperPopUp = 30021,
+
+		/// <summary>
+		/// The bottom bar's code reads the store tags above under these names as well; the group
+		/// that holds the bars, the menu button, its sparkle and the unlock counts have their own.
+		/// </summary>
+		eUserInterfaceSceneTopBarGroup = 1000,
+		eBottomBar = eBottomMenu,
+		eBottomBarStoreButton = eBottomMenuStoreButton,
+		eBottomBarMenuButton = 5017,
+		eBottomBarMenuButtonSparkle = 11057,
+		eBottomBarCloseSaleTag = eStoreCloseStateOffTag,
+		eBottomBarOpenSaleTag = eStoreOpenStateOffTag,
+		eBottomBarOpenSaleTagSparkle = eStoreStateOffTagSpark1,
+		eStoreBackyardButton = eStoreFarmItemButton,
+		eStoreTablesetsButton = eStoreTableSetButton,
+		eStoreStaffButton = eStoreStaffsButton,
+		eStoreAppliancesButtonOnSale = eStoreAppliancesOffTag,
+		eStoreBackyardButtonOnSale = eStoreFarmItemOffTag,
+		eStoreTablesetsButtonOnSale = eStoreTableSetOffTag,
+		eStoreStaffButtonOnSale = eStoreStaffsOffTag,
+		eStoreDecorativesButtonOnSale = eStoreDecorativesOffTag,
+		eStoreAppliancesButtonUnlockCount = 3451,
+		eStoreBackyardButtonUnlockCount = 3452,
+		eStoreTablesetsButtonUnlockCount = 3453,
+		eStoreStaffButtonUnlockCount = 3454,
+		eStoreDecorativesButtonUnlockCount = 3455
 	}
 }

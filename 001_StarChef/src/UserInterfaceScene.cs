@@ -38,14 +38,14 @@ namespace StarChef
 			{
 				// The scene handler is asked first, so repeated calls never stack a second consent
 				// dialog on top of an open one.
-				GDPRDialog gdprDialogScene = (GDPRDialog) SceneHandler.Instance().GetDialogScene ((int)SC_DIALOG_SCENE_ENUM.SC_DLG_GDPR);
+				GDPRDialog gdprDialogScene = (GDPRDialog) SceneHandler.Instance().GetDialogScene ((int)UserInterfaceSceneTags.eGDPRDialog);
 
 				//Show the Dialog Scene only if it does not exist already
 				if (gdprDialogScene == null)
 				{
 					// Loading and showing both use high priority, so the consent prompt ranks
 					// above lower-priority dialogs.
-					gdprDialogScene = SCDialogManager.Instance.LoadDialogFor<GDPRDialog> ((int)SC_DIALOG_SCENE_ENUM.SC_DLG_GDPR, (int)SCDialogManager.Priority.PRIORITY_HIGH);
+					gdprDialogScene = SCDialogManager.Instance.LoadDialogFor<GDPRDialog> ((int)UserInterfaceSceneTags.eGDPRDialog, (int)SCDialogManager.Priority.PRIORITY_HIGH);
 					SCDialogManager.Instance.SetupAndShowDialog (gdprDialogScene, (int)SCDialogManager.Priority.PRIORITY_HIGH);
 				}
 			}

@@ -1,0 +1,9 @@
+namespace StarChef
+{
+	public enum DIALOG_TYPE
+	{
+		DIALOG_TYPE_COMMUNITY_EVENT_REWARD_COLLECTION = 2040010,
+		OK = 2040020,
+		OKCANCEL = 2040030
+	}
+}

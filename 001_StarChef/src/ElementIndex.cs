@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum ElementIndex
+	{
+		ELE_VALUE_1 = 1
+	}
+}

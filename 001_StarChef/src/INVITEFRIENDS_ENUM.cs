@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum INVITEFRIENDS_ENUM
+	{
+		userInviteNewFriendsViaFB = 0
+	}
+}

@@ -1,0 +1,13 @@
+namespace StarChef
+{
+	public enum LanguageDialogControlTags
+	{
+		BACK_BUTTON = 2110010,
+		ICON = 2110020,
+		LANGUAGE_LIST = 2110030,
+		LANGUAGE_SELECTED_COLOR = 2110040,
+		LANGUAGE_TEXT = 2110050,
+		NEXT = 2110060,
+		TEXT = 2110070
+	}
+}

@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum RegulatarTicketIds
+	{
+		REQUEST_TICKET_FOR_CATERING = 2140010
+	}
+}

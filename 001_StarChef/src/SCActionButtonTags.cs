@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public static class SCActionButtonTags
+	{
+		public const int kSCActionButtonRecipeCookBackTagConstant = 2170010;
+	}
+}

@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public static class SCAnimTag
+	{
+		public const int eAnim_FbCouponIndicatorFadeIn = 2180010;
+	}
+}

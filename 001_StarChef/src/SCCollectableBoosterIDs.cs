@@ -1,0 +1,8 @@
+namespace StarChef
+{
+	public enum SCCollectableBoosterIDs
+	{
+		eSCCollectableBoosterPackXP = 0,
+		eSCCollectableBoosterPackCoins = 1
+	}
+}

@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum SCDialogTag
+	{
+		TAG_LIKE_CHEF_DIALOG = 2240010
+	}
+}

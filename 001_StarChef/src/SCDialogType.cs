@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum SCDialogType
+	{
+		WatchTvDialog = 75
+	}
+}

@@ -1,0 +1,8 @@
+namespace StarChef
+{
+	public enum SCGameObjectIDs
+	{
+		eGameEntityIDVehicleAgency = 2280010,
+		eGameEntityIDVehicleCatering = 2280020
+	}
+}

@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum SCMainSceneChildTags
+	{
+		eSCUISceneElementTopMenu = 2300010
+	}
+}

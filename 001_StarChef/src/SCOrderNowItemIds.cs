@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum SCOrderNowItemIds
+	{
+		eOrderNowItemNone = 0
+	}
+}

@@ -1,0 +1,6 @@
+namespace StarChef
+{
+	public enum SCRedesignStates
+	{
+	}
+}

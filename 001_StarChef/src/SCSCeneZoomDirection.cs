@@ -1,0 +1,9 @@
+namespace StarChef
+{
+	public enum SCSCeneZoomDirection
+	{
+		eSCSCeneZoomDirectionNone = 0,
+		eSCSCeneZoomDirectionIn = 1,
+		eSCSCeneZoomDirectionOut = 2
+	}
+}

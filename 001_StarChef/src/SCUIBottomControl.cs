@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum SCUIBottomControl
+	{
+		SC_TAG_DAILY_CHALLENGE_GOAL = 2400010
+	}
+}

@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum SCUIOrderDeliveredSceneTag
+	{
+		EdwardsImage = 2460010
+	}
+}

@@ -1,0 +1,8 @@
+namespace StarChef
+{
+	public enum SCUISubTags
+	{
+		eUISubTagSceneTopBarGuiBackyard = 2500010,
+		eUISubTagSceneTopBarGuiCook = 2500020
+	}
+}

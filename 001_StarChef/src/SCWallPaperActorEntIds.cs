@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum SCWallPaperActorEntIds
+	{
+		SC_ACT_ID_FOODTRUCK_TERRAIN_1 = 2580011
+	}
+}

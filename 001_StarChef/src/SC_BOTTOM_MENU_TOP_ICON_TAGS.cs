@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum SC_BOTTOM_MENU_TOP_ICON_TAGS
+	{
+		SC_STORE_CLOSE_STATE_OFF_MESSAGE_LABEL = 2590010
+	}
+}

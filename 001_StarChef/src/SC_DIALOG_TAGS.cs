@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum SC_DIALOG_TAGS
+	{
+		SC_TV_OFFER_REWARD_DIALOG = 2600010
+	}
+}

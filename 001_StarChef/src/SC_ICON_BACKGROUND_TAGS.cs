@@ -1,0 +1,8 @@
+namespace StarChef
+{
+	public enum SC_ICON_BACKGROUND_TAGS
+	{
+		SC_ICON_TAG_1 = 2620011,
+		SC_ICON_TAG_BADGE_MESSAGE_COUNT = 2620030
+	}
+}

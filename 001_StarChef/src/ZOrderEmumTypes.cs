@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum ZOrderEmumTypes
+	{
+		COLLECTION_ANIM_ORDER = 120
+	}
+}

@@ -1,0 +1,7 @@
+namespace StarChef
+{
+	public enum eDialogId
+	{
+		SC_DIALOG_ENTITY_COLLECTION = 60010
+	}
+}

@@ -1,0 +1,41 @@
+namespace StarChef
+{
+	public enum eSDTags
+	{
+		MainUI_Element_CommunityEvent_CommunityDialog = 2820010,
+		MainUI_Element_CommunityEvent_FailureDialog = 2820020,
+		MainUI_Element_CommunityEvent_IntroDialog = 2820030,
+		MainUI_Element_CommunityEvent_StatusView = 2820040,
+		MainUI_Element_CommunityEvent_SuccessDialog = 2820050,
+		MainUI_Element_CommunityEvent_TopContributorDialog = 2820060,
+		MainUI_Element_DailyChallenge_CompletionCreditDialog = 2820070,
+		MainUI_Element_DailyChallenge_FailureScene = 2820080,
+		MainUI_Element_DailyChallenge_GoalScene = 2820090,
+		MainUI_Element_DailyChallenge_IntroDialog = 2820100,
+		MainUI_Element_DailyChallenge_ParticipateDialog = 2820110,
+		MainUI_Element_DailyLoginBonus_Scene = 2820120,
+		MainUI_Element_FortuneHut_Scene = 2820130,
+		MainUI_Element_PoolParty_Dirty = 2820140,
+		MainUI_Element_PoolParty_Info = 2820150,
+		MainUI_Element_PoolParty_Intro = 2820160,
+		MainUI_Element_PoolParty_Maintenance = 2820170,
+		MainUI_Element_PoolParty_RecipePick = 2820180,
+		MainUI_Element_PoolParty_Reward = 2820190,
+		MainUI_Element_PoolParty_Status = 2820200,
+		MainUI_Element_SpecialGoalEvent_CompletionCongratsDialog = 2820210,
+		MainUI_Element_SpecialGoalEvent_CompletionCreditDialog = 2820220,
+		MainUI_Element_SpecialGoalEvent_FailureScene = 2820230,
+		MainUI_Element_SpecialGoalEvent_FailureWithRewardScene = 2820240,
+		MainUI_Element_SpecialGoalEvent_IntroDialog = 2820250,
+		MainUI_Element_SpecialGoalEvent_ParticipateDialog = 2820260,
+		MainUI_Element_SpecialGoalEvent_Scene = 2820270,
+		Main_UI_Element_Cater_Truck_Btn = 2820280,
+		Main_UI_Element_GoalAchieved_Dialog = 2820290,
+		Main_UI_Element_HelpDialog_Scene = 2820300,
+		Main_UI_Element_HelpDialog_Scene_Two = 2820310,
+		Main_UI_Element_NewsDisplay_Dialog = 2820320,
+		Main_UI_Element_SousChef_Btn = 2820330,
+		Main_UI_Element_VideoAdBegin_Dialog = 2820340,
+		Main_UI_Element_VideoAdEnd_Dialog = 2820350
+	}
+}
