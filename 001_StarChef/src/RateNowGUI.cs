@@ -2,16 +2,16 @@ namespace StarChef
 {
 	public enum RateNowGUI
 	{
-		kRateNow_ButtonCancel = 2130010,
-		kRateNow_ButtonCancelText = 2130020,
-		kRateNow_ButtonNever = 2130030,
-		kRateNow_ButtonNeverText = 2130040,
-		kRateNow_ButtonOk = 2130050,
-		kRateNow_ButtonOkText = 2130060,
-		kRateNow_CharacterTag = 2130070,
-		kRateNow_Congrats = 2130080,
-		kRateNow_TextTag1 = 2130091,
-		kRateNow_TextTag2 = 2130092,
-		kRateNow_ThankYouTag = 2130110
+		kRateNow_ButtonCancel = 2600100,
+		kRateNow_ButtonCancelText = 2600200,
+		kRateNow_ButtonNever = 2600300,
+		kRateNow_ButtonNeverText = 2600400,
+		kRateNow_ButtonOk = 2600500,
+		kRateNow_ButtonOkText = 2600600,
+		kRateNow_CharacterTag = 2600700,
+		kRateNow_Congrats = 2600800,
+		kRateNow_TextTag1 = 2600901,
+		kRateNow_TextTag2 = 2600902,
+		kRateNow_ThankYouTag = 2601100
 	}
 }

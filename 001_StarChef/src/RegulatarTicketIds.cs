@@ -2,6 +2,6 @@ namespace StarChef
 {
 	public enum RegulatarTicketIds
 	{
-		REQUEST_TICKET_FOR_CATERING = 2140010
+		REQUEST_TICKET_FOR_CATERING = 2700100
 	}
 }

@@ -2,6 +2,6 @@ namespace StarChef
 {
 	public static class SCActionButtonTags
 	{
-		public const int kSCActionButtonRecipeCookBackTagConstant = 2170010;
+		public const int kSCActionButtonRecipeCookBackTagConstant = 2800100;
 	}
 }

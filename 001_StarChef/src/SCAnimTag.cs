@@ -2,6 +2,6 @@ namespace StarChef
 {
 	public static class SCAnimTag
 	{
-		public const int eAnim_FbCouponIndicatorFadeIn = 2180010;
+		public const int eAnim_FbCouponIndicatorFadeIn = 2900100;
 	}
 }

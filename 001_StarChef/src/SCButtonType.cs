@@ -2,19 +2,19 @@ namespace StarChef
 {
 	public enum SCButtonType
 	{
-		eButtonCollectPoints = 2200010,
-		eButtonCookNow = 2200020,
-		eButtonDairy = 2200030,
-		eButtonMeat = 2200040,
-		eButtonNextCharacter = 2200050,
-		eButtonNextDialog = 2200060,
-		eButtonOK = 2200070,
-		eButtonPreviousCharacter = 2200080,
-		eButtonStage = 2200090,
-		eButtonStore1 = 2200101,
-		eButtonStore2 = 2200102,
-		eButtonStore3 = 2200103,
-		eButtonStore4 = 2200104,
-		eButtonSupermarket = 2200120
+		eButtonCollectPoints = 3100100,
+		eButtonCookNow = 3100200,
+		eButtonDairy = 3100300,
+		eButtonMeat = 3100400,
+		eButtonNextCharacter = 3100500,
+		eButtonNextDialog = 3100600,
+		eButtonOK = 3100700,
+		eButtonPreviousCharacter = 3100800,
+		eButtonStage = 3100900,
+		eButtonStore1 = 3101001,
+		eButtonStore2 = 3101002,
+		eButtonStore3 = 3101003,
+		eButtonStore4 = 3101004,
+		eButtonSupermarket = 3101200
 	}
 }

@@ -415,8 +415,76 @@ namespace StarChef
 		eSCRefrigeratorStoreUpgradeCollectibleText      = 6544, 
 		eSCStoreRefrigeratorDropDownButtonText			= 6492,
 	
-		eSCStoreRefrigeratorTapArea                     =  10451
+		eSCStoreRefrigeratorTapArea                     =  10451,
 
+		/// <summary>
+		/// The names SCStoreRefrigeratorScene.cs reads these tags under.
+		/// </summary>
+		kTagProgressElement = eSCStoreRefrigeratorSceneProgressIndicatorFill,
+		kTagRefrigeratorDairyList = eSCStoreRefrigeratorDairyList,
+		kTagRefrigeratorMeatStoreList = eSCStoreRefrigeratorMeatStoreList,
+		kTagRefrigeratorSuperMarketList = eSCStoreRefrigeratorSuperMarketList,
+		kTagStorageTopScene = eSCStoreRefrigeratorSceneTop,
+		kTagStoreTabDairyButton = 12800100,
+		kTagStoreTabDairyButtonTextTouched = 12800200,
+		kTagStoreTabMeatStoreButton = 12800300,
+		kTagStoreTabMeatStoreButtonTextTouched = 12800400,
+		kTagStoreTabSuperMarketButton = 12800500,
+		kTagStoreTabSuperMarketButtonTextTouched = 12800600,
+		kTagWindowSceneCloseButton = 12800700,
+
+		/// <summary>
+		/// The names SCStoreRefrigeratorScene.cs reads these tags under.
+		/// </summary>
+		kTagRefrigeratorSlotUpgradeArrowDownHand = 12800800,
+		kTagRefrigeratorSlotUpgradeArrowText = 12800900,
+		kTagRefrigeratorSlotUpgradeArrowUpDown = 12801000,
+		kTagRefrigeratorSlotUpgradeAvailableLeftCollectibleCount = eSCStoreRefrigeratorCollectible1HaveValue,
+		kTagRefrigeratorSlotUpgradeAvailableRightCollectibleCount = eSCStoreRefrigeratorCollectible2HaveValue,
+		kTagRefrigeratorSlotUpgradeButton = 12801100,
+		kTagRefrigeratorSlotUpgradeCheckBoxLeftTick = eSCStoreRefrigeratorCollectible1TickElement,
+		kTagRefrigeratorSlotUpgradeCheckBoxRightTick = eSCStoreRefrigeratorCollectible2TickElement,
+		kTagRefrigeratorSlotUpgradeCollectibleLeftImage = eSCCStoreRefrigeratorCollectible1Image,
+		kTagRefrigeratorSlotUpgradeCollectibleRightImage = eSCCStoreRefrigeratorCollectible2Image,
+		kTagRefrigeratorSlotUpgradeCurrentCapacityCount = eSCStoreRefrigeratorUpgradeCurrentCapacity,
+		kTagRefrigeratorSlotUpgradeDownArrow = 12801200,
+		kTagRefrigeratorSlotUpgradeNewCapacityCount = eSCStoreRefrigeratorUpgradeNewCapacity,
+		kTagRefrigeratorSlotUpgradeNewCapacityText = 12801300,
+		kTagRefrigeratorSlotUpgradeStatusListsParent = 12801400,
+		kTagRefrigeratorSlotUpgradeStatusParent = eRefrigeratorSlotUpgradeStatusTag,
+		kTagRefrigeratorSlotUpgradeTotalCollectibleItemText = 12801500,
+		kTagRefrigeratorSlotUpgradeTotalLeftCollectibleCount = eSCStoreRefrigeratorCollectible1NeedValue,
+		kTagRefrigeratorSlotUpgradeTotalRightCollectibleCount = eSCStoreRefrigeratorCollectible2NeedValue,
+		kTagRefrigeratorSlotUpgradeUpdateCapacityCount = eSCStoreRefrigeratorUpgradeCapacityCount,
+		kTagRefrigeratorSlotUpgradeUpdateToText = 12801600,
+		kTagStorageCapacityText = eSCStoreRefrigeratorSceneCapacityText,
+		kTagStorageCapacityUpgradedToText = 12801700,
+		kTagStorageCapacityValueText = eSCStoreRefrigeratorSceneCapacityValue,
+		kTagStorageIncreaseSlotsButton = 12801800,
+		kTagStorageItemCount = eSCStoreRefrigeratorItemCount,
+		kTagStorageItemImage = eSCStoreRefrigeratorItemImage,
+		kTagStorageItemName = eSCStoreRefrigeratorItemName,
+		kTagStorageItemParent = 12801900,
+		kTagStorageTopPanel = 12802000,
+		kTagStorageUpdateButton = 12802100,
+		kTagStorageUpdateButtonText = 12802200,
+		kTagStorageUpdateUpArrow = 12802300,
+		kTagStoreDownArrowCross = 12802400,
+		kTagStoreItemBaseEmptySlot = 12802500,
+		kTagStoreTabBevButton = 12802600,
+		kTagStoreTabBevButtonTouched = 12802700,
+		kTagStoreTabBevText = 12802800,
+		kTagStoreTabBevTextTouched = 12802900,
+		kTagStoreTabChmButton = 12803000,
+		kTagStoreTabChmButtonTouched = 12803100,
+		kTagStoreTabChmText = 12803200,
+		kTagStoreTabChmTextTouched = 12803300,
+		kTagStoreTabDecButton = 12803400,
+		kTagStoreTabDecButtonTouched = 12803500,
+		kTagStoreTabIngButton = 12803600,
+		kTagStoreTabIngButtonTouched = 12803700,
+		kTagStoreTabIngText = 12803800,
+		kTagStoreTabIngTextTouched = 12803900
 	}
 
 	public enum SCStoreWoodenCabinetSceneTags

@@ -58,32 +58,32 @@ namespace StarChef
 			
 			string inImagePath = imgPathRoot+"/"+entity.GetIngredientImageName();
 			
-			CRenderElement iconImg = renderElement.ChildWithTag((int)SCUIElementTags.CROP_STATUS_ICON);
+			CRenderElement iconImg = renderElement.ChildWithTag((int)SCCropStatusSceneTags.CROP_STATUS_ICON);
 			iconImg.SetGraphics(new List<string>(){inImagePath});
 
-			CRenderElement iconImgBig = renderElement.ChildWithTag((int)SCUIElementTags.CROP_BIG_STATUS_ICON);
+			CRenderElement iconImgBig = renderElement.ChildWithTag((int)SCCropStatusSceneTags.CROP_BIG_STATUS_ICON);
 			iconImgBig.SetGraphics(new List<string>(){inImagePath});
 			
-			CProgressElement progressBar = renderElement.ChildWithTag<CProgressElement>((int)SCUIElementTags.CROP_STATUS_PROGRESS_BAR, true);
+			CProgressElement progressBar = renderElement.ChildWithTag<CProgressElement>((int)SCCropStatusSceneTags.CROP_STATUS_PROGRESS_BAR, true);
 			progressBar.renderElement.SetIsVisible(true);
 			progressBar.SetValue(0.0f);
 			progressBar.SetAnimatedFill(false);
 			progressBar.SetAnimatedFillRate(0.002f);
 			
 			//Title
-			CTextImageElement titleLbl = renderElement.ChildWithTag<CTextImageElement>((int)SCUIElementTags.CROP_STATUS_TITLE, true);
+			CTextImageElement titleLbl = renderElement.ChildWithTag<CTextImageElement>((int)SCCropStatusSceneTags.CROP_STATUS_TITLE, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(titleLbl, "crop_status_name");
 			titleLbl.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey(entity.GetEntityName()));			
 			
 			//Time label
-			CTextImageElement timeLbl = renderElement.ChildWithTag<CTextImageElement>((int)SCUIElementTags.CROP_STATUS_TIME_TEXT, true);
+			CTextImageElement timeLbl = renderElement.ChildWithTag<CTextImageElement>((int)SCCropStatusSceneTags.CROP_STATUS_TIME_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(timeLbl, "crop_status_time");
 			
-			CTextImageElement instantBuyLbl = renderElement.ChildWithTag<CTextImageElement>((int)SCUIElementTags.CROP_STATUS_INSTANT_TEXT, true);
+			CTextImageElement instantBuyLbl = renderElement.ChildWithTag<CTextImageElement>((int)SCCropStatusSceneTags.CROP_STATUS_INSTANT_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(instantBuyLbl, "crop_status_instant");
 
 			
-			CTextImageElement freeStatusLbl = renderElement.ChildWithTag<CTextImageElement>((int)SCUIElementTags.CROP_STATUS_INSTANT_TEXT_FREE, true);
+			CTextImageElement freeStatusLbl = renderElement.ChildWithTag<CTextImageElement>((int)SCCropStatusSceneTags.CROP_STATUS_INSTANT_TEXT_FREE, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(freeStatusLbl, "crop_status_instant");
 			// The "free" label starts hidden; UpdateUIDisplayElements shows it only when speed-ups
 			// are free.
@@ -91,23 +91,23 @@ namespace StarChef
 			
 			// Both booster animations are loaded, paused and hidden here; UpdateBoosterDetails
 			// then decides which ones to show.
-			CRenderElement boosterMagic = renderElement.ChildWithTag((int)SCUIElementTags.CROP_BIG_STATUS_BOOSTER_ANIM);
+			CRenderElement boosterMagic = renderElement.ChildWithTag((int)SCCropStatusSceneTags.CROP_BIG_STATUS_BOOSTER_ANIM);
 			SCAnimationManager.Instance.LoadBoosterMagicAnimation(boosterMagic);
 			boosterMagic.PauseAnimations();
 			boosterMagic.SetIsVisible(false);
 			
-			CRenderElement boosterMagicSmall = renderElement.ChildWithTag((int)SCUIElementTags.CROP_SMALL_STATUS_BOOSTER_ANIM);
+			CRenderElement boosterMagicSmall = renderElement.ChildWithTag((int)SCCropStatusSceneTags.CROP_SMALL_STATUS_BOOSTER_ANIM);
 			SCAnimationManager.Instance.LoadBoosterMagicAnimation(boosterMagicSmall);
 			boosterMagicSmall.PauseAnimations();
 			boosterMagicSmall.SetIsVisible(false);
 			
-			CRenderElement boosterImg = renderElement.ChildWithTag((int)SCUIElementTags.CROP_BIG_STATUS_BOOSTER);
+			CRenderElement boosterImg = renderElement.ChildWithTag((int)SCCropStatusSceneTags.CROP_BIG_STATUS_BOOSTER);
 			boosterImg.SetIsVisible(false);
 			
-			CRenderElement boosterImgSmall = renderElement.ChildWithTag((int)SCUIElementTags.CROP_SMALL_STATUS_BOOSTER);
+			CRenderElement boosterImgSmall = renderElement.ChildWithTag((int)SCCropStatusSceneTags.CROP_SMALL_STATUS_BOOSTER);
 			boosterImgSmall.SetIsVisible(false);
 			
-			CTextImageElement boosterLabel = renderElement.ChildWithTag<CTextImageElement>((int)SCUIElementTags.CROP_SMALL_STATUS_BOOSTER_LABEL, true);
+			CTextImageElement boosterLabel = renderElement.ChildWithTag<CTextImageElement>((int)SCCropStatusSceneTags.CROP_SMALL_STATUS_BOOSTER_LABEL, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(boosterLabel, "crop_status_mult");
 			boosterLabel.SetText(string.Empty);
 			boosterLabel.renderElement.SetIsVisible(false);
@@ -181,10 +181,10 @@ namespace StarChef
 			SCUserBoosterPackInfo boosterPackInfo = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo();
 
 
-			CRenderElement boosterMagic = renderElement.ChildWithTag((int)SCUIElementTags.CROP_BIG_STATUS_BOOSTER_ANIM);
-			CRenderElement boosterMagicSmall = renderElement.ChildWithTag((int)SCUIElementTags.CROP_SMALL_STATUS_BOOSTER_ANIM);
-			CRenderElement boosterImgSmall = renderElement.ChildWithTag((int)SCUIElementTags.CROP_SMALL_STATUS_BOOSTER);
-			CTextImageElement boosterLabel = renderElement.ChildWithTag<CTextImageElement>((int)SCUIElementTags.CROP_SMALL_STATUS_BOOSTER_LABEL, true);
+			CRenderElement boosterMagic = renderElement.ChildWithTag((int)SCCropStatusSceneTags.CROP_BIG_STATUS_BOOSTER_ANIM);
+			CRenderElement boosterMagicSmall = renderElement.ChildWithTag((int)SCCropStatusSceneTags.CROP_SMALL_STATUS_BOOSTER_ANIM);
+			CRenderElement boosterImgSmall = renderElement.ChildWithTag((int)SCCropStatusSceneTags.CROP_SMALL_STATUS_BOOSTER);
+			CTextImageElement boosterLabel = renderElement.ChildWithTag<CTextImageElement>((int)SCCropStatusSceneTags.CROP_SMALL_STATUS_BOOSTER_LABEL, true);
 			
 			// Super Saturday controls the small multiplier icon and label but the big magic
 			// animation.
@@ -209,7 +209,7 @@ namespace StarChef
 			}
 
 			
-			CRenderElement boosterImg = renderElement.ChildWithTag((int)SCUIElementTags.CROP_BIG_STATUS_BOOSTER);
+			CRenderElement boosterImg = renderElement.ChildWithTag((int)SCCropStatusSceneTags.CROP_BIG_STATUS_BOOSTER);
 
 
 			// Mega Monday controls the big hourglass icon but the small magic animation.
@@ -235,7 +235,7 @@ namespace StarChef
 		{
 			switch(inButtonTag)
 			{
-				case (int)SCUIElementTags.CROP_INFO_INSTANT_BUTTON:
+				case (int)SCCropStatusSceneTags.CROP_INFO_INSTANT_BUTTON:
 				{
 					// This sound plays even when the tap ends up opening the cash store.
 					SCAudioManager.SC_PLAY_SFX("sfx_instant_complete");
@@ -286,10 +286,10 @@ namespace StarChef
 					}
 					
 					//Update Time label						
-					CTextImageElement timeLbl = renderElement.ChildWithTag<CTextImageElement>((int)SCUIElementTags.CROP_STATUS_TIME_TEXT, true);
+					CTextImageElement timeLbl = renderElement.ChildWithTag<CTextImageElement>((int)SCCropStatusSceneTags.CROP_STATUS_TIME_TEXT, true);
 					timeLbl.SetText(timeStr);
 
-					CProgressElement progressBar = renderElement.ChildWithTag<CProgressElement>((int)SCUIElementTags.CROP_STATUS_PROGRESS_BAR, true);
+					CProgressElement progressBar = renderElement.ChildWithTag<CProgressElement>((int)SCCropStatusSceneTags.CROP_STATUS_PROGRESS_BAR, true);
 					// Percent grown from 0 to 100, e.g. 600 grow time with 450 remaining gives 25.
 					float perc = (float)(growTime-remainingTime)/(float)growTime*100.0f;
 					progressBar.SetValue(perc);
@@ -298,19 +298,19 @@ namespace StarChef
 					// below.
 					int cashRequired = (int) SCGameVariablesConfigManager.Instance().GetEquivalentCashForTime((uint)remainingTime, linearType);
 					
-					CTextImageElement instantBuyLbl = renderElement.ChildWithTag<CTextImageElement>((int)SCUIElementTags.CROP_STATUS_INSTANT_TEXT, true);
+					CTextImageElement instantBuyLbl = renderElement.ChildWithTag<CTextImageElement>((int)SCCropStatusSceneTags.CROP_STATUS_INSTANT_TEXT, true);
 					instantBuyLbl.SetText(cashRequired.ToString());
 					
 					//If SpeedUps are free then this offer will be there
 					if(SCUtilities.IsSpeedUpFree() == true)
 					{
-						CRenderElement priceTagOverlay = renderElement.ChildWithTag((int)SCUIElementTags.CROP_STATUS_PRICE_TAG);
+						CRenderElement priceTagOverlay = renderElement.ChildWithTag((int)SCCropStatusSceneTags.CROP_STATUS_PRICE_TAG);
 						priceTagOverlay.SetIsVisible(false);
 						instantBuyLbl.renderElement.SetIsVisible(false);
 						
-						CRenderElement instantBtn = renderElement.ChildWithTag((int)SCUIElementTags.CROP_INFO_INSTANT_BUTTON);
+						CRenderElement instantBtn = renderElement.ChildWithTag((int)SCCropStatusSceneTags.CROP_INFO_INSTANT_BUTTON);
 
-						CTextImageElement freeLabel = renderElement.ChildWithTag<CTextImageElement>((int)SCUIElementTags.CROP_STATUS_INSTANT_TEXT_FREE, true);
+						CTextImageElement freeLabel = renderElement.ChildWithTag<CTextImageElement>((int)SCCropStatusSceneTags.CROP_STATUS_INSTANT_TEXT_FREE, true);
 						freeLabel.renderElement.SetIsVisible(true);
 						
 						// The button-resize guide animation is loaded only once, when the button

@@ -36,5 +36,23 @@ namespace StarChef
         /// apart.
         /// </summary>
         eSCCropStatusSceneMultiplierText = 11970,
+
+        /// <summary>
+        /// The names SCCropStatusScene.cs reads these tags under.
+        /// </summary>
+        CROP_BIG_STATUS_BOOSTER = eSCCropStatusSceneGrowthBoosterIcon,
+        CROP_BIG_STATUS_BOOSTER_ANIM = eSCCropStatusScenePlantYieldBoosterAnim,
+        CROP_BIG_STATUS_ICON = eSCCropStatusSceneIngredientImage2,
+        CROP_INFO_INSTANT_BUTTON = eSCCropStatusSceneInsantGrowButton,
+        CROP_SMALL_STATUS_BOOSTER = eSCCropStatusSceneMultiplierBG,
+        CROP_SMALL_STATUS_BOOSTER_ANIM = eSCCropStatusScenePlantGrowthBoosterAnim,
+        CROP_SMALL_STATUS_BOOSTER_LABEL = eSCCropStatusSceneMultiplierText,
+        CROP_STATUS_ICON = eSCCropStatusSceneIngredientImage1,
+        CROP_STATUS_INSTANT_TEXT = eSCCropStatusSceneInsantGrowText,
+        CROP_STATUS_INSTANT_TEXT_FREE = eSCCropStatusSceneInsantGrowFreeText,
+        CROP_STATUS_PRICE_TAG = eSCCropStatusSceneIngredientCashIcon,
+        CROP_STATUS_PROGRESS_BAR = eSCCropStatusSceneProgressBar,
+        CROP_STATUS_TIME_TEXT = eSCCropStatusSceneTimeRemainingText,
+        CROP_STATUS_TITLE = eSCCropStatusSceneIngredientNameText
     } 
 }

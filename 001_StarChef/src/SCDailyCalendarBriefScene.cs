@@ -62,7 +62,7 @@ namespace StarChef
 			
 			CTextImageElement textImageElement;
 			
-			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)ELEMENT_TAGS.TEXT_NAME , true);
+			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarBriefSceneTags.TEXT_NAME , true);
 			
 			if(SCUtilities.IsDeviceIPad())
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement , "dl_cal_brf_hdr_name_txt");
@@ -77,7 +77,7 @@ namespace StarChef
 			
 			// This same tagged element also hosts the mystery box schema in SetUpMysteryBox, and
 			// it is the tag HandleButtonAction treats as the button that opens the calendar.
-			mysteryRollEvent = renderElement.ChildWithTag((int)ELEMENT_TAGS.MYSTERY_ROLL_EVENT_IMAGE);
+			mysteryRollEvent = renderElement.ChildWithTag((int)SCDailyCalendarBriefSceneTags.MYSTERY_ROLL_EVENT_IMAGE);
 			
 			mysteryRollEvent.ClearGraphics();
 			mysteryRollEvent.SetGraphics(new List<string>
@@ -90,7 +90,7 @@ namespace StarChef
 		{
 			
 			CRenderElement mysteryBoxSchema;
-			mysteryBoxSchema = renderElement.ChildWithTag((int)ELEMENT_TAGS.MYSTERY_ROLL_EVENT_IMAGE);
+			mysteryBoxSchema = renderElement.ChildWithTag((int)SCDailyCalendarBriefSceneTags.MYSTERY_ROLL_EVENT_IMAGE);
 
 			SCUserInterfaceScene UIScene;
 			UIScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
@@ -108,10 +108,10 @@ namespace StarChef
 				// There are four lock slots. In DAY mode locks 1 and 4 are cleared to transparent
 				// and then skipped, so only locks 2 and 3 appear. In WEEK mode all four are
 				// animated.
-				foreach(ELEMENT_TAGS elementTag in new[]{ELEMENT_TAGS.BOX_IMAGE_LOCK_1 ,
-					ELEMENT_TAGS.BOX_IMAGE_LOCK_2 ,
-					ELEMENT_TAGS.BOX_IMAGE_LOCK_3 ,
-					ELEMENT_TAGS.BOX_IMAGE_LOCK_4})
+				foreach(SCDailyCalendarBriefSceneTags elementTag in new[]{SCDailyCalendarBriefSceneTags.BOX_IMAGE_LOCK_1 ,
+					SCDailyCalendarBriefSceneTags.BOX_IMAGE_LOCK_2 ,
+					SCDailyCalendarBriefSceneTags.BOX_IMAGE_LOCK_3 ,
+					SCDailyCalendarBriefSceneTags.BOX_IMAGE_LOCK_4})
 				{
 					CRenderElement lockImage = mysteryBoxSchema.ChildWithTag((int)elementTag);
 					
@@ -122,7 +122,7 @@ namespace StarChef
 					
 					if(dailyCalendarBlockToCollectCount == (int)CDailyCalendarEventConfig.DAILY_CALENDAR_DATABLOCK_TO_COLLECT.DAY)
 					{
-						if(elementTag == ELEMENT_TAGS.BOX_IMAGE_LOCK_1 || elementTag == ELEMENT_TAGS.BOX_IMAGE_LOCK_4)
+						if(elementTag == SCDailyCalendarBriefSceneTags.BOX_IMAGE_LOCK_1 || elementTag == SCDailyCalendarBriefSceneTags.BOX_IMAGE_LOCK_4)
 							continue;
 					}
 
@@ -179,11 +179,11 @@ namespace StarChef
 			{
 				switch(lockTag)
 				{
-				case (int)ELEMENT_TAGS.BOX_IMAGE_LOCK_2:
+				case (int)SCDailyCalendarBriefSceneTags.BOX_IMAGE_LOCK_2:
 					index = 0;
 					break;
 
-				case (int)ELEMENT_TAGS.BOX_IMAGE_LOCK_3:
+				case (int)SCDailyCalendarBriefSceneTags.BOX_IMAGE_LOCK_3:
 					index = 1;
 					break;
 					default:
@@ -194,19 +194,19 @@ namespace StarChef
 			{
 				switch(lockTag)
 				{
-				case (int)ELEMENT_TAGS.BOX_IMAGE_LOCK_1:
+				case (int)SCDailyCalendarBriefSceneTags.BOX_IMAGE_LOCK_1:
 					index = 0;
 					break;
 					
-				case (int)ELEMENT_TAGS.BOX_IMAGE_LOCK_2:
+				case (int)SCDailyCalendarBriefSceneTags.BOX_IMAGE_LOCK_2:
 					index = 1;
 					break;
 
-				case (int)ELEMENT_TAGS.BOX_IMAGE_LOCK_3:
+				case (int)SCDailyCalendarBriefSceneTags.BOX_IMAGE_LOCK_3:
 					index = 2;
 					break;
 
-				case (int)ELEMENT_TAGS.BOX_IMAGE_LOCK_4:
+				case (int)SCDailyCalendarBriefSceneTags.BOX_IMAGE_LOCK_4:
 					index = 3;
 					break;
 					
@@ -235,7 +235,7 @@ namespace StarChef
 			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)TUTORIAL_STEPS.INFINITY_TAP_FOR_REWARDS_BRIEF))
 			{
 				SCTutorialManager.Instance().ShowTutorialStep((uint)TUTORIAL_STEPS.INFINITY_TAP_FOR_REWARDS_BRIEF);
-				renderElement.ChildWithTag((int)ELEMENT_TAGS.EVENT_REMAINING_TIMER_UI_BODY).SetIsVisible(false);
+				renderElement.ChildWithTag((int)SCDailyCalendarBriefSceneTags.EVENT_REMAINING_TIMER_UI_BODY).SetIsVisible(false);
 				CRenderElement mysteryBoxHighlight;
 				mysteryBoxHighlight = renderElement.ChildWithTag((int)SCDefaults.FIRST_TIME_USER_EXPERIANCE_HIGHLIGHT_TAG);
 				
@@ -251,7 +251,7 @@ namespace StarChef
 			
 			CRenderElement starGlowImage;
 
-			starGlowImage = renderElement.ChildWithTag((int)ELEMENT_TAGS.EVENT_HEADER_STAR_GLOW);
+			starGlowImage = renderElement.ChildWithTag((int)SCDailyCalendarBriefSceneTags.EVENT_HEADER_STAR_GLOW);
 
 			if( starGlowImage != null )
 			{					
@@ -273,13 +273,13 @@ namespace StarChef
 			{
 			// The calendar scene is opened and the tutorial handler notified before this dialog
 			// closes itself.
-			case (int)ELEMENT_TAGS.MYSTERY_ROLL_EVENT_IMAGE:
+			case (int)SCDailyCalendarBriefSceneTags.MYSTERY_ROLL_EVENT_IMAGE:
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowDailyCalendarScene();
 				SCTutorialManager.Instance().GetTutorialHandler().DailyCalendarBriefSceneCallback();
 				dialogScene.CloseDialog();
 				break;
 				
-			case (int)ELEMENT_TAGS.DIALOG_BODY:
+			case (int)SCDailyCalendarBriefSceneTags.DIALOG_BODY:
 				break;
 			}
 		}

@@ -27,6 +27,19 @@ namespace StarChef
         eSCDlyCalBriefMysteryLockOpen2 = 12392,
         eSCDlyCalBriefMysteryLockOpen3 = 12393,
         eSCDlyCalBriefMysteryLockOpen4 = 12394,
+
+        /// <summary>
+        /// The names SCDailyCalendarBriefScene.cs reads these tags under.
+        /// </summary>
+        BOX_IMAGE_LOCK_1 = eSCDlyCalBriefMysteryLockOpen1,
+        BOX_IMAGE_LOCK_2 = eSCDlyCalBriefMysteryLockOpen2,
+        BOX_IMAGE_LOCK_3 = eSCDlyCalBriefMysteryLockOpen3,
+        BOX_IMAGE_LOCK_4 = eSCDlyCalBriefMysteryLockOpen4,
+        DIALOG_BODY = 12400100,
+        EVENT_HEADER_STAR_GLOW = eSCDlyCalBriefStarGlow,
+        EVENT_REMAINING_TIMER_UI_BODY = 12400200,
+        MYSTERY_ROLL_EVENT_IMAGE = eSCDlyCalBriefMysteryBox,
+        TEXT_NAME = eSCDlyCalBriefHdrNameTxt
     }
 
     #endregion

@@ -25,27 +25,27 @@ namespace StarChef
         public void SetupScene()
         {
             dialogScene.SetupScene();
-            CTextImageElement commingSoonHeaderEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DhrilCommingSoonHeaderTag,true);
+            CTextImageElement commingSoonHeaderEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarComingSoonDialogTags.DhrilCommingSoonHeaderTag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(commingSoonHeaderEle,"dly_cal_cmng_soon_hdr");
 
-            CTextImageElement commingSoonDescEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DhrilCommingSoonDescTag, true);
+            CTextImageElement commingSoonDescEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarComingSoonDialogTags.DhrilCommingSoonDescTag, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(commingSoonDescEle, "dly_cal_cmng_soon_desc");
 
-            CTextImageElement commingSoonOkEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DhrilCommingSoonOkTextTag, true);
+            CTextImageElement commingSoonOkEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarComingSoonDialogTags.DhrilCommingSoonOkTextTag, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(commingSoonOkEle, "dly_cal_cmng_soon_ok");
 
-            CTextImageElement csTimeEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DhrilCommingSoonTimeStrTag, true);
+            CTextImageElement csTimeEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarComingSoonDialogTags.DhrilCommingSoonTimeStrTag, true);
             // Colors the countdown label once; its text is written on every UpdateScene.
             csTimeEle.SetFgColor(SCDefaults.SC_DAILY_CALENDAR_NORMAL_ACTIVE_TXT);
         }
 
         public void HandleButtonAction(int inButtonTag)
         {
-            switch((SCUserInterfaceConsts)inButtonTag)
+            switch((SCDailyCalendarComingSoonDialogTags)inButtonTag)
             {
             // Only the OK tag is handled here; every other tag falls through to the base dialog
             // scene.
-            case SCUserInterfaceConsts.DhrilCommingSoonOkButtonTag:
+            case SCDailyCalendarComingSoonDialogTags.DhrilCommingSoonOkButtonTag:
                 CloseDialog();
                 break;
             default:
@@ -63,7 +63,7 @@ namespace StarChef
             // Seconds until the event that follows the coming-soon period starts, with the start
             // date turned into local time first. If that start has passed, this goes negative.
             double coomingSoonSecsLeft = cstime - ctime;
-            CTextImageElement csTimeEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DhrilCommingSoonTimeStrTag,true);
+            CTextImageElement csTimeEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarComingSoonDialogTags.DhrilCommingSoonTimeStrTag,true);
             // The cast drops fractional seconds, e.g. 3725.9 becomes 3725 and shows as one hour,
             // two minutes and five seconds.
             csTimeEle.SetText(SCUtilities.GetTimeStringWithHHMMSSFormat((int)coomingSoonSecsLeft,false));

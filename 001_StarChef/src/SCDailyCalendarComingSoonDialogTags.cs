@@ -21,5 +21,14 @@ namespace StarChef
         /// </summary>
         eSCDailyCalendarComingSoonDialogOkBtn = 15178,
         eSCDailyCalendarComingSoonDialogOkText = 16178,
+
+        /// <summary>
+        /// The names SCDailyCalendarComingSoonDialog.cs reads these tags under.
+        /// </summary>
+        DhrilCommingSoonDescTag = eSCDailyCalendarComingSoonDialogDesc,
+        DhrilCommingSoonHeaderTag = eSCDailyCalendarComingSoonDialogHdrText,
+        DhrilCommingSoonOkButtonTag = eSCDailyCalendarComingSoonDialogOkBtn,
+        DhrilCommingSoonOkTextTag = eSCDailyCalendarComingSoonDialogOkText,
+        DhrilCommingSoonTimeStrTag = eSCDailyCalendarComingSoonDialogRemTime
     }
 }

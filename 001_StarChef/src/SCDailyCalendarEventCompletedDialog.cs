@@ -28,27 +28,27 @@ namespace StarChef
             dialogScene.SetupScene();
 
             //hiding usless tags
-            renderElement.ChildWithTag((int)SCUserInterfaceConsts.DlCalEvntCompWithMysterBoxTag).SetIsVisible(false);
+            renderElement.ChildWithTag((int)SCDailyCalendarEventCompletedDialogTags.DlCalEvntCompWithMysterBoxTag).SetIsVisible(false);
 
-            CTextImageElement evntCompHdrEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalEvntCompHdrTag,true);
+            CTextImageElement evntCompHdrEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarEventCompletedDialogTags.DlCalEvntCompHdrTag,true);
             if(SCUtilities.IsDeviceIPad())    
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(evntCompHdrEle,"dl_cal_evnt_comp_hdr");
             else
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(evntCompHdrEle,"dl_cal_evnt_comp_hdr_ip");
 
 
-            CTextImageElement evntCompDwnStrngEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalEvntCompDwnStrng1Tag,true);
+            CTextImageElement evntCompDwnStrngEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarEventCompletedDialogTags.DlCalEvntCompDwnStrng1Tag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(evntCompDwnStrngEle,"dl_cal_evnt_comp_dwnstrng1");
-            evntCompDwnStrngEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalEvntCompDwnStrng2Tag,true);
+            evntCompDwnStrngEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarEventCompletedDialogTags.DlCalEvntCompDwnStrng2Tag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(evntCompDwnStrngEle,"dl_cal_evnt_comp_dwnstrng2");
             evntCompDwnStrngEle.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("DL_CAL_EVNT_COMP_DWNSTRNG2"));
 
-            CTextImageElement clickAnywhereTextEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalEvntCompClaimTxtTag,true);
+            CTextImageElement clickAnywhereTextEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarEventCompletedDialogTags.DlCalEvntCompClaimTxtTag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(clickAnywhereTextEle,"dl_cal_evnt_comp_clt");
 
 
             //Loading Mystery Box
-            CRenderElement mysteryBoxParentEle = renderElement.ChildWithTag((int)SCUserInterfaceConsts.DlCalEvntCompNoMysteryBoxTag);
+            CRenderElement mysteryBoxParentEle = renderElement.ChildWithTag((int)SCDailyCalendarEventCompletedDialogTags.DlCalEvntCompNoMysteryBoxTag);
 
             mysteryBoxParentEle.ClearGraphics();
             mysteryBoxParentEle.SetColor(SCDefaults.SC_CLEAR_COLOR);
@@ -61,7 +61,7 @@ namespace StarChef
             }
 
             // rotating grow light
-            CRenderElement rotatingGrowLight = renderElement.ChildWithTag((int)SCUserInterfaceConsts.DlCalEvntCompRotateGrowLight);
+            CRenderElement rotatingGrowLight = renderElement.ChildWithTag((int)SCDailyCalendarEventCompletedDialogTags.DlCalEvntCompRotateGrowLight);
             rotatingGrowLight.ClearGraphics();
             rotatingGrowLight.SetColor(SCDefaults.SC_CLEAR_COLOR);
 
@@ -76,11 +76,11 @@ namespace StarChef
 
         public void HandleButtonAction(int inButtonTag)
         {
-            switch((SCUserInterfaceConsts)inButtonTag)
+            switch((SCDailyCalendarEventCompletedDialogTags)inButtonTag)
             {
             // Order matters here. The reward dialog is shown while the event id is still current,
             // and only then is the event marked complete.
-            case SCUserInterfaceConsts.DlCalEvntCompOpenBtnTag:
+            case SCDailyCalendarEventCompletedDialogTags.DlCalEvntCompOpenBtnTag:
                 ShowRewardCollection();
                 UpdateEventCompletion();
                 dialogScene.CloseDialog();

@@ -32,7 +32,19 @@ namespace StarChef
         /// apart.
         /// </summary>
         eSCDailyCalendarEventCompletedDialogCollectControl = 13304,
-        eSCDailyCalendarEventCompletedDialogCollectText = 14305
+        eSCDailyCalendarEventCompletedDialogCollectText = 14305,
+
+        /// <summary>
+        /// The names SCDailyCalendarEventCompletedDialog.cs reads these tags under.
+        /// </summary>
+        DlCalEvntCompClaimTxtTag = eSCDailyCalendarEventCompletedDialogCollectText,
+        DlCalEvntCompDwnStrng1Tag = eSCDailyCalendarEventCompletedDialogText2,
+        DlCalEvntCompDwnStrng2Tag = eSCDailyCalendarEventCompletedDialogText3,
+        DlCalEvntCompHdrTag = eSCDailyCalendarEventCompletedDialogText1,
+        DlCalEvntCompNoMysteryBoxTag = eSCDailyCalendarEventCompletedDialogMysteryBox,
+        DlCalEvntCompOpenBtnTag = eSCDailyCalendarEventCompletedDialogCollectControl,
+        DlCalEvntCompRotateGrowLight = eSCDailyCalendarEventCompletedDialogStarGlow,
+        DlCalEvntCompWithMysterBoxTag = 14300100
     }
     #endregion
 }

@@ -22,6 +22,18 @@ namespace StarChef
         eSCDailyCalendarEventFailureDialogText5 = 14324,
         eSCDailyCalendarEventFailureDialogMysteryBox = 12328,
         eSCDailyCalendarEventFailureDialogSupportControl= 13329,
+
+        /// <summary>
+        /// The names SCDailyCalendarEventFailureDialog.cs reads these tags under.
+        /// </summary>
+        DlCalFailBackToWorldtag = eSCDailyCalendarEventFailureDialogCloseControl,
+        DlCalFailDwnStrng1Tag = eSCDailyCalendarEventFailureDialogText2,
+        DlCalFailDwnStrng2Tag = eSCDailyCalendarEventFailureDialogText3,
+        DlCalFailDwnStrng3Tag = eSCDailyCalendarEventFailureDialogText4,
+        DlCalFailDwnStrng4Tag = eSCDailyCalendarEventFailureDialogText5,
+        DlCalFailSocialCradIconTag = 14400100,
+        DlCalFailTalkToUsTag = eSCDailyCalendarEventFailureDialogSupportControl,
+        DlCalFailUpstrngTag = eSCDailyCalendarEventFailureDialogText1
     }
     #endregion
 }

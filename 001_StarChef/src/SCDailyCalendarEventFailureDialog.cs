@@ -29,22 +29,22 @@ namespace StarChef
 
             dialogScene.SetBGColor(SCDefaults.SC_TRANS_DARK_COLOR);
 
-            CTextImageElement labelEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalFailUpstrngTag,true);
+            CTextImageElement labelEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarEventFailure.DlCalFailUpstrngTag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(labelEle,"dl_cal_fail_upstrng");
 
-            labelEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalFailDwnStrng1Tag, true);
+            labelEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarEventFailure.DlCalFailDwnStrng1Tag, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(labelEle,"dl_cal_fail_dwnstrng1");
 
-            labelEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalFailDwnStrng2Tag, true);
+            labelEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarEventFailure.DlCalFailDwnStrng2Tag, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(labelEle,"dl_cal_fail_dwnstrng2");
 
-            labelEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalFailDwnStrng3Tag, true);
+            labelEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarEventFailure.DlCalFailDwnStrng3Tag, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(labelEle,"dl_cal_fail_dwnstrng3");
 
-            labelEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalFailDwnStrng4Tag, true);
+            labelEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarEventFailure.DlCalFailDwnStrng4Tag, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(labelEle,"dl_cal_fail_dwnstrng4");
 
-            CRenderElement socialCardIcon = renderElement.ChildWithTag((int)SCUserInterfaceConsts.DlCalFailSocialCradIconTag);
+            CRenderElement socialCardIcon = renderElement.ChildWithTag((int)SCDailyCalendarEventFailure.DlCalFailSocialCradIconTag);
 
             int rewardCount = SCDailyCalendarEventConfigManager.Instance.GetDecorOrMystryRewardCount(SCDailyCalendarEventManager.Instance.GetDailyCalendarEventId());
             // A reward count of exactly 4 switches the social card icon to graphic index 0. Any
@@ -62,15 +62,15 @@ namespace StarChef
         
         public void HandleButtonAction(int inButtonTag)
         {
-            switch((SCUserInterfaceConsts)inButtonTag)
+            switch((SCDailyCalendarEventFailure)inButtonTag)
             {
             // The support page opens before the event is marked finished and the dialog closes.
-            case SCUserInterfaceConsts.DlCalFailTalkToUsTag:
+            case SCDailyCalendarEventFailure.DlCalFailTalkToUsTag:
                 ShowTalkToUsPage();
                 UpdateEventCompletion();
                 dialogScene.CloseDialog();
                 break;
-            case SCUserInterfaceConsts.DlCalFailBackToWorldtag:
+            case SCDailyCalendarEventFailure.DlCalFailBackToWorldtag:
                 UpdateEventCompletion();
                 dialogScene.CloseDialog();
                 break;

@@ -47,7 +47,7 @@ namespace StarChef
 			
 			CRenderElement chefHatGraphic;
 			
-			chefHatGraphic = renderElement.ChildWithTag((int)ELEMENT_TAGS.EVENT_HAT_IMAGE);
+			chefHatGraphic = renderElement.ChildWithTag((int)SCDailyCalendarGoalCompletedSceneTags.EVENT_HAT_IMAGE);
 
 			chefHatGraphic.ClearGraphics();
 			
@@ -73,7 +73,7 @@ namespace StarChef
 		{
 			
 			CRenderElement dateBoxSchema;
-			dateBoxSchema = renderElement.ChildWithTag((int)ELEMENT_TAGS.DATE_GRID_IMAGE);
+			dateBoxSchema = renderElement.ChildWithTag((int)SCDailyCalendarGoalCompletedSceneTags.DATE_GRID_IMAGE);
 			
 			SCUserInterfaceScene UIScene;
 			UIScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
@@ -87,7 +87,7 @@ namespace StarChef
 				dateBoxSchema.ClearGraphics();
 				dateBoxSchema.SetColor(SCDefaults.SC_CLEAR_COLOR);
 				
-				CTextImageElement mContentText = dateBoxSchema.ChildWithTag<CTextImageElement>((int)ELEMENT_TAGS.DATE_BLOCK_TXT, true);
+				CTextImageElement mContentText = dateBoxSchema.ChildWithTag<CTextImageElement>((int)SCDailyCalendarGoalCompletedSceneTags.DATE_BLOCK_TXT, true);
 				
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(mContentText , "dl_cal_gl_cmpltd_date_txt");
 				// The date block shows the current day number as a plain integer, e.g. day 5 shows
@@ -95,10 +95,10 @@ namespace StarChef
 				mContentText.SetText(SCDailyCalendarEventManager.Instance.GetDailyCalendarDayNumber().ToString());
 				mContentText.SetFgColor(SCDefaults.SC_DAILY_CALENDAR_NORMAL_ACTIVE_TXT);
 				
-				CRenderElement dateIndicatorImage = dateBoxSchema.ChildWithTag((int)ELEMENT_TAGS.DATE_BLOCK_OULINE_INDICATOR);
+				CRenderElement dateIndicatorImage = dateBoxSchema.ChildWithTag((int)SCDailyCalendarGoalCompletedSceneTags.DATE_BLOCK_OULINE_INDICATOR);
 				dateIndicatorImage.SetColor(SCDefaults.SC_DAILY_CALENDAR_NORMAL_ACTIVE);
 				
-				CRenderElement dateBoxOutLineImage = dateBoxSchema.ChildWithTag((int)ELEMENT_TAGS.DATE_BLOCK_OULINE_BOX);
+				CRenderElement dateBoxOutLineImage = dateBoxSchema.ChildWithTag((int)SCDailyCalendarGoalCompletedSceneTags.DATE_BLOCK_OULINE_BOX);
 				dateBoxOutLineImage.SetColor(SCDefaults.SC_DAILY_CALENDAR_DATEBLOCK_OULINE);
 			}
 		}
@@ -107,7 +107,7 @@ namespace StarChef
 		{
 			CTextImageElement textImageElement;
 			
-			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)ELEMENT_TAGS.GOAL_CMPLTD_PERCENT_DONE_TEXT , true);
+			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarGoalCompletedSceneTags.GOAL_CMPLTD_PERCENT_DONE_TEXT , true);
 			
 			if(SCUtilities.IsDeviceIPad())
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement , "dl_cal_gl_cmpltd_up_strng_txt");
@@ -116,17 +116,17 @@ namespace StarChef
 			
 			textImageElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("DL_CAL_GL_COMPLTD_UP_STRNG_TXT"));
 			
-			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)ELEMENT_TAGS.GOAL_CMPLTD_PERCENT_TEXT , true);
+			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarGoalCompletedSceneTags.GOAL_CMPLTD_PERCENT_TEXT , true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement , "dl_cal_gl_cmpltd_up_strng1_txt");
 			textImageElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("CONGRATS"));
 			
 			
-			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)ELEMENT_TAGS.GOAL_CMPLTD_BUTTON_TEXT , true);
+			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarGoalCompletedSceneTags.GOAL_CMPLTD_BUTTON_TEXT , true);
 			
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement , "dl_cal_gl_cmpltd_col_btn_txt");
 			textImageElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("BTN_COLLECT"));
 			
-			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)ELEMENT_TAGS.CHEF_HATS_REWARD_TEXT , true);
+			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarGoalCompletedSceneTags.CHEF_HATS_REWARD_TEXT , true);
 			
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement , "dl_cal_gl_cmpltd_col_txt");
 			
@@ -138,7 +138,7 @@ namespace StarChef
 		{
 			CRenderElement starGlow;
 			
-			starGlow = renderElement.ChildWithTag((int)ELEMENT_TAGS.EVENT_HAT_GLOW_STAR);
+			starGlow = renderElement.ChildWithTag((int)SCDailyCalendarGoalCompletedSceneTags.EVENT_HAT_GLOW_STAR);
 			
 			SCUserInterfaceScene UIScene;
 			UIScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
@@ -161,7 +161,7 @@ namespace StarChef
 		{
 			switch(inButtonTag)
 			{
-			case (int)ELEMENT_TAGS.COLLECT_WEEK_REWARD_BUTTON:
+			case (int)SCDailyCalendarGoalCompletedSceneTags.COLLECT_WEEK_REWARD_BUTTON:
 				// The day is marked complete first. The tick on the UI scene is then scheduled 0.5
 				// seconds later, the hats are awarded, and the dialog closes.
 				SCDailyCalendarEventManager.Instance.SetDayGoalComplete();
@@ -188,7 +188,7 @@ namespace StarChef
 			SCEventManager.Instance.SendChefHatSourceEvent(7, mChefHatAmount, mChefHatId);
 			
 			CRenderElement chefHatElement;
-			chefHatElement = renderElement.ChildWithTag((int)ELEMENT_TAGS.EVENT_HAT_IMAGE);
+			chefHatElement = renderElement.ChildWithTag((int)SCDailyCalendarGoalCompletedSceneTags.EVENT_HAT_IMAGE);
 			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefHatsCollectionAnimation(chefHatElement.GetFrame(), mChefHatId, mChefHatAmount);
 		}
 		#endregion

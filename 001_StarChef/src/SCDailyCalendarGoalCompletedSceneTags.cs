@@ -32,6 +32,21 @@ namespace StarChef
         /// </summary>
         eSCDlyCalGoalCmpltdDtDateBlock = 12436,
         eSCDlyCalGoalCmpltdDtDateBlockOutline = 12435,
+
+        /// <summary>
+        /// The names SCDailyCalendarGoalCompletedScene.cs reads these tags under.
+        /// </summary>
+        CHEF_HATS_REWARD_TEXT = 12300100,
+        COLLECT_WEEK_REWARD_BUTTON = eSCDlyCalGoalCmpltdButton,
+        DATE_BLOCK_OULINE_BOX = eSCDlyCalGoalCmpltdDtDateBlockOutline,
+        DATE_BLOCK_OULINE_INDICATOR = 12300200,
+        DATE_BLOCK_TXT = eSCDlyCalGoalCmpltdDateTxt,
+        DATE_GRID_IMAGE = 12300300,
+        EVENT_HAT_GLOW_STAR = eSCDlyCalGoalCmpltdStarGlow,
+        EVENT_HAT_IMAGE = eSCDlyCalGoalCmpltdChefHat,
+        GOAL_CMPLTD_BUTTON_TEXT = eSCDlyCalGoalCmpltdCollectTxt,
+        GOAL_CMPLTD_PERCENT_DONE_TEXT = 12300400,
+        GOAL_CMPLTD_PERCENT_TEXT = 12300500
     }
     #endregion
 }

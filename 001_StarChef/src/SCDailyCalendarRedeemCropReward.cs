@@ -35,6 +35,20 @@ namespace StarChef
         eSCDailyCalendarRedeemCropRewardDialogCropEntity5 = 12402,
         eSCDailyCalendarRedeemCropRewardDialogCropEntity6 = 12403,
         eSCDailyCalendarRedeemCropRewardDialogCropEntity7 = 12404,
+
+        /// <summary>
+        /// The names SCDailyCalendarRedeemCropRewardDialog.cs reads these tags under.
+        /// </summary>
+        DlCalRdmCropCancelBtnTag = eSCDailyCalendarRedeemCropRewardDialogCloseControl,
+        DlCalRdmCropContainerTag = 14500100,
+        DlCalRdmCropDwnStrngTag = eSCDailyCalendarRedeemCropRewardDialogText2,
+        DlCalRdmCropFirstCropEleTag = eSCDailyCalendarRedeemCropRewardDialogCropEntity1,
+        DlCalRdmCropGiftBoxTag = 14500200,
+        DlCalRdmCropGrowLightTag = eSCDailyCalendarRedeemCropRewardDialogStarGlow,
+        DlCalRdmCropLastCropEleTag = eSCDailyCalendarRedeemCropRewardDialogCropEntity7,
+        DlCalRdmCropRedeemBtnTag = eSCDailyCalendarRedeemCropRewardDialogButtonControl,
+        DlCalRdmCropRedeemTxtTag = eSCDailyCalendarRedeemCropRewardDialogCollectText,
+        DlCalRdmCropUpstrngTag = eSCDailyCalendarRedeemCropRewardDialogText1
     }
 
     #endregion

@@ -42,7 +42,7 @@ namespace StarChef
 
             dialogScene.SetBGColor(SCDefaults.SC_TRANS_DARK_COLOR);
 
-            CTextImageElement label = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalRdmCropUpstrngTag,true);
+            CTextImageElement label = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarRedeemCropReward.DlCalRdmCropUpstrngTag,true);
 
             if(SCUtilities.IsDeviceIPad())
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(label,"dl_cal_rdm_crop_upstrng");
@@ -50,7 +50,7 @@ namespace StarChef
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(label,"dl_cal_rdm_crop_upstrng_ip");
             
 
-            label = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalRdmCropRedeemTxtTag, true);
+            label = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarRedeemCropReward.DlCalRdmCropRedeemTxtTag, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(label,"dl_cal_rdm_crop_collect");
 
             // The price must be computed before any redeem press, because HandleButtonAction
@@ -60,7 +60,7 @@ namespace StarChef
             
 
             // loading crops
-            CRenderElement cropContainerEle = renderElement.ChildWithTag((int)SCUserInterfaceConsts.DlCalRdmCropContainerTag);
+            CRenderElement cropContainerEle = renderElement.ChildWithTag((int)SCDailyCalendarRedeemCropReward.DlCalRdmCropContainerTag);
             if(cropContainerEle != null)
             {
                 cropContainerEle.ClearGraphics();
@@ -70,10 +70,10 @@ namespace StarChef
             }
 
             // GIFT BOX
-            CRenderElement giftBoxEle = renderElement.ChildWithTag((int)SCUserInterfaceConsts.DlCalRdmCropGiftBoxTag);
+            CRenderElement giftBoxEle = renderElement.ChildWithTag((int)SCDailyCalendarRedeemCropReward.DlCalRdmCropGiftBoxTag);
             giftBoxEle.SetIsVisible(false);
 
-            CRenderElement growLightEle = renderElement.ChildWithTag((int)SCUserInterfaceConsts.DlCalRdmCropGrowLightTag);
+            CRenderElement growLightEle = renderElement.ChildWithTag((int)SCDailyCalendarRedeemCropReward.DlCalRdmCropGrowLightTag);
             growLightEle.ClearGraphics();
             
             // RotatingAnim
@@ -102,7 +102,7 @@ namespace StarChef
             string farmItemCropPath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeIngredients, 0);
             farmItemCropPath = farmItemCropPath + '/' + gamEntity.GetIngredientImageName();
 
-            for(int i = (int)SCUserInterfaceConsts.DlCalRdmCropFirstCropEleTag; i <= (int)SCUserInterfaceConsts.DlCalRdmCropLastCropEleTag; i++)
+            for(int i = (int)SCDailyCalendarRedeemCropReward.DlCalRdmCropFirstCropEleTag; i <= (int)SCDailyCalendarRedeemCropReward.DlCalRdmCropLastCropEleTag; i++)
             {   
                 // Every tag from the first crop tag to the last, inclusive, must exist in the
                 // loaded schema, or cropEle is null here.
@@ -117,7 +117,7 @@ namespace StarChef
             
             mCropCount = SCDailyCalendarEventConfigManager.Instance.GetBundleSizeForDay(SCDailyCalendarEventManager.Instance.GetDailyCalendarEventId(),SCDailyCalendarEventManager.Instance.GetDailyCalendarDayNumber());
 
-            label = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalRdmCropDwnStrngTag,true);
+            label = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarRedeemCropReward.DlCalRdmCropDwnStrngTag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(label,"dl_cal_rdm_crop_dwnstrng");
             
             // setting localized entity name
@@ -138,9 +138,9 @@ namespace StarChef
         
         public void HandleButtonAction(int inButtonTag)
         {
-            switch((SCUserInterfaceConsts)inButtonTag)
+            switch((SCDailyCalendarRedeemCropReward)inButtonTag)
             {
-            case SCUserInterfaceConsts.DlCalRdmCropRedeemBtnTag:
+            case SCDailyCalendarRedeemCropReward.DlCalRdmCropRedeemBtnTag:
                 {
                     int userChefHats = SCUserDetailsManager.Instance.GetChefHats(1);
 
@@ -171,7 +171,7 @@ namespace StarChef
                 
                 }
                 break;
-            case SCUserInterfaceConsts.DlCalRdmCropCancelBtnTag:
+            case SCDailyCalendarRedeemCropReward.DlCalRdmCropCancelBtnTag:
                 dialogScene.CloseDialog();
                 break;
             default:

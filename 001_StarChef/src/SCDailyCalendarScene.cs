@@ -72,12 +72,12 @@ namespace StarChef
 			SetUpTextInfo();
 			SetUpCalendarList();
 			
-			CRenderElement panelPin = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_EVENT_IMG_TAG);
+			CRenderElement panelPin = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_EVENT_IMG_TAG);
 			panelPin.ClearGraphics();
 			panelPin.SetGraphics(new List<string>{SCDailyCalendarEventConfigManager.Instance.GetCalendarEventImagePath(mEventId)});
 			
 			// reset state from previous instance of scene
-			CRenderElement tapArrow = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_CALENDAR_TUT_TAP_ARROW);
+			CRenderElement tapArrow = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_CALENDAR_TUT_TAP_ARROW);
 			tapArrow.SetIsVisible(false);
 			
 			SetUpMysteryBox();
@@ -91,7 +91,7 @@ namespace StarChef
 				SetUIElementInitialPosition();
 			}
 			
-			CRenderElement lockedDayText = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_LOCKED_DAY);
+			CRenderElement lockedDayText = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCKED_DAY);
 			lockedDayText.SetIsVisible(false);
 			
 			int numberOfDays = SCDailyCalendarEventConfigManager.Instance.GetRewardDayCount(mEventId);
@@ -99,7 +99,7 @@ namespace StarChef
 			// button height.
 			if(SCUtilities.IsDeviceIPhone4() && numberOfDays <= 2)
 			{
-				CRenderElement firstKeyButton = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_KEY1_BTN_TAG);
+				CRenderElement firstKeyButton = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY1_BTN_TAG);
 				if(firstKeyButton!=null)
 				{
 					CRect keyButtonFrame = firstKeyButton.GetFrame();
@@ -123,16 +123,16 @@ namespace StarChef
 			{
 				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialStepId.DailyCalendarSceneMysteryBoxTutorialStart);
 				
-				CRenderElement closeButton = renderElement.ChildWithTag((int)SCRenderTreeTags.DIALOG_CLOSEBUTTON_CONTAINER);
+				CRenderElement closeButton = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.DIALOG_CLOSEBUTTON_CONTAINER);
 				closeButton.SetIsVisible(false);
 				
-				CRenderElement stickerBoard = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
+				CRenderElement stickerBoard = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
 				stickerBoard.SetIsVisible(false);
 				
 				
-				CRenderElement smallStickerBoard = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
+				CRenderElement smallStickerBoard = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
 				smallStickerBoard.SetIsVisible(true);
-				CRenderElement calendarList = renderElement.ChildWithTag((int)SCRenderTreeTags.LIST_ELEMENT);
+				CRenderElement calendarList = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.LIST_ELEMENT);
 				CRect calendarListFrame = calendarList.GetFrame();
 				CRect stickerFrame = stickerBoard.GetFrame();
 				CRect smallStickerFrame = smallStickerBoard.GetFrame();
@@ -144,7 +144,7 @@ namespace StarChef
 				
 				calendarList.SetFrame(calendarListFrame, false);
 
-                CListElement calendarListItem = renderElement.ChildWithTag<CListElement>((int)SCRenderTreeTags.LIST_ELEMENT, true);
+                CListElement calendarListItem = renderElement.ChildWithTag<CListElement>((int)SCDailyCalendarSceneTags.LIST_ELEMENT, true);
                 calendarListItem.SetCanScroll(false);
 				
 				// On devices other than iPad and iPhone 4, the box is lifted after 1 s. The flag
@@ -163,7 +163,7 @@ namespace StarChef
 				// Type 3 brings elements back without opening any sub scene.
 				AnimateToShowScene(false, 3);
 
-                var upString = renderElement.ChildWithTag<CTextImageElement>((int)SCRenderTreeTags.CALENDAR_SCENE_UPSTRING_TXT, true);
+                var upString = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_UPSTRING_TXT, true);
                 upString.renderElement.SetIsVisible(false);
 			}
 			else
@@ -184,7 +184,7 @@ namespace StarChef
 		/// </summary>
 		public void ShowTutorialArrow()
 		{
-			CListElement list = renderElement.ChildWithTag<CListElement>((int)SCRenderTreeTags.LIST_ELEMENT, true);
+			CListElement list = renderElement.ChildWithTag<CListElement>((int)SCDailyCalendarSceneTags.LIST_ELEMENT, true);
 			CRenderElement dateBlock = list.GetObjectAtIndex(0,0);
 			float posY = 0;
 			if(dateBlock)
@@ -193,7 +193,7 @@ namespace StarChef
 				posY = dateBlockTouchRect.origin.y;
 			}
 			
-			CRenderElement tutArrow = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_CALENDAR_TUT_TAP_ARROW);
+			CRenderElement tutArrow = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_CALENDAR_TUT_TAP_ARROW);
 			CRect tutArrowFrame = tutArrow.GetFrame();
 			tutArrowFrame.origin.y = posY - tutArrowFrame.size.height * 2;
 			tutArrow.SetFrame(tutArrowFrame, false);
@@ -223,12 +223,12 @@ namespace StarChef
 			CRect frame = CGeometry.CRectZero;
 			if(ShouldShowSmallStickerBoard())
 			{
-				CRenderElement smallStickerBoard = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
+				CRenderElement smallStickerBoard = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
 				frame = smallStickerBoard.GetFrame();
 			}
 			else
 			{
-				CRenderElement stickerBoard = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
+				CRenderElement stickerBoard = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
 				frame = stickerBoard.GetFrame();
 			}
 			
@@ -239,11 +239,11 @@ namespace StarChef
 		{
 			if(ShouldShowSmallStickerBoard())
 			{
-				CRenderElement stickerBoard = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
+				CRenderElement stickerBoard = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
 				stickerBoard.SetIsVisible(false);
-				CRenderElement smallStickerBoard = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
+				CRenderElement smallStickerBoard = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
 				smallStickerBoard.SetIsVisible(true);
-				CRenderElement calendarList = renderElement.ChildWithTag((int)SCRenderTreeTags.LIST_ELEMENT);
+				CRenderElement calendarList = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.LIST_ELEMENT);
 				// Original frames are used here so repeated calls give the same layout instead of
 				// stacking shifts.
 				CRect calendarListFrame = calendarList.GetOriginalFrame();
@@ -262,7 +262,7 @@ namespace StarChef
 				calendarListFrame.origin.y = smallStickerFrame.origin.y + (smallStickerFrame.size.height - calendarListFrame.size.height)/2.0f;
 				calendarList.SetFrame(calendarListFrame, false);
 				
-				CListElement calendarListItem = renderElement.ChildWithTag<CListElement>((int)SCRenderTreeTags.LIST_ELEMENT, true);
+				CListElement calendarListItem = renderElement.ChildWithTag<CListElement>((int)SCDailyCalendarSceneTags.LIST_ELEMENT, true);
 				calendarListItem.SetCanScroll(false);
 			}
 		}
@@ -274,13 +274,13 @@ namespace StarChef
 		/// </summary>
 		public void ResetStickerBoard()
 		{
-			CRenderElement smallStickerBoard = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
+			CRenderElement smallStickerBoard = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
 			if(smallStickerBoard.IsVisible())
 			{
-				CRenderElement stickerBoard = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
+				CRenderElement stickerBoard = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
 				stickerBoard.SetIsVisible(true);
 				smallStickerBoard.SetIsVisible(false);
-				CRenderElement calendarList = renderElement.ChildWithTag((int)SCRenderTreeTags.LIST_ELEMENT);
+				CRenderElement calendarList = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.LIST_ELEMENT);
 				CRect calendarListFrame = calendarList.GetFrame();
 				CRect stickerFrame = stickerBoard.GetFrame();
 				CRect smallStickerFrame = smallStickerBoard.GetFrame();
@@ -288,7 +288,7 @@ namespace StarChef
 				calendarListFrame.size.height = stickerFrame.size.height - (smallStickerFrame.size.height - calendarListFrame.size.height);
 				
 				calendarList.SetFrame(calendarListFrame, false);
-				CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCRenderTreeTags.LIST_ELEMENT, true);
+				CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCDailyCalendarSceneTags.LIST_ELEMENT, true);
 				
 				listElement.ReloadData();
 			}
@@ -301,8 +301,8 @@ namespace StarChef
 		/// </summary>
 		public void MoveMysteryBoxForTutorial(bool inState)
 		{
-			CRenderElement mysteryBoxContainer = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG);
-			CRenderElement mysteryBoxButton = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_BTN_TAG);
+			CRenderElement mysteryBoxContainer = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG);
+			CRenderElement mysteryBoxButton = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_BTN_TAG);
 			
 			int offset = SC_DLY_CAL_MYSTERY_BOX_TUT_MOVE_OFFSET;
 			bool shouldAnimate = true;
@@ -313,7 +313,7 @@ namespace StarChef
 			}
 			MoveToDest(mysteryBoxContainer, offset, shouldAnimate);
 			MoveToDest(mysteryBoxButton, offset, shouldAnimate);
-            for (int i = (int)SCRenderTreeTags.CALENDAR_SCENE_KEY1_BTN_TAG; i <= (int)SCRenderTreeTags.CALENDAR_SCENE_KEY4_BTN_TAG; i++)
+            for (int i = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY1_BTN_TAG; i <= (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY4_BTN_TAG; i++)
             {
                 CRenderElement key = renderElement.ChildWithTag((int)i);				
 				MoveToDest(key, offset, shouldAnimate);
@@ -359,7 +359,7 @@ namespace StarChef
 		public void SetUpTextInfo()
 		{
 			//Header
-			CTextImageElement titleText = renderElement.ChildWithTag<CTextImageElement>((int)SCRenderTreeTags.CALENDAR_SCENE_EVENT_TITLE_TXT, true);
+			CTextImageElement titleText = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_EVENT_TITLE_TXT, true);
 			if(SCUtilities.IsDeviceIPad())
 			{
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(titleText, "dly_cal_title_txt");
@@ -371,7 +371,7 @@ namespace StarChef
 			titleText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey(SCDailyCalendarEventConfigManager.Instance.GetCalendarEventHeaderText(mEventId)));
 			
 			//UpString
-			CTextImageElement upString = renderElement.ChildWithTag<CTextImageElement>((int)SCRenderTreeTags.CALENDAR_SCENE_UPSTRING_TXT, true);
+			CTextImageElement upString = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_UPSTRING_TXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(upString, "dly_cal_upstring_txt");
 			upString.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("DLY_CAL_UPSTRING_TXT"));
 		}
@@ -387,31 +387,31 @@ namespace StarChef
 		{
 			UpdateBlockCollectionText();
 			
-			CListElement calendarGoalListElem = renderElement.ChildWithTag<CListElement>((int)SCRenderTreeTags.LIST_ELEMENT, true);
+			CListElement calendarGoalListElem = renderElement.ChildWithTag<CListElement>((int)SCDailyCalendarSceneTags.LIST_ELEMENT, true);
 			calendarGoalListElem.ReloadData();
 		}
 		
 		public void ShowHeader(bool shouldShow = true)
 		{
-			CRenderElement headerBar = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_HEADER_BAR_IMG_TAG);
+			CRenderElement headerBar = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_HEADER_BAR_IMG_TAG);
 			headerBar.SetIsVisible(shouldShow);
-			CRenderElement headerBarBg = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_HEADER_BAR_BG_TAG);
+			CRenderElement headerBarBg = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_HEADER_BAR_BG_TAG);
 			headerBarBg.SetIsVisible(shouldShow);
-			CRenderElement panelPin = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_EVENT_IMG_TAG);
+			CRenderElement panelPin = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_EVENT_IMG_TAG);
 			panelPin.SetIsVisible(shouldShow);
-			CTextImageElement titleText = renderElement.ChildWithTag<CTextImageElement>((int)SCRenderTreeTags.CALENDAR_SCENE_EVENT_TITLE_TXT, true);
+			CTextImageElement titleText = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_EVENT_TITLE_TXT, true);
 			titleText.renderElement.SetIsVisible(shouldShow);
 		}
 		
 		public void ShowText(bool shouldShow = true)
 		{
-			CTextImageElement upString = renderElement.ChildWithTag<CTextImageElement>((int)SCRenderTreeTags.CALENDAR_SCENE_UPSTRING_TXT, true);
+			CTextImageElement upString = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_UPSTRING_TXT, true);
 			upString.renderElement.SetIsVisible(shouldShow);
 		}
 		
 		public void SetUpMysteryBox()
 		{
-			CRenderElement mysteryBoxContainer = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG);
+			CRenderElement mysteryBoxContainer = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG);
 			SCUserInterfaceScene uiScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 			if(mysteryBoxContainer != null)
 			{
@@ -420,7 +420,7 @@ namespace StarChef
 				mysteryBoxContainer.ClearGraphics();
 				mysteryBoxContainer.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			
-				for(int i = (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_1_IMG_TAG; i <= (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_4_IMG_TAG; i++)
+				for(int i = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_1_IMG_TAG; i <= (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_4_IMG_TAG; i++)
 				{
 					CRenderElement lockImg = mysteryBoxContainer.ChildWithTag((int)i);	
 					lockImg.ClearGraphics();
@@ -428,8 +428,8 @@ namespace StarChef
 					
 					// With 2 blocks, the outer locks 1 and 4 are cleared above but get no
 					// animation, matching the middle-slot mapping in GetLockForIndex.
-					if(mNoOfBlocks == 2 && (i == (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_1_IMG_TAG
-						                        || i == (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_4_IMG_TAG))
+					if(mNoOfBlocks == 2 && (i == (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_1_IMG_TAG
+						                        || i == (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_4_IMG_TAG))
 					{
 						continue;
 					}
@@ -498,7 +498,7 @@ namespace StarChef
 			}
 			
 			// loop star_glow_overlay
-			CRenderElement mysteryButton = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_BTN_TAG);
+			CRenderElement mysteryButton = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_BTN_TAG);
 			
 			if( mysteryButton != null )
 			{
@@ -529,7 +529,7 @@ namespace StarChef
 		public void SetUpKeyButtons()
 		{
 			SCUserInterfaceScene uiScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
-            for (int i = (int)SCRenderTreeTags.CALENDAR_SCENE_KEY1_BTN_TAG; i <= (int)SCRenderTreeTags.CALENDAR_SCENE_KEY4_BTN_TAG; i++)
+            for (int i = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY1_BTN_TAG; i <= (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY4_BTN_TAG; i++)
             {
                 CRenderElement keyButtonContainer = renderElement.ChildWithTag((int)i);				
 				if(keyButtonContainer)
@@ -540,16 +540,16 @@ namespace StarChef
 					keyButtonContainer.SetColor(SCDefaults.SC_CLEAR_COLOR);
 					keyButtonContainer.SetIsVisible(false);
 					
-					CRenderElement graphic = keyButtonContainer.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_REWARD_GRAPHIC);
+					CRenderElement graphic = keyButtonContainer.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_REWARD_GRAPHIC);
 					graphic.SetIsVisible(false);
-					graphic = keyButtonContainer.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_REDEEMED_CHECK);
+					graphic = keyButtonContainer.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_REDEEMED_CHECK);
 					graphic.SetIsVisible(false);
-					graphic = keyButtonContainer.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_GRAPHIC);
+					graphic = keyButtonContainer.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_GRAPHIC);
 					graphic.SetIsVisible(false);
-					graphic = keyButtonContainer.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_SHOP_GRAPHIC);
+					graphic = keyButtonContainer.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_SHOP_GRAPHIC);
 					graphic.SetIsVisible(false);
 					
-					CTextImageElement text = keyButtonContainer.ChildWithTag<CTextImageElement>((int)SCRenderTreeTags.CALENDAR_SCENE_HAT_COUNT_TXT, true);
+					CTextImageElement text = keyButtonContainer.ChildWithTag<CTextImageElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_HAT_COUNT_TXT, true);
 					text.renderElement.SetIsVisible(false);
 					SCTextConfigManager.Instance().ApplyConfigToTextElement(text, "dly_cal_key_hat_txt");
 				}
@@ -572,16 +572,16 @@ namespace StarChef
 				{
 					keyButtonContainer.SetIsVisible(true);
 					int state = SCDailyCalendarEventManager.Instance.GetDailyCalendarDecorOrMystryRewardState(i);
-					CRenderElement graphic = keyButtonContainer.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_REWARD_GRAPHIC);
+					CRenderElement graphic = keyButtonContainer.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_REWARD_GRAPHIC);
 					graphic.SetIsVisible(false);
-					CRenderElement check = keyButtonContainer.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_REDEEMED_CHECK);
+					CRenderElement check = keyButtonContainer.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_REDEEMED_CHECK);
 					check.SetIsVisible(false);
-					CRenderElement lock_gfx = keyButtonContainer.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_GRAPHIC);
+					CRenderElement lock_gfx = keyButtonContainer.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_GRAPHIC);
 					lock_gfx.SetIsVisible(false);
-					CRenderElement shop = keyButtonContainer.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_SHOP_GRAPHIC);
+					CRenderElement shop = keyButtonContainer.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_SHOP_GRAPHIC);
 					shop.SetIsVisible(false);
 					
-					CTextImageElement text = keyButtonContainer.ChildWithTag<CTextImageElement>((int)SCRenderTreeTags.CALENDAR_SCENE_HAT_COUNT_TXT, true);
+					CTextImageElement text = keyButtonContainer.ChildWithTag<CTextImageElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_HAT_COUNT_TXT, true);
 					text.renderElement.SetIsVisible(false);
 					
 					switch(state)
@@ -661,11 +661,11 @@ namespace StarChef
 				{
 					if(SCUtilities.IsDeviceIPhone4())
 					{
-						tag = (int)SCRenderTreeTags.CALENDAR_SCENE_KEY1_BTN_TAG;
+						tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY1_BTN_TAG;
 					}
 					else
 					{
-						tag = (int)SCRenderTreeTags.CALENDAR_SCENE_KEY2_BTN_TAG;
+						tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY2_BTN_TAG;
 					}
 				}
 					break;
@@ -673,11 +673,11 @@ namespace StarChef
 				{
 					if(SCUtilities.IsDeviceIPhone4())
 					{
-						tag = (int)SCRenderTreeTags.CALENDAR_SCENE_KEY2_BTN_TAG;
+						tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY2_BTN_TAG;
 					}
 					else
 					{
-						tag = (int)SCRenderTreeTags.CALENDAR_SCENE_KEY3_BTN_TAG;
+						tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY3_BTN_TAG;
 					}
 				}
 					break;
@@ -691,22 +691,22 @@ namespace StarChef
 				{
 				case 0:
 				{
-					tag = (int)SCRenderTreeTags.CALENDAR_SCENE_KEY1_BTN_TAG;
+					tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY1_BTN_TAG;
 				}
 					break;
 				case 1:
 				{
-					tag = (int)SCRenderTreeTags.CALENDAR_SCENE_KEY2_BTN_TAG;
+					tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY2_BTN_TAG;
 				}
 					break;
 				case 2:
 				{
-					tag = (int)SCRenderTreeTags.CALENDAR_SCENE_KEY3_BTN_TAG;
+					tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY3_BTN_TAG;
 				}
 					break;
 				case 3:
 				{
-					tag = (int)SCRenderTreeTags.CALENDAR_SCENE_KEY4_BTN_TAG;
+					tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY4_BTN_TAG;
 				}
 					break;
 				default:
@@ -728,12 +728,12 @@ namespace StarChef
 				{
 				switch(inTag)
 				{
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_KEY1_BTN_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY1_BTN_TAG:
 					{
 						index = 0;
 					}
 					break;
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_KEY2_BTN_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY2_BTN_TAG:
 					{
 						index = 1;
 					}
@@ -746,12 +746,12 @@ namespace StarChef
 				{
 				switch(inTag)
 				{
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_KEY2_BTN_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY2_BTN_TAG:
 					{
 						index = 0;
 					}
 					break;
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_KEY3_BTN_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY3_BTN_TAG:
 					{
 						index = 1;
 					}
@@ -765,22 +765,22 @@ namespace StarChef
 			{
 				switch(inTag)
 				{
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_KEY1_BTN_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY1_BTN_TAG:
 				{
 					index = 0;
 				}
 					break;
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_KEY2_BTN_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY2_BTN_TAG:
 				{
 					index = 1;
 				}
 					break;
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_KEY3_BTN_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY3_BTN_TAG:
 				{
 					index = 2;
 				}
 					break;
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_KEY4_BTN_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY4_BTN_TAG:
 				{
 					index = 3;
 				}
@@ -794,15 +794,15 @@ namespace StarChef
 		
 		public void PlayMysteryBoxUnlockAnimation()
 		{
-			CRenderElement mysteryBoxContainer = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG);
+			CRenderElement mysteryBoxContainer = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG);
 			if(mysteryBoxContainer != null)
 			{
-				for(int i = (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_1_IMG_TAG; i <= (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_4_IMG_TAG; i++)
+				for(int i = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_1_IMG_TAG; i <= (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_4_IMG_TAG; i++)
 				{
 					// This uses the same 2-block skip as SetUpMysteryBox, so only the locks that
 					// received an animation are touched.
-					if(mNoOfBlocks == 2 && (i == (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_1_IMG_TAG 
-						                        || i == (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_4_IMG_TAG))
+					if(mNoOfBlocks == 2 && (i == (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_1_IMG_TAG 
+						                        || i == (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_4_IMG_TAG))
 					{
 						continue;
 					}
@@ -851,12 +851,12 @@ namespace StarChef
 			{
 				switch(lockTag)
 				{
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_2_IMG_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_2_IMG_TAG:
 					{
 						index = 0;
 					}
 					break;
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_3_IMG_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_3_IMG_TAG:
 					{
 						index = 1;
 					}
@@ -869,22 +869,22 @@ namespace StarChef
 			{
 				switch(lockTag)
 				{
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_1_IMG_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_1_IMG_TAG:
 					{
 						index = 0;
 					}
 					break;
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_2_IMG_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_2_IMG_TAG:
 					{
 						index = 1;
 					}
 					break;
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_3_IMG_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_3_IMG_TAG:
 					{
 						index = 2;
 					}
 					break;
-				case (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_4_IMG_TAG:
+				case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_4_IMG_TAG:
 					{
 						index = 3;
 					}
@@ -909,12 +909,12 @@ namespace StarChef
 				{
 				case 0:
 					{
-						tag = (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_2_IMG_TAG;
+						tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_2_IMG_TAG;
 					}
 					break;
 				case 1:
 					{
-						tag = (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_3_IMG_TAG;
+						tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_3_IMG_TAG;
 					}
 					break;
 				default:
@@ -927,22 +927,22 @@ namespace StarChef
 				{
 				case 0:
 				{
-					tag = (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_1_IMG_TAG;
+					tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_1_IMG_TAG;
 				}
 					break;
 				case 1:
 				{
-					tag = (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_2_IMG_TAG;
+					tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_2_IMG_TAG;
 				}
 					break;
 				case 2:
 				{
-					tag = (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_3_IMG_TAG;
+					tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_3_IMG_TAG;
 				}
 					break;
 				case 3:
 				{
-					tag = (int)SCRenderTreeTags.CALENDAR_SCENE_LOCK_4_IMG_TAG;
+					tag = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_4_IMG_TAG;
 				}
 					break;
 				default:
@@ -955,7 +955,7 @@ namespace StarChef
 		
 		public void SetUpCalendarList()
 		{	
-			CRenderElement calendarListContainer = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
+			CRenderElement calendarListContainer = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
 			SCUserInterfaceScene uiScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 			if(calendarListContainer != null)
 			{
@@ -966,7 +966,7 @@ namespace StarChef
 				calendarListContainer.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 			}
 			
-			CRenderElement smallCalendarListContainer = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
+			CRenderElement smallCalendarListContainer = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
 			if(smallCalendarListContainer != null)
 			{
 				smallCalendarListContainer.ClearGraphics();
@@ -977,7 +977,7 @@ namespace StarChef
 			}
 			
 			// setup listElement
-			CListElement dayListElement = renderElement.ChildWithTag<CListElement>((int)SCRenderTreeTags.LIST_ELEMENT, true);
+			CListElement dayListElement = renderElement.ChildWithTag<CListElement>((int)SCDailyCalendarSceneTags.LIST_ELEMENT, true);
 			dayListElement.renderElement.ClearGraphics();
 			dayListElement.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			
@@ -1009,7 +1009,7 @@ namespace StarChef
 			if(control != null)
 			{
 				// day number is the tag of the day block minus the base block tag
-				int day = control.renderElement.GetParentElement().GetTag() - (int)SCRenderTreeTags.SC_BASE_DAILY_CALENDAR_BLOCK_TAG;
+				int day = control.renderElement.GetParentElement().GetTag() - (int)SCDailyCalendarSceneTags.SC_BASE_DAILY_CALENDAR_BLOCK_TAG;
 				int status = SCDailyCalendarEventManager.Instance.GetDailyCalendarGoalStatusForDay(day);
 				if(status == (int)SCDailyCalendarEventManager.GoalStatus.Locked || status == (int)SCDailyCalendarEventManager.GoalStatus.MissedGoal)
 				{
@@ -1026,10 +1026,10 @@ namespace StarChef
 						// if tutorial is active hide tutorial arrow
 						if(SCTutorialManager.Instance().GetIsTutorialActive())
 						{
-							CRenderElement tapArrow = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_CALENDAR_TUT_TAP_ARROW);
+							CRenderElement tapArrow = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_CALENDAR_TUT_TAP_ARROW);
 							tapArrow.SetIsVisible(false);
 
-                            renderElement.ChildWithTag((int)SCRenderTreeTags.DIALOG_CLOSEBUTTON_CONTAINER).SetIsVisible(true);
+                            renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.DIALOG_CLOSEBUTTON_CONTAINER).SetIsVisible(true);
 							SCTutorialManager.Instance().GetTutorialHandler().DailyCalendarDaySceneCallback();
 						}
 					}
@@ -1041,24 +1041,24 @@ namespace StarChef
 		{	
 			switch(inButtonTag)
 			{
-			case (int)SCRenderTreeTags.DIALOG_CLOSEBUTTON_CONTAINER:
+			case (int)SCDailyCalendarSceneTags.DIALOG_CLOSEBUTTON_CONTAINER:
 				{
 					dialogScene.CloseDialog();
 				}
 				break;
-			case (int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG:
+			case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG:
 				{
 				}
 				break;
-			case (int)SCRenderTreeTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER:
+			case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER:
 				{
 					AnimateToShowScene(true, 1);
 				}
 				break;
-			case (int)SCRenderTreeTags.CALENDAR_SCENE_KEY1_BTN_TAG:
-            case (int)SCRenderTreeTags.CALENDAR_SCENE_KEY2_BTN_TAG:
-            case (int)SCRenderTreeTags.CALENDAR_SCENE_KEY3_BTN_TAG:
-            case (int)SCRenderTreeTags.CALENDAR_SCENE_KEY4_BTN_TAG:
+			case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY1_BTN_TAG:
+            case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY2_BTN_TAG:
+            case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY3_BTN_TAG:
+            case (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY4_BTN_TAG:
 				{
 					// Only unlocked keys can be bought, and locked keys show their unlock day.
 					// Redeemed keys and unmapped slots do nothing.
@@ -1091,7 +1091,7 @@ namespace StarChef
 		public void SetUIElementInitialPosition()
 		{
 			// we offset the transitions by one screen width on left, right side
-			CControlElement calendarList = renderElement.ChildWithTag<CControlElement>((int)SCRenderTreeTags.LIST_ELEMENT, true);
+			CControlElement calendarList = renderElement.ChildWithTag<CControlElement>((int)SCDailyCalendarSceneTags.LIST_ELEMENT, true);
 			CRect frame;
 			
 			// calendar list offset x
@@ -1102,12 +1102,12 @@ namespace StarChef
 			calendarList.renderElement.SetFrame(frame, false);
 			
 			// close button x
-			CRenderElement board = renderElement.ChildWithTag((int)SCRenderTreeTags.DIALOG_CLOSEBUTTON_CONTAINER);
+			CRenderElement board = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.DIALOG_CLOSEBUTTON_CONTAINER);
 			// A hidden close button makes the small sticker board take its offset, as in
 			// AnimateToShowScene.
 			if(!board.IsVisible())
 			{
-				board = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
+				board = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
 			}
 			frame = board.GetFrame();
 			frame.origin.x += renderElement.GetFrame().size.width/3.0f;
@@ -1116,7 +1116,7 @@ namespace StarChef
 			board.SetFrame(frame, false);
 			
 			// sticker board offset x
-			CRenderElement bookButton = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
+			CRenderElement bookButton = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
 			frame = bookButton.GetFrame();
 			frame.origin.x -= renderElement.GetFrame().size.width;
 			CRect frame4 = bookButton.GetFrame();
@@ -1124,14 +1124,14 @@ namespace StarChef
 			bookButton.SetFrame(frame, false);
 			
 			// mystery box offset x
-			CControlElement mysteryButton = renderElement.ChildWithTag<CControlElement>((int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG, true);
+			CControlElement mysteryButton = renderElement.ChildWithTag<CControlElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG, true);
 			frame = mysteryButton.renderElement.GetFrame();
 			
 			// fit it in the middle
 			frame.origin.x = renderElement.GetFrame().size.width/2.0f - frame.size.width/2.0f;
 			mysteryButton.renderElement.SetFrame(frame, false);
 			
-			CRenderElement mysteryBox = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_BTN_TAG);
+			CRenderElement mysteryBox = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_BTN_TAG);
 			frame = mysteryBox.GetFrame();
 			frame.origin.x = renderElement.GetFrame().size.width/2.0f - frame.size.width/2.0f;
 			mysteryBox.SetFrame(frame, false);
@@ -1159,7 +1159,7 @@ namespace StarChef
 				{
 					ResetStickerBoard();
 				}
-				CTextImageElement upString = renderElement.ChildWithTag<CTextImageElement>((int)SCRenderTreeTags.CALENDAR_SCENE_UPSTRING_TXT, true);
+				CTextImageElement upString = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_UPSTRING_TXT, true);
 				upString.renderElement.SetIsVisible(true);
 				ShowDialogBg(true);
 				
@@ -1171,9 +1171,9 @@ namespace StarChef
 			}
 			CMoveAnimation moveAnim = null;
 			
-			CRenderElement stickerBoard = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
-			CRenderElement smallStickerBoard = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
-			CRenderElement calendarList = renderElement.ChildWithTag((int)SCRenderTreeTags.LIST_ELEMENT);
+			CRenderElement stickerBoard = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
+			CRenderElement smallStickerBoard = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
+			CRenderElement calendarList = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.LIST_ELEMENT);
 			
 			CRect calendarListDefaultFrame = calendarList.GetOriginalFrame();
 			CRect stickerDefaultFrame = stickerBoard.GetOriginalFrame();
@@ -1202,7 +1202,7 @@ namespace StarChef
 				}
 			}
 			
-			CControlElement listElement = renderElement.ChildWithTag<CControlElement>((int)SCRenderTreeTags.LIST_ELEMENT, true);
+			CControlElement listElement = renderElement.ChildWithTag<CControlElement>((int)SCDailyCalendarSceneTags.LIST_ELEMENT, true);
 			moveAnim = null;
 			moveAnim = (CMoveAnimation)SCUtilities.AnimationWithTag(listElement.renderElement.Animations(), (int)SCDefaults.SCAnimationTags.DLY_CAL_MYS_BOX_TUT_MOVE_TAG);
 			if(moveAnim != null)
@@ -1238,12 +1238,12 @@ namespace StarChef
 			listElement.renderElement.AddAnimation(moveAnim);
 			moveAnim.Release();
 			
-			CRenderElement bookElem = renderElement.ChildWithTag((int)SCRenderTreeTags.DIALOG_CLOSEBUTTON_CONTAINER);
+			CRenderElement bookElem = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.DIALOG_CLOSEBUTTON_CONTAINER);
 			// When the close button is hidden, as during the tutorial, the small sticker board is
 			// moved here instead.
 			if(!bookElem.IsVisible())
 			{
-				bookElem = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
+				bookElem = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
 			}
 			moveAnim = null;
 			moveAnim = (CMoveAnimation)SCUtilities.AnimationWithTag(bookElem.Animations(), (int)SCDefaults.SCAnimationTags.DLY_CAL_MYS_BOX_TUT_MOVE_TAG);
@@ -1272,11 +1272,11 @@ namespace StarChef
 			moveAnim.Release();
 			
 			// sticker board
-			CRenderElement dayList = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
+			CRenderElement dayList = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_STICKER_BOARD_CONTAINER);
 			// If the large board is hidden, the small board slides instead.
 			if(!dayList.IsVisible())
 			{
-				dayList = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
+				dayList = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER);
 			}
 			moveAnim = null;
 			moveAnim = (CMoveAnimation)SCUtilities.AnimationWithTag(dayList.Animations(), (int)SCDefaults.SCAnimationTags.DLY_CAL_MYS_BOX_TUT_MOVE_TAG);
@@ -1309,7 +1309,7 @@ namespace StarChef
 			moveAnim.Release();
 			
 			// mystery box and key buttons
-			CControlElement mysteryButton = renderElement.ChildWithTag<CControlElement>((int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG, true);
+			CControlElement mysteryButton = renderElement.ChildWithTag<CControlElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG, true);
 			moveAnim = null;
 			moveAnim = (CMoveAnimation)SCUtilities.AnimationWithTag(mysteryButton.renderElement.Animations(), (int)SCDefaults.SCAnimationTags.DLY_CAL_MYS_BOX_TUT_MOVE_TAG);
 			if(moveAnim != null)
@@ -1395,7 +1395,7 @@ namespace StarChef
 			mysteryButton.renderElement.AddAnimation(moveAnim);
 			moveAnim.Release();
 			
-			for(int i = (int)SCRenderTreeTags.CALENDAR_SCENE_KEY1_BTN_TAG; i <= (int)SCRenderTreeTags.CALENDAR_SCENE_KEY4_BTN_TAG; i++)
+			for(int i = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY1_BTN_TAG; i <= (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY4_BTN_TAG; i++)
 			{
 				CControlElement key = renderElement.ChildWithTag<CControlElement>((int)i, true);
 				moveAnim = null;
@@ -1423,7 +1423,7 @@ namespace StarChef
 				moveAnim.Release();
 			}
 			
-			CRenderElement mysteryBox = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_BTN_TAG);
+			CRenderElement mysteryBox = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_BTN_TAG);
 			moveAnim = null;
 			moveAnim = (CMoveAnimation)SCUtilities.AnimationWithTag(mysteryBox.Animations(), (int)SCDefaults.SCAnimationTags.DLY_CAL_MYS_BOX_TUT_MOVE_TAG);
 			if(moveAnim != null)
@@ -1501,7 +1501,7 @@ namespace StarChef
 		
 		public void ShowDialogBg(bool inState)
 		{
-			CRenderElement dialogBg = renderElement.ChildWithTag((int)SCRenderTreeTags.DIALOG_SCENE_BG_CONTAINER);
+			CRenderElement dialogBg = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.DIALOG_SCENE_BG_CONTAINER);
 			dialogBg.SetIsVisible(inState);
 		}
 		
@@ -1579,28 +1579,28 @@ namespace StarChef
 				// HandleDayElementTapped recovers the day by subtracting the same base from the
 				// tapped button's parent. The button must therefore stay a direct child of the
 				// tile, and no other child may use a tag in this range.
-				dayBlock.SetTag((int)SCRenderTreeTags.SC_BASE_DAILY_CALENDAR_BLOCK_TAG + dayNum);
-				CControlElement dayBlockControl = dayBlock.ChildWithTag<CControlElement>((int)SCRenderTreeTags.CALENDAR_SCENE_DAY_BLOCK_BTN, true);
+				dayBlock.SetTag((int)SCDailyCalendarSceneTags.SC_BASE_DAILY_CALENDAR_BLOCK_TAG + dayNum);
+				CControlElement dayBlockControl = dayBlock.ChildWithTag<CControlElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_DAY_BLOCK_BTN, true);
 				
-				CTextImageElement day = dayBlock.ChildWithTag<CTextImageElement>((int)SCRenderTreeTags.CALENDAR_SCENE_DAY_TXT, true);
+				CTextImageElement day = dayBlock.ChildWithTag<CTextImageElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_DAY_TXT, true);
 				
 				// tags
-				CRenderElement gradientPanel = dayBlock.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_GRADIENT_PANNEL);
+				CRenderElement gradientPanel = dayBlock.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_GRADIENT_PANNEL);
 				// All state graphics start hidden. Each status case below turns on only what it
 				// needs.
-				CRenderElement tickImg = dayBlock.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_REDEEMED_GRAPHIC);
-				CRenderElement missedImg = dayBlock.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_MISSED_GRAPHIC);
-				CRenderElement todayGradientPanel = dayBlock.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_TODAY_GRADIENT_PANNEL);
+				CRenderElement tickImg = dayBlock.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_REDEEMED_GRAPHIC);
+				CRenderElement missedImg = dayBlock.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MISSED_GRAPHIC);
+				CRenderElement todayGradientPanel = dayBlock.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_TODAY_GRADIENT_PANNEL);
 				
-				CRenderElement specialIndicator = dayBlock.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_SPECIAL_INDICATOR);
-				CRenderElement specialIndicatorCover = dayBlock.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_SPECIAL_INDICATOR_COVER);
+				CRenderElement specialIndicator = dayBlock.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_SPECIAL_INDICATOR);
+				CRenderElement specialIndicatorCover = dayBlock.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_SPECIAL_INDICATOR_COVER);
 				
-				CRenderElement collectedMysteryBlockBg = dayBlock.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_COLLECTED_MYSTERY_BLOCK_CLOSED_BG);
+				CRenderElement collectedMysteryBlockBg = dayBlock.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_COLLECTED_MYSTERY_BLOCK_CLOSED_BG);
 				
-				CRenderElement avatarBorder = dayBlock.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_AVATAR_BORDER);
-				CRenderElement avatarImg = dayBlock.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_AVATAR_IMAGE);
+				CRenderElement avatarBorder = dayBlock.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_AVATAR_BORDER);
+				CRenderElement avatarImg = dayBlock.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_AVATAR_IMAGE);
 				
-				CRenderElement checkMysteryBlockOverlay = dayBlock.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_COLLECTED_MYSTERY_BLOCK_OVERLAY);
+				CRenderElement checkMysteryBlockOverlay = dayBlock.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_COLLECTED_MYSTERY_BLOCK_OVERLAY);
 				
 				CRenderElement specialBckBkg = null;
 				
@@ -1653,7 +1653,7 @@ namespace StarChef
 				}
 
 				// make imageView clear and use animator
-				CRenderElement animContainer = dayBlock.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_DAY_UNLOCK_ANIM_CONTAINER);
+				CRenderElement animContainer = dayBlock.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_DAY_UNLOCK_ANIM_CONTAINER);
 				CAnimatorHelper unlock_anim = SCSchemaManager.Instance.LoadAnimationForElement(animContainer,
 				                                                uiScene.renderScene,
 				                                                                              "ui/daily_calendar_date_lock_anim",
@@ -1892,7 +1892,7 @@ namespace StarChef
 			{
 				CRect rect = control.renderElement.GetTouchRect();
 				
-				CTextImageElement flyingText =  renderElement.ChildWithTag<CTextImageElement>((int)SCRenderTreeTags.CALENDAR_SCENE_LOCKED_DAY, true);
+				CTextImageElement flyingText =  renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCKED_DAY, true);
 				flyingText.renderElement.SetIsVisible(true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(flyingText, "dl_cal_locked_text");
 				string origStr = CLocalizationManager.Instance().GetLocalizedStringForKey("DL_CAL_LOCKED_TEXT");
@@ -1916,7 +1916,7 @@ namespace StarChef
 		/// </summary>
 		public void UnlockAnimationDidEnd(object inObj)
 		{
-			CListElement calendarGoalListElem = renderElement.ChildWithTag<CListElement>((int)SCRenderTreeTags.LIST_ELEMENT, true);
+			CListElement calendarGoalListElem = renderElement.ChildWithTag<CListElement>((int)SCDailyCalendarSceneTags.LIST_ELEMENT, true);
 			calendarGoalListElem.ReloadData();
 		}
 		
@@ -1934,7 +1934,7 @@ namespace StarChef
 		
 		public void RemoveFlyingTextForLockedItem()
 		{
-			CRenderElement flyingText =  renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_LOCKED_DAY);
+			CRenderElement flyingText =  renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCKED_DAY);
 			flyingText.SetIsVisible(false);
 		}
 		
@@ -1945,7 +1945,7 @@ namespace StarChef
 		public void ShowLockedKeyUnlocksAtLevel(int index)
 		{
 			List<int> rewardDayList = SCDailyCalendarEventConfigManager.Instance.GetRewardDayList(mEventId);
-			CTextImageElement keyUnlocksAtTxt =  renderElement.ChildWithTag<CTextImageElement>((int)SCRenderTreeTags.CALENDAR_SCENE_LOCKED_DAY, true);
+			CTextImageElement keyUnlocksAtTxt =  renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCKED_DAY, true);
 			// Alpha is reset because a previous fade-out leaves it at 0.
 			keyUnlocksAtTxt.renderElement.SetAlpha(1.0f);
 			keyUnlocksAtTxt.renderElement.SetIsVisible(true);
@@ -1960,7 +1960,7 @@ namespace StarChef
 		
 		public void ShowLockedKeyUnlocksAtLevelEnded()
 		{
-			CRenderElement keyUnlocksAt = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_LOCKED_DAY);
+			CRenderElement keyUnlocksAt = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCKED_DAY);
 			if(keyUnlocksAt)
 			{
 				CFadeAnimation fade_out = new CFadeAnimation().Init(0.9f, 0.0f);
@@ -2012,12 +2012,12 @@ namespace StarChef
 			
 			if(keyContainer)
 			{
-				keyGfx = keyContainer.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_REWARD_GRAPHIC);
+				keyGfx = keyContainer.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_REWARD_GRAPHIC);
 			}
 			
 			if(tag != 0 && keyGfx != null)
 			{
-				CRenderElement mysteryBox = renderElement.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG);
+				CRenderElement mysteryBox = renderElement.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG);
 				
 				CRenderElement specElement = new GameObject().AddComponent<CRenderElement>();
 				// The key is flown as a copy drawn above the scene at z 120. The real key graphic
@@ -2149,7 +2149,7 @@ namespace StarChef
 			CRenderElement keyButton = renderElement.ChildWithTag(GetKeyViewTag(0));
 			if(keyButton != null)
 			{
-				CRenderElement graphic = keyButton.ChildWithTag((int)SCRenderTreeTags.CALENDAR_SCENE_REWARD_GRAPHIC); 
+				CRenderElement graphic = keyButton.ChildWithTag((int)SCDailyCalendarSceneTags.CALENDAR_SCENE_REWARD_GRAPHIC); 
 				if(graphic != null)
 				{
 					graphic.RemoveAllAnimations();

@@ -150,7 +150,52 @@ namespace StarChef
         eSCDailyCalendarRedeemAttrKeyNum = 12431,
 
         eSCDailyCalendarLockKeyFadeText = 21015,
-        #endregion
+        #endregion,
+
+        /// <summary>
+        /// The names SCDailyCalendarScene.cs reads these tags under.
+        /// </summary>
+        CALENDAR_SCENE_AVATAR_BORDER = 13100100,
+        CALENDAR_SCENE_AVATAR_IMAGE = 13100200,
+        CALENDAR_SCENE_COLLECTED_MYSTERY_BLOCK_CLOSED_BG = 13100300,
+        CALENDAR_SCENE_COLLECTED_MYSTERY_BLOCK_OVERLAY = 13100400,
+        CALENDAR_SCENE_DAY_BLOCK_BTN = eSCDailyCalendarDateBlockControl,
+        CALENDAR_SCENE_DAY_TXT = eSCDailyCalendarDateBlockDateText,
+        CALENDAR_SCENE_DAY_UNLOCK_ANIM_CONTAINER = 13100500,
+        CALENDAR_SCENE_EVENT_IMG_TAG = 13100600,
+        CALENDAR_SCENE_EVENT_TITLE_TXT = eSCDailyCalendarTextTitle,
+        CALENDAR_SCENE_GRADIENT_PANNEL = 13100700,
+        CALENDAR_SCENE_HAT_COUNT_TXT = 13100800,
+        CALENDAR_SCENE_HEADER_BAR_BG_TAG = 13100900,
+        CALENDAR_SCENE_HEADER_BAR_IMG_TAG = 13101000,
+        CALENDAR_SCENE_KEY1_BTN_TAG = eSCDailyCalendarSceneKeyButtonButton1,
+        CALENDAR_SCENE_KEY2_BTN_TAG = eSCDailyCalendarSceneKeyButtonButton2,
+        CALENDAR_SCENE_KEY3_BTN_TAG = eSCDailyCalendarSceneKeyButtonButton3,
+        CALENDAR_SCENE_KEY4_BTN_TAG = eSCDailyCalendarSceneKeyButtonButton4,
+        CALENDAR_SCENE_LOCKED_DAY = 13101100,
+        CALENDAR_SCENE_LOCK_1_IMG_TAG = eSCDailyCalendarMysteryLockOpen1,
+        CALENDAR_SCENE_LOCK_2_IMG_TAG = eSCDailyCalendarMysteryLockOpen2,
+        CALENDAR_SCENE_LOCK_3_IMG_TAG = eSCDailyCalendarMysteryLockOpen3,
+        CALENDAR_SCENE_LOCK_4_IMG_TAG = eSCDailyCalendarMysteryLockOpen4,
+        CALENDAR_SCENE_LOCK_GRAPHIC = 13101200,
+        CALENDAR_SCENE_MISSED_GRAPHIC = eSCDailyCalendarDateBlockFailed,
+        CALENDAR_SCENE_MYSTERY_BOX_BTN_TAG = 13101300,
+        CALENDAR_SCENE_MYSTERY_BOX_CALENDAR_TUT_TAP_ARROW = eSCDailyCalendarTutorialArrow,
+        CALENDAR_SCENE_MYSTERY_BOX_IMG_TAG = eSCDailyCalendarMysterBox,
+        CALENDAR_SCENE_REDEEMED_CHECK = 13101400,
+        CALENDAR_SCENE_REDEEMED_GRAPHIC = eSCDailyCalendarDateBlockCompleted,
+        CALENDAR_SCENE_REWARD_GRAPHIC = 13101500,
+        CALENDAR_SCENE_SHOP_GRAPHIC = 13101600,
+        CALENDAR_SCENE_SMALL_STICKER_BOARD_CONTAINER = eSCDailyCalendarStickerBoardSmall,
+        CALENDAR_SCENE_SPECIAL_INDICATOR = 13101700,
+        CALENDAR_SCENE_SPECIAL_INDICATOR_COVER = 13101800,
+        CALENDAR_SCENE_STICKER_BOARD_CONTAINER = eSCDailyCalendarStickerBoard,
+        CALENDAR_SCENE_TODAY_GRADIENT_PANNEL = 13101900,
+        CALENDAR_SCENE_UPSTRING_TXT = eSCDailyCalendarTextUpString,
+        DIALOG_CLOSEBUTTON_CONTAINER = eSCDailyCalendarCloseButton,
+        DIALOG_SCENE_BG_CONTAINER = 13102000,
+        LIST_ELEMENT = eSCDailyCalendarDateBlockList,
+        SC_BASE_DAILY_CALENDAR_BLOCK_TAG = 13102100
     }
 }
 

@@ -45,7 +45,19 @@ namespace StarChef
 		/// </summary>
 		eSCDailyCalendarShareYourSuccessDialogTimelineShareText = 14311, 
 
-        eSCDailyCalendarShareYourSuccessDialogCollectText = 14313
+        eSCDailyCalendarShareYourSuccessDialogCollectText = 14313,
+
+		/// <summary>
+		/// The names SCDailyCalendarShareYourSuccessDialog.cs reads these tags under.
+		/// </summary>
+		DLCalSuccDiaLoginTxtTag = eSCDailyCalendarShareYourSuccessDialogFacebookControl,
+		DlCalSuccDiaCollectTxtTag = eSCDailyCalendarShareYourSuccessDialogCollectText,
+		DlCalSuccDiaNotNowBtnTag = eSCDailyCalenderShareYourSuccessDialogCloseButton,
+		DlCalSuccDiaShareOnFbToggleBtnTag = eSCDailyCalendarShareYourSuccessDialogCheckBox,
+		DlCalSuccDiaShareTxtTag = eSCDailyCalendarShareYourSuccessDialogTimelineShareText,
+		DlCalSuccDiaTxtBtnTag = eSCDailyCalendarShareYourSuccessDialogShareButton,
+		DlCalSuccDiaUpstrng1Tag = eSCDailyCalendarShareYourSuccessDialogUpString1,
+		DlCalSuccDiaUpstrng2Tag = eSCDailyCalendarShareYourSuccessDialogUpString2
 	}
 }
 

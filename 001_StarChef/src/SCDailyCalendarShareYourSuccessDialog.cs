@@ -28,23 +28,23 @@ namespace StarChef
 
             dialogScene.SetBGColor(SCDefaults.SC_TRANS_DARK_COLOR);
 
-            CTextImageElement upstrng_txt = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalSuccDiaUpstrng1Tag,true);
+            CTextImageElement upstrng_txt = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarShareDialogTags.DlCalSuccDiaUpstrng1Tag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(upstrng_txt,"dl_cal_succ_dia_upstrng1");
 
-            upstrng_txt = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalSuccDiaUpstrng2Tag,true);
+            upstrng_txt = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarShareDialogTags.DlCalSuccDiaUpstrng2Tag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(upstrng_txt,"dl_cal_succ_dia_upstrng2");
 
-            CTextImageElement shareTextEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalSuccDiaShareTxtTag,true);
+            CTextImageElement shareTextEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarShareDialogTags.DlCalSuccDiaShareTxtTag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(shareTextEle,"dl_cal_succ_dia_share_txt");
 
-            CTextImageElement collectTextEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUserInterfaceConsts.DlCalSuccDiaCollectTxtTag,true);
+            CTextImageElement collectTextEle = renderElement.ChildWithTag<CTextImageElement>((int)SCDailyCalendarShareDialogTags.DlCalSuccDiaCollectTxtTag,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(collectTextEle,"dl_cal_succ_dia_collect_txt");
 
             // The toggle starts on only when a Facebook session is already open. Otherwise
             // canShareOnFB stays false.
             if(CFacebookHandler.SharedManager().IsSessionOpen())
             {
-                COnOffControl shareOnFbToggleBtn = renderElement.ChildWithTag<COnOffControl>((int)SCUserInterfaceConsts.DlCalSuccDiaShareOnFbToggleBtnTag,true);
+                COnOffControl shareOnFbToggleBtn = renderElement.ChildWithTag<COnOffControl>((int)SCDailyCalendarShareDialogTags.DlCalSuccDiaShareOnFbToggleBtnTag,true);
                 if(shareOnFbToggleBtn != null)
                 {
                     shareOnFbToggleBtn.SetState(true);
@@ -58,7 +58,7 @@ namespace StarChef
         /// </summary>
         private void UpdateButtonStatus()
         {
-            COnOffControl shareOnFbToggleBtn = renderElement.ChildWithTag<COnOffControl>((int)SCUserInterfaceConsts.DlCalSuccDiaShareOnFbToggleBtnTag,true);
+            COnOffControl shareOnFbToggleBtn = renderElement.ChildWithTag<COnOffControl>((int)SCDailyCalendarShareDialogTags.DlCalSuccDiaShareOnFbToggleBtnTag,true);
             
             if(shareOnFbToggleBtn.GetState())
             {
@@ -73,15 +73,15 @@ namespace StarChef
 
         public void HandleButtonAction(int inButtonTag)
         {
-            switch((SCUserInterfaceConsts)inButtonTag)
+            switch((SCDailyCalendarShareDialogTags)inButtonTag)
             {
-            case SCUserInterfaceConsts.DlCalSuccDiaShareOnFbToggleBtnTag:
+            case SCDailyCalendarShareDialogTags.DlCalSuccDiaShareOnFbToggleBtnTag:
                 UpdateButtonStatus();
                 break;
-            case SCUserInterfaceConsts.DLCalSuccDiaLoginTxtTag:
+            case SCDailyCalendarShareDialogTags.DLCalSuccDiaLoginTxtTag:
                 SCFacebookFriend.Instance.LoginToFacebook();
                 break;
-            case SCUserInterfaceConsts.DlCalSuccDiaTxtBtnTag:
+            case SCDailyCalendarShareDialogTags.DlCalSuccDiaTxtBtnTag:
                 // When sharing is off, a Facebook login starts. canShareOnFB is not changed by
                 // this, so the second check still skips sharing on this press.
                 if(!canShareOnFB)
@@ -100,7 +100,7 @@ namespace StarChef
                 // The close is delayed by half a second rather than done at once.
                 renderElement.PerformSelectorAfterDelay(new CSelector(dialogScene.CloseDialog), 0.5f);
                 break;
-            case SCUserInterfaceConsts.DlCalSuccDiaNotNowBtnTag:
+            case SCDailyCalendarShareDialogTags.DlCalSuccDiaNotNowBtnTag:
                 dialogScene.CloseDialog();
                 break;
             default:

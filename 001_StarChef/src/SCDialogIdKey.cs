@@ -2,7 +2,7 @@ namespace StarChef
 {
 	public static class SCDialogIdKey
 	{
-		public const int recipe_inventory_dialog = 2220010;
-		public const int store_dialog = 2220020;
+		public const int recipe_inventory_dialog = 3200100;
+		public const int store_dialog = 3200200;
 	}
 }

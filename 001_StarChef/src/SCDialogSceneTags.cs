@@ -2,11 +2,11 @@ namespace StarChef
 {
 	public enum SCDialogSceneTags
 	{
-		eAppliancesSceneTag = 2230010,
-		eBackyardItemsSceneTag = 2230020,
-		eDecorativesSceneTag = 2230030,
-		eIngredientSceneTag = 2230040,
-		eStaffsSceneTag = 2230050,
-		eTableSetSceneTag = 2230060
+		eAppliancesSceneTag = 3300100,
+		eBackyardItemsSceneTag = 3300200,
+		eDecorativesSceneTag = 3300300,
+		eIngredientSceneTag = 3300400,
+		eStaffsSceneTag = 3300500,
+		eTableSetSceneTag = 3300600
 	}
 }

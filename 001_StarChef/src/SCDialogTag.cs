@@ -2,6 +2,6 @@ namespace StarChef
 {
 	public enum SCDialogTag
 	{
-		TAG_LIKE_CHEF_DIALOG = 2240010
+		TAG_LIKE_CHEF_DIALOG = 3400100
 	}
 }

@@ -63,12 +63,12 @@ namespace StarChef
 							{
 								// The animation starts from the positive button's on-screen rect,
 								// shrunk to the cash icon size and kept centred on the button.
-								CRect rect = SCUserInterfaceManager.Instance().GetUIRect(renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_DLG_BTN_POSITIVE, false).GetTouchRect());
+								CRect rect = SCUserInterfaceManager.Instance().GetUIRect(renderElement.ChildWithTag((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_DLG_BTN_POSITIVE, false).GetTouchRect());
 								SCUserInterfaceScene scene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 						
 								if(scene != null)
 								{
-									SCTopMenu topMenu = scene.renderElement.ChildWithTag<SCTopMenu>((int)SCDefaultTags.BASETAGENUM.UI_BOTTOM_MENU, false);
+									SCTopMenu topMenu = scene.renderElement.ChildWithTag<SCTopMenu>((int)SCFBRewardClaimDialogTags.UI_BOTTOM_MENU, false);
 									if(topMenu != null)
 									{
 										CSize size = topMenu.GetCashIconSize();
@@ -99,12 +99,12 @@ namespace StarChef
 							break;
 						case (int)SCRewardItemInfo.REWARDTYPEENUM.COINS:
 							{
-								CRect rect = SCUserInterfaceManager.Instance().GetUIRect(renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_DLG_BTN_POSITIVE, false).GetTouchRect());
+								CRect rect = SCUserInterfaceManager.Instance().GetUIRect(renderElement.ChildWithTag((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_DLG_BTN_POSITIVE, false).GetTouchRect());
 								SCUserInterfaceScene scene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 						
 								if(scene != null)
 								{
-									SCTopMenu topMenu = scene.renderElement.ChildWithTag<SCTopMenu>((int)SCDefaultTags.BASETAGENUM.UI_BOTTOM_MENU, false);
+									SCTopMenu topMenu = scene.renderElement.ChildWithTag<SCTopMenu>((int)SCFBRewardClaimDialogTags.UI_BOTTOM_MENU, false);
 									if(topMenu != null)
 									{
 										CSize size = topMenu.GetCoinsIconSize();
@@ -128,12 +128,12 @@ namespace StarChef
 							break;
 						case (int)SCRewardItemInfo.REWARDTYPEENUM.XP:
 							{
-								CRect rect = SCUserInterfaceManager.Instance().GetUIRect(renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_DLG_BTN_POSITIVE, false).GetTouchRect());
+								CRect rect = SCUserInterfaceManager.Instance().GetUIRect(renderElement.ChildWithTag((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_DLG_BTN_POSITIVE, false).GetTouchRect());
 								SCUserInterfaceScene scene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 						
 								if(scene != null)
 								{
-									SCTopMenu topMenu = scene.renderElement.ChildWithTag<SCTopMenu>((int)SCDefaultTags.BASETAGENUM.UI_BOTTOM_MENU, false);
+									SCTopMenu topMenu = scene.renderElement.ChildWithTag<SCTopMenu>((int)SCFBRewardClaimDialogTags.UI_BOTTOM_MENU, false);
 									if(topMenu != null)
 									{
 										CSize size = topMenu.GetXPIconSize();
@@ -156,12 +156,12 @@ namespace StarChef
 							break;
 						case (int)SCRewardItemInfo.REWARDTYPEENUM.GOODIES:
 							{
-								CRect rect = SCUserInterfaceManager.Instance().GetUIRect(renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_DLG_BTN_POSITIVE, false).GetTouchRect());
+								CRect rect = SCUserInterfaceManager.Instance().GetUIRect(renderElement.ChildWithTag((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_DLG_BTN_POSITIVE, false).GetTouchRect());
 								SCUserInterfaceScene scene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 						
 								if(scene != null)
 								{
-									SCTopMenu topMenu = scene.renderElement.ChildWithTag<SCTopMenu>((int)SCDefaultTags.BASETAGENUM.UI_BOTTOM_MENU, false);
+									SCTopMenu topMenu = scene.renderElement.ChildWithTag<SCTopMenu>((int)SCFBRewardClaimDialogTags.UI_BOTTOM_MENU, false);
 									if(topMenu != null)
 									{
 										CSize size = topMenu.GetGoodiesIconSize();
@@ -227,9 +227,9 @@ namespace StarChef
 				}
 				// Only the first reward item is shown, even when the reward holds several.
 				SCRewardItemInfo rewardItem = GetRewardInfo().GetRewardItemInfos()[0];
-				CRenderElement rewardImageContainer = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_CLAIM_REWARD_IMAGE);
-				CTextImageElement rewardAmountText = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_CLAIM_REWARD_AMOUNT, true);
-				CTextImageElement rewardText = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_CLAIM_REWARD_TEXT, true);
+				CRenderElement rewardImageContainer = renderElement.ChildWithTag((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_CLAIM_REWARD_IMAGE);
+				CTextImageElement rewardAmountText = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_CLAIM_REWARD_AMOUNT, true);
+				CTextImageElement rewardText = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_CLAIM_REWARD_TEXT, true);
 				List<string> icons = SCFacebookHandler.Instance.GetIcons(rewardItem);
 				if(icons.Count > 0)
 				{
@@ -250,19 +250,19 @@ namespace StarChef
 			dialogScene.SetupScene();
 			CRenderElement element = null;
 			CTextImageElement textImageElement = null;
-			element = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_REWARD_ICON_BG);
+			element = renderElement.ChildWithTag((int)SCFBRewardClaimDialogTags.UI_REWARD_ICON_BG);
 			element.ClearGraphics();
 			element.SetColor(SCDefaults.SC_CLEAR_COLOR);
-			element = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.SPARKSIZELARGE_ORIG);
+			element = renderElement.ChildWithTag((int)SCFBRewardClaimDialogTags.SPARKSIZELARGE_ORIG);
 			element.ClearGraphics();
 			element.SetIsVisible(false);
-			element = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.SPARKSIZELARGE_ORIG+1);
+			element = renderElement.ChildWithTag((int)SCFBRewardClaimDialogTags.SPARKSIZELARGE_ORIG+1);
 			element.ClearGraphics();
 			element.SetIsVisible(false);
-			element = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.SPARKSIZELARGE_ORIG+2);
+			element = renderElement.ChildWithTag((int)SCFBRewardClaimDialogTags.SPARKSIZELARGE_ORIG+2);
 			element.ClearGraphics();
 			element.SetIsVisible(false);
-			element = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_DLG_CHAR_POSITIVE);
+			element = renderElement.ChildWithTag((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_DLG_CHAR_POSITIVE);
 			
 			if(element != null)
 			{
@@ -273,19 +273,19 @@ namespace StarChef
 				element.SetScaleValue(CGeometry.CPointMake(-scale.x, scale.y));
 			}
 			
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_CLAIM_REWARD_AMOUNT, true);	
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_CLAIM_REWARD_AMOUNT, true);	
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "fb_rwd_amt");
 			textImageElement.SetText(string.Empty);
 			
 			
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_CLAIM_REWARD_TEXT, true);
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_CLAIM_REWARD_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "fb_rwd_desc");
 			textImageElement.SetText(string.Empty);
 			
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_CLAIM_HEADER_TEXT, true);	
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_CLAIM_HEADER_TEXT, true);	
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "fb_rwd_clct");
 			
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_CLAIM_HEADER_TEXT+1, true);	
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_CLAIM_HEADER_TEXT+1, true);	
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "gift_for_you_hdr");
 			textImageElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("GIFT_FOR_YOU"));
 			
@@ -293,8 +293,8 @@ namespace StarChef
 			UpdateUI();
 			
 			SCCharacterDialogAnimator animator = new SCCharacterDialogAnimator();
-	        animator.SetCharacterTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_DLG_CHAR_POSITIVE);
-	        animator.SetDialogBGTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_CLAIM_DLG_GROUP);
+	        animator.SetCharacterTag((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_DLG_CHAR_POSITIVE);
+	        animator.SetDialogBGTag((int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_CLAIM_DLG_GROUP);
 	        dialogScene.SetShowAnimator(animator);
 		}
 		
@@ -307,13 +307,13 @@ namespace StarChef
 		{
 			switch (inButtonTag)
             {
-            	case (int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_DLG_BTN_POSITIVE:
+            	case (int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_DLG_BTN_POSITIVE:
 					ClaimRewards();
 					// The dialog closes after claiming whether or not anything was granted.
 					dialogScene.CloseDialog();
 				break;
 
-            	case (int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_DLG_BTN_NEGATIVE:
+            	case (int)SCFBRewardClaimDialogTags.UI_FRIEND_REWARD_DLG_BTN_NEGATIVE:
 					dialogScene.CloseDialog();
             		break;
 				
@@ -338,7 +338,7 @@ namespace StarChef
 	        // Random.value lies in [0,1], so the offset is 0, 1 or 2. It is 3 only when the value
 	        // is exactly 1, which picks a tag past the three sparks; the null check then skips
 	        // that cycle.
-	        int spark_tag = (int)SCDefaultTags.BASETAGENUM.SPARKSIZELARGE_ORIG + (int)(UnityEngine.Random.value * 3.0f);
+	        int spark_tag = (int)SCFBRewardClaimDialogTags.SPARKSIZELARGE_ORIG + (int)(UnityEngine.Random.value * 3.0f);
 	        CRenderElement spark = renderElement.ChildWithTag(spark_tag);
 	        if (spark != null)
 	        {

@@ -18,6 +18,21 @@ namespace StarChef
 		eSCFBRewardClaimAmountText		= 11350,
 		eSCFBRewardClaimDescriptionText	= 11351,
 		eSCFBRewardClaimCollectText		= 11352,
-		eSCFBRewardClaimHeaderText		= 11353
+		eSCFBRewardClaimHeaderText		= 11353,
+
+		/// <summary>
+		/// The names SCFBRewardClaimDialog.cs reads these tags under.
+		/// </summary>
+		SPARKSIZELARGE_ORIG = eSCFBRewardClaimSparkle1,
+		UI_BOTTOM_MENU = 15300100,
+		UI_FRIEND_REWARD_CLAIM_DLG_GROUP = eSCFBRewardClaimBG,
+		UI_FRIEND_REWARD_CLAIM_HEADER_TEXT = eSCFBRewardClaimHeaderText,
+		UI_FRIEND_REWARD_CLAIM_REWARD_AMOUNT = eSCFBRewardClaimAmountText,
+		UI_FRIEND_REWARD_CLAIM_REWARD_IMAGE = eSCFBRewardClaimIcon,
+		UI_FRIEND_REWARD_CLAIM_REWARD_TEXT = eSCFBRewardClaimDescriptionText,
+		UI_FRIEND_REWARD_DLG_BTN_NEGATIVE = eSCFBRewardClaimCloseButton,
+		UI_FRIEND_REWARD_DLG_BTN_POSITIVE = eSCFBRewardClaimCollectButton,
+		UI_FRIEND_REWARD_DLG_CHAR_POSITIVE = eSCFBRewardClaimMascot,
+		UI_REWARD_ICON_BG = 15300200
 	};
 }

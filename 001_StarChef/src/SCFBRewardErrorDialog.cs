@@ -59,15 +59,15 @@ namespace StarChef
 				}
 				SCRewardItemInfo rewardItem = GetRewardInfo().GetRewardItemInfos()[0];
 				SCUserFBRewardInfo userRewardInfo = SCUserDetailsManager.Instance.GetUserFBRewardInfoWithId(GetRewardInfo().GetId());
-				CRenderElement rewardImageContainer = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ICON, false);
-				CRenderElement expiredCloud = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_EXPIRED_CLOUD, false);
-				CRenderElement invalidCloud = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_INVALID_CLOUD, false);
-				CRenderElement commonCloud = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_COMMON_CLOUD, false);
-				CRenderElement expiredChar = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_EXPIRED_CLAIMED_CHAR,false);
-				CRenderElement invalidChar = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_INVALID_CHAR,false);
-				CTextImageElement headerText = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_HEADER_MSG, false);
-				CTextImageElement descText = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_DESC_MSG, false);
-				CTextImageElement amtText = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_AMT, false);
+				CRenderElement rewardImageContainer = renderElement.ChildWithTag((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ICON, false);
+				CRenderElement expiredCloud = renderElement.ChildWithTag((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_EXPIRED_CLOUD, false);
+				CRenderElement invalidCloud = renderElement.ChildWithTag((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_INVALID_CLOUD, false);
+				CRenderElement commonCloud = renderElement.ChildWithTag((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_COMMON_CLOUD, false);
+				CRenderElement expiredChar = renderElement.ChildWithTag((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_EXPIRED_CLAIMED_CHAR,false);
+				CRenderElement invalidChar = renderElement.ChildWithTag((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_INVALID_CHAR,false);
+				CTextImageElement headerText = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_HEADER_MSG, false);
+				CTextImageElement descText = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_DESC_MSG, false);
+				CTextImageElement amtText = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_AMT, false);
 
 				amtText.SetText(CUtilities.CStringWithFormat("%d",rewardItem.GetAmount()));
 				List<string> icons = SCFacebookHandler.Instance.GetIcons(rewardItem);
@@ -124,7 +124,7 @@ namespace StarChef
 			dialogScene.SetupScene();
 			CRenderElement element = null;
 			CTextImageElement textImageElement = null;
-			element = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_EXPIRED_CLOUD, false);
+			element = renderElement.ChildWithTag((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_EXPIRED_CLOUD, false);
 			
 			if(element != null)
 			{
@@ -134,7 +134,7 @@ namespace StarChef
 				element.SetScaleValue(CGeometry.CPointMake(-scale.x, scale.y));
 			}
 			
-			element = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_INVALID_CLOUD, false);
+			element = renderElement.ChildWithTag((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_INVALID_CLOUD, false);
 			
 			if(element != null)
 			{
@@ -144,37 +144,37 @@ namespace StarChef
 				element.SetScaleValue(CGeometry.CPointMake(-scale.x, scale.y));
 			}
 			
-			element = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ICON, false);
+			element = renderElement.ChildWithTag((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ICON, false);
 			element.ClearGraphics();
 			element.SetIsVisible(false);
 			
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_HEADER_MSG, true);	
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_HEADER_MSG, true);	
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "fb_rwd_err_head");
 			textImageElement.SetText(string.Empty);
 			
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_DESC_MSG, true);
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_DESC_MSG, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "fb_rwd_err_desc");
 			textImageElement.SetText(string.Empty);
 			
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_BUTTON, true);	
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_BUTTON, true);	
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "fb_rwd_err_ok");
 			
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_AMT, true);	
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_AMT, true);	
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "fb_rwd_err_amt");
 			textImageElement.SetText(string.Empty);
 			
 			
 			UpdateUI();
 			
-			CRenderElement expiredCloud = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_EXPIRED_CLOUD, false);
-			CRenderElement invalidCloud = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_INVALID_CLOUD, false);
+			CRenderElement expiredCloud = renderElement.ChildWithTag((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_EXPIRED_CLOUD, false);
+			CRenderElement invalidCloud = renderElement.ChildWithTag((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_INVALID_CLOUD, false);
 			
 			
 			SCCharacterDialogAnimator animator = new SCCharacterDialogAnimator();
 	        // The character animated on show is whichever cloud is visible, with the invalid cloud
 	        // as the fallback, so both cloud elements must exist here.
 	        animator.SetCharacterTag((expiredCloud.IsVisible()? expiredCloud.GetTag() : invalidCloud.GetTag()));
-	        animator.SetDialogBGTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_DLG_GROUP);
+	        animator.SetDialogBGTag((int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_DLG_GROUP);
 	        dialogScene.SetShowAnimator(animator);
 		}
 		
@@ -182,7 +182,7 @@ namespace StarChef
 		{
 			switch (inButtonTag)
             {
-				case (int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_ERROR_CLOSE_BUTTON:
+				case (int)SCFBRewardErrorDialogTags.UI_FRIEND_REWARD_ERROR_CLOSE_BUTTON:
 					dialogScene.CloseDialog();
 					break;
 				

@@ -37,7 +37,7 @@ namespace StarChef
 			CRenderElement iconHolder = null;
 			CTextImageElement textImageElement = null;
 			
-			iconHolder = renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_STATUS_ICON_FRIEND, false);
+			iconHolder = renderElement.ChildWithTag((int)SCFBShareDialogTags.UI_STATUS_ICON_FRIEND, false);
 			iconHolder.ClearGraphics();
 			
 			// With no rating details the icon stays cleared and the texts below are still set.
@@ -48,20 +48,20 @@ namespace StarChef
 				iconHolder.SetIsVisible(true);
 			}
 			
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_SHARE_DLG_DESC, false);	
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBShareDialogTags.UI_FRIEND_SHARE_DLG_DESC, false);	
 			textImageElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("FB_SHR_STR_DESC_1"));
 			
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_SHARE_DLG_AMOUNT, false);	
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBShareDialogTags.UI_FRIEND_SHARE_DLG_AMOUNT, false);	
 			// Shows the cash bonus for sharing at the current star rating, for example "+50".
 			textImageElement.SetText(CUtilities.CStringWithFormat("+%d",SCShareConfigManager.Instance.GetStarUpShareCash((int)SCUserDetailsManager.Instance.GetStarRating())));
 			
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_SHARE_DLG_DESC_1, false);	
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFBShareDialogTags.UI_FRIEND_SHARE_DLG_DESC_1, false);	
 			textImageElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("FB_SHR_STR_DESC_2"));
 			
 			
 			SCCharacterDialogAnimator animator = new SCCharacterDialogAnimator();
-	        animator.SetCharacterTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_SHARE_CHAR_NEGATIVE);
-	        animator.SetDialogBGTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_SHARE_DLG_GROUP);
+	        animator.SetCharacterTag((int)SCFBShareDialogTags.UI_FRIEND_SHARE_CHAR_NEGATIVE);
+	        animator.SetDialogBGTag((int)SCFBShareDialogTags.UI_FRIEND_SHARE_DLG_GROUP);
 	        dialogScene.SetShowAnimator(animator);
 		}
 		
@@ -70,7 +70,7 @@ namespace StarChef
 		{
 			switch (inButtonTag)
             {
-            	case (int)SCDefaultTags.BASETAGENUM.UI_STATUS_SHARE_BTN_ACTION:
+            	case (int)SCFBShareDialogTags.UI_STATUS_SHARE_BTN_ACTION:
 					SCStarRating starRating = SCStarRatingConfigManager.Instance().GetStarRatingDetails(SCUserDetailsManager.Instance.GetStarRating());
 					if(starRating != null)
 					{

@@ -25,13 +25,13 @@ namespace StarChef
 		{
 			dialogScene.SetupScene();
 			CTextImageElement textImageElement = null;
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FACEBOOK_LOGIN_ALERT_DIALOG_LABEL, true);	
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFacebookLoginAlertDialogTags.UI_FACEBOOK_LOGIN_ALERT_DIALOG_LABEL, true);	
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "fb_lgn_alt_head");
 			textImageElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("FB_LGN_ALT_HEAD"));
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FACEBOOK_LOGIN_ALERT_DIALOG_DESC, true);	
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFacebookLoginAlertDialogTags.UI_FACEBOOK_LOGIN_ALERT_DIALOG_DESC, true);	
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "fb_lgn_alt_desc");
 			textImageElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("FB_LGN_ALT_DESC"));
-			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCDefaultTags.BASETAGENUM.UI_FACEBOOK_LOGIN_ALERT_DIALOG_FB_LOGIN_BUTTON_TEXT, true);	
+			textImageElement = this.renderElement.ChildWithTag<CTextImageElement>((int)SCFacebookLoginAlertDialogTags.UI_FACEBOOK_LOGIN_ALERT_DIALOG_FB_LOGIN_BUTTON_TEXT, true);	
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "fb_lgn_alt_ok");
 			textImageElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("FB_LGN_ALT_OK"));
 		}
@@ -41,11 +41,11 @@ namespace StarChef
 		{
 			switch (inButtonTag)
             {
-			    case (int)SCDefaultTags.BASETAGENUM.UI_FACEBOOK_LOGIN_ALERT_DIALOG_CLOSE_BUTTON:
+			    case (int)SCFacebookLoginAlertDialogTags.UI_FACEBOOK_LOGIN_ALERT_DIALOG_CLOSE_BUTTON:
 					dialogScene.CloseDialog();
 				break;
 				
-            	case (int)SCDefaultTags.BASETAGENUM.UI_FACEBOOK_LOGIN_ALERT_DIALOG_FB_LOGIN_BUTTON:
+            	case (int)SCFacebookLoginAlertDialogTags.UI_FACEBOOK_LOGIN_ALERT_DIALOG_FB_LOGIN_BUTTON:
 					// Does not close the dialog; that waits for FacebookLoginDidComplete.
 					LoginToFacebook();
 				break;

@@ -67,7 +67,48 @@ namespace StarChef
 		eSCFoodTruckNativeAdIcon = 11156,
 		eSCFoodTruckNativeAdTapArea = 12157,
 		eSCFoodTruckNativeAdSponsoredText = 13157,
-		eSCFoodTruckNativeAdConnectionAnim = 11158
+		eSCFoodTruckNativeAdConnectionAnim = 11158,
+
+		/// <summary>
+		/// The names SCFoodTruckScene.cs reads these tags under.
+		/// </summary>
+		eCashTextHolder = 14700100,
+		eCloseButton = eSCFoodTruckSceneTopSceneClose,
+		eCoinValueText = eSCFoodTruckSceneItemCoinValue,
+		eFTConnectionBusyElement = eSCFoodTruckNativeAdConnectionAnim,
+		eFTDescriptionText = eSCFoodTruckSceneTopSceneReloadDescText,
+		eFTFacebookNativeAdSponsoredTextElement = eSCFoodTruckNativeAdSponsoredText,
+		eFTItemNameBoardContentHolder = 14700200,
+		eFTItemNameBoardHolder = 14700300,
+		eFTItemNameText = 14700400,
+		eFTTimeHolderText = 14700500,
+		eGFXHighlightElement = 14700600,
+		eHeaderTextElement = eSCFoodTruckSceneTopSceneHeaderText,
+		eIconTouchElement = 14700700,
+		eItemBoardGroup2x2 = 14700802,
+		eItemBoardGroup2x3 = 14700803,
+		eItemBoardGroup3x3 = 14700903,
+		eItemCountLabel = eSCFoodTruckSceneItemCountValue1,
+		eItemGfx = eSCFoodTruckSceneItemRecipe,
+		eLeaveButton = 14701000,
+		eLeaveElement = 14701100,
+		eList = eSCFoodTruckSceneTopSceneList,
+		eNativeAdIcon = eSCFoodTruckNativeAdIcon,
+		eOnPress = 14701200,
+		ePopUp = eSCFoodTruckSceneTopScene,
+		eSaveBucksPercentBackgroundElement = eSCFoodTruckDiscountBadge,
+		eSaveBucksPercentValueText = eSCFoodTruckDiscountBadgeText,
+		eSoldCoinValueText = eSCFoodTruckSceneSoldItemCoinValue,
+		eSoldHighlight = 14701300,
+		eSoldInfo = 14701400,
+		eSoldItemCountLabel = eSCFoodTruckSceneSoldCountValue,
+		eSoldItemGfx = eSCFoodTruckSceneSoldItemRecipe,
+		eSoldItemNameBoardHolder = 14701500,
+		eSoldOutStampBoardElement = eSCFoodTruckSceneSoldItemSoldImg,
+		eSoldOutTextElement = eSCFoodTruckSceneSoldItemAlreadyPurchasedText,
+		eSoldTextElement = eSCFoodTruckSceneSoldItemSoldText,
+		eTouchRect = eSCFoodTruckSceneItemTapArea,
+		eUserFBPictureHolder = eSCFoodTruckBuyerDetailPhoto
 	};
 
 	/// <summary>

@@ -70,7 +70,7 @@ namespace StarChef
 			dialogScene.SetupScene();
 
 			//Update the mMenuRenderElement values.
-			CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCTags.ePopUp);
+			CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCFoodTruckSceneTags.ePopUp);
 			
 			SCUserInterfaceScene lScene = SCUserInterfaceManager.Instance ().GetUserInterfaceScene ();
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(menuRenderElement, lScene.renderScene, "main_ui/food_truck_top_scene", true);
@@ -83,7 +83,7 @@ namespace StarChef
 			menuRenderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			menuRenderElement.SetIsVisible(true);
 			
-			CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCTags.eList, true);
+			CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCFoodTruckSceneTags.eList, true);
 			listElement.renderElement.ClearGraphics();
 			listElement.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			listElement.SetHorizontalPadding((int)SCUtilities.GetUIScaledX(20.0f));
@@ -94,15 +94,15 @@ namespace StarChef
 			listElement.SetCanScroll(true);
 			listElement.SetAutoLoad(true);
 
-			CTextImageElement lTextElement = renderElement.ChildWithTag<CTextImageElement>((int)SCTags.eFTDescriptionText, true);
+			CTextImageElement lTextElement = renderElement.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eFTDescriptionText, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(lTextElement, "ft_reload_desc");
 			string lLanguageText = CLocalizationManager.Instance().GetLocalizedStringForKey("FT_TRUCK_LEAVES_IN");
 			lTextElement.SetText(lLanguageText);
 
-			lTextElement = renderElement.ChildWithTag<CTextImageElement>((int)SCTags.eCashTextHolder, true);
+			lTextElement = renderElement.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eCashTextHolder, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(lTextElement, "ft_reload_cash");
 
-			lTextElement = renderElement.ChildWithTag<CTextImageElement>((int)SCTags.eHeaderTextElement, true);
+			lTextElement = renderElement.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eHeaderTextElement, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(lTextElement, "food_truck_hdr");
 
 			if(SCFoodTruckManager.Instance.GetCurrentFoodTruckType() == (int)SCGameEntityTypes.eSCGameEntityTypeFoodTruckVan)
@@ -110,7 +110,7 @@ namespace StarChef
 				// For the van the 2x3 and 3x3 boards are hidden; for other trucks the 2x2 and 2x3
 				// boards are hidden.
 				CRenderElement lItemBoardGroup2x3 = menuRenderElement.ChildWithTag(9301);
-				CRenderElement lItemBoardGroup3x3 = menuRenderElement.ChildWithTag((int)SCTags.eItemBoardGroup3x3);
+				CRenderElement lItemBoardGroup3x3 = menuRenderElement.ChildWithTag((int)SCFoodTruckSceneTags.eItemBoardGroup3x3);
 
 				if (lItemBoardGroup2x3 != null)
 				{
@@ -123,8 +123,8 @@ namespace StarChef
 			}
 			else
 			{
-				CRenderElement lItemBoardGroup2x3 = menuRenderElement.ChildWithTag((int)SCTags.eItemBoardGroup2x2);
-				CRenderElement lItemBoardGroup3x3 = menuRenderElement.ChildWithTag((int)SCTags.eItemBoardGroup2x3);
+				CRenderElement lItemBoardGroup2x3 = menuRenderElement.ChildWithTag((int)SCFoodTruckSceneTags.eItemBoardGroup2x2);
+				CRenderElement lItemBoardGroup3x3 = menuRenderElement.ChildWithTag((int)SCFoodTruckSceneTags.eItemBoardGroup2x3);
 				
 				if (lItemBoardGroup2x3 != null)
 				{
@@ -152,12 +152,12 @@ namespace StarChef
 		{
 			switch(inButtonTag)
 			{
-			case (int)SCTags.eCloseButton:
+			case (int)SCFoodTruckSceneTags.eCloseButton:
 				CloseDialog();
 				break;
-			case (int)SCTags.eList: //Do nothing here.
+			case (int)SCFoodTruckSceneTags.eList: //Do nothing here.
 				break;
-			case (int)SCTags.eLeaveButton:
+			case (int)SCFoodTruckSceneTags.eLeaveButton:
 				// Speed-up runs before closing so the charged truck is parked with its short
 				// duration before CloseDialog parks it again.
 				SpeedUpReload();
@@ -176,7 +176,7 @@ namespace StarChef
 				CRenderElement lOnPressElement = null;
 				if(lElement != null)
 				{
-					lOnPressElement = lElement.ChildWithTag((int)SCTags.eOnPress);
+					lOnPressElement = lElement.ChildWithTag((int)SCFoodTruckSceneTags.eOnPress);
 					// The pressed state needs a second graphic; tiles with one graphic get no
 					// press feedback.
 					if(lOnPressElement != null && lOnPressElement.GetGraphics().Count > 1)
@@ -197,14 +197,14 @@ namespace StarChef
 				CRenderElement lOnPressElement = null;
 				if(lElement != null)
 				{
-					lOnPressElement = lElement.ChildWithTag((int)SCTags.eOnPress);
+					lOnPressElement = lElement.ChildWithTag((int)SCFoodTruckSceneTags.eOnPress);
 					if(lOnPressElement != null && lOnPressElement.GetGraphics().Count > 1)
 					{
 						lOnPressElement.SetCurrentGraphicsIndex(0);
 					}
 
-					CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCTags.ePopUp);
-					CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCTags.eList, true);
+					CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCFoodTruckSceneTags.ePopUp);
+					CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCFoodTruckSceneTags.eList, true);
 
 					CPoint itemOrder = listElement.GetItemOrder();
 					CPoint selectedIndex = listElement.GetCurrentIndex();
@@ -232,7 +232,7 @@ namespace StarChef
 				CRenderElement lOnPressElement = null;
 				if(lElement != null)
 				{
-					lOnPressElement = lElement.ChildWithTag((int)SCTags.eOnPress);
+					lOnPressElement = lElement.ChildWithTag((int)SCFoodTruckSceneTags.eOnPress);
 					if(lOnPressElement != null && lOnPressElement.GetGraphics().Count > 1)
 					{
 						lOnPressElement.SetCurrentGraphicsIndex(0);
@@ -291,8 +291,8 @@ namespace StarChef
 		public void NameBoardTapEnded(System.Object inObject)
 		{
 			
-			CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCTags.ePopUp);
-			CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCTags.eList, true);
+			CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCFoodTruckSceneTags.ePopUp);
+			CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCFoodTruckSceneTags.eList, true);
 
 			CPoint itemOrder = listElement.GetItemOrder();
 			CPoint selectedIndex = listElement.GetCurrentIndex();
@@ -404,8 +404,8 @@ namespace StarChef
 						totalUserCoins = totalUserCoins - totalPendingItemPrice;
 						if(totalUserCoins >= itemInfo.mSalePrice)
 						{
-							CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCTags.ePopUp);
-							CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCTags.eList, true);
+							CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCFoodTruckSceneTags.ePopUp);
+							CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCFoodTruckSceneTags.eList, true);
 
 							CPoint selectedIndex = listElement.GetCurrentIndex();
 							CRenderElement itemBoardElement = listElement.GetObjectAtIndex((int)selectedIndex.x, (int)selectedIndex.y);
@@ -417,7 +417,7 @@ namespace StarChef
 								// away from the centre of the tapped board.
 								if(SCGameVariablesConfigManager.Instance().IsStrictPurchaseFromFoodTruck())
 								{
-									CRenderElement lFTConnectionBusyElement = itemBoardElement.ChildWithTag((int)SCTags.eFTConnectionBusyElement);
+									CRenderElement lFTConnectionBusyElement = itemBoardElement.ChildWithTag((int)SCFoodTruckSceneTags.eFTConnectionBusyElement);
 									CAnimatorHelper lConnectionBusyAnim = SCSchemaManager.Instance.LoadAnimationForElement(lFTConnectionBusyElement, renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>(), "ui/connection_busy_anim", string.Empty, "assets/images/ui_graphics/chefs_store_ui", true);
 									lConnectionBusyAnim.AlwaysPlay = true;
 								}
@@ -472,8 +472,8 @@ namespace StarChef
 			}
 			
 			//Identify the item which we are currently showing as selected.
-			CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCTags.ePopUp);
-			CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCTags.eList, true);
+			CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCFoodTruckSceneTags.ePopUp);
+			CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCFoodTruckSceneTags.eList, true);
 
 			CPoint itemOrder = listElement.GetItemOrder();
 			CPoint selectedIndex = listElement.GetCurrentIndex();
@@ -487,10 +487,10 @@ namespace StarChef
 
 		public void UpdateItemAllItems(System.Object inData)
 		{
-			CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCTags.ePopUp);
+			CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCFoodTruckSceneTags.ePopUp);
 			if(menuRenderElement != null)
 			{
-				CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCTags.eList, true);
+				CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCFoodTruckSceneTags.eList, true);
 				if(listElement != null)
 				{
 					listElement.ReloadData(false, 500, false, 0.3f);
@@ -504,8 +504,8 @@ namespace StarChef
 			int totalItems = SCFoodTruckManager.Instance.GetFoodTruckItemCount();
 			if(index < totalItems)
 			{
-				CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCTags.ePopUp);
-				CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCTags.eList, true);
+				CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCFoodTruckSceneTags.ePopUp);
+				CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCFoodTruckSceneTags.eList, true);
 
 				CPoint itemOrder = listElement.GetItemOrder();
 				// Reverse of the flat index: x holds the row (index / columns, floored) and y the
@@ -539,8 +539,8 @@ namespace StarChef
 					SCUserStateManager.Instance.SetFriendName(itemInfo.mSellerName);
 					
 					SCUserInterfaceScene lScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
-					CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCTags.ePopUp);
-					CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCTags.eList, true);
+					CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCFoodTruckSceneTags.ePopUp);
+					CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCFoodTruckSceneTags.eList, true);
 					// The list is disabled before leaving so no further taps reach items while the
 					// friend's restaurant loads.
 					listElement.SetListEnable(false);
@@ -559,8 +559,8 @@ namespace StarChef
 		{
 			CRenderElement clonedElement = null;
 
-			CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCTags.ePopUp);
-			CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCTags.eList, true);
+			CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCFoodTruckSceneTags.ePopUp);
+			CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCFoodTruckSceneTags.eList, true);
 
 			CPoint itemOrder = listElement.GetItemOrder();
 			// Indices past the truck items belong to native ad tiles appended in
@@ -631,8 +631,8 @@ namespace StarChef
 					CAnimatorHelper lVisitAnimationHelper = SCSchemaManager.Instance.LoadAnimationForElement(lItemNameBoardElement, renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>(), "ui/player_visit_anim", string.Empty, "assets/images/ui_graphics/chefs_store_ui", false);
 					lVisitAnimationHelper.AlwaysPlay = true;
 
-					CRenderElement lItemNameBoardContentElement = lItemNameBoardElement.ChildWithTag((int)SCTags.eFTItemNameBoardContentHolder, false);
-					CRenderElement lUserPictureElement = lItemNameBoardContentElement.ChildWithTag((int)SCTags.eUserFBPictureHolder);
+					CRenderElement lItemNameBoardContentElement = lItemNameBoardElement.ChildWithTag((int)SCFoodTruckSceneTags.eFTItemNameBoardContentHolder, false);
+					CRenderElement lUserPictureElement = lItemNameBoardContentElement.ChildWithTag((int)SCFoodTruckSceneTags.eUserFBPictureHolder);
 					lUserPictureElement.ClearGraphics();
 
 					if(itemInfo.mSellerFBImageRef != null)
@@ -650,10 +650,10 @@ namespace StarChef
 						lUserPictureElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 					}
 					
-					CControlElement lItemNameBoardControlElement = lItemNameBoardContentElement.ChildWithTag<CControlElement>((int)SCTags.eFTItemNameBoardHolder, false);
+					CControlElement lItemNameBoardControlElement = lItemNameBoardContentElement.ChildWithTag<CControlElement>((int)SCFoodTruckSceneTags.eFTItemNameBoardHolder, false);
 					lItemNameBoardControlElement.AddTarget(NameBoardTapEnded, CTouchEventType.CTouchEnd);
 					
-					CTextImageElement lItemNameTextElement = lItemNameBoardContentElement.ChildWithTag<CTextImageElement>((int)SCTags.eFTItemNameText, true);
+					CTextImageElement lItemNameTextElement = lItemNameBoardContentElement.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eFTItemNameText, true);
 					lItemNameTextElement.SetShouldDisplayAsTexImage(true);
 					SCTextConfigManager.Instance().ApplyConfigToTextElement(lItemNameTextElement, "cs_buy_name");
 					lItemNameTextElement.SetText(itemInfo.mSellerName);
@@ -667,13 +667,13 @@ namespace StarChef
 					lItemNameBoardControl.renderElement.SetIsVisible(false);
 				}
 
-				CTextImageElement lCoinValueLabel = inEle.ChildWithTag<CTextImageElement>((int)SCTags.eCoinValueText,true);
+				CTextImageElement lCoinValueLabel = inEle.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eCoinValueText,true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(lCoinValueLabel, "cs_coin_val");
 				
-				CTextImageElement lCountValueLabel = inEle.ChildWithTag<CTextImageElement>((int)SCTags.eItemCountLabel,true);
+				CTextImageElement lCountValueLabel = inEle.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eItemCountLabel,true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(lCountValueLabel, "cs_count_val");
 				
-				CRenderElement lItemGfxElement = inEle.ChildWithTag((int)SCTags.eItemGfx);
+				CRenderElement lItemGfxElement = inEle.ChildWithTag((int)SCFoodTruckSceneTags.eItemGfx);
 				lItemGfxElement.ClearGraphics();
 				lItemGfxElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 
@@ -701,14 +701,14 @@ namespace StarChef
 					// division rounds down, and a maximum price of 0 would divide by zero.
 					int lSaveBucksPercent = ((lMaximumTotalAmount - itemInfo.mSalePrice) * 100) / lMaximumTotalAmount;
 					
-					CTextImageElement lSaveBucksPercentValueLabel = inEle.ChildWithTag<CTextImageElement>((int)SCTags.eSaveBucksPercentValueText,true);
+					CTextImageElement lSaveBucksPercentValueLabel = inEle.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eSaveBucksPercentValueText,true);
 					SCTextConfigManager.Instance().ApplyConfigToTextElement(lSaveBucksPercentValueLabel, "cs_percent_val");
 					
 					// Zero or negative savings hide the badge instead of showing a non-positive
 					// percent.
 					if (lSaveBucksPercent <= 0)
 					{
-						inEle.ChildWithTag((int)SCTags.eSaveBucksPercentBackgroundElement).SetIsVisible(false);
+						inEle.ChildWithTag((int)SCFoodTruckSceneTags.eSaveBucksPercentBackgroundElement).SetIsVisible(false);
 						lSaveBucksPercentValueLabel.renderElement.SetIsVisible(false);
 					}
 					else
@@ -718,8 +718,8 @@ namespace StarChef
 				}
 				else
 				{
-					inEle.ChildWithTag((int)SCTags.eSaveBucksPercentValueText).SetIsVisible(false);
-					inEle.ChildWithTag((int)SCTags.eSaveBucksPercentBackgroundElement).SetIsVisible(false);
+					inEle.ChildWithTag((int)SCFoodTruckSceneTags.eSaveBucksPercentValueText).SetIsVisible(false);
+					inEle.ChildWithTag((int)SCFoodTruckSceneTags.eSaveBucksPercentBackgroundElement).SetIsVisible(false);
 				}
 				//share bucks }
 			}
@@ -732,7 +732,7 @@ namespace StarChef
 				inEle.ClearGraphics();
 
 				//Update the Name info for the food truck.
-				CControlElement lSoldItemNameBoardControl = inEle.ChildWithTag<CControlElement>((int)SCTags.eSoldItemNameBoardHolder, false);
+				CControlElement lSoldItemNameBoardControl = inEle.ChildWithTag<CControlElement>((int)SCFoodTruckSceneTags.eSoldItemNameBoardHolder, false);
 				if((itemInfo.mSellerId.Length >0))
 				{
 					lSoldItemNameBoardControl.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
@@ -744,8 +744,8 @@ namespace StarChef
 					CAnimatorHelper lVisitAnimationHelper = SCSchemaManager.Instance.LoadAnimationForElement(lItemNameBoardElement, renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>(), "ui/player_visit_anim", string.Empty, "assets/images/ui_graphics/chefs_store_ui", false);
 					lVisitAnimationHelper.AlwaysPlay = true;
 
-					CRenderElement lItemNameBoardContentElement = lItemNameBoardElement.ChildWithTag((int)SCTags.eFTItemNameBoardContentHolder, false);
-					CRenderElement lUserPictureElement = lItemNameBoardContentElement.ChildWithTag((int)SCTags.eUserFBPictureHolder);
+					CRenderElement lItemNameBoardContentElement = lItemNameBoardElement.ChildWithTag((int)SCFoodTruckSceneTags.eFTItemNameBoardContentHolder, false);
+					CRenderElement lUserPictureElement = lItemNameBoardContentElement.ChildWithTag((int)SCFoodTruckSceneTags.eUserFBPictureHolder);
 					lUserPictureElement.ClearGraphics();
 
 					if(itemInfo.mSellerFBImageRef != null)
@@ -763,10 +763,10 @@ namespace StarChef
 						lUserPictureElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 					}
 					
-					CControlElement lItemNameBoardControlElement = lItemNameBoardContentElement.ChildWithTag<CControlElement>((int)SCTags.eFTItemNameBoardHolder, false);
+					CControlElement lItemNameBoardControlElement = lItemNameBoardContentElement.ChildWithTag<CControlElement>((int)SCFoodTruckSceneTags.eFTItemNameBoardHolder, false);
 					lItemNameBoardControlElement.AddTarget(NameBoardTapEnded, CTouchEventType.CTouchEnd);
 					
-					CTextImageElement lItemNameTextElement = lItemNameBoardContentElement.ChildWithTag<CTextImageElement>((int)SCTags.eFTItemNameText, true);
+					CTextImageElement lItemNameTextElement = lItemNameBoardContentElement.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eFTItemNameText, true);
 					lItemNameTextElement.SetShouldDisplayAsTexImage(true);
 					SCTextConfigManager.Instance().ApplyConfigToTextElement(lItemNameTextElement, "cs_buy_name");
 					lItemNameTextElement.SetText(itemInfo.mSellerName);
@@ -780,18 +780,18 @@ namespace StarChef
 					lSoldItemNameBoardControl.renderElement.SetIsVisible(false);
 				}
 
-				CTextImageElement lCoinValueLabel = inEle.ChildWithTag<CTextImageElement>((int)SCTags.eSoldCoinValueText,true);
+				CTextImageElement lCoinValueLabel = inEle.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eSoldCoinValueText,true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(lCoinValueLabel, "cs_coin_val");
 				lCoinValueLabel.SetText(itemInfo.mSalePrice.ToString());
 				
-				CTextImageElement lCountValueLabel = inEle.ChildWithTag<CTextImageElement>((int)SCTags.eSoldItemCountLabel,true);
+				CTextImageElement lCountValueLabel = inEle.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eSoldItemCountLabel,true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(lCountValueLabel, "cs_count_val");
 				
-				CRenderElement lSoldInfoElement = inEle.ChildWithTag((int)SCTags.eSoldInfo);
+				CRenderElement lSoldInfoElement = inEle.ChildWithTag((int)SCFoodTruckSceneTags.eSoldInfo);
 				
-				CTextImageElement lSoldTextElement = inEle.ChildWithTag<CTextImageElement>((int)SCTags.eSoldTextElement,true);
-				CTextImageElement lSoldOutTextElement = inEle.ChildWithTag<CTextImageElement>((int)SCTags.eSoldOutTextElement,true);
-				CRenderElement lSoldOutStampBoardElement = inEle.ChildWithTag((int)SCTags.eSoldOutStampBoardElement);
+				CTextImageElement lSoldTextElement = inEle.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eSoldTextElement,true);
+				CTextImageElement lSoldOutTextElement = inEle.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eSoldOutTextElement,true);
+				CRenderElement lSoldOutStampBoardElement = inEle.ChildWithTag((int)SCFoodTruckSceneTags.eSoldOutStampBoardElement);
 				// Raises the sold labels and info above the rest of the tile; each refill of the
 				// same element adds another 20.
 				lSoldOutTextElement.renderElement.SetZOrder(lSoldOutTextElement.renderElement.GetZorder()+20);
@@ -816,7 +816,7 @@ namespace StarChef
 					SCEventManager.Instance.SendChefStore_FoodTruckSoldOutSlotEvent(currentItemEntity.GetEntityName(), itemInfo.mSaleCount, itemInfo.mSalePrice);
 				}
 				
-				CRenderElement lItemGfxElement = inEle.ChildWithTag((int)SCTags.eSoldItemGfx);
+				CRenderElement lItemGfxElement = inEle.ChildWithTag((int)SCFoodTruckSceneTags.eSoldItemGfx);
 				lItemGfxElement.ClearGraphics();
 				lItemGfxElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 				if(currentItemEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeRecipe)
@@ -829,7 +829,7 @@ namespace StarChef
 					dialogScene.LoadEntityImageToElement(lItemGfxElement);
 				}
 
-				CRenderElement lOnPressElement = inEle.ChildWithTag((int)SCTags.eOnPress);
+				CRenderElement lOnPressElement = inEle.ChildWithTag((int)SCFoodTruckSceneTags.eOnPress);
 				// The third graphic marks a sold tile; it is set only when the on-press element
 				// has at least three graphics.
 				if(lOnPressElement != null && lOnPressElement.GetGraphics().Count > 2)
@@ -840,7 +840,7 @@ namespace StarChef
 				lCountValueLabel.SetText(itemInfo.mSaleCount.ToString()+"x");
 			}
 
-			CRenderElement lItemGFXHighlightElement = inEle.ChildWithTag((int)SCTags.eSoldHighlight);
+			CRenderElement lItemGFXHighlightElement = inEle.ChildWithTag((int)SCFoodTruckSceneTags.eSoldHighlight);
 			if(lItemGFXHighlightElement!=null)
 			{
 				lItemGFXHighlightElement.ClearGraphics();
@@ -848,7 +848,7 @@ namespace StarChef
 			}
 			
 			//Enable the header touch events.
-			CControlElement lTouchControlElement = inEle.ChildWithTag<CControlElement>((int)SCTags.eTouchRect,true);
+			CControlElement lTouchControlElement = inEle.ChildWithTag<CControlElement>((int)SCFoodTruckSceneTags.eTouchRect,true);
 			if(lTouchControlElement != null)
 			{
 				lTouchControlElement.renderElement.ClearGraphics();
@@ -868,8 +868,8 @@ namespace StarChef
 		{
 			int totalItems = SCFoodTruckManager.Instance.GetFoodTruckItemCount();
 
-			CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCTags.ePopUp);
-			CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCTags.eList, true);
+			CRenderElement menuRenderElement = renderElement.ChildWithTag((int)SCFoodTruckSceneTags.ePopUp);
+			CListElement listElement = menuRenderElement.ChildWithTag<CListElement>((int)SCFoodTruckSceneTags.eList, true);
 
 			CPoint itemOrder = listElement.GetItemOrder();
 			if(itemOrder.x>0)
@@ -918,10 +918,10 @@ namespace StarChef
 					inEle.SetColor(SCDefaults.SC_CLEAR_COLOR);
 					inEle.ClearGraphics();
 
-					SCNativeAdIcon lIcon = inEle.ChildWithTag<SCNativeAdIcon>((int)SCTags.eNativeAdIcon, true);
-					CControlElement lIconTouchElement = inEle.ChildWithTag<CControlElement>((int)SCTags.eIconTouchElement, true);
-					CRenderElement lGFXHighlightElement = inEle.ChildWithTag((int)SCTags.eGFXHighlightElement);
-					CTextImageElement lSponsoredTextElement = inEle.ChildWithTag<CTextImageElement>((int)SCTags.eFTFacebookNativeAdSponsoredTextElement, true);
+					SCNativeAdIcon lIcon = inEle.ChildWithTag<SCNativeAdIcon>((int)SCFoodTruckSceneTags.eNativeAdIcon, true);
+					CControlElement lIconTouchElement = inEle.ChildWithTag<CControlElement>((int)SCFoodTruckSceneTags.eIconTouchElement, true);
+					CRenderElement lGFXHighlightElement = inEle.ChildWithTag((int)SCFoodTruckSceneTags.eGFXHighlightElement);
+					CTextImageElement lSponsoredTextElement = inEle.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eFTFacebookNativeAdSponsoredTextElement, true);
 					lIconTouchElement.renderElement.ClearGraphics();
 					lIconTouchElement.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 					lIconTouchElement.AddTarget(NativeAdListItemTapBegin, CTouchEventType.CTouchBegin);
@@ -1017,8 +1017,8 @@ namespace StarChef
 		    double currentTime = SCGameTimeManager.Instance().GetCurrentTime();
 		    double lastLoadTime = SCFoodTruckManager.Instance.GetItemLastLoadTime();
 		    int timeToDisplay = SCFoodTruckConfigManager.Instance.GetFoodTruckDisplayTime();
-		    CTextImageElement lTimeElement = renderElement.ChildWithTag<CTextImageElement>((int)SCTags.eFTTimeHolderText);
-		    CTextImageElement lCashTimeElement = renderElement.ChildWithTag<CTextImageElement>((int)SCTags.eCashTextHolder);
+		    CTextImageElement lTimeElement = renderElement.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eFTTimeHolderText);
+		    CTextImageElement lCashTimeElement = renderElement.ChildWithTag<CTextImageElement>((int)SCFoodTruckSceneTags.eCashTextHolder);
 		    string timeString = string.Empty;
 		    // Same remaining-time formula as SpeedUpReload, so the shown price matches what the
 		    // leave button charges.
@@ -1027,7 +1027,7 @@ namespace StarChef
 		    if(diffTime <= 0)
 		    {
 		        timeString = SCUtilities.GetShortStringForTime(0);
-				CControlElement lLeaveElementControl = renderElement.ChildWithTag<CControlElement> ((int)SCTags.eLeaveButton);
+				CControlElement lLeaveElementControl = renderElement.ChildWithTag<CControlElement> ((int)SCFoodTruckSceneTags.eLeaveButton);
 		        // The leave controls are hidden once, when the countdown first reaches zero; later
 		        // ticks skip this.
 		        if(lLeaveElementControl.GetIsActive())
@@ -1035,7 +1035,7 @@ namespace StarChef
 					lLeaveElementControl.SetIsActive(false);
 					lLeaveElementControl.renderElement.SetIsVisible(false);
 					lCashTimeElement.renderElement.SetIsVisible(false);
-					CRenderElement lLeaveFTElement = renderElement.ChildWithTag((int)SCTags.eLeaveElement);
+					CRenderElement lLeaveFTElement = renderElement.ChildWithTag((int)SCFoodTruckSceneTags.eLeaveElement);
 					lLeaveFTElement.SetIsVisible(false);
 				}
 		        lCashTimeElement.SetText(CUtilities.CStringWithFormat("%d", amount));

@@ -65,7 +65,61 @@ namespace StarChef
 		eSCFortuneHutCurrencyPanelCashIcon = 11088,
 		eSCFortuneHutCurrencyPanelChefHatsIcon = 11089,
 		eSCFortuneHutCurrencyPanelCoinIcon = 11154,
-		eSCFortuneHutCurrencyPanelAmountText = 13088
+		eSCFortuneHutCurrencyPanelAmountText = 13088,
+
+		/// <summary>
+		/// The names SCFortuneHutDialog.cs reads these tags under.
+		/// </summary>
+		Control_Close_Dialog = eSCFortuneHutCloseButton,
+		Control_FortuneHut_Button_Guide_Transition = 12000100,
+		Control_FortuneHut_Intro_Play_Button = eSCFortuneHutIntroPanelPlayButton,
+		Control_FortuneHut_Select_Currency = eSCFortuneHutCurrencyPanelButton,
+
+		/// <summary>
+		/// The names SCFortuneHutDialog.cs reads these tags under.
+		/// </summary>
+		Tag_FortuneHut_Dialog_BG = 12000200,
+		Tag_FortuneHut_Dialog_Currency_Icon_Cash = eSCFortuneHutCurrencyPanelCashIcon,
+		Tag_FortuneHut_Dialog_Currency_Icon_Coins = eSCFortuneHutCurrencyPanelCoinIcon,
+		Tag_FortuneHut_Dialog_Currency_Icon_Hats = eSCFortuneHutCurrencyPanelChefHatsIcon,
+		Tag_FortuneHut_Dialog_Fade_Anim = 12000300,
+		Tag_FortuneHut_Dialog_GiftBox_Element_1 = eSCFortuneHutSelectionPanelGiftBox1,
+		Tag_FortuneHut_Dialog_GiftBox_Item = eSCFortuneHutGiftBoxIcon,
+		Tag_FortuneHut_Dialog_Intro_Panel = eSCFortuneHutIntroPanel,
+		Tag_FortuneHut_Dialog_Notice = 12000400,
+		Tag_FortuneHut_Dialog_Notice_AnimElement_Tertiary = 12000500,
+		Tag_FortuneHut_Dialog_Origami_Diamond1 = 12000601,
+		Tag_FortuneHut_Dialog_Origami_Diamond2 = 12000602,
+		Tag_FortuneHut_Dialog_Origami_Swirl1 = 12000701,
+		Tag_FortuneHut_Dialog_Origami_Swirl3 = 12000703,
+		Tag_FortuneHut_Dialog_SelectionPanel_Move_Anim = 12000800,
+		Tag_FortuneHut_Dialog_Selection_Cash_Button = 12000900,
+		Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button = 12001000,
+		Tag_FortuneHut_Dialog_Selection_ChefHats_Button = 12001100,
+		Tag_FortuneHut_Dialog_Selection_Panel = eSCFortuneHutSelectionPanel,
+		Tag_FortuneHut_Dialog_Wait_Button = 12001200,
+		Tag_FortuneHut_Dialog_Wait_Panel = eSCFortuneHutWaitPanel,
+		Tag_FortuneHut_Intro_Button_AnimElement = eSCFortuneHutIntroPanelPlayAnim,
+
+		/// <summary>
+		/// The names SCFortuneHutDialog.cs reads these tags under.
+		/// </summary>
+		Tag_FortuneHut_Dialog_Character_Anim_Tag = 12001300,
+		Tag_FortuneHut_Select_Currency_Guide_Anim = 12001400,
+
+		/// <summary>
+		/// The names SCFortuneHutDialog.cs reads these tags under.
+		/// </summary>
+		Text_FortuneHut_Intro_Desc = eSCFortuneHutIntroPanelDescriptionText,
+		Text_FortuneHut_Intro_Heading = eSCFortuneHutIntroPanelHeaderText,
+		Text_FortuneHut_Selection_Available = 12001500,
+		Text_FortuneHut_Selection_First_Desc = eSCFortuneHutSelectionPanelCashDescriptionText,
+		Text_FortuneHut_Selection_Heading = eSCFortuneHutSelectionPanelHeaderText,
+		Text_FortuneHut_Selection_Price = eSCFortuneHutCurrencyPanelAmountText,
+		Text_FortuneHut_Selection_Second_Desc = eSCFortuneHutSelectionPanelChefHatsDescriptionText,
+		Text_FortuneHut_Selection_Select_Desc = 12001600,
+		Text_FortuneHut_Wait_Desc = eSCFortuneHutWaitPanelDescriptionText,
+		Text_FortuneHut_Wait_Heading = eSCFortuneHutWaitPanelHeaderText
 	};
 	
 

@@ -140,7 +140,7 @@ namespace StarChef
 		
 		private void SetUpIntroPanel()
 		{
-			CRenderElement eleIntroPanel = this.renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Intro_Panel);
+			CRenderElement eleIntroPanel = this.renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Intro_Panel);
 			
 			CTextImageElement textElement = null;
 			
@@ -150,16 +150,16 @@ namespace StarChef
 			eleIntroPanel.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			eleIntroPanel.SetIsVisible(false);
 			
-			textElement = eleIntroPanel.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Intro_Heading, false);
+			textElement = eleIntroPanel.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Intro_Heading, false);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "ftn_int_hd");
 			
-			textElement = eleIntroPanel.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Intro_Desc, false);
+			textElement = eleIntroPanel.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Intro_Desc, false);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "ftn_int_disc");
 		}
 		
 		private void SetUpSelectionPanel()
 		{
-			CRenderElement eleSelectionPanel = this.renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Panel);
+			CRenderElement eleSelectionPanel = this.renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Panel);
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(eleSelectionPanel, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/fortune_selection", true);
 			eleSelectionPanel.UpdateChildList(this.dialogScene.m_TouchBeginHandler, this.dialogScene.m_TouchEndHandler);
 			eleSelectionPanel.ClearGraphics();
@@ -167,54 +167,54 @@ namespace StarChef
 			
 			CTextImageElement textElement = null;
 			
-			textElement = eleSelectionPanel.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Selection_Heading, true);
+			textElement = eleSelectionPanel.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_Heading, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "ftn_sel_hd");
 			
-			textElement = eleSelectionPanel.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Selection_Available, true);
+			textElement = eleSelectionPanel.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_Available, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "ftn_sel_or");
 			
-			textElement = eleSelectionPanel.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Selection_First_Desc, true);
+			textElement = eleSelectionPanel.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_First_Desc, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "ftn_sel_csh_desc");
 			
-			textElement = eleSelectionPanel.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Selection_Second_Desc, true);
+			textElement = eleSelectionPanel.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_Second_Desc, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "ftn_sel_chf_hats_desc");
 			
-			textElement = eleSelectionPanel.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Selection_Select_Desc, true);
+			textElement = eleSelectionPanel.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_Select_Desc, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "ftn_sel_csh_desc");
 			
 			// CASH button
-			CRenderElement eleCashButton = eleSelectionPanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Cash_Button, false);
+			CRenderElement eleCashButton = eleSelectionPanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Cash_Button, false);
 		
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(eleCashButton, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/fortune_btn", true);
 			eleCashButton.UpdateChildList(this.dialogScene.m_TouchBeginHandler, this.dialogScene.m_TouchEndHandler);
 			eleCashButton.ClearGraphics();
 			eleCashButton.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			
-			textElement = eleCashButton.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Selection_Price, true);
+			textElement = eleCashButton.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_Price, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "ftn_btn_amt");
 			textElement.SetText(string.Empty);
 			
 			// CASH button - centered version
-			CRenderElement eleCashCenteredButton = eleSelectionPanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button, false);
+			CRenderElement eleCashCenteredButton = eleSelectionPanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button, false);
 			
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(eleCashCenteredButton, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/fortune_btn", true);
 			eleCashCenteredButton.UpdateChildList(this.dialogScene.m_TouchBeginHandler, this.dialogScene.m_TouchEndHandler);
 			eleCashCenteredButton.ClearGraphics();
 			eleCashCenteredButton.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			
-			textElement = eleCashCenteredButton.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Selection_Price, true);
+			textElement = eleCashCenteredButton.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_Price, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "ftn_btn_amt");
 			textElement.SetText(string.Empty);
 
             // ChefHats button
-            CRenderElement eleChefHatsButton = eleSelectionPanel.ChildWithTag((int)RenderTag.Tag_FortuneHut_Dialog_Selection_ChefHats_Button, false);
+            CRenderElement eleChefHatsButton = eleSelectionPanel.ChildWithTag((int)SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_ChefHats_Button, false);
             
             SCSchemaManager.Instance.LoadSceneSchemaForElement(eleChefHatsButton, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/fortune_btn", true);
             eleChefHatsButton.UpdateChildList(this.dialogScene.m_TouchBeginHandler, this.dialogScene.m_TouchEndHandler);
             eleChefHatsButton.ClearGraphics();
             eleChefHatsButton.SetColor(SCDefaults.SC_CLEAR_COLOR);
             
-            textElement = eleChefHatsButton.ChildWithTag<CTextImageElement>((int)Text_Tag.Text_FortuneHut_Selection_Price, true);
+            textElement = eleChefHatsButton.ChildWithTag<CTextImageElement>((int)SCFortuneHutDialogTags.Text_FortuneHut_Selection_Price, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "ftn_btn_amt");
             textElement.SetText(string.Empty);
 			
@@ -222,9 +222,9 @@ namespace StarChef
 			int counter = 0;
 			// Sets up nine gift slots: the tags from Element_1 up to Element_1 + 8 inclusive.
 			// Slots past the number of reward items get their schema loaded but stay empty.
-			for (int i = (int) RenderTag.Tag_FortuneHut_Dialog_GiftBox_Element_1; i <= (int) RenderTag.Tag_FortuneHut_Dialog_GiftBox_Element_1 + 8; i++)
+			for (int i = (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_GiftBox_Element_1; i <= (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_GiftBox_Element_1 + 8; i++)
 			{
-				counter = i - (int) RenderTag.Tag_FortuneHut_Dialog_GiftBox_Element_1;
+				counter = i - (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_GiftBox_Element_1;
 				
 				CRenderElement eleGiftBox = eleSelectionPanel.ChildWithTag(i);
 
@@ -248,11 +248,11 @@ namespace StarChef
 			
 			if (fortuneHutRewardInfo != null)
 			{
-				CRenderElement elePanel = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Panel);
-				CRenderElement eleCashButton = elePanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Cash_Button, false);
-				CRenderElement eleChefHatsButton = elePanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_ChefHats_Button, false);
-				CRenderElement eleStaticFirstDesc = elePanel.ChildWithTag((int) Text_Tag.Text_FortuneHut_Selection_First_Desc, false);
-				CRenderElement eleStaticSecondDesc = elePanel.ChildWithTag((int) Text_Tag.Text_FortuneHut_Selection_Second_Desc, false);
+				CRenderElement elePanel = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Panel);
+				CRenderElement eleCashButton = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Cash_Button, false);
+				CRenderElement eleChefHatsButton = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_ChefHats_Button, false);
+				CRenderElement eleStaticFirstDesc = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_First_Desc, false);
+				CRenderElement eleStaticSecondDesc = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_Second_Desc, false);
 				
 				// Without a hat option, the cash button and its text are swapped for the centred
 				// variants. eleCashButton then points at the centred button for the rest of this
@@ -262,8 +262,8 @@ namespace StarChef
 					eleCashButton.SetIsVisible(false);
 					eleStaticFirstDesc.SetIsVisible(false);
 					
-					eleCashButton = elePanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button, false);
-					eleStaticFirstDesc = elePanel.ChildWithTag((int) Text_Tag.Text_FortuneHut_Selection_Select_Desc, false);
+					eleCashButton = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button, false);
+					eleStaticFirstDesc = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_Select_Desc, false);
 					
 					eleCashButton.SetIsVisible(true);
 					eleStaticFirstDesc.SetIsVisible(true);
@@ -274,10 +274,10 @@ namespace StarChef
 					eleStaticFirstDesc.SetIsVisible(true);
 					
 					// eleCashButton is visible
-					elePanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button, false).SetIsVisible(false);
+					elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button, false).SetIsVisible(false);
 					
 					// eleStaticFirstDesc is visible
-					elePanel.ChildWithTag((int) Text_Tag.Text_FortuneHut_Selection_Select_Desc, false).SetIsVisible(false);
+					elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_Select_Desc, false).SetIsVisible(false);
 				}
 				
 				CTextImageElement textElement = null;
@@ -289,33 +289,33 @@ namespace StarChef
 					if (this.mCurrencyInfo1.IsOfCurrencyType((int) SCCurrencyType.eSCCurrencyCash))
 					{
 						// Icon
-						eleCurrencyIcon = eleCashButton.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Currency_Icon_Cash);
+						eleCurrencyIcon = eleCashButton.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Currency_Icon_Cash);
 						eleCurrencyIcon.SetIsVisible(true);
 						
-						eleCurrencyIcon = eleCashButton.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Currency_Icon_Coins);
+						eleCurrencyIcon = eleCashButton.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Currency_Icon_Coins);
 						eleCurrencyIcon.SetIsVisible(false);
 						
-						eleCurrencyIcon = eleCashButton.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Currency_Icon_Hats);
+						eleCurrencyIcon = eleCashButton.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Currency_Icon_Hats);
 						eleCurrencyIcon.SetIsVisible(false);
 						
 						// Text
-						textElement = eleCashButton.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Selection_Price, true);
+						textElement = eleCashButton.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_Price, true);
 						textElement.SetText(SCFortuneHutManager.Instance.GetCurrencyAmount(this.mCurrencyInfo1.GetId()).ToString());
 					}
 					else if (this.mCurrencyInfo1.IsOfCurrencyType((int) SCCurrencyType.eSCCurrencyCoins))
 					{
 						// Icon
-						eleCurrencyIcon = eleCashButton.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Currency_Icon_Cash);
+						eleCurrencyIcon = eleCashButton.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Currency_Icon_Cash);
 						eleCurrencyIcon.SetIsVisible(false);
 						
-						eleCurrencyIcon = eleCashButton.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Currency_Icon_Coins);
+						eleCurrencyIcon = eleCashButton.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Currency_Icon_Coins);
 						eleCurrencyIcon.SetIsVisible(true);
 						
-						eleCurrencyIcon = eleCashButton.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Currency_Icon_Hats);
+						eleCurrencyIcon = eleCashButton.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Currency_Icon_Hats);
 						eleCurrencyIcon.SetIsVisible(false);
 						
 						// Text
-						textElement = eleCashButton.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Selection_Price, true);
+						textElement = eleCashButton.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_Price, true);
 						textElement.SetText(SCFortuneHutManager.Instance.GetCurrencyAmount(this.mCurrencyInfo1.GetId()).ToString());
 					}
 				}
@@ -328,18 +328,18 @@ namespace StarChef
 					if (chefHatsInfo != null)
 					{
 						// Icon
-						eleCurrencyIcon = eleChefHatsButton.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Currency_Icon_Cash);
+						eleCurrencyIcon = eleChefHatsButton.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Currency_Icon_Cash);
 						eleCurrencyIcon.SetIsVisible(false);
 						
-						eleCurrencyIcon = eleChefHatsButton.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Currency_Icon_Coins);
+						eleCurrencyIcon = eleChefHatsButton.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Currency_Icon_Coins);
 						eleCurrencyIcon.SetIsVisible(false);
 						
-						eleCurrencyIcon = eleChefHatsButton.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Currency_Icon_Hats);
+						eleCurrencyIcon = eleChefHatsButton.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Currency_Icon_Hats);
 						eleCurrencyIcon.SetGraphics(SCUtilities.GetStringArray(chefHatsInfo.GetIconPath(), null));
 						eleCurrencyIcon.SetIsVisible(true);
 						
 						// Text
-						textElement = eleChefHatsButton.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Selection_Price, true);
+						textElement = eleChefHatsButton.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Selection_Price, true);
 						textElement.SetText(SCFortuneHutManager.Instance.GetCurrencyAmount(this.mCurrencyInfo2.GetId()).ToString());
 					}
 				}
@@ -366,7 +366,7 @@ namespace StarChef
 		
 		private void SetUpWaitPanel()
 		{
-			CRenderElement eleWaitPanel = this.renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Wait_Panel);
+			CRenderElement eleWaitPanel = this.renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Wait_Panel);
 			
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(eleWaitPanel, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/fortune_hut_wait_scene", true);
 			eleWaitPanel.UpdateChildList(this.dialogScene.m_TouchBeginHandler, this.dialogScene.m_TouchEndHandler);
@@ -378,7 +378,7 @@ namespace StarChef
 			CTextImageElement textElement = null;
 			
 			// Text
-			textElement = eleWaitPanel.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Wait_Heading, false);
+			textElement = eleWaitPanel.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Wait_Heading, false);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "ftn_wait_hd");
 			
 			CRect childFrame = textElement.renderElement.GetFrame();
@@ -387,14 +387,14 @@ namespace StarChef
 			// 400) to (88, 16).
 			textElement.renderElement.SetFrame(CGeometry.CRectMake(childFrame.origin.x - (parentFrame.size.width / 2), childFrame.origin.y - (parentFrame.size.height / 2), childFrame.size.width, childFrame.size.height), false);
 			
-			textElement = eleWaitPanel.ChildWithTag<CTextImageElement>((int) Text_Tag.Text_FortuneHut_Wait_Desc, false);
+			textElement = eleWaitPanel.ChildWithTag<CTextImageElement>((int) SCFortuneHutDialogTags.Text_FortuneHut_Wait_Desc, false);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "ftn_wait_disc");
 			
 			childFrame = textElement.renderElement.GetFrame();
 			textElement.renderElement.SetFrame(CGeometry.CRectMake(childFrame.origin.x - (parentFrame.size.width / 2), childFrame.origin.y - (parentFrame.size.height / 2), childFrame.size.width, childFrame.size.height), false);
 			
 			// Btn
-			CRenderElement eleWaitButton = eleWaitPanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Wait_Button, false);
+			CRenderElement eleWaitButton = eleWaitPanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Wait_Button, false);
 			childFrame = eleWaitButton.GetFrame();
 			eleWaitButton.SetFrame(CGeometry.CRectMake(childFrame.origin.x - (parentFrame.size.width / 2), childFrame.origin.y - (parentFrame.size.height / 2), childFrame.size.width, childFrame.size.height), false);
 		}
@@ -409,7 +409,7 @@ namespace StarChef
 			// check if user has selected rewards already
 			else if (SCUserDetailsManager.Instance.GetSelectedFortuneHutRewardItemInfos().Count > 0) // meaning we showed user his prize already
 			{
-				CRenderElement eleGuy = this.renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Notice);
+				CRenderElement eleGuy = this.renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Notice);
 				CRect newFrame = eleGuy.GetFrame();
 				
 				// With x set to minus the width, the frame's right edge sits at the left border.
@@ -449,7 +449,7 @@ namespace StarChef
 			{
 				// item graphic
 				CRenderElement eleItemContainer = null;
-				eleItemContainer = inElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_GiftBox_Item);
+				eleItemContainer = inElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_GiftBox_Item);
 				eleItemContainer.SetColor(SCDefaults.SC_CLEAR_COLOR);
 				
 				SCGameObjectManager.Instance.FillItemForElement(eleItemContainer, SCGameEntityManager.Instance.GetGameEntity((uint) inItemInfo.GetId()).GetEntityType(), (int) SCGameEntityManager.Instance.GetGameEntity((uint) inItemInfo.GetId()).GetEntityID(), true, true);
@@ -458,11 +458,11 @@ namespace StarChef
 		
 		private void ShowIntroPanel(bool inState)
 		{
-		    CRenderElement eleIntroPanel = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Intro_Panel);
+		    CRenderElement eleIntroPanel = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Intro_Panel);
 			eleIntroPanel.SetIsVisible(inState);
 			
-			CCompositeControlElement playButton = eleIntroPanel.ChildWithTag<CCompositeControlElement>((int) ControlTag.Control_FortuneHut_Intro_Play_Button, true);
-			CRenderElement elePlayAnimElement = eleIntroPanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Intro_Button_AnimElement);
+			CCompositeControlElement playButton = eleIntroPanel.ChildWithTag<CCompositeControlElement>((int) SCFortuneHutDialogTags.Control_FortuneHut_Intro_Play_Button, true);
+			CRenderElement elePlayAnimElement = eleIntroPanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Intro_Button_AnimElement);
 			
 			playButton.renderElement.ClearGraphics();
 			playButton.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
@@ -477,14 +477,14 @@ namespace StarChef
 		
 		private void ShowWaitPanel(bool inState)
 		{
-		    CRenderElement eleWaitPanel = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Wait_Panel);
+		    CRenderElement eleWaitPanel = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Wait_Panel);
 			eleWaitPanel.SetIsVisible(inState);
 		}
 
 		private void ShowSelectionPanel(bool inState, bool canAnimate)
 		{
-			CRenderElement eleSelectionPanel = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Panel);
-			CRenderElement eleDialogBg = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_BG);
+			CRenderElement eleSelectionPanel = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Panel);
+			CRenderElement eleDialogBg = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_BG);
 			
 			var panelFrame = eleSelectionPanel.GetFrame();
 			
@@ -493,7 +493,7 @@ namespace StarChef
 			CMoveAnimation moveAnim = null;
 			CFadeAnimation alphaAnim = null;
 			
-			moveAnim = (CMoveAnimation) SCUtilities.AnimationWithTag(eleSelectionPanel.Animations(), (int) RenderTag.Tag_FortuneHut_Dialog_SelectionPanel_Move_Anim);
+			moveAnim = (CMoveAnimation) SCUtilities.AnimationWithTag(eleSelectionPanel.Animations(), (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_SelectionPanel_Move_Anim);
 		
 			if (moveAnim != null)
 			{
@@ -501,7 +501,7 @@ namespace StarChef
 				moveAnim = null;
 			}
 			
-			alphaAnim = (CFadeAnimation) SCUtilities.AnimationWithTag(eleDialogBg.Animations(), (int) RenderTag.Tag_FortuneHut_Dialog_Fade_Anim);
+			alphaAnim = (CFadeAnimation) SCUtilities.AnimationWithTag(eleDialogBg.Animations(), (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Fade_Anim);
 			
 			if (alphaAnim != null)
 			{
@@ -524,7 +524,7 @@ namespace StarChef
 				if (canAnimate)
 				{
 					moveAnim = new CMoveAnimation().Init(SCFortuneHutDialog.SC_FH_SEL_PANEL_SHOW_ANIM_DUR, panelFrame.origin);
-					moveAnim.SetTag((int) RenderTag.Tag_FortuneHut_Dialog_SelectionPanel_Move_Anim);
+					moveAnim.SetTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_SelectionPanel_Move_Anim);
 					moveAnim.SetEase(new CEaseCubicOut());
 					moveAnim.GetEase().Dispose();
 					moveAnim.SetAnimationWillStartSelector(new AniamtionHandler(this.SelectionPanelShowAnimationWillStart));
@@ -533,7 +533,7 @@ namespace StarChef
 					moveAnim.Release();
 				
 					alphaAnim = new CFadeAnimation().Init(SCFortuneHutDialog.SC_FH_SEL_PANEL_SHOW_ANIM_DUR, finalAlpha);
-					alphaAnim.SetTag((int) RenderTag.Tag_FortuneHut_Dialog_Fade_Anim);
+					alphaAnim.SetTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Fade_Anim);
 					alphaAnim.SetEase(new CEaseCubicOut());
 					alphaAnim.GetEase().Dispose();
 					eleDialogBg.AddAnimation(alphaAnim);
@@ -568,7 +568,7 @@ namespace StarChef
 				if (canAnimate)
 				{
 					moveAnim = new CMoveAnimation().Init(SCFortuneHutDialog.SC_FH_SEL_PANEL_HIDE_ANIM_DUR, panelFrame.origin);
-					moveAnim.SetTag((int) RenderTag.Tag_FortuneHut_Dialog_SelectionPanel_Move_Anim);
+					moveAnim.SetTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_SelectionPanel_Move_Anim);
 					moveAnim.SetAnimationDidEndSelector(new AniamtionHandler(this.SelectionPanelHideAnimationDidEnd));
 					moveAnim.SetEase(new CEaseCubicIn());
 					moveAnim.GetEase().Dispose();
@@ -576,7 +576,7 @@ namespace StarChef
 					moveAnim.Release();
 				
 					alphaAnim = new CFadeAnimation().Init(SCFortuneHutDialog.SC_FH_SEL_PANEL_HIDE_ANIM_DUR, finalAlpha);
-	            	alphaAnim.SetTag((int) RenderTag.Tag_FortuneHut_Dialog_Fade_Anim);
+	            	alphaAnim.SetTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Fade_Anim);
 					alphaAnim.SetEase(new CEaseCubicOut());
 					alphaAnim.GetEase().Dispose();
 					eleDialogBg.AddAnimation(alphaAnim);
@@ -594,32 +594,32 @@ namespace StarChef
 			
 		private void EnableSelectionPanelButtons(bool inState)
 		{
-			CRenderElement elePanel = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Panel);
-			CRenderElement eleCashButton = elePanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Cash_Button, false);
-			CRenderElement eleChefHatsButton = elePanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_ChefHats_Button, false);
-			CRenderElement eleCashCenteredButton = elePanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button, false);
+			CRenderElement elePanel = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Panel);
+			CRenderElement eleCashButton = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Cash_Button, false);
+			CRenderElement eleChefHatsButton = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_ChefHats_Button, false);
+			CRenderElement eleCashCenteredButton = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button, false);
 			
 			CControlElement control = null;
 			
-			control = eleCashButton.ChildWithTag<CControlElement>((int) ControlTag.Control_FortuneHut_Select_Currency, true);
+			control = eleCashButton.ChildWithTag<CControlElement>((int) SCFortuneHutDialogTags.Control_FortuneHut_Select_Currency, true);
 			control.SetIsActive(inState);
 			
-			control = eleChefHatsButton.ChildWithTag<CControlElement>((int) ControlTag.Control_FortuneHut_Select_Currency, true);
+			control = eleChefHatsButton.ChildWithTag<CControlElement>((int) SCFortuneHutDialogTags.Control_FortuneHut_Select_Currency, true);
 			control.SetIsActive(inState);
 			
-			control = eleCashCenteredButton.ChildWithTag<CControlElement>((int) ControlTag.Control_FortuneHut_Select_Currency, true);
+			control = eleCashCenteredButton.ChildWithTag<CControlElement>((int) SCFortuneHutDialogTags.Control_FortuneHut_Select_Currency, true);
 			control.SetIsActive(inState);
 		}
 		
 		private void HighlightSelectionPanelButtons(object inObject)
 		{
-			CRenderElement elePanel = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Panel);
-			CRenderElement eleCashButton = elePanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Cash_Button, false);
-			CRenderElement eleChefHatsButton = elePanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_ChefHats_Button, false);
+			CRenderElement elePanel = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Panel);
+			CRenderElement eleCashButton = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Cash_Button, false);
+			CRenderElement eleChefHatsButton = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_ChefHats_Button, false);
 			
 			if (this.mCurrencyInfo2 == null)
 			{
-				eleCashButton = elePanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button, false);
+				eleCashButton = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button, false);
 			}
 			
 			CSegmentedAnimation glowAnim = null;
@@ -638,7 +638,7 @@ namespace StarChef
 						
 						// The guide bounce starts only when the player can afford the price and no
 						// guide animation is already running on that button.
-						if (numCoins <= userCoins && SCUtilities.AnimationWithTag(eleCashButton.Animations(), (int) AnimationTag.Tag_FortuneHut_Select_Currency_Guide_Anim) == null)
+						if (numCoins <= userCoins && SCUtilities.AnimationWithTag(eleCashButton.Animations(), (int) SCFortuneHutDialogTags.Tag_FortuneHut_Select_Currency_Guide_Anim) == null)
 						{
 							eleCashButton.m_Container.SetScaleValue(CGeometry.CPointMake(1.0f, 1.0f));
 							glowAnim = SCSchemaManager.Instance.LoadGuideAnimationForElement(eleCashButton.m_Container, "guide/attribute_pack_bounce", false, null);
@@ -650,7 +650,7 @@ namespace StarChef
 						int userCoins = SCUserDetailsManager.Instance.GetCoinsCount();
 						int numCoins = SCFortuneHutManager.Instance.GetCurrencyAmount(this.mCurrencyInfo1.GetId());
 						
-						if (numCoins <= userCoins && SCUtilities.AnimationWithTag(eleCashButton.Animations(), (int) AnimationTag.Tag_FortuneHut_Select_Currency_Guide_Anim) == null)
+						if (numCoins <= userCoins && SCUtilities.AnimationWithTag(eleCashButton.Animations(), (int) SCFortuneHutDialogTags.Tag_FortuneHut_Select_Currency_Guide_Anim) == null)
 						{
 							eleCashButton.m_Container.SetScaleValue(CGeometry.CPointMake(1.0f, 1.0f));
 							glowAnim = SCSchemaManager.Instance.LoadGuideAnimationForElement(eleCashButton.m_Container, "guide/attribute_pack_bounce", false, null);
@@ -669,7 +669,7 @@ namespace StarChef
 						int numHats = SCFortuneHutManager.Instance.GetCurrencyAmount(this.mCurrencyInfo2.GetId());
 						int userHats = SCUserDetailsManager.Instance.GetChefHats(chefHatsInfo.GetId());
 						
-						if (numHats <= userHats && SCUtilities.AnimationWithTag(eleChefHatsButton.Animations(), (int) AnimationTag.Tag_FortuneHut_Select_Currency_Guide_Anim) == null)
+						if (numHats <= userHats && SCUtilities.AnimationWithTag(eleChefHatsButton.Animations(), (int) SCFortuneHutDialogTags.Tag_FortuneHut_Select_Currency_Guide_Anim) == null)
 						{
 							eleChefHatsButton.m_Container.SetScaleValue(CGeometry.CPointMake(1.0f, 1.0f));
 							glowAnim = SCSchemaManager.Instance.LoadGuideAnimationForElement(eleChefHatsButton.m_Container, "guide/attribute_pack_bounce", false, null);
@@ -679,13 +679,13 @@ namespace StarChef
 				
 				if (glowAnim != null)
 				{
-					glowAnim.SetTag((int) AnimationTag.Tag_FortuneHut_Select_Currency_Guide_Anim);
+					glowAnim.SetTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Select_Currency_Guide_Anim);
 					glowAnim.SetAnimationDidEndSelector(new AniamtionHandler(this.SelectionPanelButtonHighlightAnimationDidEnd));
 				}
 			}
 			else
 			{
-				glowAnim = (CSegmentedAnimation) SCUtilities.AnimationWithTag(eleCashButton.Animations(), (int) AnimationTag.Tag_FortuneHut_Select_Currency_Guide_Anim);
+				glowAnim = (CSegmentedAnimation) SCUtilities.AnimationWithTag(eleCashButton.Animations(), (int) SCFortuneHutDialogTags.Tag_FortuneHut_Select_Currency_Guide_Anim);
 				
 				if (glowAnim != null)
 				{
@@ -694,7 +694,7 @@ namespace StarChef
 					glowAnim = null;
 				}
 				
-				glowAnim = (CSegmentedAnimation) SCUtilities.AnimationWithTag(eleChefHatsButton.Animations(), (int) AnimationTag.Tag_FortuneHut_Select_Currency_Guide_Anim);
+				glowAnim = (CSegmentedAnimation) SCUtilities.AnimationWithTag(eleChefHatsButton.Animations(), (int) SCFortuneHutDialogTags.Tag_FortuneHut_Select_Currency_Guide_Anim);
 				
 				if (glowAnim != null)
 				{
@@ -718,7 +718,7 @@ namespace StarChef
 			// calculations for ele-origin
 			CPoint eleOrigin = new CPoint(-1.0f, -1.0f);
 			
-			CRenderElement eleNoticeElement = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Notice);
+			CRenderElement eleNoticeElement = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Notice);
 			List<CRenderElement> subElements = eleNoticeElement.GetSubElements();
 			
 			for (int i = 0; i < subElements.Count; i++)
@@ -759,7 +759,7 @@ namespace StarChef
 				collectionDialog.SetCheckLimit(true);
 				
 				// push offscreen ele to front
-				renderElement.ChildWithTag((int) ControlTag.Control_Close_Dialog, false).BringToFront();
+				renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Control_Close_Dialog, false).BringToFront();
 			}
 		}
 		
@@ -787,7 +787,7 @@ namespace StarChef
 						this.PlayCharacterAnim(kSCFortuneGuyIdleAnim1, new AniamtionSelector(this.CharacterIdleAnimationDidEnd));
 					}
 					
-					CRenderElement eleGuy = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Notice);
+					CRenderElement eleGuy = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Notice);
 					
 					if (!CGeometry.CPointEqualToPoint(eleGuy.GetOriginalFrame().origin, eleGuy.GetFrame().origin))
 					{
@@ -820,7 +820,7 @@ namespace StarChef
 					
 				case (int) FH_DIALOG_STATE.eFH_DIALOG_STATE_SHOW_CURRENCY_COLLECTION:
 					
-					CRenderElement eleAnimElementCurrency = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Notice_AnimElement_Tertiary);
+					CRenderElement eleAnimElementCurrency = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Notice_AnimElement_Tertiary);
 					
 					eleAnimElementCurrency.SetIsVisible(true);
 					eleAnimElementCurrency.RemoveAllAnimations();
@@ -856,7 +856,7 @@ namespace StarChef
 					// Guy to Center > START
 					this.PlayCharacterAnim(kSCFortuneGuyDragAnim, new AniamtionSelector(this.CharacterMoveToCenterAnimationDidEnd));
 					
-					eleGuy = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Notice);
+					eleGuy = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Notice);
 					
 					CPoint centerFrame = eleGuy.GetFrame().origin;
 					// Centres the host horizontally in the parent. For example, a parent 1024 wide
@@ -897,7 +897,7 @@ namespace StarChef
 					
 				case (int) FH_DIALOG_STATE.eFH_DIALOG_STATE_WAIT:
 					
-					eleGuy = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Notice);
+					eleGuy = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Notice);
 					
 					centerFrame = eleGuy.GetFrame().origin;
 					// The same centring as the throw state, but applied instantly because the wait
@@ -946,7 +946,7 @@ namespace StarChef
 					
 				case (int) FH_DIALOG_STATE.eFH_DIALOG_STATE_SHOW_CURRENCY_COLLECTION:
 					
-					CRenderElement eleAnimElementCurrency = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Notice_AnimElement_Tertiary);
+					CRenderElement eleAnimElementCurrency = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Notice_AnimElement_Tertiary);
 					eleAnimElementCurrency.SetIsVisible(false);
 					
 					break;
@@ -981,9 +981,9 @@ namespace StarChef
 		
 		private void PlayCharacterAnim(string inAnimName, AniamtionSelector inDidEndSel)
 		{	
-			CRenderElement eleGuy = this.renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Notice);
+			CRenderElement eleGuy = this.renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Notice);
 			
-			int characterAnimTag = (int) AnimationTag.Tag_FortuneHut_Dialog_Character_Anim_Tag;
+			int characterAnimTag = (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Character_Anim_Tag;
 			
 			mCharacterAnim = inAnimName;
 			
@@ -1061,8 +1061,8 @@ namespace StarChef
 					
 						switch(inEle.GetTag())
 						{
-							case (int) RenderTag.Tag_FortuneHut_Dialog_Origami_Swirl1:
-							case (int) RenderTag.Tag_FortuneHut_Dialog_Origami_Swirl3:
+							case (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Swirl1:
+							case (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Swirl3:
 								
 								anim = SCSchemaManager.Instance.LoadAnimationForElement(
 								inEle, 
@@ -1072,8 +1072,8 @@ namespace StarChef
 								
 								break;
 								
-							case (int) RenderTag.Tag_FortuneHut_Dialog_Origami_Diamond1:
-							case (int) RenderTag.Tag_FortuneHut_Dialog_Origami_Diamond2:
+							case (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Diamond1:
+							case (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Diamond2:
 								
 								anim = SCSchemaManager.Instance.LoadAnimationForElement(
 								inEle, 
@@ -1090,8 +1090,8 @@ namespace StarChef
 						
 						switch(inEle.GetTag())
 						{
-							case (int) RenderTag.Tag_FortuneHut_Dialog_Origami_Swirl1:
-							case (int) RenderTag.Tag_FortuneHut_Dialog_Origami_Swirl3:
+							case (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Swirl1:
+							case (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Swirl3:
 								
 								anim = SCSchemaManager.Instance.LoadAnimationForElement(
 								inEle, 
@@ -1101,8 +1101,8 @@ namespace StarChef
 								
 								break;
 								
-							case (int) RenderTag.Tag_FortuneHut_Dialog_Origami_Diamond1:
-							case (int) RenderTag.Tag_FortuneHut_Dialog_Origami_Diamond2:
+							case (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Diamond1:
+							case (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Diamond2:
 								
 								anim = SCSchemaManager.Instance.LoadAnimationForElement(
 								inEle, 
@@ -1123,7 +1123,7 @@ namespace StarChef
 				
 				// The third swirl is mirrored horizontally and its rotation cleared on every call.
 				// Its X scale flips sign each time this runs.
-				if (inEle.GetTag() == (int) RenderTag.Tag_FortuneHut_Dialog_Origami_Swirl3)
+				if (inEle.GetTag() == (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Swirl3)
 				{
 					CPoint scale = inEle.GetScaleValue();
 					scale.x = -scale.x;
@@ -1136,10 +1136,10 @@ namespace StarChef
 		
 		public void PlayOrigamiAnim(int inType)
 		{
-			CRenderElement eleOrigamiSwirl1 = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Origami_Swirl1, false);
-			CRenderElement eleOrigamiDiamond1 = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Origami_Diamond1, false);
-			CRenderElement eleOrigamiSwirl3 = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Origami_Swirl3, false);
-			CRenderElement eleOrigamiDiamond2 = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Origami_Diamond2, false);
+			CRenderElement eleOrigamiSwirl1 = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Swirl1, false);
+			CRenderElement eleOrigamiDiamond1 = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Diamond1, false);
+			CRenderElement eleOrigamiSwirl3 = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Swirl3, false);
+			CRenderElement eleOrigamiDiamond2 = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Diamond2, false);
 
 			switch (inType)
 			{
@@ -1182,38 +1182,38 @@ namespace StarChef
 			// to add the animations
 			CRenderElement eleTemp = null;
 			
-			eleTemp = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Notice);
+			eleTemp = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Notice);
 			
 			eleTemp.ClearGraphics();
 			eleTemp.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			
-			eleTemp = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Notice_AnimElement_Tertiary);
+			eleTemp = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Notice_AnimElement_Tertiary);
 
 			eleTemp.ClearGraphics();
 			eleTemp.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			
-			eleTemp = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Origami_Swirl1, false);
+			eleTemp = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Swirl1, false);
 			if (eleTemp != null)
 			{
 				eleTemp.ClearGraphics();
 				eleTemp.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			}
 			
-			eleTemp = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Origami_Diamond1, false);
+			eleTemp = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Diamond1, false);
 			if (eleTemp != null)
 			{
 				eleTemp.ClearGraphics();
 				eleTemp.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			}
 			
-			eleTemp = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Origami_Swirl3, false);
+			eleTemp = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Swirl3, false);
 			if (eleTemp != null)
 			{
 				eleTemp.ClearGraphics();
 				eleTemp.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			}
 			
-			eleTemp = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Origami_Diamond2, false);
+			eleTemp = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Origami_Diamond2, false);
 			if (eleTemp != null)
 			{
 				eleTemp.ClearGraphics();
@@ -1233,13 +1233,13 @@ namespace StarChef
 			
 			switch (eleTemp.GetTag())
 			{
-				case (int) ControlTag.Control_Close_Dialog:
+				case (int) SCFortuneHutDialogTags.Control_Close_Dialog:
 					
 					this.CloseDialog();
 					
 					break;
 					
-				case (int) ControlTag.Control_FortuneHut_Select_Currency:
+				case (int) SCFortuneHutDialogTags.Control_FortuneHut_Select_Currency:
 					
 					CRenderElement eleButton = eleTemp.GetParentElement();
 					// The currency control sits inside the button element, so the parent's tag
@@ -1248,8 +1248,8 @@ namespace StarChef
 					{
 						switch (eleButton.GetTag())
 						{
-							case (int) RenderTag.Tag_FortuneHut_Dialog_Selection_Cash_Button:
-							case (int) RenderTag.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button:
+							case (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Cash_Button:
+							case (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button:
 							
 						
 							if (this.mCurrencyInfo1 != null)
@@ -1275,7 +1275,7 @@ namespace StarChef
                                             SCEventManager.Instance.SendCashSinksByLevelEvent(25, numCoins);
 											
 											// graphic path
-											mCurrencyIconPath = eleButton.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Currency_Icon_Cash).GetGraphics()[0];
+											mCurrencyIconPath = eleButton.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Currency_Icon_Cash).GetGraphics()[0];
 											mCurrencyAmount = numCoins;
 											
 											this.SetState((int) FH_DIALOG_STATE.eFH_DIALOG_STATE_SHOW_CURRENCY_COLLECTION);
@@ -1303,7 +1303,7 @@ namespace StarChef
                                             SCEventManager.Instance.SendCoinSinksByLevelEvent(10, numCoins);
 											
 											// graphic path
-											mCurrencyIconPath = eleButton.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Currency_Icon_Coins).GetGraphics()[0];
+											mCurrencyIconPath = eleButton.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Currency_Icon_Coins).GetGraphics()[0];
 											mCurrencyAmount = numCoins;
 											
 											this.SetState((int) FH_DIALOG_STATE.eFH_DIALOG_STATE_SHOW_CURRENCY_COLLECTION);
@@ -1318,7 +1318,7 @@ namespace StarChef
 							}
 							break;
 							
-							case (int) RenderTag.Tag_FortuneHut_Dialog_Selection_ChefHats_Button:
+							case (int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_ChefHats_Button:
 							
 							if (this.mCurrencyInfo2 != null)
 							{
@@ -1338,7 +1338,7 @@ namespace StarChef
                                             SCEventManager.Instance.SendChefHatSinkEvent(1, numHats, chefHatsInfo.GetId(), 0, string.Empty);
 											
 											// graphic path
-											mCurrencyIconPath = eleButton.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Currency_Icon_Hats).GetGraphics()[0];
+											mCurrencyIconPath = eleButton.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Currency_Icon_Hats).GetGraphics()[0];
 											mCurrencyAmount = numHats;
 											
 											this.SetState((int) FH_DIALOG_STATE.eFH_DIALOG_STATE_SHOW_CURRENCY_COLLECTION);
@@ -1358,7 +1358,7 @@ namespace StarChef
 					
 					break;
 					
-				case (int) ControlTag.Control_FortuneHut_Intro_Play_Button:
+				case (int) SCFortuneHutDialogTags.Control_FortuneHut_Intro_Play_Button:
 					
 					// show selection panel
 					SCUserDetailsManager.Instance.SetFortuneHutIntroDialogShown(true);
@@ -1367,17 +1367,17 @@ namespace StarChef
 					
 					break;
 					
-				case (int) ControlTag.Control_FortuneHut_Button_Guide_Transition:
+				case (int) SCFortuneHutDialogTags.Control_FortuneHut_Button_Guide_Transition:
 					
 					if (this.mHightlightCurrencyButtons)
 					{
-						CRenderElement elePanel = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Panel);
-						CRenderElement eleCashButton = elePanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Cash_Button, false);
-						CRenderElement eleChefHatsButton = elePanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_ChefHats_Button, false);
+						CRenderElement elePanel = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Panel);
+						CRenderElement eleCashButton = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Cash_Button, false);
+						CRenderElement eleChefHatsButton = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_ChefHats_Button, false);
 						
 						if (this.mCurrencyInfo2 == null)
 						{
-							eleCashButton = elePanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button, false);
+							eleCashButton = elePanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Cash_Centered_Button, false);
 						}
 						
 						// Starts a guide only when neither button is animating, so a second bounce
@@ -1454,7 +1454,7 @@ namespace StarChef
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().SetUITopMenuVisibility(true, true);
 				this.mTopMenuShown = true;
 				
-				CRenderElement eleCloseButton = renderElement.ChildWithTag((int) ControlTag.Control_Close_Dialog, false);
+				CRenderElement eleCloseButton = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Control_Close_Dialog, false);
 				eleCloseButton.SetIsVisible(false);
 			}
 			
@@ -1469,7 +1469,7 @@ namespace StarChef
 			float animDuration = SCUserInterfaceManager.Instance().GetUIScreenSize().width / SCUserInterfaceManager.Instance().GetUserInterfaceScene().GetCollectAnimDuration();
 			
 			renderElement.PerformSelectorAfterDelay(new CSelectorWithParam(this.RewardItemsCollectionAnimationDidEnd), animDuration);
-			renderElement.ChildWithTag((int) ControlTag.Control_Close_Dialog, false).ResetZOrder();
+			renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Control_Close_Dialog, false).ResetZOrder();
 		}
 		
 		public void RewardItemsCollectionAnimationDidEnd(object inObject)
@@ -1482,7 +1482,7 @@ namespace StarChef
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().SetUITopMenuVisibility(false, true);
 				this.mTopMenuShown = false;
 				
-				CRenderElement eleCloseButton = renderElement.ChildWithTag((int) ControlTag.Control_Close_Dialog, false);
+				CRenderElement eleCloseButton = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Control_Close_Dialog, false);
 				eleCloseButton.SetIsVisible(true);
 			}
 		}
@@ -1490,8 +1490,8 @@ namespace StarChef
 		public void IntroPanelPlayAnimationDidEnd(object inObject)
 		{			
 			SCUserInterfaceScene uiScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
-			CRenderElement eleIntroPanel = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Intro_Panel);
-			CRenderElement elePlayAnimElement = eleIntroPanel.ChildWithTag((int) RenderTag.Tag_FortuneHut_Intro_Button_AnimElement);
+			CRenderElement eleIntroPanel = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Intro_Panel);
+			CRenderElement elePlayAnimElement = eleIntroPanel.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Intro_Button_AnimElement);
 			
 			elePlayAnimElement.ClearGraphics();
 
@@ -1501,7 +1501,7 @@ namespace StarChef
 		
 		public void SelectionPanelShowAnimationWillStart(object inObject)
 		{
-			CRenderElement eleSelectionPanel = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Panel);
+			CRenderElement eleSelectionPanel = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Panel);
 			eleSelectionPanel.SetIsVisible(true);
 		}
 		
@@ -1515,7 +1515,7 @@ namespace StarChef
 		
 		public void SelectionPanelHideAnimationDidEnd(object inObject)
 		{
-			CRenderElement eleSelectionPanel = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Selection_Panel);
+			CRenderElement eleSelectionPanel = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Selection_Panel);
 			eleSelectionPanel.SetIsVisible(false);
 			
 			this.EnableSelectionPanelButtons(true);
@@ -1532,7 +1532,7 @@ namespace StarChef
 			{
 				this.PlayCharacterAnim(kSCFortuneGuyIdleAnim1, new AniamtionSelector(this.CharacterIdleAnimationDidEnd));
 				
-				CRenderElement eleIntro = renderElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_Intro_Panel, false);
+				CRenderElement eleIntro = renderElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_Intro_Panel, false);
 				
 				// The values given to rand here are never read again. The next pick happens in a
 				// fresh call.

@@ -22,23 +22,23 @@ namespace StarChef
 
 			// The header2 element takes the head1 config and header1 takes head2; the tags and
 			// config keys are crossed as written.
-			CTextImageElement headerText2 = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSFbDialogTags.eGPGSFBHeader2);
+			CTextImageElement headerText2 = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSorFacebookReminderDialogTags.eGPGSFBHeader2);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText2, "fb_gpgs_rem_alt_head1");
 			
-			CTextImageElement headerText1 = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSFbDialogTags.eGPGSFBHeader1);
+			CTextImageElement headerText1 = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSorFacebookReminderDialogTags.eGPGSFBHeader1);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText1, "fb_gpgs_rem_alt_head2");
 			
-			CTextImageElement descText1 = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSFbDialogTags.eGPGSFBDesc1);
+			CTextImageElement descText1 = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSorFacebookReminderDialogTags.eGPGSFBDesc1);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(descText1, "fb_gpgs_rem_alt_desc");
 			
-			CTextImageElement fbConnectText = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSFbDialogTags.eGPGSFBConnectText);
+			CTextImageElement fbConnectText = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSorFacebookReminderDialogTags.eGPGSFBConnectText);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(fbConnectText, "fb_gpgs_rem_fb_txt");
 			
-			CTextImageElement gpgsSyncText = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSFbDialogTags.eGPGSFBGPGSSyncText);
+			CTextImageElement gpgsSyncText = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSorFacebookReminderDialogTags.eGPGSFBGPGSSyncText);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(gpgsSyncText, "fb_gpgs_rem_gpgs_txt");
 			
 			// The "or" separator is hidden from the start, so both buttons show without it.
-			CRenderElement orElement = renderElement.ChildWithTag((int)SCGPGSFbDialogTags.eGPGSFBOrElem);
+			CRenderElement orElement = renderElement.ChildWithTag((int)SCGPGSorFacebookReminderDialogTags.eGPGSFBOrElem);
 			orElement.SetIsVisible(false);
 		}
 		
@@ -47,17 +47,17 @@ namespace StarChef
 		/// </summary>
 		public void UpdateButtonStatus()
 		{
-			CControlElement fbConnectCtlElem = renderElement.ChildWithTag<CControlElement>((int)SCGPGSFbDialogTags.eGPGSFBConnectCtlElem);
-			CRenderElement fbSeperatorBgElem = renderElement.ChildWithTag((int)SCGPGSFbDialogTags.eGPGSFbBtnSeperatorBGElem);
-			CTextImageElement fbConnectElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSFbDialogTags.eGPGSFBConnectText);
+			CControlElement fbConnectCtlElem = renderElement.ChildWithTag<CControlElement>((int)SCGPGSorFacebookReminderDialogTags.eGPGSFBConnectCtlElem);
+			CRenderElement fbSeperatorBgElem = renderElement.ChildWithTag((int)SCGPGSorFacebookReminderDialogTags.eGPGSFbBtnSeperatorBGElem);
+			CTextImageElement fbConnectElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSorFacebookReminderDialogTags.eGPGSFBConnectText);
 			
-			CControlElement gpgsSyncCtlElem = renderElement.ChildWithTag<CControlElement>((int)SCGPGSFbDialogTags.eGPGSFBGPGSSyncCtlElem);
-			CRenderElement gpgsSeperatorBgElem = renderElement.ChildWithTag((int)SCGPGSFbDialogTags.eGPGSFBGPGSSyncBtnSeperatorBGElem);
-			CTextImageElement gpgsSyncTxtElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSFbDialogTags.eGPGSFBGPGSSyncText);
+			CControlElement gpgsSyncCtlElem = renderElement.ChildWithTag<CControlElement>((int)SCGPGSorFacebookReminderDialogTags.eGPGSFBGPGSSyncCtlElem);
+			CRenderElement gpgsSeperatorBgElem = renderElement.ChildWithTag((int)SCGPGSorFacebookReminderDialogTags.eGPGSFBGPGSSyncBtnSeperatorBGElem);
+			CTextImageElement gpgsSyncTxtElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSorFacebookReminderDialogTags.eGPGSFBGPGSSyncText);
 
 			if (!SCGameStateManager.Instance.IsFacebookEnabled())
 			{
-				CTextImageElement headerText2 = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSFbDialogTags.eGPGSFBHeader2);
+				CTextImageElement headerText2 = renderElement.ChildWithTag<CTextImageElement>((int)SCGPGSorFacebookReminderDialogTags.eGPGSFBHeader2);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText2, "fb_gpgs_rem_alt_head1_simp_chinese");
 
 				// Half the horizontal gap between the right edges of the two buttons. E.g.
@@ -97,18 +97,18 @@ namespace StarChef
 		{
 			switch (inButtonTag)
 			{		
-			case (int)SCGPGSFbDialogTags.eGPGSFBCloseCtlElem:
+			case (int)SCGPGSorFacebookReminderDialogTags.eGPGSFBCloseCtlElem:
 				dialogScene.CloseDialog();
 				break;
 				
-			case (int)SCGPGSFbDialogTags.eGPGSFBConnectCtlElem:
+			case (int)SCGPGSorFacebookReminderDialogTags.eGPGSFBConnectCtlElem:
 				LoginToFacebook();	
 				// Closing is delayed one second, leaving time for the Facebook login to start
 				// before the dialog goes.
 				renderElement.PerformSelectorAfterDelay(new CSelector(dialogScene.CloseDialog), 1.0f);
 				break;
 				
-			case (int)SCGPGSFbDialogTags.eGPGSFBGPGSSyncCtlElem:
+			case (int)SCGPGSorFacebookReminderDialogTags.eGPGSFBGPGSSyncCtlElem:
 				LoginToGPGS();
 				dialogScene.CloseDialog();				
 				break;

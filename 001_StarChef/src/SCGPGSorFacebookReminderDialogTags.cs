@@ -20,6 +20,21 @@ namespace StarChef
 		eSCGPGSorFacebookReminderDialogGPGSLoginButton		 =	13154,
 		eSCGPGSorFacebookReminderDialogGPGSLoginText		 =	14154,
 		eSCGPGSorFacebookReminderDialogGamePlayConnectIcon	 =	12152,
-		eSCGPGSorFacebookReminderDialogGPGSConnectIcon		 =	12153
+		eSCGPGSorFacebookReminderDialogGPGSConnectIcon		 =	12153,
+
+		/// <summary>
+		/// The names SCGPGSorFacebookReminderDialog.cs reads these tags under.
+		/// </summary>
+		eGPGSFBCloseCtlElem = eSCGPGSorFacebookReminderDialogCloseBtn,
+		eGPGSFBConnectCtlElem = eSCGPGSorFacebookReminderDialogFacebookLoginButton,
+		eGPGSFBConnectText = eSCGPGSorFacebookReminderDialogFacebookLoginText,
+		eGPGSFBDesc1 = eSCGPGSorFacebookReminderDialogDescText,
+		eGPGSFBGPGSSyncBtnSeperatorBGElem = 13000100,
+		eGPGSFBGPGSSyncCtlElem = eSCGPGSorFacebookReminderDialogGPGSLoginButton,
+		eGPGSFBGPGSSyncText = eSCGPGSorFacebookReminderDialogGPGSLoginText,
+		eGPGSFBHeader1 = eSCGPGSorFacebookReminderDialogHeaderText1,
+		eGPGSFBHeader2 = eSCGPGSorFacebookReminderDialogHeaderText2,
+		eGPGSFBOrElem = 13000200,
+		eGPGSFbBtnSeperatorBGElem = 13000300
 	};
 }

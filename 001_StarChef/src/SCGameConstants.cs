@@ -493,7 +493,30 @@ internal enum SCInAppCollectDialogTags {
     eSCInAppCollectDialogHeaderText = 13231,
     eSCInAppCollectDialogDescText = 13232,
     eSCInAppCollectDialogClaimText = 13233,
-    eSCInAppCollectDialogClaimButton = 12233
+    eSCInAppCollectDialogClaimButton = 12233,
+
+    /// <summary>
+    /// The names SCInAppCollectDialog.cs reads these tags under.
+    /// </summary>
+    ID_IAP_CLAIM_DLG_BTN = eSCInAppCollectDialogClaimButton,
+    ID_IAP_CLAIM_DLG_BTN_TEXT = eSCInAppCollectDialogClaimText,
+    ID_IAP_CLAIM_DLG_CASH = 12100100,
+    ID_IAP_CLAIM_DLG_CASH1 = 12100201,
+    ID_IAP_CLAIM_DLG_CASH_MLT = 12100300,
+    ID_IAP_CLAIM_DLG_COIN = 12100400,
+    ID_IAP_CLAIM_DLG_COIN1 = 12100501,
+    ID_IAP_CLAIM_DLG_COIN_DUL = 12100600,
+    ID_IAP_CLAIM_DLG_COIN_DUL1 = 12100701,
+    ID_IAP_CLAIM_DLG_COIN_MLT = 12100800,
+    ID_IAP_CLAIM_DLG_DESC = eSCInAppCollectDialogDescText,
+    ID_IAP_CLAIM_DLG_GOODIES = 12100900,
+    ID_IAP_CLAIM_DLG_GOOD_MLT = 12101000,
+    ID_IAP_CLAIM_DLG_HDR = eSCInAppCollectDialogHeaderText,
+    ID_IAP_CLAIM_DLG_VAL1 = eSCInAppCollectDialogValue1,
+    ID_IAP_CLAIM_DLG_VAL2 = eSCInAppCollectDialogValue2,
+    ID_IAP_CLAIM_DLG_VAL3 = eSCInAppCollectDialogValue3,
+    ID_IAP_CLAIM_DLG_VAL4 = eSCInAppCollectDialogValue4,
+    ID_IAP_CLAIM_DLG_VAL5 = eSCInAppCollectDialogValue5
 }
 
 /// <summary>
@@ -527,7 +550,27 @@ public enum SCInAppGeneralOfferSceneTags {
     eSCInAppGeneralOfferSceneSparkleAnim3 = 9218,
     eSCInAppGeneralOfferSceneSparkleAnim4 = 9219,
     eSCInAppGeneralOfferSceneSparkleAnim5 = 9220,
-    eSCInAppGeneralOfferSceneStrike = 9210
+    eSCInAppGeneralOfferSceneStrike = 9210,
+
+    /// <summary>
+    /// The names SCInAppGeneralOfferScene.cs reads these tags under.
+    /// </summary>
+    ID_OFFER_DLG_ACTUAL_COST_LABEL = 12200100,
+    ID_OFFER_DLG_ACTUAL_COST_TEXT = eSCInAppGeneralOfferSceneActualValueText,
+    ID_OFFER_DLG_BUY_BTN = eSCInAppGeneralOfferSceneBuyControl,
+    ID_OFFER_DLG_BUY_BTN_TEXT = eSCInAppGeneralOfferSceneBuyText,
+    ID_OFFER_DLG_BUY_COST_LABEL = 12200200,
+    ID_OFFER_DLG_BUY_COST_TEXT = eSCInAppGeneralOfferSceneOfferValueText,
+    ID_OFFER_DLG_CANCEL_BTN = eSCInAppGeneralOfferSceneCloseControl,
+    ID_OFFER_DLG_DISCOUNT_TEXT = eSCInAppGeneralOfferSceneDiscountPer,
+    ID_OFFER_DLG_DISPLAY_TEXT = 12200300,
+    ID_OFFER_DLG_EXPIRY_TEXT = eSCInAppGeneralOfferSceneExpiryText,
+    ID_OFFER_DLG_OFF_TEXT = eSCInAppGeneralOfferSceneOffText,
+    ID_OFFER_DLG_PACK_IMG = eSCInAppGeneralOfferSceneOfferPack,
+    ID_OFFER_DLG_STAR_ID = eSCInAppGeneralOfferSceneStarGlowAnim,
+    ID_OFFER_DLG_TIMER_TEXT = eSCInAppGeneralOfferScenetimeText,
+    ID_OFFER_DLG_TITLE = 12200400,
+    ID_OFFER_IAP_LINE1_SPRKL = eSCInAppGeneralOfferSceneSparkleAnim1
 }
 
 /// <summary>
@@ -564,7 +607,28 @@ public enum SCInAppOfferSceneTags {
     eSCInAppOfferSceneSparkleAnim2 = 9005,
     eSCInAppOfferSceneSparkleAnim3 = 9006,
     eSCInAppOfferSceneSparkleAnim4 = 9007,
-    eSCInAppOfferSceneSparkleAnim5 = 9008
+    eSCInAppOfferSceneSparkleAnim5 = 9008,
+
+    /// <summary>
+    /// The names SCInAppOfferScene.cs reads these tags under.
+    /// </summary>
+    STAR_CHEF_ELEMENT_OFF_ACTUAL_VALUE = eSCInAppOfferSceneActualValueText,
+    STAR_CHEF_ELEMENT_OFF_CASH = eSCInAppOfferSceneCashPack,
+    STAR_CHEF_ELEMENT_OFF_CLOSE = eSCInAppOfferSceneCloseControl,
+    STAR_CHEF_ELEMENT_OFF_COINS = eSCInAppOfferSceneCoinPack,
+    STAR_CHEF_ELEMENT_OFF_DISCOUNT = eSCInAppOfferSceneDiscountPer,
+    STAR_CHEF_ELEMENT_OFF_GOODIES = eSCInAppOfferSceneGoodiesPack,
+    STAR_CHEF_ELEMENT_OFF_HEADER_TEXT = eSCInAppOfferSceneStarterPackText,
+    STAR_CHEF_ELEMENT_OFF_IMAGE = 13900100,
+    STAR_CHEF_ELEMENT_OFF_OFF = eSCInAppOfferSceneOffText,
+    STAR_CHEF_ELEMENT_OFF_OFFER_VALUE = eSCInAppOfferSceneOfferValueText,
+    STAR_CHEF_ELEMENT_OFF_PACK_ACTUAL = 13900200,
+    STAR_CHEF_ELEMENT_OFF_PACK_EXPIRY = eSCInAppOfferSceneExpiryText,
+    STAR_CHEF_ELEMENT_OFF_PACK_GET = eSCInAppOfferSceneBuyText,
+    STAR_CHEF_ELEMENT_OFF_PACK_GET_CONTROL = eSCInAppOfferSceneBuyControl,
+    STAR_CHEF_ELEMENT_OFF_PACK_OFFER = eSCInAppOfferSceneOfferText,
+    STAR_CHEF_ELEMENT_OFF_PACK_TIME = eSCInAppOfferScenetimeText,
+    STAR_CHEF_ELEMENT_OFF_SPARKLE1 = eSCInAppOfferSceneSparkleAnim1
 }
 
 /// <summary>
@@ -685,7 +749,17 @@ public enum SCIncreasedGoodiesMaxCountTags {
     eSCIncreasedGoodiesMaxCountGlow = 9414,
     eSCIncreasedGoodiesMaxCountGoodiesPack = 9415,
     eSCIncreasedGoodiesMaxCountHeader = 11414,
-    eSCIncreasedGoodiesMaxCountDescription = 11412
+    eSCIncreasedGoodiesMaxCountDescription = 11412,
+
+    /// <summary>
+    /// The names SCIncreasedGoodiesMaxCount.cs reads these tags under.
+    /// </summary>
+    STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_BACK = eSCIncreasedGoodiesMaxCountBg,
+    STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_CHAR = eSCIncreasedGoodiesMaxCountWelcome,
+    STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_DESCRIPTION = eSCIncreasedGoodiesMaxCountDescription,
+    STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_HEADER = eSCIncreasedGoodiesMaxCountHeader,
+    STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_OK_BUTTON = eSCIncreasedGoodiesMaxCountOk,
+    STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_OK_BUTTON_TEXT = eSCIncreasedGoodiesMaxCountCollect
 }
 
 public enum SCIngredientInfoTab {
@@ -742,5 +816,22 @@ public enum SCGameReminderDialogTags {
     eSCGameReminderDialogLeftMoreText = 13273,
     eSCGameReminderDialogRightMoreText = 13274,
     eSCGameReminderDialogEqualText = 13275,
+
+    /// <summary>
+    /// The names SCGameReminderDialog.cs reads these tags under.
+    /// </summary>
+    SCGRDAnimSparkle1 = eSCGameReminderDialogSparkleAnimStart,
+    SCGRDAnimSparkle2 = 9075,
+    SCGRDAnimSparkle3 = eSCGameReminderDialogSparkleAnimEnd,
+    SCGRDBGElement = eSCGameReminderDialogBg,
+    SCGRDCloseCtlElem = eSCGameReminderDialogCloseButton,
+    SCGRDMainChar = eSCGameReminderDialogMascotImage,
+    SCGRDMsgDesc1Text = eSCGameReminderDialogDesc1Text,
+    SCGRDMsgDesc2Text = eSCGameReminderDialogDesc2Text,
+    SCGRDMsgDesc3Text = 12900103,
+    SCGRDMsgEqualsText = eSCGameReminderDialogEqualText,
+    SCGRDMsgHeadText = eSCGameReminderDialogHeaderText,
+    SCGRDObjImageBg = 12900200,
+    SCGRDObjImageOverlay = 12900300
 }
 } // namespace StarChef

@@ -2,7 +2,7 @@ namespace StarChef
 {
 	public enum SCGameEntityIDs
 	{
-		eFortuneHutClosedID = 2270010,
-		eStarUpBillboard = 2270020
+		eFortuneHutClosedID = 3600100,
+		eStarUpBillboard = 3600200
 	}
 }

@@ -2,7 +2,7 @@ namespace StarChef
 {
 	public enum SCGameObjectIDs
 	{
-		eGameEntityIDVehicleAgency = 2280010,
-		eGameEntityIDVehicleCatering = 2280020
+		eGameEntityIDVehicleAgency = 3700100,
+		eGameEntityIDVehicleCatering = 3700200
 	}
 }

@@ -29,37 +29,37 @@ namespace StarChef
 		{
 			dialogScene.SetupScene();
 			
-			CRenderElement mainCharElem = renderElement.ChildWithTag((int)SCGameReminderTags.SCGRDMainChar);
+			CRenderElement mainCharElem = renderElement.ChildWithTag((int)SCGameReminderDialogTags.SCGRDMainChar);
 
 			// A scale of -1 on x mirrors the character horizontally.
 			mainCharElem.SetScaleValue(CGeometry.CPointMake(-1, 1));
 			
-			CRenderElement iconBgElement = renderElement.ChildWithTag((int)SCGameReminderTags.SCGRDObjImageBg);
+			CRenderElement iconBgElement = renderElement.ChildWithTag((int)SCGameReminderDialogTags.SCGRDObjImageBg);
 			// The icon background starts cleared, hidden and clear; LoadObjectDetailsFor fills and
 			// shows it.
 			iconBgElement.ClearGraphics();
 			iconBgElement.SetIsVisible(false);
 			iconBgElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			
-			CTextImageElement headerTextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderTags.SCGRDMsgHeadText);
+			CTextImageElement headerTextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderDialogTags.SCGRDMsgHeadText);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerTextElem, "reminder_ui_header_txt");
 			
-			CTextImageElement desc1TextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderTags.SCGRDMsgDesc1Text);
+			CTextImageElement desc1TextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderDialogTags.SCGRDMsgDesc1Text);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(desc1TextElem, "reminder_ui_desc1_txt");
 			
-			CTextImageElement desc2TextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderTags.SCGRDMsgDesc2Text);
+			CTextImageElement desc2TextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderDialogTags.SCGRDMsgDesc2Text);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(desc2TextElem, "reminder_ui_more_txt");
 			
-			CTextImageElement desc3TextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderTags.SCGRDMsgDesc3Text);
+			CTextImageElement desc3TextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderDialogTags.SCGRDMsgDesc3Text);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(desc3TextElem, "reminder_ui_more_txt");
 			
-			CTextImageElement descEqTextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderTags.SCGRDMsgEqualsText);
+			CTextImageElement descEqTextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderDialogTags.SCGRDMsgEqualsText);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(descEqTextElem, "reminder_ui_eq_txt");
 			descEqTextElem.SetText("=");
 			
-			CRenderElement sparkleElement1 = renderElement.ChildWithTag((int)SCGameReminderTags.SCGRDAnimSparkle1);
-			CRenderElement sparkleElement2 = renderElement.ChildWithTag((int)SCGameReminderTags.SCGRDAnimSparkle2);
-			CRenderElement sparkleElement3 = renderElement.ChildWithTag((int)SCGameReminderTags.SCGRDAnimSparkle3);
+			CRenderElement sparkleElement1 = renderElement.ChildWithTag((int)SCGameReminderDialogTags.SCGRDAnimSparkle1);
+			CRenderElement sparkleElement2 = renderElement.ChildWithTag((int)SCGameReminderDialogTags.SCGRDAnimSparkle2);
+			CRenderElement sparkleElement3 = renderElement.ChildWithTag((int)SCGameReminderDialogTags.SCGRDAnimSparkle3);
 			
 			sparkleElement1.SetIsVisible(false);
 			sparkleElement2.SetIsVisible(false);
@@ -69,8 +69,8 @@ namespace StarChef
 			UpdateSparkleAnimation(null);
 
 			SCCharacterDialogAnimator showAnimator = new SCCharacterDialogAnimator();
-			showAnimator.SetCharacterTag((int)SCGameReminderTags.SCGRDMainChar);
-			showAnimator.SetDialogBGTag((int)SCGameReminderTags.SCGRDBGElement);
+			showAnimator.SetCharacterTag((int)SCGameReminderDialogTags.SCGRDMainChar);
+			showAnimator.SetDialogBGTag((int)SCGameReminderDialogTags.SCGRDBGElement);
 			dialogScene.SetShowAnimator(showAnimator);
 		}
 		
@@ -81,13 +81,13 @@ namespace StarChef
 		public void UpdateSparkleAnimation(object inObject)
 		{
 			// Hides the previous sparkle first; at the first call this is index 0, already hidden.
-			renderElement.ChildWithTag((int)SCGameReminderTags.SCGRDAnimSparkle1 + mSparkleAnimIndex).SetIsVisible(false);
+			renderElement.ChildWithTag((int)SCGameReminderDialogTags.SCGRDAnimSparkle1 + mSparkleAnimIndex).SetIsVisible(false);
 			
 			// Random.value lies in [0, 1] inclusive, so an exact 1.0 gives index 3, one past the
 			// three sparkles.
 			mSparkleAnimIndex = (int)(Random.value * 3);
 			
-			CRenderElement sparkleRElem = renderElement.ChildWithTag((int)SCGameReminderTags.SCGRDAnimSparkle1 + mSparkleAnimIndex);
+			CRenderElement sparkleRElem = renderElement.ChildWithTag((int)SCGameReminderDialogTags.SCGRDAnimSparkle1 + mSparkleAnimIndex);
 			
 			sparkleRElem.ClearGraphics();
 			CAnimatorHelper animeHelper = SCSchemaManager.Instance.LoadAnimationForElement(sparkleRElem,
@@ -105,11 +105,11 @@ namespace StarChef
 		/// </summary>
 		public void LoadObjectDetailsFor(SCGameReminderTypes inReminderType)
 		{
-			CRenderElement mainCharElem = renderElement.ChildWithTag((int)SCGameReminderTags.SCGRDMainChar);
-			CRenderElement iconBgElement = renderElement.ChildWithTag((int)SCGameReminderTags.SCGRDObjImageBg);
-			CRenderElement iconOverlayElement = renderElement.ChildWithTag((int)SCGameReminderTags.SCGRDObjImageOverlay);
-			CTextImageElement headerTextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderTags.SCGRDMsgHeadText);
-			CTextImageElement desc1TextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderTags.SCGRDMsgDesc1Text);
+			CRenderElement mainCharElem = renderElement.ChildWithTag((int)SCGameReminderDialogTags.SCGRDMainChar);
+			CRenderElement iconBgElement = renderElement.ChildWithTag((int)SCGameReminderDialogTags.SCGRDObjImageBg);
+			CRenderElement iconOverlayElement = renderElement.ChildWithTag((int)SCGameReminderDialogTags.SCGRDObjImageOverlay);
+			CTextImageElement headerTextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderDialogTags.SCGRDMsgHeadText);
+			CTextImageElement desc1TextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderDialogTags.SCGRDMsgDesc1Text);
 			SCGameEntity gameEntity = null;
 			int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
 			string headText = string.Empty;
@@ -226,7 +226,7 @@ namespace StarChef
 		{
 			switch (inButtonTag)
 			{		
-				case (int)SCGameReminderTags.SCGRDCloseCtlElem:
+				case (int)SCGameReminderDialogTags.SCGRDCloseCtlElem:
 					CloseDialog();
 					break;
 					

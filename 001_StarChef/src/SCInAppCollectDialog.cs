@@ -47,62 +47,62 @@ namespace StarChef
 			int CASH = SCUserDetailsManager.Instance.GetInAppPurchasedCash();
 			int GOODIES = SCUserDetailsManager.Instance.GetInAppPurchasedGoodies();
 
-			CTextImageElement study1 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_IAP_CLAIM_DLG_HDR,true);
+			CTextImageElement study1 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_HDR,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study1, "iap_claim_dlg_hdr" );
 			study1.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("IAP_CLAIM_DLG_HDR"));
 			
-			CTextImageElement study2 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_IAP_CLAIM_DLG_DESC,true);
+			CTextImageElement study2 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_DESC,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study2, "iap_claim_dlg_desc" );
 			study2.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("IAP_CLAIM_DLG_DESC"));
 			
-			CTextImageElement study3 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_IAP_CLAIM_DLG_BTN_TEXT,true);
+			CTextImageElement study3 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_BTN_TEXT,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study3, "iap_claim_dlg_btn" );
 			study3.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("CLAIM"));
 			
 			// The five value labels share one text style. The three-item layout uses VAL1 to VAL3,
 			// the two-item layout uses VAL4 and VAL5, and the one-item layout uses VAL2 alone.
-			CTextImageElement study4 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_IAP_CLAIM_DLG_VAL1,true);
+			CTextImageElement study4 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_VAL1,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study4, "iap_claim_dlg_val" );
 			study4.renderElement.SetIsVisible(false);
 
-			CTextImageElement study5 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_IAP_CLAIM_DLG_VAL2,true);
+			CTextImageElement study5 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_VAL2,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study5, "iap_claim_dlg_val" );
 			study5.renderElement.SetIsVisible(false);
 			
-			CTextImageElement study6 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_IAP_CLAIM_DLG_VAL3,true);
+			CTextImageElement study6 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_VAL3,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study6, "iap_claim_dlg_val" );
 			study6.renderElement.SetIsVisible(false);
 			
-			CTextImageElement study7 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_IAP_CLAIM_DLG_VAL4,true);
+			CTextImageElement study7 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_VAL4,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study7, "iap_claim_dlg_val" );
 			study7.renderElement.SetIsVisible(false);
 			
-			CTextImageElement study8 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_IAP_CLAIM_DLG_VAL5,true);
+			CTextImageElement study8 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_VAL5,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study8, "iap_claim_dlg_val" );
 			study8.renderElement.SetIsVisible(false);
 
 			// Hides every layout's decorations up front, so a leftover visible element from an
 			// earlier layout cannot show through.
-			CRenderElement uC = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_COIN_MLT);
+			CRenderElement uC = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_COIN_MLT);
 			uC.SetIsVisible(false);
-			CRenderElement uD = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_CASH_MLT);
+			CRenderElement uD = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_CASH_MLT);
 			uD.SetIsVisible(false);
-			CRenderElement uE = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_GOOD_MLT);
+			CRenderElement uE = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_GOOD_MLT);
 			uE.SetIsVisible(false);
-			CRenderElement uF = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_COIN_DUL);
+			CRenderElement uF = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_COIN_DUL);
 			uF.SetIsVisible(false);
-			CRenderElement uG = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_COIN_DUL1);
+			CRenderElement uG = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_COIN_DUL1);
 			uG.SetIsVisible(false);
 
-			CRenderElement u1 = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_CASH);
+			CRenderElement u1 = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_CASH);
 			u1.SetIsVisible(false);
-			CRenderElement u2 = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_COIN);
+			CRenderElement u2 = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_COIN);
 			u2.SetIsVisible(false);
-			CRenderElement u3 = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_GOODIES);
+			CRenderElement u3 = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_GOODIES);
 			u3.SetIsVisible(false);
-			CRenderElement u4 = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_CASH1);
+			CRenderElement u4 = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_CASH1);
 			u4.SetIsVisible(false);
-			CRenderElement u5 = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_COIN1);
+			CRenderElement u5 = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_COIN1);
 			u5.SetIsVisible(false);
 			// Reset before counting, so a repeated SetupScene does not add to the previous count.
 			mDisplayCount = 0;
@@ -244,9 +244,9 @@ namespace StarChef
 		{
 			switch ( inButtonTag )
 			{
-				case (int)BurstTags.ID_IAP_CLAIM_DLG_BTN:
+				case (int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_BTN:
 				{
-					CControlElement sshop = renderElement.ChildWithTag<CControlElement>((int)BurstTags.ID_IAP_CLAIM_DLG_BTN,true);
+					CControlElement sshop = renderElement.ChildWithTag<CControlElement>((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_BTN,true);
 					// Deactivates the button at once, so a second tap during the close delay
 					// cannot credit or animate twice.
 					sshop.SetIsActive(false);
@@ -262,10 +262,10 @@ namespace StarChef
 					// filled with the matching art: COIN for coins and CASH for cash in the
 					// three-item layout, CASH1 for cash and COIN1 for coins in the two-item
 					// layout.
-					CRenderElement coinRenderElement = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_CASH);
-					CRenderElement cashRenderElement = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_COIN);
-					CRenderElement goodiesRenderElement = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_CASH1);
-					CRenderElement cash1RenderElement = renderElement.ChildWithTag((int)BurstTags.ID_IAP_CLAIM_DLG_COIN1);
+					CRenderElement coinRenderElement = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_CASH);
+					CRenderElement cashRenderElement = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_COIN);
+					CRenderElement goodiesRenderElement = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_CASH1);
+					CRenderElement cash1RenderElement = renderElement.ChildWithTag((int)SCInAppCollectDialogTags.ID_IAP_CLAIM_DLG_COIN1);
 					SCUserInterfaceScene UIScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 
 					if (COINS > 0) {

@@ -71,36 +71,36 @@ namespace StarChef
 				offerDetails = SCUserDetailsManager.Instance.GetInAppOfferInfo();
 			}
 
-			CTextImageElement study1 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_ACTUAL_COST_TEXT, true);
+			CTextImageElement study1 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_ACTUAL_COST_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study1, "off_pack_actual" );
 			study1.SetNumberOfLines(1);
 			study1.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey( "ORIGINAL_PRICE" ) );
 
-			study1 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_BUY_COST_TEXT, true);
+			study1 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_BUY_COST_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study1, "off_pack_offer" );
 			study1.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey( "OFFER_PRICE" ) );
 			study1.SetNumberOfLines(1);
 
-			study1 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_EXPIRY_TEXT, true);
+			study1 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_EXPIRY_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study1, "off_pack_Expiry" );
 			study1.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey( "OFFER_EXPIRY" ) );
 
-			study1 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_BUY_BTN_TEXT, true);
+			study1 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_BUY_BTN_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study1, "off_pack_buy" );
 			study1.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey( "BUY" ) );
 
-			study1 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_TIMER_TEXT, true);
+			study1 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_TIMER_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study1, "off_pack_time" );
 
-			study1 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_DISCOUNT_TEXT, true);
+			study1 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_DISCOUNT_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study1, "off_pack_dis" );
 			study1.SetText(offerDetails.GetOfferPackDiscount().ToString() + "%");
 
-			study1 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_OFF_TEXT, true);
+			study1 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_OFF_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study1, "off_pack_off" );
 			study1.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey( "OFF" ) );
 
-			study1 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_ACTUAL_COST_LABEL, true);
+			study1 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_ACTUAL_COST_LABEL, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study1, "off_pack_actual_value" );
 			study1.SetNumberOfLines(1);
 
@@ -112,20 +112,20 @@ namespace StarChef
 			double actual_cost = (offerCost * 100 )/ (((100 - offer_discount) * 1.0));
 			study1.SetText(CUtilities.CStringWithFormat("$ %0.2f", actual_cost));
 
-			study1 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_BUY_COST_LABEL, true);
+			study1 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_BUY_COST_LABEL, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study1, "off_pack_offer_value" );
 			study1.SetNumberOfLines(1);
 			study1.SetText(CUtilities.CStringWithFormat("$ %0.2f", offerDetails.GetOfferCost() ));
 
 			SCUserInterfaceScene ui_scene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
-			CRenderElement star = renderElement.ChildWithTag((int)BurstTags.ID_OFFER_DLG_STAR_ID);
+			CRenderElement star = renderElement.ChildWithTag((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_STAR_ID);
 			CAnimatorHelper star_anim = SCSchemaManager.Instance.LoadAnimationForElement(star, ui_scene.renderScene, "ui/star_glow_anim", string.Empty, @"assets/images/ui_graphics/level_up", true, 1, null);
 			star_anim.AlwaysPlay = true;
 
-			study1 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_TITLE, true);
+			study1 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_TITLE, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( study1, "offer_pack_hdr" );
 
-			study1 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_DISPLAY_TEXT, true );
+			study1 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_DISPLAY_TEXT, true );
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(study1, "off_pack_pack" );
 			// Shows only the first positive quantity, in the order cash, coins, goodies. If all
 			// three are zero, the text keeps its earlier value.
@@ -142,7 +142,7 @@ namespace StarChef
 				study1.SetText(offerDetails.GetOfferGoodiesCount().ToString() + " " + CLocalizationManager.Instance().GetLocalizedStringForKey("GOODIES_HEAD"));
 			}
 
-			CRenderElement gIV = renderElement.ChildWithTag((int)BurstTags.ID_OFFER_DLG_PACK_IMG);
+			CRenderElement gIV = renderElement.ChildWithTag((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_PACK_IMG);
 			gIV.ClearGraphics();
 			List<string> g = new List<string>();
 			g.Add( offerDetails.GetOfferPackImage() );
@@ -152,7 +152,7 @@ namespace StarChef
 			// time.
 			for(uint i=0;i<5;i++)
 			{
-				renderElement.ChildWithTag((uint)((int)BurstTags.ID_OFFER_IAP_LINE1_SPRKL+i)).SetIsVisible(false);
+				renderElement.ChildWithTag((uint)((int)SCInAppGeneralOfferSceneTags.ID_OFFER_IAP_LINE1_SPRKL+i)).SetIsVisible(false);
 			}
 			UpdateSparkleAnimation(null);
 				
@@ -166,9 +166,9 @@ namespace StarChef
 		/// turn without end. The first call, with index 0, shows line 1 rather than line 0.
 		/// </summary>
 		public void UpdateSparkleAnimation(object inObject) {
-			renderElement.ChildWithTag((uint)((int)BurstTags.ID_OFFER_IAP_LINE1_SPRKL + mSparkleIndex)).SetIsVisible(false);
+			renderElement.ChildWithTag((uint)((int)SCInAppGeneralOfferSceneTags.ID_OFFER_IAP_LINE1_SPRKL + mSparkleIndex)).SetIsVisible(false);
 			mSparkleIndex = (mSparkleIndex+1)%5;
-		    CRenderElement sp = renderElement.ChildWithTag((uint)((int)BurstTags.ID_OFFER_IAP_LINE1_SPRKL + mSparkleIndex));
+		    CRenderElement sp = renderElement.ChildWithTag((uint)((int)SCInAppGeneralOfferSceneTags.ID_OFFER_IAP_LINE1_SPRKL + mSparkleIndex));
 			sp.ClearGraphics();
             CAnimatorHelper star_anim = SCSchemaManager.Instance.LoadAnimationForElement(sp, ((MonoBehaviour)renderElement.GetParentElement()).gameObject.GetComponent<CRenderScene>(), "ui/sparkle_anim", string.Empty, @"assets/images/ui_graphics/level_up", false, 1, new Neuron.AniamtionSelector(UpdateSparkleAnimation));
 			star_anim.AlwaysPlay = true;
@@ -179,14 +179,14 @@ namespace StarChef
 			switch ( inButtonTag )
 			{
 				// Buy processing
-				case (int)BurstTags.ID_OFFER_DLG_BUY_BTN:
+				case (int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_BUY_BTN:
 				{
                     SCAudioManager.SC_PLAY_SFX("tap");				
 					PurchaseOffer();
 				}
 				break;
 				// Cancel processing
-				case (int)BurstTags.ID_OFFER_DLG_CANCEL_BTN:
+				case (int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_CANCEL_BTN:
 				{
 					CloseDialog();
 				}
@@ -220,7 +220,7 @@ namespace StarChef
                 timeLeft = duration - timeElapsed;
 			}
 			if (timeLeft > 0) {				
-				CTextImageElement study1 = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_TIMER_TEXT, true);
+				CTextImageElement study1 = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_TIMER_TEXT, true);
 			    study1.SetText(SCUtilities.GetTimeStringWithHHMMSSFormat((int)timeLeft, false));   
 			}
 			else {
@@ -339,14 +339,14 @@ namespace StarChef
                             string actual_value = String.Format("{0}{1:0.00}", currencyString, actual_cost);
                             string price_string = purchaseCost;
 
-							CTextImageElement pSString = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_BUY_COST_LABEL, true);					                     	
+							CTextImageElement pSString = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_BUY_COST_LABEL, true);					                     	
 	                        //set the buy button price display
 	                        if (pSString != null)
 	                        {
 	                        	pSString.SetText(price_string);
 	                        }
 
-							pSString = renderElement.ChildWithTag<CTextImageElement>((int)BurstTags.ID_OFFER_DLG_ACTUAL_COST_LABEL, true);
+							pSString = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_ACTUAL_COST_LABEL, true);
 	                        //set the default price display
 	                        if (pSString != null)
 	                        {
@@ -368,7 +368,7 @@ namespace StarChef
 		/// </summary>
 		public void EnableBuyControl( bool inState )
 		{
-			CControlElement element = renderElement.ChildWithTag<CControlElement>((int)BurstTags.ID_OFFER_DLG_BUY_BTN, true);
+			CControlElement element = renderElement.ChildWithTag<CControlElement>((int)SCInAppGeneralOfferSceneTags.ID_OFFER_DLG_BUY_BTN, true);
 			if (element != null)
 			{
 				element.SetIsActive(inState);

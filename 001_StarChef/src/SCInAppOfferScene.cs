@@ -69,66 +69,66 @@ namespace StarChef
             // Kept so PurchaseOffer can pick the product type without looking the offer up again.
             mOfferPackType   = inAppOfferStore.GetOfferType();
 			
-			CTextImageElement headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_ACTUAL,true);
+			CTextImageElement headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_ACTUAL,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"off_pack_actual");
 			headerText.SetNumberOfLines(1);
 			headerText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("ORIGINAL_PRICE"));
 			
-			headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_OFFER,true);
+			headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_OFFER,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"off_pack_offer");
 			headerText.SetNumberOfLines(1);
 			headerText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("OFFER_PRICE"));
 			
-			headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_EXPIRY,true);
+			headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_EXPIRY,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"off_pack_Expiry");
 			headerText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("OFFER_EXPIRY"));
 			
-			headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_GET,true);
+			headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_GET,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"off_pack_buy");
 			headerText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("BUY"));
 			
-			headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_TIME,true);
+			headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_TIME,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"off_pack_time");
 			
 			// Cash
-			headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_CASH,true);
+			headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_CASH,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"off_pack_pack");
 			headerText.SetText(inAppOfferStore.GetOfferCashCount() + " " + CLocalizationManager.Instance().GetLocalizedStringForKey("CASH"));
 			
 			// Coins
-			headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_COINS,true);
+			headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_COINS,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"off_pack_pack");
 			headerText.SetText(inAppOfferStore.GetOfferCoinsCount() + " " + CLocalizationManager.Instance().GetLocalizedStringForKey("COINS"));
 			
 			// Goodies
-			headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_GOODIES,true);
+			headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_GOODIES,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"off_pack_pack");
 			headerText.SetText(inAppOfferStore.GetOfferGoodiesCount() + " " + CLocalizationManager.Instance().GetLocalizedStringForKey("GOODIES_HEAD"));
 			
 			// Discount
-			headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_DISCOUNT,true);
+			headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_DISCOUNT,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"off_pack_dis");
 			headerText.SetText(inAppOfferStore.GetOfferPackDiscount() + "%");
 			
-			headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_OFF,true);
+			headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_OFF,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"off_pack_off");
 			headerText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("OFF"));
 			
 			// Actual/Offer Price
-			headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_ACTUAL_VALUE,true);
+			headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_ACTUAL_VALUE,true);
 			// Both price labels start with the configured cost in dollars. UpdateProductPrice
 			// overwrites them once store prices are known.
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"off_pack_actual_value");
 			headerText.SetNumberOfLines(1);
 			headerText.SetText(CUtilities.CStringWithFormat("$ %0.2f", inAppOfferStore.GetOfferCost()));
 			
-			headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_OFFER_VALUE,true);
+			headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_OFFER_VALUE,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"off_pack_offer_value");
 			headerText.SetNumberOfLines(1);
 			headerText.SetText(CUtilities.CStringWithFormat("$ %0.2f", inAppOfferStore.GetOfferCost()));
 			
 			// Setup the header
-			headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_HEADER_TEXT,true);
+			headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_HEADER_TEXT,true);
             if(inAppOfferStore.GetOfferType() == (uint)eBuyOrder.eBuyOrderStarterPack)
             {
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"chef_starter_pack_hdr");
@@ -140,14 +140,14 @@ namespace StarChef
 
 			SCUserInterfaceScene renderScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 			
-			CRenderElement	glowElement = renderElement.ChildWithTag((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_IMAGE);
+			CRenderElement	glowElement = renderElement.ChildWithTag((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_IMAGE);
 			CAnimatorHelper starGlowAnimator	= SCSchemaManager.Instance.LoadAnimationForElement(glowElement, renderScene.renderScene, "ui/star_glow_anim", string.Empty, "assets/images/ui_graphics/level_up", true, 1, null);
 			starGlowAnimator.AlwaysPlay = true;
 			
 			// The five sparkle elements use consecutive tags from SPARKLE1. This count must match
 			// the modulus in UpdateSparkleAnimation.
 			for (uint i = 0; i < 5; i++) {
-				CRenderElement spark = renderElement.ChildWithTag((uint)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_SPARKLE1+i);
+				CRenderElement spark = renderElement.ChildWithTag((uint)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_SPARKLE1+i);
 				spark.SetIsVisible(false);
 			}
 			
@@ -168,12 +168,12 @@ namespace StarChef
 		/// </summary>
 		public void UpdateSparkleAnimation(object inObject)
 		{
-			CRenderElement sparkle = renderElement.ChildWithTag((uint)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_SPARKLE1+mSparkleIndex);
+			CRenderElement sparkle = renderElement.ChildWithTag((uint)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_SPARKLE1+mSparkleIndex);
 			sparkle.SetIsVisible(false);
 			
 			mSparkleIndex = (mSparkleIndex+1)%5;
 			
-			sparkle = renderElement.ChildWithTag((uint)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_SPARKLE1+mSparkleIndex);
+			sparkle = renderElement.ChildWithTag((uint)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_SPARKLE1+mSparkleIndex);
 			sparkle.ClearGraphics();
 			CAnimatorHelper sparkleAnimator = SCSchemaManager.Instance.LoadAnimationForElement(sparkle, renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>(), "ui/sparkle_anim", string.Empty, "assets/images/ui_graphics/level_up", false, 1, UpdateSparkleAnimation);
 			sparkleAnimator.AlwaysPlay = true;
@@ -183,14 +183,14 @@ namespace StarChef
 		public void HandleButtonAction(int inButtonTag)
 		{
 			switch (inButtonTag) {
-			case (int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_GET_CONTROL:
+			case (int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_GET_CONTROL:
 				{
 					SCAudioManager.SC_PLAY_SFX("tap");
 					PurchaseOffer();
 					break;
 				}
 				
-			case (int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_CLOSE:
+			case (int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_CLOSE:
 				{
 					CloseDialog();
 					break;
@@ -232,7 +232,7 @@ namespace StarChef
 			
 			if (inAppOfferRemaininingTime > 0) 
 			{
-				CTextImageElement inAofferTimeElement = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_TIME,true);
+				CTextImageElement inAofferTimeElement = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_TIME,true);
 				inAofferTimeElement.SetText(SCUtilities.GetTimeStringWithHHMMSSFormat((int)inAppOfferRemaininingTime, false));
 			}
 			else
@@ -342,17 +342,17 @@ namespace StarChef
 				double originalPrice  = (purchaseCost * 100)/((100 - discount)*1.0);
 				string originalPriceStr = string.Format("{0}{1:0.00}",currencyString, originalPrice);
 				
-	            CTextImageElement starterPackCost = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_OFFER_VALUE, true);
+	            CTextImageElement starterPackCost = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_OFFER_VALUE, true);
 	            if (starterPackCost != null) starterPackCost.SetText(productLocalCost);
 				
-				starterPackCost = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_ACTUAL_VALUE, true);
+				starterPackCost = renderElement.ChildWithTag<CTextImageElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_ACTUAL_VALUE, true);
 				if (starterPackCost != null) starterPackCost.SetText(originalPriceStr);
 	        }
 	    }
 		
 		public void EnableBuyControl(bool inState)
 		{
-			CControlElement buyButtonControl = renderElement.ChildWithTag<CControlElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_GET_CONTROL,true);
+			CControlElement buyButtonControl = renderElement.ChildWithTag<CControlElement>((int)SCInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_PACK_GET_CONTROL,true);
 			if(buyButtonControl != null)
 				buyButtonControl.SetIsActive(inState);
 		}

@@ -33,17 +33,17 @@ namespace StarChef
 		public void SetupScene()
 		{			
 			dialogScene.SetupScene();		
-			CRenderElement characterImageElement 	= renderElement.ChildWithTag((int)StarChefIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_CHAR);
+			CRenderElement characterImageElement 	= renderElement.ChildWithTag((int)SCIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_CHAR);
 			// An x scale of -1 mirrors the character horizontally.
 			characterImageElement.SetScaleValue(CGeometry.CPointMake(-1, 1));
 			
-			CTextImageElement textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)StarChefIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_OK_BUTTON_TEXT,true);
+			CTextImageElement textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)SCIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_OK_BUTTON_TEXT,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "goody_max_cnt_ok");
 			
-			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)StarChefIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_HEADER,true);
+			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)SCIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_HEADER,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "goody_max_cnt_head");
 			
-			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)StarChefIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_DESCRIPTION,true);
+			textImageElement = renderElement.ChildWithTag<CTextImageElement>((int)SCIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_DESCRIPTION,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement, "goody_max_cnt_desc");
 			
 			string goodiesMaxLimit  		= CLocalizationManager.Instance().GetLocalizedStringForKey("GOODY_MAX_CNT_DESC");
@@ -79,8 +79,8 @@ namespace StarChef
 			}			
 
 			SCCharacterDialogAnimator characterAnimator = new SCCharacterDialogAnimator();			
-			characterAnimator.SetCharacterTag((int)StarChefIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_CHAR);
-			characterAnimator.SetDialogBGTag((int)StarChefIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_BACK);
+			characterAnimator.SetCharacterTag((int)SCIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_CHAR);
+			characterAnimator.SetDialogBGTag((int)SCIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_BACK);
 						
 			dialogScene.SetShowAnimator(characterAnimator);
 		}
@@ -91,7 +91,7 @@ namespace StarChef
 		{
 			switch (inButtonTag) 
 			{
-			case (int)StarChefIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_OK_BUTTON:
+			case (int)SCIncreasedGoodiesMaxCountTags.STAR_CHEF_ELEMENT_INC_GOODIE_MAX_CNT_OK_BUTTON:
 				{
 					SCAudioManager.SC_PLAY_SFX("tap");
 					// Sets the flag that makes the raised limit apply for this area, and area 1

@@ -37,34 +37,34 @@ namespace StarChef
 		public void InitializeScene()
 		{
 			// Instant Button Control
-			CControlElement buttonControlElement = renderElement.ChildWithTag<CControlElement>((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_INSTANT_CONTROL,true);
+			CControlElement buttonControlElement = renderElement.ChildWithTag<CControlElement>((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_INSTANT_CONTROL,true);
 			buttonControlElement.SetIsActive(true);
 			
 			// Header Text
-		    CTextImageElement  headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_HEADER,true);
+		    CTextImageElement  headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_HEADER,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText, "ins_dialog_header");
 			
 			// Desc Text
-			CTextImageElement descText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_DESCRIPTION,true);
+			CTextImageElement descText = renderElement.ChildWithTag<CTextImageElement>((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_DESCRIPTION,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(descText, "ins_dialog_desc");
 			
 			// Instant Text
-			CTextImageElement instantText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_INSTANT_TEXT,true);
+			CTextImageElement instantText = renderElement.ChildWithTag<CTextImageElement>((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_INSTANT_TEXT,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(instantText, "ins_dialog_instant");
 			
 			// Cash Text
-			CTextImageElement cashText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_CASH,true);
+			CTextImageElement cashText = renderElement.ChildWithTag<CTextImageElement>((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_CASH,true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(cashText, "ins_dialog_cash");
 
-			CTextImageElement item2CostText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_2_COST,true);
+			CTextImageElement item2CostText = renderElement.ChildWithTag<CTextImageElement>((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_2_COST,true);
 			item2CostText.renderElement.SetIsVisible(false);
 
-			CRenderElement lockBack				= renderElement.ChildWithTag((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_BACK);
+			CRenderElement lockBack				= renderElement.ChildWithTag((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_BACK);
 			lockBack.SetIsVisible(false);
 			
-			CRenderElement walletElement = renderElement.ChildWithTag((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_WALLET);
+			CRenderElement walletElement = renderElement.ChildWithTag((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_WALLET);
 			walletElement.ClearGraphics();
-			CRenderElement flyElement = renderElement.ChildWithTag((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_FIRE_FLY);
+			CRenderElement flyElement = renderElement.ChildWithTag((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_FIRE_FLY);
 			flyElement.ClearGraphics();
 			flyElement.SetIsVisible(false);
 		}
@@ -82,7 +82,7 @@ namespace StarChef
 			mInstantType            = inInstantType;
 			mOnCloseButtonTappedSelector	= inOnCloseButtonTapped;
 			
-			CRenderElement walletElement	= renderElement.ChildWithTag((uint)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_WALLET, false);
+			CRenderElement walletElement	= renderElement.ChildWithTag((uint)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_WALLET, false);
 			// When this animation ends, WalletAnimationEnded plays the fly animation, and the end
 			// of that one hides the fly again.
 			CAnimatorHelper walletAnimator	= SCSchemaManager.Instance.LoadAnimationForElement(
@@ -95,10 +95,10 @@ namespace StarChef
 				WalletAnimationEnded);
 			walletAnimator.AlwaysPlay = true;
 
-			CTextImageElement headerText		= renderElement.ChildWithTag<CTextImageElement>((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_HEADER, true);
-			CTextImageElement descText			= renderElement.ChildWithTag<CTextImageElement>((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_DESCRIPTION, true);
+			CTextImageElement headerText		= renderElement.ChildWithTag<CTextImageElement>((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_HEADER, true);
+			CTextImageElement descText			= renderElement.ChildWithTag<CTextImageElement>((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_DESCRIPTION, true);
 			// The cash label shows the required amount for every handled type.
-			CTextImageElement item2CostText		= renderElement.ChildWithTag<CTextImageElement>((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_CASH, true);
+			CTextImageElement item2CostText		= renderElement.ChildWithTag<CTextImageElement>((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_CASH, true);
 			
 			if (inInstantType == SCInstantType.eSCInstantCook || 
 				inInstantType == SCInstantType.eSCInstantServe || 
@@ -136,8 +136,8 @@ namespace StarChef
 					// each ingredient has this amount of X space to occupy on both sides
 					float lfOneSideInflatePadding 	= SCUtilities.GetUIScaledX(10);
 					
-					CRenderElement lockBack			= renderElement.ChildWithTag((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_BACK);
-					CRenderElement plusBack			= renderElement.ChildWithTag((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_1);
+					CRenderElement lockBack			= renderElement.ChildWithTag((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_BACK);
+					CRenderElement plusBack			= renderElement.ChildWithTag((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_1);
 				
 					CRect frame						= lockBack.GetFrame();
 					CRect plusFrame					= plusBack.GetFrame();
@@ -202,8 +202,8 @@ namespace StarChef
 					float lfWidth						= lfOneSideInflatePadding;
 					renderElement.AddChild(lineUpParentElement);
 					
-					CRenderElement lockBack				= renderElement.ChildWithTag((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_BACK);
-					CRenderElement plusBack				= renderElement.ChildWithTag((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_1);
+					CRenderElement lockBack				= renderElement.ChildWithTag((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_BACK);
+					CRenderElement plusBack				= renderElement.ChildWithTag((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_1);
 					
 					CRect frame							= lockBack.GetFrame();
 					CRect plusFrame						= plusBack.GetFrame();
@@ -249,11 +249,11 @@ namespace StarChef
 				item2CostText.SetText(CUtilities.CStringWithFormat("%d", inCashCount));
 				
 				mCashRequired			= inCashCount;
-				CRenderElement lockBack	= renderElement.ChildWithTag((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_BACK,false);
-				CControlElement button	= renderElement.ChildWithTag<CControlElement>((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_INSTANT_CONTROL,false);
-				CTextImageElement instant = renderElement.ChildWithTag<CTextImageElement>((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_INSTANT_TEXT,false);
-				CTextImageElement cash	= renderElement.ChildWithTag<CTextImageElement>((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_CASH,false);
-				CRenderElement wallet	= renderElement.ChildWithTag((int)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_2,false);
+				CRenderElement lockBack	= renderElement.ChildWithTag((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_BACK,false);
+				CControlElement button	= renderElement.ChildWithTag<CControlElement>((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_INSTANT_CONTROL,false);
+				CTextImageElement instant = renderElement.ChildWithTag<CTextImageElement>((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_INSTANT_TEXT,false);
+				CTextImageElement cash	= renderElement.ChildWithTag<CTextImageElement>((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_CASH,false);
+				CRenderElement wallet	= renderElement.ChildWithTag((int)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_2,false);
 				
 				// get frames
 				CRect lockFrame			= lockBack.GetFrame();
@@ -282,7 +282,7 @@ namespace StarChef
 		
 		public void WalletAnimationEnded(object inObject)
 		{
-			CRenderElement flyElement			= renderElement.ChildWithTag((uint)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_FIRE_FLY, false);
+			CRenderElement flyElement			= renderElement.ChildWithTag((uint)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_FIRE_FLY, false);
 			CAnimatorHelper walletFlyAnimator	= SCSchemaManager.Instance.LoadAnimationForElement(
 				flyElement, renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>(), 
 				"ui/in_app_empty_wallet_housefly_anim", 
@@ -296,7 +296,7 @@ namespace StarChef
 		
 		public void HideFliesAnimation(object inObject)
 		{
-			CRenderElement flyElement	= renderElement.ChildWithTag((uint)StarChefOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_FIRE_FLY, false);
+			CRenderElement flyElement	= renderElement.ChildWithTag((uint)SCOutOfCurrencyDialogTags.STAR_CHEF_ELEMENT_INS_DIALOG_FIRE_FLY, false);
 			flyElement.SetIsVisible(false);
 		}
 		    

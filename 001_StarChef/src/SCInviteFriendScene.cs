@@ -23,13 +23,13 @@ public class SCInviteFriendScene : MonoBehaviour
 		// tag.
 		dialogScene.SetupScene();
 		
-		CTextImageElement controlText = renderElement.ChildWithTag<CTextImageElement>((int)InviteFriendTags.CONTROL_TXT, true);
+		CTextImageElement controlText = renderElement.ChildWithTag<CTextImageElement>((int)SCInviteFriendSceneTags.CONTROL_TXT, true);
 		SCTextConfigManager.Instance().ApplyConfigToTextElement(controlText,"cc_header");
 		controlText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("CC_CONTROLS_01"));	
-		controlText = renderElement.ChildWithTag<CTextImageElement>((int)InviteFriendTags.TEXT_FBOOK, true);
+		controlText = renderElement.ChildWithTag<CTextImageElement>((int)SCInviteFriendSceneTags.TEXT_FBOOK, true);
 		SCTextConfigManager.Instance().ApplyConfigToTextElement(controlText,"tut_ingr_str_ok");
 		controlText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("CC_CONTROLS_02"));
-		controlText = renderElement.ChildWithTag<CTextImageElement>((int)InviteFriendTags.TEXT_MAIL, true);
+		controlText = renderElement.ChildWithTag<CTextImageElement>((int)SCInviteFriendSceneTags.TEXT_MAIL, true);
 		SCTextConfigManager.Instance().ApplyConfigToTextElement(controlText,"tut_ingr_str_ok");
 		controlText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("EMAIL"));
 		
@@ -37,15 +37,15 @@ public class SCInviteFriendScene : MonoBehaviour
 		// move up to fill the gap.
 		if(!SCGameStateManager.Instance.IsFacebookEnabled())
 		{
-            CControlElement facebookButtonBg = renderElement.ChildWithTag<CControlElement>((int)InviteFriendTags.BUTTON_FBOOK_FRIEND, true);
-			CRenderElement facebookButton = renderElement.ChildWithTag((int)InviteFriendTags.FACEBOOK);
-            CTextImageElement facebookText = renderElement.ChildWithTag<CTextImageElement>((int)InviteFriendTags.TEXT_FBOOK, true);            
+            CControlElement facebookButtonBg = renderElement.ChildWithTag<CControlElement>((int)SCInviteFriendSceneTags.BUTTON_FBOOK_FRIEND, true);
+			CRenderElement facebookButton = renderElement.ChildWithTag((int)SCInviteFriendSceneTags.FACEBOOK);
+            CTextImageElement facebookText = renderElement.ChildWithTag<CTextImageElement>((int)SCInviteFriendSceneTags.TEXT_FBOOK, true);            
 			
 			
 		
-            CControlElement mailObject = renderElement.ChildWithTag<CControlElement>((int)InviteFriendTags.BUTTON_INVITE, true);
-            CRenderElement mailElement = renderElement.ChildWithTag((int)InviteFriendTags.MAIL);            
-            CTextImageElement mailText = renderElement.ChildWithTag<CTextImageElement>((int)InviteFriendTags.TEXT_MAIL, true);
+            CControlElement mailObject = renderElement.ChildWithTag<CControlElement>((int)SCInviteFriendSceneTags.BUTTON_INVITE, true);
+            CRenderElement mailElement = renderElement.ChildWithTag((int)SCInviteFriendSceneTags.MAIL);            
+            CTextImageElement mailText = renderElement.ChildWithTag<CTextImageElement>((int)SCInviteFriendSceneTags.TEXT_MAIL, true);
 			
 			facebookButtonBg.renderElement.SetIsVisible(false);
             facebookButton.SetIsVisible(false);
@@ -79,15 +79,15 @@ public class SCInviteFriendScene : MonoBehaviour
 	public void HandleButtonAction(int inButtonTag)
     {
 
-        switch ((InviteFriendTags)inButtonTag)
+        switch ((SCInviteFriendSceneTags)inButtonTag)
         {
-            case InviteFriendTags.BUTTON_FBOOK_FRIEND:
+            case SCInviteFriendSceneTags.BUTTON_FBOOK_FRIEND:
                 SCFacebookFriend.Instance.AddFacebookFriend();
                 break;
-            case InviteFriendTags.BUTTON_INVITE:
+            case SCInviteFriendSceneTags.BUTTON_INVITE:
                 SendMail();
                 break;
-            case InviteFriendTags.BUTTON_BACK:
+            case SCInviteFriendSceneTags.BUTTON_BACK:
                 dialogScene.CloseDialog();
                 break;
             default:

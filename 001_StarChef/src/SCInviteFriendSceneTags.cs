@@ -15,6 +15,18 @@ namespace StarChef
 		eSCInviteFriendSceneMailIcon = 9032,
 		eSCInviteFriendSceneMailText = 11032,
 		eSCInviteFriendSceneFBText = 11031,
-		eSCInviteFriendSceneHeaderText = 11034
+		eSCInviteFriendSceneHeaderText = 11034,
+
+		/// <summary>
+		/// The names SCInviteFriendScene.cs reads these tags under.
+		/// </summary>
+		BUTTON_BACK = eSCInviteFriendSceneCloseControl,
+		BUTTON_FBOOK_FRIEND = eSCInviteFriendSceneFBControl,
+		BUTTON_INVITE = eSCInviteFriendSceneMailControl,
+		CONTROL_TXT = 12600100,
+		FACEBOOK = eSCInviteFriendSceneFBIcon,
+		MAIL = eSCInviteFriendSceneMailIcon,
+		TEXT_FBOOK = eSCInviteFriendSceneFBText,
+		TEXT_MAIL = eSCInviteFriendSceneMailText
 	}
 }

@@ -23,10 +23,10 @@ public class SCLanguageSelectionDialog : MonoBehaviour, CListElementDelegate
 	{		
 		dialogScene.SetupScene();
 		
-		CTextImageElement item_head_txt = renderElement.ChildWithTag<CTextImageElement>((int) LanguageDialogControlTags.LANGUAGE_TEXT, true);
+		CTextImageElement item_head_txt = renderElement.ChildWithTag<CTextImageElement>((int) SCLanguageSelectionDialogTags.LANGUAGE_TEXT, true);
         SCTextConfigManager.Instance().ApplyConfigToTextElement(item_head_txt,"lang_sel_head");
 						
-		CListElement listElement = renderElement.ChildWithTag<CListElement>((int) LanguageDialogControlTags.LANGUAGE_LIST, true);
+		CListElement listElement = renderElement.ChildWithTag<CListElement>((int) SCLanguageSelectionDialogTags.LANGUAGE_LIST, true);
 		listElement.renderElement.ClearGraphics();
 		listElement.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 		listElement.SetDelegate(this);
@@ -39,21 +39,21 @@ public class SCLanguageSelectionDialog : MonoBehaviour, CListElementDelegate
 		
 	public void SetIconAndName(CRenderElement inListItem, string inLanguage)
     {
-		CRenderElement imageElement = inListItem.ChildWithTag((int) LanguageDialogControlTags.ICON);					
+		CRenderElement imageElement = inListItem.ChildWithTag((int) SCLanguageSelectionDialogTags.ICON);					
         imageElement.ClearGraphics();        
 		List<string> imageNames = new List<string>();
 		imageNames.Add(SCUtilities.GetNormalImagePathForLanguageKey(inLanguage));
 		imageNames.Add(SCUtilities.GetSelectedImagePathForLanguageKey(inLanguage));
 		imageElement.SetGraphics(imageNames);
-        CTextImageElement txtElement = inListItem.ChildWithTag<CTextImageElement>((int)LanguageDialogControlTags.TEXT, true);
+        CTextImageElement txtElement = inListItem.ChildWithTag<CTextImageElement>((int)SCLanguageSelectionDialogTags.TEXT, true);
         txtElement.SetText(SCLanguageConfigManager.Instance().GetLanguageNameForKey(inLanguage));
     }
 
     public void HandleButtonAction(int inButtonTag)
     {
-        switch ((LanguageDialogControlTags)inButtonTag)
+        switch ((SCLanguageSelectionDialogTags)inButtonTag)
         {
-            case LanguageDialogControlTags.BACK_BUTTON:
+            case SCLanguageSelectionDialogTags.BACK_BUTTON:
                 dialogScene.CloseDialog();
                 break;
         }
@@ -159,14 +159,14 @@ public class SCLanguageSelectionDialog : MonoBehaviour, CListElementDelegate
 		//9337 - Currentl Lang Color		
 		
 		string selectedlanguage = SCLanguageConfigManager.Instance().GetLanguageKeyAtIndex(inX);
-		CTextImageElement item_txt = listItem.ChildWithTag<CTextImageElement>((int)LanguageDialogControlTags.TEXT,true);
+		CTextImageElement item_txt = listItem.ChildWithTag<CTextImageElement>((int)SCLanguageSelectionDialogTags.TEXT,true);
         SCTextConfigManager.Instance().ApplyConfigToTextElement(item_txt,"lang_sel_lang_text");
 			
 		SetIconAndName(listItem,selectedlanguage);
 		
-		CRenderElement selectedColor = listItem.ChildWithTag((int)LanguageDialogControlTags.LANGUAGE_SELECTED_COLOR);
-		CRenderElement icon = listItem.ChildWithTag((int)LanguageDialogControlTags.ICON);
-		CRenderElement nextButton = listItem.ChildWithTag((int)LanguageDialogControlTags.NEXT);
+		CRenderElement selectedColor = listItem.ChildWithTag((int)SCLanguageSelectionDialogTags.LANGUAGE_SELECTED_COLOR);
+		CRenderElement icon = listItem.ChildWithTag((int)SCLanguageSelectionDialogTags.ICON);
+		CRenderElement nextButton = listItem.ChildWithTag((int)SCLanguageSelectionDialogTags.NEXT);
 		
 		// The highlight is off by default and turned on only for the current language.
 		selectedColor.SetIsVisible(false);

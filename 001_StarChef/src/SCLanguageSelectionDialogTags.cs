@@ -14,6 +14,17 @@ namespace StarChef
 		eSCLanguageSelectionDialogListPanel = 10337,
 		eSCLanguageSelectionDialogListLangIcon = 9336,
 		eSCLanguageSelectionDialogListLangName = 11337,
-		eSCLanguageSelectionDialogListTick = 9337
+		eSCLanguageSelectionDialogListTick = 9337,
+
+		/// <summary>
+		/// The names SCLanguageSelectionDialog.cs reads these tags under.
+		/// </summary>
+		BACK_BUTTON = eSCLanguageSelectionDialogClose,
+		ICON = eSCLanguageSelectionDialogListLangIcon,
+		LANGUAGE_LIST = eSCLanguageSelectionDialogList,
+		LANGUAGE_SELECTED_COLOR = 12700100,
+		LANGUAGE_TEXT = eSCLanguageSelectionDialogListLangName,
+		NEXT = 12700200,
+		TEXT = eSCLanguageSelectionDialogHeaderText
 	}
 }

@@ -2,6 +2,6 @@ namespace StarChef
 {
 	public enum SCMainSceneChildTags
 	{
-		eSCUISceneElementTopMenu = 2300010
+		eSCUISceneElementTopMenu = 3800100
 	}
 }

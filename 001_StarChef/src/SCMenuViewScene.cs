@@ -98,7 +98,7 @@ namespace StarChef
 
         public void InitializeMenuScene()
         {
-            CPaperElement paperL = renderElement.ChildWithTag< CPaperElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneLeftPaper );
+            CPaperElement paperL = renderElement.ChildWithTag< CPaperElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneLeftPaper );
             paperL.SetPaperSide( EPaperSides.ePaperSideLeft );
             paperL.renderElement.SetIsVisible( false );
             paperL.renderElement.SetColor( SCDefaults.SC_CLEAR_COLOR );
@@ -109,7 +109,7 @@ namespace StarChef
             paperL.SetPaperRestored( new CSelectorWithParam( PageRestored ) );
             paperL.SetPaperIndex( -1 );
 
-            CPaperElement tablePaper = renderElement.ChildWithTag< CPaperElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneTablePaper );
+            CPaperElement tablePaper = renderElement.ChildWithTag< CPaperElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneTablePaper );
             tablePaper.SetPaperSide( EPaperSides.ePaperSideLeft );
             tablePaper.renderElement.SetIsVisible( false );
             tablePaper.renderElement.SetColor( SCDefaults.SC_CLEAR_COLOR );
@@ -120,7 +120,7 @@ namespace StarChef
             tablePaper.SetPaperRestored( new CSelectorWithParam( PageRestored ) );
             tablePaper.SetPaperIndex( -1 );
 
-            CPaperElement paperR = renderElement.ChildWithTag< CPaperElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaper );
+            CPaperElement paperR = renderElement.ChildWithTag< CPaperElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaper );
             paperR.renderElement.SetColor( SCDefaults.SC_CLEAR_COLOR );
             paperR.renderElement.ClearGraphics();
             paperR.SetHandlerTarget( this );
@@ -128,12 +128,12 @@ namespace StarChef
             paperR.SetPaperFlipEnded( new CSelectorWithParam( PageFlipEnded ) );
             paperR.SetPaperRestored( new CSelectorWithParam( PageRestored ) );
 
-            CRenderElement disablerPanel = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneDisablerPanel );
+            CRenderElement disablerPanel = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneDisablerPanel );
             disablerPanel.SetColor( SCDefaults.SC_CLEAR_COLOR );
             disablerPanel.SetIsVisible( false );
             disablerPanel.ClearGraphics();
 
-            CControlElement closeButton = renderElement.ChildWithTag< CControlElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneCloseButton );
+            CControlElement closeButton = renderElement.ChildWithTag< CControlElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneCloseButton );
             closeButton.renderElement.BringToFront();
             closeButton.SetIsActive( true );
             closeButton.AddTarget( HandleTouchEndEvent , CTouchEventType.CTouchEnd );
@@ -158,11 +158,11 @@ namespace StarChef
             // read here.
             for( int i = 0 ; i < 4 ; i++ )
             {
-                CControlElement recipeSectionTab = renderElement.ChildWithTag< CControlElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRecipeSectionOffset + ( uint )i );
+                CControlElement recipeSectionTab = renderElement.ChildWithTag< CControlElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRecipeSectionOffset + ( uint )i );
                 recipeSectionTab.SetIsActive( true );
                 recipeSectionTab.AddTarget( HandleTouchEndEvent , CTouchEventType.CTouchEnd );
 
-                CTextImageElement recipeSectionTabText = renderElement.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSectionTabText_Unselected + ( uint )i );
+                CTextImageElement recipeSectionTabText = renderElement.ChildWithTag< CTextImageElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSectionTabText_Unselected + ( uint )i );
                 SCTextConfigManager.Instance().ApplyConfigToTextElement( recipeSectionTabText , "menu_scene_section_name" );
                 recipeSectionTabText.SetShouldDisplayAsTexImage( false );
                 recipeSectionTabText.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey( sectionNames[ i ] ) );
@@ -212,7 +212,7 @@ namespace StarChef
             SCUserInterfaceScene uiScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 
             //First page (The one with the restaurant and cookbook text)
-            CRenderElement menuItem = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneFrontPageElement );
+            CRenderElement menuItem = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneFrontPageElement );
             CRenderElement refMenuItem = SCUnityAnimationController.Instance().GetClonedRenderElement();
             CRect itemFrame = menuItem.GetFrame();
             itemFrame.origin = CGeometry.CPointMake( 0 , 0 );
@@ -225,7 +225,7 @@ namespace StarChef
             refMenuItem.UpdateChildList( dialogScene.m_TouchBeginHandler , dialogScene.m_TouchEndHandler );
             refMenuItem.ClearGraphics();
             refMenuItem.SetColor( SCDefaults.SC_CLEAR_COLOR );
-            CTextImageElement restaurantName = refMenuItem.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneFrontPageRestaurantName , true );
+            CTextImageElement restaurantName = refMenuItem.ChildWithTag< CTextImageElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneFrontPageRestaurantName , true );
             SCTextConfigManager.Instance().ApplyConfigToTextElement( restaurantName , "menu_scene_front_page_header" );
             restaurantName.SetShouldDisplayAsTexImage( true );
             string restName = SCUserDetailsManager.Instance.GetRestaurantName();
@@ -241,7 +241,7 @@ namespace StarChef
             CRenderElement.UpdateElement( refMenuItem );
 
             //Second page paper filler (The one with just a color)
-            CRenderElement flippingPaperFiller = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaperFiller1 );
+            CRenderElement flippingPaperFiller = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaperFiller1 );
             refMenuItem = SCUnityAnimationController.Instance().GetClonedRenderElement();
             refMenuItem.SetColor( SCDefaults.SC_WHITE_COLOR );
             refMenuItem.SetGraphics( flippingPaperFiller.GetGraphics() );
@@ -328,14 +328,14 @@ namespace StarChef
                     menuPageItem.SetColor( SCDefaults.SC_CLEAR_COLOR );
 
                     //with texture
-                    CRenderElement recipeBook = menuPageItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemPageBackGround );
+                    CRenderElement recipeBook = menuPageItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemPageBackGround );
                     recipeBook.ClearGraphics();
                     recipeBook.SetGraphics( tempGraphicsLeft );
 
-                    CTextImageElement pageTitle = menuPageItem.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemPageHeaderText , true );
+                    CTextImageElement pageTitle = menuPageItem.ChildWithTag< CTextImageElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemPageHeaderText , true );
                     SCTextConfigManager.Instance().ApplyConfigToTextElement( pageTitle , "menu_scene_left_page_header" );
 
-                    for( int j = ( int )SharedCookBookSchemaLinks.eLink_MenuSceneItemFirstListElement ; j <= ( int )SharedCookBookSchemaLinks.eLink_MenuSceneItemLastListElement ; j++ )
+                    for( int j = ( int )SCMenuViewSceneTags.eLink_MenuSceneItemFirstListElement ; j <= ( int )SCMenuViewSceneTags.eLink_MenuSceneItemLastListElement ; j++ )
                     {
                         CRenderElement currentRecipeItem = menuPageItem.ChildWithTag( ( uint )j );
 
@@ -352,33 +352,33 @@ namespace StarChef
                             SCTextConfigManager.Instance().ApplyConfigToTextElement( recipeCost , "menu_scene_recipe_cost" );
                         }
 
-                        CTextImageElement recipeIngredients = currentRecipeItem.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemIngredientsText, true );
+                        CTextImageElement recipeIngredients = currentRecipeItem.ChildWithTag< CTextImageElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemIngredientsText, true );
                         SCTextConfigManager.Instance().ApplyConfigToTextElement( recipeIngredients , "menu_scene_recipe_ingr" );
 
-                        CRenderElement highIngredientsPanel = currentRecipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneInterestingIngredientsViewBackgroundItem );
+                        CRenderElement highIngredientsPanel = currentRecipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneInterestingIngredientsViewBackgroundItem );
 
                         if( highIngredientsPanel != null )
                         {
                             highIngredientsPanel.SetIsVisible( false );
                         }
 
-                        CRenderElement newItemRibbon = currentRecipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneNewIemRibbon );
+                        CRenderElement newItemRibbon = currentRecipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneNewIemRibbon );
                         if( newItemRibbon != null )
                         {
                             newItemRibbon.UseLocalizedTexture( true );
                         }
 
-                        CRenderElement bgLayer1 = currentRecipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBackgroundLayer1 );
+                        CRenderElement bgLayer1 = currentRecipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBackgroundLayer1 );
                         bgLayer1.SetIsVisible( true );
 
-                        CRenderElement chapterGraphics = currentRecipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBackgroundChapterGraphics );
+                        CRenderElement chapterGraphics = currentRecipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBackgroundChapterGraphics );
                         chapterGraphics.SetIsVisible( true );
                         chapterGraphics.UseLocalizedTexture( true );
 
                         currentRecipeItem.SetIsVisible( false );
                     }
 
-                    CRenderElement recipeSelection = menuPageItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRecipeSelection );
+                    CRenderElement recipeSelection = menuPageItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRecipeSelection );
                     recipeSelection.ClearGraphics();
                     recipeSelection.SetGraphics( tempGraphics );
                 }
@@ -389,7 +389,7 @@ namespace StarChef
                     menuPageItem.UpdateChildList( dialogScene.m_TouchBeginHandler , dialogScene.m_TouchEndHandler );
                     
                     //with texture
-                    CRenderElement bgRibbion = menuPageItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemRightPageBackGroundRibbon );
+                    CRenderElement bgRibbion = menuPageItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemRightPageBackGroundRibbon );
                     bgRibbion.ClearGraphics();
                     bgRibbion.SetGraphics( tempGraphics );
 
@@ -398,7 +398,7 @@ namespace StarChef
                     // Right-page list tags are offset by kSCMenuSceneLeftPageMaxItems + 1 from the
                     // left-page tags. FillPage uses the same offset, so the two places must change
                     // together.
-                    for( int j = ( int )SharedCookBookSchemaLinks.eLink_MenuSceneItemFirstListElement + kSCMenuSceneLeftPageMaxItems + 1 ; j <= ( int )SharedCookBookSchemaLinks.eLink_MenuSceneItemLastListElement + kSCMenuSceneLeftPageMaxItems + 1 ; j++ )
+                    for( int j = ( int )SCMenuViewSceneTags.eLink_MenuSceneItemFirstListElement + kSCMenuSceneLeftPageMaxItems + 1 ; j <= ( int )SCMenuViewSceneTags.eLink_MenuSceneItemLastListElement + kSCMenuSceneLeftPageMaxItems + 1 ; j++ )
                     {
                         CRenderElement currentRecipeItem = menuPageItem.ChildWithTag( ( uint )j );
                             
@@ -415,34 +415,34 @@ namespace StarChef
                             SCTextConfigManager.Instance().ApplyConfigToTextElement( recipeCost , "menu_scene_recipe_cost" );
                         }
 
-                        CTextImageElement recipeIngredients = currentRecipeItem.ChildWithTag< CTextImageElement >(( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemIngredientsText, true );
+                        CTextImageElement recipeIngredients = currentRecipeItem.ChildWithTag< CTextImageElement >(( uint )SCMenuViewSceneTags.eLink_MenuSceneItemIngredientsText, true );
                         SCTextConfigManager.Instance().ApplyConfigToTextElement( recipeIngredients , "menu_scene_recipe_ingr" );
 
-                        CRenderElement highIngredientsPanel = currentRecipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneInterestingIngredientsViewBackgroundItem );
+                        CRenderElement highIngredientsPanel = currentRecipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneInterestingIngredientsViewBackgroundItem );
                         
                         if( highIngredientsPanel != null )
                         {
                             highIngredientsPanel.SetIsVisible( false );
                         }
 
-                        CRenderElement newItemRibbon = currentRecipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneNewIemRibbon );
+                        CRenderElement newItemRibbon = currentRecipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneNewIemRibbon );
                         
                         if( newItemRibbon != null )
                         {
                             newItemRibbon.UseLocalizedTexture( true );
                         }
 
-                        CRenderElement bgLayer1 = currentRecipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBackgroundLayer1 );
+                        CRenderElement bgLayer1 = currentRecipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBackgroundLayer1 );
                         bgLayer1.SetIsVisible( true );
 
-                        CRenderElement chapterGraphics = currentRecipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBackgroundChapterGraphics );
+                        CRenderElement chapterGraphics = currentRecipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBackgroundChapterGraphics );
                         chapterGraphics.SetIsVisible( true );
                         chapterGraphics.UseLocalizedTexture( true );
 
                         currentRecipeItem.SetIsVisible( false );
                     }
 
-                    CRenderElement recipeSelection = menuPageItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightBackground );
+                    CRenderElement recipeSelection = menuPageItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightBackground );
                     recipeSelection.ClearGraphics();
                     recipeSelection.SetGraphics( tempGraphicsRight );
                 }
@@ -455,7 +455,7 @@ namespace StarChef
             }
 
             //Back page
-            CRenderElement backPageFiller = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneLeftFlipingPaperFiller );
+            CRenderElement backPageFiller = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneLeftFlipingPaperFiller );
             refMenuItem = SCUnityAnimationController.Instance().GetClonedRenderElement();
             refMenuItem.SetColor( SCDefaults.SC_WHITE_COLOR );
             refMenuItem.SetGraphics( backPageFiller.GetGraphics() );
@@ -478,7 +478,7 @@ namespace StarChef
         {
             if( mDestinationPageIndex > mCurrentPageIndex )
             {
-                CPaperElement paperR = renderElement.ChildWithTag< CPaperElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaper , true );
+                CPaperElement paperR = renderElement.ChildWithTag< CPaperElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaper , true );
                 if( paperR != null )
                 {
                     paperR.OpenPage();
@@ -486,7 +486,7 @@ namespace StarChef
             }
             else if( mDestinationPageIndex < mCurrentPageIndex )
             {
-                CPaperElement paperL = renderElement.ChildWithTag< CPaperElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneLeftPaper , true );
+                CPaperElement paperL = renderElement.ChildWithTag< CPaperElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneLeftPaper , true );
                 if( paperL != null )
                 {
                     paperL.OpenPage();
@@ -502,9 +502,9 @@ namespace StarChef
             {
                 int pageIndex = page.GetPaperIndex();
 
-                if( page.renderElement.GetTag() == ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaper && pageIndex + 2 < mMenuSceneMaxPages )
+                if( page.renderElement.GetTag() == ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaper && pageIndex + 2 < mMenuSceneMaxPages )
                 {
-                    CRenderElement rightPaperFiller = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaperFiller );
+                    CRenderElement rightPaperFiller = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaperFiller );
                     rightPaperFiller.SetIsVisible( true );
 
                     if( mCurrentPageIndex < mDestinationPageIndex )
@@ -534,28 +534,28 @@ namespace StarChef
 
                     if( pageIndex == 0 )
                     {
-                        CRenderElement leftPaperFiller = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneLeftFlipingPaperFiller ) ;
+                        CRenderElement leftPaperFiller = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneLeftFlipingPaperFiller ) ;
                         leftPaperFiller.SetIsVisible( true );
                     }
                 }
-                else if( page.renderElement.GetTag() == ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneLeftPaper && pageIndex > 0 )
+                else if( page.renderElement.GetTag() == ( uint )SCMenuViewSceneTags.eLink_MenuSceneLeftPaper && pageIndex > 0 )
                 {
                     //First page is a special case
                     //We just put the filler
                     if( pageIndex <= 2 )
                     {
-                        CRenderElement paperFiller = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaperFiller1 );
+                        CRenderElement paperFiller = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaperFiller1 );
 
                         paperFiller.SetIsVisible( false );
                     }
                     else if( pageIndex == 3)
                     {
-                         CRenderElement paperFiller = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaperFiller1);
+                         CRenderElement paperFiller = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaperFiller1);
                          paperFiller.SetIsVisible( false );
                     }
                     else
                     {
-                        CRenderElement tablePaper = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneTablePaper );
+                        CRenderElement tablePaper = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneTablePaper );
                         tablePaper.SetIsVisible( true );
                         tablePaper.RemoveAllChilds();
 
@@ -592,18 +592,18 @@ namespace StarChef
 
                 int pageIndex = page.GetPaperIndex();
 
-                if( page.renderElement.GetTag() == ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaper && pageIndex + 2 < mMenuSceneMaxPages )
+                if( page.renderElement.GetTag() == ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaper && pageIndex + 2 < mMenuSceneMaxPages )
                 {
-                    CRenderElement paperFiller = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaperFiller );
+                    CRenderElement paperFiller = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaperFiller );
                     paperFiller.SetIsVisible( false );
                     paperFiller.RemoveAllChilds();
 
-                    CPaperElement rightPaper = renderElement.ChildWithTag< CPaperElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaper );
+                    CPaperElement rightPaper = renderElement.ChildWithTag< CPaperElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaper );
                     rightPaper.renderElement.SetIsVisible( true );
                     rightPaper.RestorePage();
                     CRenderElement.UpdateElement( rightPaper.renderElement );
 
-                    CPaperElement leftPaper = renderElement.ChildWithTag< CPaperElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneLeftPaper );
+                    CPaperElement leftPaper = renderElement.ChildWithTag< CPaperElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneLeftPaper );
                     leftPaper.renderElement.SetIsVisible( true );
                     CRenderElement.UpdateElement( leftPaper.renderElement );
 
@@ -653,7 +653,7 @@ namespace StarChef
 
                     if( pageIndex > 0 )
                     {
-                        CRenderElement tablePaper = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneTablePaper );
+                        CRenderElement tablePaper = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneTablePaper );
                         tablePaper.SetIsVisible( true );
                         CRenderElement.UpdateElement( tablePaper );
 
@@ -662,9 +662,9 @@ namespace StarChef
                         tablePaper.AddChild( mMenuPages[ pageIndex - 1 ] , false );
                     }
                 }
-                else if( page.renderElement.GetTag() == ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneLeftPaper && pageIndex > 0 )
+                else if( page.renderElement.GetTag() == ( uint )SCMenuViewSceneTags.eLink_MenuSceneLeftPaper && pageIndex > 0 )
                 {
-                    CRenderElement tablePaper = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneTablePaper );
+                    CRenderElement tablePaper = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneTablePaper );
                     tablePaper.SetIsVisible( false);
                     tablePaper.RemoveAllChilds();
                     CRenderElement.UpdateElement( tablePaper );
@@ -672,7 +672,7 @@ namespace StarChef
                     //The first flip has to land on the first page
                     if( pageIndex > 1 )
                     {
-                        CPaperElement leftPaper = renderElement.ChildWithTag< CPaperElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneLeftPaper );
+                        CPaperElement leftPaper = renderElement.ChildWithTag< CPaperElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneLeftPaper );
                         leftPaper.renderElement.SetIsVisible( true );
                         CRenderElement.UpdateElement( leftPaper.renderElement );
 
@@ -705,7 +705,7 @@ namespace StarChef
                         leftPaper.RestorePage();
                     }
 
-                    CPaperElement rightPaper = renderElement.ChildWithTag< CPaperElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaper );
+                    CPaperElement rightPaper = renderElement.ChildWithTag< CPaperElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaper );
                     rightPaper.renderElement.SetIsVisible( true );
                     CRenderElement.UpdateElement( rightPaper.renderElement );
 
@@ -742,7 +742,7 @@ namespace StarChef
                     rightPaper.FlipPage();
                     rightPaper.SetCanFlipPage( rightPaper.GetPaperIndex() < mMenuSceneMaxPages - 1 );
 
-                    CRenderElement paperFiller = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaperFiller );
+                    CRenderElement paperFiller = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaperFiller );
                     paperFiller.SetIsVisible( true );
                     CRenderElement.UpdateElement( paperFiller );
 
@@ -775,11 +775,11 @@ namespace StarChef
             {
                 int pageIndex = page.GetPaperIndex();
 
-                if( page.renderElement.GetTag() == ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaper )
+                if( page.renderElement.GetTag() == ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaper )
                 {
                     page.SetCanFlipPage( pageIndex < mMenuSceneMaxPages - 1 );
 
-                    CRenderElement rightPaperFiller = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaperFiller );
+                    CRenderElement rightPaperFiller = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaperFiller );
                     rightPaperFiller.SetIsVisible( false );
                     rightPaperFiller.RemoveAllChilds();
 
@@ -787,7 +787,7 @@ namespace StarChef
 
                     if( pageIndex == 0 ) //Front page
                     {
-                        CRenderElement paperFiller = renderElement.ChildWithTag( (uint)SharedCookBookSchemaLinks.eLink_MenuSceneLeftFlipingPaperFiller );
+                        CRenderElement paperFiller = renderElement.ChildWithTag( (uint)SCMenuViewSceneTags.eLink_MenuSceneLeftFlipingPaperFiller );
                         paperFiller.SetIsVisible( false );
 
                         mCurrentPageIndex = pageIndex;
@@ -807,16 +807,16 @@ namespace StarChef
                         mDestinationPageIndex = mCurrentPageIndex;
                     }
                 }
-                else if( page.renderElement.GetTag() == ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneLeftPaper )
+                else if( page.renderElement.GetTag() == ( uint )SCMenuViewSceneTags.eLink_MenuSceneLeftPaper )
                 {
-                    CRenderElement tablePaper = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneTablePaper );
+                    CRenderElement tablePaper = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneTablePaper );
                     tablePaper.SetIsVisible( false );
                     tablePaper.RemoveAllChilds();
 
                     // For index 2 and below the front spread keeps the mirrored filler hidden.
                     if( pageIndex > 2 ) //its render its not a special case
                     {
-                        CRenderElement paperFiller1 = renderElement.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightPaperFiller1 );
+                        CRenderElement paperFiller1 = renderElement.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightPaperFiller1 );
                         paperFiller1.SetIsVisible( true );
                         CRenderElement.UpdateElement( paperFiller1 );
                     }
@@ -980,15 +980,15 @@ namespace StarChef
             if( localPageIndex % 2 == 0 )
             {
                 //Section name on left page
-                CTextImageElement pageTitle = page.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemPageHeaderText , true );
+                CTextImageElement pageTitle = page.ChildWithTag< CTextImageElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemPageHeaderText , true );
                 pageTitle.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey( sectionName ) );
 
                 //Section header
-                CRenderElement bgRibbion = page.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemPageBackGround );
+                CRenderElement bgRibbion = page.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemPageBackGround );
                 bgRibbion.SetCurrentGraphicsIndex( arrayIndex );
 
                 //Recipe book used for the books with colors
-                CRenderElement recipeBook = page.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRecipeSelection );
+                CRenderElement recipeBook = page.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRecipeSelection );
                 recipeBook.SetCurrentGraphicsIndex( arrayIndex );
 
                 for( int i = 0 ; i < kSCMenuSceneLeftPageMaxItems ; i++ )
@@ -996,7 +996,7 @@ namespace StarChef
                     //Starting in 0 + 0
                     int currentRecipe = arrayOffset + i;
 
-                    CRenderElement recipeItem = page.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemFirstListElement + ( uint )i );
+                    CRenderElement recipeItem = page.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemFirstListElement + ( uint )i );
 
                     //If we have a recipe!
                     if( currentRecipe < currentRecipes.Count )
@@ -1018,12 +1018,12 @@ namespace StarChef
                         recipeItem.SetColor( SCDefaults.SC_CLEAR_COLOR );
 
                         //Recipe Name
-                        CTextImageElement menuViewTitle = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemRecipeNameText , true );
+                        CTextImageElement menuViewTitle = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemRecipeNameText , true );
                         menuViewTitle.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey( gameEntitry.GetEntityName() ) );
                         menuViewTitle.renderElement.SetIsVisible( true );
 
                         //Recipe Value
-                        CTextImageElement menuViewValue = recipeItem.ChildWithTag< CTextImageElement >( (uint)SharedCookBookSchemaLinks.eLink_MenuSceneItemRecipeNameText + 1, true );
+                        CTextImageElement menuViewValue = recipeItem.ChildWithTag< CTextImageElement >( (uint)SCMenuViewSceneTags.eLink_MenuSceneItemRecipeNameText + 1, true );
                         if( menuViewValue != null )
                         {
                             menuViewValue.SetText( CUtilities.CStringWithFormat( "%d" , gameEntitry.GetPriceCoins() ) );
@@ -1068,7 +1068,7 @@ namespace StarChef
                             recipeText += " )";
                         }
 
-                        CTextImageElement menuViewDescription = recipeItem.ChildWithTag< CTextImageElement >( ( uint ) SharedCookBookSchemaLinks.eLink_MenuSceneItemIngredientsText , true );
+                        CTextImageElement menuViewDescription = recipeItem.ChildWithTag< CTextImageElement >( ( uint ) SCMenuViewSceneTags.eLink_MenuSceneItemIngredientsText , true );
                         menuViewDescription.SetText( recipeText );
                         
 
@@ -1077,7 +1077,7 @@ namespace StarChef
                         menuViewDescription.SetFrameWidthToBound();
 
                         //Hide the view for interesting ingredients
-                        CRenderElement highIngredientsPanel = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneInterestingIngredientsViewBackgroundItem );
+                        CRenderElement highIngredientsPanel = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneInterestingIngredientsViewBackgroundItem );
 
                         if( highIngredientsPanel != null )
                         {
@@ -1085,15 +1085,15 @@ namespace StarChef
                         }
 
                         //Hide background layer 1 
-                        CRenderElement bgLayer1 = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBackgroundLayer1 );
+                        CRenderElement bgLayer1 = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBackgroundLayer1 );
                         bgLayer1.SetIsVisible( false );
 
                         //Hide background chapter
-                        CRenderElement bgChapter = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBackgroundChapterGraphics );
+                        CRenderElement bgChapter = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBackgroundChapterGraphics );
                         bgChapter.SetIsVisible( false );
 
                         //Show the new item ribbon, set it as animating
-                        CRenderElement newItemRibbon = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneNewIemRibbon );
+                        CRenderElement newItemRibbon = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneNewIemRibbon );
                         newItemRibbon.SetIsVisible( currentRecipeID == mNewRecipeID );
                         newItemRibbon.UseLocalizedTexture( true);
 
@@ -1123,47 +1123,47 @@ namespace StarChef
                         recipeItem.SetColor( SCDefaults.SC_WHITE_COLOR );
 
                         //Recipe Name
-                        CTextImageElement menuViewTitle = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemRecipeNameText , true );
+                        CTextImageElement menuViewTitle = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemRecipeNameText , true );
                         menuViewTitle.renderElement.SetIsVisible( false );
 
                         //Recipe cost
-                        CTextImageElement menuViewValue = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemRecipeNameText+1 , true );
+                        CTextImageElement menuViewValue = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemRecipeNameText+1 , true );
                         if( menuViewValue != null )
                         {
                             menuViewValue.renderElement.SetIsVisible( false );
                         }
 
                         //Ingredients
-                        CTextImageElement menuViewDescription = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemIngredientsText , true );
+                        CTextImageElement menuViewDescription = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemIngredientsText , true );
                         menuViewDescription.renderElement.SetIsVisible( false );
 
                         //Interesting ingredients panel
-                        CRenderElement highIngredientsPanel = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneInterestingIngredientsViewBackgroundItem );
+                        CRenderElement highIngredientsPanel = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneInterestingIngredientsViewBackgroundItem );
                         if( highIngredientsPanel != null )
                         {
                             highIngredientsPanel.SetIsVisible( false );
                         }
 
                         //Background layer 1
-                        CRenderElement bgLayer1 = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBackgroundLayer1 );
+                        CRenderElement bgLayer1 = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBackgroundLayer1 );
                         bgLayer1.SetIsVisible( false );
 
                         //Background layer chapter
-                        CRenderElement bgChapter = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBackgroundChapterGraphics );
+                        CRenderElement bgChapter = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBackgroundChapterGraphics );
                         bgChapter.SetIsVisible( false );
 
                         //New item ribbion
-                        CRenderElement newItemRibbon = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneNewIemRibbon );
+                        CRenderElement newItemRibbon = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneNewIemRibbon );
                         newItemRibbon.SetIsVisible( false );
                     }
                 }
             }
             else
             {
-                CRenderElement bgRibbon = page.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemRightPageBackGroundRibbon );
+                CRenderElement bgRibbon = page.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemRightPageBackGroundRibbon );
                 bgRibbon.SetCurrentGraphicsIndex(arrayIndex);
 
-                CRenderElement recipeSelection = page.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneRightBackground );
+                CRenderElement recipeSelection = page.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneRightBackground );
                 recipeSelection.SetCurrentGraphicsIndex( arrayIndex );
 
                 for( int i = 0 ; i < kSCMenuSceneRightPageMaxItems ; i++ )
@@ -1171,7 +1171,7 @@ namespace StarChef
                     //Starting in 0 + 5
                     int currentRecipe = arrayOffset + i;
 
-                    CRenderElement recipeItem = page.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemFirstListElement + ( uint )kSCMenuSceneLeftPageMaxItems + 1 + ( uint )i );
+                    CRenderElement recipeItem = page.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemFirstListElement + ( uint )kSCMenuSceneLeftPageMaxItems + 1 + ( uint )i );
 
                     //If we have a recipe!
                     if( currentRecipe < currentRecipes.Count )
@@ -1193,12 +1193,12 @@ namespace StarChef
                         recipeItem.SetColor( SCDefaults.SC_CLEAR_COLOR );
 
                         //Recipe Name
-                        CTextImageElement menuViewTitle = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemRecipeNameText , true );
+                        CTextImageElement menuViewTitle = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemRecipeNameText , true );
                         menuViewTitle.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey( gameEntitry.GetEntityName() ) );
                         menuViewTitle.renderElement.SetIsVisible( true );
 
                         //Recipe Value
-                        CTextImageElement menuViewValue = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemRecipeNameText+1 , true );
+                        CTextImageElement menuViewValue = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemRecipeNameText+1 , true );
                         if( menuViewValue != null )
                         {
                             menuViewValue.SetText( CUtilities.CStringWithFormat( "%d" , gameEntitry.GetPriceCoins() ) );
@@ -1241,7 +1241,7 @@ namespace StarChef
                             recipeText += " )";
                         }
 
-                        CTextImageElement menuViewDescription = recipeItem.ChildWithTag< CTextImageElement >( ( uint ) SharedCookBookSchemaLinks.eLink_MenuSceneItemIngredientsText , true );
+                        CTextImageElement menuViewDescription = recipeItem.ChildWithTag< CTextImageElement >( ( uint ) SCMenuViewSceneTags.eLink_MenuSceneItemIngredientsText , true );
                         menuViewDescription.SetText( recipeText );
                         
 
@@ -1250,15 +1250,15 @@ namespace StarChef
                         menuViewDescription.SetFrameWidthToBound();
 
                         //Hide background layer 1 
-                        CRenderElement bgLayer1 = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBackgroundLayer1 );
+                        CRenderElement bgLayer1 = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBackgroundLayer1 );
                         bgLayer1.SetIsVisible( false );
 
                         //Hide background chapter
-                        CRenderElement bgChapter = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBackgroundChapterGraphics );
+                        CRenderElement bgChapter = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBackgroundChapterGraphics );
                         bgChapter.SetIsVisible( false );
 
                         //Show the new item ribbon, set it as animating
-                        CRenderElement newItemRibbon = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneNewIemRibbon );
+                        CRenderElement newItemRibbon = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneNewIemRibbon );
                         newItemRibbon.SetIsVisible( currentRecipeID == mNewRecipeID );
 
                         if( newItemRibbon.IsVisible() )
@@ -1285,37 +1285,37 @@ namespace StarChef
                         recipeItem.SetColor( SCDefaults.SC_WHITE_COLOR );
 
                         //Recipe Name
-                        CTextImageElement menuViewTitle = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemRecipeNameText , true );
+                        CTextImageElement menuViewTitle = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemRecipeNameText , true );
                         menuViewTitle.renderElement.SetIsVisible( false );
 
                         //Recipe value
-                        CTextImageElement menuViewValue = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneItemRecipeNameText + 1, true );
+                        CTextImageElement menuViewValue = recipeItem.ChildWithTag< CTextImageElement >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemRecipeNameText + 1, true );
                         if( menuViewValue != null )
                         {
                             menuViewValue.renderElement.SetIsVisible( false );
                         }
 
                         //Ingredients views
-                        CTextImageElement menuViewDescription = recipeItem.ChildWithTag< CTextImageElement >( ( uint ) SharedCookBookSchemaLinks.eLink_MenuSceneItemIngredientsText , true );
+                        CTextImageElement menuViewDescription = recipeItem.ChildWithTag< CTextImageElement >( ( uint ) SCMenuViewSceneTags.eLink_MenuSceneItemIngredientsText , true );
                         menuViewDescription.renderElement.SetIsVisible( false );
 
                         //Interesting ingredients panel
-                        CRenderElement highIngredientsPanel = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneInterestingIngredientsViewBackgroundItem );
+                        CRenderElement highIngredientsPanel = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneInterestingIngredientsViewBackgroundItem );
                         if( highIngredientsPanel != null )
                         {
                             highIngredientsPanel.SetIsVisible( false );
                         }
 
                         //Background layer 1
-                        CRenderElement bgLayer1 = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBackgroundLayer1 );
+                        CRenderElement bgLayer1 = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBackgroundLayer1 );
                         bgLayer1.SetIsVisible( false );
 
                         //Background layer chapter
-                        CRenderElement bgChapter = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBackgroundChapterGraphics );
+                        CRenderElement bgChapter = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBackgroundChapterGraphics );
                         bgChapter.SetIsVisible( false );
 
                         //New item ribbion
-                        CRenderElement newItemRibbon = recipeItem.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneNewIemRibbon );
+                        CRenderElement newItemRibbon = recipeItem.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneNewIemRibbon );
                         newItemRibbon.SetIsVisible( false );
                     }
                 }
@@ -1337,8 +1337,8 @@ namespace StarChef
                 && inPageIndex < mMenuMainCoursePage
             )
             {
-                tabTagToSelect = ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneAppetizerTab;
-                COnOffControl onOffControl = renderElement.ChildWithTag< COnOffControl >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneAppetizerTab );
+                tabTagToSelect = ( uint )SCMenuViewSceneTags.eLink_MenuSceneAppetizerTab;
+                COnOffControl onOffControl = renderElement.ChildWithTag< COnOffControl >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneAppetizerTab );
                 onOffControl.SetState( true );
             }
             else if
@@ -1347,8 +1347,8 @@ namespace StarChef
                 && inPageIndex < mMenuDessertPage 
             )
             {
-                tabTagToSelect = ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneMainCourseTab;
-                COnOffControl onOffControl = renderElement.ChildWithTag< COnOffControl >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneMainCourseTab );
+                tabTagToSelect = ( uint )SCMenuViewSceneTags.eLink_MenuSceneMainCourseTab;
+                COnOffControl onOffControl = renderElement.ChildWithTag< COnOffControl >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneMainCourseTab );
                 onOffControl.SetState( true );
             }
             else if
@@ -1357,8 +1357,8 @@ namespace StarChef
                 && inPageIndex < mMenuBeveragePage 
             )
             {
-                tabTagToSelect = ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneDessertsTab;
-                COnOffControl onOffControl = renderElement.ChildWithTag< COnOffControl >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneDessertsTab );
+                tabTagToSelect = ( uint )SCMenuViewSceneTags.eLink_MenuSceneDessertsTab;
+                COnOffControl onOffControl = renderElement.ChildWithTag< COnOffControl >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneDessertsTab );
                 onOffControl.SetState( true );
             }
             else if
@@ -1367,8 +1367,8 @@ namespace StarChef
                 && inPageIndex < mMenuBackPage
             )
             {
-                tabTagToSelect = ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBeveragesTab;
-                COnOffControl onOffControl = renderElement.ChildWithTag< COnOffControl >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBeveragesTab );
+                tabTagToSelect = ( uint )SCMenuViewSceneTags.eLink_MenuSceneBeveragesTab;
+                COnOffControl onOffControl = renderElement.ChildWithTag< COnOffControl >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBeveragesTab );
                 onOffControl.SetState( true );
             }
 
@@ -1386,33 +1386,33 @@ namespace StarChef
 
             switch( inTabTag )
             {
-                case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneAppetizerTab:
+                case ( uint )SCMenuViewSceneTags.eLink_MenuSceneAppetizerTab:
                     
-                    COnOffControl onOffControl = renderElement.ChildWithTag< COnOffControl >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneAppetizerTab );
+                    COnOffControl onOffControl = renderElement.ChildWithTag< COnOffControl >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneAppetizerTab );
                     onOffControl.SetState( true );
 
                     FlipToPageIndex( SCRecipeSubTypes.eSCRecipeTypeAppetizer );
                     break;
 
-                case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneMainCourseTab:
+                case ( uint )SCMenuViewSceneTags.eLink_MenuSceneMainCourseTab:
                     
-                    COnOffControl onOffControl1 = renderElement.ChildWithTag< COnOffControl >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneMainCourseTab );
+                    COnOffControl onOffControl1 = renderElement.ChildWithTag< COnOffControl >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneMainCourseTab );
                     onOffControl1.SetState( true );
 
                     FlipToPageIndex( SCRecipeSubTypes.eSCRecipeTypeMainCourse );
                     break;
 
-                case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneDessertsTab:
+                case ( uint )SCMenuViewSceneTags.eLink_MenuSceneDessertsTab:
 
-                    COnOffControl onOffControl2 = renderElement.ChildWithTag< COnOffControl >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneDessertsTab );
+                    COnOffControl onOffControl2 = renderElement.ChildWithTag< COnOffControl >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneDessertsTab );
                     onOffControl2.SetState( true );
 
                     FlipToPageIndex( SCRecipeSubTypes.eSCRecipeTypeDesserts );
                     break;
 
-                case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBeveragesTab:
+                case ( uint )SCMenuViewSceneTags.eLink_MenuSceneBeveragesTab:
 
-                    COnOffControl onOffControl3 = renderElement.ChildWithTag< COnOffControl >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBeveragesTab );
+                    COnOffControl onOffControl3 = renderElement.ChildWithTag< COnOffControl >( ( uint )SCMenuViewSceneTags.eLink_MenuSceneBeveragesTab );
                     onOffControl3.SetState( true );
 
 
@@ -1425,25 +1425,25 @@ namespace StarChef
         {
             switch( mPreviousTab )
             {
-                case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneAppetizerTab:
+                case ( uint )SCMenuViewSceneTags.eLink_MenuSceneAppetizerTab:
                     
                     COnOffControl onOffControl = renderElement.ChildWithTag< COnOffControl >( ( uint )mPreviousTab );
                     onOffControl.SetState( false );
                     break;
 
-                case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneMainCourseTab:
+                case ( uint )SCMenuViewSceneTags.eLink_MenuSceneMainCourseTab:
                     
                     COnOffControl onOffControl1 = renderElement.ChildWithTag< COnOffControl >( ( uint )mPreviousTab );
                     onOffControl1.SetState( false );
                     break;
 
-                case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneDessertsTab:
+                case ( uint )SCMenuViewSceneTags.eLink_MenuSceneDessertsTab:
 
                     COnOffControl onOffControl2 = renderElement.ChildWithTag< COnOffControl >( ( uint )mPreviousTab );
                     onOffControl2.SetState( false );
                     break;
 
-                case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBeveragesTab:
+                case ( uint )SCMenuViewSceneTags.eLink_MenuSceneBeveragesTab:
 
                     COnOffControl onOffControl3 = renderElement.ChildWithTag< COnOffControl >( ( uint )mPreviousTab );
                     onOffControl3.SetState( false );
@@ -1461,15 +1461,15 @@ namespace StarChef
             {
                 switch( ( uint )control.renderElement.GetTag() )
                 {
-                    case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneCloseButton:
+                    case ( uint )SCMenuViewSceneTags.eLink_MenuSceneCloseButton:
                         CheckForTutorialRecipe();
                         dialogScene.CloseDialog();
                         break;
 
-                    case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneAppetizerTab:
-                    case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneMainCourseTab:
-                    case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneDessertsTab:
-                    case ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneBeveragesTab:
+                    case ( uint )SCMenuViewSceneTags.eLink_MenuSceneAppetizerTab:
+                    case ( uint )SCMenuViewSceneTags.eLink_MenuSceneMainCourseTab:
+                    case ( uint )SCMenuViewSceneTags.eLink_MenuSceneDessertsTab:
+                    case ( uint )SCMenuViewSceneTags.eLink_MenuSceneBeveragesTab:
                         SCAudioManager.SC_PLAY_SFX( "tap" );
                         SelectTab( ( uint )control.renderElement.GetTag() );
                         break;
@@ -1481,7 +1481,7 @@ namespace StarChef
         {
             switch( inButtonTag )
             {
-                case ( int )SharedCookBookSchemaLinks.eLink_MenuSceneCloseButton:
+                case ( int )SCMenuViewSceneTags.eLink_MenuSceneCloseButton:
                     CheckForTutorialRecipe();
                     dialogScene.CloseDialog();
                     break;
@@ -1557,7 +1557,7 @@ namespace StarChef
                 // Tag 43347 marks the blast element, so MenuViewSceneRibbonAnimationEnded can find
                 // and remove it. Both places must use the same value.
                 menuItem.SetTag( 43347 );
-                menuItem.SetFrame( mMenuItemToHighlight.ChildWithTag( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneNewIemRibbon ).GetFrame() );
+                menuItem.SetFrame( mMenuItemToHighlight.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneNewIemRibbon ).GetFrame() );
 
                 menuItem.Release();
             }

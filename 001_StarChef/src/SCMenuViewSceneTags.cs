@@ -55,6 +55,39 @@ namespace StarChef
 		eSCMenuSceneMenuFrontPageImage = 9992,
 		eSCMenuSceneMenuFrontPageText = 11990,
 		eSCMenuSceneMenuText = 13021,
-		eSCMenuSceneRibbonAnimTag = 43347
+		eSCMenuSceneRibbonAnimTag = 43347,
+
+		/// <summary>
+		/// The names SCMenuViewScene.cs reads these tags under.
+		/// </summary>
+		eLink_MenuSceneAppetizerTab = eSCMenuSceneTabAppetizer,
+		eLink_MenuSceneBackgroundChapterGraphics = 14900100,
+		eLink_MenuSceneBackgroundLayer1 = 14900201,
+		eLink_MenuSceneBeveragesTab = eSCMenuSceneTabBeverages,
+		eLink_MenuSceneCloseButton = eSCMenuSceneCloseBtn,
+		eLink_MenuSceneDessertsTab = eSCMenuSceneTabDessert,
+		eLink_MenuSceneDisablerPanel = 14900300,
+		eLink_MenuSceneFrontPageElement = eSCMenuSceneMenuFrontPage,
+		eLink_MenuSceneFrontPageRestaurantName = eSCMenuSceneMenuFrontPageText,
+		eLink_MenuSceneInterestingIngredientsViewBackgroundItem = 14900400,
+		eLink_MenuSceneItemFirstListElement = eSCMenuSceneLeftPageFirstItem,
+		eLink_MenuSceneItemIngredientsText = eSCMenuSceneRecipeIngreUsedText,
+		eLink_MenuSceneItemLastListElement = eSCMenuSceneLeftPageLastItem,
+		eLink_MenuSceneItemPageBackGround = 14900500,
+		eLink_MenuSceneItemPageHeaderText = eSCMenuSceneLeftPageHeaderName,
+		eLink_MenuSceneItemRecipeNameText = eSCMenuSceneRecipeNameText,
+		eLink_MenuSceneItemRightPageBackGroundRibbon = 14900600,
+		eLink_MenuSceneLeftFlipingPaperFiller = 14900700,
+		eLink_MenuSceneLeftPaper = 14900800,
+		eLink_MenuSceneMainCourseTab = eSCMenuSceneTabMainCourse,
+		eLink_MenuSceneNewIemRibbon = 14900900,
+		eLink_MenuSceneRecipeSectionOffset = eSCMenuSceneTabAppetizer,
+		eLink_MenuSceneRecipeSelection = 14901000,
+		eLink_MenuSceneRightBackground = 14901100,
+		eLink_MenuSceneRightPaper = 14901200,
+		eLink_MenuSceneRightPaperFiller = 14901300,
+		eLink_MenuSceneRightPaperFiller1 = 14901401,
+		eLink_MenuSceneTablePaper = 14901500,
+		eLink_MenuSectionTabText_Unselected = eSCMenuSceneTabAppetizerText
 	}
 }

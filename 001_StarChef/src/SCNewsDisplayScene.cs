@@ -31,7 +31,7 @@ namespace StarChef
 			// exist.
 			dialogScene.SetupScene();
 
-			CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCUINewsDisplay.News_List_Element, true );
+			CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCNewsDisplaySceneTags.News_List_Element, true );
 			listElement.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 
 			if( SCUtilities.IsDeviceIPad() )
@@ -51,13 +51,13 @@ namespace StarChef
 			// the delegate must be set before this call.
 			listElement.ReloadData( false , 500 , false , 0.3f );
 
-			CTextImageElement textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCUINewsDisplay.News_Header_Text, true );
+			CTextImageElement textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCNewsDisplaySceneTags.News_Header_Text, true );
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( textElement, "ns_hdr_txt" );
 
-			textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCUINewsDisplay.Social_Short_Text, true );
+			textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCNewsDisplaySceneTags.Social_Short_Text, true );
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( textElement, "ns_social_txt" );
 
-			textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCUINewsDisplay.No_News_Text, true );
+			textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCNewsDisplaySceneTags.No_News_Text, true );
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( textElement, "ns_no_news_txt" );
 			// This label is always filled in and only shown when the newsletter list is empty.
 			textElement.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey("NS_NO_NEWS") ); 
@@ -75,7 +75,7 @@ namespace StarChef
 		{
 			switch( inButtonTag )
 			{
-				case (int)SCUINewsDisplay.Close_Btn:
+				case (int)SCNewsDisplaySceneTags.Close_Btn:
 				{
 					// Closing first also records the latest newsletter as read, so the dialog
 					// counts as seen even if no artwork is found below.
@@ -96,7 +96,7 @@ namespace StarChef
 					break;
 				}
 
-				case (int)SCUINewsDisplay.Like_Fb_Btn:
+				case (int)SCNewsDisplaySceneTags.Like_Fb_Btn:
 				{
 					if( SCUtilities.CanOpenURL( SCGameVariablesConfigManager.Instance().GetFbAppPageURL() ) )
 					{
@@ -113,7 +113,7 @@ namespace StarChef
 					break;
 				}
 
-				case (int)SCUINewsDisplay.Share_Tweet_Btn:
+				case (int)SCNewsDisplaySceneTags.Share_Tweet_Btn:
 				{
 					// Tweet
 					SCEventManager.Instance.SendSocialConnectEvent(2); // 2 - Twitter Connection
@@ -129,7 +129,7 @@ namespace StarChef
 					break;
 				}
 
-				case (int)SCUINewsDisplay.Yt_Btn:
+				case (int)SCNewsDisplaySceneTags.Yt_Btn:
 				{
 					if( SCUtilities.CanOpenURL( SCGameVariablesConfigManager.Instance().GetYoutubeAppPageURL() ) )
 					{
@@ -142,7 +142,7 @@ namespace StarChef
 					break;
 				}
 
-				case (int)SCUINewsDisplay.Instagram_Btn:
+				case (int)SCNewsDisplaySceneTags.Instagram_Btn:
 				{
 					if( SCUtilities.CanOpenURL( SCGameVariablesConfigManager.Instance().GetInstagramAppPageURL() ) )
 					{
@@ -155,9 +155,9 @@ namespace StarChef
 					break;
 				}
 				
-				case (int)SCUINewsDisplay.Go_Btn:
+				case (int)SCNewsDisplaySceneTags.Go_Btn:
 				{
-					CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCUINewsDisplay.News_List_Element, true );
+					CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCNewsDisplaySceneTags.News_List_Element, true );
 					CPoint curIndex = listElement.GetCurrentIndex();
 
 					// The list is laid out as N columns by 1 row (see ListElementItemOrder), so y
@@ -241,7 +241,7 @@ namespace StarChef
 				
 				SCNewsLetter item = listNews[index];
 
-				CRenderElement listItem = returnTableViewCell.ChildWithTag( (int)SCUINewsDisplay.News_Image );
+				CRenderElement listItem = returnTableViewCell.ChildWithTag( (int)SCNewsDisplaySceneTags.News_Image );
 
 				// An item with no icon path falls back to the general news icon.
 				if( item.mNsIconImage.Length > 0 )
@@ -262,16 +262,16 @@ namespace StarChef
 				}
 
 				// Set the description...
-				CTextImageElement textElement = returnTableViewCell.ChildWithTag<CTextImageElement>( (int)SCUINewsDisplay.News_Item_Text, true );
+				CTextImageElement textElement = returnTableViewCell.ChildWithTag<CTextImageElement>( (int)SCNewsDisplaySceneTags.News_Item_Text, true );
 				SCTextConfigManager.Instance().ApplyConfigToTextElement( textElement, "ns_item_msg_txt" );
 				textElement.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey(item.mNsDesc) );
 
 				// Set the go button text and show/hide the button...
-				CTextImageElement btnTextElement = returnTableViewCell.ChildWithTag<CTextImageElement>( (int)SCUINewsDisplay.Go_Btn_Text, true );
+				CTextImageElement btnTextElement = returnTableViewCell.ChildWithTag<CTextImageElement>( (int)SCNewsDisplaySceneTags.Go_Btn_Text, true );
 				SCTextConfigManager.Instance().ApplyConfigToTextElement( btnTextElement, "ns_item_btn_txt" );
 				btnTextElement.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey("NS_BTN_GO") ); 
 
-				CRenderElement btnElement = returnTableViewCell.ChildWithTag( (int)SCUINewsDisplay.Go_Btn );
+				CRenderElement btnElement = returnTableViewCell.ChildWithTag( (int)SCNewsDisplaySceneTags.Go_Btn );
 
 				// The Go button is hidden unless the item's action is "link" and it has at least
 				// one link, which matches what the Go handler can act on.

@@ -25,6 +25,23 @@ namespace StarChef
 		eSCNewsListItemIcon = 9806,
 		eSCNewsListMessageText = 11803,
 		eSCNewsListItemButton = 10804,
-		eSCNewsListItemButtonText = 11804
+		eSCNewsListItemButtonText = 11804,
+
+		/// <summary>
+		/// The names SCNewsDisplayScene.cs reads these tags under.
+		/// </summary>
+		Close_Btn = eSCNewsDisplaySceneCloseBtn,
+		Go_Btn = eSCNewsListItemButton,
+		Go_Btn_Text = eSCNewsListItemButtonText,
+		Instagram_Btn = eSCNewsDisplaySceneInstagramConnectBtn,
+		Like_Fb_Btn = eSCNewsDisplaySceneFbConnectBTn,
+		News_Header_Text = eSCNewsDisplaySceneNewsHeaderText,
+		News_Image = eSCNewsListItemIcon,
+		News_Item_Text = eSCNewsListMessageText,
+		News_List_Element = eSCNewsDisplaySceneNewsList,
+		No_News_Text = eSCNewsDisplaySceneNoNewsText,
+		Share_Tweet_Btn = eSCNewsDisplaySceneTwitetrConnectBtn,
+		Social_Short_Text = eSCNewsDisplaySceneSocializeText,
+		Yt_Btn = eSCNewsDisplaySceneYoutubeConnectBtn
 	}
 }

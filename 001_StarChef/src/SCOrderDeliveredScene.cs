@@ -56,10 +56,10 @@ namespace StarChef
 
 			GetOrderedItemInfo();
 
-			CTextImageElement textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCUIOrderDeliveredSceneTagIndex.kDiscardTextTag, true );
+			CTextImageElement textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCOrderDeliveredSceneTags.kDiscardTextTag, true );
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( textElement, "ord_del_discard" );
 
-			textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCUIOrderDeliveredSceneTagIndex.kHeaderTxt, true );
+			textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCOrderDeliveredSceneTags.kHeaderTxt, true );
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( textElement, "food_service_hdr" );
 
 			CRect frame = textElement.renderElement.GetFrame();
@@ -74,9 +74,9 @@ namespace StarChef
 			
 			textElement.renderElement.SetFrame( frame , false );
 
-			renderElement.ChildWithTag( (int)SCUIOrderDeliveredSceneTag.EdwardsImage ).SetScaleValue( CGeometry.CPointMake( 1.0f,1.0f) );
+			renderElement.ChildWithTag( (int)SCOrderDeliveredSceneTags.EdwardsImage ).SetScaleValue( CGeometry.CPointMake( 1.0f,1.0f) );
 
-			CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCUIOrderDeliveredSceneTagIndex.kListViewOrderNow, true );
+			CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCOrderDeliveredSceneTags.kListViewOrderNow, true );
 			listElement.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			
 			if( SCUtilities.IsDeviceIPad() )
@@ -115,13 +115,13 @@ namespace StarChef
 		{
 			switch( inButtonTag )
 			{
-				case (int)SCUIOrderDeliveredSceneTagIndex.kCloseButton:
+				case (int)SCOrderDeliveredSceneTags.kCloseButton:
 				{
 					dialogScene.CloseDialog();
 					break;
 				}
 				
-				case (int)SCUIOrderDeliveredSceneTagIndex.kDiscardButton:
+				case (int)SCOrderDeliveredSceneTags.kDiscardButton:
 				{
 					// Discarding the order starts the short break (not the normal break) from now
 					// and clears the stored order and its offers.
@@ -149,7 +149,7 @@ namespace StarChef
 		
 		public void NameBoardTapEnded( System.Object obj )
 		{
-			CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCUIOrderDeliveredSceneTagIndex.kListViewOrderNow, true );
+			CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCOrderDeliveredSceneTags.kListViewOrderNow, true );
 			CPoint itemOrder = listElement.GetItemOrder();
 			CPoint curIndex = listElement.GetCurrentIndex();
 			
@@ -181,7 +181,7 @@ namespace StarChef
 
 					SCUserStateManager.Instance.SetFriendName( itemInfo.mSellerName );
 				
-					CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCUIOrderDeliveredSceneTagIndex.kListViewOrderNow, true );
+					CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCOrderDeliveredSceneTags.kListViewOrderNow, true );
 					// The list is disabled before leaving so taps do not reach it while the
 					// friend's restaurant loads.
 					listElement.SetListEnable(false);
@@ -196,16 +196,16 @@ namespace StarChef
 		
 		public void DisableAllControls()
 		{
-			CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCUIOrderDeliveredSceneTagIndex.kListViewOrderNow, true );
+			CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCOrderDeliveredSceneTags.kListViewOrderNow, true );
 			listElement.controlElement.SetIsActive(false);
 			
-			CControlElement discardBtns = renderElement.ChildWithTag<CControlElement>( (int)SCUIOrderDeliveredSceneTagIndex.kDiscardButton, true );
+			CControlElement discardBtns = renderElement.ChildWithTag<CControlElement>( (int)SCOrderDeliveredSceneTags.kDiscardButton, true );
 			discardBtns.SetIsActive(false);
 		}
 		
 		public void BuyItem( System.Object inObject = null )
 		{
-			CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCUIOrderDeliveredSceneTagIndex.kListViewOrderNow, true );
+			CListElement listElement = renderElement.ChildWithTag<CListElement>( (int)SCOrderDeliveredSceneTags.kListViewOrderNow, true );
 			CPoint itemOrder = listElement.GetCurrentIndex();
 			
 			// The list has one column, so x is always 0 and the sum is the row index; for example
@@ -446,7 +446,7 @@ namespace StarChef
 				
 				if( entity != null )
 				{					
-					CRenderElement elementGraphics = returnTableViewCell.ChildWithTag( (int)SCUIOrderDeliveredSceneTagIndex.kItemImage );
+					CRenderElement elementGraphics = returnTableViewCell.ChildWithTag( (int)SCOrderDeliveredSceneTags.kItemImage );
 					elementGraphics.SetIsVisible( true );
 					
 					if( entity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeRecipe )
@@ -469,10 +469,10 @@ namespace StarChef
 					
 					SCOrderNowItemInfo itemInfo = mOrderedItemInfo[index] as SCOrderNowItemInfo;
 					
-					CRenderElement orderNowBoardsElement = returnTableViewCell.ChildWithTag((int)SCUIOrderDeliveredSceneTagIndex.kOrderNowBoards);
+					CRenderElement orderNowBoardsElement = returnTableViewCell.ChildWithTag((int)SCOrderDeliveredSceneTags.kOrderNowBoards);
 					orderNowBoardsElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 
-					CControlElement nameBoardElement = returnTableViewCell.ChildWithTag<CControlElement>( (int)SCUIOrderDeliveredSceneTagIndex.kPlayerVisitGroup, true );
+					CControlElement nameBoardElement = returnTableViewCell.ChildWithTag<CControlElement>( (int)SCOrderDeliveredSceneTags.kPlayerVisitGroup, true );
 
 					// Offers with no seller hide the name board, so only offers from players can
 					// start a visit.
@@ -495,7 +495,7 @@ namespace StarChef
 						visitAnimator.AlwaysPlay = true;
 						
 						CRenderElement visitElement = nameBoardElement.renderElement.ChildWithTag( kPlayerVisitAnimGroupTag, false );
-						CRenderElement fbImage = visitElement.ChildWithTag((int)SCUIOrderDeliveredSceneTagIndex.kFBImage);
+						CRenderElement fbImage = visitElement.ChildWithTag((int)SCOrderDeliveredSceneTags.kFBImage);
 						fbImage.ClearGraphics();
 
 						if( itemInfo.mSellerFBImageRef != null )
@@ -513,7 +513,7 @@ namespace StarChef
 							fbImage.SetColor(SCDefaults.SC_CLEAR_COLOR);
 						}
 						
-						CTextImageElement userNameLabel = visitElement.ChildWithTag<CTextImageElement>( (int)SCUIOrderDeliveredSceneTagIndex.kUsername, true );
+						CTextImageElement userNameLabel = visitElement.ChildWithTag<CTextImageElement>( (int)SCOrderDeliveredSceneTags.kUsername, true );
 						SCTextConfigManager.Instance().ApplyConfigToTextElement( userNameLabel, "ord_del_sel_name" );
 						userNameLabel.SetText ( itemInfo.mSellerName );
 						
@@ -522,11 +522,11 @@ namespace StarChef
 						nameBoardElement.AddTarget(new CControlElement.TouchHandler(this.NameBoardTapEnded), CTouchEventType.CTouchEnd);
 					}
 					
-					CTextImageElement coinTxt = returnTableViewCell.ChildWithTag<CTextImageElement>( (int)SCUIOrderDeliveredSceneTagIndex.kItemPriceText, true );
+					CTextImageElement coinTxt = returnTableViewCell.ChildWithTag<CTextImageElement>( (int)SCOrderDeliveredSceneTags.kItemPriceText, true );
 					SCTextConfigManager.Instance().ApplyConfigToTextElement( coinTxt, "ord_del_coin" );
 					coinTxt.SetText( itemInfo.mSalePrice.ToString() );
 					
-					CTextImageElement itemCountTxt = returnTableViewCell.ChildWithTag<CTextImageElement>( (int)SCUIOrderDeliveredSceneTagIndex.kItemCountText, true );
+					CTextImageElement itemCountTxt = returnTableViewCell.ChildWithTag<CTextImageElement>( (int)SCOrderDeliveredSceneTags.kItemCountText, true );
 					SCTextConfigManager.Instance().ApplyConfigToTextElement( itemCountTxt, "ord_del_cnt" );
 					itemCountTxt.SetText( itemInfo.mSaleCount.ToString() );
 				}

@@ -27,6 +27,27 @@ namespace StarChef
 		eSCOrderDeliveredSceneBuyerDetail = 1027,
 		eSCOrderDeliveredSceneBuyerDetailBoard = 9268,
 		eSCOrderDeliveredSceneBuyerDetailName = 11268,
-		eSCOrderDeliveredSceneBuyerDetailPhoto = 9280
+		eSCOrderDeliveredSceneBuyerDetailPhoto = 9280,
+
+		/// <summary>
+		/// The names SCOrderDeliveredScene.cs reads these tags under.
+		/// </summary>
+		kCloseButton = eSCOrderDeliveredSceneClose,
+		kDiscardButton = eSCOrderDeliveredSceneDiscard,
+		kDiscardTextTag = eSCOrderDeliveredSceneDiscardText,
+		kFBImage = eSCOrderDeliveredSceneBuyerDetailPhoto,
+		kHeaderTxt = eSCOrderDeliveredSceneHeaderText,
+		kItemCountText = eSCOrderDeliveredSceneListItemCountText,
+		kItemImage = eSCOrderDeliveredSceneListItemImage,
+		kItemPriceText = eSCOrderDeliveredSceneListItemCoinText,
+		kListViewOrderNow = eSCOrderDeliveredSceneList,
+		kOrderNowBoards = eSCOrderDeliveredSceneListItemPriceBoard,
+		kPlayerVisitGroup = eSCOrderDeliveredSceneBuyerDetail,
+		kUsername = eSCOrderDeliveredSceneBuyerDetailName,
+
+		/// <summary>
+		/// The names SCOrderDeliveredScene.cs reads these tags under.
+		/// </summary>
+		EdwardsImage = eSCOrderDeliveredSceneChar
 	}
 }

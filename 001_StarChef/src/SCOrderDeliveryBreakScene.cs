@@ -25,16 +25,16 @@ namespace StarChef
 		
 		public void SetupScene()
 		{
-			CTextImageElement textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCUIOrderDeliveryBreakSceneTagIndex.kSceneHeadTextTagIndex, true );
+			CTextImageElement textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCOrderDeliveryBreakSceneTags.kSceneHeadTextTagIndex, true );
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( textElement, "ord_deli_brk_head" );
 			
-			textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCUIOrderDeliveryBreakSceneTagIndex.kSceneDescTextTagIndex, true );
+			textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCOrderDeliveryBreakSceneTags.kSceneDescTextTagIndex, true );
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( textElement, "ord_deli_brk_desc" );
 			
-			textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCUIOrderDeliveryBreakSceneTagIndex.kCountDownTagIndex, true );
+			textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCOrderDeliveryBreakSceneTags.kCountDownTagIndex, true );
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( textElement, "ord_deli_brk_time" );
 			
-			textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCUIOrderDeliveryBreakSceneTagIndex.kCashTextTagIndex, true );
+			textElement = renderElement.ChildWithTag<CTextImageElement>( (int)SCOrderDeliveryBreakSceneTags.kCashTextTagIndex, true );
 			SCTextConfigManager.Instance().ApplyConfigToTextElement( textElement, "ord_deli_brk_cash" );
 		}
 
@@ -46,7 +46,7 @@ namespace StarChef
 		{
 			switch( inButtonTag )
 			{
-				case (int)SCUIOrderDeliveryBreakSceneTagIndex.kSpeedUpBtnTagOrderDeliveryBreakScene:
+				case (int)SCOrderDeliveryBreakSceneTags.kSpeedUpBtnTagOrderDeliveryBreakScene:
 				{
 					SpeedUpBreak();	
 					break;
@@ -148,10 +148,10 @@ namespace StarChef
 				{
 					string time_left = SCUtilities.GetShortStringForTime( remainingTime );
 					
-					CTextImageElement countDownText = renderElement.ChildWithTag<CTextImageElement>( (int)SCUIOrderDeliveryBreakSceneTagIndex.kCountDownTagIndex, true );
+					CTextImageElement countDownText = renderElement.ChildWithTag<CTextImageElement>( (int)SCOrderDeliveryBreakSceneTags.kCountDownTagIndex, true );
 					countDownText.SetText( time_left );
 					
-					CTextImageElement cashDisplayText = renderElement.ChildWithTag<CTextImageElement>( (int)SCUIOrderDeliveryBreakSceneTagIndex.kCashTextTagIndex, true );
+					CTextImageElement cashDisplayText = renderElement.ChildWithTag<CTextImageElement>( (int)SCOrderDeliveryBreakSceneTags.kCashTextTagIndex, true );
 					
 					uint cashForSpeedUp = SCGameVariablesConfigManager.Instance().GetEquivalentCashForTime( (uint)remainingTime, SCTimeLinearType.eSCPurposeOrderNow );
 					cashDisplayText.SetText( cashForSpeedUp.ToString() );

@@ -10,6 +10,15 @@ namespace StarChef
 		eSCOrderDeliveryBreakSceneTimeText,
 		eSCOrderDeliveryBreakSceneInstantCash = 10440,
 		eSCOrderDeliveryBreakSceneInstantCashText = 11440,
-		eSCOrderDeliveryBreakSceneInstantCashIcon = 9440
+		eSCOrderDeliveryBreakSceneInstantCashIcon = 9440,
+
+		/// <summary>
+		/// The names SCOrderDeliveryBreakScene.cs reads these tags under.
+		/// </summary>
+		kCashTextTagIndex = eSCOrderDeliveryBreakSceneInstantCashText,
+		kCountDownTagIndex = eSCOrderDeliveryBreakSceneTimeText,
+		kSceneDescTextTagIndex = eSCOrderDeliveryBreakSceneDescText,
+		kSceneHeadTextTagIndex = eSCOrderDeliveryBreakSceneHeaderText,
+		kSpeedUpBtnTagOrderDeliveryBreakScene = eSCOrderDeliveryBreakSceneInstantCash
 	}
 }

@@ -25,6 +25,21 @@ namespace StarChef
 		eOutOfCurrencyGoodiesIcon,
 		eOutOfCurrencyAskFriendsBtn = 5574,
 		eOutOfCurrencyAskFriendsText = 6574,
-		eOutOfCurrencyCloseBtn = 5541
+		eOutOfCurrencyCloseBtn = 5541,
+
+		/// <summary>
+		/// The names SCInstantDialog.cs reads these tags under.
+		/// </summary>
+		STAR_CHEF_ELEMENT_INS_DIALOG_CASH = eOutOfCurrencyCashIcon,
+		STAR_CHEF_ELEMENT_INS_DIALOG_DESCRIPTION = eOutOfCurrencyDescText,
+		STAR_CHEF_ELEMENT_INS_DIALOG_FIRE_FLY = eOutOfCurrencyHouseflyAnim,
+		STAR_CHEF_ELEMENT_INS_DIALOG_HEADER = eOutOfCurrencyHeaderText,
+		STAR_CHEF_ELEMENT_INS_DIALOG_INSTANT_CONTROL = eOutOfCurrencyBuyBtn,
+		STAR_CHEF_ELEMENT_INS_DIALOG_INSTANT_TEXT = eOutOfCurrencyInstantText,
+		STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_1 = 14100101,
+		STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_2 = 14100102,
+		STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_2_COST = 14100202,
+		STAR_CHEF_ELEMENT_INS_DIALOG_ITEM_BACK = 14100300,
+		STAR_CHEF_ELEMENT_INS_DIALOG_WALLET = eOutOfCurrencyWalletAnim
 	}
 }

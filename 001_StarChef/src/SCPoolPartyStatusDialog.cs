@@ -31,32 +31,32 @@ namespace StarChef {
             CRenderElement		tElement							= null;
             CTextImageElement	tTextElement						= null;
 
-            tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)eSCPoolPartyTag.TXT_OK_BTN, true);
+            tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)PoolPartyStatusDialogTags.TXT_OK_BTN, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement( tTextElement, "pp_sts_ok_btn");
 
-            tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)eSCPoolPartyTag.TXT_RITNG, true);
+            tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)PoolPartyStatusDialogTags.TXT_RITNG, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement( tTextElement, "pp_sts_rating");
 
-            tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)eSCPoolPartyTag.TXT_HPPNS, true);
+            tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)PoolPartyStatusDialogTags.TXT_HPPNS, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement( tTextElement, "pp_sts_hpns");
 
-            tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)eSCPoolPartyTag.TXT_RCPE_SRVD, true);
+            tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)PoolPartyStatusDialogTags.TXT_RCPE_SRVD, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement( tTextElement, "pp_sts_rcp_srvd");
 
-            tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)eSCPoolPartyTag.TXT_RCPE_SRVD_CNT, true);
+            tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)PoolPartyStatusDialogTags.TXT_RCPE_SRVD_CNT, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement( tTextElement, "pp_sts_rcp_srvd_cnt");
             tTextElement.SetText( CUtilities.CStringWithFormat( "x%d", tUserPoolParty.GetServedSpecialRecipesCount()));
 
-            tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)eSCPoolPartyTag.TXT_TIME_RMNG, true);
+            tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)PoolPartyStatusDialogTags.TXT_TIME_RMNG, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement( tTextElement, "pp_sts_tme_rem");
-		    tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)eSCPoolPartyTag.TXT_TIME, true);
+		    tTextElement = renderElement.ChildWithTag< CTextImageElement>( (int)PoolPartyStatusDialogTags.TXT_TIME, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement( tTextElement, "pp_sts_tme");
 		    tTextElement.SetText( SCUtilities.GetShortStringForTime( tUserPoolParty.GetRemainingPartyTime()));
 
             // Assumes the status happiness icon tags are consecutive from STS_HPPY_ICN_1.
             // Happiness 0 leaves all icons unchanged, and a tag with no element is skipped.
             for ( int tIndex = 0; tIndex < tHappiness; tIndex++) {
-                tElement = renderElement.ChildWithTag( (int)eSCPoolPartyTag.STS_HPPY_ICN_1 + tIndex);
+                tElement = renderElement.ChildWithTag( (int)PoolPartyStatusDialogTags.STS_HPPY_ICN_1 + tIndex);
                 if ( tElement != null && tElement.GetGraphics().Count > 1) {
                     tElement.SetCurrentGraphicsIndex( 1);
                 }
@@ -65,9 +65,9 @@ namespace StarChef {
             // As in the reward dialog, graphic 0 marks an earned rating star and graphic 1 an
             // unearned one. With no rating info the icons keep their schema graphics.
             if ( tRatingInfo != null) {
-                for ( int tIndex = (int)eSCPoolPartyTag.STS_RITNG_ICN_1; tIndex <= (int)eSCPoolPartyTag.STS_RITNG_ICN_3; tIndex++) {
+                for ( int tIndex = (int)PoolPartyStatusDialogTags.STS_RITNG_ICN_1; tIndex <= (int)PoolPartyStatusDialogTags.STS_RITNG_ICN_3; tIndex++) {
                     tElement = renderElement.ChildWithTag( tIndex );
-                    if ( (tIndex - (int)eSCPoolPartyTag.STS_RITNG_ICN_1) < tRatingInfo.GetRating() && tElement.GetGraphics().Count > 0) {
+                    if ( (tIndex - (int)PoolPartyStatusDialogTags.STS_RITNG_ICN_1) < tRatingInfo.GetRating() && tElement.GetGraphics().Count > 0) {
                         tElement.SetCurrentGraphicsIndex( 0);
                     }
                     else
@@ -88,7 +88,7 @@ namespace StarChef {
             CControlElement		tTriggerControl = (CControlElement)target;
 		    int				tTag = tTriggerControl.renderElement.GetTag();
 		    switch( tTag) {
-                case (int)eSCPoolPartyTag.OK_BTN:
+                case (int)PoolPartyStatusDialogTags.OK_BTN:
                     dialogScene.CloseDialog();
                     break;
                 default:
@@ -104,7 +104,7 @@ namespace StarChef {
         public void UpdateScene(System.Object inVal) {
             dialogScene.UpdateScene( inVal);
 		    SCUserPoolPartyInfo tUserPoolParty = SCUserDetailsManager.Instance.GetPoolPartyInfo();
-		    CTextImageElement tElement = renderElement.ChildWithTag< CTextImageElement>( (int)eSCPoolPartyTag.TXT_TIME, true);
+		    CTextImageElement tElement = renderElement.ChildWithTag< CTextImageElement>( (int)PoolPartyStatusDialogTags.TXT_TIME, true);
 		    if ( tElement != null && tElement.renderElement.IsVisible()) {
                 if ( tUserPoolParty.IsActive()) {
                     tElement.SetText( SCUtilities.GetShortStringForTime( tUserPoolParty.GetRemainingPartyTime()));

@@ -2,11 +2,11 @@ namespace StarChef
 {
 	public enum SCPushNotificationGUI
 	{
-		kPushDialog_Description = 2310010,
-		kPushDialog_No = 2310020,
-		kPushDialog_NoText = 2310030,
-		kPushDialog_Title = 2310040,
-		kPushDialog_Yes = 2310050,
-		kPushDialog_YesText = 2310060
+		kPushDialog_Description = 3900100,
+		kPushDialog_No = 3900200,
+		kPushDialog_NoText = 3900300,
+		kPushDialog_Title = 3900400,
+		kPushDialog_Yes = 3900500,
+		kPushDialog_YesText = 3900600
 	}
 }

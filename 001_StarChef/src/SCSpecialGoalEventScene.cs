@@ -95,13 +95,13 @@ namespace StarChef
 			dialogScene.SetupScene();
 			mEventId = SCSpecialEventGoalManager.Instance.GetSpecialEventGoalId();
 
-			CTextImageElement textElement = renderElement.ChildWithTag<CTextImageElement>((int)SCUITags.StaticTextTag);
+			CTextImageElement textElement = renderElement.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.StaticTextTag);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "sge_scne_hdr");
 			string key = SCSpecialEventGoalManager.Instance.GetRequiredKeyForCurrentEvent("SGE_SCNE_HDR");
 			textElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey(key));
 
 			// Fix to fix the left right orientation issue
-			CRenderElement trophyElement = renderElement.ChildWithTag((int)SCUITags.GraphicsTag);
+			CRenderElement trophyElement = renderElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.GraphicsTag);
 			if (trophyElement != null)
 			{
 				// An X scale of -1 mirrors the trophy horizontally.
@@ -110,47 +110,47 @@ namespace StarChef
 			}
 
 			// Fireworks fix
-			CRenderElement graphicsElement = renderElement.ChildWithTag ((int)SCUITags.PclTL);
+			CRenderElement graphicsElement = renderElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.PclTL);
 			// All four corner sparkle elements start hidden and empty. UpdateSparkAnimation then
 			// shows them one at a time.
 			graphicsElement.ClearGraphics ();
 			graphicsElement.SetIsVisible(false);
-			graphicsElement = renderElement.ChildWithTag ((int)SCUITags.PclBL);
+			graphicsElement = renderElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.PclBL);
 			graphicsElement.ClearGraphics ();
 			graphicsElement.SetIsVisible(false);
-			graphicsElement = renderElement.ChildWithTag ((int)SCUITags.PclTR);
+			graphicsElement = renderElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.PclTR);
 			graphicsElement.ClearGraphics ();
 			graphicsElement.SetIsVisible(false);
-			graphicsElement = renderElement.ChildWithTag ((int)SCUITags.PclBR);
+			graphicsElement = renderElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.PclBR);
 			graphicsElement.ClearGraphics ();
 			graphicsElement.SetIsVisible(false);
 
 			// Assign graphics
-			graphicsElement = renderElement.ChildWithTag ((int)SCUITags.ImgLine1);
+			graphicsElement = renderElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.ImgLine1);
 			SCSpecialEventGoalManager.Instance.SetGraphicsIndexOfElementForCurrentEvent (graphicsElement);
 
-			graphicsElement = renderElement.ChildWithTag ((int)SCUITags.ImgBottomLeft);
+			graphicsElement = renderElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.ImgBottomLeft);
 			SCSpecialEventGoalManager.Instance.SetGraphicsIndexOfElementForCurrentEvent (graphicsElement);
 
-			graphicsElement = renderElement.ChildWithTag ((int)SCUITags.ImgBottomRight);
+			graphicsElement = renderElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.ImgBottomRight);
 			SCSpecialEventGoalManager.Instance.SetGraphicsIndexOfElementForCurrentEvent (graphicsElement);
 
-			graphicsElement = renderElement.ChildWithTag ((int)SCUITags.ImgPanel);
+			graphicsElement = renderElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.ImgPanel);
 			SCSpecialEventGoalManager.Instance.SetGraphicsIndexOfElementForCurrentEvent (graphicsElement);
 
-			graphicsElement = renderElement.ChildWithTag ((int)SCUITags.ImgTopTitle);
+			graphicsElement = renderElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.ImgTopTitle);
 			SCSpecialEventGoalManager.Instance.SetGraphicsIndexOfElementForCurrentEvent (graphicsElement);
 
-			graphicsElement = renderElement.ChildWithTag ((int)SCUITags.ImgTopStrip);
+			graphicsElement = renderElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.ImgTopStrip);
 			SCSpecialEventGoalManager.Instance.SetGraphicsIndexOfElementForCurrentEvent (graphicsElement);
 
-			graphicsElement = renderElement.ChildWithTag ((int)SCUITags.ImgBottomStrip);
+			graphicsElement = renderElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.ImgBottomStrip);
 			SCSpecialEventGoalManager.Instance.SetGraphicsIndexOfElementForCurrentEvent (graphicsElement);
 
-			graphicsElement = renderElement.ChildWithTag ((int)SCUITags.HeaderBgTag);
+			graphicsElement = renderElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.HeaderBgTag);
 			SCSpecialEventGoalManager.Instance.SetGraphicsIndexOfElementForCurrentEvent (graphicsElement);
 
-			graphicsElement = renderElement.ChildWithTag ((int)SCUITags.GraphicsTag);
+			graphicsElement = renderElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.GraphicsTag);
 			SCSpecialEventGoalManager.Instance.SetGraphicsIndexOfElementForCurrentEvent (graphicsElement);
 
 			// Setup the Custom time panel & botoom reward panel, List and Collect Coin Animation
@@ -163,7 +163,7 @@ namespace StarChef
 
 		public void SetUpTimePanel()
 		{
-			CRenderElement timePanelElement = renderElement.ChildWithTag((int)SCUITags.EventTimeTag);
+			CRenderElement timePanelElement = renderElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.EventTimeTag);
 			if (timePanelElement != null) 
 			{
 				timePanelElement.ClearGraphics ();
@@ -172,20 +172,20 @@ namespace StarChef
 				SCSchemaManager.Instance.LoadSceneSchemaForElement(timePanelElement, currentUserInterfaceScene.renderScene, "main_ui/event_remaining_time", true);
 				timePanelElement.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 
-				CTextImageElement textElement = timePanelElement.ChildWithTag<CTextImageElement>((int)SCUITags.TimelblTxt);
+				CTextImageElement textElement = timePanelElement.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.TimelblTxt);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "sge_scne_tim");
 
-				textElement = timePanelElement.ChildWithTag <CTextImageElement>((int)SCUITags.EventNameTxt);
+				textElement = timePanelElement.ChildWithTag <CTextImageElement>((int)SCSpecialGoalEventSceneTags.EventNameTxt);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "sge_scne_evnt");
 
-				textElement = timePanelElement.ChildWithTag <CTextImageElement>((int)SCUITags.CustomTimeTxt);
+				textElement = timePanelElement.ChildWithTag <CTextImageElement>((int)SCSpecialGoalEventSceneTags.CustomTimeTxt);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "sge_scne_rem_tim");
 			}
 		}
 
 		public void SetupBottomPanel()
 		{
-			CRenderElement bottomPanelElement = renderElement.ChildWithTag((int)SCUITags.RewardTag);
+			CRenderElement bottomPanelElement = renderElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.RewardTag);
 			if (bottomPanelElement != null)
 			{
 				bottomPanelElement.ClearGraphics ();
@@ -195,7 +195,7 @@ namespace StarChef
 				bottomPanelElement.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 				
 				// Setting up progress value
-				CProgressElement progressElement = bottomPanelElement.ChildWithTag<CProgressElement>((int)SCUITags.ProgressTag);
+				CProgressElement progressElement = bottomPanelElement.ChildWithTag<CProgressElement>((int)SCSpecialGoalEventSceneTags.ProgressTag);
 				progressElement.renderElement.SetIsVisible(true);
 				// Starts from zero so that the animated fill grows up to the current value when it
 				// is set below.
@@ -214,32 +214,32 @@ namespace StarChef
 				// second one does. At stage three or above both keep their schema default.
 				if(progressValue < PROGRESS_STAGE_1)
 				{
-					bottomPanelElement.ChildWithTag((int)SCUITags.TreeImage1Tag).SetCurrentGraphicsIndex(1);
-					bottomPanelElement.ChildWithTag((int)SCUITags.TreeImage2Tag).SetCurrentGraphicsIndex(1);
+					bottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage1Tag).SetCurrentGraphicsIndex(1);
+					bottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage2Tag).SetCurrentGraphicsIndex(1);
 				}
 				else if(progressValue < PROGRESS_STAGE_2)
 				{
-					bottomPanelElement.ChildWithTag((int)SCUITags.TreeImage2Tag).SetCurrentGraphicsIndex(1);
+					bottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage2Tag).SetCurrentGraphicsIndex(1);
 				}
 
 				// The three star-burst markers start hidden. ShowXpCoinsReceivedAnimation shows
 				// the one that matches the current stage.
-				bottomPanelElement.ChildWithTag((int)SCUITags.XPAddedTag, false).SetIsVisible(false);
-				bottomPanelElement.ChildWithTag((int)SCUITags.XPAddedMidTag, false).SetIsVisible(false);
-				bottomPanelElement.ChildWithTag((int)SCUITags.XPAddedLtTag, false).SetIsVisible(false);
+				bottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.XPAddedTag, false).SetIsVisible(false);
+				bottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.XPAddedMidTag, false).SetIsVisible(false);
+				bottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.XPAddedLtTag, false).SetIsVisible(false);
 
 				// Assigning graphics for both xp indicators
-				CRenderElement graphicsElement = bottomPanelElement.ChildWithTag((int)SCUITags.ImageTag);
+				CRenderElement graphicsElement = bottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.ImageTag);
 				SCSpecialEventGoalManager.Instance.SetGraphicsIndexOfElementForCurrentEvent (graphicsElement);
 
-				graphicsElement = bottomPanelElement.ChildWithTag((int)SCUITags.ProgressTag);
+				graphicsElement = bottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.ProgressTag);
 				SCSpecialEventGoalManager.Instance.SetGraphicsIndexOfElementForCurrentEvent (graphicsElement);
 
-				CRenderElement starGlowAnimElement = bottomPanelElement.ChildWithTag ((int)SCUITags.StarTag);
+				CRenderElement starGlowAnimElement = bottomPanelElement.ChildWithTag ((int)SCSpecialGoalEventSceneTags.StarTag);
 				CAnimatorHelper animationHelper = SCSchemaManager.Instance.LoadAnimationForElement(starGlowAnimElement, currentUserInterfaceScene.renderScene, "ui/star_glow_anim", string.Empty, "assets/images/ui_graphics/level_up", true);
 				animationHelper.AlwaysPlay = true;
 
-				CRenderElement fountainElement = bottomPanelElement.ChildWithTag((int)SCUITags.AnimTag, false);
+				CRenderElement fountainElement = bottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.AnimTag, false);
 				fountainElement.SetColor (SCDefaults.SC_CLEAR_COLOR);	//To Overcome previous animation showing issue in Visual Editor
 				if(mEventId == 2)	// Fountain in the Early Christmas event
 				{
@@ -256,14 +256,14 @@ namespace StarChef
 					fountainElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 				}
 
-				CTextImageElement bttmTextPanelTextElement = bottomPanelElement.ChildWithTag<CTextImageElement>((int)SCUITags.CommunityTag);
+				CTextImageElement bttmTextPanelTextElement = bottomPanelElement.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.CommunityTag);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(bttmTextPanelTextElement, "sge_scne_btm_rwd");
 			}
 		}
 
 		public void SetupList()
 		{
-			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCUITags.ListTag);
+			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCSpecialGoalEventSceneTags.ListTag);
 			listElement.renderElement.ClearGraphics();
 			listElement.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			// Border padding is copied from the inner padding, so the spacing between rows and at
@@ -421,7 +421,7 @@ namespace StarChef
 		/// </summary>
 		public void AddItem(int inIndex, bool inInstantContribute = false)
 		{
-			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCUITags.ListTag);
+			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCSpecialGoalEventSceneTags.ListTag);
 			CRenderElement listItem = listElement.GetObjectAtIndex(inIndex, 0);
 			if(listItem != null)
 			{
@@ -458,12 +458,12 @@ namespace StarChef
 					}
 					
 					// Setting button state
-					CControlElement nodeDecButton = listItem.ChildWithTag<CControlElement>((int)SCUITags.NodeDecButton);
-					CControlElement nodeAddButton = listItem.ChildWithTag<CControlElement>((int)SCUITags.NodeAddButton);
-					CControlElement nodeIncButton = listItem.ChildWithTag<CControlElement>((int)SCUITags.NodeIncButton);
+					CControlElement nodeDecButton = listItem.ChildWithTag<CControlElement>((int)SCSpecialGoalEventSceneTags.NodeDecButton);
+					CControlElement nodeAddButton = listItem.ChildWithTag<CControlElement>((int)SCSpecialGoalEventSceneTags.NodeAddButton);
+					CControlElement nodeIncButton = listItem.ChildWithTag<CControlElement>((int)SCSpecialGoalEventSceneTags.NodeIncButton);
 					goalItemReq = SCSpecialEventGoalManager.Instance.GetGoalItemReqCntForEventIdAtIndex(mEventId, inIndex);
 					goalItemAdded = SCSpecialEventGoalManager.Instance.GetGoalItemAddedCntForEventIdAtIndex(mEventId, inIndex);
-					CTextImageElement nodeTotalTextElement = listItem.ChildWithTag<CTextImageElement>((int)SCUITags.NodeAmtTxt);
+					CTextImageElement nodeTotalTextElement = listItem.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.NodeAmtTxt);
 
 					itemInStore = GetItemInStoreCount(goalItem, goalType);
 					// With nothing in store the row still offers 1, shown in red, so a tap goes to
@@ -511,9 +511,9 @@ namespace StarChef
 					if (goalItemAdded >= goalItemReq)
 					{
 						// Add tick mark
-						CRenderElement tickMark = listItem.ChildWithTag((int)SCUITags.ProdDoneTag);
-						CRenderElement imageElement = listItem.ChildWithTag((int)SCUITags.ImgTag);
-						CTextImageElement nodeAddTextElement = listItem.ChildWithTag<CTextImageElement>((int)SCUITags.NodeAddTxt);
+						CRenderElement tickMark = listItem.ChildWithTag((int)SCSpecialGoalEventSceneTags.ProdDoneTag);
+						CRenderElement imageElement = listItem.ChildWithTag((int)SCSpecialGoalEventSceneTags.ImgTag);
+						CTextImageElement nodeAddTextElement = listItem.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.NodeAddTxt);
 
 						tickMark.SetIsVisible(true);
 						nodeDecButton.renderElement.SetIsVisible(false);
@@ -578,18 +578,18 @@ namespace StarChef
 			int itemInStore = 0;
 			itemInStore = GetItemInStoreCount(goalItem, goalType);
 
-			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCUITags.ListTag);
+			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCSpecialGoalEventSceneTags.ListTag);
 			CRenderElement listItem = listElement.GetObjectAtIndex(inIndex, 0);
 			if(listItem != null)
 			{
 				int goalItemCount = mGoalItemCountList[inIndex];
 				goalItemCount--;
-				CTextImageElement nodeTotalTextElement = listItem.ChildWithTag<CTextImageElement>((int)SCUITags.NodeAmtTxt);
+				CTextImageElement nodeTotalTextElement = listItem.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.NodeAmtTxt);
 				nodeTotalTextElement.SetText(goalItemCount.ToString());
 				mGoalItemCountList[inIndex] = goalItemCount;
 				
-				CControlElement nodeDecButton = listItem.ChildWithTag<CControlElement>((int)SCUITags.NodeDecButton);
-				CControlElement nodeIncButton = listItem.ChildWithTag<CControlElement>((int)SCUITags.NodeIncButton);
+				CControlElement nodeDecButton = listItem.ChildWithTag<CControlElement>((int)SCSpecialGoalEventSceneTags.NodeDecButton);
+				CControlElement nodeIncButton = listItem.ChildWithTag<CControlElement>((int)SCSpecialGoalEventSceneTags.NodeIncButton);
 				// At 1 or less, decreasing is disabled. Increasing stays possible only if more
 				// than one item is still needed.
 				if(goalItemCount <= 1)
@@ -631,18 +631,18 @@ namespace StarChef
 			int itemInStore = 0;
 			itemInStore = GetItemInStoreCount(goalItem, goalType);
 			
-			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCUITags.ListTag);
+			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCSpecialGoalEventSceneTags.ListTag);
 			CRenderElement listItem = listElement.GetObjectAtIndex(inIndex, 0);
 			if(listItem != null)
 			{
 				int goalItemCount = mGoalItemCountList[inIndex];
 				goalItemCount++;
-				CTextImageElement nodeTotalTextElement = listItem.ChildWithTag<CTextImageElement>((int)SCUITags.NodeAmtTxt);
+				CTextImageElement nodeTotalTextElement = listItem.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.NodeAmtTxt);
 				nodeTotalTextElement.SetText(goalItemCount.ToString());
 				mGoalItemCountList[inIndex] = goalItemCount;
 				
-				CControlElement nodeDecButton = listItem.ChildWithTag<CControlElement>((int)SCUITags.NodeDecButton);
-				CControlElement nodeIncButton = listItem.ChildWithTag<CControlElement>((int)SCUITags.NodeIncButton);
+				CControlElement nodeDecButton = listItem.ChildWithTag<CControlElement>((int)SCSpecialGoalEventSceneTags.NodeDecButton);
+				CControlElement nodeIncButton = listItem.ChildWithTag<CControlElement>((int)SCSpecialGoalEventSceneTags.NodeIncButton);
 				if(goalItemCount >= remainingCountToComplete)
 				{
 					nodeIncButton.SetIsActive(false);
@@ -687,19 +687,19 @@ namespace StarChef
 				int goalItemAdded = SCSpecialEventGoalManager.Instance.GetGoalItemAddedCntForEventIdAtIndex(mEventId, mSelectedIndex);
 
 
-				CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCUITags.ListTag);
+				CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCSpecialGoalEventSceneTags.ListTag);
 				CRenderElement listItem = listElement.GetObjectAtIndex(mSelectedIndex, 0);
 				
 				if(listItem != null)
 				{
-					CTextImageElement nodeFeedTextElement = listItem.ChildWithTag<CTextImageElement>((int)SCUITags.NodeFeedMsgTag);
+					CTextImageElement nodeFeedTextElement = listItem.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.NodeFeedMsgTag);
 					nodeFeedTextElement.SetText(goalItemAdded.ToString() + "/" + goalItemReq.ToString());
 
 					// Row completion as a percentage. For example, 3 of 12 gives 25.
 					float progressValue = ((float)goalItemAdded * 100 / goalItemReq);
 					
 					// Setting up progress of bar
-					CProgressElement nodeProgress = listItem.ChildWithTag<CProgressElement>((int)SCUITags.NodeMbrPgs);
+					CProgressElement nodeProgress = listItem.ChildWithTag<CProgressElement>((int)SCSpecialGoalEventSceneTags.NodeMbrPgs);
 					nodeProgress.SetValue(progressValue);
 					
 					// Add item collection animation
@@ -756,7 +756,7 @@ namespace StarChef
 			{
 				graphicsElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			}
-			CTextImageElement textElement = attributeCollectionEffectElement.ChildWithTag<CTextImageElement>((int)SCUITags.AttributeDeltaTag, false);
+			CTextImageElement textElement = attributeCollectionEffectElement.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.AttributeDeltaTag, false);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "sge_colet_txt");
 			textElement.SetText("+" + inText);
 			textElement.SetIsNeedToUpdate();
@@ -864,8 +864,8 @@ namespace StarChef
 		/// </summary>
 		public void ShowXpCoinsReceivedAnimation()
 		{
-			CRenderElement treeBottomPanelElement = renderElement.ChildWithTag((int)SCUITags.RewardTag);
-			CProgressElement treeProgressElement = treeBottomPanelElement.ChildWithTag<CProgressElement>((int)SCUITags.ProgressTag);
+			CRenderElement treeBottomPanelElement = renderElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.RewardTag);
+			CProgressElement treeProgressElement = treeBottomPanelElement.ChildWithTag<CProgressElement>((int)SCSpecialGoalEventSceneTags.ProgressTag);
 			float progressValue = treeProgressElement.GetValue();
 			
 			CRenderElement treeImageElement = null;
@@ -873,21 +873,21 @@ namespace StarChef
 
 			if(progressValue < PROGRESS_STAGE_1)
 			{
-				treeImageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage1Tag);
-				starImageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.XPAddedTag);
+				treeImageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage1Tag);
+				starImageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.XPAddedTag);
 			}
 			else if(progressValue < PROGRESS_STAGE_2) 
 			{
-				treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage1Tag).SetCurrentGraphicsIndex(0);
-				treeImageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage2Tag);
-				starImageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.XPAddedMidTag);
+				treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage1Tag).SetCurrentGraphicsIndex(0);
+				treeImageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage2Tag);
+				starImageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.XPAddedMidTag);
 			}
 			else
 			{
-				treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage1Tag).SetCurrentGraphicsIndex(0);
-				treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage2Tag).SetCurrentGraphicsIndex(0);
-				treeImageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.LargeTreeTag);
-				starImageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.XPAddedLtTag);
+				treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage1Tag).SetCurrentGraphicsIndex(0);
+				treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage2Tag).SetCurrentGraphicsIndex(0);
+				treeImageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.LargeTreeTag);
+				starImageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.XPAddedLtTag);
 			}
 
 			// A bounce is added only when the tree has no running animation, so repeated
@@ -909,12 +909,12 @@ namespace StarChef
 			{}
 			else if(progress < PROGRESS_STAGE_2)
 			{
-				treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage1Tag).SetCurrentGraphicsIndex(0);
+				treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage1Tag).SetCurrentGraphicsIndex(0);
 			}
 			else
 			{
-				treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage1Tag).SetCurrentGraphicsIndex(0);
-				treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage2Tag).SetCurrentGraphicsIndex(0);
+				treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage1Tag).SetCurrentGraphicsIndex(0);
+				treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage2Tag).SetCurrentGraphicsIndex(0);
 			}
 		}
 
@@ -935,22 +935,22 @@ namespace StarChef
 		
 		public void CoinsAddingAnimation()
 		{
-			CRenderElement treeBottomPanelElement = renderElement.ChildWithTag((int)SCUITags.RewardTag);
-			CProgressElement treeProgressElement = treeBottomPanelElement.ChildWithTag<CProgressElement>((int)SCUITags.ProgressTag);
+			CRenderElement treeBottomPanelElement = renderElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.RewardTag);
+			CProgressElement treeProgressElement = treeBottomPanelElement.ChildWithTag<CProgressElement>((int)SCSpecialGoalEventSceneTags.ProgressTag);
 			float progressValue = treeProgressElement.GetValue();
 
 			CRenderElement imageElement = null;
 			if(progressValue < PROGRESS_STAGE_1)
 			{
-				imageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage1Tag);
+				imageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage1Tag);
 			}
 			else if(progressValue < PROGRESS_STAGE_2)
 			{
-				imageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage2Tag);
+				imageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage2Tag);
 			}
 			else
 			{
-				imageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.LargeTreeTag);
+				imageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.LargeTreeTag);
 			}
 
 			if(imageElement != null)
@@ -967,22 +967,22 @@ namespace StarChef
 		
 		public void XpAddingAnimation()
 		{
-			CRenderElement treeBottomPanelElement = renderElement.ChildWithTag((int)SCUITags.RewardTag);
-			CProgressElement treeProgressElement = treeBottomPanelElement.ChildWithTag<CProgressElement>((int)SCUITags.ProgressTag);
+			CRenderElement treeBottomPanelElement = renderElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.RewardTag);
+			CProgressElement treeProgressElement = treeBottomPanelElement.ChildWithTag<CProgressElement>((int)SCSpecialGoalEventSceneTags.ProgressTag);
 			float progressValue = treeProgressElement.GetValue();
 
 			CRenderElement imageElement = null;
 			if(progressValue < PROGRESS_STAGE_1)
 			{
-				imageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage1Tag);
+				imageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage1Tag);
 			}
 			else if(progressValue < PROGRESS_STAGE_2)
 			{
-				imageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage2Tag);
+				imageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage2Tag);
 			}
 			else
 			{
-				imageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.LargeTreeTag);
+				imageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.LargeTreeTag);
 			}
 			
 			if(imageElement != null)
@@ -997,8 +997,8 @@ namespace StarChef
 
 		public void UpdateXpCoinsProgressBar()
 		{
-			CRenderElement treeBottomPanelElement = renderElement.ChildWithTag((int)SCUITags.RewardTag);
-			CProgressElement treeProgressElement = treeBottomPanelElement.ChildWithTag<CProgressElement>((int)SCUITags.ProgressTag);
+			CRenderElement treeBottomPanelElement = renderElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.RewardTag);
+			CProgressElement treeProgressElement = treeBottomPanelElement.ChildWithTag<CProgressElement>((int)SCSpecialGoalEventSceneTags.ProgressTag);
 
 			// Setting up xp star on progress bar
 			int xpEarningValue = SCSpecialEventGoalManager.Instance.CalculateXpValue(mEventId);
@@ -1012,22 +1012,22 @@ namespace StarChef
 		{
 			CPoint position = CGeometry.CPointZero;
 
-			CRenderElement treeBottomPanelElement = renderElement.ChildWithTag((int)SCUITags.RewardTag);
-			CProgressElement treeProgressElement = treeBottomPanelElement.ChildWithTag<CProgressElement>((int)SCUITags.ProgressTag);
+			CRenderElement treeBottomPanelElement = renderElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.RewardTag);
+			CProgressElement treeProgressElement = treeBottomPanelElement.ChildWithTag<CProgressElement>((int)SCSpecialGoalEventSceneTags.ProgressTag);
 			float progressValue = treeProgressElement.GetValue();
 
 			CRenderElement imageElement = null;
 			if(progressValue < PROGRESS_STAGE_1)
 			{
-				imageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage1Tag);
+				imageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage1Tag);
 			}
 			else if(progressValue < PROGRESS_STAGE_2)
 			{
-				imageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.TreeImage2Tag);
+				imageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.TreeImage2Tag);
 			}
 			else
 			{
-				imageElement = treeBottomPanelElement.ChildWithTag((int)SCUITags.LargeTreeTag);
+				imageElement = treeBottomPanelElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.LargeTreeTag);
 			}
 
 			if(imageElement != null)
@@ -1054,7 +1054,7 @@ namespace StarChef
 			// The random value is 0 to 3 because the upper limit of an integer Random.Range is
 			// excluded. This relies on the four corner tags being consecutive and starting at
 			// PclTL.
-			CRenderElement sparkElement = renderElement.ChildWithTag(((int)SCUITags.PclTL + UnityEngine.Random.Range(0, 4)));
+			CRenderElement sparkElement = renderElement.ChildWithTag(((int)SCSpecialGoalEventSceneTags.PclTL + UnityEngine.Random.Range(0, 4)));
 			if(sparkElement != null)
 			{
 				sparkElement.ClearGraphics();
@@ -1070,7 +1070,7 @@ namespace StarChef
 			int eventTargetTag = eventTarget.renderElement.GetTag();
 			switch (eventTargetTag)
 			{
-			case (int)SCUITags.CloseBtn:
+			case (int)SCSpecialGoalEventSceneTags.CloseBtn:
 				{
 					if (mCanClose)
 					{
@@ -1102,8 +1102,8 @@ namespace StarChef
 			string balanceTimeString = SCUtilities.GetShortStringForTime(balanceTime);
 			string durationString = SCUtilities.GetShortStringForTime(eventTotalDuration);
 
-			CRenderElement timePanelElement = renderElement.ChildWithTag((int)SCUITags.EventTimeTag);
-			CTextImageElement textElement = timePanelElement.ChildWithTag<CTextImageElement>((int)SCUITags.CustomTimeTxt);
+			CRenderElement timePanelElement = renderElement.ChildWithTag((int)SCSpecialGoalEventSceneTags.EventTimeTag);
+			CTextImageElement textElement = timePanelElement.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.CustomTimeTxt);
 			textElement.SetText(balanceTimeString);
 		}
 		
@@ -1128,7 +1128,7 @@ namespace StarChef
 
 		public void ItemAddTapEnded (System.Object _object)
 		{
-			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCUITags.ListTag);
+			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCSpecialGoalEventSceneTags.ListTag);
 			CPoint currentIndex = listElement.GetCurrentIndex();
 			// The list has one row per goal, so one of the two coordinates is always 0 and their
 			// sum is the goal index.
@@ -1143,7 +1143,7 @@ namespace StarChef
 
 		public void ItemDecreaseTapEnded (System.Object _object)
 		{
-			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCUITags.ListTag);
+			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCSpecialGoalEventSceneTags.ListTag);
 			CPoint currentIndex = listElement.GetCurrentIndex();
 			int itemIndex = (int)currentIndex.x + (int)currentIndex.y;
 			
@@ -1155,7 +1155,7 @@ namespace StarChef
 
 		public void ItemIncreaseTapEnded (System.Object _object)
 		{
-			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCUITags.ListTag);
+			CListElement listElement = renderElement.ChildWithTag<CListElement>((int)SCSpecialGoalEventSceneTags.ListTag);
 			CPoint currentIndex = listElement.GetCurrentIndex();
 			int itemIndex = (int)currentIndex.x + (int)currentIndex.y;
 			
@@ -1190,32 +1190,32 @@ namespace StarChef
 				SCSchemaManager.Instance.LoadSceneSchemaForElement(item, currentUserInterfaceScene.renderScene, "main_ui/community_goal_list", false);
 				item.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 
-				CRenderElement warningGraphics = item.ChildWithTag((int)SCUITags.FeedBackBkTag);
+				CRenderElement warningGraphics = item.ChildWithTag((int)SCSpecialGoalEventSceneTags.FeedBackBkTag);
 				if(warningGraphics != null)
 				{
 					warningGraphics.SetIsVisible(false);
 				}
 
-				CRenderElement tickMark = item.ChildWithTag((int)SCUITags.ProdDoneTag);
+				CRenderElement tickMark = item.ChildWithTag((int)SCSpecialGoalEventSceneTags.ProdDoneTag);
 				if(tickMark != null)
 				{
 					tickMark.SetIsVisible(false);
 				}
-				CRenderElement imageElement = item.ChildWithTag((int)SCUITags.ImgTag);
+				CRenderElement imageElement = item.ChildWithTag((int)SCSpecialGoalEventSceneTags.ImgTag);
 
-				CControlElement nodeAddButton = item.ChildWithTag<CControlElement>((int)SCUITags.NodeAddButton);
+				CControlElement nodeAddButton = item.ChildWithTag<CControlElement>((int)SCSpecialGoalEventSceneTags.NodeAddButton);
 				nodeAddButton.AddTarget(ItemAddTapEnded, CTouchEventType.CTouchEnd);
 
-				CControlElement nodeDecButton = item.ChildWithTag<CControlElement>((int)SCUITags.NodeDecButton);
+				CControlElement nodeDecButton = item.ChildWithTag<CControlElement>((int)SCSpecialGoalEventSceneTags.NodeDecButton);
 				nodeDecButton.AddTarget(ItemDecreaseTapEnded, CTouchEventType.CTouchEnd);
 				
-				CControlElement nodeIncButton = item.ChildWithTag<CControlElement>((int)SCUITags.NodeIncButton);
+				CControlElement nodeIncButton = item.ChildWithTag<CControlElement>((int)SCSpecialGoalEventSceneTags.NodeIncButton);
 				nodeIncButton.AddTarget(ItemIncreaseTapEnded, CTouchEventType.CTouchEnd);
 
-				CTextImageElement lTopTextElement = item.ChildWithTag<CTextImageElement>((int)SCUITags.FeedBackMsgTag);
+				CTextImageElement lTopTextElement = item.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.FeedBackMsgTag);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(lTopTextElement, "sge_scne_lst_desc");
 				
-				CTextImageElement nodeAmountTextElement = item.ChildWithTag<CTextImageElement>((int)SCUITags.NodeAmtTxt);
+				CTextImageElement nodeAmountTextElement = item.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.NodeAmtTxt);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(nodeAmountTextElement, "sge_scne_lst_cnt");
 
 				if(itemInStore == 0)
@@ -1247,25 +1247,25 @@ namespace StarChef
 					nodeIncButton.SetIsActive(false);
 				}
 
-				CTextImageElement nodeAddTextElement = item.ChildWithTag<CTextImageElement>((int)SCUITags.NodeAddTxt);
+				CTextImageElement nodeAddTextElement = item.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.NodeAddTxt);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(nodeAddTextElement, "sge_scne_lst_add");
 				nodeAddTextElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("CONTRIBUTE"));
 				
-				CTextImageElement nodeFeedTextElement = item.ChildWithTag<CTextImageElement>((int)SCUITags.NodeFeedMsgTag);
+				CTextImageElement nodeFeedTextElement = item.ChildWithTag<CTextImageElement>((int)SCSpecialGoalEventSceneTags.NodeFeedMsgTag);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(nodeFeedTextElement, "sge_scne_lst_fil");
 				nodeFeedTextElement.SetText(goalItemAdded.ToString() + "/" + goalItemReq.ToString());
 				float progressValue = ((float)goalItemAdded * 100 / goalItemReq);
 				
-				CProgressElement nodeProgress = item.ChildWithTag<CProgressElement>((int)SCUITags.NodeMbrPgs);
+				CProgressElement nodeProgress = item.ChildWithTag<CProgressElement>((int)SCSpecialGoalEventSceneTags.NodeMbrPgs);
 				nodeProgress.SetAnimatedFill(true);
 				nodeProgress.SetAnimatedFillRate(0.2f);
 				nodeProgress.SetValue(progressValue);
 
-				CRenderElement animationElement = item.ChildWithTag((int)SCUITags.AnimationElementTag);
+				CRenderElement animationElement = item.ChildWithTag((int)SCSpecialGoalEventSceneTags.AnimationElementTag);
 				animationElement.SetIsVisible(false);
 				animationElement.ClearGraphics();
 				
-				CRenderElement iconElement = item.ChildWithTag((int)SCUITags.IconElementTag);
+				CRenderElement iconElement = item.ChildWithTag((int)SCSpecialGoalEventSceneTags.IconElementTag);
 				iconElement.SetIsVisible(false);
 				iconElement.ClearGraphics();
 				if(goalType == (int)SCSpecialEventTypes.GoalTypes.eSCEventTypeCookedItem)

@@ -74,7 +74,7 @@ namespace StarChef
 			}
 
 			//setup progress bar
-			CProgressElement progressBar = renderElement.ChildWithTag<CProgressElement>((int)TagType.TAG_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
+			CProgressElement progressBar = renderElement.ChildWithTag<CProgressElement>((int)SCSplDecorativeStatusSceneTags.TAG_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
 			progressBar.renderElement.SetIsVisible(true);
 			// The bar starts empty without animation; UpdateUIDisplayElements then sets the real
 			// value, in percent from 0 to 100.
@@ -83,22 +83,22 @@ namespace StarChef
 			progressBar.SetAnimatedFillRate(0.002f);
 
 			// setup generate icon title text
-			CTextImageElement progressTitleText = renderElement.ChildWithTag<CTextImageElement>((int)TagType.TAG_TITLE_TEXT_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
+			CTextImageElement progressTitleText = renderElement.ChildWithTag<CTextImageElement>((int)SCSplDecorativeStatusSceneTags.TAG_TITLE_TEXT_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(progressTitleText, "spl_deco_status_name");
 			progressTitleText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey(gameEntity.GetEntityName()));
 
 			//setup generate remain time text
-			CTextImageElement progressTimeText = renderElement.ChildWithTag<CTextImageElement>((int)TagType.TAG_TIME_TEXT_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
+			CTextImageElement progressTimeText = renderElement.ChildWithTag<CTextImageElement>((int)SCSplDecorativeStatusSceneTags.TAG_TIME_TEXT_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(progressTimeText, "spl_deco_status_time");
 
 			//setup generate remain item qtn text
-			CTextImageElement progressItemCountText = renderElement.ChildWithTag<CTextImageElement>((int)TagType.TAG_ITEM_COUNT_TEXT_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
+			CTextImageElement progressItemCountText = renderElement.ChildWithTag<CTextImageElement>((int)SCSplDecorativeStatusSceneTags.TAG_ITEM_COUNT_TEXT_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(progressItemCountText, "spl_deco_status_qty");
 			// The count starts at 0; the real figure is filled in by the first update.
 			progressItemCountText.SetText("0/" + gameEntity.GetQtyOfItemEarned().ToString());
 
 			//setup iamge
-			CRenderElement imageElement = renderElement.ChildWithTag((int)TagType.TAG_IMAGE_SPL_DECORATIVE_STATUS_GENERATOR_DIALOG_PROGRESS_BAR);
+			CRenderElement imageElement = renderElement.ChildWithTag((int)SCSplDecorativeStatusSceneTags.TAG_IMAGE_SPL_DECORATIVE_STATUS_GENERATOR_DIALOG_PROGRESS_BAR);
 			// The second entry in the graphics list is left null, so only one image is given.
 			imageElement.SetGraphics(new List<string>() { imagePath, null });
 		}
@@ -110,9 +110,9 @@ namespace StarChef
 
 		public void HandleButtonAction(int inButtonTag)
 		{
-			switch ((TagType)inButtonTag)
+			switch ((SCSplDecorativeStatusSceneTags)inButtonTag)
 			{
-			case TagType.TAG_CLOSE_BUTTON_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR:
+			case SCSplDecorativeStatusSceneTags.TAG_CLOSE_BUTTON_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR:
 				break;
 			}
 		}
@@ -151,11 +151,11 @@ namespace StarChef
 					else
 					{
 						// set the remaining time text
-						CTextImageElement progressTimeText = renderElement.ChildWithTag<CTextImageElement>((int)TagType.TAG_TIME_TEXT_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
+						CTextImageElement progressTimeText = renderElement.ChildWithTag<CTextImageElement>((int)SCSplDecorativeStatusSceneTags.TAG_TIME_TEXT_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
 						progressTimeText.SetText(timerString);
 
 						//update the progress bar
-						CProgressElement progressBar = renderElement.ChildWithTag<CProgressElement>((int)TagType.TAG_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
+						CProgressElement progressBar = renderElement.ChildWithTag<CProgressElement>((int)SCSplDecorativeStatusSceneTags.TAG_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
 						// Elapsed share in percent. With 600 and 450, this gives (150/600)*100 =
 						// 25.
 						float updateValue = ((float)(generateItemTime - remainTime) / (float)generateItemTime) * 100.0f;
@@ -166,7 +166,7 @@ namespace StarChef
 						// The item count rounds down from the percentage: 25% of 10 items gives 2.
 						int currentItem = (int)((updateValue * totalItem) / 100.0f);
 
-						CTextImageElement progressItemText = renderElement.ChildWithTag<CTextImageElement>((int)TagType.TAG_ITEM_COUNT_TEXT_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
+						CTextImageElement progressItemText = renderElement.ChildWithTag<CTextImageElement>((int)SCSplDecorativeStatusSceneTags.TAG_ITEM_COUNT_TEXT_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
 						progressItemText.SetText(currentItem.ToString() + "/" + totalItem.ToString());
 					}
 				}

@@ -97,31 +97,31 @@ namespace StarChef
 			}
 
 			CTextImageElement nameElement;
-			nameElement = renderElement.ChildWithTag<CTextImageElement> ((int)ETags.LocalStorageInventoryName, true);
+			nameElement = renderElement.ChildWithTag<CTextImageElement> ((int)SCStorageCollectionSceneTags.LocalStorageInventoryName, true);
 			SCTextConfigManager.Instance ().ApplyConfigToTextElement (nameElement, "storage_dialog_storage_name");
 			nameElement.SetText (CLocalizationManager.Instance ().GetLocalizedStringForKey (inventoryName));
 
 			CTextImageElement storageElement;
-			storageElement = renderElement.ChildWithTag<CTextImageElement> ((int)ETags.LocalStorageCapacityText, true);
+			storageElement = renderElement.ChildWithTag<CTextImageElement> ((int)SCStorageCollectionSceneTags.LocalStorageCapacityText, true);
 			SCTextConfigManager.Instance ().ApplyConfigToTextElement (storageElement, "storage_dialog_storage_capacity");
 
 			CProgressElement capacityElement;
-			capacityElement = renderElement.ChildWithTag<CProgressElement> ((int)ETags.LocalStorageCapacityProgressBar, true);
+			capacityElement = renderElement.ChildWithTag<CProgressElement> ((int)SCStorageCollectionSceneTags.LocalStorageCapacityProgressBar, true);
 			// The bar animates toward each new value at a rate of 0.1 rather than jumping.
 			capacityElement.SetAnimatedFill (true);
 			capacityElement.SetAnimatedFillRate (0.1f);
 
-			CRenderElement progressElement=renderElement.ChildWithTag((int)ETags.LocalStorageCapacitySliderProgress);
+			CRenderElement progressElement=renderElement.ChildWithTag((int)SCStorageCollectionSceneTags.LocalStorageCapacitySliderProgress);
             progressElement.SetIsVisible(true);
             
 			CRenderElement particleAnimationElement;
-			particleAnimationElement = renderElement.ChildWithTag ((int)ETags.LocalStorageParticleBurst);
+			particleAnimationElement = renderElement.ChildWithTag ((int)SCStorageCollectionSceneTags.LocalStorageParticleBurst);
 			particleAnimationElement.SetIsVisible (true);
 			particleAnimationElement.SetColor (SCDefaults.SC_CLEAR_COLOR);
 			particleAnimationElement.ClearGraphics ();
 
 			CRenderElement inventoryElement;
-			inventoryElement = renderElement.ChildWithTag((int)ETags.LocalStorageImage);
+			inventoryElement = renderElement.ChildWithTag((int)SCStorageCollectionSceneTags.LocalStorageImage);
 			inventoryElement.SetIsVisible (true);
 			inventoryElement.ClearGraphics ();
 			List<string> fileNames = new List<string>();
@@ -196,11 +196,11 @@ namespace StarChef
 
 			if (maxCapacity > 0) {
 				CTextImageElement nameElement;
-				nameElement = renderElement.ChildWithTag<CTextImageElement> ((int)ETags.LocalStorageCapacityText, true);
+				nameElement = renderElement.ChildWithTag<CTextImageElement> ((int)SCStorageCollectionSceneTags.LocalStorageCapacityText, true);
 				nameElement.SetText (CUtilities.CStringWithFormat ("%d/%d", currentCapacityValue, maxCapacity));
 
 				CProgressElement capacityProgressView;
-				capacityProgressView = renderElement.ChildWithTag<CProgressElement> ((int)ETags.LocalStorageCapacityProgressBar, true);
+				capacityProgressView = renderElement.ChildWithTag<CProgressElement> ((int)SCStorageCollectionSceneTags.LocalStorageCapacityProgressBar, true);
 
 				// Update the capacity progress bar based on current value.
 				capacityProgressView.SetValue (((float)currentCapacityValue / (float)maxCapacity) * 100.0f);
@@ -210,7 +210,7 @@ namespace StarChef
 		public void ShowParticleBurstAnimation ()
 		{
 			CRenderElement particlesRenderElement;
-			particlesRenderElement = renderElement.ChildWithTag ((int)ETags.LocalStorageParticleBurst);
+			particlesRenderElement = renderElement.ChildWithTag ((int)SCStorageCollectionSceneTags.LocalStorageParticleBurst);
 			particlesRenderElement.SetIsVisible (true);
 
 			SCUserInterfaceScene scene;
@@ -248,7 +248,7 @@ namespace StarChef
 		public void PlayDeductionAnimation ()
 		{
 			CRenderElement instancesElement;
-			instancesElement = renderElement.ChildWithTag ((int)ETags.LocalStorageImage);
+			instancesElement = renderElement.ChildWithTag ((int)SCStorageCollectionSceneTags.LocalStorageImage);
 
 			CRect deductionRect = CGeometry.CRectZero;
 			deductionRect.origin = instancesElement.GetFrame ().origin;
@@ -272,7 +272,7 @@ namespace StarChef
 			SCSchemaManager.Instance.LoadSceneSchemaForElement (partielElement, scene.renderScene, "main_ui/attribute_consumed");
 			partielElement.UpdateChildList (null, scene.HandleTouchEndEvent);
 			CRenderElement recipeElement;
-			recipeElement = partielElement.ChildWithTag ((int)ETags.EntityView, false);
+			recipeElement = partielElement.ChildWithTag ((int)SCStorageCollectionSceneTags.EntityView, false);
 			CRect partielFrame = partielElement.GetFrame ();
 			CRect recipTouchRect = SCUserInterfaceManager.Instance ().GetUIRect (recipeElement.GetTouchRect ());
 
@@ -311,7 +311,7 @@ namespace StarChef
 			FillElement (gameEntity, recipeElement);
 
 			CTextImageElement inventoryText;
-			inventoryText = CRenderElement_Ext.ChildWithTag<CTextImageElement> (partielElement, (int)ETags.AttributeDeductionText, false);
+			inventoryText = CRenderElement_Ext.ChildWithTag<CTextImageElement> (partielElement, (int)SCStorageCollectionSceneTags.AttributeDeductionText, false);
 			SCTextConfigManager.Instance ().ApplyConfigToTextElement (inventoryText, "cat_evnt_deduct");
 
 			inventoryText.SetText ("-" + inRecipeCount.ToString ());

@@ -62,7 +62,7 @@ namespace StarChef
 		/// </summary>
 		public void SetupScene(bool inShouldAutomaticallyShowAllViews = false)
 		{
-			CRenderElement topPanelElement = renderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStorageTopPanel);
+			CRenderElement topPanelElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopPanel);
 			if (topPanelElement != null)
 			{
 				topPanelElement.ClearGraphics();
@@ -70,7 +70,7 @@ namespace StarChef
 			}
 			
 
-			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)RenderTags.kTagStorageTopScene) as CRenderElement;
+			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene) as CRenderElement;
 			if (storageTopSceneElement != null)
 			{
 				SCSchemaManager.Instance.LoadSceneSchemaForElement(storageTopSceneElement, dialogScene.mParentScene, "main_ui/storage_top_scene", true);
@@ -79,10 +79,10 @@ namespace StarChef
 				storageTopSceneElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 
 				// Update Capacity, CapacityValue and NewCapacity
-				CTextImageElement capacityElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(storageTopSceneElement, (int)StoreRefrigeratorSceneRenderTags.kTagStorageCapacityText, true);
+				CTextImageElement capacityElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(storageTopSceneElement, (int)SCStoreRefrigeratorSceneTags.kTagStorageCapacityText, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(capacityElement, "refri_capacity");
 
-				CTextImageElement capacityValueElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(storageTopSceneElement, (int)StoreRefrigeratorSceneRenderTags.kTagStorageCapacityValueText, true);
+				CTextImageElement capacityValueElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(storageTopSceneElement, (int)SCStoreRefrigeratorSceneTags.kTagStorageCapacityValueText, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(capacityValueElement, "refri_capacity_val");
 
 				// Shows "used / capacity". At this point the tab lists are still from the previous
@@ -90,29 +90,29 @@ namespace StarChef
 				// again afterwards.
 				capacityValueElement.SetText(GetCurrentStorageCapacity().ToString() + " / " + GetCurrentStorageCapacityCount().ToString());
 
-				CTextImageElement upgradeCapacityElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(storageTopSceneElement, (int)StoreRefrigeratorSceneRenderTags.kTagStorageCapacityUpgradedToText, true);
+				CTextImageElement upgradeCapacityElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(storageTopSceneElement, (int)SCStoreRefrigeratorSceneTags.kTagStorageCapacityUpgradedToText, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(upgradeCapacityElement, "refri_capacity_updrd");
 
 				// Update Store Buttons
 				
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabIngButton).SetIsVisible(false);
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabBevButton).SetIsVisible(false);
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabChmButton).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabIngButton).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabBevButton).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabChmButton).SetIsVisible(false);
 				
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabIngButtonTouched).SetIsVisible(false);
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabBevButtonTouched).SetIsVisible(false);
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabChmButtonTouched).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabIngButtonTouched).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabBevButtonTouched).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabChmButtonTouched).SetIsVisible(false);
 				
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabIngText).SetIsVisible(false);
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabBevText).SetIsVisible(false);
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabChmText).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabIngText).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabBevText).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabChmText).SetIsVisible(false);
 				
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabIngTextTouched).SetIsVisible(false);
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabBevTextTouched).SetIsVisible(false);
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabChmTextTouched).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabIngTextTouched).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabBevTextTouched).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabChmTextTouched).SetIsVisible(false);
 
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabDecButton).SetIsVisible(false);
-				storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreTabDecButtonTouched).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabDecButton).SetIsVisible(false);
+				storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabDecButtonTouched).SetIsVisible(false);
 			}
 
 			SetupRefrigeratorListData();
@@ -133,8 +133,8 @@ namespace StarChef
 
 		public void SetupProgressBar()
 		{
-			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)RenderTags.kTagStorageTopScene);
-			CProgressElement storageProgressElement = CRenderElement_Ext.ChildWithTag<CProgressElement>(storageTopSceneElement, (int)RenderTags.kTagProgressElement, true);
+			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene);
+			CProgressElement storageProgressElement = CRenderElement_Ext.ChildWithTag<CProgressElement>(storageTopSceneElement, (int)SCStoreRefrigeratorSceneTags.kTagProgressElement, true);
 
 			storageProgressElement.renderElement.SetIsVisible(true);
 			// The bar starts empty and fills with animation toward the value set in
@@ -152,9 +152,9 @@ namespace StarChef
 		/// </summary>
 		public void SetupRefrigeratorItemScene()
 		{
-			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)RenderTags.kTagStorageTopScene);
+			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene);
 
-			CRenderElement listsParentElement = storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStorageItemParent);
+			CRenderElement listsParentElement = storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageItemParent);
 			listsParentElement.ClearGraphics();
 			listsParentElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 
@@ -167,7 +167,7 @@ namespace StarChef
 			dairyListElement.SetVerticalPadding((int)SCUtilities.GetUIScaledY(10));
 			dairyListElement.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			dairyListElement.SetDelegate(this);
-			dairyListElement.renderElement.SetTag((int)RenderTags.kTagRefrigeratorDairyList);
+			dairyListElement.renderElement.SetTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorDairyList);
 			dairyListElement.controlElement.AddTarget(HandleTouchEndEvent, CTouchEventType.CTouchEnd);
 			dairyListElement.ReloadData(false);
 			listsParentElement.AddChild(dairyListElement.renderElement);
@@ -183,7 +183,7 @@ namespace StarChef
 			superMarketListElement.SetDelegate(this);
 			// This element carries the meat store tag, so it shows the meat store IDs whatever its
 			// variable name says.
-			superMarketListElement.renderElement.SetTag((int)RenderTags.kTagRefrigeratorMeatStoreList);
+			superMarketListElement.renderElement.SetTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorMeatStoreList);
 			superMarketListElement.controlElement.AddTarget(HandleTouchEndEvent, CTouchEventType.CTouchEnd);
 			superMarketListElement.ReloadData(false);
 			listsParentElement.AddChild(superMarketListElement.renderElement);
@@ -197,7 +197,7 @@ namespace StarChef
 			marketStoreListElement.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			marketStoreListElement.SetDelegate(this);
 			// This element carries the supermarket tag, so it shows the supermarket IDs.
-			marketStoreListElement.renderElement.SetTag((int)RenderTags.kTagRefrigeratorSuperMarketList);
+			marketStoreListElement.renderElement.SetTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSuperMarketList);
 			marketStoreListElement.controlElement.AddTarget(HandleTouchEndEvent, CTouchEventType.CTouchEnd);
 			marketStoreListElement.ReloadData(false);
 			listsParentElement.AddChild(marketStoreListElement.renderElement);
@@ -210,12 +210,12 @@ namespace StarChef
 		/// </summary>
 		public void SetupSlotUpgradeStatusScene()
 		{
-			CRenderElement slotUpgradeStatusParentRenderElement = renderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeStatusParent);
+			CRenderElement slotUpgradeStatusParentRenderElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeStatusParent);
 			
 			if (slotUpgradeStatusParentRenderElement == null && !SCUtilities.IsDeviceIPad())
 			{
 				slotUpgradeStatusParentRenderElement = new GameObject().AddComponent<CRenderElement>();
-				slotUpgradeStatusParentRenderElement.SetTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeStatusParent);
+				slotUpgradeStatusParentRenderElement.SetTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeStatusParent);
 				slotUpgradeStatusParentRenderElement.ClearGraphics();
 				slotUpgradeStatusParentRenderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 				slotUpgradeStatusParentRenderElement.SetFrame(CGeometry.CRectMake(0, 0, renderElement.GetFrame().size.width, renderElement.GetFrame().size.height));
@@ -246,7 +246,7 @@ namespace StarChef
 					slotUpgradeStatusParentRenderElement.UpdateSortingOrder(3,true);
 				}
 				
-				CRenderElement listsParentsElement = slotUpgradeStatusParentRenderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeStatusListsParent);
+				CRenderElement listsParentsElement = slotUpgradeStatusParentRenderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeStatusListsParent);
 				listsParentsElement.SetIsVisible(true);
 
 				if (SCUtilities.IsDeviceIPad())
@@ -261,63 +261,63 @@ namespace StarChef
 				}
 
 				// Arrow Up Down Element
-				CRenderElement refrigiratorSlotUpgradeArrowElement = slotUpgradeStatusParentRenderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeArrowUpDown);
+				CRenderElement refrigiratorSlotUpgradeArrowElement = slotUpgradeStatusParentRenderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeArrowUpDown);
 				if (refrigiratorSlotUpgradeArrowElement != null)
 				{
 					refrigiratorSlotUpgradeArrowElement.SetIsVisible(true);
 				}
 
 				// Arrow Text Element
-				CTextImageElement refrigiratorSlotUpgradeArrowTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeArrowText, true);
+				CTextImageElement refrigiratorSlotUpgradeArrowTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeArrowText, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(refrigiratorSlotUpgradeArrowTextElement, "refri_upg");
 
 				// Cross Element
-				CRenderElement refrigiratorSlotUpgradeCrossElement = slotUpgradeStatusParentRenderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeDownArrow);
+				CRenderElement refrigiratorSlotUpgradeCrossElement = slotUpgradeStatusParentRenderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeDownArrow);
 				if (refrigiratorSlotUpgradeCrossElement != null)
 				{
 					refrigiratorSlotUpgradeCrossElement.SetIsVisible(false);
 				}
 
 				// Checkbox Left Element
-				CRenderElement refrigiratorSlotUpgradeCheckboxLeftElement = slotUpgradeStatusParentRenderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeCheckBoxLeftTick);
+				CRenderElement refrigiratorSlotUpgradeCheckboxLeftElement = slotUpgradeStatusParentRenderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeCheckBoxLeftTick);
 				refrigiratorSlotUpgradeCheckboxLeftElement.SetIsVisible(false);
 
 				// Checkbox Right Element
-				CRenderElement refrigiratorSlotUpgradeCheckboxRightElement = slotUpgradeStatusParentRenderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeCheckBoxRightTick);
+				CRenderElement refrigiratorSlotUpgradeCheckboxRightElement = slotUpgradeStatusParentRenderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeCheckBoxRightTick);
 				refrigiratorSlotUpgradeCheckboxRightElement.SetIsVisible(false);
 
 				// Availble and Total collectiable item count
-				CTextImageElement availableLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeAvailableLeftCollectibleCount, true);
+				CTextImageElement availableLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeAvailableLeftCollectibleCount, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(availableLeftCollectibleCount, "refri_col_qty");
 				availableLeftCollectibleCount.SetText(GetCountOfCollectible1UserHave().ToString());
 
-				CTextImageElement totalLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeTotalLeftCollectibleCount, true);
+				CTextImageElement totalLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeTotalLeftCollectibleCount, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(totalLeftCollectibleCount, "refri_col_qty_need");
 				totalLeftCollectibleCount.SetText(" /" + GetCountOfCollectible1UserNeed().ToString());
 
-				CTextImageElement availableRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeAvailableRightCollectibleCount, true);
+				CTextImageElement availableRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeAvailableRightCollectibleCount, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(availableRightCollectibleCount, "refri_col_qty");
 				availableRightCollectibleCount.SetText(GetCountOfCollectible2UserHave().ToString());
 
-				CTextImageElement totalRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeTotalRightCollectibleCount, true);
+				CTextImageElement totalRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeTotalRightCollectibleCount, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(totalRightCollectibleCount, "refri_col_qty_need");
 				totalRightCollectibleCount.SetText(" /" + GetCountOfCollectible2UserNeed().ToString());
 
 				// Total collectible Text Element
-				CTextImageElement totalCollectiableTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeTotalCollectibleItemText, true);
+				CTextImageElement totalCollectiableTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeTotalCollectibleItemText, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(totalCollectiableTextElement, "refri_need_col");
 
 				// New Capacity Text Element
-				CTextImageElement newCapacityTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeNewCapacityText, true);
+				CTextImageElement newCapacityTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeNewCapacityText, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(newCapacityTextElement, "refri_upg_capacity");
 
 				// New Capacity Count Element
-				CTextImageElement newCapacityCountElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeNewCapacityCount, true);
+				CTextImageElement newCapacityCountElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeNewCapacityCount, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(newCapacityCountElement, "refri_upg_count");
 				
 
 				// Image of Collectible Left
-				CRenderElement slotUpgradeCollectibleLeftImage = slotUpgradeStatusParentRenderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeCollectibleLeftImage);
+				CRenderElement slotUpgradeCollectibleLeftImage = slotUpgradeStatusParentRenderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeCollectibleLeftImage);
 				slotUpgradeCollectibleLeftImage.ClearGraphics();
 				
 				// GetCollectible1ItemType and GetCollectible2ItemType index the required
@@ -329,7 +329,7 @@ namespace StarChef
 				slotUpgradeCollectibleLeftImage.SetGraphics(storeLeftCollectibleImageName);
 				
 				// Image of Collectible Right
-				CRenderElement slotUpgradeCollectibleRightImage = slotUpgradeStatusParentRenderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeCollectibleRightImage);
+				CRenderElement slotUpgradeCollectibleRightImage = slotUpgradeStatusParentRenderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeCollectibleRightImage);
 				slotUpgradeCollectibleRightImage.ClearGraphics();
 				
 				SCGameEntity gameEntityRightCollectible = SCGameEntityManager.Instance.GetGameEntity(GetCollectible2ItemType());
@@ -339,7 +339,7 @@ namespace StarChef
 				slotUpgradeCollectibleRightImage.SetGraphics(storeRightCollectibleImageName);
 				
 				// Upgrade Button
-				CControlElement refrigeratorNewSlotsElement = CRenderElement_Ext.ChildWithTag<CControlElement>(renderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeButton, true);
+				CControlElement refrigeratorNewSlotsElement = CRenderElement_Ext.ChildWithTag<CControlElement>(renderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeButton, true);
 
 				// On iPad the detail parts start hidden and appear when UpgradeStorageMoveDown
 				// slides the panel out. Here the new-capacity text is the bare number, while the
@@ -369,7 +369,7 @@ namespace StarChef
 				}
 
 				// Cuurent Capacity Element
-				CTextImageElement currentCapacityCountElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeCurrentCapacityCount, true);
+				CTextImageElement currentCapacityCountElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeCurrentCapacityCount, true);
 				if (currentCapacityCountElement != null)
 				{
 					SCTextConfigManager.Instance().ApplyConfigToTextElement(currentCapacityCountElement, "refri_upg_count_curr");
@@ -377,20 +377,20 @@ namespace StarChef
 				}
 
 				// Updated Capaccity Element
-				CTextImageElement updatedCapacityCountElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeUpdateCapacityCount, true);
+				CTextImageElement updatedCapacityCountElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeStatusParentRenderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeUpdateCapacityCount, true);
 				if (updatedCapacityCountElement != null)
 				{
 					SCTextConfigManager.Instance().ApplyConfigToTextElement(updatedCapacityCountElement, "refri_upg_count_new");
 					updatedCapacityCountElement.SetText(GetNewStorageCapacity().ToString());
 				}
 
-				CTextImageElement updatedToTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(renderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeUpdateToText, true);
+				CTextImageElement updatedToTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(renderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeUpdateToText, true);
 				if (updatedToTextElement != null)
 				{
 					SCTextConfigManager.Instance().ApplyConfigToTextElement(updatedToTextElement, "refri_upg");
 				}
 
-				CRenderElement arrowUpDownElement = slotUpgradeStatusParentRenderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeArrowDownHand);
+				CRenderElement arrowUpDownElement = slotUpgradeStatusParentRenderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeArrowDownHand);
 				if (arrowUpDownElement != null)
 				{
 					CAnimatorHelper animatorHelper = SCSchemaManager.Instance.LoadAnimationForElement(arrowUpDownElement, sceneAsset.renderScene, "ui/tutorial_arrow_anim", string.Empty, "assets/images/ui_graphics/common", true);
@@ -415,23 +415,23 @@ namespace StarChef
 		/// </summary>
 		public void UpdateStoreRefrigeratorScene()
 		{
-			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)RenderTags.kTagStorageTopScene);
-			CRenderElement slotUpgradeElement = renderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeStatusParent);
+			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene);
+			CRenderElement slotUpgradeElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeStatusParent);
 
 			if (CanUpgradeStorageCapacity())
 			{
 				if (slotUpgradeElement != null)
 				{
-					CTextImageElement availableLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeAvailableLeftCollectibleCount, true);
+					CTextImageElement availableLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeAvailableLeftCollectibleCount, true);
 					availableLeftCollectibleCount.SetText(GetCountOfCollectible1UserHave().ToString());
 					
-					CTextImageElement totalLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeTotalLeftCollectibleCount, true);
+					CTextImageElement totalLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeTotalLeftCollectibleCount, true);
 					totalLeftCollectibleCount.SetText(" /" +GetCountOfCollectible1UserNeed().ToString());
 					
-					CTextImageElement availableRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeAvailableRightCollectibleCount, true);
+					CTextImageElement availableRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeAvailableRightCollectibleCount, true);
 					availableRightCollectibleCount.SetText(GetCountOfCollectible2UserHave().ToString());
 					
-					CTextImageElement totalRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeTotalRightCollectibleCount, true);
+					CTextImageElement totalRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeTotalRightCollectibleCount, true);
 					totalRightCollectibleCount.SetText(" /" + GetCountOfCollectible2UserNeed().ToString());
 					
 					bool isLeftTickState = true;
@@ -489,13 +489,13 @@ namespace StarChef
 			// label reads "used / capacity".
 			int currentStorageCount = (int)GetCurrentStorageCapacityCount();
 			int currentStorageCapacity = (int)GetCurrentStorageCapacity();
-			CTextImageElement storageCapacityValueElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(storageTopSceneElement, (int)StoreRefrigeratorSceneRenderTags.kTagStorageCapacityValueText, true);
+			CTextImageElement storageCapacityValueElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(storageTopSceneElement, (int)SCStoreRefrigeratorSceneTags.kTagStorageCapacityValueText, true);
 			storageCapacityValueElement.SetText(currentStorageCapacity.ToString() + " / " + currentStorageCount.ToString());
 
 
 			if (slotUpgradeElement != null)
 			{
-				CTextImageElement capacityTextImageElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeNewCapacityCount, true);
+				CTextImageElement capacityTextImageElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeNewCapacityCount, true);
 				if (capacityTextImageElement != null)
 				{
 					if (SCUtilities.IsDeviceIPad())
@@ -510,7 +510,7 @@ namespace StarChef
 				}
 			}
 		
-			CProgressElement storageProgressElement = CRenderElement_Ext.ChildWithTag<CProgressElement>(storageTopSceneElement, (int)RenderTags.kTagProgressElement, true);
+			CProgressElement storageProgressElement = CRenderElement_Ext.ChildWithTag<CProgressElement>(storageTopSceneElement, (int)SCStoreRefrigeratorSceneTags.kTagProgressElement, true);
 			// The bar takes a percentage: used / capacity * 100. Example: 12 used of 20 gives 60.
 			// The float cast keeps the division from truncating to 0.
 			storageProgressElement.SetValue((currentStorageCapacity / (float)currentStorageCount) * 100);
@@ -528,21 +528,21 @@ namespace StarChef
 		{
 			switch (inButtonTag)
 			{
-				case (int)RenderTags.kTagWindowSceneCloseButton:
+				case (int)SCStoreRefrigeratorSceneTags.kTagWindowSceneCloseButton:
 				{
 					SCAudioManager.SC_PLAY_SFX("tap");
 					dialogScene.CloseDialog();
 				}
 				break;
 				
-				case (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeButton:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeButton:
 				{
 					SCAudioManager.SC_PLAY_SFX("tap");
 					UpgradeStorage();
 				}
 				break;
 				
-				case (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeArrowUpDown:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeArrowUpDown:
 				{
 					SCAudioManager.SC_PLAY_SFX("tap");
 					// The panel opens only while another tier exists.
@@ -553,14 +553,14 @@ namespace StarChef
 				}
 				break;
 
-				case (int)StoreRefrigeratorSceneRenderTags.kTagStorageUpdateUpArrow:
+				case (int)SCStoreRefrigeratorSceneTags.kTagStorageUpdateUpArrow:
 				{
 					SCAudioManager.SC_PLAY_SFX("tap");
 					UpgradeStorageMoveUp ();
 				}
 				break;
 				
-				case (int)StoreRefrigeratorSceneRenderTags.kTagStorageUpdateButton:
+				case (int)SCStoreRefrigeratorSceneTags.kTagStorageUpdateButton:
 				{
 					SCAudioManager.SC_PLAY_SFX("tap");
 
@@ -571,14 +571,14 @@ namespace StarChef
 				}
 				break;
 				
-				case (int)StoreRefrigeratorSceneRenderTags.kTagStorageIncreaseSlotsButton:
+				case (int)SCStoreRefrigeratorSceneTags.kTagStorageIncreaseSlotsButton:
 				{
 					SCAudioManager.SC_PLAY_SFX("tap");
 					UpgradeStorageMoveUp();
 				}
 				break;
 				
-				case (int)StoreRefrigeratorSceneRenderTags.kTagStoreDownArrowCross:
+				case (int)SCStoreRefrigeratorSceneTags.kTagStoreDownArrowCross:
 				{
 					SCAudioManager.SC_PLAY_SFX("tap");
 
@@ -586,36 +586,36 @@ namespace StarChef
 				}
 				break;
 				
-				case (int)RenderTags.kTagStoreTabDairyButton:
+				case (int)SCStoreRefrigeratorSceneTags.kTagStoreTabDairyButton:
 				{
 					// A tap on the tab that is already current is ignored, with no sound and no
 					// rebuild.
-					if(mCurrentTab != (int)RenderTags.kTagStoreTabDairyButton)
+					if(mCurrentTab != (int)SCStoreRefrigeratorSceneTags.kTagStoreTabDairyButton)
 					{
 						SCAudioManager.SC_PLAY_SFX("tap");
-						mCurrentTab = (uint)RenderTags.kTagStoreTabDairyButton;
+						mCurrentTab = (uint)SCStoreRefrigeratorSceneTags.kTagStoreTabDairyButton;
 						UpdateList();
 					}
 				}
 				break;
 				
-				case (int)RenderTags.kTagStoreTabSuperMarketButton:
+				case (int)SCStoreRefrigeratorSceneTags.kTagStoreTabSuperMarketButton:
 				{
-					if(mCurrentTab != (int)RenderTags.kTagStoreTabSuperMarketButton)
+					if(mCurrentTab != (int)SCStoreRefrigeratorSceneTags.kTagStoreTabSuperMarketButton)
 					{
 						SCAudioManager.SC_PLAY_SFX("tap");
-						mCurrentTab = (uint)RenderTags.kTagStoreTabSuperMarketButton;
+						mCurrentTab = (uint)SCStoreRefrigeratorSceneTags.kTagStoreTabSuperMarketButton;
 						UpdateList();
 					}
 				}
 				break;
 				
-				case (int)RenderTags.kTagStoreTabMeatStoreButton:
+				case (int)SCStoreRefrigeratorSceneTags.kTagStoreTabMeatStoreButton:
 				{
-					if(mCurrentTab != (int)RenderTags.kTagStoreTabMeatStoreButton)
+					if(mCurrentTab != (int)SCStoreRefrigeratorSceneTags.kTagStoreTabMeatStoreButton)
 					{
 						SCAudioManager.SC_PLAY_SFX("tap");
-						mCurrentTab = (uint)RenderTags.kTagStoreTabMeatStoreButton;
+						mCurrentTab = (uint)SCStoreRefrigeratorSceneTags.kTagStoreTabMeatStoreButton;
 						UpdateList();
 					}
 				}
@@ -659,19 +659,19 @@ namespace StarChef
 		/// </summary>
 		public void SelectTabWithItemsAsCurrent()
 		{
-			mCurrentTab = (uint)RenderTags.kTagStoreTabDairyButton;
+			mCurrentTab = (uint)SCStoreRefrigeratorSceneTags.kTagStoreTabDairyButton;
 			
 			if (mRefrigeratorDairyIDList.Count > 0)
 			{
-				mCurrentTab = (uint)RenderTags.kTagStoreTabDairyButton;
+				mCurrentTab = (uint)SCStoreRefrigeratorSceneTags.kTagStoreTabDairyButton;
 			}
 			else if (mRefrigeratorSuperMarketIDList.Count > 0)
 			{
-				mCurrentTab = (uint)RenderTags.kTagStoreTabSuperMarketButton;
+				mCurrentTab = (uint)SCStoreRefrigeratorSceneTags.kTagStoreTabSuperMarketButton;
 			}
 			else if (mRefrigeratorMeatStoreIDList.Count > 0)
 			{
-				mCurrentTab = (uint)RenderTags.kTagStoreTabMeatStoreButton;
+				mCurrentTab = (uint)SCStoreRefrigeratorSceneTags.kTagStoreTabMeatStoreButton;
 			}
 		}
 		
@@ -688,13 +688,13 @@ namespace StarChef
 		public void ResetAllTabs()
 		{
 			// Get the top scene element
-			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)RenderTags.kTagStorageTopScene);
+			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene);
 			
 			if (storageTopSceneElement != null)
 			{
-				COnOffControl dairyIngButton = CRenderElement_Ext.ChildWithTag<COnOffControl>(storageTopSceneElement, (int)RenderTags.kTagStoreTabDairyButton, true);
+				COnOffControl dairyIngButton = CRenderElement_Ext.ChildWithTag<COnOffControl>(storageTopSceneElement, (int)SCStoreRefrigeratorSceneTags.kTagStoreTabDairyButton, true);
 				dairyIngButton.SetState(false);
-				CRenderElement ingTouchButton = storageTopSceneElement.ChildWithTag((int)RenderTags.kTagStoreTabDairyButtonTextTouched); 
+				CRenderElement ingTouchButton = storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabDairyButtonTextTouched); 
 				if (ingTouchButton != null)
 				{
 					// Graphics index 0 is the unselected look; SetCurrentTab sets 1 for the
@@ -702,17 +702,17 @@ namespace StarChef
 					ingTouchButton.SetCurrentGraphicsIndex(0);
 				}
 				
-				COnOffControl bevButton = CRenderElement_Ext.ChildWithTag<COnOffControl>(storageTopSceneElement, (int)RenderTags.kTagStoreTabSuperMarketButton, true);
+				COnOffControl bevButton = CRenderElement_Ext.ChildWithTag<COnOffControl>(storageTopSceneElement, (int)SCStoreRefrigeratorSceneTags.kTagStoreTabSuperMarketButton, true);
 				bevButton.SetState(false);
-				CRenderElement bevTouchButton = storageTopSceneElement.ChildWithTag((int)RenderTags.kTagStoreTabSuperMarketButtonTextTouched); 
+				CRenderElement bevTouchButton = storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabSuperMarketButtonTextTouched); 
 				if (bevTouchButton != null)
 				{
 					bevTouchButton.SetCurrentGraphicsIndex(0);
 				}
 				
-				COnOffControl chmButton = CRenderElement_Ext.ChildWithTag<COnOffControl>(storageTopSceneElement, (int)RenderTags.kTagStoreTabMeatStoreButton, true);
+				COnOffControl chmButton = CRenderElement_Ext.ChildWithTag<COnOffControl>(storageTopSceneElement, (int)SCStoreRefrigeratorSceneTags.kTagStoreTabMeatStoreButton, true);
 				chmButton.SetState(false);
-				CRenderElement chmTouchButton = storageTopSceneElement.ChildWithTag((int)RenderTags.kTagStoreTabMeatStoreButtonTextTouched); 
+				CRenderElement chmTouchButton = storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabMeatStoreButtonTextTouched); 
 				if (chmTouchButton != null)
 				{
 					chmTouchButton.SetCurrentGraphicsIndex(0);
@@ -725,15 +725,15 @@ namespace StarChef
 		{
 			switch (mCurrentTab)
 			{
-			case (uint)RenderTags.kTagStoreTabDairyButton:
+			case (uint)SCStoreRefrigeratorSceneTags.kTagStoreTabDairyButton:
 				{
-					CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)RenderTags.kTagStorageTopScene);
+					CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene);
 					if (storageTopSceneElement != null)
 					{
-						COnOffControl dairyButton = CRenderElement_Ext.ChildWithTag<COnOffControl>(storageTopSceneElement, (int)RenderTags.kTagStoreTabDairyButton, true);
+						COnOffControl dairyButton = CRenderElement_Ext.ChildWithTag<COnOffControl>(storageTopSceneElement, (int)SCStoreRefrigeratorSceneTags.kTagStoreTabDairyButton, true);
 						dairyButton.SetState(true);
 						
-						CRenderElement dairyTouchButton = storageTopSceneElement.ChildWithTag((int)RenderTags.kTagStoreTabDairyButtonTextTouched); 
+						CRenderElement dairyTouchButton = storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabDairyButtonTextTouched); 
 						if (dairyTouchButton != null)
 						{
 							dairyTouchButton.SetCurrentGraphicsIndex(1);
@@ -742,15 +742,15 @@ namespace StarChef
 				}
 				break;
 				
-			case (uint)RenderTags.kTagStoreTabSuperMarketButton:
+			case (uint)SCStoreRefrigeratorSceneTags.kTagStoreTabSuperMarketButton:
 				{
-					CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)RenderTags.kTagStorageTopScene);
+					CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene);
 					if (storageTopSceneElement != null)
 					{
-						COnOffControl superMarketButton = CRenderElement_Ext.ChildWithTag<COnOffControl>(storageTopSceneElement, (int)RenderTags.kTagStoreTabSuperMarketButton, true);
+						COnOffControl superMarketButton = CRenderElement_Ext.ChildWithTag<COnOffControl>(storageTopSceneElement, (int)SCStoreRefrigeratorSceneTags.kTagStoreTabSuperMarketButton, true);
 						superMarketButton.SetState(true);
 						
-						CRenderElement superMarketTouchButton = storageTopSceneElement.ChildWithTag((int)RenderTags.kTagStoreTabSuperMarketButtonTextTouched); 
+						CRenderElement superMarketTouchButton = storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabSuperMarketButtonTextTouched); 
 						if (superMarketTouchButton != null)
 						{
 							superMarketTouchButton.SetCurrentGraphicsIndex(1);
@@ -759,15 +759,15 @@ namespace StarChef
 				}
 				break;
 				
-			case (uint)RenderTags.kTagStoreTabMeatStoreButton:
+			case (uint)SCStoreRefrigeratorSceneTags.kTagStoreTabMeatStoreButton:
 				{
-					CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)RenderTags.kTagStorageTopScene);
+					CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene);
 					if (storageTopSceneElement != null)
 					{
-						COnOffControl meatStoreButton = CRenderElement_Ext.ChildWithTag<COnOffControl>(storageTopSceneElement, (int)RenderTags.kTagStoreTabMeatStoreButton, true);
+						COnOffControl meatStoreButton = CRenderElement_Ext.ChildWithTag<COnOffControl>(storageTopSceneElement, (int)SCStoreRefrigeratorSceneTags.kTagStoreTabMeatStoreButton, true);
 						meatStoreButton.SetState(true);
 						
-						CRenderElement meatStoreTouchButton = storageTopSceneElement.ChildWithTag((int)RenderTags.kTagStoreTabMeatStoreButtonTextTouched); 
+						CRenderElement meatStoreTouchButton = storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreTabMeatStoreButtonTextTouched); 
 						if (meatStoreTouchButton != null)
 						{
 							meatStoreTouchButton.SetCurrentGraphicsIndex(1);
@@ -784,25 +784,25 @@ namespace StarChef
 		public void ShowSelectedList()
 		{
 			HideAllList();
-			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)RenderTags.kTagStorageTopScene);
-			CRenderElement listsParentElement = storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStorageItemParent);
+			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene);
+			CRenderElement listsParentElement = storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageItemParent);
 			switch (mCurrentTab)
 			{
-			case (uint)RenderTags.kTagStoreTabDairyButton:
+			case (uint)SCStoreRefrigeratorSceneTags.kTagStoreTabDairyButton:
 				{
-					listsParentElement.ChildWithTag((int)RenderTags.kTagRefrigeratorDairyList).SetIsVisible(true);
+					listsParentElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorDairyList).SetIsVisible(true);
 				}
 				break;
 				
-			case (uint)RenderTags.kTagStoreTabSuperMarketButton:
+			case (uint)SCStoreRefrigeratorSceneTags.kTagStoreTabSuperMarketButton:
 				{
-					listsParentElement.ChildWithTag((int)RenderTags.kTagRefrigeratorSuperMarketList).SetIsVisible(true);
+					listsParentElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSuperMarketList).SetIsVisible(true);
 				}
 				break;
 				
-			case (uint)RenderTags.kTagStoreTabMeatStoreButton:
+			case (uint)SCStoreRefrigeratorSceneTags.kTagStoreTabMeatStoreButton:
 				{
-					listsParentElement.ChildWithTag((int)RenderTags.kTagRefrigeratorMeatStoreList).SetIsVisible(true);
+					listsParentElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorMeatStoreList).SetIsVisible(true);
 				}
 				break;
 			}
@@ -810,11 +810,11 @@ namespace StarChef
 		
 		public void HideAllList()
 		{
-			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)RenderTags.kTagStorageTopScene);
-			CRenderElement listsParentElement = storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStorageItemParent);
-			listsParentElement.ChildWithTag((int)RenderTags.kTagRefrigeratorDairyList).SetIsVisible(false);
-			listsParentElement.ChildWithTag((int)RenderTags.kTagRefrigeratorSuperMarketList).SetIsVisible(false);
-			listsParentElement.ChildWithTag((int)RenderTags.kTagRefrigeratorMeatStoreList).SetIsVisible(false);
+			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene);
+			CRenderElement listsParentElement = storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageItemParent);
+			listsParentElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorDairyList).SetIsVisible(false);
+			listsParentElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSuperMarketList).SetIsVisible(false);
+			listsParentElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorMeatStoreList).SetIsVisible(false);
 		}
 		
 		/// <summary>
@@ -823,22 +823,22 @@ namespace StarChef
 		/// </summary>
 		public void EnableList(bool isEnable)
 		{
-			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)RenderTags.kTagStorageTopScene);
-			CRenderElement listsParentElement = storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStorageItemParent);
+			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene);
+			CRenderElement listsParentElement = storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageItemParent);
 			
-			CListElement dairyListElement = CRenderElement_Ext.ChildWithTag<CListElement>(listsParentElement, (int)RenderTags.kTagRefrigeratorDairyList, true);
+			CListElement dairyListElement = CRenderElement_Ext.ChildWithTag<CListElement>(listsParentElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorDairyList, true);
 			if (dairyListElement != null && dairyListElement.renderElement.IsVisible())
 			{
 				dairyListElement.SetListEnable(isEnable);
 			}
 			
-			CListElement superMarketListElement = CRenderElement_Ext.ChildWithTag<CListElement>(listsParentElement, (int)RenderTags.kTagRefrigeratorSuperMarketList, true);
+			CListElement superMarketListElement = CRenderElement_Ext.ChildWithTag<CListElement>(listsParentElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSuperMarketList, true);
 			if (superMarketListElement != null && superMarketListElement.renderElement.IsVisible())
 			{
 				superMarketListElement.SetListEnable(isEnable);
 			}
 			
-			CListElement marketStoreListElement = CRenderElement_Ext.ChildWithTag<CListElement>(listsParentElement, (int)RenderTags.kTagRefrigeratorMeatStoreList, true);
+			CListElement marketStoreListElement = CRenderElement_Ext.ChildWithTag<CListElement>(listsParentElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorMeatStoreList, true);
 			if (marketStoreListElement != null && marketStoreListElement.renderElement.IsVisible())
 			{
 				marketStoreListElement.SetListEnable(isEnable);
@@ -906,7 +906,7 @@ namespace StarChef
 
 		public void UpdateUpgradeButton(bool inState)
 		{
-			CControlElement refrigeratorNewSlotsElement = CRenderElement_Ext.ChildWithTag<CControlElement>(renderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeButton, true);
+			CControlElement refrigeratorNewSlotsElement = CRenderElement_Ext.ChildWithTag<CControlElement>(renderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeButton, true);
 
 			if (refrigeratorNewSlotsElement != null)
 			{
@@ -1037,13 +1037,13 @@ namespace StarChef
 		/// </summary>
 		public void UpgradeStorageMoveDown()
 		{
-			CRenderElement slotUpgradeElement = renderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeStatusParent);
+			CRenderElement slotUpgradeElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeStatusParent);
 
 			if (slotUpgradeElement != null)
 			{
 				if (SCUtilities.IsDeviceIPad())
 				{
-					CRenderElement slotUpgradeStatusListsParentElement = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeStatusListsParent);
+					CRenderElement slotUpgradeStatusListsParentElement = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeStatusListsParent);
 					CRect listsParentElementFrame = slotUpgradeStatusListsParentElement.GetFrame();
 					CRect upgradeElementFrame = slotUpgradeElement.GetFrame();
 
@@ -1054,79 +1054,79 @@ namespace StarChef
 					moveAnimation.SetHandlerTarget(this);
 					moveAnimation.SetAnimationDidEndSelector(MoveDownAnimEnded);
 
-					CRenderElement refrigiratorSlotUpgradeArrowElement = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeArrowUpDown);
+					CRenderElement refrigiratorSlotUpgradeArrowElement = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeArrowUpDown);
 					if (refrigiratorSlotUpgradeArrowElement != null)
 					{
 						refrigiratorSlotUpgradeArrowElement.SetIsVisible(false);
 					}
 
-					CRenderElement refrigiratorSlotUpgradeArrowTextElement = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeArrowText);
+					CRenderElement refrigiratorSlotUpgradeArrowTextElement = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeArrowText);
 					if (refrigiratorSlotUpgradeArrowTextElement != null)
 					{
 						refrigiratorSlotUpgradeArrowTextElement.SetIsVisible(false);
 					}
 					
-					CRenderElement refrigiratorSlotUpgradeCrossElement = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeDownArrow);
+					CRenderElement refrigiratorSlotUpgradeCrossElement = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeDownArrow);
 					if (refrigiratorSlotUpgradeCrossElement != null)
 					{
 						refrigiratorSlotUpgradeCrossElement.SetIsVisible(true);
 					}
 
-					CTextImageElement availableLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeAvailableLeftCollectibleCount, true);
+					CTextImageElement availableLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeAvailableLeftCollectibleCount, true);
 					if (availableLeftCollectibleCount != null)
 					{
 						availableLeftCollectibleCount.renderElement.SetIsVisible(true);
 					}
 
-					CTextImageElement availableRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeTotalLeftCollectibleCount, true);
+					CTextImageElement availableRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeTotalLeftCollectibleCount, true);
 					if (availableRightCollectibleCount != null)
 					{
 						availableRightCollectibleCount.renderElement.SetIsVisible(true);
 					}
 					
-					CTextImageElement totalLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeAvailableRightCollectibleCount, true);
+					CTextImageElement totalLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeAvailableRightCollectibleCount, true);
 					if (totalLeftCollectibleCount != null)
 					{
 						totalLeftCollectibleCount.renderElement.SetIsVisible(true);
 					}
 					
-					CTextImageElement totalRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeTotalRightCollectibleCount, true);
+					CTextImageElement totalRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeTotalRightCollectibleCount, true);
 					if (totalRightCollectibleCount != null)
 					{
 						totalRightCollectibleCount.renderElement.SetIsVisible(true);
 					}
 
-					CTextImageElement totalTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeTotalCollectibleItemText, true);
+					CTextImageElement totalTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeTotalCollectibleItemText, true);
 					if (totalTextElement != null)
 					{
 						totalTextElement.renderElement.SetIsVisible(true);
 					}
 					
-					CTextImageElement newCapacityTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeNewCapacityText, true);
+					CTextImageElement newCapacityTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeNewCapacityText, true);
 					if (newCapacityTextElement != null)
 					{
 						newCapacityTextElement.renderElement.SetIsVisible(true);
 					}
 					
-					CTextImageElement newCapacityCountElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeNewCapacityCount, true);
+					CTextImageElement newCapacityCountElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeNewCapacityCount, true);
 					if (newCapacityCountElement != null)
 					{
 						newCapacityCountElement.renderElement.SetIsVisible(true);
 					}
 					
-					CRenderElement slotUpgradeCollectibleLeftImage = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeCollectibleLeftImage);
+					CRenderElement slotUpgradeCollectibleLeftImage = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeCollectibleLeftImage);
 					if (slotUpgradeCollectibleLeftImage != null)
 					{
 						slotUpgradeCollectibleLeftImage.SetIsVisible(true);
 					}
 					
-					CRenderElement slotUpgradeCollectibleRightImage = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeCollectibleRightImage);
+					CRenderElement slotUpgradeCollectibleRightImage = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeCollectibleRightImage);
 					if (slotUpgradeCollectibleRightImage != null)
 					{
 						slotUpgradeCollectibleRightImage.SetIsVisible(true);
 					}
 
-					CControlElement refrigeratorNewSlotsElement = CRenderElement_Ext.ChildWithTag<CControlElement>(renderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeButton, true);
+					CControlElement refrigeratorNewSlotsElement = CRenderElement_Ext.ChildWithTag<CControlElement>(renderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeButton, true);
 					if (refrigeratorNewSlotsElement != null)
 					{
 						refrigeratorNewSlotsElement.renderElement.SetIsVisible(true);
@@ -1146,13 +1146,13 @@ namespace StarChef
 		/// </summary>
 		public void UpgradeStorageMoveUp()
 		{
-			CRenderElement slotUpgradeElement = renderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeStatusParent);
+			CRenderElement slotUpgradeElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeStatusParent);
 
 			if (slotUpgradeElement != null)
 			{
 				if (SCUtilities.IsDeviceIPad())
 				{
-					CRenderElement slotUpgradeStatusListsParentElement = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeStatusListsParent);
+					CRenderElement slotUpgradeStatusListsParentElement = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeStatusListsParent);
 					CRect listsParentElementFrame = slotUpgradeStatusListsParentElement.GetFrame();
 					CRect upgradeElementFrame = slotUpgradeElement.GetFrame();
 					
@@ -1165,79 +1165,79 @@ namespace StarChef
 					moveAnimation.SetAnimationDidEndSelector(MoveUpAnimEnded);
 
 
-					CRenderElement refrigiratorSlotUpgradeArrowElement = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeArrowUpDown);
+					CRenderElement refrigiratorSlotUpgradeArrowElement = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeArrowUpDown);
 					if (refrigiratorSlotUpgradeArrowElement != null)
 					{
 						refrigiratorSlotUpgradeArrowElement.SetIsVisible(true);
 					}
 					
-					CRenderElement refrigiratorSlotUpgradeArrowTextElement = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeArrowText);
+					CRenderElement refrigiratorSlotUpgradeArrowTextElement = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeArrowText);
 					if (refrigiratorSlotUpgradeArrowTextElement != null)
 					{
 						refrigiratorSlotUpgradeArrowTextElement.SetIsVisible(true);
 					}
 					
-					CRenderElement refrigiratorSlotUpgradeCrossElement = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeDownArrow);
+					CRenderElement refrigiratorSlotUpgradeCrossElement = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeDownArrow);
 					if (refrigiratorSlotUpgradeCrossElement != null)
 					{
 						refrigiratorSlotUpgradeCrossElement.SetIsVisible(false);
 					}
 					
-					CTextImageElement availableLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeAvailableLeftCollectibleCount, true);
+					CTextImageElement availableLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeAvailableLeftCollectibleCount, true);
 					if (availableLeftCollectibleCount != null)
 					{
 						availableLeftCollectibleCount.renderElement.SetIsVisible(false);
 					}
 					
-					CTextImageElement availableRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeTotalLeftCollectibleCount, true);
+					CTextImageElement availableRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeTotalLeftCollectibleCount, true);
 					if (availableRightCollectibleCount != null)
 					{
 						availableRightCollectibleCount.renderElement.SetIsVisible(false);
 					}
 					
-					CTextImageElement totalLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeAvailableRightCollectibleCount, true);
+					CTextImageElement totalLeftCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeAvailableRightCollectibleCount, true);
 					if (totalLeftCollectibleCount != null)
 					{
 						totalLeftCollectibleCount.renderElement.SetIsVisible(false);
 					}
 					
-					CTextImageElement totalRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeTotalRightCollectibleCount, true);
+					CTextImageElement totalRightCollectibleCount = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeTotalRightCollectibleCount, true);
 					if (totalRightCollectibleCount != null)
 					{
 						totalRightCollectibleCount.renderElement.SetIsVisible(false);
 					}
 					
-					CTextImageElement totalTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeTotalCollectibleItemText, true);
+					CTextImageElement totalTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeTotalCollectibleItemText, true);
 					if (totalTextElement != null)
 					{
 						totalTextElement.renderElement.SetIsVisible(false);
 					}
 					
-					CTextImageElement newCapacityTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeNewCapacityText, true);
+					CTextImageElement newCapacityTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeNewCapacityText, true);
 					if (newCapacityTextElement != null)
 					{
 						newCapacityTextElement.renderElement.SetIsVisible(false);
 					}
 					
-					CTextImageElement newCapacityCountElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeNewCapacityCount, true);
+					CTextImageElement newCapacityCountElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(slotUpgradeElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeNewCapacityCount, true);
 					if (newCapacityCountElement != null)
 					{
 						newCapacityCountElement.renderElement.SetIsVisible(false);
 					}
 					
-					CRenderElement slotUpgradeCollectibleLeftImage = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeCollectibleLeftImage);
+					CRenderElement slotUpgradeCollectibleLeftImage = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeCollectibleLeftImage);
 					if (slotUpgradeCollectibleLeftImage != null)
 					{
 						slotUpgradeCollectibleLeftImage.SetIsVisible(false);
 					}
 					
-					CRenderElement slotUpgradeCollectibleRightImage = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeCollectibleRightImage);
+					CRenderElement slotUpgradeCollectibleRightImage = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeCollectibleRightImage);
 					if (slotUpgradeCollectibleRightImage != null)
 					{
 						slotUpgradeCollectibleRightImage.SetIsVisible(false);
 					}
 					
-					CControlElement refrigeratorNewSlotsElement = CRenderElement_Ext.ChildWithTag<CControlElement>(renderElement, (int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeButton, true);
+					CControlElement refrigeratorNewSlotsElement = CRenderElement_Ext.ChildWithTag<CControlElement>(renderElement, (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeButton, true);
 					if (refrigeratorNewSlotsElement != null)
 					{
 						refrigeratorNewSlotsElement.renderElement.SetIsVisible(false);
@@ -1248,9 +1248,9 @@ namespace StarChef
 					slotUpgradeElement.SetIsVisible(false);
 					EnableList(true);
 
-					CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)RenderTags.kTagStorageTopScene);
-					CRenderElement updateButton = storageTopSceneElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStorageUpdateButton);
-					CTextImageElement updateButtonText = CRenderElement_Ext.ChildWithTag<CTextImageElement>(storageTopSceneElement, (int)StoreRefrigeratorSceneRenderTags.kTagStorageUpdateButtonText, true);
+					CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene);
+					CRenderElement updateButton = storageTopSceneElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageUpdateButton);
+					CTextImageElement updateButtonText = CRenderElement_Ext.ChildWithTag<CTextImageElement>(storageTopSceneElement, (int)SCStoreRefrigeratorSceneTags.kTagStorageUpdateButtonText, true);
 					if (updateButton != null)
 					{
 						// The update button stays visible only while another tier exists.
@@ -1281,11 +1281,11 @@ namespace StarChef
 
 		public void ShowCollectible1TickMark(bool inState)
 		{
-			CRenderElement slotUpgradeElement = renderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeStatusParent);
+			CRenderElement slotUpgradeElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeStatusParent);
 
 			if (slotUpgradeElement != null)
 			{
-				CRenderElement checkBoxRightElement = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeCheckBoxLeftTick);
+				CRenderElement checkBoxRightElement = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeCheckBoxLeftTick);
 				checkBoxRightElement.SetIsVisible(inState);
 				
 			}
@@ -1293,11 +1293,11 @@ namespace StarChef
 
 		public void ShowCollectible2TickMark(bool inState)
 		{
-			CRenderElement slotUpgradeElement = renderElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeStatusParent);
+			CRenderElement slotUpgradeElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeStatusParent);
 
 			if (slotUpgradeElement != null)
 			{
-				CRenderElement checkBoxRightElement = slotUpgradeElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagRefrigeratorSlotUpgradeCheckBoxRightTick);
+				CRenderElement checkBoxRightElement = slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeCheckBoxRightTick);
 				checkBoxRightElement.SetIsVisible(inState);
 				
 			}
@@ -1560,20 +1560,20 @@ namespace StarChef
 			int elementTag = inListElement.renderElement.GetTag();
 			switch (elementTag)
 			{
-				case (int)RenderTags.kTagRefrigeratorDairyList:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorDairyList:
 				{
 					// max(count, 8). Example: 3 items give 8 slots, 11 items give 11.
 					elementCount = (uint)(mRefrigeratorDairyIDList.Count > kListElementMaxCount ? mRefrigeratorDairyIDList.Count : (int)kListElementMaxCount);
 				}
 				break;
 				
-				case (int)RenderTags.kTagRefrigeratorMeatStoreList:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorMeatStoreList:
 				{
 					elementCount = (uint)(mRefrigeratorMeatStoreIDList.Count > kListElementMaxCount ? mRefrigeratorMeatStoreIDList.Count : (int)kListElementMaxCount);
 				}
 				break;
 				
-				case (int)RenderTags.kTagRefrigeratorSuperMarketList:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSuperMarketList:
 				{
 					elementCount = (uint)(mRefrigeratorSuperMarketIDList.Count > kListElementMaxCount ? mRefrigeratorSuperMarketIDList.Count : (int)kListElementMaxCount);
 				}
@@ -1597,7 +1597,7 @@ namespace StarChef
 			int elementTag = inListElement.renderElement.GetTag();
 			switch (elementTag)
 			{
-				case (int)RenderTags.kTagRefrigeratorDairyList:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorDairyList:
 				{
 					if (mRefrigeratorDairyIDList.Count > 0 && itemIndex < mRefrigeratorDairyIDList.Count)
 					{
@@ -1611,7 +1611,7 @@ namespace StarChef
 				}
 				break;
 				
-				case (int)RenderTags.kTagRefrigeratorMeatStoreList:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorMeatStoreList:
 				{
 					if (mRefrigeratorMeatStoreIDList.Count > 0 && itemIndex < mRefrigeratorMeatStoreIDList.Count)
 					{
@@ -1625,7 +1625,7 @@ namespace StarChef
 				}
 				break;
 				
-				case (int)RenderTags.kTagRefrigeratorSuperMarketList:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSuperMarketList:
 				{
 					if (mRefrigeratorSuperMarketIDList.Count > 0 && itemIndex < mRefrigeratorSuperMarketIDList.Count)
 					{
@@ -1653,7 +1653,7 @@ namespace StarChef
 			int elementTag = inListElement.renderElement.GetTag();
 			switch (elementTag)
 			{
-				case (int)RenderTags.kTagRefrigeratorDairyList:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorDairyList:
 				{
 					if (mRefrigeratorDairyIDList.Count > 0 && itemIndex < mRefrigeratorDairyIDList.Count)
 					{
@@ -1664,7 +1664,7 @@ namespace StarChef
 				}
 				break;
 				
-				case (int)RenderTags.kTagRefrigeratorMeatStoreList:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorMeatStoreList:
 				{
 					if (mRefrigeratorMeatStoreIDList.Count > 0 && itemIndex < mRefrigeratorMeatStoreIDList.Count)
 					{
@@ -1675,7 +1675,7 @@ namespace StarChef
 				}
 				break;
 				
-				case (int)RenderTags.kTagRefrigeratorSuperMarketList:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSuperMarketList:
 				{
 					if (mRefrigeratorSuperMarketIDList.Count > 0 && itemIndex < mRefrigeratorSuperMarketIDList.Count)
 					{
@@ -1699,7 +1699,7 @@ namespace StarChef
 			int elementTag = inListElement.renderElement.GetTag();
 			switch (elementTag)
 			{
-				case (int)RenderTags.kTagRefrigeratorDairyList:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorDairyList:
 				{
 					if (mRefrigeratorDairyIDList.Count > 0 && itemIndex < mRefrigeratorDairyIDList.Count)
 					{
@@ -1722,7 +1722,7 @@ namespace StarChef
 				}
 				break;
 				
-				case (int)RenderTags.kTagRefrigeratorMeatStoreList:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorMeatStoreList:
 				{
 					if (mRefrigeratorMeatStoreIDList.Count > 0 && itemIndex < mRefrigeratorMeatStoreIDList.Count)
 					{
@@ -1743,7 +1743,7 @@ namespace StarChef
 				}
 				break;
 				
-				case (int)RenderTags.kTagRefrigeratorSuperMarketList:
+				case (int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSuperMarketList:
 				{
 					if (mRefrigeratorSuperMarketIDList.Count > 0 && itemIndex < mRefrigeratorSuperMarketIDList.Count)
 					{
@@ -1795,22 +1795,22 @@ namespace StarChef
 				itemCount = (int)GetListItemCountAtIndex(inListElement, inX, inY);
 			}
 			
-			CTextImageElement nameTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(parentElement, (int)StoreRefrigeratorSceneRenderTags.kTagStorageItemName, true);
+			CTextImageElement nameTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(parentElement, (int)SCStoreRefrigeratorSceneTags.kTagStorageItemName, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(nameTextElement, "refri_item_name");
 			nameTextElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey(itemName));
 			
-			CTextImageElement countTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(parentElement, (int)StoreRefrigeratorSceneRenderTags.kTagStorageItemCount, true);
+			CTextImageElement countTextElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(parentElement, (int)SCStoreRefrigeratorSceneTags.kTagStorageItemCount, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(countTextElement, "refri_item_count");
 			// A zero count shows nothing instead of "0x".
 			countTextElement.SetText(itemCount > 0 ? itemCount.ToString() + "x" : string.Empty);
 			
-			CRenderElement slotImageElement = parentElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStorageItemImage);
+			CRenderElement slotImageElement = parentElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageItemImage);
 			slotImageElement.ClearGraphics();
 			if (itemName == kStoreRefrigeratorSceneDefaultItemName)
 			{
 				slotImageElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 				
-				CRenderElement defaultSlotImageElement = parentElement.ChildWithTag((int)StoreRefrigeratorSceneRenderTags.kTagStoreItemBaseEmptySlot);
+				CRenderElement defaultSlotImageElement = parentElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStoreItemBaseEmptySlot);
 				// Graphics index 1 of the base element is the look used for an empty slot.
 				defaultSlotImageElement.SetCurrentGraphicsIndex(1);
 			}

@@ -2,6 +2,6 @@ namespace StarChef
 {
 	public enum SCTerrainEntityIDs
 	{
-		SC_ENT_ID_CHEST = 2360010
+		SC_ENT_ID_CHEST = 4300100
 	}
 }

@@ -2,7 +2,7 @@ namespace StarChef
 {
 	public enum SCTerrainGroupIDs
 	{
-		kTerrainGroupIDFarm = 2370010,
-		kTerrainGroupIDParkingLot = 2370020
+		kTerrainGroupIDFarm = 4400100,
+		kTerrainGroupIDParkingLot = 4400200
 	}
 }

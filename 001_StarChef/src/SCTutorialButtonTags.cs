@@ -2,12 +2,12 @@ namespace StarChef
 {
 	public enum SCTutorialButtonTags
 	{
-		eSCBackyardItemCollect = 2380010,
-		eSCBackyardItemHarvestCrop = 2380020,
-		eSCBackyardItemPlantTapped = 2380030,
-		eSCBackyardItemSeed = 2380040,
-		eSCBackyardItemSmallCrop = 2380050,
-		eSCBackyardItemSoilTapped = 2380060,
-		eSCBackyardItemSproutPlanted = 2380070
+		eSCBackyardItemCollect = 4500100,
+		eSCBackyardItemHarvestCrop = 4500200,
+		eSCBackyardItemPlantTapped = 4500300,
+		eSCBackyardItemSeed = 4500400,
+		eSCBackyardItemSmallCrop = 4500500,
+		eSCBackyardItemSoilTapped = 4500600,
+		eSCBackyardItemSproutPlanted = 4500700
 	}
 }

@@ -2,6 +2,6 @@ namespace StarChef
 {
 	public enum SCUIBottomControl
 	{
-		SC_TAG_DAILY_CHALLENGE_GOAL = 2400010
+		SC_TAG_DAILY_CHALLENGE_GOAL = 4700100
 	}
 }

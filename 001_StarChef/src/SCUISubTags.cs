@@ -2,7 +2,7 @@ namespace StarChef
 {
 	public enum SCUISubTags
 	{
-		eUISubTagSceneTopBarGuiBackyard = 2500010,
-		eUISubTagSceneTopBarGuiCook = 2500020
+		eUISubTagSceneTopBarGuiBackyard = 5200100,
+		eUISubTagSceneTopBarGuiCook = 5200200
 	}
 }

@@ -2,7 +2,7 @@ namespace StarChef
 {
 	public enum SCUITagConstants
 	{
-		kSCOrderWheelDialogTagConstant = 2510010,
-		kSCRecipeCookDialogTagConstant = 2510020
+		kSCOrderWheelDialogTagConstant = 5300100,
+		kSCRecipeCookDialogTagConstant = 5300200
 	}
 }

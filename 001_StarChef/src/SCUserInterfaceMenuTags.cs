@@ -2,24 +2,24 @@ namespace StarChef
 {
 	public enum SCUserInterfaceMenuTags
 	{
-		kAccountMenu = 2560010,
-		kBottomLeftChefHatButton = 2560020,
-		kBottomLeftMenu = 2560030,
-		kBottomMenu = 2560040,
-		kBottomMenuBoostTagOpen = 2560050,
-		kBottomMenuGroupAllItems = 2560060,
-		kBottomMenuItemSalesTagOpenSparkleBase = 2560070,
-		kBottomMenuItemSalesTagOpenTextLabel = 2560080,
-		kBottomMenuNotificationLabel = 2560090,
-		kBottomMenuSalesTagOpen = 2560100,
-		kBottomRightMenu = 2560110,
-		kChefHatSpecialPanel = 2560120,
-		kInAppDialogScene = 2560130,
-		kInAppOutOfCurrencyDialogScene = 2560140,
-		kInstantDialog = 2560150,
-		kNeighbouringBar = 2560160,
-		kOrderDialog = 2560170,
-		kRightMenu = 2560180,
-		kTopMenuBar = 2560190
+		kAccountMenu = 5700100,
+		kBottomLeftChefHatButton = 5700200,
+		kBottomLeftMenu = 5700300,
+		kBottomMenu = 5700400,
+		kBottomMenuBoostTagOpen = 5700500,
+		kBottomMenuGroupAllItems = 5700600,
+		kBottomMenuItemSalesTagOpenSparkleBase = 5700700,
+		kBottomMenuItemSalesTagOpenTextLabel = 5700800,
+		kBottomMenuNotificationLabel = 5700900,
+		kBottomMenuSalesTagOpen = 5701000,
+		kBottomRightMenu = 5701100,
+		kChefHatSpecialPanel = 5701200,
+		kInAppDialogScene = 5701300,
+		kInAppOutOfCurrencyDialogScene = 5701400,
+		kInstantDialog = 5701500,
+		kNeighbouringBar = 5701600,
+		kOrderDialog = 5701700,
+		kRightMenu = 5701800,
+		kTopMenuBar = 5701900
 	}
 }

@@ -16,6 +16,19 @@ namespace StarChef
 		eSCVideoAdDialogCloseControl = 10545,
 		eSCVideoAdDialogMysteryGift = 9920,
 		eSCVideoAdDialogPlayText = 11546,
-		eSCVideoAdDialogTv = 9549
+		eSCVideoAdDialogTv = 9549,
+
+		/// <summary>
+		/// The names SCVideoAdEndDialog.cs reads these tags under.
+		/// </summary>
+		eVideoAdEndDialogControl_Close = eSCVideoAdDialogCloseControl,
+		eVideoAdEndDialogControl_PlayKitchenButton = eSCVideoAdDialogOkControl,
+		eVideoAdEndDialogControl_SparkleRateButton = 13400100,
+		eVideoAdEndDialogText_CashBtn = eSCVideoAdDialogCashText,
+		eVideoAdEndDialogText_Desc = eSCVideoAdDialogDesc,
+		eVideoAdEndDialogText_Header = eSCVideoAdDialogHeader,
+		eVideoAdEndDialogText_PlayBtn = eSCVideoAdDialogPlayText,
+		eVideoAdEndDialog_Icon = eSCVideoAdDialogTv,
+		eVideoAdEndDialog_UnlimitedIndicater = 13400200
 	}
 }

@@ -61,33 +61,33 @@ namespace StarChef
 			CTextImageElement textElement;
 
 			//Header
-			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCUIDefinitions.eVideoAdEndDialogText_Header, true);
+			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCVideoAdDialogHeaderTags.eVideoAdEndDialogText_Header, true);
 			
 			//Desc
-			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCUIDefinitions.eVideoAdEndDialogText_Desc, true);
+			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCVideoAdDialogHeaderTags.eVideoAdEndDialogText_Desc, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "vid_ad_end_dec"); 
 			
 			//Ply Button
-			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCUIDefinitions.eVideoAdEndDialogText_PlayBtn, true);
+			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCVideoAdDialogHeaderTags.eVideoAdEndDialogText_PlayBtn, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "vid_ad_end_ply"); 
 			
 			//Csh Button
-			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCUIDefinitions.eVideoAdEndDialogText_CashBtn, true);
+			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCVideoAdDialogHeaderTags.eVideoAdEndDialogText_CashBtn, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "vid_ad_end_csh"); 
 			
-			CRenderElement sparkleIconElement = renderElement.ChildWithTag((uint)SCUIDefinitions.eVideoAdEndDialogControl_SparkleRateButton);
+			CRenderElement sparkleIconElement = renderElement.ChildWithTag((uint)SCVideoAdDialogHeaderTags.eVideoAdEndDialogControl_SparkleRateButton);
 			CAnimatorHelper sparkleAnimator = SCSchemaManager.Instance.LoadAnimationForElement(
 				sparkleIconElement, renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>(), "ui/star_glow_anim", 
 				string.Empty, "assets/images/ui_graphics/level_up", true, 1, null);
 			sparkleAnimator.AlwaysPlay = true;
 			
 			//setting icon
-			CRenderElement iconElement = renderElement.ChildWithTag((uint)SCUIDefinitions.eVideoAdEndDialog_Icon);
+			CRenderElement iconElement = renderElement.ChildWithTag((uint)SCVideoAdDialogHeaderTags.eVideoAdEndDialog_Icon);
 			iconElement.ClearGraphics();
 			
 			int rewCount = 0;
 			
-			CRenderElement indicatorImg = renderElement.ChildWithTag((uint)SCUIDefinitions.eVideoAdEndDialog_UnlimitedIndicater);
+			CRenderElement indicatorImg = renderElement.ChildWithTag((uint)SCVideoAdDialogHeaderTags.eVideoAdEndDialog_UnlimitedIndicater);
 			indicatorImg.SetIsVisible(false);
 				
 			List<string> pathList = new List<string>();
@@ -176,15 +176,15 @@ namespace StarChef
 					SCUserDetailsManager.Instance.GetSuperSonicStoreAdCountPerDay() +
 					SCUserDetailsManager.Instance.GetTapjoyUserViewedAdCountPerDay() == (ssVidViewCount - 1))
 			{
-				textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCUIDefinitions.eVideoAdEndDialogText_Desc, true);
+				textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCVideoAdDialogHeaderTags.eVideoAdEndDialogText_Desc, true);
 				textElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("VID_AD_END_DESC_2"));
 			}
 					
-			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCUIDefinitions.eVideoAdEndDialogText_CashBtn, true);
+			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCVideoAdDialogHeaderTags.eVideoAdEndDialogText_CashBtn, true);
 			textElement.SetText("+" + rewCount.ToString());
 			
 			//Hide Close Button
-			renderElement.ChildWithTag((uint)SCUIDefinitions.eVideoAdEndDialogControl_Close).SetIsVisible(false);
+			renderElement.ChildWithTag((uint)SCVideoAdDialogHeaderTags.eVideoAdEndDialogControl_Close).SetIsVisible(false);
 		}
 		
 		public void SetTextForVideoAdHeader(bool success)
@@ -192,7 +192,7 @@ namespace StarChef
 			CTextImageElement textElement;
 			
 			//Header
-			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCUIDefinitions.eVideoAdEndDialogText_Header, true);
+			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCVideoAdDialogHeaderTags.eVideoAdEndDialogText_Header, true);
 			
 			if (success)
 			{
@@ -213,13 +213,13 @@ namespace StarChef
 		public void HandleButtonAction(int inButtonTag) {
 			switch(inButtonTag) {
 				// Play Kitchen
-				case (int)SCUIDefinitions.eVideoAdEndDialogControl_PlayKitchenButton: {
+				case (int)SCVideoAdDialogHeaderTags.eVideoAdEndDialogControl_PlayKitchenButton: {
 					CreditRewardForWatchingVideoAd();
 					SCUserInterfaceManager.Instance().GetUserInterfaceScene().CheckAndDisableTVForSuperSonicVideoLimitForDay();
 					dialogScene.CloseDialog();
 				} break;
 				// Close
-				case (int)SCUIDefinitions.eVideoAdEndDialogControl_Close: {
+				case (int)SCVideoAdDialogHeaderTags.eVideoAdEndDialogControl_Close: {
 					CreditRewardForWatchingVideoAd();
 					SCUserInterfaceManager.Instance().GetUserInterfaceScene().CheckAndDisableTVForSuperSonicVideoLimitForDay();
 					dialogScene.CloseDialog();

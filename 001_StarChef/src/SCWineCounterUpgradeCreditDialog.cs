@@ -88,27 +88,27 @@ namespace StarChef
 			
 			//Note Header
 			CTextImageElement textElement = 
-				renderElement.ChildWithTag<CTextImageElement>((uint)SCUIDefinitions.eWineCounterUpgradeCreditDialog_NoteHdrText, true);
+				renderElement.ChildWithTag<CTextImageElement>((uint)SCWineCounterUpgradeCreditDialogTags.eWineCounterUpgradeCreditDialog_NoteHdrText, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "please_note_button");
 			textElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("COLLECT"));
 			
 			//Coin Desc
-			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCUIDefinitions.eWineCounterUpgradeCreditDialog_NoteCoinText, true);
+			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCWineCounterUpgradeCreditDialogTags.eWineCounterUpgradeCreditDialog_NoteCoinText, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "please_note_coin");
 			textElement.SetText(CUtilities.CStringWithFormat("%d", mCreditCoinsCount));
 			
 			//Note Desc
-			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCUIDefinitions.eWineCounterUpgradeCreditDialog_NoteDesc1Text, true);
+			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCWineCounterUpgradeCreditDialogTags.eWineCounterUpgradeCreditDialog_NoteDesc1Text, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "please_note_desc1");
 			textElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("WINE_CTR_CREDIT_NOTE1"));
 			
 			//Note Desc
-			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCUIDefinitions.eWineCounterUpgradeCreditDialog_NoteDesc2Text, true);
+			textElement = renderElement.ChildWithTag<CTextImageElement>((uint)SCWineCounterUpgradeCreditDialogTags.eWineCounterUpgradeCreditDialog_NoteDesc2Text, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "please_note_desc2");
 			textElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("WINE_CTR_CREDIT_NOTE2"));
 			
 			//ok button
-			CControlElement btn = renderElement.ChildWithTag<CControlElement>((uint)SCUIDefinitions.eWineCounterUpgradeCreditDialogControl_Ok, true);
+			CControlElement btn = renderElement.ChildWithTag<CControlElement>((uint)SCWineCounterUpgradeCreditDialogTags.eWineCounterUpgradeCreditDialogControl_Ok, true);
 			btn.renderElement.SetIsVisible(false);
 		}
 		
@@ -121,13 +121,13 @@ namespace StarChef
 			switch(inButtonTag) 
 			{
 				// Ok Button
-				case (int)SCUIDefinitions.eWineCounterUpgradeCreditDialogControl_OkInvis:
+				case (int)SCWineCounterUpgradeCreditDialogTags.eWineCounterUpgradeCreditDialogControl_OkInvis:
 				{
 					SCAudioManager.SC_PLAY_SFX("tap");
 					
 					SCUserInterfaceScene sceneRef = SCUserInterfaceManager.Instance().GetUserInterfaceScene();					
 					
-					CRenderElement btnRenderElement = renderElement.ChildWithTag((uint)SCUIDefinitions.eWineCounterUpgradeCreditDialog_OkInvisBtn);
+					CRenderElement btnRenderElement = renderElement.ChildWithTag((uint)SCWineCounterUpgradeCreditDialogTags.eWineCounterUpgradeCreditDialog_OkInvisBtn);
 					SCUserDetailsManager.Instance.AddToCoinsCount(mCreditCoinsCount, false);
 					sceneRef.ShowCoinsCollectingAnimation(btnRenderElement.GetFrame(), mCreditCoinsCount);
 					
@@ -146,7 +146,7 @@ namespace StarChef
 				} break;
 				
 				// Cancel Button
-				case (int)SCUIDefinitions.eWineCounterUpgradeCreditDialogControl_Ok:
+				case (int)SCWineCounterUpgradeCreditDialogTags.eWineCounterUpgradeCreditDialogControl_Ok:
 				{
 					// The labelled Ok is hidden in SetupScene and this button only closes the
 					// dialog without crediting.

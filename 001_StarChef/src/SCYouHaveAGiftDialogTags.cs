@@ -16,6 +16,18 @@ namespace StarChef
 		eSCYouHaveAGiftDialogDescriptionText = 11029,
 		eSCYouHaveAGiftDialogHeaderText = 11027,
 		eSCYouHaveAGiftDialogOkText = 11028,
-		eSCYouHaveAGiftDialogSparkleAnim = 9056
+		eSCYouHaveAGiftDialogSparkleAnim = 9056,
+
+		/// <summary>
+		/// The names SCYouHaveAGiftDialog.cs reads these tags under.
+		/// </summary>
+		eYouHaveAGiftDialogControl_Close = eSCYouHaveAGiftDialogCloseControl,
+		eYouHaveAGiftDialogControl_OkBtn = eSCYouHaveAGiftDialogOkControl,
+		eYouHaveAGiftDialogControl_SparkleButton = eSCYouHaveAGiftDialogSparkleAnim,
+		eYouHaveAGiftDialogControl_SparkleButtonMax = 2,
+		eYouHaveAGiftDialogControl_SparkleRateButton = 13300100,
+		eYouHaveAGiftDialogText_Desc = eSCYouHaveAGiftDialogDescriptionText,
+		eYouHaveAGiftDialogText_Header = eSCYouHaveAGiftDialogHeaderText,
+		eYouHaveAGiftDialogText_OkBtn = eSCYouHaveAGiftDialogOkText
 	}
 }

@@ -334,7 +334,56 @@ namespace StarChef
         /// </summary>
         eSSCSpecialGoalEventSceneAttributeConsumedImage = 6026,
         eSCSpecialGoalEventSceneAttributeConsumedText = 8026,
-        
+
+        /// <summary>
+        /// The names SCSpecialGoalEventScene.cs reads these tags under.
+        /// </summary>
+        AnimTag = 14800100,
+        AnimationElementTag = 14800200,
+        AttributeDeltaTag = eSCSpecialGoalEventSceneAttributeConsumedText,
+        CloseBtn = eSCSpecialGoalEventSceneCloseControl,
+        CommunityTag = 14800300,
+        CustomTimeTxt = eSCSpecialGoalEventSceneTimeRemTime,
+        EventNameTxt = eSCSpecialGoalEventSceneHeaderText,
+        EventTimeTag = eSCSpecialGoalEventSceneTimePanel,
+        FeedBackBkTag = 14800400,
+        FeedBackMsgTag = 14800500,
+        GraphicsTag = 14800600,
+        HeaderBgTag = 14800700,
+        IconElementTag = eSCSpecialGoalEventSceneListRecipeIcon,
+        ImageTag = 14800800,
+        ImgBottomLeft = 14800900,
+        ImgBottomRight = 14801000,
+        ImgBottomStrip = 14801100,
+        ImgLine1 = 14801201,
+        ImgPanel = 14801300,
+        ImgTag = 14801400,
+        ImgTopStrip = 14801500,
+        ImgTopTitle = 14801600,
+        LargeTreeTag = 14801700,
+        ListTag = eSCSpecialGoalEventSceneList,
+        NodeAddButton = eSCSpecialGoalEventSceneListAddControl,
+        NodeAddTxt = eSCSpecialGoalEventSceneListAddText,
+        NodeAmtTxt = eSCSpecialGoalEventSceneListCountText,
+        NodeDecButton = eSCSpecialGoalEventSceneListDecreamentControl,
+        NodeFeedMsgTag = 14801800,
+        NodeIncButton = eSCSpecialGoalEventSceneListIncreamentControl,
+        NodeMbrPgs = eSCSpecialGoalEventSceneListFillText,
+        PclBL = eSCSpecialGoalEventSceneSparkleAnim3,
+        PclBR = eSCSpecialGoalEventSceneSparkleAnim4,
+        PclTL = eSCSpecialGoalEventSceneSparkleAnim1,
+        PclTR = eSCSpecialGoalEventSceneSparkleAnim2,
+        ProdDoneTag = 14801900,
+        ProgressTag = eSCSpecialGoalEventSceneBottomFill,
+        RewardTag = eSCSpecialGoalEventSceneBottomRewardText,
+        StarTag = 14802000,
+        StaticTextTag = 14802100,
+        TimelblTxt = eSCSpecialGoalEventSceneTimeLabel,
+        TreeImage1Tag = 14802201,
+        TreeImage2Tag = 14802202,
+        XPAddedLtTag = 14802300,
+        XPAddedMidTag = 14802400,
+        XPAddedTag = 14802500
     };
 
     public enum SCSpecialObjectStates
@@ -397,7 +446,17 @@ namespace StarChef
         eSCSplDecorativeStatusSceneDecorativeNameText = 13231,		
         eSCSplDecorativeStatusSceneCurrencyText = 13233,		
         eSCSplDecorativeStatusSceneCurrencyImg = 11234,		
-        eSCSplDecorativeStatusSceneTimeRemainingText = 13232,	
+        eSCSplDecorativeStatusSceneTimeRemainingText = 13232,
+
+        /// <summary>
+        /// The names SCSplDecorativeStatusScene.cs reads these tags under.
+        /// </summary>
+        TAG_CLOSE_BUTTON_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR = 15100100,
+        TAG_IMAGE_SPL_DECORATIVE_STATUS_GENERATOR_DIALOG_PROGRESS_BAR = 15100200,
+        TAG_ITEM_COUNT_TEXT_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR = 15100300,
+        TAG_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR = eSCSplDecorativeStatusSceneProgressBarBase,
+        TAG_TIME_TEXT_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR = eSCSplDecorativeStatusSceneTimeRemainingText,
+        TAG_TITLE_TEXT_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR = eSCSplDecorativeStatusSceneDecorativeNameText
     };
 
     public enum SCStaffPreviewTags
@@ -656,6 +715,17 @@ namespace StarChef
         eStorageCollectionSceneAttributeConsumedImage = 6026,
         eStorageCollectionSceneAttributeConsumedText = 8026,
 
+        /// <summary>
+        /// The names SCStorageCollectionScene.cs reads these tags under.
+        /// </summary>
+        AttributeDeductionText = eStorageCollectionSceneAttributeConsumedText,
+        EntityView = 12500100,
+        LocalStorageCapacityProgressBar = eStorageCollectionSceneLoaderBase,
+        LocalStorageCapacitySliderProgress = eStorageCollectionSceneLoaderFill,
+        LocalStorageCapacityText = eStorageCollectionSceneStorageCapacity,
+        LocalStorageImage = eStorageCollectionSceneStorageImage,
+        LocalStorageInventoryName = eStorageCollectionSceneStorageName,
+        LocalStorageParticleBurst = eStorageCollectionSceneParticleAnim
     };
     
     //Storage full dialog controls

@@ -2,8 +2,8 @@ namespace StarChef
 {
 	public enum UserSceneUITags
 	{
-		eUserSceneUIRecipeReferenceTag = 2780010,
-		eUserSceneUIRecipeStorage = 2780020,
-		eUserSceneUIRefrigiratorStorage = 2780030
+		eUserSceneUIRecipeReferenceTag = 7300100,
+		eUserSceneUIRecipeStorage = 7300200,
+		eUserSceneUIRefrigiratorStorage = 7300300
 	}
 }

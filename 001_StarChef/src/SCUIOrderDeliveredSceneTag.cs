@@ -1,7 +1,0 @@
-namespace StarChef
-{
-	public enum SCUIOrderDeliveredSceneTag
-	{
-		EdwardsImage = 2460010
-	}
-}
