@@ -129,14 +129,14 @@ namespace StarChef
         {
             dialogScene.SetupScene();
 
-            Neuron.CRenderElement whiteBg = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneWhiteBg);
+            Neuron.CRenderElement whiteBg = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneWhiteBg);
             if (whiteBg != null)
             {
                 whiteBg.ClearGraphics();
                 whiteBg.SetColor(SCDefaults.SC_CLEAR_COLOR);
             }
 
-            Neuron.CRenderElement timeElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTimePanel);
+            Neuron.CRenderElement timeElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTimePanel);
             if (timeElement != null)
             {
                 SCSchemaManager.Instance.LoadSceneSchemaForElement(timeElement, dialogScene.mParentScene, "main_ui/sale_remaining_time", true);
@@ -156,7 +156,7 @@ namespace StarChef
                     timeElement.SetIsVisible(false);
                 }
 
-                CTextImageElement txtImageElement = timeElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneTimePanelTitleLabel, true);
+                CTextImageElement txtImageElement = timeElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneTimePanelTitleLabel, true);
                 if (txtImageElement != null)
                 {
 					if (!SCUtilities.IsDeviceIPad())
@@ -169,7 +169,7 @@ namespace StarChef
 					}
                 }
 
-                CTextImageElement txtImageElementTime = timeElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneTimePanelTimeLabel, true);
+                CTextImageElement txtImageElementTime = timeElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneTimePanelTimeLabel, true);
                 if (txtImageElementTime != null)
                 {
 					if (!SCUtilities.IsDeviceIPad())
@@ -182,14 +182,14 @@ namespace StarChef
 					}
                 }
 
-                CTextImageElement txtImageElementRemainingTime = timeElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneTimePanelRemainingTimeLabel, true);
+                CTextImageElement txtImageElementRemainingTime = timeElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneTimePanelRemainingTimeLabel, true);
                 if (txtImageElementRemainingTime != null)
                 {
                     SCTextConfigManager.Instance().ApplyConfigToTextElement(txtImageElementRemainingTime, "app_scene_sal_ui_rim");
                 }
             }
 
-            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
+            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
             topElement.SetZOrder(topElement.GetZorder() + 2);
             if (topElement != null)
             {
@@ -199,63 +199,63 @@ namespace StarChef
                 topElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 
                 // reset properties of decorations count
-                CTextImageElement textImageElementCountsLabel = topElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneCounts, true);
+                CTextImageElement textImageElementCountsLabel = topElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneCounts, true);
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElementCountsLabel, "deco_scene_count");
                 textImageElementCountsLabel.SetText(string.Empty);
                 textImageElementCountsLabel.renderElement.SetIsVisible(false);
 
-                Neuron.CRenderElement topVolumeElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneVolume);
+                Neuron.CRenderElement topVolumeElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneVolume);
                 topVolumeElement.SetIsVisible(false);
 
-                Neuron.CRenderElement topStorageElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneStorage);
+                Neuron.CRenderElement topStorageElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneStorage);
                 topStorageElement.SetIsVisible(false);
 
-                Neuron.CRenderElement topInfoClickArea = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneInfoClickArea);
+                Neuron.CRenderElement topInfoClickArea = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneInfoClickArea);
                 if (topInfoClickArea != null)
                 {
                     topInfoClickArea.SetIsVisible(true);
                 }
 
-                CTextImageElement valueTxtImageElement = topElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneDecorationValueLabel, true);
+                CTextImageElement valueTxtImageElement = topElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneDecorationValueLabel, true);
                 if (valueTxtImageElement != null)
                 {
                     SCTextConfigManager.Instance().ApplyConfigToTextElement(valueTxtImageElement, "deco_scene_deco_val");
                     valueTxtImageElement.SetText("0");
                 }
 
-                CTextImageElement topVolumeTxtElement = topElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneVolumeValue, true);
+                CTextImageElement topVolumeTxtElement = topElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneVolumeValue, true);
                 if (topVolumeTxtElement != null)
                 {
                     SCTextConfigManager.Instance().ApplyConfigToTextElement(topVolumeTxtElement, "deco_scene_deco_val");
                     topVolumeTxtElement.SetText("0");
                 }
 
-                CTextImageElement topStorageTxtElement = topElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneStorageValue, true);
+                CTextImageElement topStorageTxtElement = topElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneStorageValue, true);
                 if (topStorageTxtElement != null)
                 {
                     SCTextConfigManager.Instance().ApplyConfigToTextElement(topStorageTxtElement, "deco_scene_storage_val");
                     topStorageTxtElement.SetText("0");
                 }
 
-                Neuron.CTextImageElement txtPer = topElement.ChildWithTag<Neuron.CTextImageElement>((int)SCUITagNames.eSCDecorativesScenePercent, true);
+                Neuron.CTextImageElement txtPer = topElement.ChildWithTag<Neuron.CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesScenePercent, true);
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(txtPer, "deco_scene_per");
 
-                txtPer = topElement.ChildWithTag<Neuron.CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneOff, true);
+                txtPer = topElement.ChildWithTag<Neuron.CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneOff, true);
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(txtPer, "deco_scene_off");
 
-                Neuron.COnOffControl buttonTab1 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWall, true);
+                Neuron.COnOffControl buttonTab1 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWall, true);
                 buttonTab1.renderElement.SetIsVisible(true);
                 buttonTab1.SetState(false);
 
-                Neuron.COnOffControl buttonTab2 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloor, true);
+                Neuron.COnOffControl buttonTab2 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloor, true);
                 buttonTab2.renderElement.SetIsVisible(true);
                 buttonTab2.SetState(false);
 
-                Neuron.COnOffControl buttonTab3 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWallDecor, true);
+                Neuron.COnOffControl buttonTab3 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWallDecor, true);
                 buttonTab3.renderElement.SetIsVisible(true);
                 buttonTab3.SetState(false);
 
-                Neuron.COnOffControl buttonTab4 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloorDecor, true);
+                Neuron.COnOffControl buttonTab4 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloorDecor, true);
                 buttonTab4.renderElement.SetIsVisible(true);
                 buttonTab4.SetState(false);
 
@@ -277,7 +277,7 @@ namespace StarChef
                 for (int decorativeSubtab = (int)SCDecorativeSubTabs.eSCDecorativeSubTabWall; decorativeSubtab <= (int)SCDecorativeSubTabs.eSCDecorativeSubTabFloorDecor; decorativeSubtab++)
                 {
                     // A missing badge is skipped, unlike most lookups in this method.
-                    Neuron.CRenderElement newElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesNewElement + decorativeSubtab, false);
+                    Neuron.CRenderElement newElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesNewElement + decorativeSubtab, false);
                     if (newElement != null)
                     {
                         // update layout
@@ -287,25 +287,25 @@ namespace StarChef
                         newElement.SetIsVisible(false);
 
                         // reset properties of decorations count
-                        CTextImageElement newCountLabel = newElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCNotificationNewUnlockCountLabel, true);
+                        CTextImageElement newCountLabel = newElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCNotificationNewUnlockCountLabel, true);
                         newCountLabel.SetText("0");
                         SCTextConfigManager.Instance().ApplyConfigToTextElement(newCountLabel, "unlck_noitif_count");
                     }
                 }
 
-                Neuron.CRenderElement restaurantNewElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneRestaurantNewElement);
+                Neuron.CRenderElement restaurantNewElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneRestaurantNewElement);
                 restaurantNewElement.SetIsVisible(false);
 
-                Neuron.CRenderElement kitchenNewElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneKitchenNewElement);
+                Neuron.CRenderElement kitchenNewElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneKitchenNewElement);
                 kitchenNewElement.SetIsVisible(false);
 
-                Neuron.CRenderElement backyardNewElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBackyardNewElement);
+                Neuron.CRenderElement backyardNewElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBackyardNewElement);
                 backyardNewElement.SetIsVisible(false);
 
-                Neuron.CRenderElement gardenNewElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneGardenNewElement);
+                Neuron.CRenderElement gardenNewElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneGardenNewElement);
                 gardenNewElement.SetIsVisible(false);
 
-                CCoverFlowElement coverFlowElement = topElement.ChildWithTag<CCoverFlowElement>((int)SCUITagNames.eSCDecorativesSceneCoverFlowPool, true);
+                CCoverFlowElement coverFlowElement = topElement.ChildWithTag<CCoverFlowElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneCoverFlowPool, true);
                 coverFlowElement.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
                 coverFlowElement.renderElement.ClearGraphics();
                 coverFlowElement.renderElement.SetSubElementsClipped(true);
@@ -325,19 +325,19 @@ namespace StarChef
                     mElementSize = CGeometry.CSizeMake(210f, frame.size.height);
                 }
 
-                topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneRestaurantOfferTag).SetIsVisible(false);
-                topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneKitchenOfferTag).SetIsVisible(false);
-                topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBackyardOfferTag).SetIsVisible(false);
-                topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneGardenOfferTag).SetIsVisible(false);
-                topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneWallOfferTag).SetIsVisible(false);
-                topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneWallDecorOfferTag).SetIsVisible(false);
-                topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneFloorOfferTag).SetIsVisible(false);
-                topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneFloorDecorOfferTag).SetIsVisible(false);
+                topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneRestaurantOfferTag).SetIsVisible(false);
+                topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneKitchenOfferTag).SetIsVisible(false);
+                topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBackyardOfferTag).SetIsVisible(false);
+                topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneGardenOfferTag).SetIsVisible(false);
+                topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneWallOfferTag).SetIsVisible(false);
+                topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneWallDecorOfferTag).SetIsVisible(false);
+                topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneFloorOfferTag).SetIsVisible(false);
+                topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneFloorDecorOfferTag).SetIsVisible(false);
 
                 ShowDiscountPanel(false);
             }
 
-            Neuron.CRenderElement bottomElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBottom);
+            Neuron.CRenderElement bottomElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBottom);
             if (bottomElement != null)
             {
                 SCSchemaManager.Instance.LoadSceneSchemaForElement(bottomElement, dialogScene.mParentScene, "main_ui/decorative_bottom_scene", true);
@@ -353,52 +353,52 @@ namespace StarChef
                 frame.origin.y -= frame.size.height;
                 bottomElement.SetFrame(frame);
 
-                Neuron.CTextImageElement txtItemName = bottomElement.ChildWithTag<Neuron.CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneName, true);
+                Neuron.CTextImageElement txtItemName = bottomElement.ChildWithTag<Neuron.CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneName, true);
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(txtItemName, "deco_scene_name");
-                Neuron.CTextImageElement txtBtnBuy = bottomElement.ChildWithTag<Neuron.CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneBuyButtonLabel, true);
+                Neuron.CTextImageElement txtBtnBuy = bottomElement.ChildWithTag<Neuron.CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButtonLabel, true);
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(txtBtnBuy, "deco_scene_buy");
-                Neuron.CTextImageElement txtDesc = bottomElement.ChildWithTag<Neuron.CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneDescriptionLabel, true);
+                Neuron.CTextImageElement txtDesc = bottomElement.ChildWithTag<Neuron.CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneDescriptionLabel, true);
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(txtDesc, "deco_scene_desc");
-                Neuron.CTextImageElement txtBtnSpin = bottomElement.ChildWithTag<Neuron.CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneBuyButtonCashCost, true);
+                Neuron.CTextImageElement txtBtnSpin = bottomElement.ChildWithTag<Neuron.CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButtonCashCost, true);
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(txtBtnSpin, "deco_scene_coin");
-                Neuron.CTextImageElement txtUnlockInfoLabel = bottomElement.ChildWithTag<Neuron.CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneEntityNewUnlockText, true);
+                Neuron.CTextImageElement txtUnlockInfoLabel = bottomElement.ChildWithTag<Neuron.CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneEntityNewUnlockText, true);
                 if (txtUnlockInfoLabel != null)
                 {
                     SCTextConfigManager.Instance().ApplyConfigToTextElement(txtUnlockInfoLabel, "deco_scene_lckd");
                     txtUnlockInfoLabel.renderElement.SetIsVisible(false);
                 }
 
-                Neuron.CTextImageElement valueTxtImageElement = bottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneDecorationValueLabel, true);
+                Neuron.CTextImageElement valueTxtImageElement = bottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneDecorationValueLabel, true);
                 if (valueTxtImageElement != null)
                 {
                     SCTextConfigManager.Instance().ApplyConfigToTextElement(valueTxtImageElement, "deco_scene_deco_val");
                     valueTxtImageElement.SetText("0");
                 }
 
-                Neuron.CTextImageElement volumeTxtImageElement = bottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneVolumeValue, true);
+                Neuron.CTextImageElement volumeTxtImageElement = bottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneVolumeValue, true);
                 if (volumeTxtImageElement != null)
                 {
                     SCTextConfigManager.Instance().ApplyConfigToTextElement(volumeTxtImageElement, "deco_scene_deco_val");
                     volumeTxtImageElement.SetText("0");
                 }
 
-                Neuron.CTextImageElement storageTxtImageElement = bottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneStorageValue, true);
+                Neuron.CTextImageElement storageTxtImageElement = bottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneStorageValue, true);
                 if (storageTxtImageElement != null)
                 {
                     SCTextConfigManager.Instance().ApplyConfigToTextElement(storageTxtImageElement, "deco_scene_storage_val");
                     storageTxtImageElement.SetText("0");
                 }
 
-                Neuron.CRenderElement saleEle = bottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneSaleLabel);
+                Neuron.CRenderElement saleEle = bottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneSaleLabel);
                 SCSchemaManager.Instance.LoadSceneSchemaForElement(saleEle, dialogScene.mParentScene, "main_ui/sale_price", true);
                 saleEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
                 saleEle.ClearGraphics();
                 saleEle.SetColor(SCDefaults.SC_CLEAR_COLOR);
 
-                Neuron.CTextImageElement _originalPriceLabel = saleEle.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneOriginalPriceValue, true);
+                Neuron.CTextImageElement _originalPriceLabel = saleEle.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneOriginalPriceValue, true);
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(_originalPriceLabel, "app_scene_ori_coin");
 
-                _originalPriceLabel = saleEle.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneNewPriceValue, true);
+                _originalPriceLabel = saleEle.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneNewPriceValue, true);
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(_originalPriceLabel, "app_scene_off_coin");
             }
 
@@ -716,16 +716,16 @@ namespace StarChef
 
         public void HideAllOfferTags()
         {
-            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
+            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
 
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneRestaurantOfferTag).SetIsVisible(false);
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneKitchenOfferTag).SetIsVisible(false);
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBackyardOfferTag).SetIsVisible(false);
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneGardenOfferTag).SetIsVisible(false);
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneWallOfferTag).SetIsVisible(false);
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneFloorOfferTag).SetIsVisible(false);
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneWallDecorOfferTag).SetIsVisible(false);
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneFloorDecorOfferTag).SetIsVisible(false);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneRestaurantOfferTag).SetIsVisible(false);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneKitchenOfferTag).SetIsVisible(false);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBackyardOfferTag).SetIsVisible(false);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneGardenOfferTag).SetIsVisible(false);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneWallOfferTag).SetIsVisible(false);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneFloorOfferTag).SetIsVisible(false);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneWallDecorOfferTag).SetIsVisible(false);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneFloorDecorOfferTag).SetIsVisible(false);
         }
 
         /// <summary>
@@ -736,27 +736,27 @@ namespace StarChef
         {
             if (SCSalesManager.Instance.HasAnyOffersForDecorative())
             {
-                Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
+                Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
                 if (mDecorativeTabOfferTagList.Contains((int)SCDecorativeTabNames.eSCDecorativeTabRestaurant))
                 {
-                    topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneRestaurantOfferTag).SetIsVisible(true);
+                    topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneRestaurantOfferTag).SetIsVisible(true);
                 }
 
                 if (mDecorativeTabOfferTagList.Contains((int)SCDecorativeTabNames.eSCDecorativeTabKitchen))
                 {
-                    topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneKitchenOfferTag).SetIsVisible(true);
+                    topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneKitchenOfferTag).SetIsVisible(true);
                 }
 
                 if (mDecorativeTabOfferTagList.Contains((int)SCDecorativeTabNames.eSCDecorativeTabBackyard))
                 {
-                    topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBackyardOfferTag).SetIsVisible(true);
+                    topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBackyardOfferTag).SetIsVisible(true);
                 }
 
                 // The garden tag is also held back while the terrain group tested in SetupScene is
                 // locked.
                 if (mDecorativeTabOfferTagList.Contains((int)SCDecorativeTabNames.eSCDecorativeTabGarden) && SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(20))
                 {
-                    topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneGardenOfferTag).SetIsVisible(true);
+                    topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneGardenOfferTag).SetIsVisible(true);
                 }
             }
         }
@@ -770,12 +770,12 @@ namespace StarChef
         {
             if (SCSalesManager.Instance.HasAnyOffersForDecorative())
             {
-                Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
+                Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
 
-                topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneWallOfferTag).SetIsVisible(false);
-                topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneFloorOfferTag).SetIsVisible(false);
-                topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneWallDecorOfferTag).SetIsVisible(false);
-                topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneFloorDecorOfferTag).SetIsVisible(false);
+                topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneWallOfferTag).SetIsVisible(false);
+                topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneFloorOfferTag).SetIsVisible(false);
+                topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneWallDecorOfferTag).SetIsVisible(false);
+                topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneFloorDecorOfferTag).SetIsVisible(false);
 
                 List<int> viewSubTabOffers = new List<int>();
                 switch (mCurrentTab)
@@ -814,16 +814,16 @@ namespace StarChef
                     switch (subTab)
                     {
                         case (int)SCDecorativeSubTabs.eSCDecorativeSubTabWall:
-                            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneWallOfferTag).SetIsVisible(true);
+                            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneWallOfferTag).SetIsVisible(true);
                             break;
                         case (int)SCDecorativeSubTabs.eSCDecorativeSubTabFloor:
-                            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneFloorOfferTag).SetIsVisible(true);
+                            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneFloorOfferTag).SetIsVisible(true);
                             break;
                         case (int)SCDecorativeSubTabs.eSCDecorativeSubTabWallDecor:
-                            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneWallDecorOfferTag).SetIsVisible(true);
+                            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneWallDecorOfferTag).SetIsVisible(true);
                             break;
                         case (int)SCDecorativeSubTabs.eSCDecorativeSubTabFloorDecor:
-                            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneFloorDecorOfferTag).SetIsVisible(true);
+                            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneFloorDecorOfferTag).SetIsVisible(true);
                             break;
                         default:
                             break;
@@ -839,7 +839,7 @@ namespace StarChef
         /// </summary>
         public void DialogShowComplete(object inObject)
         {
-            CCoverFlowElement coverFlowElement = renderElement.ChildWithTag<CCoverFlowElement>((int)SCUITagNames.eSCDecorativesSceneCoverFlowPool, true);
+            CCoverFlowElement coverFlowElement = renderElement.ChildWithTag<CCoverFlowElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneCoverFlowPool, true);
             coverFlowElement.renderElement.SetIsVisible(true);
 
             // SetOffset only when the index lies inside the list; an empty list skips it.
@@ -1130,7 +1130,7 @@ namespace StarChef
 
             SelectTab(inSelectedTab);
 
-            CCoverFlowElement coverFlowElement = renderElement.ChildWithTag<CCoverFlowElement>((int)SCUITagNames.eSCDecorativesSceneCoverFlowPool, true);
+            CCoverFlowElement coverFlowElement = renderElement.ChildWithTag<CCoverFlowElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneCoverFlowPool, true);
 
             // SetOffset is skipped for an empty list, where index 0 is out of range.
             if (mCoverFlowItems.Count > mSelectedItemIndex)
@@ -1165,27 +1165,27 @@ namespace StarChef
             // this one off.
             mPreviousTab = inSelectedTab;
 
-            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
+            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
 
-            Neuron.CRenderElement restaurantNewElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneRestaurantNewElement);
+            Neuron.CRenderElement restaurantNewElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneRestaurantNewElement);
             restaurantNewElement.SetIsVisible(false);
-            Neuron.CRenderElement kitchenNewElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneKitchenNewElement);
+            Neuron.CRenderElement kitchenNewElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneKitchenNewElement);
             kitchenNewElement.SetIsVisible(false);
-            Neuron.CRenderElement backyardNewElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBackyardNewElement);
+            Neuron.CRenderElement backyardNewElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBackyardNewElement);
             backyardNewElement.SetIsVisible(false);
-            Neuron.CRenderElement gardenNewElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneGardenNewElement);
+            Neuron.CRenderElement gardenNewElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneGardenNewElement);
             gardenNewElement.SetIsVisible(false);
 
             switch (inSelectedTab)
             {
                 case SCDecorativeTabNames.eSCDecorativeTabRestaurant:
                     {
-                        Neuron.COnOffControl control = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneRestaurantTabButton, true);
+                        Neuron.COnOffControl control = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneRestaurantTabButton, true);
                         control.SetState(true);
 
                         // The "on" element switches to its second graphic only when it has one;
                         // RestorePreviousTab puts index 0 back.
-                        Neuron.CRenderElement btnOn = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneRestaurantTabButtonOn);
+                        Neuron.CRenderElement btnOn = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneRestaurantTabButtonOn);
                         if (btnOn.GetGraphics().Count > 1)
                         {
                             btnOn.SetCurrentGraphicsIndex(1);
@@ -1207,7 +1207,7 @@ namespace StarChef
                         {
                             case SCDecorativeSubTabs.eSCDecorativeSubTabWall:
                                 {
-                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWall, true);
+                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWall, true);
                                     subTab.SetState(true);
 
                                     entityListTemp = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeTypes.eSCDecorativeTypeRestaurantWall);
@@ -1220,7 +1220,7 @@ namespace StarChef
                                 break;
                             case SCDecorativeSubTabs.eSCDecorativeSubTabFloor:
                                 {
-                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloor, true);
+                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloor, true);
                                     subTab.SetState(true);
 
                                     entityListTemp = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeTypes.eSCDecorativeTypeRestaurantFloor);
@@ -1231,7 +1231,7 @@ namespace StarChef
                                 break;
                             case SCDecorativeSubTabs.eSCDecorativeSubTabWallDecor:
                                 {
-                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWallDecor, true);
+                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWallDecor, true);
                                     subTab.SetState(true);
 
                                     entityListTemp = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeTypes.eSCDecorativeTypeRestaurantWallHidden);
@@ -1244,7 +1244,7 @@ namespace StarChef
                                 break;
                             case SCDecorativeSubTabs.eSCDecorativeSubTabFloorDecor:
                                 {
-                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloorDecor, true);
+                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloorDecor, true);
                                     subTab.SetState(true);
 
                                     entityListTemp = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeTypes.eSCDecorativeTypeRestaurantFloorDecorSitting);
@@ -1288,10 +1288,10 @@ namespace StarChef
                     break;
                 case SCDecorativeTabNames.eSCDecorativeTabKitchen:
                     {
-                        Neuron.COnOffControl control = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneKitchenTabButton, true);
+                        Neuron.COnOffControl control = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneKitchenTabButton, true);
                         control.SetState(true);
 
-                        Neuron.CRenderElement btnOn = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneKitchenTabButtonOn);
+                        Neuron.CRenderElement btnOn = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneKitchenTabButtonOn);
                         if (btnOn.GetGraphics().Count > 1)
                         {
                             btnOn.SetCurrentGraphicsIndex(1);
@@ -1304,7 +1304,7 @@ namespace StarChef
                         {
                             case SCDecorativeSubTabs.eSCDecorativeSubTabWall:
                                 {
-                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWall, true);
+                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWall, true);
                                     subTab.SetState(true);
                                     List<SCGameEntity> entityListTemp = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeTypes.eSCDecorativeTypeKitchenWall);
                                     mCoverFlowItems.AddRange(entityListTemp);
@@ -1316,7 +1316,7 @@ namespace StarChef
                                 break;
                             case SCDecorativeSubTabs.eSCDecorativeSubTabFloor:
                                 {
-                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloor, true);
+                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloor, true);
                                     subTab.SetState(true);
                                     List<SCGameEntity> entityListTemp = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeTypes.eSCDecorativeTypeKitchenFloor);
                                     mCoverFlowItems.AddRange(entityListTemp);
@@ -1326,7 +1326,7 @@ namespace StarChef
                                 break;
                             case SCDecorativeSubTabs.eSCDecorativeSubTabWallDecor:
                                 {
-                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWallDecor, true);
+                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWallDecor, true);
                                     subTab.SetState(true);
                                     List<SCGameEntity> entityListTemp = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeTypes.eSCDecorativeTypeKitchenWallHidden);
                                     mCoverFlowItems.AddRange(entityListTemp);
@@ -1338,7 +1338,7 @@ namespace StarChef
                                 break;
                             case SCDecorativeSubTabs.eSCDecorativeSubTabFloorDecor:
                                 {
-                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloorDecor, true); 
+                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloorDecor, true); 
                                     subTab.SetState(true);
                                     List<SCGameEntity> entityListTemp = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeTypes.eSCDecorativeTypeKitchenFloorDecorSitting);
                                     mCoverFlowItems.AddRange(entityListTemp);
@@ -1381,10 +1381,10 @@ namespace StarChef
                     break;
                 case SCDecorativeTabNames.eSCDecorativeTabBackyard:
                     {
-                        Neuron.COnOffControl control = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneBackyardTabButton, true);
+                        Neuron.COnOffControl control = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneBackyardTabButton, true);
                         control.SetState(true);
 
-                        Neuron.CRenderElement btnOn = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBackyardTabButtonOn);
+                        Neuron.CRenderElement btnOn = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBackyardTabButtonOn);
                         if (btnOn.GetGraphics().Count > 1)
                         {
                             btnOn.SetCurrentGraphicsIndex(1);
@@ -1405,13 +1405,13 @@ namespace StarChef
                     break;
                 case SCDecorativeTabNames.eSCDecorativeTabGarden:
                     {
-                        Neuron.COnOffControl control = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneGardenTabButton, true);
+                        Neuron.COnOffControl control = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneGardenTabButton, true);
                         if (control != null)
                         {
                             control.SetState(true);
                         }
 
-                        Neuron.CRenderElement btnOn = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneGardenTabButtonOn);
+                        Neuron.CRenderElement btnOn = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneGardenTabButtonOn);
                         if (btnOn != null && btnOn.GetGraphics().Count > 1)
                         {
                             btnOn.SetCurrentGraphicsIndex(1);
@@ -1425,7 +1425,7 @@ namespace StarChef
                         {
                             case SCDecorativeSubTabs.eSCDecorativeSubTabWall:
                                 {
-                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWall, true);
+                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWall, true);
                                     subTab.SetState(true);
                                     List<SCGameEntity> entityListTemp = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeTypes.eSCDecorativeTypeGardenWall);
                                     mCoverFlowItems.AddRange(entityListTemp);
@@ -1437,7 +1437,7 @@ namespace StarChef
                                 break;
                             case SCDecorativeSubTabs.eSCDecorativeSubTabFloor:
                                 {
-                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloor, true);
+                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloor, true);
                                     subTab.SetState(true);
                                     List<SCGameEntity> entityListTemp = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeTypes.eSCDecorativeTypeGardenFloor);
                                     mCoverFlowItems.AddRange(entityListTemp);
@@ -1447,7 +1447,7 @@ namespace StarChef
                                 break;
                             case SCDecorativeSubTabs.eSCDecorativeSubTabWallDecor:
                                 {
-                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWallDecor, true);
+                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWallDecor, true);
                                     subTab.SetState(true);
                                     List<SCGameEntity> entityListTemp = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeTypes.eSCDecorativeTypeGardenWallHidden);
                                     mCoverFlowItems.AddRange(entityListTemp);
@@ -1459,7 +1459,7 @@ namespace StarChef
                                 break;
                             case SCDecorativeSubTabs.eSCDecorativeSubTabFloorDecor:
                                 {
-                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloorDecor, true);
+                                    Neuron.COnOffControl subTab = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloorDecor, true);
                                     subTab.SetState(true);
                                     List<SCGameEntity> entityListTemp = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeTypes.eSCDecorativeTypeGardenFloorDecorSitting);
                                     mCoverFlowItems.AddRange(entityListTemp);
@@ -1522,7 +1522,7 @@ namespace StarChef
                 }
             }
 
-            CCoverFlowElement coverFlowElement = topElement.ChildWithTag<CCoverFlowElement>((int)SCUITagNames.eSCDecorativesSceneCoverFlowPool, true);
+            CCoverFlowElement coverFlowElement = topElement.ChildWithTag<CCoverFlowElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneCoverFlowPool, true);
 
             // Cover-flow layout per device; elementSize comes from SetupScene, which must have run
             // before the first SelectTab.
@@ -1564,7 +1564,7 @@ namespace StarChef
 
             // The area filter badges count new unlocks across all four groups of each area,
             // whichever tab is selected.
-            Neuron.CRenderElement restaurantFilterElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneRestaurantFilterElements);
+            Neuron.CRenderElement restaurantFilterElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneRestaurantFilterElements);
             restaurantFilterElement.SetIsVisible(false);
             newGameEntityCount = SCGameStateManager.Instance.GetCountOfUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeDecorative, (uint)SCDecorativeTypes.eSCDecorativeTypeRestaurantWall);
             newGameEntityCount += SCGameStateManager.Instance.GetCountOfUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeDecorative, (uint)SCDecorativeTypes.eSCDecorativeTypeRestaurantWallDecor);
@@ -1578,11 +1578,11 @@ namespace StarChef
             if (newGameEntityCount > 0)
             {
                 restaurantFilterElement.SetIsVisible(true);
-                CTextImageElement countTxtImageElement = restaurantFilterElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCNotificationNewUnlockCountLabel, true);
+                CTextImageElement countTxtImageElement = restaurantFilterElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCNotificationNewUnlockCountLabel, true);
                 countTxtImageElement.SetText(CUtilities.CStringWithFormat("%d", newGameEntityCount));
             }
 
-            Neuron.CRenderElement kitchenFilterElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneKitchenFilterElements);
+            Neuron.CRenderElement kitchenFilterElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneKitchenFilterElements);
             kitchenFilterElement.SetIsVisible(false);
             newGameEntityCount = SCGameStateManager.Instance.GetCountOfUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeDecorative, (uint)SCDecorativeTypes.eSCDecorativeTypeKitchenWall);
             newGameEntityCount += SCGameStateManager.Instance.GetCountOfUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeDecorative, (uint)SCDecorativeTypes.eSCDecorativeTypeKitchenWallDecor);
@@ -1596,11 +1596,11 @@ namespace StarChef
             if (newGameEntityCount > 0)
             {
                 kitchenFilterElement.SetIsVisible(true);
-                CTextImageElement countTxtImageElement = kitchenFilterElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCNotificationNewUnlockCountLabel, true);
+                CTextImageElement countTxtImageElement = kitchenFilterElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCNotificationNewUnlockCountLabel, true);
                 countTxtImageElement.SetText(CUtilities.CStringWithFormat("%d", newGameEntityCount));
             }
 
-            Neuron.CRenderElement backyardFilterElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBackyardFilterElements);
+            Neuron.CRenderElement backyardFilterElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBackyardFilterElements);
             backyardFilterElement.SetIsVisible(false);
 
             newGameEntityCount = SCGameStateManager.Instance.GetCountOfUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeDecorative, (uint)SCDecorativeTypes.eSCDecorativeTypeBackyardFloor);
@@ -1609,11 +1609,11 @@ namespace StarChef
             if (newGameEntityCount > 0)
             {
                 backyardFilterElement.SetIsVisible(true);
-                CTextImageElement countTxtImageElement = backyardFilterElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCNotificationNewUnlockCountLabel, true);
+                CTextImageElement countTxtImageElement = backyardFilterElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCNotificationNewUnlockCountLabel, true);
                 countTxtImageElement.SetText(CUtilities.CStringWithFormat("%d", newGameEntityCount));
             }
 
-            Neuron.CRenderElement gardenFilterElement = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneGardenFilterElements);
+            Neuron.CRenderElement gardenFilterElement = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneGardenFilterElements);
             if (gardenFilterElement != null)
             {
                 gardenFilterElement.SetIsVisible(false);
@@ -1631,7 +1631,7 @@ namespace StarChef
                 if (newGameEntityCount > 0 && SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(20))
                 {
                     gardenFilterElement.SetIsVisible(true);
-                    CTextImageElement countTxtImageElement = gardenFilterElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCNotificationNewUnlockCountLabel, true);
+                    CTextImageElement countTxtImageElement = gardenFilterElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCNotificationNewUnlockCountLabel, true);
                     countTxtImageElement.SetText(CUtilities.CStringWithFormat("%d", newGameEntityCount));
                 }
             }
@@ -2270,18 +2270,18 @@ namespace StarChef
         /// </summary>
         public void EnableDecorativeSubTabs(bool inState)
         {
-            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
+            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
 
-            Neuron.CRenderElement subCategoryTextElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneSubTabs);
+            Neuron.CRenderElement subCategoryTextElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneSubTabs);
             subCategoryTextElement.SetIsVisible(inState);
 
-            Neuron.COnOffControl subButtonWall = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWall, true);
+            Neuron.COnOffControl subButtonWall = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWall, true);
             subButtonWall.renderElement.SetIsVisible(inState);
-            Neuron.COnOffControl subButtonFloor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloor, true);
+            Neuron.COnOffControl subButtonFloor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloor, true);
             subButtonFloor.renderElement.SetIsVisible(inState);
-            Neuron.COnOffControl subButtonWallDecor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWallDecor, true);
+            Neuron.COnOffControl subButtonWallDecor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWallDecor, true);
             subButtonWallDecor.renderElement.SetIsVisible(inState);
-            Neuron.COnOffControl subButtonFloorDecor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloorDecor, true);
+            Neuron.COnOffControl subButtonFloorDecor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloorDecor, true);
             subButtonFloorDecor.renderElement.SetIsVisible(inState);
         }
 
@@ -2291,15 +2291,15 @@ namespace StarChef
         /// </summary>
         public void ResetDecorativeSubTabs(bool inState)
         {
-            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
+            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
 
-            Neuron.COnOffControl subButtonWall = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWall, true);
+            Neuron.COnOffControl subButtonWall = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWall, true);
             subButtonWall.SetState(inState);
-            Neuron.COnOffControl subButtonFloor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloor, true);
+            Neuron.COnOffControl subButtonFloor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloor, true);
             subButtonFloor.SetState(inState);
-            Neuron.COnOffControl subButtonWallDecor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWallDecor, true);
+            Neuron.COnOffControl subButtonWallDecor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWallDecor, true);
             subButtonWallDecor.SetState(inState);
-            Neuron.COnOffControl subButtonFloorDecor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloorDecor, true);
+            Neuron.COnOffControl subButtonFloorDecor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloorDecor, true);
             subButtonFloorDecor.SetState(inState);
         }
 
@@ -2323,30 +2323,30 @@ namespace StarChef
                 subTab = mGardenDecorativeSubTab;
             }
 
-            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
+            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
             switch (subTab)
             {
                 case SCDecorativeSubTabs.eSCDecorativeSubTabWall:
                     {
-                        Neuron.COnOffControl subButtonWall = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWall, true);
+                        Neuron.COnOffControl subButtonWall = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWall, true);
                         subButtonWall.SetState(false);
                     }
                     break;
                 case SCDecorativeSubTabs.eSCDecorativeSubTabFloor:
                     {
-                        Neuron.COnOffControl subButtonFloor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloor, true);
+                        Neuron.COnOffControl subButtonFloor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloor, true);
                         subButtonFloor.SetState(false);
                     }
                     break;
                 case SCDecorativeSubTabs.eSCDecorativeSubTabWallDecor:
                     {
-                        Neuron.COnOffControl subButtonWallDecor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonWallDecor, true);
+                        Neuron.COnOffControl subButtonWallDecor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWallDecor, true);
                         subButtonWallDecor.SetState(false);
                     }
                     break;
                 case SCDecorativeSubTabs.eSCDecorativeSubTabFloorDecor:
                     {
-                        Neuron.COnOffControl subButtonFloorDecor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneTabButtonFloorDecor, true);
+                        Neuron.COnOffControl subButtonFloorDecor = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloorDecor, true);
                         subButtonFloorDecor.SetState(false);
                     }
                     break;
@@ -2442,38 +2442,38 @@ namespace StarChef
         /// </summary>
         public void RestorePreviousTab()
         {
-            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
+            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
             switch (mPreviousTab)
             {
                 case SCDecorativeTabNames.eSCDecorativeTabRestaurant:
-                    Neuron.COnOffControl buttonTab1 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneRestaurantTabButton, true);
+                    Neuron.COnOffControl buttonTab1 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneRestaurantTabButton, true);
                     buttonTab1.SetState(false);
 
-                    Neuron.CRenderElement btnOff1 = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneRestaurantTabButtonOn);
+                    Neuron.CRenderElement btnOff1 = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneRestaurantTabButtonOn);
                     btnOff1.SetCurrentGraphicsIndex(0);
                     break;
                 case SCDecorativeTabNames.eSCDecorativeTabKitchen:
-                    Neuron.COnOffControl buttonTab2 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneKitchenTabButton, true);
+                    Neuron.COnOffControl buttonTab2 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneKitchenTabButton, true);
                     buttonTab2.SetState(false);
 
-                    Neuron.CRenderElement btnOff2 = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneKitchenTabButtonOn);
+                    Neuron.CRenderElement btnOff2 = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneKitchenTabButtonOn);
                     btnOff2.SetCurrentGraphicsIndex(0);
                     break;
                 case SCDecorativeTabNames.eSCDecorativeTabBackyard:
-                    Neuron.COnOffControl buttonTab3 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneBackyardTabButton, true);
+                    Neuron.COnOffControl buttonTab3 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneBackyardTabButton, true);
                     buttonTab3.SetState(false);
 
-                    Neuron.CRenderElement btnOff3 = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBackyardTabButtonOn);
+                    Neuron.CRenderElement btnOff3 = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBackyardTabButtonOn);
                     btnOff3.SetCurrentGraphicsIndex(0);
                     break;
                 case SCDecorativeTabNames.eSCDecorativeTabGarden:
-                    Neuron.COnOffControl buttonTab4 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCUITagNames.eSCDecorativesSceneGardenTabButton, true);
+                    Neuron.COnOffControl buttonTab4 = topElement.ChildWithTag<Neuron.COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneGardenTabButton, true);
                     if (buttonTab4 != null)
                     {
                         buttonTab4.SetState(false);
                     }
 
-                    Neuron.CRenderElement btnOff4 = topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneGardenTabButtonOn);
+                    Neuron.CRenderElement btnOff4 = topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneGardenTabButtonOn);
                     if (btnOff4 != null)
                     {
                         btnOff4.SetCurrentGraphicsIndex(0);
@@ -2502,64 +2502,64 @@ namespace StarChef
         /// </summary>
         public void UpdateDescription()
         {
-            Neuron.CRenderElement mTopElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
-            Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBottom);
+            Neuron.CRenderElement mTopElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
+            Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBottom);
 
             if (mCoverFlowItems.Count > 0)
             {
                 SCGameEntity entity = mCoverFlowItems[mSelectedItemIndex];
 
-                Neuron.CTextImageElement descriptionLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneDescriptionLabel, true);
-                Neuron.CTextImageElement countLabel = mTopElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneCounts, true);
-                Neuron.CRenderElement topVolumeElement = mTopElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneVolume);
-                Neuron.CRenderElement topStorageElement = mTopElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneStorage);
-                Neuron.CRenderElement currencyIcon = mBottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBuyButtonCurrencyIcon);
-                Neuron.CRenderElement topInfoClickArea = mTopElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneInfoClickArea);
+                Neuron.CTextImageElement descriptionLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneDescriptionLabel, true);
+                Neuron.CTextImageElement countLabel = mTopElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneCounts, true);
+                Neuron.CRenderElement topVolumeElement = mTopElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneVolume);
+                Neuron.CRenderElement topStorageElement = mTopElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneStorage);
+                Neuron.CRenderElement currencyIcon = mBottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButtonCurrencyIcon);
+                Neuron.CRenderElement topInfoClickArea = mTopElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneInfoClickArea);
 
-                Neuron.CTextImageElement unlockInfoLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneEntityNewUnlockText, true);
+                Neuron.CTextImageElement unlockInfoLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneEntityNewUnlockText, true);
 
-                Neuron.CTextImageElement buttonLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneBuyButtonLabel, true);
-                Neuron.CTextImageElement buttonPurchaseLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneBuyButtonCashCost, true);
+                Neuron.CTextImageElement buttonLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButtonLabel, true);
+                Neuron.CTextImageElement buttonPurchaseLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButtonCashCost, true);
 
-                Neuron.CTextImageElement descLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneName, true);
+                Neuron.CTextImageElement descLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneName, true);
 
-                Neuron.CRenderElement storageContainer = mTopElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneStorageImage);
+                Neuron.CRenderElement storageContainer = mTopElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneStorageImage);
 
                 // These elements may sit in either panel depending on layout, so the top panel is
                 // tried first and the bottom one is the fallback.
-                Neuron.CRenderElement durationToEarnContainer = mTopElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneDurationToEarnIcon);
+                Neuron.CRenderElement durationToEarnContainer = mTopElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneDurationToEarnIcon);
                 if (durationToEarnContainer == null)
                 {
-                    durationToEarnContainer = mBottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneDurationToEarnIcon);
+                    durationToEarnContainer = mBottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneDurationToEarnIcon);
                 }
 
-                Neuron.CTextImageElement durationToEarnLabel = mTopElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneDecorationValueLabel, true);
+                Neuron.CTextImageElement durationToEarnLabel = mTopElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneDecorationValueLabel, true);
                 if (durationToEarnLabel == null)
                 {
-                    durationToEarnLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneDecorationValueLabel, true);
+                    durationToEarnLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneDecorationValueLabel, true);
                 }
 
-                Neuron.CRenderElement volumeContainer = mTopElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneVolumeImage);
+                Neuron.CRenderElement volumeContainer = mTopElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneVolumeImage);
                 if (volumeContainer == null)
                 {
-                    volumeContainer = mBottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneVolumeImage);
+                    volumeContainer = mBottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneVolumeImage);
                 }
 
-                Neuron.CTextImageElement volumeLabel = mTopElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneVolumeValue, true);
+                Neuron.CTextImageElement volumeLabel = mTopElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneVolumeValue, true);
                 if (volumeLabel == null)
                 {
-                    volumeLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneVolumeValue, true);
+                    volumeLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneVolumeValue, true);
                 }
 
                 if (storageContainer == null)
                 {
-                    storageContainer = mBottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneStorageImage);
+                    storageContainer = mBottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneStorageImage);
                 }
 
-                Neuron.CTextImageElement storageLabel = mTopElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneStorageValue, true);
+                Neuron.CTextImageElement storageLabel = mTopElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneStorageValue, true);
                 if (storageLabel == null)
                 {
-                    storageLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneStorageValue, true);
+                    storageLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneStorageValue, true);
                 }
 
                 uint currLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
@@ -2810,7 +2810,7 @@ namespace StarChef
                     buttonPurchaseLabel.SetText(hatPrice.ToString());
                 }
 
-                Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCUITagNames.eSCDecorativesSceneBuyButton, true);
+                Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButton, true);
                 buttonControl.SetIsActive(true);
 
                 // The sale block is shown only for items that can be bought; for wall and floor
@@ -2826,10 +2826,10 @@ namespace StarChef
 
                 if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)entity.GetEntityID()) && canPurchase)
                 {
-                    Neuron.CRenderElement mSaleMainContainer = mBottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneSaleLabel);
+                    Neuron.CRenderElement mSaleMainContainer = mBottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneSaleLabel);
                     mSaleMainContainer.SetIsVisible(true);
 
-                    Neuron.CTextImageElement _cost = mSaleMainContainer.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneOriginalPriceValue, true);
+                    Neuron.CTextImageElement _cost = mSaleMainContainer.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneOriginalPriceValue, true);
                     _cost.SetText(CUtilities.CStringWithFormat("%d", realPrice));
 
                     int perc = SCSalesManager.Instance.GetOfferPercentForDecorativeWithId((int)entity.GetEntityID());
@@ -2837,41 +2837,41 @@ namespace StarChef
                     // 70 * 250 / 100 = 175, and 99 at 25% gives 7425 / 100 = 74. The product (100
                     // - perc) * realPrice must fit in an int.
                     int newPrice = (100 - perc) * realPrice / 100;
-                    _cost = mSaleMainContainer.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneNewPriceValue, true);
+                    _cost = mSaleMainContainer.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneNewPriceValue, true);
                     _cost.SetText(CUtilities.CStringWithFormat("%d", newPrice));
 
-                    CControlElement buttonControl2 = mSaleMainContainer.ChildWithTag<CControlElement>((int)SCUITagNames.eSCDecorativesSceneBuyControl, true);
+                    CControlElement buttonControl2 = mSaleMainContainer.ChildWithTag<CControlElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyControl, true);
                     buttonControl2.SetIsActive(true);
 
                     // Coin prices use one pair of price icons; cash and hat prices use the white
                     // pair.
                     if (coinPrice > 0)
                     {
-                        mSaleMainContainer.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneOriginalPriceIconLabel).SetIsVisible(true);
-                        mSaleMainContainer.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneNewPriceIconLabel).SetIsVisible(true);
+                        mSaleMainContainer.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneOriginalPriceIconLabel).SetIsVisible(true);
+                        mSaleMainContainer.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneNewPriceIconLabel).SetIsVisible(true);
 
-                        mSaleMainContainer.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneOriginalPriceIconLabelWhite).SetIsVisible(false);
-                        mSaleMainContainer.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneNewPriceIconLabelWhite).SetIsVisible(false);
+                        mSaleMainContainer.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneOriginalPriceIconLabelWhite).SetIsVisible(false);
+                        mSaleMainContainer.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneNewPriceIconLabelWhite).SetIsVisible(false);
                     }
                     else
                     {
-                        mSaleMainContainer.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneOriginalPriceIconLabel).SetIsVisible(false);
-                        mSaleMainContainer.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneNewPriceIconLabel).SetIsVisible(false);
+                        mSaleMainContainer.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneOriginalPriceIconLabel).SetIsVisible(false);
+                        mSaleMainContainer.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneNewPriceIconLabel).SetIsVisible(false);
 
-                        mSaleMainContainer.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneOriginalPriceIconLabelWhite).SetIsVisible(true);
-                        mSaleMainContainer.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneNewPriceIconLabelWhite).SetIsVisible(true);
+                        mSaleMainContainer.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneOriginalPriceIconLabelWhite).SetIsVisible(true);
+                        mSaleMainContainer.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneNewPriceIconLabelWhite).SetIsVisible(true);
                     }
 
                     // While on sale, the regular buy row is hidden and the sale container's own
                     // control buys instead; HandleButtonAction routes both to BuyButtonTapped.
                     ShowNormalBuyControl(false);
                     ShowDiscountPanel(true);
-                    Neuron.CTextImageElement percentLabel = mTopElement.ChildWithTag<Neuron.CTextImageElement>((int)SCUITagNames.eSCDecorativesScenePercent, true);
+                    Neuron.CTextImageElement percentLabel = mTopElement.ChildWithTag<Neuron.CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesScenePercent, true);
                     percentLabel.SetText(CUtilities.CStringWithFormat("%d%", perc));
                 }
                 else
                 {
-                    mBottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneSaleLabel).SetIsVisible(false);
+                    mBottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneSaleLabel).SetIsVisible(false);
                     ShowNormalBuyControl(true);
                     ShowDiscountPanel(false);
                 }
@@ -2888,7 +2888,7 @@ namespace StarChef
                     List<SCGameObject> specialDecorGOs = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(inUtilityItem.GetEntityID());
                     if (specialDecorGOs.Count > 0)
                     {
-                        mBottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBuyButton).SetIsVisible(false);
+                        mBottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButton).SetIsVisible(false);
                         buttonLabel.renderElement.SetIsVisible(false);
                     }
                 }
@@ -2896,38 +2896,38 @@ namespace StarChef
             else
             {
                 // With an empty list the texts are cleared and the buy button is deactivated.
-                Neuron.CTextImageElement descriptionLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneDescriptionLabel, true);
+                Neuron.CTextImageElement descriptionLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneDescriptionLabel, true);
                 if (descriptionLabel != null)
                 {
                     descriptionLabel.SetText(string.Empty);
                 }
-                Neuron.CTextImageElement descLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneName, true);
+                Neuron.CTextImageElement descLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneName, true);
                 descLabel.SetText(string.Empty);
-                Neuron.CTextImageElement buttonPurchaseLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneBuyButtonCashCost, true);
+                Neuron.CTextImageElement buttonPurchaseLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButtonCashCost, true);
                 buttonPurchaseLabel.SetText("1");
-                Neuron.CTextImageElement countLabel = mTopElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneCounts, true);
+                Neuron.CTextImageElement countLabel = mTopElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneCounts, true);
                 countLabel.SetText("11");
 
-                Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCUITagNames.eSCDecorativesSceneBuyButton, true);
+                Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButton, true);
                 buttonControl.SetIsActive(false);
             }
         }
 
         public void ShowDiscountPanel(bool inState)
         {
-            Neuron.CRenderElement mTopElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
-            mTopElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneOffBg).SetIsVisible(inState);
-            mTopElement.ChildWithTag((int)SCUITagNames.eSCDecorativesScenePercent).SetIsVisible(inState);
-            mTopElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneOff).SetIsVisible(inState);
+            Neuron.CRenderElement mTopElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
+            mTopElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneOffBg).SetIsVisible(inState);
+            mTopElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesScenePercent).SetIsVisible(inState);
+            mTopElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneOff).SetIsVisible(inState);
         }
 
         public void ShowNormalBuyControl(bool inState)
         {
-            Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBottom);
-            mBottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBuyButton).SetIsVisible(inState);
-            mBottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBuyButtonLabel).SetIsVisible(inState);
-            mBottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBuyButtonCashCost).SetIsVisible(inState);
-            mBottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBuyButtonCurrencyIcon).SetIsVisible(inState);
+            Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBottom);
+            mBottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButton).SetIsVisible(inState);
+            mBottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButtonLabel).SetIsVisible(inState);
+            mBottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButtonCashCost).SetIsVisible(inState);
+            mBottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButtonCurrencyIcon).SetIsVisible(inState);
         }
 
         /// <summary>
@@ -2937,13 +2937,13 @@ namespace StarChef
         /// </summary>
         public void UpdateSparkleAnimation(System.Object inObject)
         {
-            Neuron.CRenderElement mSparkleAnimationElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesScene_PackTimeElement);
+            Neuron.CRenderElement mSparkleAnimationElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesScene_PackTimeElement);
             if (mSparkleAnimationElement != null && mSparkleAnimationElement.IsVisible())
             {
-                Neuron.CRenderElement element1 = mSparkleAnimationElement.ChildWithTag((int)SCUITagNames.eSCDecorativesScene_PackTimeElement_BGSparkleAnimation1 + mSparkleIndex);
+                Neuron.CRenderElement element1 = mSparkleAnimationElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesScene_PackTimeElement_BGSparkleAnimation1 + mSparkleIndex);
                 element1.SetIsVisible(false);
                 mSparkleIndex = (mSparkleIndex + 1) % 2;
-                Neuron.CRenderElement element = mSparkleAnimationElement.ChildWithTag((int)SCUITagNames.eSCDecorativesScene_PackTimeElement_BGSparkleAnimation1 + mSparkleIndex);
+                Neuron.CRenderElement element = mSparkleAnimationElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesScene_PackTimeElement_BGSparkleAnimation1 + mSparkleIndex);
                 element.ClearGraphics();
                 CAnimatorHelper anim = SCSchemaManager.Instance.LoadAnimationForElement(element, renderElement.GetParentElement().gameObject.GetComponent<Neuron.CRenderScene>(), "ui/sparkle_anim", string.Empty, "assets/images/ui_graphics/level_up", false, 1, new AniamtionSelector(UpdateSparkleAnimation));
                 anim.AlwaysPlay = true;
@@ -2958,10 +2958,10 @@ namespace StarChef
         public void UpdateTime()
         {
             Neuron.CTextImageElement salesTimeLabel = null;
-            Neuron.CRenderElement mPackTimeContainer = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesScene_PackTimeElement);
+            Neuron.CRenderElement mPackTimeContainer = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesScene_PackTimeElement);
             if (mPackTimeContainer != null)
             {
-                salesTimeLabel = mPackTimeContainer.ChildWithTag<Neuron.CTextImageElement>((int)SCUITagNames.eSCDecorativesScene_PackSaleTimeElement, true);
+                salesTimeLabel = mPackTimeContainer.ChildWithTag<Neuron.CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesScene_PackSaleTimeElement, true);
 
                 double timeLeft = 0.0;
                 timeLeft = SCUserDetailsManager.Instance.GetDecorativeOfferStartTime() + SCSaleInfoConfigManager.Instance.GetDecoDuraForSegment(SCGameConfigManager.Instance().GetInAppSegGroupId()) - SCGameTimeManager.Instance().GetCurrentTime();
@@ -2991,11 +2991,11 @@ namespace StarChef
         /// </summary>
         public void UpdateControls()
         {
-            Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBottom);
+            Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBottom);
             if (mCoverFlowItems.Count > 0)
             {
                 SCGameEntity entity = mCoverFlowItems[mSelectedItemIndex];
-                Neuron.CTextImageElement buttonPurchaseLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneBuyButtonLabel, true);
+                Neuron.CTextImageElement buttonPurchaseLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButtonLabel, true);
 
                 uint currLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
                 uint unlockLevel = SCGameStateManager.Instance.GetGameEntityUnlockLevel(entity);
@@ -3006,7 +3006,7 @@ namespace StarChef
                 {
                     if (SCUserInterfaceManager.ShouldCheck)
                     {
-                        Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCUITagNames.eSCDecorativesSceneBuyButton, true);
+                        Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButton, true);
                         buttonControl.SetIsActive(false);
                         buttonPurchaseLabel.SetFgColor(SCDefaults.SC_UI_GREY_TEXT_FONT_COLOR);
                         return;
@@ -3019,7 +3019,7 @@ namespace StarChef
                 {
                     if (CanPurchase(entity))
                     {
-                        Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCUITagNames.eSCDecorativesSceneBuyButton, true);
+                        Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButton, true);
                         buttonControl.SetIsActive(true);
                         // Reapplying the text config restores the label colour after an earlier
                         // grey.
@@ -3027,18 +3027,18 @@ namespace StarChef
                     }
                     else
                     {
-                        Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCUITagNames.eSCDecorativesSceneBuyButton, true);
+                        Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButton, true);
                         buttonControl.SetIsActive(false);
                         buttonPurchaseLabel.SetFgColor(SCDefaults.SC_UI_GREY_TEXT_FONT_COLOR);
 
-                        Neuron.CRenderElement mSaleMainContainer = mBottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneSaleLabel);
-                        Neuron.CControlElement saleControl = mSaleMainContainer.ChildWithTag<CControlElement>((int)SCUITagNames.eSCDecorativesSceneBuyControl, true);
+                        Neuron.CRenderElement mSaleMainContainer = mBottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneSaleLabel);
+                        Neuron.CControlElement saleControl = mSaleMainContainer.ChildWithTag<CControlElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyControl, true);
                         saleControl.SetIsActive(false);
                     }
                 }
                 else
                 {
-                    Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCUITagNames.eSCDecorativesSceneBuyButton, true);
+                    Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButton, true);
                     buttonControl.SetIsActive(true);
                     SCTextConfigManager.Instance().ApplyConfigToTextElement(buttonPurchaseLabel, "deco_scene_buy");
                 }
@@ -3052,9 +3052,9 @@ namespace StarChef
             // placement; the next UpdateControls decides again.
             if (mCoverFlowItems.Count > 0)
             {
-                Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBottom);
-                Neuron.CTextImageElement buttonPurchaseLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneBuyButtonLabel, true);
-                Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCUITagNames.eSCDecorativesSceneBuyButton, true);
+                Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBottom);
+                Neuron.CTextImageElement buttonPurchaseLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButtonLabel, true);
+                Neuron.CControlElement buttonControl = mBottomElement.ChildWithTag<CControlElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButton, true);
                 buttonControl.SetIsActive(true);
 
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(buttonPurchaseLabel, "deco_scene_buy");
@@ -3123,18 +3123,18 @@ namespace StarChef
         /// </summary>
         public void CoverFlowTouchesMoved()
         {
-            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneOffBg).SetIsVisible(false);
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesScenePercent).SetIsVisible(false);
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneOff).SetIsVisible(false);
+            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneOffBg).SetIsVisible(false);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesScenePercent).SetIsVisible(false);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneOff).SetIsVisible(false);
         }
 
         public void CoverFlowTouchesEnded()
         {
-            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneOffBg).SetIsVisible(false);
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesScenePercent).SetIsVisible(false);
-            topElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneOff).SetIsVisible(false);
+            Neuron.CRenderElement topElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneOffBg).SetIsVisible(false);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesScenePercent).SetIsVisible(false);
+            topElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneOff).SetIsVisible(false);
         }
 
         public void ReachedToIndex(int inIndex)
@@ -3146,10 +3146,10 @@ namespace StarChef
         public bool GetInfoTabState()
         {
             bool state = false;
-            Neuron.CRenderElement mTopElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
+            Neuron.CRenderElement mTopElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
             if (mTopElement != null)
             {
-                Neuron.COnOffControl topInfoButton = mTopElement.ChildWithTag<COnOffControl>((int)SCUITagNames.eSCDecorativesSceneInfoClickArea, true);
+                Neuron.COnOffControl topInfoButton = mTopElement.ChildWithTag<COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneInfoClickArea, true);
                 if (topInfoButton != null)
                 {
                     state = topInfoButton.GetState();
@@ -3166,14 +3166,14 @@ namespace StarChef
         /// </summary>
         public void SetInfoTabState(bool inState, bool shouldAnimate)
         {
-            Neuron.CRenderElement mTopElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
+            Neuron.CRenderElement mTopElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
             if (mTopElement != null)
             {
-                Neuron.COnOffControl topInfoButton = mTopElement.ChildWithTag<COnOffControl>((int)SCUITagNames.eSCDecorativesSceneInfoClickArea, true);
+                Neuron.COnOffControl topInfoButton = mTopElement.ChildWithTag<COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneInfoClickArea, true);
                 if (topInfoButton != null)
                 {
                     topInfoButton.SetState(inState);
-                    Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBottom);
+                    Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBottom);
                     if (shouldAnimate && mBottomElement != null)
                     {
                         mBottomElement.RemoveAllAnimations();
@@ -3203,15 +3203,15 @@ namespace StarChef
 
         public void SetDescriptionPanelState(bool inState)
         {
-            Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBottom);
+            Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBottom);
             if (mBottomElement != null)
             {
-                Neuron.CTextImageElement descriptionLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneDescriptionLabel, true);
+                Neuron.CTextImageElement descriptionLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCDecorativeSceneTags.eSCDecorativesSceneDescriptionLabel, true);
                 if (descriptionLabel != null)
                 {
                     descriptionLabel.renderElement.SetIsVisible(inState);
                 }
-                Neuron.CRenderElement descriptionBg = mBottomElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneDescriptionBg);
+                Neuron.CRenderElement descriptionBg = mBottomElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneDescriptionBg);
                 if (descriptionBg != null)
                 {
                     descriptionBg.SetIsVisible(inState);
@@ -3227,43 +3227,43 @@ namespace StarChef
             // only.
             switch (inButtonTag)
             {
-                case (int)SCUITagNames.eSCDecorativesSceneBuyButton:
-                case (int)SCUITagNames.eSCDecorativesSceneBuyControl:
+                case (int)SCDecorativeSceneTags.eSCDecorativesSceneBuyButton:
+                case (int)SCDecorativeSceneTags.eSCDecorativesSceneBuyControl:
                     {
                         SCAudioManager.SC_PLAY_SFX("tap");
                         BuyButtonTapped();
                     }
                     break;
-                case (int)SCUITagNames.eSCDecorativesSceneCloseButton:
+                case (int)SCDecorativeSceneTags.eSCDecorativesSceneCloseButton:
                     {
                         CloseDialog();
                     }
                     break;
-                case (int)SCUITagNames.eSCDecorativesSceneRestaurantTabButton:
+                case (int)SCDecorativeSceneTags.eSCDecorativesSceneRestaurantTabButton:
                     {
                         SCAudioManager.SC_PLAY_SFX("tap");
                         SelectTabAndSlideCoverFlow(SCDecorativeTabNames.eSCDecorativeTabRestaurant);
                     }
                     break;
-                case (int)SCUITagNames.eSCDecorativesSceneKitchenTabButton:
+                case (int)SCDecorativeSceneTags.eSCDecorativesSceneKitchenTabButton:
                     {
                         SCAudioManager.SC_PLAY_SFX("tap");
                         SelectTabAndSlideCoverFlow(SCDecorativeTabNames.eSCDecorativeTabKitchen);
                     }
                     break;
-                case (int)SCUITagNames.eSCDecorativesSceneBackyardTabButton:
+                case (int)SCDecorativeSceneTags.eSCDecorativesSceneBackyardTabButton:
                     {
                         SCAudioManager.SC_PLAY_SFX("tap");
                         SelectTabAndSlideCoverFlow(SCDecorativeTabNames.eSCDecorativeTabBackyard);
                     }
                     break;
-                case (int)SCUITagNames.eSCDecorativesSceneGardenTabButton:
+                case (int)SCDecorativeSceneTags.eSCDecorativesSceneGardenTabButton:
                     {
                         SCAudioManager.SC_PLAY_SFX("tap");
                         SelectTabAndSlideCoverFlow(SCDecorativeTabNames.eSCDecorativeTabGarden);
                     }
                     break;
-                case (int)SCUITagNames.eSCDecorativesSceneTabButtonWall:
+                case (int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWall:
                     {
                         SCAudioManager.SC_PLAY_SFX("tap");
                         if (GetInfoTabState())
@@ -3293,7 +3293,7 @@ namespace StarChef
                         }
                     }
                     break;
-                case (int)SCUITagNames.eSCDecorativesSceneTabButtonFloor:
+                case (int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloor:
                     {
                         SCAudioManager.SC_PLAY_SFX("tap");
                         if (GetInfoTabState())
@@ -3319,7 +3319,7 @@ namespace StarChef
                         }
                     }
                     break;
-                case (int)SCUITagNames.eSCDecorativesSceneTabButtonWallDecor:
+                case (int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonWallDecor:
                     {
                         SCAudioManager.SC_PLAY_SFX("tap");
                         if (GetInfoTabState())
@@ -3345,7 +3345,7 @@ namespace StarChef
                         }
                     }
                     break;
-                case (int)SCUITagNames.eSCDecorativesSceneTabButtonFloorDecor:
+                case (int)SCDecorativeSceneTags.eSCDecorativesSceneTabButtonFloorDecor:
                     {
                         SCAudioManager.SC_PLAY_SFX("tap");
                         if (GetInfoTabState())
@@ -3371,12 +3371,12 @@ namespace StarChef
                         }
                     }
                     break;
-                case (int)SCUITagNames.eSCDecorativesSceneInfoClickArea:
+                case (int)SCDecorativeSceneTags.eSCDecorativesSceneInfoClickArea:
                     {
-                        Neuron.CRenderElement mTopElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneTop);
+                        Neuron.CRenderElement mTopElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneTop);
                         if (mTopElement != null)
                         {
-                            COnOffControl topInfoButton = mTopElement.ChildWithTag<COnOffControl>((int)SCUITagNames.eSCDecorativesSceneInfoClickArea, true);
+                            COnOffControl topInfoButton = mTopElement.ChildWithTag<COnOffControl>((int)SCDecorativeSceneTags.eSCDecorativesSceneInfoClickArea, true);
                             if (topInfoButton != null)
                             {
                                 SetInfoTabState(!topInfoButton.GetState(), true);
@@ -3396,7 +3396,7 @@ namespace StarChef
         /// </summary>
         public void ShowSubBgAnimation(int inMoveDirection)
         {
-            Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCUITagNames.eSCDecorativesSceneBottom);
+            Neuron.CRenderElement mBottomElement = renderElement.ChildWithTag((int)SCDecorativeSceneTags.eSCDecorativesSceneBottom);
             CRect frame = mBottomElement.GetFrame();
 
             mBottomElement.RemoveAllAnimations();

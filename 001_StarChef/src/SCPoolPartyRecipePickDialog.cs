@@ -57,58 +57,58 @@ namespace StarChef
 
 		public void SetupBottomPanel()
 		{
-			CRenderElement bottomEle = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
+			CRenderElement bottomEle = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(bottomEle, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/party_bottom_scene", true);		
 			bottomEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 			bottomEle.ClearGraphics();
 			bottomEle.SetColor(SCDefaults.SC_CLEAR_COLOR);
 		
 			CTextImageElement textEle = null;
-			textEle = bottomEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_CONFIRM_BTN);
+			textEle = bottomEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_CONFIRM_BTN);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textEle, "pp_rcp_btn");
 			textEle.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("CONFIRM"));
 			
-			textEle = bottomEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_CONFIRM_TXT);
+			textEle = bottomEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_CONFIRM_TXT);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textEle, "pp_rcp_btn");
 			textEle.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("STRT_PLY"));
 			
-			textEle = bottomEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_BNS_TIME_TXT);
+			textEle = bottomEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_BNS_TIME_TXT);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textEle, "pp_rcp_tme_bns_txt");
 			textEle.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("PP_BNS_TXT"));
 			
-			textEle = bottomEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_BNS_TIME);
+			textEle = bottomEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_BNS_TIME);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textEle, "pp_rcp_tme_bns");
 			textEle.SetText(string.Empty);
 		
-			textEle = bottomEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_LOOKOUT_TXT);
+			textEle = bottomEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_LOOKOUT_TXT);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textEle, "pp_rcp_lookout");
 			textEle.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("PP_RCP_LOOKOUT"));
 
-			CControlElement confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)SCUITags.PP_START_PLAY_CTRL, false);
-			CTextImageElement confirmTxt = bottomEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_CONFIRM_TXT, false);
+			CControlElement confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)PoolPartyRecipePickDialogTags.PP_START_PLAY_CTRL, false);
+			CTextImageElement confirmTxt = bottomEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_CONFIRM_TXT, false);
 			// Start play stays inactive until CheckAndEnableStartPlay finds every course filled.
 			confirmCtr.SetIsActive(false);
 		}
 
 		public void SetupHorizontalTabs()
 		{
-			CRenderElement bottomEle = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
+			CRenderElement bottomEle = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
 			CRenderElement tabEle = null;
 			CRenderElement plateEle = null;
 			CRenderElement foodEle = null;
 			CTextImageElement qtyEle = null;
 			
 			// APPETIZERS PLATE HOLDER
-			tabEle = bottomEle.ChildWithTag((int)SCUITags.PP_APPETIZER_DISP);
+			tabEle = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_APPETIZER_DISP);
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(tabEle, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/party_selection_holders", true);		
 			tabEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 			tabEle.ClearGraphics();
 			tabEle.SetColor(SCDefaults.SC_CLEAR_COLOR);
 		
-			tabEle.ChildWithTag((int)SCUITags.SELECT_RCP_BG).SetIsVisible(false);
-			plateEle = tabEle.ChildWithTag((int)SCUITags.PP_SELECT_PLATE_ICON);
-			foodEle  = tabEle.ChildWithTag((int)SCUITags.PP_SELECT_ICON);
-			qtyEle = tabEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_DISP_QTY);
+			tabEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.SELECT_RCP_BG).SetIsVisible(false);
+			plateEle = tabEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECT_PLATE_ICON);
+			foodEle  = tabEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECT_ICON);
+			qtyEle = tabEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_DISP_QTY);
 			plateEle.SetGraphics(new List<string>{"assets/images/recipe/plate_0001.png", null});
 			foodEle.SetGraphics(new List<string>{"assets/images/ui_graphics/order_now/appetizers_icon_n.png", null});
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(qtyEle, "pp_rcp_sel_itm_qty");
@@ -116,16 +116,16 @@ namespace StarChef
 			tabEle.SetAlpha(SC_PP_TAB_ALPHA);
 
 			// MAIN CORSE PLATE HOLDER
-			tabEle = bottomEle.ChildWithTag((int)SCUITags.PP_MAIN_DISP);
+			tabEle = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_MAIN_DISP);
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(tabEle, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/party_selection_holders", true);		
 			tabEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 			tabEle.ClearGraphics();
 			tabEle.SetColor(SCDefaults.SC_CLEAR_COLOR);
 		
-			tabEle.ChildWithTag((int)SCUITags.SELECT_RCP_BG).SetIsVisible(false);
-			plateEle = tabEle.ChildWithTag((int)SCUITags.PP_SELECT_PLATE_ICON);
-			foodEle  = tabEle.ChildWithTag((int)SCUITags.PP_SELECT_ICON);
-			qtyEle = tabEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_DISP_QTY);
+			tabEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.SELECT_RCP_BG).SetIsVisible(false);
+			plateEle = tabEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECT_PLATE_ICON);
+			foodEle  = tabEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECT_ICON);
+			qtyEle = tabEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_DISP_QTY);
 			plateEle.SetGraphics(new List<string>{"assets/images/recipe/plate_0001.png", null});
 			foodEle.SetGraphics(new List<string>{"assets/images/ui_graphics/order_now/main_course_icon_n.png", null});
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(qtyEle, "pp_rcp_sel_itm_qty");
@@ -133,16 +133,16 @@ namespace StarChef
 			tabEle.SetAlpha(SC_PP_TAB_ALPHA);
 
 			// DESSERT PLATE HOLDER
-			tabEle = bottomEle.ChildWithTag((int)SCUITags.PP_DESSERT_DISP);
+			tabEle = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_DESSERT_DISP);
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(tabEle, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/party_selection_holders", true);		
 			tabEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 			tabEle.ClearGraphics();
 			tabEle.SetColor(SCDefaults.SC_CLEAR_COLOR);
 		
-			tabEle.ChildWithTag((int)SCUITags.SELECT_RCP_BG).SetIsVisible(false);
-			plateEle = tabEle.ChildWithTag((int)SCUITags.PP_SELECT_PLATE_ICON);
-			foodEle  = tabEle.ChildWithTag((int)SCUITags.PP_SELECT_ICON);
-			qtyEle = tabEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_DISP_QTY);
+			tabEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.SELECT_RCP_BG).SetIsVisible(false);
+			plateEle = tabEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECT_PLATE_ICON);
+			foodEle  = tabEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECT_ICON);
+			qtyEle = tabEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_DISP_QTY);
 			plateEle.SetGraphics(new List<string>{"assets/images/recipe/plate_0001.png", null});
 			foodEle.SetGraphics(new List<string>{"assets/images/ui_graphics/order_now/desserts_icon_n.png", null});
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(qtyEle, "pp_rcp_sel_itm_qty");
@@ -150,16 +150,16 @@ namespace StarChef
 			tabEle.SetAlpha(SC_PP_TAB_ALPHA);
 
 			// BEVERAGE PLATE HOLDER
-			tabEle = bottomEle.ChildWithTag((int)SCUITags.PP_BEVERAGE_DISP);
+			tabEle = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BEVERAGE_DISP);
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(tabEle, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/party_selection_holders", true);		
 			tabEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 			tabEle.ClearGraphics();
 			tabEle.SetColor(SCDefaults.SC_CLEAR_COLOR);
 		
-			tabEle.ChildWithTag((int)SCUITags.SELECT_RCP_BG).SetIsVisible(false);
-			plateEle = tabEle.ChildWithTag((int)SCUITags.PP_SELECT_PLATE_ICON);
-			foodEle  = tabEle.ChildWithTag((int)SCUITags.PP_SELECT_ICON);
-			qtyEle = tabEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_DISP_QTY);
+			tabEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.SELECT_RCP_BG).SetIsVisible(false);
+			plateEle = tabEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECT_PLATE_ICON);
+			foodEle  = tabEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECT_ICON);
+			qtyEle = tabEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_DISP_QTY);
 			plateEle.SetGraphics(new List<string>{"assets/images/recipe/plate_0001.png", null});
 			foodEle.SetGraphics(new List<string>{"assets/images/ui_graphics/order_now/beverages_icon_n.png", null});
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(qtyEle, "pp_rcp_sel_itm_qty");
@@ -170,63 +170,63 @@ namespace StarChef
 		public void SetupAddSupplies()
 		{	
 			// Appetizer plate
-			CRenderElement plateEle = renderElement.ChildWithTag((int)SCUITags.PP_BTTM_ADD_APP);
+			CRenderElement plateEle = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_APP);
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(plateEle, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/add_recipe_supply", true);		
 			plateEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 			plateEle.ClearGraphics();
 			plateEle.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			plateEle.SetIsVisible(false);
 	
-			CRenderElement foodEle = plateEle.ChildWithTag((int)SCUITags.PP_SELECTED_FOOD_ICON);	
+			CRenderElement foodEle = plateEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECTED_FOOD_ICON);	
 			renderElement.ClearGraphics();
-			CTextImageElement qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_HAVE_QTY);
+			CTextImageElement qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_HAVE_QTY);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(qtyEle, "pp_rcp_as_hve");
-			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_NEED_QTY);
+			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_NEED_QTY);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(qtyEle, "pp_rcp_as_ned");
 
 			// Main plate
-			plateEle = renderElement.ChildWithTag((int)SCUITags.PP_BTTM_ADD_MAIN);
+			plateEle = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_MAIN);
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(plateEle, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/add_recipe_supply", true);		
 			plateEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 			plateEle.ClearGraphics();
 			plateEle.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			plateEle.SetIsVisible(false);
 	
-			foodEle = plateEle.ChildWithTag((int)SCUITags.PP_SELECTED_FOOD_ICON);	
+			foodEle = plateEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECTED_FOOD_ICON);	
 			renderElement.ClearGraphics();
-			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_HAVE_QTY);
+			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_HAVE_QTY);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(qtyEle, "pp_rcp_as_hve");
-			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_NEED_QTY);
+			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_NEED_QTY);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(qtyEle, "pp_rcp_as_ned");
 
 			// Dessert plate
-			plateEle = renderElement.ChildWithTag((int)SCUITags.PP_BTTM_ADD_DSERT);
+			plateEle = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_DSERT);
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(plateEle, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/add_recipe_supply", true);		
 			plateEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 			plateEle.ClearGraphics();
 			plateEle.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			plateEle.SetIsVisible(false);
 	
-			foodEle = plateEle.ChildWithTag((int)SCUITags.PP_SELECTED_FOOD_ICON);	
+			foodEle = plateEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECTED_FOOD_ICON);	
 			renderElement.ClearGraphics();
-			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_HAVE_QTY);
+			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_HAVE_QTY);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(qtyEle, "pp_rcp_as_hve");
-			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_NEED_QTY);
+			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_NEED_QTY);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(qtyEle, "pp_rcp_as_ned");
 
 			// Beverage plate
-			plateEle = renderElement.ChildWithTag((int)SCUITags.PP_BTTM_ADD_BEV);
+			plateEle = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_BEV);
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(plateEle, SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderScene, "main_ui/add_recipe_supply", true);		
 			plateEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 			plateEle.ClearGraphics();
 			plateEle.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			plateEle.SetIsVisible(false);
 	
-			foodEle = plateEle.ChildWithTag((int)SCUITags.PP_SELECTED_FOOD_ICON);	
+			foodEle = plateEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECTED_FOOD_ICON);	
 			renderElement.ClearGraphics();
-			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_HAVE_QTY);
+			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_HAVE_QTY);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(qtyEle, "pp_rcp_as_hve");
-			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_NEED_QTY);
+			qtyEle = plateEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_NEED_QTY);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(qtyEle, "pp_rcp_as_ned");
 		}
 
@@ -236,15 +236,15 @@ namespace StarChef
 			SCUserPoolPartyInfo poolPartyInfo = SCUserDetailsManager.Instance.GetPoolPartyInfo();
 			List<SCUserPoolPartyRecipeInfo> specialRecipeInfos = poolPartyInfo.GetSpecialRecipeInfos();
 		
-			CRenderElement bottomEle  = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
+			CRenderElement bottomEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
 			// Bonus slots are assumed to use consecutive tags. The slot index is the tag minus the
 			// first bonus tag, and slots beyond the number of special recipes are hidden.
-			for (int i = (int)SCUITags.BONUS_RECIPE_1; i <= (int)SCUITags.BONUS_RECIPE_3; ++i)
+			for (int i = (int)PoolPartyRecipePickDialogTags.BONUS_RECIPE_1; i <= (int)PoolPartyRecipePickDialogTags.BONUS_RECIPE_3; ++i)
 			{
 				uiElement = bottomEle.ChildWithTag(i);
 				if (uiElement != null)
 				{
-					int index = i - (int)SCUITags.BONUS_RECIPE_1;
+					int index = i - (int)PoolPartyRecipePickDialogTags.BONUS_RECIPE_1;
 					if (index < specialRecipeInfos.Count)
 					{
 						SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)specialRecipeInfos[index].GetId());
@@ -264,8 +264,8 @@ namespace StarChef
 		public void SetupUI() 
 		{
 			SCUserPoolPartyInfo poolPartyInfo = SCUserDetailsManager.Instance.GetPoolPartyInfo();
-			CRenderElement bottomEle  = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
-			CControlElement confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)SCUITags.PP_CONFIRM_CTRL);
+			CRenderElement bottomEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
+			CControlElement confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)PoolPartyRecipePickDialogTags.PP_CONFIRM_CTRL);
 		
 			SCUserPoolPartyRecipeInfo selectedInfo = null;
 			CRenderElement uiElement = null;
@@ -275,19 +275,19 @@ namespace StarChef
 			switch (poolPartyInfo.GetState())
 			{
 				case (int)SCPoolPartyStates.ePartyStateRecipePick:
-					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_APPETIZER_DISP);
+					uiElement = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_APPETIZER_DISP);
 					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryAppetizer);
 					UpdateTab(uiElement, selectedInfo);
 					
-					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_MAIN_DISP);
+					uiElement = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_MAIN_DISP);
 					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryMainCourse);
 					UpdateTab(uiElement, selectedInfo);
 					
-					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_DESSERT_DISP);
+					uiElement = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_DESSERT_DISP);
 					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryDessert);
 					UpdateTab(uiElement, selectedInfo);
 					
-					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_BEVERAGE_DISP);
+					uiElement = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BEVERAGE_DISP);
 					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryBeverage);
 					UpdateTab(uiElement, selectedInfo);
 					
@@ -305,25 +305,25 @@ namespace StarChef
 					// which is one for each course.
 					confirmCtr.SetIsActive((partyFoodCount >= 4));
 
-					txtEle = bottomEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_LOOKOUT_TXT);
+					txtEle = bottomEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_LOOKOUT_TXT);
 					// The lookout text is hidden while picking. ShowRecipeFillUI shows it in the
 					// fill state.
 					txtEle.renderElement.SetIsVisible(false);
 					break;
 				case (int)SCPoolPartyStates.ePartyStateRecipeFill:
-					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_APPETIZER_DISP);
+					uiElement = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_APPETIZER_DISP);
 					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryAppetizer);
 					UpdateTab(uiElement, selectedInfo);
 					
-					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_MAIN_DISP);
+					uiElement = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_MAIN_DISP);
 					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryMainCourse);
 					UpdateTab(uiElement, selectedInfo);
 					
-					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_DESSERT_DISP);
+					uiElement = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_DESSERT_DISP);
 					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryDessert);
 					UpdateTab(uiElement, selectedInfo);
 					
-					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_BEVERAGE_DISP);
+					uiElement = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BEVERAGE_DISP);
 					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryBeverage);
 					UpdateTab(uiElement, selectedInfo);
 					break;
@@ -361,7 +361,7 @@ namespace StarChef
 
 		public void UpdatePickControl()
 		{
-			CRenderElement bottomEle  = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
+			CRenderElement bottomEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
 			SCUserPoolPartyInfo poolPartyInfo = SCUserDetailsManager.Instance.GetPoolPartyInfo();
 		
 			// Check if all the pool party recipes are selected in order to enable confirm btn
@@ -379,14 +379,14 @@ namespace StarChef
 			// swaps one selection for another within the same course.
 			if (partyFoodCount >= 4) 
 			{
-				CControlElement confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)SCUITags.PP_CONFIRM_CTRL, false);
+				CControlElement confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)PoolPartyRecipePickDialogTags.PP_CONFIRM_CTRL, false);
 				confirmCtr.SetIsActive(true);
 			}
 		}
 
 		public void ShowRecipeListSlideAnimation() 
 		{
-			CListElement recipeList = renderElement.ChildWithTag<CListElement>((int)SCUITags.PP_RECENT_LIST_ELEM, true);
+			CListElement recipeList = renderElement.ChildWithTag<CListElement>((int)PoolPartyRecipePickDialogTags.PP_RECENT_LIST_ELEM, true);
 			if (recipeList != null)
 			{
 				recipeList.renderElement.SetIsVisible(false);
@@ -408,7 +408,7 @@ namespace StarChef
 			moveIn.SetAnimationDidEndSelector(RecipeListSlideAnimationEnded);
 			moveIn.Release();
 			
-			CRenderElement bottomEle = renderElement.ChildWithTag((int)SCUITags.HIDER_UI);
+			CRenderElement bottomEle = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.HIDER_UI);
 			framelocpos = bottomEle.GetFrame(); 
 			// The hider panel slides in the same way, from one height below its resting place.
 			newpos = CGeometry.CPointMake(framelocpos.origin.x, framelocpos.origin.y);
@@ -429,12 +429,12 @@ namespace StarChef
 		{
 			if (!SCUtilities.IsDeviceIPad()) 
 			{
-				CRenderElement iphoneArrowEle = renderElement.ChildWithTag((int)SCUITags.PP_PICK_ARRW);
+				CRenderElement iphoneArrowEle = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_PICK_ARRW);
 				iphoneArrowEle.SetIsVisible(true);
 				SCSchemaManager.Instance.LoadGuideAnimationForElement(iphoneArrowEle, "guide/attribute_pop");
 			}
 
-			CListElement recipeList = renderElement.ChildWithTag<CListElement>((int)SCUITags.PP_RECENT_LIST_ELEM, true);
+			CListElement recipeList = renderElement.ChildWithTag<CListElement>((int)PoolPartyRecipePickDialogTags.PP_RECENT_LIST_ELEM, true);
 			if (recipeList != null)
 			{
 				recipeList.renderElement.SetIsVisible(true);
@@ -443,33 +443,33 @@ namespace StarChef
 
 		public void HideRecipePickUI() 
 		{
-			CRenderElement bottomEle  = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
+			CRenderElement bottomEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
 			
-			CListElement recipeList = renderElement.ChildWithTag<CListElement>((int)SCUITags.PP_RECENT_LIST_ELEM, true);
+			CListElement recipeList = renderElement.ChildWithTag<CListElement>((int)PoolPartyRecipePickDialogTags.PP_RECENT_LIST_ELEM, true);
 			recipeList.renderElement.SetIsVisible(false);
 			
-			CControlElement confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)SCUITags.PP_CONFIRM_CTRL, false);
+			CControlElement confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)PoolPartyRecipePickDialogTags.PP_CONFIRM_CTRL, false);
 			confirmCtr.renderElement.SetIsVisible(false);
 			
-			CRenderElement confirmBtn = bottomEle.ChildWithTag((int)SCUITags.PP_CONFIRM_BTN);
+			CRenderElement confirmBtn = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_CONFIRM_BTN);
 			confirmBtn.SetIsVisible(false);
 		
-			CRenderElement hiderEle = renderElement.ChildWithTag((int)SCUITags.HIDER_UI);
+			CRenderElement hiderEle = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.HIDER_UI);
 			hiderEle.SetIsVisible(false);
 		}
 		
 		public void HideElementNotNeededInIphoneForRecipeFill() 
 		{
-			CRenderElement welcomeEle = renderElement.ChildWithTag((int)SCUITags.PP_WELCOME_TXT);
+			CRenderElement welcomeEle = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_WELCOME_TXT);
 			welcomeEle.SetIsVisible(false);
 
-			CRenderElement elem = renderElement.ChildWithTag((int)SCUITags.PP_PICK_ARRW);
+			CRenderElement elem = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_PICK_ARRW);
 			elem.SetIsVisible(false);
 		}
 
 		public void ShowRecipeFillUI() 
 		{
-			CRenderElement bottomEle  = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
+			CRenderElement bottomEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
 			
 			CRect framelocpos = bottomEle.GetFrame(); 
 			// The bottom panel slides up by a fraction of its height, less on iPad. For example, a
@@ -490,11 +490,11 @@ namespace StarChef
 			moveIn.SetAnimationDidEndSelector(BottomPanelMoveEnd);
 			moveIn.Release();
 
-			CRenderElement pourEle = bottomEle.ChildWithTag((int)SCUITags.PP_POUR_ICON);
+			CRenderElement pourEle = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_POUR_ICON);
 			// The pour icon is dimmed once filling starts.
 			pourEle.SetAlpha(0.35f);
 
-			CTextImageElement lookoutEle = bottomEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_LOOKOUT_TXT);
+			CTextImageElement lookoutEle = bottomEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_LOOKOUT_TXT);
 			lookoutEle.renderElement.SetIsVisible(true);
 		}
 
@@ -515,7 +515,7 @@ namespace StarChef
 			CRenderElement plateEle  = null;
 
 			// App ADD Recipe info
-			plateEle  = renderElement.ChildWithTag((int)SCUITags.PP_BTTM_ADD_APP);
+			plateEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_APP);
 			plateEle.SetIsVisible(true);
 			
 			// The pop animation plays on all plates only for the first show, which passes 0. Later
@@ -533,7 +533,7 @@ namespace StarChef
 			}
 			
 			// Main ADD Recipe info
-			plateEle  = renderElement.ChildWithTag((int)SCUITags.PP_BTTM_ADD_MAIN);
+			plateEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_MAIN);
 			plateEle.SetIsVisible(true);
 			
 			if (inType == 0)
@@ -548,7 +548,7 @@ namespace StarChef
 			}
 			
 			// Dessert ADD Recipe info
-			plateEle  = renderElement.ChildWithTag((int)SCUITags.PP_BTTM_ADD_DSERT);
+			plateEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_DSERT);
 			plateEle.SetIsVisible(true);
 			
 			if (inType == 0)
@@ -563,7 +563,7 @@ namespace StarChef
 			}
 			
 			// Beverage ADD Recipe info
-			plateEle  = renderElement.ChildWithTag((int)SCUITags.PP_BTTM_ADD_BEV);
+			plateEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_BEV);
 			plateEle.SetIsVisible(true);
 			
 			if (inType == 0)
@@ -590,7 +590,7 @@ namespace StarChef
 			if (fillRecipeCount != neededRecipeCount)
 			{
 				// Set Food Image
-				CRenderElement foodEle = inEle.ChildWithTag((int)SCUITags.PP_SELECTED_FOOD_ICON);
+				CRenderElement foodEle = inEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECTED_FOOD_ICON);
 				SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)inRecipeInfo.GetId());
 				foodEle.RemoveAllChilds(false);
 				foodEle.ClearGraphics();
@@ -598,10 +598,10 @@ namespace StarChef
 				SCGameObjectManager.Instance.FillItemForElement(foodEle, gameEntity.GetEntityType(), (int)gameEntity.GetEntityID(), true, true);
 				foodEle.SetIsVisible(true);
 
-				CTextImageElement haveCountEle = inEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_HAVE_QTY);
+				CTextImageElement haveCountEle = inEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_HAVE_QTY);
 				haveCountEle.SetText(CUtilities.CStringWithFormat("%d", cookedRecipeCount));
 					
-				CTextImageElement needCountEle = inEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_NEED_QTY);
+				CTextImageElement needCountEle = inEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_NEED_QTY);
 				needCountEle.SetText(CUtilities.CStringWithFormat("/%d", neededRecipeCount));
 			} 
 			else 
@@ -613,23 +613,23 @@ namespace StarChef
 		public int GetAddSupplyTagForType(int inType) 
 		{
 			// Unknown types fall back to the appetizer plate.
-			int addSupplyTag = (int)SCUITags.PP_BTTM_ADD_APP;
+			int addSupplyTag = (int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_APP;
 			switch (inType)
 			{
 				case (int)SCRecipeCategory.eSCRecipeCategoryAppetizer:
-					addSupplyTag = (int)SCUITags.PP_BTTM_ADD_APP;
+					addSupplyTag = (int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_APP;
 					break;
 				case (int)SCRecipeCategory.eSCRecipeCategoryMainCourse:
-					addSupplyTag = (int)SCUITags.PP_BTTM_ADD_MAIN;
+					addSupplyTag = (int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_MAIN;
 					break;
 				case (int)SCRecipeCategory.eSCRecipeCategoryDessert:
-					addSupplyTag = (int)SCUITags.PP_BTTM_ADD_DSERT;
+					addSupplyTag = (int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_DSERT;
 					break;
 				case (int)SCRecipeCategory.eSCRecipeCategoryBeverage:
-					addSupplyTag = (int)SCUITags.PP_BTTM_ADD_BEV;
+					addSupplyTag = (int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_BEV;
 					break;
 				default:
-					addSupplyTag = (int)SCUITags.PP_BTTM_ADD_APP;
+					addSupplyTag = (int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_APP;
 					break;
 			}
 			return addSupplyTag;
@@ -708,7 +708,7 @@ namespace StarChef
 			// floating element.
 			frameRect.origin = SCUserInterfaceManager.Instance().GetUIRect(plateEle.GetTouchRect()).origin;
 			
-			CRenderElement foodEle = plateEle.ChildWithTag((int)SCUITags.PP_SELECTED_FOOD_ICON);
+			CRenderElement foodEle = plateEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECTED_FOOD_ICON);
 			if (foodEle != null)
 			{
 				frameRect.size = foodEle.GetFrame().size;
@@ -732,7 +732,7 @@ namespace StarChef
 			SCUserInterfaceScene userInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();		
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(ele, userInterfaceScene.renderScene, "main_ui/attribute_consumed");
 			
-			CRenderElement foodEle = ele.ChildWithTag((int)SCUITags.OBJECT_ELEMENT);	
+			CRenderElement foodEle = ele.ChildWithTag((int)PoolPartyRecipePickDialogTags.OBJECT_ELEMENT);	
 			CRect frameRect = ele.GetFrame();
 			CRect touchRect = SCUserInterfaceManager.Instance().GetUIRect(foodEle.GetTouchRect());
 		
@@ -768,7 +768,7 @@ namespace StarChef
 			foodEle.SetFrame(fR, false);
 			FillElement(gameEntity, foodEle);
 		
-			CTextImageElement countEle = ele.ChildWithTag<CTextImageElement>((int)SCUITags.OBJECT_COUNT_TXT);
+			CTextImageElement countEle = ele.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.OBJECT_COUNT_TXT);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(countEle, "cat_evnt_deduct");
 			countEle.SetText("-" + inRecipeCount);
 			countEle.SetIsNeedToUpdate();
@@ -893,36 +893,36 @@ namespace StarChef
 		
 		public void EnableStartPlayControl(bool inState)
 		{
-			CRenderElement bottomEle  = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
+			CRenderElement bottomEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
 		
-			CControlElement confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)SCUITags.PP_START_PLAY_CTRL, false);
+			CControlElement confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)PoolPartyRecipePickDialogTags.PP_START_PLAY_CTRL, false);
 			confirmCtr.renderElement.SetIsVisible(inState);
 			
-			CControlElement confirmTxt = bottomEle.ChildWithTag<CControlElement>((int)SCUITags.PP_CONFIRM_TXT, false);
+			CControlElement confirmTxt = bottomEle.ChildWithTag<CControlElement>((int)PoolPartyRecipePickDialogTags.PP_CONFIRM_TXT, false);
 			confirmTxt.renderElement.SetIsVisible(inState);
 		}
 		
 		public void EnableCloseControl(bool inState)
 		{
-			CRenderElement closeBtn  = renderElement.ChildWithTag((int)SCUITags.PP_CLOSE_CTRL);
+			CRenderElement closeBtn  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_CLOSE_CTRL);
 			closeBtn.SetIsVisible(inState);
 		}
 		
 		public void DisableAllTabs()
 		{
-			CRenderElement bottomEle  = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
+			CRenderElement bottomEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
 			CControlElement confirmCtr = null;
 
-			confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)SCUITags.PP_APPETIZER_DISP);
+			confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)PoolPartyRecipePickDialogTags.PP_APPETIZER_DISP);
 			confirmCtr.renderElement.SetAlpha(1.0f);
 			
-			confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)SCUITags.PP_MAIN_DISP);
+			confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)PoolPartyRecipePickDialogTags.PP_MAIN_DISP);
 			confirmCtr.renderElement.SetAlpha(1.0f);
 			
-			confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)SCUITags.PP_DESSERT_DISP);
+			confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)PoolPartyRecipePickDialogTags.PP_DESSERT_DISP);
 			confirmCtr.renderElement.SetAlpha(1.0f);
 			
-			confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)SCUITags.PP_BEVERAGE_DISP);
+			confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)PoolPartyRecipePickDialogTags.PP_BEVERAGE_DISP);
 			confirmCtr.renderElement.SetAlpha(1.0f);
 		}
 
@@ -948,8 +948,8 @@ namespace StarChef
 			if (shouldStartParty)
 			{
 				SCTutorialManager.Instance().GetTutorialHandler().ShowPoolPartyStartPartyTutorial();
-				CRenderElement bottomEle  = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
-				CControlElement confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)SCUITags.PP_START_PLAY_CTRL, false);
+				CRenderElement bottomEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
+				CControlElement confirmCtr = bottomEle.ChildWithTag<CControlElement>((int)PoolPartyRecipePickDialogTags.PP_START_PLAY_CTRL, false);
 				confirmCtr.SetIsActive(true);
 			}
 		}
@@ -976,33 +976,33 @@ namespace StarChef
 
 		public void ShowRecipePlaceAnimForRecipeType(int inType) 
 		{
-			CRenderElement bottomEle  = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
+			CRenderElement bottomEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
 			CRenderElement displayEle = null;
 			switch(inType) 
 			{
 				case (int)SCRecipeCategory.eSCRecipeCategoryAppetizer:
-					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_APPETIZER_DISP);
+					displayEle = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_APPETIZER_DISP);
 					break;
 				case (int)SCRecipeCategory.eSCRecipeCategoryMainCourse:
-					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_MAIN_DISP);
+					displayEle = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_MAIN_DISP);
 					break;
 				case (int)SCRecipeCategory.eSCRecipeCategoryDessert:
-					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_DESSERT_DISP);
+					displayEle = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_DESSERT_DISP);
 					break;
 				case (int)SCRecipeCategory.eSCRecipeCategoryBeverage:
-					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_BEVERAGE_DISP);
+					displayEle = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BEVERAGE_DISP);
 					break;
 				default:
 					break;
 			}
 			
-			CRenderElement placeEle = displayEle.ChildWithTag((int)SCUITags.SELECT_RCP_BG);
+			CRenderElement placeEle = displayEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.SELECT_RCP_BG);
 			SCSchemaManager.Instance.LoadGuideAnimationForElement(placeEle, "guide/attribute_pop");
 		}
 
 		public void UpdateRecipeBoardForRecipeType(int inType)
 		{
-			CRenderElement bottomEle  = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
+			CRenderElement bottomEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
 			CRenderElement displayEle = null;
 			SCUserPoolPartyInfo poolPartyInfo = SCUserDetailsManager.Instance.GetPoolPartyInfo();
 			SCUserPoolPartyRecipeInfo selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType(inType);
@@ -1010,16 +1010,16 @@ namespace StarChef
 			switch(inType) 
 			{
 				case (int)SCRecipeCategory.eSCRecipeCategoryAppetizer:
-					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_APPETIZER_DISP);
+					displayEle = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_APPETIZER_DISP);
 					break;
 				case (int)SCRecipeCategory.eSCRecipeCategoryMainCourse:
-					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_MAIN_DISP);
+					displayEle = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_MAIN_DISP);
 					break;
 				case (int)SCRecipeCategory.eSCRecipeCategoryDessert:
-					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_DESSERT_DISP);
+					displayEle = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_DESSERT_DISP);
 					break;
 				case (int)SCRecipeCategory.eSCRecipeCategoryBeverage:
-					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_BEVERAGE_DISP);
+					displayEle = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BEVERAGE_DISP);
 					break;
 				default:
 					break;
@@ -1037,11 +1037,11 @@ namespace StarChef
 				int neededRecipeCount = (int)inRecipeInfo.GetNeedCount();
 				int fillRecipeCount = (int)inRecipeInfo.GetFillCount();
 		
-				CRenderElement botIcon  = inTab.ChildWithTag((int)SCUITags.PP_BOTTOM_ICON);
+				CRenderElement botIcon  = inTab.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_ICON);
 		
 				botIcon.SetIsVisible(false);
 		
-				CTextImageElement qtyEle = inTab.ChildWithTag<CTextImageElement>((int)SCUITags.PP_DISP_QTY);
+				CTextImageElement qtyEle = inTab.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_DISP_QTY);
 	
 				CRenderElement plateEle = null;
 				// A filled course disables its tab, hides the placeholder plate, food icon and
@@ -1053,22 +1053,22 @@ namespace StarChef
 					CControlElement controlElement = inTab.gameObject.GetComponent<CControlElement>();
 					controlElement.SetIsActive(false);
 
-					CRenderElement unknownFilter = inTab.ChildWithTag((int)SCUITags.UNKN_OBJ_FILTER, false);
+					CRenderElement unknownFilter = inTab.ChildWithTag((int)PoolPartyRecipePickDialogTags.UNKN_OBJ_FILTER, false);
 					unknownFilter.SetIsVisible(false);
 
-					CRenderElement foodEle = inTab.ChildWithTag((int)SCUITags.PP_SELECT_ICON, false);
+					CRenderElement foodEle = inTab.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECT_ICON, false);
 					foodEle.SetIsVisible(false);
 
-					CRenderElement plateIconEle = inTab.ChildWithTag((int)SCUITags.PP_SELECT_PLATE_ICON, false);
+					CRenderElement plateIconEle = inTab.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECT_PLATE_ICON, false);
 					plateIconEle.SetIsVisible(false);
 		
 					qtyEle.renderElement.SetIsVisible(false);
-					plateEle = inTab.ChildWithTag((int)SCUITags.SELECT_RCP_BG);
+					plateEle = inTab.ChildWithTag((int)PoolPartyRecipePickDialogTags.SELECT_RCP_BG);
 				}
 				else
 				{
-					inTab.ChildWithTag((int)SCUITags.SELECT_RCP_BG).SetIsVisible(false);
-					plateEle = inTab.ChildWithTag((int)SCUITags.PP_SELECT_PLATE_ICON);
+					inTab.ChildWithTag((int)PoolPartyRecipePickDialogTags.SELECT_RCP_BG).SetIsVisible(false);
+					plateEle = inTab.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_SELECT_PLATE_ICON);
 				}
 
 				SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)inRecipeInfo.GetId());
@@ -1105,7 +1105,7 @@ namespace StarChef
 			SCUserPoolPartyInfo poolPartyInfo = SCUserDetailsManager.Instance.GetPoolPartyInfo();
 			mSpecialRecipeInfos = poolPartyInfo.GetSpecialRecipeInfos();
 			
-			CListElement recentRecipeList = renderElement.ChildWithTag<CListElement>((int)SCUITags.PP_RECENT_LIST_ELEM, true);
+			CListElement recentRecipeList = renderElement.ChildWithTag<CListElement>((int)PoolPartyRecipePickDialogTags.PP_RECENT_LIST_ELEM, true);
 			recentRecipeList.renderElement.ClearGraphics();
 			recentRecipeList.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			recentRecipeList.SetHorizontalBorderPadding(0);
@@ -1128,7 +1128,7 @@ namespace StarChef
 			recentRecipeList.controlElement.AddTarget(HandleListTouchEndEvent, CTouchEventType.CTouchEnd);
 			recentRecipeList.renderElement.SetIsVisible(false);
 
-			CRenderElement hiderEle  = renderElement.ChildWithTag((int)SCUITags.HIDER_UI);
+			CRenderElement hiderEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.HIDER_UI);
 			hiderEle.SetIsVisible(false);
 
 			SetupBottomPanel();
@@ -1142,11 +1142,11 @@ namespace StarChef
 
 			if (!SCUtilities.IsDeviceIPad()) 
 			{
-				CRenderElement iphoneArrowEle = renderElement.ChildWithTag((int)SCUITags.PP_PICK_ARRW);
+				CRenderElement iphoneArrowEle = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_PICK_ARRW);
 				iphoneArrowEle.SetIsVisible(false);
 			}
 			
-			txtEle = renderElement.ChildWithTag<CTextImageElement>((int)SCUITags.PP_WELCOME_TXT);
+			txtEle = renderElement.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_WELCOME_TXT);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(txtEle, "pp_rcp_hd");
 		}
 		
@@ -1187,8 +1187,8 @@ namespace StarChef
 								remainingSeconds = 0;
 							}
 
-							CRenderElement bottomEle  = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
-							CTextImageElement textEle = bottomEle.ChildWithTag<CTextImageElement>((int)SCUITags.PP_BNS_TIME);
+							CRenderElement bottomEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
+							CTextImageElement textEle = bottomEle.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_BNS_TIME);
 							textEle.SetText(SCUtilities.GetShortStringForTime(remainingSeconds));
 						}
 					break;
@@ -1203,7 +1203,7 @@ namespace StarChef
 			int state = poolPartyInfo.GetState();
 			switch(t.renderElement.GetTag())
 			{
-				case (int)SCUITags.PP_CONFIRM_CTRL:
+				case (int)PoolPartyRecipePickDialogTags.PP_CONFIRM_CTRL:
 					{	
 						// Confirming the picks moves the party into the fill state and rebuilds
 						// the UI for it.
@@ -1211,7 +1211,7 @@ namespace StarChef
 						UpdateUIForCurrentState();
 					}
 					break;
-				case (int)SCUITags.PP_START_PLAY_CTRL:
+				case (int)PoolPartyRecipePickDialogTags.PP_START_PLAY_CTRL:
 					{	
 						SCPoolPartyManager.Instance.StartParty();
 						LetsStartPartyHoooo();
@@ -1220,7 +1220,7 @@ namespace StarChef
 						dialogScene.CloseDialog();
 					}
 					break;
-				case (int)SCUITags.PP_CLOSE_CTRL:
+				case (int)PoolPartyRecipePickDialogTags.PP_CLOSE_CTRL:
 					{
 						if (!mShowingFillAnim) 
 						{
@@ -1228,7 +1228,7 @@ namespace StarChef
 						}
 					}
 					break;
-				case (int)SCUITags.PP_APPETIZER_DISP:
+				case (int)PoolPartyRecipePickDialogTags.PP_APPETIZER_DISP:
 				{
 					if (state == (int)SCPoolPartyStates.ePartyStateRecipeFill)
 					{
@@ -1248,7 +1248,7 @@ namespace StarChef
 					}
 				}
 				break;
-				case (int)SCUITags.PP_MAIN_DISP:
+				case (int)PoolPartyRecipePickDialogTags.PP_MAIN_DISP:
 				{
 					if (state == (int)SCPoolPartyStates.ePartyStateRecipeFill)
 					{
@@ -1266,7 +1266,7 @@ namespace StarChef
 					}
 				}
 				break;
-				case (int)SCUITags.PP_DESSERT_DISP:
+				case (int)PoolPartyRecipePickDialogTags.PP_DESSERT_DISP:
 				{
 					if (state == (int)SCPoolPartyStates.ePartyStateRecipeFill)
 					{
@@ -1284,7 +1284,7 @@ namespace StarChef
 					}
 				}
 				break;
-				case (int)SCUITags.PP_BEVERAGE_DISP:
+				case (int)PoolPartyRecipePickDialogTags.PP_BEVERAGE_DISP:
 				{
 					if (state == (int)SCPoolPartyStates.ePartyStateRecipeFill)
 					{
@@ -1302,9 +1302,9 @@ namespace StarChef
 					}
 				}
 				break;
-				case (int)SCUITags.PP_RECENT_LIST_ELEM:
+				case (int)PoolPartyRecipePickDialogTags.PP_RECENT_LIST_ELEM:
 				break;
-				case (int)SCUITags.PP_ADD_SUPPLY:
+				case (int)PoolPartyRecipePickDialogTags.PP_ADD_SUPPLY:
 				{
 					// All add-supply buttons share one tag, so the course is told apart by the
 					// parent plate's tag.
@@ -1313,16 +1313,16 @@ namespace StarChef
 					{
 						switch(parentEle.GetTag())
 						{
-							case (int)SCUITags.PP_BTTM_ADD_APP:						
+							case (int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_APP:						
 								FillRecipeForType((int)SCRecipeCategory.eSCRecipeCategoryAppetizer);
 								break;
-							case (int)SCUITags.PP_BTTM_ADD_MAIN:
+							case (int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_MAIN:
 								FillRecipeForType((int)SCRecipeCategory.eSCRecipeCategoryMainCourse);
 								break;
-							case (int)SCUITags.PP_BTTM_ADD_DSERT:
+							case (int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_DSERT:
 								FillRecipeForType((int)SCRecipeCategory.eSCRecipeCategoryDessert);
 								break;
-							case (int)SCUITags.PP_BTTM_ADD_BEV:
+							case (int)PoolPartyRecipePickDialogTags.PP_BTTM_ADD_BEV:
 								FillRecipeForType((int)SCRecipeCategory.eSCRecipeCategoryBeverage);
 								break;
 							default:
@@ -1341,10 +1341,10 @@ namespace StarChef
 			// The touch target is the list's control element, and the list component sits on the
 			// same object.
 			CListElement recipeList = ((CControlElement)target).gameObject.GetComponent<CListElement>();
-			CRenderElement bottomEle  = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
+			CRenderElement bottomEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
 			switch( recipeList.renderElement.GetTag() )
 			{
-				case (int)SCUITags.PP_RECENT_LIST_ELEM:
+				case (int)PoolPartyRecipePickDialogTags.PP_RECENT_LIST_ELEM:
 				{
 					CPoint curIndex = recipeList.GetCurrentIndex();
 					// Nothing happens when the touch did not land on a built cell.
@@ -1355,26 +1355,26 @@ namespace StarChef
 						CRenderElement currentObj = null;
 						switch(mSelectedTab) 
 						{
-							case (int)SCUITags.PP_APPETIZER_DISP:
+							case (int)PoolPartyRecipePickDialogTags.PP_APPETIZER_DISP:
 								prevObj = recipeList.GetObjectAtIndex((int)mAppetiserIndex.x, (int)mAppetiserIndex.y);
-								currentObj = bottomEle.ChildWithTag((int)SCUITags.PP_APPETIZER_DISP);
+								currentObj = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_APPETIZER_DISP);
 								// The tapped cell is remembered for each course, so the next pick
 								// in that course can clear it.
 								mAppetiserIndex = curIndex;
 								break;
-							case (int)SCUITags.PP_MAIN_DISP:
+							case (int)PoolPartyRecipePickDialogTags.PP_MAIN_DISP:
 								prevObj = recipeList.GetObjectAtIndex((int)mMainCourseIndex.x, (int)mMainCourseIndex.y);
-								currentObj = bottomEle.ChildWithTag((int)SCUITags.PP_MAIN_DISP);
+								currentObj = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_MAIN_DISP);
 								mMainCourseIndex = curIndex;
 								break;
-							case (int)SCUITags.PP_DESSERT_DISP:
+							case (int)PoolPartyRecipePickDialogTags.PP_DESSERT_DISP:
 								prevObj = recipeList.GetObjectAtIndex((int)mDessertIndex.x, (int)mDessertIndex.y);
-								currentObj = bottomEle.ChildWithTag((int)SCUITags.PP_DESSERT_DISP);
+								currentObj = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_DESSERT_DISP);
 								mDessertIndex = curIndex;
 								break;
-							case (int)SCUITags.PP_BEVERAGE_DISP:
+							case (int)PoolPartyRecipePickDialogTags.PP_BEVERAGE_DISP:
 								prevObj = recipeList.GetObjectAtIndex((int)mBeverageIndex.x, (int)mBeverageIndex.y);
-								currentObj = bottomEle.ChildWithTag((int)SCUITags.PP_BEVERAGE_DISP);
+								currentObj = bottomEle.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BEVERAGE_DISP);
 								mBeverageIndex = curIndex;
 								break;
 							default:
@@ -1385,14 +1385,14 @@ namespace StarChef
 						{
 							// Only one recipe per course stays selected. The one remembered for
 							// this course is unmarked before the tapped one is marked.
-							prevObj.ChildWithTag((int)SCUITags.RECENT_CHOOSE_BACK).SetIsVisible(false);
+							prevObj.ChildWithTag((int)PoolPartyRecipePickDialogTags.RECENT_CHOOSE_BACK).SetIsVisible(false);
 							SCUserPoolPartyRecipeInfo prevInfo = (SCUserPoolPartyRecipeInfo)prevObj.GetInfo();
 							prevInfo.SetSelected(0);
 						}
 						
 						SCUserPoolPartyRecipeInfo info = (SCUserPoolPartyRecipeInfo) obj.GetInfo();
 						info.SetSelected(1);
-						obj.ChildWithTag((int)SCUITags.RECENT_CHOOSE_BACK).SetIsVisible(true);
+						obj.ChildWithTag((int)PoolPartyRecipePickDialogTags.RECENT_CHOOSE_BACK).SetIsVisible(true);
 						UpdateTab(currentObj, info);
 						UpdatePickControl();
 					}
@@ -1420,7 +1420,7 @@ namespace StarChef
 				
 				// The appetizer tab is selected even while the pick tutorial runs, so the list has
 				// content once it appears.
-				SelectTab((int)SCUITags.PP_APPETIZER_DISP);
+				SelectTab((int)PoolPartyRecipePickDialogTags.PP_APPETIZER_DISP);
 			}
 		}
 
@@ -1432,19 +1432,19 @@ namespace StarChef
 			SCUserPoolPartyInfo poolPartyInfo = SCUserDetailsManager.Instance.GetPoolPartyInfo();
 			switch(mSelectedTab) 
 			{
-				case (int)SCUITags.PP_APPETIZER_DISP:
+				case (int)PoolPartyRecipePickDialogTags.PP_APPETIZER_DISP:
 					// The list delegate asks for the item order before it asks for any item, so
 					// this is where mRecipeInfos is switched to the current tab's course.
 					// RecipeListElementItemAtIndex reads only from that list.
 					mRecipeInfos = poolPartyInfo.GetRecipeInfosWithType((int)SCRecipeCategory.eSCRecipeCategoryAppetizer);
 					break;
-				case (int)SCUITags.PP_MAIN_DISP:
+				case (int)PoolPartyRecipePickDialogTags.PP_MAIN_DISP:
 					mRecipeInfos = poolPartyInfo.GetRecipeInfosWithType((int)SCRecipeCategory.eSCRecipeCategoryMainCourse);
 					break;
-				case (int)SCUITags.PP_DESSERT_DISP:
+				case (int)PoolPartyRecipePickDialogTags.PP_DESSERT_DISP:
 					mRecipeInfos = poolPartyInfo.GetRecipeInfosWithType((int)SCRecipeCategory.eSCRecipeCategoryDessert);
 					break;
-				case (int)SCUITags.PP_BEVERAGE_DISP:
+				case (int)PoolPartyRecipePickDialogTags.PP_BEVERAGE_DISP:
 					mRecipeInfos = poolPartyInfo.GetRecipeInfosWithType((int)SCRecipeCategory.eSCRecipeCategoryBeverage);
 					break;
 				default:
@@ -1491,7 +1491,7 @@ namespace StarChef
 				int neededRecipeCount = (int)recipeInfo.GetNeedCount();
 				
 				// Food Image
-				CRenderElement foodEle = obj.ChildWithTag((int)SCUITags.RECENT_RCP_IMG);
+				CRenderElement foodEle = obj.ChildWithTag((int)PoolPartyRecipePickDialogTags.RECENT_RCP_IMG);
 				foodEle.ClearGraphics();
 				foodEle.SetColor(SCDefaults.SC_CLEAR_COLOR);
 				SCGameObjectManager.Instance.FillItemForElement(foodEle, gameEntity.GetEntityType(), (int)gameEntity.GetEntityID(), true, true);
@@ -1501,15 +1501,15 @@ namespace StarChef
 				CTextImageElement	haveEle = null;
 				CTextImageElement	needEle = null;
 				
-				txtEle = obj.ChildWithTag<CTextImageElement>((int)SCUITags.RECENT_RCP_NME, true);
+				txtEle = obj.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.RECENT_RCP_NME, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(txtEle, "pp_rcp_itm_nme");
 				txtEle.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey(gameEntity.GetEntityName()));
 
-				haveEle = obj.ChildWithTag<CTextImageElement>((int)SCUITags.PP_HAVE_QTY_TXT, true);
+				haveEle = obj.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_HAVE_QTY_TXT, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(haveEle, (cookedRecipeCount >= neededRecipeCount) ? "pp_rcp_itm_hve" : "pp_rcp_itm_hve_red");
 				haveEle.SetText(CUtilities.CStringWithFormat("%d", cookedRecipeCount));
 				
-				needEle = obj.ChildWithTag<CTextImageElement>((int)SCUITags.PP_NEED_QTY_TXT, true);
+				needEle = obj.ChildWithTag<CTextImageElement>((int)PoolPartyRecipePickDialogTags.PP_NEED_QTY_TXT, true);
 				SCTextConfigManager.Instance().ApplyConfigToTextElement(needEle, "pp_rcp_itm_ned");
 				needEle.SetText(CUtilities.CStringWithFormat("/%d", neededRecipeCount));
 				
@@ -1526,23 +1526,23 @@ namespace StarChef
 
 				if (recipeInfo.IsSelected() > 0)
 				{
-					obj.ChildWithTag((int)SCUITags.RECENT_CHOOSE_BACK).SetIsVisible(true);
+					obj.ChildWithTag((int)PoolPartyRecipePickDialogTags.RECENT_CHOOSE_BACK).SetIsVisible(true);
 					
 					switch(mSelectedTab) 
 					{
-						case (int)SCUITags.PP_APPETIZER_DISP:
+						case (int)PoolPartyRecipePickDialogTags.PP_APPETIZER_DISP:
 							// When cells are rebuilt, the remembered cell is restored from the
 							// saved selection. This lets a pick made before a tab switch still be
 							// cleared later.
 							mAppetiserIndex = CGeometry.CPointMake(inX, inY);
 							break;
-						case (int)SCUITags.PP_MAIN_DISP:
+						case (int)PoolPartyRecipePickDialogTags.PP_MAIN_DISP:
 							mMainCourseIndex = CGeometry.CPointMake(inX, inY);
 							break;
-						case (int)SCUITags.PP_DESSERT_DISP:
+						case (int)PoolPartyRecipePickDialogTags.PP_DESSERT_DISP:
 							mDessertIndex = CGeometry.CPointMake(inX, inY);
 							break;
-						case (int)SCUITags.PP_BEVERAGE_DISP:
+						case (int)PoolPartyRecipePickDialogTags.PP_BEVERAGE_DISP:
 							mBeverageIndex = CGeometry.CPointMake(inX, inY);
 							break;
 						default:
@@ -1551,7 +1551,7 @@ namespace StarChef
 				} 
 				else 
 				{
-					obj.ChildWithTag((int)SCUITags.RECENT_CHOOSE_BACK).SetIsVisible(false);
+					obj.ChildWithTag((int)PoolPartyRecipePickDialogTags.RECENT_CHOOSE_BACK).SetIsVisible(false);
 				}
 			}
 			
@@ -1568,7 +1568,7 @@ namespace StarChef
 			CPoint itemOrder = CGeometry.CPointZero;
 			switch(inListElement.renderElement.GetTag())
 			{
-				case (int)SCUITags.PP_RECENT_LIST_ELEM:
+				case (int)PoolPartyRecipePickDialogTags.PP_RECENT_LIST_ELEM:
 				{
 					itemOrder = RecipeListElementItemOrder(inListElement);
 					break;
@@ -1586,7 +1586,7 @@ namespace StarChef
 		
 			switch(inListElement.renderElement.GetTag())
 			{
-				case (int)SCUITags.PP_RECENT_LIST_ELEM:
+				case (int)PoolPartyRecipePickDialogTags.PP_RECENT_LIST_ELEM:
 				{
 					obj = RecipeListElementItemAtIndex(inListElement, inX, inY);
 					break;
@@ -1603,7 +1603,7 @@ namespace StarChef
 			CSize itemSize = CGeometry.CSizeZero;
 			switch(inListElement.renderElement.GetTag())
 			{
-				case (int)SCUITags.PP_RECENT_LIST_ELEM:
+				case (int)PoolPartyRecipePickDialogTags.PP_RECENT_LIST_ELEM:
 				{
 					itemSize = RecipeListElementItemSize(inListElement);
 					break;
@@ -1617,7 +1617,7 @@ namespace StarChef
 
 		public void SelectTab(int inTab)
 		{
-			CRenderElement bottomEle  = renderElement.ChildWithTag((int)SCUITags.PP_BOTTOM_PANEL);
+			CRenderElement bottomEle  = renderElement.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_PANEL);
 			// The previous tab is dimmed back to the unselected alpha. When no child has that tag,
 			// as at the first select, nothing is dimmed.
 			CControlElement tabCtr = bottomEle.ChildWithTag<CControlElement>(mSelectedTab, false);
@@ -1633,7 +1633,7 @@ namespace StarChef
 			{
 				tabCtr.renderElement.SetAlpha(1.0f);
 				
-				CListElement recentRecipeList = renderElement.ChildWithTag<CListElement>((int)SCUITags.PP_RECENT_LIST_ELEM, true);
+				CListElement recentRecipeList = renderElement.ChildWithTag<CListElement>((int)PoolPartyRecipePickDialogTags.PP_RECENT_LIST_ELEM, true);
 				// Reloading asks the delegate again, which swaps mRecipeInfos to the new course's
 				// recipes.
 				recentRecipeList.ReloadData(false, 500.0f, false, 0.3f);

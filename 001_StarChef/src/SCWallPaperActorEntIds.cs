@@ -2,6 +2,6 @@ namespace StarChef
 {
 	public enum SCWallPaperActorEntIds
 	{
-		SC_ACT_ID_FOODTRUCK_TERRAIN_1 = 5900101
+		SC_ACT_ID_FOODTRUCK_TERRAIN_1 = 5800101
 	}
 }

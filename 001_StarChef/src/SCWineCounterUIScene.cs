@@ -68,7 +68,7 @@ namespace StarChef
 		{
 			dialogScene.SetupScene();
 
-			CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCUITags.eSCUITagWCDetailsList); 
+			CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCWineCounterUISceneTags.eSCUITagWCDetailsList); 
 
 			infoList.renderElement.ClearGraphics ();
 			infoList.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
@@ -81,7 +81,7 @@ namespace StarChef
 			infoList.SetCanScroll(false);
 			infoList.renderElement.SetIsVisible(false);
 
-			CTextImageElement headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCDetailsHeader);
+			CTextImageElement headerText = renderElement.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCDetailsHeader);
 			if(headerText != null)
 			{
 				headerText.SetText(String.Empty);
@@ -147,13 +147,13 @@ namespace StarChef
 				specialObj.Update(0);
 			}
 
-			CTextImageElement titleText = renderElement.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCDetailsHeader);
+			CTextImageElement titleText = renderElement.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCDetailsHeader);
 			if(titleText != null)
 			{
 				titleText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey(gameEnt.GetEntityName()));
 			}
 
-			CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCUITags.eSCUITagWCDetailsList);
+			CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCWineCounterUISceneTags.eSCUITagWCDetailsList);
 
 			infoList.renderElement.SetIsVisible(true);
 			// Auto-load is turned off after the initial reload. Rows are then rebuilt only through
@@ -176,7 +176,7 @@ namespace StarChef
 		{
 			CRect goodiesImgRect = CGeometry.CRectZero;
 
-			CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCUITags.eSCUITagWCDetailsList);
+			CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCWineCounterUISceneTags.eSCUITagWCDetailsList);
 			CRenderElement ele = infoList.GetObjectAtIndex(0,inIndex);
 
 
@@ -190,15 +190,15 @@ namespace StarChef
 			CControlElement completeBtn = null;
 			if(isRecipeSlot)
 			{
-				completeBtn = ele.ChildWithTag<CControlElement>((int)SCUITags.eSCUITagWCFillRecipeSlotCompBtn);
+				completeBtn = ele.ChildWithTag<CControlElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotCompBtn);
 			}
 			else
 			{
-				completeBtn = ele.ChildWithTag<CControlElement>((int)SCUITags.eSCUITagWCFillFruitSlotCompBtn);
+				completeBtn = ele.ChildWithTag<CControlElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotCompBtn);
 			}
 			if(completeBtn != null)
 			{
-				CRenderElement goodiesImg = completeBtn.renderElement.ChildWithTag((int)SCUITags.eSCUITagWCCompBtnGoodiesImg);
+				CRenderElement goodiesImg = completeBtn.renderElement.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCCompBtnGoodiesImg);
 				goodiesImgRect = goodiesImg.GetTouchRect();
 			}
 
@@ -237,30 +237,30 @@ namespace StarChef
 		{
 			switch(inButtonTag)
 			{
-			case (int)SCUITags.eSCUITagWCCloseBtn:
+			case (int)SCWineCounterUISceneTags.eSCUITagWCCloseBtn:
 				dialogScene.CloseDialog();
 				break;
-			case (int)SCUITags.eSCUITagWCFillRecipeSlotCompBtn:
-			case (int)SCUITags.eSCUITagWCFillFruitSlotCompBtn:
+			case (int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotCompBtn:
+			case (int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotCompBtn:
 				SCAudioManager.SC_PLAY_SFX("tap");
-				CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCUITags.eSCUITagWCDetailsList);
+				CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCWineCounterUISceneTags.eSCUITagWCDetailsList);
 				CPoint currentIndex = infoList.GetCurrentIndex();
 				// The button handlers act on the list's current row, so the tapped row must be the
 				// current index.
 				CollectButtonTapped((int)currentIndex.y);
 				break;
-			case (int)SCUITags.eSCUITagWCFillRecipeSlotAddBtn:
-			case (int)SCUITags.eSCUITagWCFillFruitSlotAddBtn:
-			case (int)SCUITags.eSCUITagWCSplyControlBtn:
+			case (int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotAddBtn:
+			case (int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotAddBtn:
+			case (int)SCWineCounterUISceneTags.eSCUITagWCSplyControlBtn:
 				SCAudioManager.SC_PLAY_SFX("tap");
-				CListElement infoList2 = renderElement.ChildWithTag<CListElement>((int)SCUITags.eSCUITagWCDetailsList);
+				CListElement infoList2 = renderElement.ChildWithTag<CListElement>((int)SCWineCounterUISceneTags.eSCUITagWCDetailsList);
 				CPoint currentIndex2 = infoList2.GetCurrentIndex();
 				AddIngredient((int)currentIndex2.y,false);
 				break;
-			case (int)SCUITags.eSCUITagWCFillRecipeSlotUnLockBtn:
-			case (int)SCUITags.eSCUITagWCFillFruitSlotUnLockBtn:
+			case (int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotUnLockBtn:
+			case (int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotUnLockBtn:
 				SCAudioManager.SC_PLAY_SFX("tap");
-				CListElement infoList3 = renderElement.ChildWithTag<CListElement>((int)SCUITags.eSCUITagWCDetailsList);
+				CListElement infoList3 = renderElement.ChildWithTag<CListElement>((int)SCWineCounterUISceneTags.eSCUITagWCDetailsList);
 				CPoint currentIndex3 = infoList3.GetCurrentIndex();
 				UnlockSlot((int)currentIndex3.y);
 				break;
@@ -308,7 +308,7 @@ namespace StarChef
 						// the new row shows it.
 						specialObj.GenerateIngredientForSlot(inIndex);
 					}
-					CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCUITags.eSCUITagWCDetailsList); 
+					CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCWineCounterUISceneTags.eSCUITagWCDetailsList); 
 					infoList.ReloadData();
 					mAnimateItemAtIndex = -1;
 					mAnimationType = SCWineCounterUIAnimType.eSCWineCounterUIAnimTypeNone;
@@ -376,7 +376,7 @@ namespace StarChef
 				// actually held is consumed.
 				if(neededIngreCount >= neededIngredients || shouldSkip)
 				{
-					CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCUITags.eSCUITagWCDetailsList);
+					CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCWineCounterUISceneTags.eSCUITagWCDetailsList);
 					CRenderElement ele = infoList.GetObjectAtIndex(0,inIndex);
 					if(ele != null)
 					{
@@ -386,14 +386,14 @@ namespace StarChef
 
 						if(slotInfo.mEntryRegion == (int) SCWineCounterItemType.eSCWineCounterItemTypeFruits)
 						{
-							addSplyBtn = ele.ChildWithTag<CControlElement>((int)SCUITags.eSCUITagWCFillFruitSlotAddBtn);
-							newContainer = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillSlotItemAddBg);
-							newItemImg = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotHoldingImgContainer);
+							addSplyBtn = ele.ChildWithTag<CControlElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotAddBtn);
+							newContainer = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillSlotItemAddBg);
+							newItemImg = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotHoldingImgContainer);
 
-							CRenderElement runningContainer = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotRunningContainer);
+							CRenderElement runningContainer = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotRunningContainer);
 							runningContainer.SetIsVisible(false);
 
-							CRenderElement runningFruitImg = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotRunningHoldingImg);
+							CRenderElement runningFruitImg = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotRunningHoldingImg);
 							if(runningFruitImg != null)
 							{
 								runningFruitImg.SetIsVisible(true);
@@ -408,10 +408,10 @@ namespace StarChef
 								animHelper.AlwaysPlay = true;
 							}
 
-							CRenderElement supplyTxtCont = renderElement.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotHoldingImgContainer);
+							CRenderElement supplyTxtCont = renderElement.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotHoldingImgContainer);
 							if(supplyTxtCont != null)
 							{
-								CRenderElement supplySplyCont = supplyTxtCont.ChildWithTag((int) SCUITags.eSCUITagWCReadyTextContainer);
+								CRenderElement supplySplyCont = supplyTxtCont.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCReadyTextContainer);
 								supplySplyCont.SetIsVisible(false);
 							}
 
@@ -423,14 +423,14 @@ namespace StarChef
 						}
 						else
 						{
-							addSplyBtn = ele.ChildWithTag<CControlElement>((int)SCUITags.eSCUITagWCFillRecipeSlotAddBtn);
-							newContainer = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillSlotItemAddBg);
-							newItemImg = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotHoldingImgContainer);
+							addSplyBtn = ele.ChildWithTag<CControlElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotAddBtn);
+							newContainer = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillSlotItemAddBg);
+							newItemImg = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotHoldingImgContainer);
 
-							CRenderElement runningContainer = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotRunningContainer);
+							CRenderElement runningContainer = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotRunningContainer);
 							runningContainer.SetIsVisible(false);
 
-							CRenderElement runningRecipeImg = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotRunningHoldingImg);
+							CRenderElement runningRecipeImg = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotRunningHoldingImg);
 							if(runningRecipeImg != null)
 							{
 								runningRecipeImg.SetIsVisible(true);
@@ -445,10 +445,10 @@ namespace StarChef
 								animHelper.AlwaysPlay = true;
 							}
 
-							CRenderElement supplyTxtCont = renderElement.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotHoldingImgContainer);
+							CRenderElement supplyTxtCont = renderElement.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotHoldingImgContainer);
 							if(supplyTxtCont != null)
 							{
-								CRenderElement supplySplyCont = supplyTxtCont.ChildWithTag((int) SCUITags.eSCUITagWCReadyTextContainer);
+								CRenderElement supplySplyCont = supplyTxtCont.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCReadyTextContainer);
 								supplySplyCont.SetIsVisible(false);
 							}
 
@@ -460,7 +460,7 @@ namespace StarChef
 						
 						addSplyBtn.SetIsActive(false);
 						newContainer.SetIsVisible(false);
-						CControlElement addSplyBgBtn = newItemImg.ChildWithTag<CControlElement>((int)SCUITags.eSCUITagWCSplyControlBtn);
+						CControlElement addSplyBgBtn = newItemImg.ChildWithTag<CControlElement>((int)SCWineCounterUISceneTags.eSCUITagWCSplyControlBtn);
 						addSplyBgBtn.SetIsActive(false);
 						mAnimateItemAtIndex = inIndex;
 						mAnimationType = SCWineCounterUIAnimType.eSCWineCounterUIAnimTypeAddSupply;
@@ -511,13 +511,13 @@ namespace StarChef
 
 			if(ele != null)
 			{
-				CRenderElement runningContainer = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotRunningContainer);
+				CRenderElement runningContainer = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotRunningContainer);
 				runningContainer.SetIsVisible(true);
 					
-				CRenderElement runningItemImg = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotHoldingImgContainer);
+				CRenderElement runningItemImg = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotHoldingImgContainer);
 				if(runningItemImg != null)
 				{
-					CRenderElement runningHiglightCanvas = runningItemImg.ChildWithTag((int)SCUITags.eSCUITagWCReadyTextContainer);
+					CRenderElement runningHiglightCanvas = runningItemImg.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCReadyTextContainer);
 					runningHiglightCanvas.SetIsVisible(true);
 				}
 					
@@ -544,13 +544,13 @@ namespace StarChef
 
 			if(ele != null)
 			{
-				CRenderElement runningContainer = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotRunningContainer);
+				CRenderElement runningContainer = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotRunningContainer);
 				runningContainer.SetIsVisible(true);
 				
-				CRenderElement runningItemImg = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotHoldingImgContainer);
+				CRenderElement runningItemImg = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotHoldingImgContainer);
 				if(runningItemImg != null)
 				{
-					CRenderElement runningHiglightCanvas = runningItemImg.ChildWithTag((int)SCUITags.eSCUITagWCReadyTextContainer);
+					CRenderElement runningHiglightCanvas = runningItemImg.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCReadyTextContainer);
 					runningHiglightCanvas.SetIsVisible(true);
 				}
 				
@@ -609,7 +609,7 @@ namespace StarChef
 				List<SCSlotInfo> slotInfos = utilityItem.GetSlotInfos();
 				List<SCSlotProcessInfo> slotProcessInfos = specialObj.GetSlotProcessInfos();
 
-				CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCUITags.eSCUITagWCDetailsList);
+				CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCWineCounterUISceneTags.eSCUITagWCDetailsList);
 				if(infoList != null)
 				{
 					for(int i=0;i<slotProcessInfos.Count;i++)
@@ -647,54 +647,54 @@ namespace StarChef
 							bool isRecipeSlot = ( slotInfo.mEntryRegion == (int) SCWineCounterItemType.eSCWineCounterItemTypeRecipes );
 							if(isRecipeSlot)
 							{
-								completeBtn = ele.ChildWithTag<CControlElement>((int)SCUITags.eSCUITagWCFillRecipeSlotCompBtn);
-								addBtn = ele.ChildWithTag<CControlElement>((int)SCUITags.eSCUITagWCFillRecipeSlotAddBtn);
-								ingreImgContainer = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotHoldingImgContainer);
-								unlockIngreBg = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotUnLockIngreBG);
-								runningContainer = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotRunningContainer);
-								lockedIngreBg = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotLockedBG);
-								itemAddBg = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillSlotItemAddBg);
-								recpSpriteContainer = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotRecipeSpriteCont);
-								progressElem = ele.ChildWithTag<CProgressElement>((int)SCUITags.eSCUITagWCFillRecipeSlotProgress);
-								slotIcon = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotIconAdd);
-								ingreDineEffect = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotUnReadyHoldingDineEffect);
-								timeLeftTxt = ele.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCFillRecipeSlotTimeLeftTxt);
-								timeLeftMsg1 = ele.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCFillRecipeSlotTimeLeftMsgTxt1);
-								timeLeftMsg2 = ele.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCFillRecipeSlotTimeLeftMsgTxt2);
+								completeBtn = ele.ChildWithTag<CControlElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotCompBtn);
+								addBtn = ele.ChildWithTag<CControlElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotAddBtn);
+								ingreImgContainer = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotHoldingImgContainer);
+								unlockIngreBg = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotUnLockIngreBG);
+								runningContainer = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotRunningContainer);
+								lockedIngreBg = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotLockedBG);
+								itemAddBg = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillSlotItemAddBg);
+								recpSpriteContainer = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotRecipeSpriteCont);
+								progressElem = ele.ChildWithTag<CProgressElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotProgress);
+								slotIcon = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotIconAdd);
+								ingreDineEffect = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotUnReadyHoldingDineEffect);
+								timeLeftTxt = ele.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotTimeLeftTxt);
+								timeLeftMsg1 = ele.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotTimeLeftMsgTxt1);
+								timeLeftMsg2 = ele.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotTimeLeftMsgTxt2);
 							}
 							else
 							{
-								completeBtn = ele.ChildWithTag<CControlElement>((int)SCUITags.eSCUITagWCFillFruitSlotCompBtn);
-								addBtn = ele.ChildWithTag<CControlElement>((int)SCUITags.eSCUITagWCFillFruitSlotAddBtn);
-								ingreImgContainer = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotHoldingImgContainer);
-								unlockIngreBg = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotUnLockIngreBG);
-								runningContainer = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotRunningContainer);
-								lockedIngreBg = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotLockedBG);
-								itemAddBg = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillSlotItemAddBg);
-								recpSpriteContainer = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotRecipeSpriteCont);
-								progressElem = ele.ChildWithTag<CProgressElement>((int)SCUITags.eSCUITagWCFillFruitSlotProgress);
-								slotIcon = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotIconAdd);
-								ingreDineEffect = ele.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotUnReadyHoldingDineEffect);
-								timeLeftTxt = ele.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCFillFruitSlotTimeLeftTxt);
-								timeLeftMsg1 = ele.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCFillFruitSlotTimeLeftMsgTxt1);
-								timeLeftMsg2 = ele.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCFillFruitSlotTimeLeftMsgTxt2);
+								completeBtn = ele.ChildWithTag<CControlElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotCompBtn);
+								addBtn = ele.ChildWithTag<CControlElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotAddBtn);
+								ingreImgContainer = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotHoldingImgContainer);
+								unlockIngreBg = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotUnLockIngreBG);
+								runningContainer = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotRunningContainer);
+								lockedIngreBg = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotLockedBG);
+								itemAddBg = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillSlotItemAddBg);
+								recpSpriteContainer = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotRecipeSpriteCont);
+								progressElem = ele.ChildWithTag<CProgressElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotProgress);
+								slotIcon = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotIconAdd);
+								ingreDineEffect = ele.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotUnReadyHoldingDineEffect);
+								timeLeftTxt = ele.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotTimeLeftTxt);
+								timeLeftMsg1 = ele.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotTimeLeftMsgTxt1);
+								timeLeftMsg2 = ele.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotTimeLeftMsgTxt2);
 							}
 						
 							if(ingreImgContainer != null)
 							{
-								CRenderElement readyTextContainer = ingreImgContainer.ChildWithTag((int)SCUITags.eSCUITagWCReadyTextContainer);
+								CRenderElement readyTextContainer = ingreImgContainer.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCReadyTextContainer);
 
-								CRenderElement imgHighlight = ingreImgContainer.ChildWithTag((int) SCUITags.eSCUITagWCNewContainerHiglight);
+								CRenderElement imgHighlight = ingreImgContainer.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCNewContainerHiglight);
 
-								CRenderElement newContainer = ingreImgContainer.ChildWithTag((int)SCUITags.eSCUITagWCNewHoldingContainer);
+								CRenderElement newContainer = ingreImgContainer.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCNewHoldingContainer);
 								
-								CControlElement addIngreIcon = ingreImgContainer.ChildWithTag<CControlElement>((int)SCUITags.eSCUITagWCSplyControlBtn);
+								CControlElement addIngreIcon = ingreImgContainer.ChildWithTag<CControlElement>((int)SCWineCounterUISceneTags.eSCUITagWCSplyControlBtn);
 								
-								CTextImageElement supplyTxt = ingreImgContainer.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCCurrentSupplyTxt);
+								CTextImageElement supplyTxt = ingreImgContainer.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCCurrentSupplyTxt);
 								
-								CTextImageElement supplyNeedTxt = ingreImgContainer.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCSupplyNeedTxt);
+								CTextImageElement supplyNeedTxt = ingreImgContainer.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCSupplyNeedTxt);
 
-								CTextImageElement supplyNameTxt = ingreImgContainer.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCIngreAddTxt);
+								CTextImageElement supplyNameTxt = ingreImgContainer.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCIngreAddTxt);
 								
 								imgHighlight.ClearGraphics();
 								imgHighlight.RemoveAllChilds(false);
@@ -786,13 +786,13 @@ namespace StarChef
 							
 							if(completeBtn != null)
 							{
-								CTextImageElement goodiesTxt = completeBtn.renderElement.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCCompBtnText);
+								CTextImageElement goodiesTxt = completeBtn.renderElement.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCCompBtnText);
 								
-								CRenderElement goodiesImgContainer = completeBtn.renderElement.ChildWithTag((int)SCUITags.eSCUITagWCCompBtnGoodiesImgCont);
+								CRenderElement goodiesImgContainer = completeBtn.renderElement.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCCompBtnGoodiesImgCont);
 
-								CRenderElement goodiesImg = completeBtn.renderElement.ChildWithTag((int)SCUITags.eSCUITagWCCompBtnGoodiesImg);
+								CRenderElement goodiesImg = completeBtn.renderElement.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCCompBtnGoodiesImg);
 
-								CRenderElement goodiesImg2 = completeBtn.renderElement.ChildWithTag((int)SCUITags.eSCUITagWCCompBtnGoodiesImg2);
+								CRenderElement goodiesImg2 = completeBtn.renderElement.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCCompBtnGoodiesImg2);
 								
 								completeBtn.SetIsActive(false);
 								
@@ -1104,7 +1104,7 @@ namespace StarChef
 				List<SCSlotInfo> slotInfos = utilityItem.GetSlotInfos();
 				List<SCSlotProcessInfo> slotProcessInfos = specialObj.GetSlotProcessInfos();
 
-				CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCUITags.eSCUITagWCDetailsList);
+				CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCWineCounterUISceneTags.eSCUITagWCDetailsList);
 				for(int i=0;i<slotProcessInfos.Count;i++)
 				{
 					SCSlotInfo slotInfo = slotInfos[i];
@@ -1119,15 +1119,15 @@ namespace StarChef
 						CControlElement completeBtn = null;
 						if(isRecipeSlot)
 						{
-							progressElem = ele.ChildWithTag<CProgressElement>((int)SCUITags.eSCUITagWCFillRecipeSlotProgress);
-							timeLeftTxt = ele.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCFillRecipeSlotTimeLeftTxt);
-							completeBtn = ele.ChildWithTag<CControlElement>((int)SCUITags.eSCUITagWCFillRecipeSlotCompBtn);
+							progressElem = ele.ChildWithTag<CProgressElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotProgress);
+							timeLeftTxt = ele.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotTimeLeftTxt);
+							completeBtn = ele.ChildWithTag<CControlElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotCompBtn);
 						}
 						else
 						{
-							progressElem = ele.ChildWithTag<CProgressElement>((int)SCUITags.eSCUITagWCFillFruitSlotProgress);
-							timeLeftTxt = ele.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCFillFruitSlotTimeLeftTxt);
-							completeBtn = ele.ChildWithTag<CControlElement>((int)SCUITags.eSCUITagWCFillFruitSlotCompBtn);
+							progressElem = ele.ChildWithTag<CProgressElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotProgress);
+							timeLeftTxt = ele.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotTimeLeftTxt);
+							completeBtn = ele.ChildWithTag<CControlElement>((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotCompBtn);
 						}
 
 						// A negative remaining time means the slot finished since the last tick.
@@ -1175,7 +1175,7 @@ namespace StarChef
 
 		public void DoInstantSupply(object inObj)
 		{
-			CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCUITags.eSCUITagWCDetailsList);
+			CListElement infoList = renderElement.ChildWithTag<CListElement>((int)SCWineCounterUISceneTags.eSCUITagWCDetailsList);
 			// DoInstantSupply acts on the list's current index, not on the index that opened the
 			// dialog. It relies on the selection being unchanged while the dialog is shown.
 			CPoint currentIndex = infoList.GetCurrentIndex();
@@ -1350,24 +1350,24 @@ namespace StarChef
 					retObj.SortingLayer = renderElement.SortingLayer;
 					retObj.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 					
-					completeBtn = retObj.ChildWithTag<CControlElement>((int) SCUITags.eSCUITagWCFillRecipeSlotCompBtn);
-					addSplyBgBtn = retObj.ChildWithTag<CControlElement>((int) SCUITags.eSCUITagWCFillRecipeSlotAddBtn);
-					ingreImgContainer = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillRecipeSlotHoldingImgContainer);
-					progressElem = retObj.ChildWithTag<CProgressElement>((int) SCUITags.eSCUITagWCFillRecipeSlotProgress);
-					ingreDineEffect = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillRecipeSlotUnReadyHoldingDineEffect);
-					slotIcon = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillRecipeSlotIconAdd);
-					unlockAtTxt = retObj.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCFillSlotUnLockAtTxt);
-					unlckLevTxt = retObj.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCFillSlotUnLockLevTxt);
-					timeLeftTxt = retObj.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCFillRecipeSlotTimeLeftTxt);
-					timeLeftMsg1 = retObj.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCFillRecipeSlotTimeLeftMsgTxt1);
-					timeLeftMsg2 = retObj.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCFillRecipeSlotTimeLeftMsgTxt2);
-					itemAddBg = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillSlotItemAddBg);
-					unlockBtn = retObj.ChildWithTag<CControlElement>((int) SCUITags.eSCUITagWCFillRecipeSlotUnLockBtn);
-					unlockCashTxt = retObj.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCFillRecipeSlotUnLockCashTxt);
-					lockedContainer = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillRecipeSlotLockedContainer);
-					CRenderElement lockedIngreBg = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillRecipeSlotLockedBG);
+					completeBtn = retObj.ChildWithTag<CControlElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotCompBtn);
+					addSplyBgBtn = retObj.ChildWithTag<CControlElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotAddBtn);
+					ingreImgContainer = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotHoldingImgContainer);
+					progressElem = retObj.ChildWithTag<CProgressElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotProgress);
+					ingreDineEffect = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotUnReadyHoldingDineEffect);
+					slotIcon = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotIconAdd);
+					unlockAtTxt = retObj.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillSlotUnLockAtTxt);
+					unlckLevTxt = retObj.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillSlotUnLockLevTxt);
+					timeLeftTxt = retObj.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotTimeLeftTxt);
+					timeLeftMsg1 = retObj.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotTimeLeftMsgTxt1);
+					timeLeftMsg2 = retObj.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotTimeLeftMsgTxt2);
+					itemAddBg = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillSlotItemAddBg);
+					unlockBtn = retObj.ChildWithTag<CControlElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotUnLockBtn);
+					unlockCashTxt = retObj.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotUnLockCashTxt);
+					lockedContainer = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotLockedContainer);
+					CRenderElement lockedIngreBg = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotLockedBG);
 					lockedIngreBg.SetIsVisible(!isSlotUnlocked);	
-					CRenderElement unlockIngreBg = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillRecipeSlotUnLockIngreBG);
+					CRenderElement unlockIngreBg = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotUnLockIngreBG);
 					unlockIngreBg.SetIsVisible(isSlotUnlocked);
 					// On a locked slot the locked background is moved onto the unlocked
 					// background's origin at scale 1.265. This matches the end state of the move
@@ -1381,10 +1381,10 @@ namespace StarChef
 						lockedIngreBg.SetScaleValue(CGeometry.CPointMake(1.265f,1.265f));
 						lockedIngreBg.SetAlpha(1.0f);
 					}
-					CRenderElement runningContainer = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillRecipeSlotRunningContainer);
+					CRenderElement runningContainer = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotRunningContainer);
 					runningContainer.SetIsVisible(isSlotUnlocked);
-					newIngreImgContainer = retObj.ChildWithTag((int)SCUITags.eSCUITagWCFillRecipeSlotRunningHoldingImg);
-					recpSpriteContainer = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillRecipeSlotRecipeSpriteCont);
+					newIngreImgContainer = retObj.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotRunningHoldingImg);
+					recpSpriteContainer = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillRecipeSlotRecipeSpriteCont);
 				}
 				else
 				{
@@ -1393,24 +1393,24 @@ namespace StarChef
 					retObj.SortingLayer = renderElement.SortingLayer;
 					retObj.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
 					
-					completeBtn = retObj.ChildWithTag<CControlElement>((int) SCUITags.eSCUITagWCFillFruitSlotCompBtn);
-					addSplyBgBtn = retObj.ChildWithTag<CControlElement>((int) SCUITags.eSCUITagWCFillFruitSlotAddBtn);
-					ingreImgContainer = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillFruitSlotHoldingImgContainer);
-					progressElem = retObj.ChildWithTag<CProgressElement>((int) SCUITags.eSCUITagWCFillFruitSlotProgress);
-					ingreDineEffect = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillFruitSlotUnReadyHoldingDineEffect);
-					slotIcon = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillFruitSlotIconAdd);
-					unlockAtTxt = retObj.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCFillSlotUnLockAtTxt);
-					unlckLevTxt = retObj.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCFillSlotUnLockLevTxt);
-					timeLeftTxt = retObj.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCFillFruitSlotTimeLeftTxt);
-					timeLeftMsg1 = retObj.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCFillFruitSlotTimeLeftMsgTxt1);
-					timeLeftMsg2 = retObj.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCFillFruitSlotTimeLeftMsgTxt2);
-					itemAddBg = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillSlotItemAddBg);
-					unlockBtn = retObj.ChildWithTag<CControlElement>((int) SCUITags.eSCUITagWCFillFruitSlotUnLockBtn);
-					unlockCashTxt = retObj.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCFillFruitSlotUnLockCashTxt);
-					lockedContainer = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillFruitSlotLockedContainer);
-					CRenderElement lockedIngreBg = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillFruitSlotLockedBG);
+					completeBtn = retObj.ChildWithTag<CControlElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotCompBtn);
+					addSplyBgBtn = retObj.ChildWithTag<CControlElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotAddBtn);
+					ingreImgContainer = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotHoldingImgContainer);
+					progressElem = retObj.ChildWithTag<CProgressElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotProgress);
+					ingreDineEffect = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotUnReadyHoldingDineEffect);
+					slotIcon = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotIconAdd);
+					unlockAtTxt = retObj.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillSlotUnLockAtTxt);
+					unlckLevTxt = retObj.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillSlotUnLockLevTxt);
+					timeLeftTxt = retObj.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotTimeLeftTxt);
+					timeLeftMsg1 = retObj.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotTimeLeftMsgTxt1);
+					timeLeftMsg2 = retObj.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotTimeLeftMsgTxt2);
+					itemAddBg = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillSlotItemAddBg);
+					unlockBtn = retObj.ChildWithTag<CControlElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotUnLockBtn);
+					unlockCashTxt = retObj.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotUnLockCashTxt);
+					lockedContainer = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotLockedContainer);
+					CRenderElement lockedIngreBg = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotLockedBG);
 					lockedIngreBg.SetIsVisible(!isSlotUnlocked);	
-					CRenderElement unlockIngreBg = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillFruitSlotUnLockIngreBG);
+					CRenderElement unlockIngreBg = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotUnLockIngreBG);
 					unlockIngreBg.SetIsVisible(isSlotUnlocked);
 					if(!isSlotUnlocked)
 					{
@@ -1421,10 +1421,10 @@ namespace StarChef
 						lockedIngreBg.SetScaleValue(CGeometry.CPointMake(1.265f,1.265f));
 						lockedIngreBg.SetAlpha(1.0f);
 					}
-					CRenderElement runningContainer = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillFruitSlotRunningContainer);
+					CRenderElement runningContainer = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotRunningContainer);
 					runningContainer.SetIsVisible(isSlotUnlocked);
-					newIngreImgContainer = retObj.ChildWithTag((int)SCUITags.eSCUITagWCFillFruitSlotRunningHoldingImg);
-					recpSpriteContainer = retObj.ChildWithTag((int) SCUITags.eSCUITagWCFillFruitSlotRecipeSpriteCont);
+					newIngreImgContainer = retObj.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotRunningHoldingImg);
+					recpSpriteContainer = retObj.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCFillFruitSlotRecipeSpriteCont);
 				}
 
 				itemAddBg.SetIsVisible(isSlotUnlocked);
@@ -1455,10 +1455,10 @@ namespace StarChef
 					completeBtn.renderElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 					completeBtn.renderElement.ClearGraphics();
 					
-					CTextImageElement goodiesTxt = completeBtn.renderElement.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCCompBtnText);
+					CTextImageElement goodiesTxt = completeBtn.renderElement.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCCompBtnText);
 					SCTextConfigManager.Instance().ApplyConfigToTextElement(goodiesTxt,"wine_ctr_ui_col_btn_txt");
 					
-					CRenderElement goodiesImgCont = completeBtn.renderElement.ChildWithTag((int) SCUITags.eSCUITagWCCompBtnGoodiesImgCont);
+					CRenderElement goodiesImgCont = completeBtn.renderElement.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCCompBtnGoodiesImgCont);
 					goodiesImgCont.SetIsVisible(false);
 				}
 				// This runs even when the block above is skipped. The recipe and fruit schemas
@@ -1472,30 +1472,30 @@ namespace StarChef
 					ingreImgContainer.SetColor(SCDefaults.SC_CLEAR_COLOR);
 					ingreImgContainer.ClearGraphics();
 
-					CRenderElement readyIngreText = ingreImgContainer.ChildWithTag((int) SCUITags.eSCUITagWCReadyTextContainer);
+					CRenderElement readyIngreText = ingreImgContainer.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCReadyTextContainer);
 					readyIngreText.SetIsVisible(true);
 
-					CRenderElement imgHighlight = ingreImgContainer.ChildWithTag((int) SCUITags.eSCUITagWCNewContainerHiglight);
+					CRenderElement imgHighlight = ingreImgContainer.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCNewContainerHiglight);
 					imgHighlight.SetIsVisible(false);
 
-					CRenderElement missingIngreImg = ingreImgContainer.ChildWithTag((int) SCUITags.eSCUITagWCNeedHilightImageCont);
+					CRenderElement missingIngreImg = ingreImgContainer.ChildWithTag((int) SCWineCounterUISceneTags.eSCUITagWCNeedHilightImageCont);
 					missingIngreImg.SetIsVisible(false);
 
-					CRenderElement newContainer = ingreImgContainer.ChildWithTag((int)SCUITags.eSCUITagWCNewHoldingContainer);
+					CRenderElement newContainer = ingreImgContainer.ChildWithTag((int)SCWineCounterUISceneTags.eSCUITagWCNewHoldingContainer);
 					newContainer.SetIsVisible(false);
 
-					CControlElement addIngreIcon = ingreImgContainer.ChildWithTag<CControlElement>((int)SCUITags.eSCUITagWCSplyControlBtn);
+					CControlElement addIngreIcon = ingreImgContainer.ChildWithTag<CControlElement>((int)SCWineCounterUISceneTags.eSCUITagWCSplyControlBtn);
 					addIngreIcon.renderElement.SetIsVisible(true);
 					
-					CTextImageElement supplyTxt = ingreImgContainer.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCCurrentSupplyTxt);
+					CTextImageElement supplyTxt = ingreImgContainer.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCCurrentSupplyTxt);
 					supplyTxt.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("HAVE"));
 					SCTextConfigManager.Instance().ApplyConfigToTextElement(supplyTxt,"wine_ctr_ui_sply_have");
 					
-					CTextImageElement supplyNeedTxt = ingreImgContainer.ChildWithTag<CTextImageElement>((int)SCUITags.eSCUITagWCSupplyNeedTxt);
+					CTextImageElement supplyNeedTxt = ingreImgContainer.ChildWithTag<CTextImageElement>((int)SCWineCounterUISceneTags.eSCUITagWCSupplyNeedTxt);
 					supplyNeedTxt.SetText("/" + CLocalizationManager.Instance().GetLocalizedStringForKey("NEED"));
 					SCTextConfigManager.Instance().ApplyConfigToTextElement(supplyNeedTxt,"wine_ctr_ui_sply_need");
 
-					CTextImageElement supplyNameTxt = ingreImgContainer.ChildWithTag<CTextImageElement>((int) SCUITags.eSCUITagWCIngreAddTxt);
+					CTextImageElement supplyNameTxt = ingreImgContainer.ChildWithTag<CTextImageElement>((int) SCWineCounterUISceneTags.eSCUITagWCIngreAddTxt);
 					SCTextConfigManager.Instance().ApplyConfigToTextElement(supplyNameTxt,"wine_ctr_ui_sply_name");
 				}
 				// Visibility is set outside the unlocked branch, so locked slots must still carry

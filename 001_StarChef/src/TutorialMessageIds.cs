@@ -2,7 +2,7 @@ namespace StarChef
 {
 	public enum TutorialMessageIds
 	{
-		SC_BBQ_COMMENTS_TUT = 7200100,
-		SC_BBQ_LIKES_TUT = 7200200
+		SC_BBQ_COMMENTS_TUT = 7100100,
+		SC_BBQ_LIKES_TUT = 7100200
 	}
 }

@@ -2,8 +2,8 @@ namespace StarChef
 {
 	public enum UserSceneUITags
 	{
-		eUserSceneUIRecipeReferenceTag = 7300100,
-		eUserSceneUIRecipeStorage = 7300200,
-		eUserSceneUIRefrigiratorStorage = 7300300
+		eUserSceneUIRecipeReferenceTag = 7200100,
+		eUserSceneUIRecipeStorage = 7200200,
+		eUserSceneUIRefrigiratorStorage = 7200300
 	}
 }
