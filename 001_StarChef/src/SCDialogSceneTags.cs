@@ -2,11 +2,11 @@ namespace StarChef
 {
 	public enum SCDialogSceneTags
 	{
-		eAppliancesSceneTag = 3300100,
-		eBackyardItemsSceneTag = 3300200,
-		eDecorativesSceneTag = 3300300,
-		eIngredientSceneTag = 3300400,
-		eStaffsSceneTag = 3300500,
-		eTableSetSceneTag = 3300600
+		eAppliancesSceneTag = (int)UserInterfaceSceneTags.eStoreAppliancesScene,
+		eTableSetSceneTag = (int)UserInterfaceSceneTags.eStoreTableSetsScene,
+		eDecorativesSceneTag = (int)UserInterfaceSceneTags.eStoreDecorativesScene,
+		eIngredientSceneTag = (int)UserInterfaceSceneTags.eStoreIngredientsScene,
+		eStaffsSceneTag = (int)UserInterfaceSceneTags.eStoreStaffsScene,
+		eBackyardItemsSceneTag = (int)UserInterfaceSceneTags.eStoreFarmItemScene
 	}
 }

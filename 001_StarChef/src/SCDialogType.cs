@@ -2,6 +2,6 @@ namespace StarChef
 {
 	public enum SCDialogType
 	{
-		WatchTvDialog = 75
+		WatchTvDialog = (int)UserInterfaceSceneTags.eOfferWallRewardDialog
 	}
 }

@@ -2,6 +2,6 @@ namespace StarChef
 {
 	public enum SCMainSceneChildTags
 	{
-		eSCUISceneElementTopMenu = 3800100
+		eSCUISceneElementTopMenu = (int)UserInterfaceSceneTags.eTopMenu
 	}
 }

@@ -2,6 +2,6 @@ namespace StarChef
 {
 	public enum SCUIBottomControl
 	{
-		SC_TAG_DAILY_CHALLENGE_GOAL = 4700100
+		SC_TAG_DAILY_CHALLENGE_GOAL = (int)UserInterfaceSceneTags.eDailyChallengeGoalScene
 	}
 }

@@ -2,25 +2,25 @@ namespace StarChef
 {
 	public static class SCUITags
 	{
-		public const int SC_CHANGE_LANGUAGE_SCENE_TAG = 5500100;
-		public const int SC_CHANGE_RESTAURANT_NAME_TAG = 5500200;
-		public const int SC_CHEF_CIRCLE_BUTTON_SCENE_TAG = 5500300;
-		public const int SC_CHEF_STORE_SCENE_TAG = 5500400;
-		public const int SC_HELP_BUTTON_TAG = 5500500;
-		public const int SC_NOTIFICATION_SELECTION_SCENE_TAG = 5500600;
-		public const int SC_ORDER_VIEW_SCENE_TAG = 5500700;
-		public const int SC_PROFILE_DIALOG_TAG = 5500800;
-		public const int SC_RECIPE_BOOK_SCENE_COOK_SCENE_TAG = 5500900;
 		public const int SC_SCORE_BUTTON_TAG = 5501000;
-		public const int SC_SETTINGS_BUTTON_TAG = 5501100;
-		public const int SC_SETTINGS_SCENE_TAG = 5501200;
 		public const int SC_TOP_MENU_CHEFHATBUTTON_WITHNC = 5501300;
-		public const int SC_TOP_MENU_POPUP_TAG = 5501400;
-		public const int SC_WINE_COUNTER_UI_SCENE_TAG = 5501500;
-		public const int SC_WOODEN_CABINET_SCENE_TAG = 5501600;
 		public const int eSCUIScreenSwallow = 5501700;
 		public const int eUITagCropStatus = 5501800;
 		public const int eUITagSceneTopBar = 5501900;
 		public const int eUITagSceneTopBarGui = 5502000;
+		public const int SC_TOP_MENU_POPUP_TAG = (int)UserInterfaceSceneTags.eTopMenu;
+		public const int SC_SETTINGS_SCENE_TAG = (int)UserInterfaceSceneTags.eSettingsScene;
+		public const int SC_SETTINGS_BUTTON_TAG = (int)UserInterfaceSceneTags.eSettingButton;
+		public const int SC_CHANGE_LANGUAGE_SCENE_TAG = (int)UserInterfaceSceneTags.eChangeLanguageDialog;
+		public const int SC_NOTIFICATION_SELECTION_SCENE_TAG = (int)UserInterfaceSceneTags.eLocalNotificationDialog;
+		public const int SC_PROFILE_DIALOG_TAG = (int)UserInterfaceSceneTags.eProfileVisitorDialog;
+		public const int SC_CHANGE_RESTAURANT_NAME_TAG = (int)UserInterfaceSceneTags.eChangeRestaurantNameDialog;
+		public const int SC_WOODEN_CABINET_SCENE_TAG = (int)UserInterfaceSceneTags.eStoreWoodenCabinetSceneTag;
+		public const int SC_RECIPE_BOOK_SCENE_COOK_SCENE_TAG = (int)UserInterfaceSceneTags.eApplianceCookScene;
+		public const int SC_WINE_COUNTER_UI_SCENE_TAG = (int)UserInterfaceSceneTags.eWineCounterUISceneTag;
+		public const int SC_CHEF_CIRCLE_BUTTON_SCENE_TAG = (int)UserInterfaceSceneTags.eChefCircleScene;
+		public const int SC_CHEF_STORE_SCENE_TAG = (int)UserInterfaceSceneTags.eChefStoreScene;
+		public const int SC_ORDER_VIEW_SCENE_TAG = (int)UserInterfaceSceneTags.eOrderView;
+		public const int SC_HELP_BUTTON_TAG = (int)UserInterfaceSceneTags.eHelpButton;
 	}
 }

@@ -2,10 +2,6 @@ namespace StarChef
 {
 	public enum SCUserInterfaceTag
 	{
-		CaterTruck = 5700100,
-		CommunityEvent = 5700200,
-		ShareFBButton = 5700300,
-		eSCTagBasicDecorativeDone = 5700400,
 		eSCTagBottomMenuUserInfoBackground = 5700500,
 		eSCTagBuyPutBackButton = 5700600,
 		eSCTagCashierButton = 5700700,
@@ -13,18 +9,22 @@ namespace StarChef
 		eSCTagHideBottomMenuSelectNameBackground = 5700900,
 		eSCTagHideMenuBarButton = 5701000,
 		eSCTagHideMenuBarButtonBGArrow = 5701100,
-		eSCTagNeighbourMenuHud = 5701200,
 		eSCTagObjectPlacement = 5701300,
-		eSCTagRedesignCancelButtonGlow = 5701400,
 		eSCTagRedesignGlowAnim = 5701500,
-		eSCTagSettingsButton = 5701600,
 		eSCTagShowMenuBarButton = 5701700,
 		eSCTagShowMenuBarButtonDefIcon = 5701800,
-		eSCTagSocialButton = 5701900,
-		eSCTagSocialRequestBtn = 5702000,
 		eSCTagTapAnimationHolder = 5702100,
-		eSCTagTopMenu = 5702200,
 		eSCTagTopMenuBarBackground = 5702300,
-		eSCTagUpgradeSelectionCancel = 5702400
+		eSCTagUpgradeSelectionCancel = 5702400,
+		CaterTruck = (int)UserInterfaceSceneTags.eCaterTruckButton,
+		CommunityEvent = (int)UserInterfaceSceneTags.eCommunityEventTruckButton,
+		ShareFBButton = (int)UserInterfaceSceneTags.eFBShareButton,
+		eSCTagNeighbourMenuHud = (int)UserInterfaceSceneTags.eNeighbourMenuHud,
+		eSCTagTopMenu = (int)UserInterfaceSceneTags.eTopMenu,
+		eSCTagSocialRequestBtn = (int)UserInterfaceSceneTags.eSocialRequestIcon,
+		eSCTagSettingsButton = (int)UserInterfaceSceneTags.eSettingButton,
+		eSCTagSocialButton = (int)UserInterfaceSceneTags.eSocialButton,
+		eSCTagRedesignCancelButtonGlow = (int)UserInterfaceSceneTags.eRedesignDoneGlow,
+		eSCTagBasicDecorativeDone = (int)UserInterfaceSceneTags.eBasicDecorativeDone
 	}
 }

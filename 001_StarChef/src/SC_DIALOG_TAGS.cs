@@ -2,6 +2,6 @@ namespace StarChef
 {
 	public enum SC_DIALOG_TAGS
 	{
-		SC_TV_OFFER_REWARD_DIALOG = 6000100
+		SC_TV_OFFER_REWARD_DIALOG = (int)UserInterfaceSceneTags.eOfferWallRewardDialog
 	}
 }

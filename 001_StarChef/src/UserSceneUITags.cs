@@ -3,7 +3,7 @@ namespace StarChef
 	public enum UserSceneUITags
 	{
 		eUserSceneUIRecipeReferenceTag = 7200100,
-		eUserSceneUIRecipeStorage = 7200200,
-		eUserSceneUIRefrigiratorStorage = 7200300
+		eUserSceneUIRecipeStorage = (int)UserInterfaceSceneTags.eRecipeStoreSceneTag,
+		eUserSceneUIRefrigiratorStorage = (int)UserInterfaceSceneTags.eStoreRefrigeratorSceneTag
 	}
 }
