@@ -1,9 +1,12 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Tags read by SCCommunityEventManager.cs, SCFacebookHandler.cs.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
 	public enum DIALOG_TYPE
 	{
-		DIALOG_TYPE_COMMUNITY_EVENT_REWARD_COLLECTION = 2100100,
-		OK = 2100200,
-		OKCANCEL = 2100300
+		DIALOG_TYPE_COMMUNITY_EVENT_REWARD_COLLECTION = (int)UserInterfaceSceneTags.eEntityCollectionDialog
 	}
 }

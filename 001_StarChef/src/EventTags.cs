@@ -1,8 +1,11 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Values passed on and compared by SCCateringOrderScene.cs.
+	/// </summary>
 	public enum EventTags
 	{
-		BYPASSREASON_CATERING = 0,
-		BYPASSWITHCANCEL_NOCANCEL = 1
+		BYPASSWITHCANCEL_NOCANCEL = 0,
+		BYPASSREASON_CATERING = 11
 	}
 }

@@ -1,7 +1,10 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Values passed on and compared by SCFacebookFriend.cs.
+	/// </summary>
 	public enum INVITEFRIENDS_ENUM
 	{
-		userInviteNewFriendsViaFB = 0
+		userInviteNewFriendsViaFB = 1
 	}
 }

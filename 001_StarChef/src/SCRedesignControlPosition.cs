@@ -1,5 +1,8 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Values passed on and compared by SCCookingStationObject.cs, SCGameObject.cs, SCGameObjectManager.9.cs, SCTileMapScene.3.cs and others.
+	/// </summary>
 	public enum SCRedesignControlPosition
 	{
 		eRedesignControlPositionDown = 0,

@@ -1,5 +1,10 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Tags and constants read by SCAdManager.cs.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
 	public static class SCRenderTag
 	{
 		public const int ad_title_description = 4000100;

@@ -1,5 +1,10 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Tags and constants read by SCCommunityEventInfoDialog.cs, SCCommunityEventIntroDialog.cs, SCCommunityEventStatusDialog.cs, SCCommunityEventSuccessDialog.cs and others.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
 	public static class SCTags
 	{
 		public const int CHEF_HATS_FADE = 4200200;
@@ -14,7 +19,6 @@ namespace StarChef
 		public const int DE_CAL_BTTN_TIME_LBL_STRK = 4207600;
 		public const int DE_CAL_CMMNG_SOON_LBL_STRK = 4207800;
 		public const int GAMEPLAY_UI_COMMUNITY_EVENT = 4208400;
-		public const int GAMEPLAY_UI_HELP_DIALOG = 4208500;
 		public const int GP_SCENE_UI_SHOW_HIDE_ANIM = 4208600;
 		public const int INAPP_CHEF_PURCHASE_SUCCESS = 4208700;
 		public const int INAPP_CONFIRM_CHEF_HAT_BUY = 4208800;
@@ -81,6 +85,7 @@ namespace StarChef
 		public const int CHTY_LEADERBOARD_PLAYER_NAME = (int)SCCommunityEventTopContributorDialogTags.eSCommunityEventTopContributorPanelRestaurantNameText;
 		public const int CHTY_LEADERBOARD_RANK = (int)SCCommunityEventTopContributorDialogTags.eSCommunityEventTopContributorPanelRankNumberText;
 		public const int COLLECT_REWARD = (int)SCCommunityEventTopContributorDialogTags.eSCommunityEventTopContributorCollectButton;
+		public const int GAMEPLAY_UI_HELP_DIALOG = (int)UserInterfaceSceneTags.eEntityCollectionDialog;
 		public const int IN_APP_OFFER_LIST_ELEMENT = (int)SCInAppSceneTags.eSCInAppSceneListElement;
 		public const int IN_APP_FB_FRIEND_ADD = (int)SCInAppSceneTags.eSCInAppSceneFBFrdAddText;
 		public const int IN_APP_ALT_TEXT = (int)SCInAppSceneTags.eSCInAppSceneAlertText;

@@ -1,8 +1,11 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Values passed on and compared by SCGameObjectManager.14.cs.
+	/// </summary>
 	public enum SCTerrainGroupIDs
 	{
-		kTerrainGroupIDFarm = 4400100,
-		kTerrainGroupIDParkingLot = 4400200
+		kTerrainGroupIDParkingLot = 18,
+		kTerrainGroupIDFarm = 20
 	}
 }

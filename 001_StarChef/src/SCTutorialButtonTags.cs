@@ -1,5 +1,10 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Tags read by SCBackYardManager.cs.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
 	public enum SCTutorialButtonTags
 	{
 		eSCBackyardItemCollect = 4500100,

@@ -1,5 +1,10 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Tags and constants read by SCDailyCalendarRedeemRewardScene.cs, SCOrderNowScene.cs, SCRecipeStoreScene.cs, SCUserInterfaceScene.9.cs.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
 	public static class SCUIConstants
 	{
 		public const int ABOUT_SCENE_PREFAB_MAX_ORDER = 95;

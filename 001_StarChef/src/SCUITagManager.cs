@@ -1,5 +1,10 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Tags and constants read by SCUserInterfaceScene.cs.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
 	public static class SCUITagManager
 	{
 		public const int SC_UI_BASE_FRIENDS_GIFT_TAG = 5400100;

@@ -1,5 +1,10 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Tags and constants read by SCStarChefTutorials.8.cs, SCUserInterfaceManager.cs, SCUserInterfaceScene.18.cs.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
 	public static class SCUITags
 	{
 		public const int SC_SCORE_BUTTON_TAG = 5501000;

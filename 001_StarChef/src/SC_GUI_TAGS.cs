@@ -1,5 +1,10 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Tags read by SCFacebookFriend.cs.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
 	public enum SC_GUI_TAGS
 	{
 		CHEF_CIRCLE_DIALOG_TAG = 6100100,

@@ -1,5 +1,10 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Tags and constants read by SCUserInterfaceScene.10.cs.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
 	public static class SC_LOCALIZATION_Enums
 	{
 		public const string GME_CREDIT_HDR = "GME_CREDIT_HDR";

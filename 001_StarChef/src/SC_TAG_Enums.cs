@@ -1,5 +1,10 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Tags read by SCUserInterfaceScene.10.cs.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
 	public enum SC_TAG_Enums
 	{
 		FB_FIRST_HELP_REQ_LOGIN_OR_NOT = 6901300,

@@ -1,5 +1,10 @@
 namespace StarChef
 {
+	/// <summary>
+	/// Tags read by SCAboutScene.cs, SCRecipeCookScene.6.cs.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
 	public enum TagType
 	{
 		TAG_ABOUT_SCENE_CLOSE_BUTTON = 7000100,
