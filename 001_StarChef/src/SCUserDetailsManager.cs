@@ -559,6 +559,8 @@ public partial class SCUserDetailsManager
 		return mRestaurantLikeLevel;
 	}
 
+	List<string> mPreviouslyLikedPlayerGameIDs;
+
 	public void SetPreviouslyLikedPlayerGameIDs(List<string> inGameIDs)
 	{
 		mPreviouslyLikedPlayerGameIDs = inGameIDs;

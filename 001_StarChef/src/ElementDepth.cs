@@ -1,0 +1,23 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Tags read by SCUserInterfaceScene.16.cs.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
+	public enum ElementDepth
+	{
+		DEPTH_UI_CATERING_CANCEL_EVENT_ALERT = 2200100,
+		DEPTH_UI_CATERING_COLLECTION = 2200200,
+		DEPTH_UI_CATERING_EXTEND_TIME_ALERT = 2200300,
+		DEPTH_UI_CATERING_HELP_ALERT = 2200400,
+		DEPTH_UI_CATERING_ORDER = 2200500,
+		DEPTH_UI_CATERING_ORDER_COMPLETION = 2200600,
+		DEPTH_UI_CHEF_STORE_ITEM_DELETE_DIALOG = 2200700,
+		DEPTH_UI_DIALOG_CUISINE_INTRO = 2200800,
+		DEPTH_UI_NEW_RECIPE_COOKED = 2200900,
+		DEPTH_UI_ORDER_DELIVERED = 2201000,
+		DEPTH_UI_ORDER_DELIVERY = 2201100,
+		DEPTH_UI_STAR_FIVE_STATUS_DIALOG = 2201200
+	}
+}
