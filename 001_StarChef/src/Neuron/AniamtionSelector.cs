@@ -1,0 +1,7 @@
+namespace Neuron
+{
+	/// <summary>
+	/// End callback of an animator animation, given the animated element.
+	/// </summary>
+	public delegate void AniamtionSelector(CRenderElement inElement);
+}

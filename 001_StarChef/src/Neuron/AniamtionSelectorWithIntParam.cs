@@ -1,0 +1,4 @@
+namespace Neuron
+{
+	public delegate void AniamtionSelectorWithIntParam(int inParam);
+}

@@ -1,0 +1,7 @@
+namespace Neuron
+{
+	public enum CEventType
+	{
+		CEventTypeTouches
+	}
+}

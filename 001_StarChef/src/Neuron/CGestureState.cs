@@ -1,0 +1,9 @@
+namespace Neuron
+{
+	public enum CGestureState
+	{
+		CGestureStateBegan,
+		CGestureStateChanged,
+		CGestureStateEnded
+	}
+}

@@ -1,0 +1,11 @@
+namespace Neuron
+{
+	public enum CTouchEventType
+	{
+		CTouchBegin,
+		CTouchDrag,
+		CTouchEnd,
+		CTouchCancelled,
+		CTouchDoubleTap
+	}
+}

@@ -1,0 +1,8 @@
+namespace Neuron
+{
+	public enum LISTDIR
+	{
+		eLIST_HORIZONTAL,
+		eLIST_VERTICAL
+	}
+}

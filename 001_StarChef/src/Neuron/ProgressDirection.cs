@@ -1,0 +1,8 @@
+namespace Neuron
+{
+	public enum ProgressDirection
+	{
+		LeftToRight,
+		BottomToTop
+	}
+}

@@ -1,0 +1,8 @@
+namespace Neuron
+{
+	public enum TextureAlpha
+	{
+		TextureAlphaHigh,
+		TextureAlphaLow
+	}
+}
