@@ -61,14 +61,14 @@ namespace Neuron
 				}
 
 				// if element is dirty, update
-				if(mBaseElement.mIsDirty)
+				if(mBaseElement.m_IsDirty)
 				{
 					// Scale and rotation are rebuilt from identity on every change, so the skew
 					// rotation below never stacks on last frame's value.
 					if( (mBaseElement.mAnyChanges & Changes.Scale) == Changes.Scale )
 					{
-						mBaseElement.mGameObject.transform.localScale = Vector3.one;
-						mBaseElement.mGameObject.transform.localRotation = Quaternion.identity;
+						mBaseElement.gameObject.transform.localScale = Vector3.one;
+						mBaseElement.gameObject.transform.localRotation = Quaternion.identity;
 						mBaseElement.mObjectRotation = Quaternion.identity;
 					}
 				}
@@ -77,7 +77,7 @@ namespace Neuron
 					// A clean element stops updating; setting it dirty alone does not restart
 					// Update while the behaviour stays disabled.
 					enabled = false;
-					GameObject tempGO = mBaseElement.mGameObject;
+					GameObject tempGO = mBaseElement.gameObject;
 					if(mBaseElement.mParGONeeded)
 					{
 						tempGO = mBaseElement.mParGameObject;
@@ -86,14 +86,14 @@ namespace Neuron
 					if( tempGO.transform.parent == null )   // Only deactivate game object when it's not container or if it's not child of any
 					{
 						tempGO.SetActive(false);
-						mBaseElement.mGameObject.SetActive(false);
-						mBaseElement.mIsVisible = false;
+						mBaseElement.gameObject.SetActive(false);
+						mBaseElement.m_IsVisible = false;
 					}
 				}
 
 				mBaseElement.UpdateGameObejctComponentsBegin();
 
-				if(mBaseElement.mIsDirty)
+				if(mBaseElement.m_IsDirty)
 				{
 					Renderer activeRenderer = null;
 					if(mBaseElement.mIsSprite && mBaseElement.mElementType == ElementType.GeneralElement)
@@ -107,7 +107,7 @@ namespace Neuron
 
 					bool textureApplied = false;
 					// Check svisibility before appying texture
-					if( mBaseElement.mColor.size.height <= 0.00f && mBaseElement.mIsVisible)
+					if( mBaseElement.m_Color.size.height <= 0.00f && mBaseElement.m_IsVisible)
 					{
 						textureApplied = true;
 						activeRenderer.enabled =false;
@@ -115,30 +115,30 @@ namespace Neuron
 					}
 					// Heights between 0 and 0.01 change nothing, so the renderer keeps its current
 					// state.
-					if( mBaseElement.mColor.size.height > 0.01f && activeRenderer != null && !activeRenderer.enabled)
+					if( mBaseElement.m_Color.size.height > 0.01f && activeRenderer != null && !activeRenderer.enabled)
 					{
 						activeRenderer.enabled = true;
 					}
 					
 					// Half the frame size, used as the default centre pivot; a 200 by 60 frame
 					// gives (100, 30).
-					Vector3 currentTapOffset = new Vector3(mBaseElement.mFrame.size.width * 0.5f, mBaseElement.mFrame.size.height * 0.5f, 0.0f);
+					Vector3 currentTapOffset = new Vector3(mBaseElement.m_Frame.size.width * 0.5f, mBaseElement.m_Frame.size.height * 0.5f, 0.0f);
 					Vector3 currentAnchorOffset = new Vector3(currentTapOffset.x, currentTapOffset.y, 0.0f);
 					// if render element do not have any parient, tasp/anchor point will be in the middle of element that's why offset should be set to zero
-					if (mBaseElement.mParentElement == null || textureApplied)
+					if (mBaseElement.m_ParentElement == null || textureApplied)
 					{
 						currentTapOffset.x =currentTapOffset.y =  0.0f;
 					}
 					
 					Vector3 Scale = Vector3.one;
-					float zOrder = mBaseElement.mZorderValue;
+					float zOrder = mBaseElement.m_ZorderValue;
 					// Progress and text elements sit one unit lower in z than their own z order so
 					// they are not hidden behind their background.
 					if(mBaseElement.mIsProgressElement || mBaseElement.mElementType == ElementType.TextElement)
 					{
 						zOrder = zOrder-1;
 					}
-					Vector3 CurrentPosition = new Vector3(mBaseElement.mFrame.origin.x, mBaseElement.mFrame.origin.y, zOrder);
+					Vector3 CurrentPosition = new Vector3(mBaseElement.m_Frame.origin.x, mBaseElement.m_Frame.origin.y, zOrder);
 					Vector3 Offset = CurrentPosition + currentTapOffset;
 					
 					if( (mBaseElement.mAnyChanges & Changes.Scale) == Changes.Scale)
@@ -147,13 +147,13 @@ namespace Neuron
 						Vector3 forward = new Vector3(0,0,1);  // Native use [0][2][1][1] as the transform matrix. Unity have switched 2 and 1 to create a valid behavior
 						// The skew and scale rows become a rotation plus an axis scale; skew (0,0)
 						// and scale (1,1) give an up vector of (0,1,0) and no rotation.
-						Vector3 up = new Vector3(mBaseElement.mSkewValue.y, mBaseElement.mScaleValue.y, 0);
+						Vector3 up = new Vector3(mBaseElement.m_SkewValue.y, mBaseElement.m_ScaleValue.y, 0);
 						Quaternion skewRotation = Quaternion.LookRotation(forward, up);
 						// apply to existing object rotation
 						mBaseElement.mObjectRotation *= skewRotation;
 						
-						Vector4 objx = new Vector4(mBaseElement.mScaleValue.x, mBaseElement.mSkewValue.x, 0, 0);
-						Vector4 objy = new Vector4(mBaseElement.mSkewValue.y, mBaseElement.mScaleValue.y, 0, 0);
+						Vector4 objx = new Vector4(mBaseElement.m_ScaleValue.x, mBaseElement.m_SkewValue.x, 0, 0);
+						Vector4 objy = new Vector4(mBaseElement.m_SkewValue.y, mBaseElement.m_ScaleValue.y, 0, 0);
 						// Each axis scale is the length of its row; scale 3 with skew 4 on x gives
 						// 5.
 						Scale = new Vector3(objx.magnitude, objy.magnitude, 1);
@@ -182,14 +182,14 @@ namespace Neuron
 							}
 							else
 							{
-								mBaseElement.mGameObject.transform.localScale = Scale;
+								mBaseElement.gameObject.transform.localScale = Scale;
 							}
 						}
-						else if(!mBaseElement.mIsConExist && mBaseElement.mIsAnchorSet && mBaseElement.mParGONeeded)
+						else if(!mBaseElement.mIsConExist && mBaseElement.m_IsAnchorSet && mBaseElement.mParGONeeded)
 						{
 							if(ElementType.TextElement == mBaseElement.mElementType)
 							{
-								mBaseElement.mGameObject.transform.localScale = Scale;
+								mBaseElement.gameObject.transform.localScale = Scale;
 							}
 							else
 							{
@@ -202,7 +202,7 @@ namespace Neuron
 						}
 						else
 						{
-							mBaseElement.mGameObject.transform.localScale = Scale;
+							mBaseElement.gameObject.transform.localScale = Scale;
 						}
 						
 						if(mBaseElement.mIsConExist)
@@ -210,23 +210,23 @@ namespace Neuron
 							// The lossy scale includes parent scales and is used below to scale
 							// the anchored offset.
 							Vector3 finalScale = mBaseElement.mContainerTransform.lossyScale;
-							mBaseElement.mFinalScaleValue = CGeometry.CPointMake(finalScale.x, finalScale.y);
+							mBaseElement.m_FinalScaleValue = CGeometry.CPointMake(finalScale.x, finalScale.y);
 						}
 						else
 						{
-							Vector3 finalScale = mBaseElement.mGameObject.transform.lossyScale;
-							mBaseElement.mFinalScaleValue = CGeometry.CPointMake(finalScale.x, finalScale.y);
+							Vector3 finalScale = mBaseElement.gameObject.transform.lossyScale;
+							mBaseElement.m_FinalScaleValue = CGeometry.CPointMake(finalScale.x, finalScale.y);
 						}
 					}
 					
 					Vector3 anchorOffset, anchorPos;
 					anchorOffset = Vector3.zero;
 					anchorPos = Vector3.zero;
-					if(mBaseElement.mIsAnchorSet)
+					if(mBaseElement.m_IsAnchorSet)
 					{
 						// get raw anchir point, loss the precision after sforsting with Unity
-						anchorPos.x = mBaseElement.mAnchorPoint.x;
-						anchorPos.y = mBaseElement.mAnchorPoint.y;
+						anchorPos.x = mBaseElement.m_AnchorPoint.x;
+						anchorPos.y = mBaseElement.m_AnchorPoint.y;
 						if (mBaseElement.mIsConExist)
 						{
 							// With a container the offset is scaled about the anchor: the anchor
@@ -234,8 +234,8 @@ namespace Neuron
 							// is added back.
 							Offset -= anchorPos;
 							anchorOffset = anchorPos - currentAnchorOffset;
-							Offset.x = Offset.x * mBaseElement.mFinalScaleValue.x;  // when anchor point is in middle, scale changes current offset value
-							Offset.y = Offset.y * mBaseElement.mFinalScaleValue.y;
+							Offset.x = Offset.x * mBaseElement.m_FinalScaleValue.x;  // when anchor point is in middle, scale changes current offset value
+							Offset.y = Offset.y * mBaseElement.m_FinalScaleValue.y;
 							Offset += anchorPos;
 							
 							float minusOne = -1;
@@ -262,8 +262,8 @@ namespace Neuron
 					{
 						if(mBaseElement.mIsSegAnimPivotSet)
 						{
-							anchorOffset.x = mBaseElement.mSegAnimPivot.x;
-							anchorOffset.y = mBaseElement.mSegAnimPivot.y;
+							anchorOffset.x = mBaseElement.m_SegAnimPivot.x;
+							anchorOffset.y = mBaseElement.m_SegAnimPivot.y;
 						}
 						else
 						{
@@ -289,65 +289,65 @@ namespace Neuron
 								// The parent object carries the position and the child is shifted
 								// back by the anchor, so rotation and scale turn around the
 								// anchor.
-								mBaseElement.mGameObject.transform.localPosition = -anchorOffset;
+								mBaseElement.gameObject.transform.localPosition = -anchorOffset;
 							}
 						}
 						else
 						{
 							if (mBaseElement.mIsConExist)
 							{
-								mBaseElement.mGameObject.transform.localPosition = Vector3.zero;
+								mBaseElement.gameObject.transform.localPosition = Vector3.zero;
 							}
 							else
 							{
 								Offset = Offset - anchorOffset;
-								mBaseElement.mGameObject.transform.localPosition = Offset;
+								mBaseElement.gameObject.transform.localPosition = Offset;
 							}
 						}
 					}
 					if( (mBaseElement.mAnyChanges & Changes.Scale) == Changes.Scale)
 					{						
 						
-						if(mBaseElement.mIsAnchorSet && mBaseElement.mParGONeeded )
+						if(mBaseElement.m_IsAnchorSet && mBaseElement.mParGONeeded )
 						{
 							// Parents tagged 11206 or 11207 make the rotation go on the element's
 							// own object instead of the parent object.
-							if( mBaseElement.mParentElement != null 
-							   && mBaseElement.mParentElement.mTag != 11206 
-							   && mBaseElement.mParentElement.mTag !=11207 )
+							if( mBaseElement.m_ParentElement != null 
+							   && mBaseElement.m_ParentElement.mTag != 11206 
+							   && mBaseElement.m_ParentElement.mTag !=11207 )
 							{
 								mBaseElement.mParGameObject.transform.rotation *= mBaseElement.mObjectRotation;
 							}
 							else
 							{
-								mBaseElement.mGameObject.transform.rotation *= mBaseElement.mObjectRotation;
+								mBaseElement.gameObject.transform.rotation *= mBaseElement.mObjectRotation;
 							}
 						}
 						else
 						{
-							mBaseElement.mGameObject.transform.rotation *= mBaseElement.mObjectRotation;
+							mBaseElement.gameObject.transform.rotation *= mBaseElement.mObjectRotation;
 						}
 					}
 					
 					// Cleared before the sorting properties are applied, so those run only on the
 					// frame when the element was dirty.
-					mBaseElement.mIsDirty = false;
+					mBaseElement.m_IsDirty = false;
 					
 					//update properties
-					if( mBaseElement.mSortingLayerNameChanged && activeRenderer != null)
+					if( mBaseElement.m_SortingLayerChanged && activeRenderer != null)
 					{
-						activeRenderer.sortingLayerName = mBaseElement.mSortingLayerName;
-						mBaseElement.mSortingLayerNameChanged = false;
+						activeRenderer.sortingLayerName = mBaseElement.m_SortingLayer;
+						mBaseElement.m_SortingLayerChanged = false;
 					}
-					if( mBaseElement.mSortingOrderChanged && activeRenderer != null )
+					if( mBaseElement.m_SortingOrderChanged && activeRenderer != null )
 					{
-						activeRenderer.sortingOrder = mBaseElement.mSortingOrder;
-						mBaseElement.mSortingOrderChanged = false;
+						activeRenderer.sortingOrder = mBaseElement.m_SortingOrder;
+						mBaseElement.m_SortingOrderChanged = false;
 					}
-				}  // if(mBaseElement.mIsDirty)
-				if(mBaseElement.mNeedsSorting)
+				}  // if(mBaseElement.m_IsDirty)
+				if(mBaseElement.m_NeedsSorting)
 				{
-					mBaseElement.mNeedsSorting = false;
+					mBaseElement.m_NeedsSorting = false;
 					// Sub-elements are sorted with the element's own comparer after a change in
 					// order.
 					mBaseElement.mSubElements.Sort(mBaseElement.Compare);
@@ -357,8 +357,8 @@ namespace Neuron
 			}
 			else
 			{
-				mBaseElement.mGameObject.SetActive(false);
-				mBaseElement.mIsVisible = false;
+				mBaseElement.gameObject.SetActive(false);
+				mBaseElement.m_IsVisible = false;
 			}
 		}
 

@@ -915,6 +915,18 @@ Each CRenderElement has its own touch area to process touch inputs.
 			}
 		}
 
+		/// <summary>
+		/// The late pass of a frame: children whose order changed during the frame are sorted.
+		/// </summary>
+		protected internal void LateUpdateGameObejctComponents()
+		{
+			if(m_NeedsSorting)
+			{
+				m_NeedsSorting = false;
+				mSubElements.Sort(Compare);
+			}
+		}
+
 		private void UpdateMesh(Mesh inMesh)
 		{			
 			if((mAnyChanges & Changes.Frame) == Changes.Frame)

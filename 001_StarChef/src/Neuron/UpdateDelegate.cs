@@ -3,5 +3,5 @@ namespace Neuron
 	/// <summary>
 	/// Called by CTimeManager on each tick with the time passed since the last tick.
 	/// </summary>
-	public delegate void UpdateDelegate(float inDelta);
+	public delegate void UpdateDelegate(double inDelta);
 }
