@@ -8,7 +8,7 @@ namespace StarChef
 	public class SCAppliancesScene : MonoBehaviour, Neuron.CCoverFlowDelegate
 	{
 		private List<SCGameEntity> mCoverFlowItems = null;
-		private Neuron.CSize mElementSize = null;
+		private Neuron.CSize mElementSize;
 		private int mSelectedItemIndex = 0;
 		private int mNewItemIndex = -1;
 		private int mSparkleIndex = 0;

@@ -12,7 +12,7 @@ namespace StarChef
 	/// dialog closes once every goal is met or the event time runs out.
 	/// </summary>
 	[RequireComponent(typeof(SCDialogScene))]
-	class SCSpecialGoalEventScene : MonoBehaviour
+	class SCSpecialGoalEventScene : MonoBehaviour, CListElementDelegate
 	{
 		/// <summary>
 		/// The reward bar runs from 0 to 100, so the two stage limits split it into thirds. For

@@ -3,5 +3,5 @@ namespace Neuron
 	/// <summary>
 	/// End callback of an animator animation, given the animated element.
 	/// </summary>
-	public delegate void AniamtionSelector(CRenderElement inElement);
+	public delegate void AniamtionSelector(UnityEngine.Object inElement);
 }

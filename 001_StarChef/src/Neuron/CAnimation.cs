@@ -16,7 +16,7 @@ namespace Neuron
 		protected bool mIsPaused;
 		protected bool mAlwaysPlay;
 		protected int mTag;
-		protected object mInfo;
+		protected CRenderElement mInfo;
 		protected object mHandlerTarget;
 		protected CEaseBase mEase;
 		protected CRenderElement mReceiver;
@@ -64,12 +64,15 @@ namespace Neuron
 			return mTag;
 		}
 
-		public void SetInfo(object inInfo)
+		/// <summary>
+		/// An element the animation's callbacks need besides the receiver.
+		/// </summary>
+		public void SetInfo(CRenderElement inInfo)
 		{
 			mInfo = inInfo;
 		}
 
-		public object GetInfo()
+		public CRenderElement GetInfo()
 		{
 			return mInfo;
 		}

@@ -9,13 +9,16 @@ namespace Neuron
 	{
 		private static CInAppMailManager _instance = null;
 
-		public static CInAppMailManager Instance()
+		public static CInAppMailManager Instance
 		{
-			if (_instance == null)
+			get
 			{
-				_instance = new CInAppMailManager();
+				if (_instance == null)
+				{
+					_instance = new CInAppMailManager();
+				}
+				return _instance;
 			}
-			return _instance;
 		}
 
 		public void DisplayTalkToUsMailWindow()

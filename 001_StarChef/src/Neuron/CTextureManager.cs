@@ -47,6 +47,18 @@ namespace Neuron
 			return texture;
 		}
 
+		/// <summary>
+		/// Shares a texture made elsewhere under its name.
+		/// </summary>
+		public void AddTexture(Texture2D inTexture)
+		{
+			if (inTexture != null && !string.IsNullOrEmpty(inTexture.name))
+			{
+				mTextures[inTexture.name] = inTexture;
+				Retain(inTexture.name);
+			}
+		}
+
 		public Texture2D LoadTextureWithFile(string inFile, ref List<Material> ioMaterials, TextureAlpha inAlpha)
 		{
 			return LoadTextureWithFile(inFile, inAlpha);
