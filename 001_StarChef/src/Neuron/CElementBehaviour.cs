@@ -313,8 +313,8 @@ namespace Neuron
 							// Parents tagged 11206 or 11207 make the rotation go on the element's
 							// own object instead of the parent object.
 							if( mBaseElement.m_ParentElement != null 
-							   && mBaseElement.m_ParentElement.mTag != 11206 
-							   && mBaseElement.m_ParentElement.mTag !=11207 )
+							   && mBaseElement.m_ParentElement.m_Tag != 11206 
+							   && mBaseElement.m_ParentElement.m_Tag !=11207 )
 							{
 								mBaseElement.mParGameObject.transform.rotation *= mBaseElement.mObjectRotation;
 							}
