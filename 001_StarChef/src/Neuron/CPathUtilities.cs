@@ -17,7 +17,7 @@ namespace Neuron
 
 		public static string GetApplicationLibraryCachesDirectory()
 		{
-			return Application.temporaryCachePath;
+			return Path.Combine(Application.persistentDataPath, "Caches");
 		}
 
 		public static string GetPathForBundleResource(string inPath)

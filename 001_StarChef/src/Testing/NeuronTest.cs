@@ -21,7 +21,7 @@ namespace Testing {
             // Progress Bar
             base.BuildUIFromSchema("main_ui/about");
             // Tag 2010 is how CloseTapped finds this bar again.
-            CProgressElement progressBar = new CProgressElement();
+            CProgressElement progressBar = new GameObject("CProgressElement").AddComponent<CProgressElement>();
             progressBar.SetFrame(CGeometry.CRectMake((float)40, (float)40, (float)900, (float)12), false);
             progressBar.SetColor(CGeometry.CRectMake(1, 1, 1, 1));
             progressBar.SetTag(2010);
@@ -33,7 +33,8 @@ namespace Testing {
             AddChild(progressBar, false);
 
             // right side
-            CListElement list1 = new CListElement(LISTDIR.eLIST_VERTICAL);
+            CListElement list1 = new GameObject("CListElement").AddComponent<CListElement>();
+            list1.ListDirection = LISTDIR.eLIST_VERTICAL;
             list1.SetFrame(CGeometry.CRectMake(102, 154, 90, 160), false);
             list1.SetColor(CGeometry.CRectMake(0.5f, 0.4f, 0, 1));
             list1.SetHorizontalPadding(5);
@@ -45,7 +46,8 @@ namespace Testing {
             AddChild(list1, false);
 
             // left side
-            CListElement list2 = new CListElement(LISTDIR.eLIST_HORIZONTAL);
+            CListElement list2 = new GameObject("CListElement").AddComponent<CListElement>();
+            list2.ListDirection = LISTDIR.eLIST_HORIZONTAL;
             list2.SetFrame(CGeometry.CRectMake(220, 80, 160, 80), false);
             list2.SetColor(CGeometry.CRectMake((float)1, 0.6f, 0, 0.9f));
             list2.SetHorizontalPadding(5);
@@ -62,7 +64,7 @@ namespace Testing {
             String formatStr = CUtilities.CStringWithFormat("Hello %s !, take %d apples with %d%% discount, only for %0.3f dollers",name,apples, percent, discount);
             DebugLog.Log(formatStr);
 
-		    CRenderElement parElement = new CRenderElement();
+		    CRenderElement parElement = new GameObject("CRenderElement").AddComponent<CRenderElement>();
             parElement.SetFrame(CGeometry.CRectMake((float)250, (float)200, (float)300, (float)100), false);
             parElement.SetColor(CGeometry.CRectMake(1, 1, 1, 1));
             parElement.SetZOrder(-10);
@@ -70,7 +72,7 @@ namespace Testing {
 
 
 
-            CTextImageElement textImg = new CTextImageElement();
+            CTextImageElement textImg = new GameObject("CTextImageElement").AddComponent<CTextImageElement>();
             textImg.SetFrame(CGeometry.CRectMake((float)-100, (float)-30, (float)200, (float)60), false);
             // Colour parts here are on a 0 to 255 scale, unlike the 0 to 1 values passed to
             // SetColor.
@@ -198,7 +200,7 @@ namespace Testing {
 			CRenderElement returnEle;
 			if(inListElement.GetTag() == 107)
 			{
-               returnEle = new CTextImageElement();
+               returnEle = new GameObject("CTextImageElement").AddComponent<CTextImageElement>();
                 ((CTextImageElement)returnEle).SetText(string.Format(" {0} ",(inX*2+inY)));
                 ((CTextImageElement)returnEle).SetFgColor(CGeometry.CRectMake(255, 255, 0, 255));
                 ((CTextImageElement)returnEle).SetFontWithSize("Helvetica", 16,false);
@@ -207,15 +209,15 @@ namespace Testing {
 			}
 			else
 			{
-				returnEle = new CControlElement();
-                ((CControlElement)returnEle).SetFrame(CGeometry.CRectMake((float)0, (float)0, (float)30, (float)20), false);
+				returnEle = new GameObject("CControlElement").AddComponent<CControlElement>().renderElement;
+                returnEle.SetFrame(CGeometry.CRectMake((float)0, (float)0, (float)30, (float)20), false);
 				List<string> list = new List<string>();
 				// Images cycle through 1 to 5; (inX 1, inY 2) gives (4+1)%5+1 = 1.
 				list.Add(string.Format("Images/Misc/Num/blue_{0}.png",(inY*2+inX)%5+1));
-				 ((CControlElement)returnEle).SetGraphics(list);
+				 returnEle.SetGraphics(list);
 
-                ((CControlElement)returnEle).SetIsActive(true);
-                ((CControlElement)returnEle).SetTag(inY * 2 + inX);
+                returnEle.GetComponent<CControlElement>().SetIsActive(true);
+                returnEle.SetTag(inY * 2 + inX);
 
 
 			}

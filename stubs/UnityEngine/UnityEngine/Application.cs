@@ -31,6 +31,26 @@ namespace UnityEngine
 			}
 		}
 
+		static string sStreamingAssetsPath;
+
+		/// <summary>
+		/// The data shipped with the game: the project's 001_StarChef/StreamingAssets folder, found
+		/// upward from the running program, unless the host sets another.
+		/// </summary>
+		public static string streamingAssetsPath
+		{
+			get
+			{
+				for (DirectoryInfo dir = new DirectoryInfo(System.AppContext.BaseDirectory); sStreamingAssetsPath == null && dir != null; dir = dir.Parent)
+				{
+					string path = Path.Combine(dir.FullName, "001_StarChef", "StreamingAssets");
+					sStreamingAssetsPath = Directory.Exists(path) ? path : null;
+				}
+				return sStreamingAssetsPath ?? string.Empty;
+			}
+			set { sStreamingAssetsPath = value; }
+		}
+
 		/// <summary>The host may set it to test the game without network.</summary>
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
