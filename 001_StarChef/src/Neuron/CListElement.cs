@@ -64,13 +64,20 @@ namespace Neuron
 		}
 
 		/// <summary>
-		/// Sets the delegate and, with auto load on, loads the items at once.
+		/// Sets the delegate; with auto load on, the items are loaded when the list starts, after
+		/// its set-up.
 		/// </summary>
 		public void SetDelegate(CListElementDelegate inDelegate)
 		{
 			mDelegate = inDelegate;
 			mElementType = ElementType.ListElement;
-			if (mAutoLoad)
+		}
+
+		public new void Start()
+		{
+			bool isFirstStart = !mIsStarted;
+			base.Start();
+			if (isFirstStart && mAutoLoad)
 			{
 				ReloadData();
 			}

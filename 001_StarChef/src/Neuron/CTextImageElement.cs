@@ -1,10 +1,12 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Neuron
 {
 	/// <summary>
 	/// An element showing a text: its font, size, colour, alignment, lines and the 3D text
-	/// look (depth, shadow, outline). Colours here are r, g, b, a on a 0 to 255 scale.
+	/// look (depth, shadow, outline). Colours here are r, g, b, a on a 0 to 255 scale. The text
+	/// is drawn by a UnityEngine.UI.Text beside the element.
 	/// </summary>
 	public class CTextImageElement : CRenderElement
 	{
@@ -49,6 +51,15 @@ namespace Neuron
 			mElementType = ElementType.TextElement;
 			mIsNeedToUpdate = true;
 			SetIsDirty(true);
+			Text label = GetComponent<Text>();
+			if (label == null)
+			{
+				label = gameObject.AddComponent<Text>();
+			}
+			label.text = mText;
+			label.fontSize = (int)mFontSize;
+			label.color = new Color(mFgColor.origin.x / 255.0f, mFgColor.origin.y / 255.0f, mFgColor.size.width / 255.0f, mFgColor.size.height / 255.0f);
+			label.alignment = mTextAlignment == TextAlignment.Center ? TextAnchor.MiddleCenter : (mTextAlignment == TextAlignment.Right ? TextAnchor.MiddleRight : TextAnchor.MiddleLeft);
 		}
 
 		public void SetText(string inText)

@@ -22,14 +22,16 @@ namespace UnityEngine
 			set { mSharedMaterial = value; mMaterial = null; }
 		}
 
-		// As in Unity, reading material gives this renderer its own copy of the shared one.
+		// As in Unity, reading material gives this renderer its own copy of the shared one, or of
+		// the default sprite material when it has none.
 		public Material material
 		{
 			get
 			{
-				if (mMaterial == null && mSharedMaterial != null)
+				if (mMaterial == null)
 				{
-					mMaterial = new Material(mSharedMaterial) { name = mSharedMaterial.name + " (Instance)" };
+					Material source = mSharedMaterial ?? new Material(Shader.Find("Sprites/Default")) { name = "Sprites-Default" };
+					mMaterial = new Material(source) { name = source.name + " (Instance)" };
 				}
 				return mMaterial;
 			}
