@@ -1,7 +1,5 @@
 using Neuron;
 using UnityEngine;
-using Neuron.Core;
-using Neuron.Core.Meta;
 using StarChef.ExtensionMethods;
 using System.Collections.Generic;
 

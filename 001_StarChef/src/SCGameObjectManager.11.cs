@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using SimpleJSON;
-using Neuron.Core;
 using Neuron;
 using StarChef;
 

@@ -1,11 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Neuron.Core;
-using Neuron.Core.Graphics;
-using Neuron.Core.Logic;
-using Neuron.Core.Utilities;
-using Neuron.Core.MiniJSON;
-using Neuron.Core.Meta;
+using Neuron;
 
 using CieloMail;
 namespace StarChef
