@@ -631,7 +631,7 @@ namespace StarChef
 			return result;
 		}
 		
-		public void FBNativeAdDidLoad(CFBNativeAd inNativeAd)
+		public override void FBNativeAdDidLoad(CFBNativeAd inNativeAd)
 		{
 			// The request is dequeued before the ad is stored, so the next placement's load may
 			// start while this one is still being recorded; the next load checks mNativeAds for
@@ -647,7 +647,7 @@ namespace StarChef
 			}
 		}
 		
-		public void FBNativeAdWillLogImpression(CFBNativeAd inNativeAd)
+		public override void FBNativeAdWillLogImpression(CFBNativeAd inNativeAd)
 		{
 			if (mNativeAdDelegate != null) 
 			{
@@ -655,7 +655,7 @@ namespace StarChef
 			}
 		}
 		
-		public void FBNativeAdDidFailWithError(CFBNativeAd inNativeAd, object inError)
+		public override void FBNativeAdDidFailWithError(CFBNativeAd inNativeAd, object inError)
 		{
 			// A failed placement is dropped from the queue and never stored, so a later
 			// LoadNativeAdWithPlacementID for it queues a fresh attempt.
@@ -667,7 +667,7 @@ namespace StarChef
 			}
 		}
 		
-		public void FBNativeAdDidClick(CFBNativeAd inNativeAd)
+		public override void FBNativeAdDidClick(CFBNativeAd inNativeAd)
 		{
 			if (mNativeAdDelegate != null) 
 			{
@@ -675,7 +675,7 @@ namespace StarChef
 			}
 		}
 		
-		public void FBNativeAdDidFinishHandlingClick(CFBNativeAd inNativeAd)
+		public override void FBNativeAdDidFinishHandlingClick(CFBNativeAd inNativeAd)
 		{
 			if (mNativeAdDelegate != null) 
 			{

@@ -55,8 +55,8 @@ namespace StarChef
 			
 			images = new List<string>();
 			
-			// Any hat id other than STANDARD gets the premium icon.
-			if(mChefHatId == (int)CChefHat.Type.STANDARD)
+			// Any hat id other than the standard one gets the premium icon.
+			if(mChefHatId == (int)SCChefHatsType.eSCChefHatsStandardId)
 				images.Add("assets/images/ui_graphics/gameplay_scene/chef_hat_standard_icon.png");
 			else
 				images.Add("assets/images/ui_graphics/gameplay_scene/chef_hat_premium_icon.png");
