@@ -8,7 +8,7 @@ using StarChef;
 
 using StarChef.External;
 
-using Tapjoy;
+using TapjoyUnity;
 
 namespace StarChef
 {
