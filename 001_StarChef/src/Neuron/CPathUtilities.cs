@@ -4,9 +4,9 @@ using UnityEngine;
 namespace Neuron
 {
 	/// <summary>
-	/// Where the game's files are: the bundled data (Application.streamingAssetsPath), the
-	/// documents folder (saved state) and the caches folder (downloaded data). Paths given to it
-	/// are relative, such as "assets/config/example1.gz".
+	/// Where the game's files are: the bundled data under Application.streamingAssetsPath (the
+	/// folder holding "assets/"), the documents folder (saved state) and its Caches folder
+	/// (downloaded data). Paths given to it are relative, such as "assets/config/example1.gz".
 	/// </summary>
 	public static class CPathUtilities
 	{

@@ -34,8 +34,8 @@ namespace UnityEngine
 		static string sStreamingAssetsPath;
 
 		/// <summary>
-		/// The data shipped with the game: the project's 001_StarChef/StreamingAssets folder, found
-		/// upward from the running program, unless the host sets another.
+		/// The data shipped with the game (its "assets/..." files): the project's folder, found
+		/// upward from the running program by its Game.csproj, unless the host sets another.
 		/// </summary>
 		public static string streamingAssetsPath
 		{
@@ -43,10 +43,9 @@ namespace UnityEngine
 			{
 				for (DirectoryInfo dir = new DirectoryInfo(System.AppContext.BaseDirectory); sStreamingAssetsPath == null && dir != null; dir = dir.Parent)
 				{
-					string path = Path.Combine(dir.FullName, "001_StarChef", "StreamingAssets");
-					sStreamingAssetsPath = Directory.Exists(path) ? path : null;
+					sStreamingAssetsPath = File.Exists(Path.Combine(dir.FullName, "Game.csproj")) ? dir.FullName : null;
 				}
-				return sStreamingAssetsPath ?? string.Empty;
+				return sStreamingAssetsPath ?? Directory.GetCurrentDirectory();
 			}
 			set { sStreamingAssetsPath = value; }
 		}
