@@ -44,9 +44,9 @@ public class SCStorageObject : SCGameObject
 		int ingredientsCount = 0;
 		int capacity = (int)mStorageCapacity;
 		
-		// In the virtual kitchen the count comes from game state: a shelf stays at 0 and so shows
+		// In the player's own scene the count comes from game state: a shelf stays at 0 and so shows
 		// no stages.
-		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneManager.UserScenes.VirtualKitchen)
+		if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{			
 			//check if current entity is shelf or woodencabinet
 			if(inEntity.GetEntitySubType() == (uint)SCUtilityItemTypes.Shelf)

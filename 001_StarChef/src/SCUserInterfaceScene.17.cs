@@ -46,9 +46,9 @@ namespace StarChef
 			xpValText.renderElement.Release( );
 			
 			// Disabling Touch for a second, Until the XP is Collected 
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScene.eUserSceneStation)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
-				// Touch is blocked only in the station scene, but the completion handler clears
+				// Touch is blocked only in the player's own scene, but the completion handler clears
 				// the flag in every scene.
 				mDontHandleTouch = true; 
 			}
@@ -424,11 +424,11 @@ namespace StarChef
 			CRect collIconClbkRect = SCUserInterfaceManager.Instance( ).GetUIRect( renderElement.ChildWithTag(1002, false).ChildWithTag(5010, false).GetTouchRect( ) );			
 			CPoint destIconPos = collIconClbkRect.origin;
 
-			// This is also a speed divisor, used on the recipe path and outside the station scene.
+			// This is also a speed divisor, used on the recipe path and outside the player's own scene.
 			// A 900-unit flight at 300 takes 3 seconds. Currency, goodies and chef hat branches
 			// replace it with GetCollectAnimDuration().
 			uint animDuration = 300;
-			if( (int)(SCUserSceneManager.Instance( ).GetCurrentUserScene( )) == (int)SCUserScene.eUserSceneStation )
+			if( (int)(SCUserSceneManager.Instance( ).GetCurrentUserScene( )) == (int)SCUserSceneTag.eSCUserSceneSelf )
 			{
 				switch (collectible.GetEntitySubType( ))
 				{
