@@ -19,6 +19,35 @@ namespace UnityEngine
 			}
 		}
 
+		public static string temporaryCachePath
+		{
+			get
+			{
+				string path = Path.Combine(PlayerLoop.DataFolder, "cache");
+				Directory.CreateDirectory(path);
+				return path;
+			}
+		}
+
+		static string sStreamingAssetsPath;
+
+		/// <summary>
+		/// The data shipped with the game (its "assets/..." files): the project's folder, found
+		/// upward from the running program by its Game.csproj, unless the host sets another.
+		/// </summary>
+		public static string streamingAssetsPath
+		{
+			get
+			{
+				for (DirectoryInfo dir = new DirectoryInfo(System.AppContext.BaseDirectory); sStreamingAssetsPath == null && dir != null; dir = dir.Parent)
+				{
+					sStreamingAssetsPath = File.Exists(Path.Combine(dir.FullName, "Game.csproj")) ? dir.FullName : null;
+				}
+				return sStreamingAssetsPath ?? Directory.GetCurrentDirectory();
+			}
+			set { sStreamingAssetsPath = value; }
+		}
+
 		/// <summary>The host may set it to test the game without network.</summary>
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
