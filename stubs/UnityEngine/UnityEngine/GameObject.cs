@@ -10,7 +10,6 @@ namespace UnityEngine
 		internal readonly List<Component> mComponents = new List<Component>();
 		internal Transform mTransform;
 		internal bool mActiveSelf = true;
-		internal bool mDontDestroyOnLoad;
 
 		public GameObject() : this("New Game Object") { }
 

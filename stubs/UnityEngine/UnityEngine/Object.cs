@@ -49,14 +49,8 @@ namespace UnityEngine
 		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
 		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 
-		public static void DontDestroyOnLoad(Object target)
-		{
-			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-			if (go != null)
-			{
-				go.transform.root.gameObject.mDontDestroyOnLoad = true;
-			}
-		}
+		// The player runs one scene and never loads another, so every object already outlives loads.
+		public static void DontDestroyOnLoad(Object target) { }
 
 		public static Object Instantiate(Object original)
 		{

@@ -18,19 +18,6 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (t.mParent != null)
-				{
-					t = t.mParent;
-				}
-				return t;
-			}
-		}
-
 		public int childCount { get { return mChildren.Count; } }
 
 		public Transform GetChild(int index) { return mChildren[index]; }
