@@ -534,9 +534,9 @@ namespace StarChef
 				SCGameCenterAcheivementTracker.Instance.CheckForCompletedAchievements ();
 			}
 
-			// A level session is counted only when coming back from the background into the base
+			// A level session is counted only when coming back from the background into the player's own
 			// scene.
-			if ( mIsFromBackground && SCUserSceneManager.Instance ().GetCurrentUserScene () == UserScenes.BASE_SCENE) {
+			if ( mIsFromBackground && SCUserSceneManager.Instance ().GetCurrentUserScene () == SCUserSceneTag.eSCUserSceneSelf) {
 				SCUserDetailsManager.Instance.SetLevelSessions(SCUserDetailsManager.Instance.GetLevelSessions()+1);
 			}
 
@@ -552,9 +552,9 @@ namespace StarChef
 			}
 
 			SCFacebookHandler.Instance.ClaimPendingFBShareRewards();
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == UserScenes.BASE_SCENE) {
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf) {
 				// Special rewards are checked 0.7 s later, after the 0.6 s loader fade, and only
-				// in the base scene.
+				// in the player's own scene.
 				renderElement.PerformSelectorAfterDelay(ClaimSpecialRewards, 0.7f);
 			}
 
@@ -1081,7 +1081,7 @@ namespace StarChef
 							CRect mStartRect = CGeometry.CRectMake((mUiScreenSize.width/2) - (mMovementRectSize.width/2), (mUiScreenSize.height/2) - (mMovementRectSize.height/2), mMovementRectSize.width, mMovementRectSize.height);
 							SCUserDetailsManager.Instance.AddToCashCount(SCFacebookHandler.Instance.GetPendingFBShareRewardCash());
 							SCUserInterfaceManager.Instance ().GetUserInterfaceScene ().ShowCashCollectingAnimation(mStartRect, SCFacebookHandler.Instance.GetPendingFBShareRewardCash());
-							SCEventManager.Instance.SendCashSourcesByLevel((int)CashEvents.FACEBOOKSHARECLAIM, SCFacebookHandler.Instance.GetPendingFBShareRewardCash());
+							SCEventManager.Instance.SendCashSourcesByLevel((int)SCEventCashSourcesByLevel.eSCEventCashSourcesByLevelAttributeSourceFacebookShares, SCFacebookHandler.Instance.GetPendingFBShareRewardCash());
 						}
 						if(SCFacebookHandler.Instance.GetPendingFBShareRewardGoodies() > 0)
 						{

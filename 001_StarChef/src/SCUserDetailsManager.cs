@@ -288,6 +288,9 @@ public partial class SCUserDetailsManager
 		return mUseFBFriendAddGodyMaxLimit;
 	}
 
+	private SCUserFaceBookInfo mUserFacebookInfo;
+	private SCUserFBStarUpShareInfo mFBStarUpShareInfo = new SCUserFBStarUpShareInfo();
+
 	private SCUserFBStarUpShareInfo GetFBStarUpShareInfo()
 	{
 		return mFBStarUpShareInfo;
@@ -818,6 +821,26 @@ public partial class SCUserDetailsManager
 	{
 		mDecorativeOfferDuration = inDuration;
 	}
+
+	public void SetApplianceOfferStartTime(double inTime)
+	{
+		mApplianceOfferStartTime = inTime;
+	}
+
+	public void SetApplianceFreqStartTime(double inTime)
+	{
+		mApplianceFreqStartTime = inTime;
+	}
+
+	public void SetDecorativeOfferStartTime(double inTime)
+	{
+		mDecorativeOfferStartTime = inTime;
+	}
+
+	public void SetDecorativeFreqStartTime(double inTime)
+	{
+		mDecorativeFreqStartTime = inTime;
+	}
 	
 	public double GetFBFriendChefHatCreditTime()
 	{
@@ -1076,7 +1099,7 @@ public partial class SCUserDetailsManager
         			// The level-up dialog and the session and day analytics are only sent when the
         			// level is gained in the kitchen scene; in any other scene the level still
         			// rises but these events are skipped.
-        			if (SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.SC_KITCHEN_SCENE)
+        			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
         			{
 	        			userInterfaceScene.ShowLevelUp();
 
@@ -1147,7 +1170,7 @@ public partial class SCUserDetailsManager
 		userInterfaceScene.UpdateTopMenuLevelNumber();
 		mIsDataUpdated = true;
 
-        if (SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.SC_KITCHEN_SCENE)
+        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		    SCEventManager.Instance.SetLevelCustomDimension((int)mLevelNumber);
 	}
 	
@@ -1291,7 +1314,7 @@ public partial class SCUserDetailsManager
 	{
 		mHasMadeInApp = inMadeInApp;
 
-        if (SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.SC_KITCHEN_SCENE)
+        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		    SCEventManager.Instance.SetIAPCustomDimension(HasMadeInApp());
 	}
 	
