@@ -73,7 +73,7 @@ public class Program
 		return 0;
 	}
 
-	static readonly string[] kStarts = { "empty" };
+	static readonly string[] kStarts = { "empty", "neuron" };
 
 	/// <summary>Builds the scene that the player loads for a start. A new start is one more case here.</summary>
 	static bool BuildScene(string inStart)
@@ -82,6 +82,12 @@ public class Program
 		{
 			case "empty":
 				Console.WriteLine("the empty start: no scene to load yet, the scene stays empty");
+				return true;
+			case "neuron":
+				// Neuron's own start: the camera and the SceneLoader, which shows the NeuronTest screen.
+				Type loader = Type.GetType("SceneLoader, Game");
+				MainCamera();
+				new GameObject("SceneLoader").AddComponent(loader ?? throw new InvalidOperationException("SceneLoader is not in the build yet"));
 				return true;
 			default:
 				return false;
