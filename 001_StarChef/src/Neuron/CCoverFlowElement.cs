@@ -60,7 +60,7 @@ namespace Neuron
 		/// </summary>
 		public void SetOffset(long inOffset)
 		{
-			mSelectedIndex = (int)Mathf.Clamp(inOffset, 0, Mathf.Max(0, mElements.Count - 1));
+			mSelectedIndex = (int)Mathf.Clamp(inOffset, 0, System.Math.Max(0, mElements.Count - 1));
 			LayoutElements();
 		}
 

@@ -238,11 +238,11 @@ namespace Neuron
 			CRect frame = GetFrame();
 			if (mListDirection == LISTDIR.eLIST_HORIZONTAL)
 			{
-				float width = 2 * mHorizontalBorderPadding + mItemOrder.y * mItemSize.width + Mathf.Max(0, mItemOrder.y - 1) * mHorizontalPadding;
-				return Mathf.Max(0, width - frame.size.width);
+				float width = 2 * mHorizontalBorderPadding + mItemOrder.y * mItemSize.width + System.Math.Max(0, mItemOrder.y - 1) * mHorizontalPadding;
+				return System.Math.Max(0, width - frame.size.width);
 			}
-			float height = 2 * mVerticalBorderPadding + mItemOrder.x * mItemSize.height + Mathf.Max(0, mItemOrder.x - 1) * mVerticalPadding;
-			return Mathf.Max(0, height - frame.size.height);
+			float height = 2 * mVerticalBorderPadding + mItemOrder.x * mItemSize.height + System.Math.Max(0, mItemOrder.x - 1) * mVerticalPadding;
+			return System.Math.Max(0, height - frame.size.height);
 		}
 
 		/// <summary>
@@ -319,7 +319,7 @@ namespace Neuron
 				CRect frame = GetFrame();
 				float offset = mListDirection == LISTDIR.eLIST_HORIZONTAL ? frame.size.width - mContentOffset.x : frame.size.height - mContentOffset.y;
 				int count = (int)(mListDirection == LISTDIR.eLIST_HORIZONTAL ? mItemOrder.y : mItemOrder.x);
-				return step > 0 ? Mathf.Min(count - 1, (int)(offset / step)) : count - 1;
+				return step > 0 ? System.Math.Min(count - 1, (int)(offset / step)) : count - 1;
 			}
 		}
 

@@ -91,7 +91,7 @@ namespace Neuron
 		private void StepFill(double inDelta)
 		{
 			float step = (float)(100.0 * inDelta / mAnimatedFillRate);
-			mShownValue = mShownValue < mValue ? Mathf.Min(mShownValue + step, mValue) : Mathf.Max(mShownValue - step, mValue);
+			mShownValue = mShownValue < mValue ? System.Math.Min(mShownValue + step, mValue) : System.Math.Max(mShownValue - step, mValue);
 			UpdateFill();
 			if (CGeometry.FloatEquals(mShownValue, mValue))
 			{

@@ -72,7 +72,7 @@ namespace Neuron
 			float width = inSet.TryGetProperty("tilewidth", out value) ? (float)value.GetDouble() : mTileWidth;
 			float height = inSet.TryGetProperty("tileheight", out value) ? (float)value.GetDouble() : mTileHeight;
 			CTileSet tileSet = new CTileSet(name, (uint)inSet.GetProperty("firstgid").GetInt32(), CGeometry.CSizeMake(width, height));
-			mTileObjectHeight = Mathf.Max(mTileObjectHeight, height);
+			mTileObjectHeight = System.Math.Max(mTileObjectHeight, height);
 			if (inSet.TryGetProperty("tiles", out value))
 			{
 				foreach (JsonElement tile in value.EnumerateArray())
@@ -236,7 +236,7 @@ namespace Neuron
 		{
 			float dx = (inPosition.x / mMapScale - mMapHeight * mTileWidth * 0.5f) / (mTileWidth * 0.5f);
 			float dy = inPosition.y / mMapScale / (mTileHeight * 0.5f) - 1;
-			return CGeometry.CPointMake(Mathf.Round((dy + dx) * 0.5f), Mathf.Round((dy - dx) * 0.5f));
+			return CGeometry.CPointMake((float)System.Math.Round((dy + dx) * 0.5f), (float)System.Math.Round((dy - dx) * 0.5f));
 		}
 
 		/// <summary>

@@ -27,8 +27,8 @@ namespace Neuron
 		/// </summary>
 		public Texture2D GetTexture(Rect inRect, float inDensity)
 		{
-			int width = Mathf.Max(1, (int)(inRect.width * inDensity));
-			int height = Mathf.Max(1, (int)(inRect.height * inDensity));
+			int width = System.Math.Max(1, (int)(inRect.width * inDensity));
+			int height = System.Math.Max(1, (int)(inRect.height * inDensity));
 			return new Texture2D(width, height);
 		}
 
@@ -37,7 +37,7 @@ namespace Neuron
 		/// </summary>
 		public Texture CreateScreenShotTexure()
 		{
-			return new Texture2D(Mathf.Max(1, Screen.width), Mathf.Max(1, Screen.height));
+			return new Texture2D(System.Math.Max(1, Screen.width), System.Math.Max(1, Screen.height));
 		}
 	}
 }

@@ -53,6 +53,11 @@ namespace UnityEngine
 
 		public static string bundleIdentifier { get; set; } = "com.example.game";
 
+		public static void OpenURL(string url)
+		{
+			Debug.Log("OpenURL: " + url);
+		}
+
 		public static void Quit()
 		{
 			PlayerLoop.QuitRequested = true;
