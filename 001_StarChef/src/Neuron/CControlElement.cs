@@ -105,7 +105,7 @@ namespace Neuron
             isTouchedDown = inVal;
         }
 
-        public void SetIsActive(bool inIsActive)
+        public void SetIsActive(bool isActive)
         {
             // SetIsActive can run before Awake, for example from another script's setup, so the
             // render element is looked up here when it is still missing.
@@ -114,7 +114,7 @@ namespace Neuron
                 renderElement = GetComponent<CRenderElement>();
             }
             renderElement.SetIsDirty(true);
-            isActive = inIsActive;
+            isActive = isActive;
             ChangeGraphicsIndex();
         }
 
@@ -128,13 +128,13 @@ namespace Neuron
             return isTouchedDown;
         }
 
-        public void SetPressedState(bool inVal)
+        public void SetPressedState(bool newPressedState)
         {
             // The graphic only changes on a real state change. The element is marked dirty in both
             // cases.
-            if (isPressedState != inVal)
+            if (isPressedState != newPressedState)
             {
-                isPressedState = inVal;
+                isPressedState = newPressedState;
                 ChangeGraphicsIndex();
             }
 
@@ -148,8 +148,9 @@ namespace Neuron
 
         /// <summary>
         /// Pass in the CTouch eventype and object that is responsible for handling that event.
+        /// The handler carries its own target, so inTarget is not kept.
         /// </summary>
-        public void AddTarget(TouchHandler inTouchHandler, CTouchEventType inType)
+        public void AddTarget(TouchHandler inTouchHandler, CTouchEventType inType, object inTarget = null)
         {
             switch(inType)
             {

@@ -149,9 +149,11 @@ namespace Neuron
 		}
 
 		/// <summary>
-		/// Drops the items and asks the delegate for them again.
+		/// Drops the items and asks the delegate for them again. With shouldSlide the new items
+		/// slide in from the list's far edge at inSlideSpeed pixels a second; with shouldFade they
+		/// fade in over inFadeDuration seconds.
 		/// </summary>
-		public void ReloadData()
+		public void ReloadData(bool shouldSlide = false, float inSlideSpeed = 500, bool shouldFade = false, float inFadeDuration = 0.3f)
 		{
 			RemoveListElements();
 			if (mDelegate == null)
@@ -173,6 +175,27 @@ namespace Neuron
 				}
 			}
 			LayoutItems();
+			foreach (CRenderElement item in mItems.Values)
+			{
+				if (shouldFade)
+				{
+					item.SetAlpha(0);
+					CFadeAnimation fade = new CFadeAnimation().Init(inFadeDuration, 1);
+					item.AddAnimation(fade);
+					fade.Release();
+				}
+				if (shouldSlide && inSlideSpeed > 0)
+				{
+					CRect frame = item.GetFrame();
+					CPoint end = frame.origin;
+					float distance = mListDirection == LISTDIR.eLIST_HORIZONTAL ? GetFrame().size.width : GetFrame().size.height;
+					frame.origin = mListDirection == LISTDIR.eLIST_HORIZONTAL ? CGeometry.CPointMake(end.x + distance, end.y) : CGeometry.CPointMake(end.x, end.y + distance);
+					item.SetFrame(frame, false);
+					CMoveAnimation slide = new CMoveAnimation().Init(distance / inSlideSpeed, end);
+					item.AddAnimation(slide);
+					slide.Release();
+				}
+			}
 		}
 
 		public void RemoveListElements()
@@ -274,7 +297,7 @@ namespace Neuron
 		/// <summary>
 		/// Scrolls to inPercent (0 to 100) of the scroll range, then calls inSelector.
 		/// </summary>
-		public void PanContentsBy(float inPercent, bool shouldAnimate, CSelector inSelector = null)
+		public void PanContentsBy(float inPercent, bool shouldAnimate = false, CSelector inSelector = null)
 		{
 			float offset = -GetScrollRange() * Mathf.Clamp(inPercent, 0, 100) / 100.0f;
 			if (mListDirection == LISTDIR.eLIST_HORIZONTAL)

@@ -33,9 +33,9 @@ namespace Neuron
 			}
 		}
 
-		public void SetState(bool inState)
+		public void SetState(bool val)
 		{
-			mState = inState;
+			mState = val;
 			SetCurrentGraphicsIndex(mState && GetGraphics().Count > 1 ? 1 : 0);
 		}
 

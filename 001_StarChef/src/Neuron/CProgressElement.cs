@@ -53,9 +53,9 @@ namespace Neuron
 			return mShownValue;
 		}
 
-		public void SetAnimatedFill(bool inIsAnimated)
+		public void SetAnimatedFill(bool isOn)
 		{
-			mIsAnimatedFill = inIsAnimated;
+			mIsAnimatedFill = isOn;
 		}
 
 		public void SetAnimatedFillRate(float inRate)

@@ -1200,14 +1200,14 @@ Each CRenderElement has its own touch area to process touch inputs.
 			SetIsDirty(true);
 		}
 		
-		public void SetIsVisible(bool val)
+		public void SetIsVisible(bool isVisible)
 		{
 			if(mIsPooledObject == PoolingState.AddedToPool){
 				return;
 			}
-			if(val != m_IsVisible && null != gameObject)
+			if(isVisible != m_IsVisible && null != gameObject)
 			{					
-				m_IsVisible = val;
+				m_IsVisible = isVisible;
 				SetIsDirty(true);
 				gameObject.SetActive(m_IsVisible);
 
@@ -1290,7 +1290,7 @@ Each CRenderElement has its own touch area to process touch inputs.
 			SetIsDirty(true);
 		}
 
-		public void SetTextureSizeToTex(bool inVal)
+		public void SetTextureSizeToTex(bool inVal = true)
 		{
 			SetIsDirty(true);
 		}
@@ -2443,41 +2443,41 @@ Each CRenderElement has its own touch area to process touch inputs.
 			Debug.DrawLine(new Vector3(inOriginX, inOriginY + inHeight, 0), new Vector3(inOriginX, inOriginY, 0));
 		}
 
-		public void UpdateSortingLayer(string inLayerName, bool canChildUpdate = false)
+		public void UpdateSortingLayer(string inLayerName, bool forceUpdateChildren = false)
 		{
 			SortingLayer = inLayerName;
 			SetIsDirty(true);
 
-			if(canChildUpdate)
+			if(forceUpdateChildren)
 			{
 				List<CRenderElement> subElements = mSubElements;
 				if(m_Container != null){
 					subElements = m_Container.mSubElements;
 				}
 				for(int i=0; i<subElements.Count; i++){
-					subElements[i].UpdateSortingLayer(inLayerName, canChildUpdate);
+					subElements[i].UpdateSortingLayer(inLayerName, forceUpdateChildren);
 				}
 			}
 		}
 		
-		public void UpdateSortingOrder(int inOrder, bool canChildUpdate = false)
+		public void UpdateSortingOrder(int inOrder, bool forceUpdateChildren = false)
 		{
 			SetSortingOrder(inOrder);
 			SetIsDirty(true);
 			
-			if(canChildUpdate)
+			if(forceUpdateChildren)
 			{
 				List<CRenderElement> subElements = mSubElements;
 				if(m_Container != null){
 					subElements = m_Container.mSubElements;
 				}
 				for(int i=0; i<subElements.Count; i++){
-					subElements[i].UpdateSortingOrder(inOrder, canChildUpdate);
+					subElements[i].UpdateSortingOrder(inOrder, forceUpdateChildren);
 				}
 			}
 		}
 
-		public void UpdateChildList(CControlElement.TouchHandler inTouchBeginHandler, CControlElement.TouchHandler inTouchEndedHandler)
+		public void UpdateChildList(CControlElement.TouchHandler inTouchBeginHandler = null, CControlElement.TouchHandler inTouchEndedHandler = null)
 		{
 			UpdateZOrderLevels();
 			List<CRenderElement> subElements = GetSubElements();

@@ -85,6 +85,11 @@ namespace Neuron
 			return returnValue;
 		}
 
+		public static T ChildWithTag<T>(this CRenderElement inEle, uint inTag, bool shouldSearchDepth = true) where T : Component
+		{
+			return ChildWithTag<T>(inEle, (int)inTag, shouldSearchDepth);
+		}
+
 		/// <summary>
 		/// Returns false for a null element.
 		/// </summary>

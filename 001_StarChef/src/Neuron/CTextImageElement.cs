@@ -77,7 +77,7 @@ namespace Neuron
 			return mText;
 		}
 
-		public void SetFontWithSize(string inFontName, uint inFontSize, bool inIsBold)
+		public void SetFontWithSize(string inFontName, uint inFontSize, bool inIsBold = false)
 		{
 			mFontName = inFontName;
 			mFontSize = inFontSize;
@@ -145,7 +145,7 @@ namespace Neuron
 			SetFrame(frame, false);
 		}
 
-		public void SetIsNeedToUpdate(bool inValue)
+		public void SetIsNeedToUpdate(bool inValue = true)
 		{
 			mIsNeedToUpdate = inValue;
 			if (inValue)

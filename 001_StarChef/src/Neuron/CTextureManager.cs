@@ -26,7 +26,7 @@ namespace Neuron
 			return _instance;
 		}
 
-		public Texture2D LoadTextureWithFile(string inFile, TextureAlpha inAlpha)
+		public Texture2D LoadTextureWithFile(string inFile, TextureAlpha inAlpha = TextureAlpha.TextureAlphaHigh)
 		{
 			if (string.IsNullOrEmpty(inFile))
 			{

@@ -17,7 +17,7 @@ namespace Neuron
 		/// and precision (%03d, %0.3f); %% is a percent sign. Numbers use the invariant culture.
 		/// A specifier with no argument left is written as it stands.
 		/// </summary>
-		public static string CStringWithFormat(string inFormat, params object[] inArgs)
+		public static string CStringWithFormat(this string inFormat, params object[] inArgs)
 		{
 			if (inFormat == null)
 			{
