@@ -1,4 +1,5 @@
 using UnityEngine;
+using Neuron;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine.SocialPlatforms;

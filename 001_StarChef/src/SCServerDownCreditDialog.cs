@@ -1,4 +1,5 @@
 using UnityEngine;
+using Neuron;
 using System.Collections.Generic;
 
 namespace StarChef {
