@@ -1,0 +1,46 @@
+namespace Neuron
+{
+	/// <summary>
+	/// Attribute numbers of the analytics events. The fun-nugget numbers are those that
+	/// SCEventManager also sends as plain numbers (1 appliances ... 24 utility built).
+	/// </summary>
+	public class CEvviDor
+	{
+		public enum FunNuggetsAttribute
+		{
+			ATTRIB_VIRTUAL_ITEM_PURCHASED_APPLIANCES = 1,
+			ATTRIB_VIRTUAL_ITEM_PURCHASED_TERRAIN_PLOTS = 2,
+			ATTRIB_VIRTUAL_ITEM_PURCHASED_STAFF = 3,
+			ATTRIB_VIRTUAL_ITEM_PURCHASED_TABLES = 4,
+			ATTRIB_VIRTUAL_ITEM_PURCHASED_BACKYARD_DECOR = 5,
+			ATTRIB_VIRTUAL_ITEM_PURCHASED_KITCHEN_DECOR = 6,
+			ATTRIB_VIRTUAL_ITEM_PURCHASED_RESTAURENT_DECOR = 7,
+			ATTRIB_VIRTUAL_ITEM_PURCHASED_GARDEN_DECOR = 8,
+			ATTRIB_CUSTOMERS_SERVED = 9,
+			ATTRIB_ORDERS_SERVED = 10,
+			ATTRIB_DISHES_SERVED = 11,
+			ATTRIB_VEGGIES_HARVESTED = 12,
+			ATTRIB_FT_DISHES_SOLD = 13,
+			ATTRIB_FT_VEGGIES_SOLD = 14,
+			ATTRIB_GOODIES_CONSUMED = 15,
+			ATTRIB_INGREDIENTS_STORE_VISITS = 16,
+			ATTRIB_GIFT_SENT = 17,
+			ATTRIB_RESTAURENTS_VISITED = 18,
+			ATTRIB_RESTAURENTS_LIKED = 19,
+			ATTRIB_RESTAURENTS_HELPED = 20,
+			ATTRIB_CATERING_ORDERS_COMPLETED = 21,
+			ATTRIB_ORDER_NOW_COMPLETED = 22,
+			ATTRIB_FOOD_TRUCK_DELIVERIES = 23,
+			ATTRIB_UTIL_BUILT = 24,
+			ATTRIB_REDESIGN_TAPPED = 25
+		}
+
+		/// <summary>
+		/// Ad interaction types; 2 (a native ad's click) is sent as a plain number.
+		/// </summary>
+		public enum AdAttribute
+		{
+			TYPE_NAV_TO_VIDEOS_ADD = 1
+		}
+	}
+}
