@@ -81,7 +81,7 @@ namespace StarChef {
 			kTextDetailsMap = new string[1,2];
 			kTextDetailsMap[0,1] = "text_details";
 			kTextDetailsMap[0,0] = "/assets/config/text_data_ipad.gz";
-			if (SCUtilities.GetDeviceType() != (int)SCDeviceType.eSCDeviceTypeiPad) {
+			if (SCUtilities.GetDeviceType() != (int)SCDeviceType.iPad) {
 				kTextDetailsMap[0,0] = "/assets/config/text_data_iphone.gz";
 			}
 		}
@@ -443,7 +443,7 @@ namespace StarChef {
 			
 			//Load text Details from JSON
 			string aTextFilePath = "assets/config/text_data_ipad.gz";
-			if (SCUtilities.GetDeviceType() != (int)SCDeviceType.eSCDeviceTypeiPad) {
+			if (SCUtilities.GetDeviceType() != (int)SCDeviceType.iPad) {
 				aTextFilePath = "assets/config/text_data_iphone.gz";
 			}
 			
@@ -849,7 +849,7 @@ namespace StarChef {
 		/// </summary>
 		public void LoadTextDetails() {
 			string aTextFilePath = string.Empty;
-			if (SCUtilities.GetDeviceType() != (int)SCDeviceType.eSCDeviceTypeiPad) {
+			if (SCUtilities.GetDeviceType() != (int)SCDeviceType.iPad) {
 				aTextFilePath = "assets/config/text_data_iphone.gz";
 			}  else {
 				aTextFilePath = "assets/config/text_data_ipad.gz";

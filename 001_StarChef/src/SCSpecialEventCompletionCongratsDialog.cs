@@ -61,7 +61,7 @@ namespace StarChef
             // Ids of zero or below mean no decoration, so the slot and its name stay empty.
             if( decorId > 0 )
             {
-                SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity((SC_GAMEENTITY_ID)decorId);
+                SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)decorId);
                 if( gameEntity != null )
                 {
                     SCGameObjectManager.Instance.FillItemForElement(decorElem, gameEntity.GetEntityType(), (int)gameEntity.GetEntityID());
@@ -86,7 +86,7 @@ namespace StarChef
                     int decorId = SCSpecialEventGoalManager.Instance.GetDecorIdForEventId(mEventId);
                     SCUserDetailsManager.Instance.AddSpecialEventDecorId(decorId);
                     
-                    SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity((SC_GAMEENTITY_ID)decorId);
+                    SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)decorId);
                     if( gameEntity != null )
                     {
                         SCUserInterfaceManager.Instance().AddNewGameObject(gameEntity.GetEntityType(), gameEntity.GetEntityID(), true);

@@ -147,7 +147,7 @@ namespace StarChef
                     int decorId = SCSpecialEventGoalManager.Instance.GetDecorIdForEventId(mEventId);
                     SCUserDetailsManager.Instance.AddSpecialEventDecorId(decorId);
                     
-                    SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity((SC_GAMEENTITY_ID)decorId);
+                    SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)decorId);
                     if( gameEntity != null )
                     {
                         SCUserInterfaceManager.Instance().AddNewGameObject(gameEntity.GetEntityType(), gameEntity.GetEntityID(), true);
