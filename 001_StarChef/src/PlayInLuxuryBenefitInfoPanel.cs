@@ -538,7 +538,7 @@ namespace StarChef
 			}
 
 			// The level is zero-padded to three digits, e.g. level 7 is sent as "Level_007".
-			string displayCurrentLevelNumber = string.Format("{0:000}",(int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+			string displayCurrentLevelNumber = string.Format("{0:000}",(int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 			SingularSDK.Event(SCEventNames.PLAY_IN_LUXURY_ACTIVATE, mFeatureType, "Level_" + displayCurrentLevelNumber );
 		}
 	}

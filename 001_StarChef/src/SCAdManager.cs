@@ -35,7 +35,7 @@ namespace StarChef
         {
             // Ads need the config flag and a level at or above the configured level. Example: a
             // threshold of 10 enables ads from level 10 on.
-            return SCGameVariablesConfigManager.Instance().IsNativeAdEnabled() && SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= SCGameVariablesConfigManager.Instance().GetNativeAdLevel();
+            return SCGameVariablesConfigManager.Instance().IsNativeAdEnabled() && SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCGameVariablesConfigManager.Instance().GetNativeAdLevel();
         }
 
 		public int GetFBNativeAdRequestCount()

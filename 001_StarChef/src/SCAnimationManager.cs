@@ -101,7 +101,7 @@ namespace StarChef
 				SCMysteryRewardInfo mysteryRewardInfo = SCDailyLoginConfigManager.Instance.GetMysteryRewardInfoForDay(loginCount);
 				
 				// get user level here
-				uint userLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				uint userLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				
 				// get box item icon
 				if(mysteryRewardInfo != null)

@@ -501,7 +501,7 @@ namespace StarChef
 				
 				SCGameEntityTypes appliancesType = appliance.GetEntityType();
 				uint playerCurLevelId = 0;
-				playerCurLevelId = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				playerCurLevelId = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				uint nextLevelIdRequired = (uint)appliance.GetUnlockLevel(); 
 				
 				// Items above the player's level show the unlock level and the lock overlay and
@@ -516,7 +516,7 @@ namespace StarChef
 				else 
 				{
 					descriptionTextElement.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey(appliance.GetDescription()));
-					playerCurLevelId = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					playerCurLevelId = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					uint applianceType = appliance.GetEntitySubType();
 					int maxQuantity = SCGameEntityManager.Instance.GetMaxQuantityOfEntity(appliancesType, (int) applianceType, (int) playerCurLevelId);
 					int countOfGameObjects = 0;
@@ -568,7 +568,7 @@ namespace StarChef
 			{
 				SCGameEntity tAppliance = mCoverFlowItems[mSelectedItemIndex];
 				uint playerCurLevelId = 0;
-				playerCurLevelId = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				playerCurLevelId = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				SCGameEntityTypes applianceType = tAppliance.GetEntityType();
 				uint typeOfAppliance = tAppliance.GetEntitySubType();
 				int maxQuantity = 0;
@@ -592,7 +592,7 @@ namespace StarChef
 			{
 				SCGameEntity appliance = mCoverFlowItems[mSelectedItemIndex];
 				uint playerCurLevelId = 0;
-				playerCurLevelId = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				playerCurLevelId = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				SCGameEntityTypes applianceType = appliance.GetEntityType();
 				uint typeOfAppliance = appliance.GetEntitySubType();
 				int maxQuantity = 0;
@@ -624,7 +624,7 @@ namespace StarChef
 				Neuron.CRenderElement lBottomRenderElement = renderElement.ChildWithTag(4981);
 				Neuron.CTextImageElement lControlElementText = lBottomRenderElement.ChildWithTag<Neuron.CTextImageElement>(6025, true);
 				uint playerCurLevelId = 0;
-				playerCurLevelId = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				playerCurLevelId = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				
 				// Unlike UpdateControls, this checks the level only and ignores the quantity
 				// limit.

@@ -128,7 +128,7 @@ namespace StarChef
 			// The level check and this close only happen when the current user scene is 0.
 			if(currentScene == 0)
 			{
-				int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				SCGameLevel newLevelInfo = SCGameLevelConfigManager.Instance().GetDetailsOfLevel((uint)currentLevel);
 				if(newLevelInfo != null)
 				{

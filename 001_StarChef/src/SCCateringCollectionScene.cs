@@ -469,7 +469,7 @@ using UnityEngine;
             int uisceneIndex = (int)(SCUserSceneManager.Instance().GetCurrentUserScene());
             if(uisceneIndex == (int)(SCUserScene.KITCHEN))
             {
-                int level = (int)(SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+                int level = (int)(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
                 SCGameLevel levelDetails = SCGameLevelConfigManager.Instance().GetDetailsOfLevel((uint)level);
                 // If there is no config for the current level, the check stops without calling the
                 // manager's level-up check.

@@ -620,7 +620,7 @@ namespace StarChef
 					foreach( string eventName in eventNameList )
 					{
 						int eventUnlockLevel = SCCateringOrderConfigManager.Instance.GetEventUnlockLevelForEventName( eventName );
-						int currentUserLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+						int currentUserLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 						// Events are kept if they unlock above the player's level minus 5.
 						// Example: at level 20, an event unlocking at 16 stays and one at 15 goes.
 						// When none pass, the unfiltered list is used.
@@ -1223,7 +1223,7 @@ namespace StarChef
 		List<int> GetAllUnlockedRecipeIdListForCategory( string inEventCategory, List<int> inExistingRecipeList )
 		{
 			List<int> recipeArray = new List<int>();
-			int currentPlayerLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber() ;
+			int currentPlayerLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() ;
 			int categoryId = GetEventCategoryIdForName( inEventCategory ) ;
 
 			List<SCGameEntity> _recipeList = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel( SCGameEntityTypes.eSCGameEntityTypeRecipe, categoryId, currentPlayerLevel ) ;
@@ -1256,7 +1256,7 @@ namespace StarChef
 		int GetEffectiveRecipeIdInArray( List<int> inRecipeArray )
 		{
 			int recipeId = 0 ;
-			int currentPlayerLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentPlayerLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			List<int>  lowerThreshRecipeItemList = new List<int>() ;
 			List<int>  upperThreshRecipeItemList = new List<int>() ;
 			List<int> newRecipeIdList = SCGameStateManager.Instance.GetNewRecipes() ;
@@ -1494,7 +1494,7 @@ namespace StarChef
 		List<int> RemoveLockedRecipes( List<int> inArray  )
 		{
 			List<int> recipeArray = new List<int>( inArray );
-			int currentPlayerLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentPlayerLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			List<int> lockedRecipeArray = new List<int>();
 			
@@ -1524,7 +1524,7 @@ namespace StarChef
 		List<int> CheckAndUpdateGardenRestaurantItemsInMainCource( List<int> inArray  )
 		{
 			List<int> recipeArray = new List<int>( inArray );
-			int currentPlayerLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentPlayerLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			// Constructed level minus 1 marks the start. A stored level of 1 or less counts as not
 			// built.
 			int gardenRestuarantContStartLevel = SCGameStateManager.Instance.GetGardenRestaurantContructedLevel() - 1;

@@ -1545,7 +1545,7 @@ namespace StarChef
 			int currentScene = (int)SCUserSceneManager.Instance().GetCurrentUserScene();
 			if (currentScene == (int)UserSceneType.eUSER_SCENE_TYPE_LOCAL_USER_SCENE)
 			{
-				int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				SCGameLevel gameLevel = SCGameLevelConfigManager.Instance().GetDetailsOfLevel((uint)currentLevelNumber);
 				if (gameLevel != null)
 				{

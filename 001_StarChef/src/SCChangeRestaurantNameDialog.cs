@@ -58,7 +58,7 @@ namespace StarChef
             // Renders the name as a texture image; the live CUITextField is added over this
             // element later.
             nameTxtElement.SetShouldDisplayAsTexImage(true);
-            nameTxtElement.SetText(SCUserDetailsManager.Instance.GetRestaurantName());
+            nameTxtElement.SetText(SCUserDetailsManager.Instance.GetRestaurantNameOfUser());
             nameTxtElement.SetTextAlignment(TextAlignment.Center);
 
             // Hides Back on non-iPad devices during the tutorial until the rename step is done, so
@@ -88,7 +88,7 @@ namespace StarChef
                 // This handler is removed again in CloseDialog; without that, every reopen would
                 // add another subscription to the reused field.
                 textEdit.onDoneWithKeyboard      +=  onDoneWithKeyboard;
-                textEdit.SetRestaurantName(SCUserDetailsManager.Instance.GetRestaurantName());
+                textEdit.SetRestaurantName(SCUserDetailsManager.Instance.GetRestaurantNameOfUser());
                 SCTextDetails nameTextDetails = SCTextConfigManager.Instance().GetTextDetails("ch_name_sc_name");
                 // The colour is packed into a rect: origin x and y carry the first two channels,
                 // size width and height the last two, each cast to a byte.

@@ -384,7 +384,7 @@ namespace StarChef
 			renderElement.AddChild(rJob.renderElement);
 			rJob.renderElement.Release();
 
-			uint tUserLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint tUserLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			int tMinUserLevel = SCGameVariablesConfigManager.Instance().GetHelpRequestUnlockLevel();
 
 			// Below the help-request unlock level, both the help and helper tab buttons and their
@@ -1420,7 +1420,7 @@ namespace StarChef
 				}
 				tHeaderImageText.SetText(CUtilities.CStringWithFormat(tKeyName, tMaxGifts));
 
-				uint tUserLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				uint tUserLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				int tFriendCount = SCFriendInfoManager.Instance.GetFacebookFriendCount();
 				bool tShowIncGiftCount = SCGameVariablesConfigManager.Instance().CanIncSendGftCntWithFrdCnt(tFriendCount);
 				if(tUserLevel > SCDefaults.SC_LEVEL_TO_UNLOCK_SOCIAL && tShowIncGiftCount && SCGameStateManager.Instance.IsFacebookEnabled())
@@ -2511,11 +2511,11 @@ namespace StarChef
 						// their gift type.
 						if(tFriendInfo.mPostType == 2)
 						{
-							SCEventManager.Instance.SendGiftsRandomFriend((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber(),33,tItemId,mGiftAmount);
+							SCEventManager.Instance.SendGiftsRandomFriend((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber(),33,tItemId,mGiftAmount);
 						}
 						else
 						{
-							SCEventManager.Instance.SendGiftsRandomFriend((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber(),mGiftType,tItemId,mGiftAmount);
+							SCEventManager.Instance.SendGiftsRandomFriend((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber(),mGiftType,tItemId,mGiftAmount);
 						}
 					}
 				}
@@ -4208,7 +4208,7 @@ namespace StarChef
 		/// </summary>
 		public void UpdateChefCircleScene()
 		{
-			int lUserLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int lUserLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			int lCurrentTutorialNumber = (int)SCTutorialManager.Instance().GetCurrentTutorialNumber();
 			
 			if (lUserLevelNumber == 5 && lCurrentTutorialNumber <= 91 && mFriendRequestAndGiftInfo.Count == 0) 

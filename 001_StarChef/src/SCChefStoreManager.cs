@@ -187,13 +187,13 @@ public class SCChefStoreManager
 			sCChefStoreSlotInfo.mPurchasedFBImageRef = null;
 			SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)sCChefStoreSlotInfo.mItermID);
 			SCUserDetailsManager instance = SCUserDetailsManager.Instance;
-			uint currentLevelNumber = instance.GetCurrentLevelNumber();
+			uint currentLevelNumber = instance.GetCurrentUserLevelNumber();
 			uint num = 0u;
 			if (gameEntity != null) {
 				num = (uint)gameEntity.GetUnlockLevel();
 			}
-			string urlEncode = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(instance.GetRestaurantName()));
-			SCUserFaceBookInfo faceBookInfo = instance.GetFaceBookInfo();
+			string urlEncode = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(instance.GetRestaurantNameOfUser()));
+			SCUserFaceBookInfo faceBookInfo = instance.GetFaceBookInfoOfUser();
 			Dictionary<string, object> dictionary = new Dictionary<string, object>();
 			dictionary.Add("slot_id", sCChefStoreSlotInfo.mSlotID);
 			dictionary.Add("entity_id", sCChefStoreSlotInfo.mItermID);

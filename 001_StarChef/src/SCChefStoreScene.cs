@@ -91,7 +91,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().SetUITopMenuVisibility(false, true);
 			}
 
-			uint currentlevel 								= SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint currentlevel 								= SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			// At level 9 an outside tap cannot close the dialog. The close button instead runs
 			// CheckForStarUpDialog, which shows tutorial step 221 at that level.
 			if(currentlevel == 9)

@@ -476,7 +476,7 @@ namespace StarChef
 		uint maxCount = 0;
 		uint probablityPercent = 0;
 		
-		uint levelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+		uint levelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 		
 		switch (inType)
 		{
@@ -976,7 +976,7 @@ namespace StarChef
 				}
 				uint maxLevel = upgrades[(int)i].mThresholdLevel;
 				
-				uint currentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				uint currentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				// Keeps the range start from sitting above the player's level, which would
 				// otherwise make the unsigned subtraction below wrap.
 				if (minLevel > currentLevel)
@@ -1052,7 +1052,7 @@ namespace StarChef
 	public int GetServingCountInterval()
 	{
 		int response = 0;
-		uint levelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+		uint levelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 		
 		for (int i = 0; i < mServingMap.Count; i++) 
 		{

@@ -392,7 +392,7 @@ namespace StarChef
 		{
 			string aFBID = CFacebookHandler.SharedManager().GetUserID();
 			string aGCID = SCGameCenterManager.Instance.GameCenterID();
-			string aRestaurantName = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(SCUserDetailsManager.Instance.GetRestaurantName()));
+			string aRestaurantName = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(SCUserDetailsManager.Instance.GetRestaurantNameOfUser()));
 
 			Dictionary<string, object> dict = new Dictionary<string, object>();
 			dict.Add("e_id", inId);
@@ -412,7 +412,7 @@ namespace StarChef
 		{
 			string aFBID = CFacebookHandler.SharedManager().GetUserID();
 			string aGCID = SCGameCenterManager.Instance.GameCenterID();
-			string aRestaurantName = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(SCUserDetailsManager.Instance.GetRestaurantName()));
+			string aRestaurantName = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(SCUserDetailsManager.Instance.GetRestaurantNameOfUser()));
 
 			Dictionary<string, object> dict = new Dictionary<string, object>();
 			dict.Add("e_id", inId);
@@ -436,7 +436,7 @@ namespace StarChef
 			{
 				string aFBID = CFacebookHandler.SharedManager().GetUserID();
 				string aGCID = SCGameCenterManager.Instance.GameCenterID();
-				string aRestaurantName = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(SCUserDetailsManager.Instance.GetRestaurantName()));
+				string aRestaurantName = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(SCUserDetailsManager.Instance.GetRestaurantNameOfUser()));
 				
 				Dictionary<string, object> dict = new Dictionary<string, object>();
 				dict.Add("e_id", mCommunityEventInfo.GetId());
@@ -445,7 +445,7 @@ namespace StarChef
 				dict.Add("gp_id", aGCID);	//googleplus id
 				dict.Add("r_nm_e", aRestaurantName);	// encoded restaurant name
 				dict.Add("s_l", mCommunityEventInfo.GetPlayerInfo().GetLevel());
-				dict.Add("l", (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				dict.Add("l", (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				dict.Add("is_e_g_e", mCommunityEventInfo.IsPlayerEligibleForGlobalEvent());
 				
 				SCNetworkInterface.Instance().PostRequest(dict, SC_MESSAGE_TYPE.SCM_COM_EVENT_UPDATE, this,

@@ -41,7 +41,7 @@ namespace StarChef
 			mHasRecipeToCollect = false;
             // Slots whose unlock level is at or below this level start unlocked. The garden
             // kitchen lowers the level first.
-            uint levelNum = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint levelNum = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
             //if we are a second kitchen, shave off a level so the next slot for the appliance unlocks might be used ASAP
             if (GetGameEntityRef().GetEntitySubType() == (uint)SCApplianceSubTypes.eSCApplianceSubTypeGardenKitchen)
@@ -1399,7 +1399,7 @@ namespace StarChef
 
 		public void CheckAndUnlockSlots()
 		{
-            uint levelNum = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint levelNum = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			if (GetGameEntityRef().GetEntitySubType() == (uint)SCApplianceSubTypes.eSCApplianceSubTypeGardenKitchen)
 			{
 				//Get the current level of the restaurant

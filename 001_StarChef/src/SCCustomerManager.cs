@@ -245,7 +245,7 @@ namespace StarChef
                 // The group's repeat list starts empty.
                 mSpawnedIDs.Clear();
 
-                uint currentUserLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                uint currentUserLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 int femaleBlackCount = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeCustomer, (uint)SCCustomerSubTypes.eSCCustomerTypeFemaleBlack, false).Count;
                 int maleBlackCount = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeCustomer, (uint)SCCustomerSubTypes.eSCCustomerTypeMaleBlack, false).Count;
                 int femaleChineeseCount = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeCustomer, (uint)SCCustomerSubTypes.eSCCustomerTypeFemaleChinees, false).Count;

@@ -377,7 +377,7 @@ namespace StarChef
 						// A note appears only once the served-order count reaches the configured
 						// interval and the player is at level 5 or higher. The counter then resets
 						// to zero.
-						addNoteIcon = (currentOrderServeCount >= servingCountInterval && SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= 5);
+						addNoteIcon = (currentOrderServeCount >= servingCountInterval && SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= 5);
 						if(addNoteIcon == true)
 						{
 							tableGameObject.SetShowNoteIcon(true);

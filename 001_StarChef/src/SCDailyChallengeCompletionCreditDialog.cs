@@ -142,7 +142,7 @@ namespace StarChef
         public void CheckAndGenerateMysteryReward()
         {
 			int mysteryRewardType = 0;
-            int playerLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            int playerLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
             List<SCMysteryRewardInfo> mysteryRewardInfos = SCDailyLoginConfigManager.Instance.GetMysteryRewardInfos();
             SCMysteryRewardInfo mysteryRewardInfo = mysteryRewardInfos[UnityEngine.Random.Range(0, mysteryRewardInfos.Count)];
@@ -349,7 +349,7 @@ namespace StarChef
         public void CoinsUnWrapAnimationDidEnd(object inObject)
         {
             SCRewardItemInfo mysteryRewardInfo = SCUserDetailsManager.Instance.GetMysteryRewardItemInfo();
-            int playerLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            int playerLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             int coinAmount = mysteryRewardInfo.GetAmount() * (playerLevel / 10);
             if (coinAmount > 15)
             {

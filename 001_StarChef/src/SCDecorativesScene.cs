@@ -952,7 +952,7 @@ namespace StarChef
         /// </summary>
         public int SCDecorativesSceneSort(SCGameEntity entity1, SCGameEntity entity2)
         {
-            uint currLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint currLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             int currentStarLevel = (int)SCUserDetailsManager.Instance.GetStarRating();
             SCUtilityItem inEntity1 = (SCUtilityItem)(entity1);
             uint unlockLevel1 = 0;
@@ -2562,7 +2562,7 @@ namespace StarChef
                     storageLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneStorageValue, true);
                 }
 
-                uint currLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                uint currLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 uint unlockLevel = SCGameStateManager.Instance.GetGameEntityUnlockLevel(entity);
 
                 // An item is locked when it has no star gate and its unlock level is above the
@@ -2997,7 +2997,7 @@ namespace StarChef
                 SCGameEntity entity = mCoverFlowItems[mSelectedItemIndex];
                 Neuron.CTextImageElement buttonPurchaseLabel = mBottomElement.ChildWithTag<CTextImageElement>((int)SCUITagNames.eSCDecorativesSceneBuyButtonLabel, true);
 
-                uint currLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                uint currLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 uint unlockLevel = SCGameStateManager.Instance.GetGameEntityUnlockLevel(entity);
 
                 int starUnlockLevel = SCStarRatingConfigManager.Instance().GetUnlockStarLevel((int)entity.GetEntityID());
@@ -3096,7 +3096,7 @@ namespace StarChef
             {
                 SCGameEntity entity = mCoverFlowItems[inIndex];
                 int starUnlockLevel = SCStarRatingConfigManager.Instance().GetUnlockStarLevel((int)entity.GetEntityID());
-                if ((starUnlockLevel == 0 && entity.GetUnlockLevel() > SCUserDetailsManager.Instance.GetCurrentLevelNumber()) ||
+                if ((starUnlockLevel == 0 && entity.GetUnlockLevel() > SCUserDetailsManager.Instance.GetCurrentUserLevelNumber()) ||
                     (starUnlockLevel) > SCUserDetailsManager.Instance.GetStarRating())
                 {
                     if (GetInfoTabState())

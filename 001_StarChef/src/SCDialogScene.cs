@@ -390,7 +390,7 @@ namespace StarChef
 				// instead of loading twice.
 				ele.SetInfo(null);
 				ele.SetName("ELE");				
-				uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				int entityUnlockStarRatingLevel = SCStarRatingConfigManager.Instance().GetUnlockStarLevel((int)entity.GetEntityID());
 				int currentStarRatingLevel = (int)SCUserDetailsManager.Instance.GetStarRating(); 
 				int entityUnlockLevel = (int)SCGameStateManager.Instance.GetGameEntityUnlockLevel(entity);

@@ -83,7 +83,7 @@ namespace StarChef
 			//Apsalar
 			string pack_name = packName.Replace(" ", "_");
 
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			if (packType == 1 || packType == 2)
 			{
 				switch (offerPackType)
@@ -268,19 +268,19 @@ namespace StarChef
 			case 1:
 			{
 				string cashPurchaseEvent = Neuron.CUtilities.CStringWithFormat("Cash_pack_{0}.purchsed", packNum);
-				Apsalar.SendEvent(cashPurchaseEvent, "level_purchased", SCUserDetailsManager.Instance.GetCurrentLevelNumber(), "cash_before_purchase", currencyBeforeInApp);
+				Apsalar.SendEvent(cashPurchaseEvent, "level_purchased", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber(), "cash_before_purchase", currencyBeforeInApp);
 			}
 			break;
 			case 2:
 			{
 				string coinPurchaseEvent = Neuron.CUtilities.CStringWithFormat("Coin_pack_{0}.purchsed", packNum);
-				Apsalar.SendEvent(coinPurchaseEvent, "level_purchased", SCUserDetailsManager.Instance.GetCurrentLevelNumber(), "coin_before_purchase", currencyBeforeInApp);
+				Apsalar.SendEvent(coinPurchaseEvent, "level_purchased", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber(), "coin_before_purchase", currencyBeforeInApp);
 			}
 			break;
 			case 3:
 			{
 				string goodiePurchaseEvent = Neuron.CUtilities.CStringWithFormat("Goodie_pack_{0}.purchsed", packNum);
-				Apsalar.SendEvent(goodiePurchaseEvent, "level_purchased", SCUserDetailsManager.Instance.GetCurrentLevelNumber(), "goodie_before_purchase", currencyBeforeInApp, "cash_before_goodie_purchase", cash_before_goodie_purchase);
+				Apsalar.SendEvent(goodiePurchaseEvent, "level_purchased", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber(), "goodie_before_purchase", currencyBeforeInApp, "cash_before_goodie_purchase", cash_before_goodie_purchase);
 			}
 			break;
 			case 4: //Pack.TYPE_PASSWORD_PACK:
@@ -288,13 +288,13 @@ namespace StarChef
 			case 5:
 			{
 				string personalPackPurchaseEvent = "Personal_pack.purchsed";
-				Apsalar.SendEvent(personalPackPurchaseEvent, "level_purchased", SCUserDetailsManager.Instance.GetCurrentLevelNumber(), "cash_before_purchase", currencyBeforeInApp);
+				Apsalar.SendEvent(personalPackPurchaseEvent, "level_purchased", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber(), "cash_before_purchase", currencyBeforeInApp);
 			}
 			break;
 			case 6:
 			{
 				string chefHatPurchaseEvent = Neuron.CUtilities.CStringWithFormat("ChefHats_pack_{0}.purchsed", packNum);
-				Apsalar.SendEvent(chefHatPurchaseEvent, "level_purchased", SCUserDetailsManager.Instance.GetCurrentLevelNumber(), "chef_hats_before_purchase", currencyBeforeInApp, "cash_before_chef_hats_purchase", cash_before_goodie_purchase);
+				Apsalar.SendEvent(chefHatPurchaseEvent, "level_purchased", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber(), "chef_hats_before_purchase", currencyBeforeInApp, "cash_before_chef_hats_purchase", cash_before_goodie_purchase);
 			}
 			break;
 			default:
@@ -310,7 +310,7 @@ namespace StarChef
 
 			if (purchase_success)
 			{
-				Apsalar.SendEvent(SCEventNames.STARTER_PACK_PURCHASED_APSALAR, "level_purchased", SCUserDetailsManager.Instance.GetCurrentLevelNumber(), "purchased_duration", duration);
+				Apsalar.SendEvent(SCEventNames.STARTER_PACK_PURCHASED_APSALAR, "level_purchased", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber(), "purchased_duration", duration);
 			}
 			else
 			{
@@ -320,7 +320,7 @@ namespace StarChef
 
 		public void SendOfferPackPurchasedEvent(string packName)
 		{
-			uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			string pack_name = Neuron.CUtilities.CStringWithFormat("%s_lvl%d", packName, (int)currentLevelNumber);
 			Apsalar.SendEvent(SCEventNames.OFFER_PACK_PURCHASED_APSALAR, "offer_packs", pack_name, null);
 		}
@@ -423,7 +423,7 @@ namespace StarChef
 		public void SendSimplePurchaseEvent(int type, string purchsedName, int entityID = -1)
 		{
 			purchsedName = purchsedName.Replace(" ", "_");
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
 			switch (type)
 			{
@@ -665,7 +665,7 @@ namespace StarChef
 		public void SendGameCenterFriedsAddedEvent(int friendCount)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("GameCenterFriends");
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("GameCenterFriends", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevelNumber), friendCount);
 		}
 		
@@ -684,7 +684,7 @@ namespace StarChef
 
 		public void SendSocialRequestForHelpEvent(int helpType, string entityName)
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Social_Request_help");
 			
 			switch (helpType)
@@ -708,7 +708,7 @@ namespace StarChef
 
 		public void SendSocialHelpedFriendEvent(int helpType, string entityName)
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Social_Helped_request");
 			SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_RESTAURENTS_HELPED);
 
@@ -1079,16 +1079,16 @@ namespace StarChef
 			case 1:
 				break;
 			case 2:
-				Apsalar.SendEvent(SCEventNames.STAR_LEVEL_2_ACHIVED_APSALR, "level_number", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(SCEventNames.STAR_LEVEL_2_ACHIVED_APSALR, "level_number", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 3:
-				Apsalar.SendEvent(SCEventNames.STAR_LEVEL_3_ACHIVED_APSALR, "level_number", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(SCEventNames.STAR_LEVEL_3_ACHIVED_APSALR, "level_number", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 4:
-				Apsalar.SendEvent(SCEventNames.STAR_LEVEL_4_ACHIVED_APSALR, "level_number", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(SCEventNames.STAR_LEVEL_4_ACHIVED_APSALR, "level_number", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 5:
-				Apsalar.SendEvent(SCEventNames.STAR_LEVEL_5_ACHIVED_APSALR, "level_number", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(SCEventNames.STAR_LEVEL_5_ACHIVED_APSALR, "level_number", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			default:
 				break;
@@ -1113,45 +1113,45 @@ namespace StarChef
 			{
 			case 1: //Goals.GOAL_TABLE_PLACEMENT:
 				eventNameAttrib = Neuron.CUtilities.CStringWithFormat(SCEventNames.STAR_LEVEL_INDIVIDUAL_GOAL_ACHIEVED_APSALR, starLevel, "Table_place");
-				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 2: //Goals.GOAL_REST_DECOR_PLACEMENT:
 				eventNameAttrib = Neuron.CUtilities.CStringWithFormat(SCEventNames.STAR_LEVEL_INDIVIDUAL_GOAL_ACHIEVED_APSALR, starLevel, "Rest_Decor_place");
-				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 3: //Goals.GOAL_KITCHEN_DECOR_PLACEMENT:
 				eventNameAttrib = Neuron.CUtilities.CStringWithFormat(SCEventNames.STAR_LEVEL_INDIVIDUAL_GOAL_ACHIEVED_APSALR, starLevel, "KitcDecor_place");
-				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 4: //Goals.GOAL_FARM_DECOR_PLACEMENT:
 				eventNameAttrib = Neuron.CUtilities.CStringWithFormat(SCEventNames.STAR_LEVEL_INDIVIDUAL_GOAL_ACHIEVED_APSALR, starLevel, "FarmDecor_place");
-				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 5: //Goals.GOAL_STAFF_PLACEMENT:
 				eventNameAttrib = Neuron.CUtilities.CStringWithFormat(SCEventNames.STAR_LEVEL_INDIVIDUAL_GOAL_ACHIEVED_APSALR, starLevel, "Staff_place");
-				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 6: //Goals.GOAL_TERRAIN_PLOT_PLACEMENT:
 				eventNameAttrib = Neuron.CUtilities.CStringWithFormat(SCEventNames.STAR_LEVEL_INDIVIDUAL_GOAL_ACHIEVED_APSALR, starLevel, "plot_placement");
-				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 7: //Goals.GOAL_FRIEND_ADDITION:
 				eventNameAttrib = Neuron.CUtilities.CStringWithFormat(SCEventNames.STAR_LEVEL_INDIVIDUAL_GOAL_ACHIEVED_APSALR, starLevel, "friend_additions");
-				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 8: //Goals.GOAL_UTILITY_CONSTRUCT:
 				eventNameAttrib = Neuron.CUtilities.CStringWithFormat(SCEventNames.STAR_LEVEL_INDIVIDUAL_GOAL_ACHIEVED_APSALR, starLevel, "utility_construction");
-				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 9: //Goals.GOAL_GARDEN_DECORS_PLACEMENT:
 				eventNameAttrib = Neuron.CUtilities.CStringWithFormat(SCEventNames.STAR_LEVEL_INDIVIDUAL_GOAL_ACHIEVED_APSALR, starLevel, "garden_decors");
-				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(eventNameAttrib, "level_number", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 10: //Goals.GOAL_APPLIANCE_ADDITION:
 				eventNameAttrib = Neuron.CUtilities.CStringWithFormat(SCEventNames.STAR_LEVEL_INDIVIDUAL_GOAL_ACHIEVED_APSALR, starLevel, "appliance_addition");
 				// Goal type 10 is sent under one fixed event name with the formatted goal as a
 				// value, not as its own event name like the other types.
-				Apsalar.SendEvent("StarUp_Goal_Details", eventNameAttrib, (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent("StarUp_Goal_Details", eventNameAttrib, (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			default:
 				break;
@@ -1228,14 +1228,14 @@ namespace StarChef
 		
 		public void SendFANClick_ApsalarEvent()
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("FAN_Clicks", "level", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevelNumber));
 			SCUserDetailsManager.Instance.SetLastEventTriggered("FAN_Clicks");
 		}
 		
 		public void SendInMobiClick_ApsalarEvent()
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("InMobi_Clicks", "level", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevelNumber));
 			SCUserDetailsManager.Instance.SetLastEventTriggered("InMobi_Clicks");
 		}
@@ -1243,7 +1243,7 @@ namespace StarChef
 		public void SendFBReferral_InviteApsalarEvent(int eventType)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("FB_Referrals");
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			if (eventType == 1)
 			{
@@ -1257,7 +1257,7 @@ namespace StarChef
 		
 		public void SendUtilOpendEvent(int utilNum)
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			switch (utilNum)
 			{
 			case 1:
@@ -1290,13 +1290,13 @@ namespace StarChef
 				switch (storageType)
 				{
 				case 1://Kitchen.TYPE_STEAM_STATION
-					Apsalar.SendEvent("Storage_Upgrade", "Steam_Station_upgraded_capacity", upgradedCapacity, "Steam_Station_upgraded_in_level", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+					Apsalar.SendEvent("Storage_Upgrade", "Steam_Station_upgraded_capacity", upgradedCapacity, "Steam_Station_upgraded_in_level", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 					break;
 				case 2://Kitchen.TYPE_VEGIE_RACK
-					Apsalar.SendEvent("Storage_Upgrade", "Vegitable_Rack_upgraded_capacity", upgradedCapacity, "Vegitable_Rack_upgraded_in_level", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+					Apsalar.SendEvent("Storage_Upgrade", "Vegitable_Rack_upgraded_capacity", upgradedCapacity, "Vegitable_Rack_upgraded_in_level", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 					break;
 				case 3://Kitchen.TYPE_REFRIGERATOR:
-					Apsalar.SendEvent("Storage_Upgrade", "Refrigerator_upgraded_capacity", upgradedCapacity, "Refrigerator_upgraded_in_level", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+					Apsalar.SendEvent("Storage_Upgrade", "Refrigerator_upgraded_capacity", upgradedCapacity, "Refrigerator_upgraded_in_level", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 					break;
 				default:
 					break;
@@ -1312,10 +1312,10 @@ namespace StarChef
 			instantUsed = instantUsed.Replace(" ", "_");
 			
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Instant_Option_used");
-			Apsalar.SendEvent("LevelvsInstant", instantUsed, Neuron.CUtilities.CStringWithFormat("level_%03d", (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()));
+			Apsalar.SendEvent("LevelvsInstant", instantUsed, Neuron.CUtilities.CStringWithFormat("level_%03d", (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber()));
 
 			// Tutorial instant usage is reported only while the current level is 4 or lower.
-			if (SCUserDetailsManager.Instance.GetCurrentLevelNumber() <= 4)
+			if (SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() <= 4)
 			{
 				switch (type)
 				{
@@ -1399,7 +1399,7 @@ namespace StarChef
 
 		public void SendRateNowDialogEvents(int option)
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			switch (option)
 			{
 			case 1:
@@ -1423,7 +1423,7 @@ namespace StarChef
 			string eventNameAttrib = string.Empty;
 			
 			eventNameAttrib = Neuron.CUtilities.CStringWithFormat(SCEventNames.GOODIE_LIMIT_INCREASED_APSALR, incresedLimit);
-			Apsalar.SendEvent(eventNameAttrib, "Goodie_Limit_Increase", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+			Apsalar.SendEvent(eventNameAttrib, "Goodie_Limit_Increase", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 		}
 
 		public void SendInviteFriendEvents(int eventType)
@@ -1431,10 +1431,10 @@ namespace StarChef
 			switch (eventType)
 			{
 			case 1:
-				Apsalar.SendEvent(SCEventNames.INVITE_FRIND_VIA_FACEBOOK_APSALR, "Level", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(SCEventNames.INVITE_FRIND_VIA_FACEBOOK_APSALR, "Level", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 2:
-				Apsalar.SendEvent(SCEventNames.INVITE_FRIND_VIA_MAIL_APSALR, "Level", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(SCEventNames.INVITE_FRIND_VIA_MAIL_APSALR, "Level", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			default:
 				break;
@@ -1447,13 +1447,13 @@ namespace StarChef
 			switch (visitType)
 			{
 			case 1:
-				Apsalar.SendEvent(SCEventNames.VISIT_RANDOM_CHEF_APSALR, "Level", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(SCEventNames.VISIT_RANDOM_CHEF_APSALR, "Level", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 2:
-				Apsalar.SendEvent(SCEventNames.VISIT_FRIEND_APSALR, "Level", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(SCEventNames.VISIT_FRIEND_APSALR, "Level", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 3:
-				Apsalar.SendEvent(SCEventNames.VISIT_RECENT_HELPER, "Level", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(SCEventNames.VISIT_RECENT_HELPER, "Level", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			default:
 				break;
@@ -1481,10 +1481,10 @@ namespace StarChef
 			switch (location)
 			{
 			case 1:
-				Apsalar.SendEvent(SCEventNames.FB_LOGIN_FROM_CHEFS_CIRCLE_APSALR, "Level", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(SCEventNames.FB_LOGIN_FROM_CHEFS_CIRCLE_APSALR, "Level", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 2:
-				Apsalar.SendEvent(SCEventNames.FB_LOGIN_FROM_DIALOG_APSALR, "Level", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent(SCEventNames.FB_LOGIN_FROM_DIALOG_APSALR, "Level", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			default:
 				break;
@@ -1499,22 +1499,22 @@ namespace StarChef
 			switch (remainderType)
 			{
 			case 1: //Remainders.REMAINDER_TYPE_INSTALL_MORE_TABLES
-				Apsalar.SendEvent("Remainder_dialog_shown", "InstallMoreTables", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent("Remainder_dialog_shown", "InstallMoreTables", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 2: //Remainders.REMAINDER_TYPE_UPGRADE_TABLES
-				Apsalar.SendEvent("Remainder_dialog_shown", "UpgradeTables", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent("Remainder_dialog_shown", "UpgradeTables", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 3: //Remainders.REMAINDER_TYPE_INSTALL_MORE_PLOTS
-				Apsalar.SendEvent("Remainder_dialog_shown", "InstallMoreSoilPlots", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent("Remainder_dialog_shown", "InstallMoreSoilPlots", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 4: //Remainders.REMAINDER_TYPE_PLOTS_IN_CONSTRUCTION
-				Apsalar.SendEvent("Remainder_dialog_shown", "ContructTerrainPlots", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent("Remainder_dialog_shown", "ContructTerrainPlots", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 5: //Remainders.REMAINDER_TYPE_FORCE_PLOT_CONSTRUCTION
-				Apsalar.SendEvent("Remainder_dialog_shown", "ForceContructTerrainPlots", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent("Remainder_dialog_shown", "ForceContructTerrainPlots", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			case 6: //Remainders.REMAINDER_TYPE_SPEEDUP_CONSTRUCTING_PLOTS:
-				Apsalar.SendEvent("Remainder_dialog_shown", "SpeedupConstructingTerrainPlots", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				Apsalar.SendEvent("Remainder_dialog_shown", "SpeedupConstructingTerrainPlots", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				break;
 			default:
 				break;
@@ -1624,15 +1624,15 @@ namespace StarChef
 			switch (utilityType)
 			{
 			case 1://Restaurants::UTILITY_WAITER:
-				Apsalar.SendEvent("Singer_stage_level_upgrade", Neuron.CUtilities.CStringWithFormat("level%d_upgraded", level), SCUserDetailsManager.Instance.GetCurrentLevelNumber(), Neuron.CUtilities.CStringWithFormat("Coin_bal_when_upgr_level%d", level), coinsBalance);
+				Apsalar.SendEvent("Singer_stage_level_upgrade", Neuron.CUtilities.CStringWithFormat("level%d_upgraded", level), SCUserDetailsManager.Instance.GetCurrentUserLevelNumber(), Neuron.CUtilities.CStringWithFormat("Coin_bal_when_upgr_level%d", level), coinsBalance);
 				SCUserDetailsManager.Instance.SetLastEventTriggered("Singer_stage_level_upgrade");
 				break;
 			case 2://Restaurants::UTILITY_WINE_COUNTER:
-				Apsalar.SendEvent("Wine_counter_level_upgrade", Neuron.CUtilities.CStringWithFormat("level%d_upgraded", level), SCUserDetailsManager.Instance.GetCurrentLevelNumber(), Neuron.CUtilities.CStringWithFormat("Coin_bal_when_upgr_level%d", level), coinsBalance);
+				Apsalar.SendEvent("Wine_counter_level_upgrade", Neuron.CUtilities.CStringWithFormat("level%d_upgraded", level), SCUserDetailsManager.Instance.GetCurrentUserLevelNumber(), Neuron.CUtilities.CStringWithFormat("Coin_bal_when_upgr_level%d", level), coinsBalance);
 				SCUserDetailsManager.Instance.SetLastEventTriggered("Wine_counter_level_upgrade");
 				break;
 			case 3://Restaurants::UTILITY_PLOT:
-				Apsalar.SendEvent("Parking_Lot_level_upgrade", Neuron.CUtilities.CStringWithFormat("level%d_upgraded", level), SCUserDetailsManager.Instance.GetCurrentLevelNumber(), Neuron.CUtilities.CStringWithFormat("Coin_bal_when_upgr_level%d", level), coinsBalance);
+				Apsalar.SendEvent("Parking_Lot_level_upgrade", Neuron.CUtilities.CStringWithFormat("level%d_upgraded", level), SCUserDetailsManager.Instance.GetCurrentUserLevelNumber(), Neuron.CUtilities.CStringWithFormat("Coin_bal_when_upgr_level%d", level), coinsBalance);
 				SCUserDetailsManager.Instance.SetLastEventTriggered("Parking_Lot_level_upgrade");
 				break;
 			default:
@@ -1682,7 +1682,7 @@ namespace StarChef
 				Apsalar.SendEvent("Bypassed_with_Instant_Cash", "Orders", m_InstantBypassObject);
 				break;
 			case 11: //SCBypassManager.BYPASS_CURRENT_CATERING_CONSTRUCTION:
-				Apsalar.SendEvent("Bypassed_with_Instant_Cash", "Catering_Orders", Neuron.CUtilities.CStringWithFormat("cat_%s_Lv%d", m_InstantBypassObject, (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()));
+				Apsalar.SendEvent("Bypassed_with_Instant_Cash", "Catering_Orders", Neuron.CUtilities.CStringWithFormat("cat_%s_Lv%d", m_InstantBypassObject, (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber()));
 				break;
 			case 12: //SCBypassManager.BYPASS_DECORATION_PURCHASE_GARDEN:
 				Apsalar.SendEvent("Bypassed_with_Instant_Cash", "Decor_purchase", m_InstantBypassObject);
@@ -1703,7 +1703,7 @@ namespace StarChef
 			
 			// Sent for every bypass type, including unknown ones and calls made after a reset, in
 			// which case the object is empty.
-			Apsalar.SendEvent("LevelvsBypassWithCash", m_InstantBypassObject, Neuron.CUtilities.CStringWithFormat("level_%03d", (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()));
+			Apsalar.SendEvent("LevelvsBypassWithCash", m_InstantBypassObject, Neuron.CUtilities.CStringWithFormat("level_%03d", (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber()));
 			// Reset so a later bypass cannot report this one's type or object.
 			m_InstantBypassType = 0;
 			m_InstantBypassObject = string.Empty;
@@ -1721,7 +1721,7 @@ namespace StarChef
 		
 		public void SendRandomChefFriendAddedEvent()
 		{
-			Apsalar.SendEvent("RandomChefFriendAdded", "level_num", Neuron.CUtilities.CStringWithFormat("level_%03d", (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()));
+			Apsalar.SendEvent("RandomChefFriendAdded", "level_num", Neuron.CUtilities.CStringWithFormat("level_%03d", (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber()));
 		}
 		
 		public void SendVersionNumber()
@@ -1750,7 +1750,7 @@ namespace StarChef
 			string cashSpentMultipleChoiceAttrib = string.Empty;
 			string coinSpentMultipleChoiceAttrib = string.Empty;
 			
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			switch (currencyType)
 			{
 			case 1:
@@ -1947,7 +1947,7 @@ namespace StarChef
 			string cashSpentType = string.Empty;
 			string coinSpentType = string.Empty;
 			
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			switch (chefHatType)
 			{
@@ -2090,7 +2090,7 @@ namespace StarChef
 		
 		public void SendTutorialHelpDialogTappedEvent(int dialogType)
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			switch (dialogType)
 			{
@@ -2108,7 +2108,7 @@ namespace StarChef
 		
 		public void SendOfferPackShownEvent(string packName)
 		{
-			Apsalar.SendEvent(SCEventNames.OFFER_PACK_SHOWN_APSALAR, packName, SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+			Apsalar.SendEvent(SCEventNames.OFFER_PACK_SHOWN_APSALAR, packName, SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 		}
 		
 		public void SendIngrediantInfoButtonTappedEvent(string name)
@@ -2118,7 +2118,7 @@ namespace StarChef
 		
 		public void SendTreeWitheringEvent(int potID, string TreeName)
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			// The pot and tree name are put together into one value, which is sent with the
 			// zero-padded level.
 			Apsalar.SendEvent("Trees_Withering", Neuron.CUtilities.CStringWithFormat("{0}.Wither.Pot{1}", TreeName, potID), Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevelNumber));
@@ -2126,14 +2126,14 @@ namespace StarChef
 
 		public void SendIngrediantStoreTappedEvent(string StoreName)
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("IngrediantStoreTapped", StoreName, Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevelNumber));
 			SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_INGREDIENTS_STORE_VISITS);
 		}
 		
 		public void SendLevelvsDishesEvent( string dishName, int dishCount)
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_DISHES_SERVED, dishCount);
 			Apsalar.SendEvent("LevelvsDishes", Neuron.CUtilities.CStringWithFormat("%s_%d", dishName, dishCount), Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevelNumber));
 		}
@@ -2184,14 +2184,14 @@ namespace StarChef
 		
 		public void SendLocalNotificationDisableEvent(string inId)
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Miscellaneous", "LocalNotificationDisabled", inId);
 		}
 		
 		public void SendFacebookOpenGraphShareEvent(int type)
 		{
 			int stars = (int)SCUserDetailsManager.Instance.GetStarRating();
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			SCUserDetailsManager.Instance.SetLastEventTriggered("FbOpenGraphShareEvent");
 			
@@ -2240,7 +2240,7 @@ namespace StarChef
 		public void SendFacebookOpenGraphShareFAILEvent(int type, int errorCode)
 		{
 			int stars = (int)SCUserDetailsManager.Instance.GetStarRating();
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			if (type == 1)
 			{
@@ -2286,7 +2286,7 @@ namespace StarChef
 		
 		public void SendTerrainConstructionEvent(int TerrainID)
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Terrain_Const_Comp", Neuron.CUtilities.CStringWithFormat("Terrain_%d", TerrainID), Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevelNumber));
 		}
 		
@@ -2295,7 +2295,7 @@ namespace StarChef
 			string cashGainedMultipleChoiceAttrib = string.Empty;
 			string coinGainedMultipleChoiceAttrib = string.Empty;
 			
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			switch (currencyType)
 			{
 			case 1:
@@ -2547,7 +2547,7 @@ namespace StarChef
 		
 		public void SendRecentHelpTabEvent( int eventType)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			switch (eventType)
 			{
 			case 1:
@@ -2594,7 +2594,7 @@ namespace StarChef
 		public void SendOrderNowCallEvent( bool isFree,  string itemName)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Order_Now");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
 			if (isFree)
 			{
@@ -2609,7 +2609,7 @@ namespace StarChef
 		public void SendOrderNowPurchaseEvent(string itemName, int itemQty)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Order_Now_purchase");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Order_Now_Purchase", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel), Neuron.CUtilities.CStringWithFormat("%s_%d", itemName, itemQty));
 			SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_ORDER_NOW_COMPLETED);
 		}
@@ -2787,7 +2787,7 @@ namespace StarChef
 		
 		public void SendDailyLoginBonusReceivedEvent_NEW( string itemName, int itemQty)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("DailyLoginBonus_NEW", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel), Neuron.CUtilities.CStringWithFormat("%s_%d", itemName, itemQty));
 		}
 		
@@ -2810,13 +2810,13 @@ namespace StarChef
 		
 		public void SendServerOpFailedEvent(int errorCode)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Miscellaneous", "ServerOperation_Failed", Neuron.CUtilities.CStringWithFormat("Err_%d", errorCode));
 		}
 
 		public void SendVideoAdsViewEvent(int rewardType, int rewardAmount, int trailNumber)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			string attrVal = string.Empty;
 			
 			switch (rewardType)
@@ -2851,7 +2851,7 @@ namespace StarChef
 		
 		public void SendTapjoyVideoAdsViewEvent(int rewardType, int rewardAmount, int trailNumber)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			string attrVal = string.Empty;
 			
 			switch (rewardType)
@@ -2875,13 +2875,13 @@ namespace StarChef
 		
 		public void SendTapjoyOfferWallTapEvent()
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Tapjoy_Offerwall_Taps", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel), "Taps");
 		}
 		
 		public void SendTapjoyOfferWallConversions(int rewardType, int rewardAmount)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			string attrVal = string.Empty;
 			
 			switch (rewardType)
@@ -2907,13 +2907,13 @@ namespace StarChef
 		public void SendSuperSonicVideoAdTVClickEvent()
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("SuperSonice_VideoAds_click");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("SuperSonice_VideoAds", "TV_Clicks", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel));
 		}
 		
 		public void SendSuperSonicVideoAdViewsEvent()
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("SuperSonice_VideoAds", "Video_Views", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel));
 			SCUserDetailsManager.Instance.SetLastEventTriggered("SuperSonice_VideoAds_viewed");
 		}
@@ -2952,7 +2952,7 @@ namespace StarChef
 		
 		public void SendSuperSonicVideoConversionEvent()
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("SuperSonice_VideoConversions", "Completed_Views", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel));
 			//ADS INTERACTION -> Video Ads
 			SendAdInteractionsEvent((int)Neuron.CEvviDor.AdAttribute.TYPE_NAV_TO_VIDEOS_ADD, 1);
@@ -2960,13 +2960,13 @@ namespace StarChef
 
 		public void SendTapjoyVideoConversionEvent()
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Tapjoy_VideoConversions", "Completed_Views", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel));
 		}
 
 		public void SendTapjoyVideoAdViewsEvent()
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Tapjoy_VideoAds", "Video_Views", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel));
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Tapjoy_VideoAds_viewed");
 		}
@@ -3011,7 +3011,7 @@ namespace StarChef
 		public void SendHolidayEventTimerTapEvent()
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Holiday_Event_Feature", "Timer_Taps", Neuron.CUtilities.CStringWithFormat("level_%03d_%d", currentLevel, madeInApp ? 1: 0));
 		}
 
@@ -3026,28 +3026,28 @@ namespace StarChef
 		public void SendHolidayEventGoalCompletedEvent(string recipeName, int count)
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Holiday_Event_Feature", "Goal_Completed", Neuron.CUtilities.CStringWithFormat("%s_%d_level_%03d_%d", recipeName, count, currentLevel, madeInApp ? 1: 0));
 		}
 
 		public void SendHolidayEventNotAttemptedEvent()
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Holiday_Event_Feature", "Not_Attempted", Neuron.CUtilities.CStringWithFormat("level_%03d_%d", currentLevel, madeInApp ? 1: 0));
 		}
 
 		public void SendHolidayEventPartialCompletedEvent(int xp, int coins)
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Holiday_Event_Feature", "Partial_Event_Completed", Neuron.CUtilities.CStringWithFormat("%d_%d_level_%03d_%d", xp, coins, currentLevel, madeInApp ? 1: 0));
 		}
 
 		public void SendDailyCalendarEventTimerTapEvent()
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Chefs_Challenge_Event_Feature", "Timer_Taps", Neuron.CUtilities.CStringWithFormat("level_%03d_%d", currentLevel, madeInApp ? 1: 0));
 		}
 
@@ -3060,7 +3060,7 @@ namespace StarChef
 		public void SendDailyCalendarEventGoalCompletedEvent(string recipeName, int count)
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			// Unlike the other goal-completed events, the count is padded to three digits here.
 			Apsalar.SendEvent("Chefs_Challenge_Event_Feature", "Goal_Completed", Neuron.CUtilities.CStringWithFormat("%s_%03d_level_%03d_%d", recipeName, count, currentLevel, madeInApp ? 1: 0));
 		}
@@ -3068,7 +3068,7 @@ namespace StarChef
 		public void SendDailyCalendarEventNotAttemptedEvent()
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Chefs_Challenge_Event_Feature", "Not_Attempted", Neuron.CUtilities.CStringWithFormat("level_%03d_%d", currentLevel, madeInApp ? 1: 0));
 		}
 
@@ -3076,21 +3076,21 @@ namespace StarChef
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
 			int day = SCDailyCalendarEventManager.Instance.GetDailyCalendarDayNumber();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Chefs_Challenge_Event_Feature", "Daily_Goals_Completed", Neuron.CUtilities.CStringWithFormat("level_%03d_%d_%d", currentLevel, day, madeInApp ? 1: 0));
 		}
 
 		public void SendDailyCalendarDecorOrKeyCollectedEvent(int day)
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Chefs_Challenge_Event_Feature", "Decor_Or_Key_Collected", Neuron.CUtilities.CStringWithFormat("level_%03d_%d", currentLevel, madeInApp ? 1: 0));
 		}
 
 		public void SendDailyCalendarFBShareEvent()
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Chefs_Challenge_Event_Feature", "FB_Share", Neuron.CUtilities.CStringWithFormat("level_%03d_%d", currentLevel, madeInApp ? 1: 0));
 		}
 		
@@ -3098,7 +3098,7 @@ namespace StarChef
 		public void SendValentineEventTimerTapEvent()
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Valentine_Event_Feature", "Timer_Taps", Neuron.CUtilities.CStringWithFormat("level_%03d_%d", currentLevel, madeInApp ? 1: 0));
 		}
 		
@@ -3111,28 +3111,28 @@ namespace StarChef
 		public void SendValentineEventGoalCompletedEvent(string recipeName, int count)
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Valentine_Event_Feature", "Goal_Completed", Neuron.CUtilities.CStringWithFormat("%s_%d_level_%03d_%d", recipeName, count, currentLevel, madeInApp ? 1: 0));
 		}
 		
 		public void SendValentineEventNotAttemptedEvent()
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Valentine_Event_Feature", "Not_Attempted", Neuron.CUtilities.CStringWithFormat("level_%03d_%d", currentLevel, madeInApp ? 1: 0));
 		}
 		
 		public void SendValentineEventPartialCompletedEvent(int xp, int coins)
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Valentine_Event_Feature", "Partial_Event_Completed", Neuron.CUtilities.CStringWithFormat("%d_%d_level_%03d_%d", xp, coins, currentLevel, madeInApp ? 1: 0));
 		}
 
 		public void SendDailyChallengeTimerTapEvent()
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Daily_Challenge_Feature", "Timer_Taps", Neuron.CUtilities.CStringWithFormat("level_%03d_%d", currentLevel, madeInApp ? 1: 0));
 		}
 
@@ -3145,27 +3145,27 @@ namespace StarChef
 		public void SendDailyChallengeGoalCompletedEvent(string recipeName, int count)
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Daily_Challenge_Feature", "Goal_Completed", Neuron.CUtilities.CStringWithFormat("%s_%d_level_%03d_%d", recipeName, count, currentLevel, madeInApp ? 1: 0));
 		}
 
 		public void SendDailyChallengeNotAttemptedEvent()
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Daily_Challenge_Feature", "Not_Attempted", Neuron.CUtilities.CStringWithFormat("level_%03d_%d", currentLevel, madeInApp ? 1: 0));
 		}
 
 		public void SendDailyChallengePartialCompletedEvent(int xp, int coins)
 		{
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Daily_Challenge_Feature", "Partial_Event_Completed", Neuron.CUtilities.CStringWithFormat("%d_%d_level_%03d_%d", xp, coins, currentLevel, madeInApp ? 1: 0));
 		}
 
 		public void SendBoosterPackShownEvent(int packType)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			switch (packType)
 			{
@@ -3192,7 +3192,7 @@ namespace StarChef
 		
 		public void SendBoosterPackPurchaseEvent(int packType, int currencyType, string productId, int inAmount)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			string eventType = null;
 			
@@ -3241,7 +3241,7 @@ namespace StarChef
 		
 		public void SendSocialConnectEvent(int type)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			SCUserDetailsManager.Instance.SetLastEventTriggered("SocialConnect");
 			
 			switch (type)
@@ -3336,21 +3336,21 @@ namespace StarChef
 		
 		public void SendServingsUpgradeEvent(string recipeName, int slotNumber, int servingsCount)
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Servings_Upgrade");
 			Apsalar.SendEvent("Servings_Upgrade", Neuron.CUtilities.CStringWithFormat("%s_Slot%d_x%d", recipeName, slotNumber, servingsCount), Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevelNumber));
 		}
 		
 		public void SendApplianceSlotUpgradeEvent( string applainceName, int slotNum)
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Appliance_Slot_Upgrade");
 			Apsalar.SendEvent("Appliance_Slot_Upgrade", Neuron.CUtilities.CStringWithFormat("%s_SLNO_%d", applainceName, slotNum), Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevelNumber));
 		}
 		
 		public void SendNewWineCounterUpgradeEvent( int slot)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			if (slot == 1)
 			{
 				Apsalar.SendEvent("N_Wine_Counter_Upgrade", "Barrel2", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel));
@@ -3363,13 +3363,13 @@ namespace StarChef
 		
 		public void SendNewWineCounterFillEvent(string name)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("N_Wine_Counter_Fill", name, Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel));
 		}
 		
 		public void SendNewWineCounter_CoinsEarned( int coinsEarned)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			string coinMultiple = string.Empty;
 			
@@ -3901,13 +3901,13 @@ namespace StarChef
 		
 		public void SendStar5DialogTapEvent()
 		{
-			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Miscellaneous", "Star5_DialogTaps", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevelNumber));
 		}
 		
 		public void SendChefHatSourceEvent(int sourceType, int amount, int chefHatType)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			switch (sourceType)
 			{
 			case 1://ChefHat::TYPE_FORTUNE_HUT:
@@ -3987,7 +3987,7 @@ namespace StarChef
 
 		public void SendChefHatSinkEvent(int sourceType, int amount, int chefHatType, int servingsCount = 0, string decorName = "")
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			switch (sourceType)
 			{
 			case 1://ChefHat::TYPE_FORTUNE_HUT:
@@ -4095,7 +4095,7 @@ namespace StarChef
 
 		public void SendWaiterRealtedEvents(int purchaseType, int servingCount)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			switch (purchaseType)
 			{
 			case 1://SCBypassManager::BYPASS_WAITER_PURCHASE:
@@ -4111,7 +4111,7 @@ namespace StarChef
 		
 		public void SendPoolPartyCompletionEvent(int partyStatus)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			switch (partyStatus)
 			{
 			case 1://RECEIVED:
@@ -4127,7 +4127,7 @@ namespace StarChef
 		
 		public void SendPoolPartyStausEvent(int happynessRating, int partyRating, int extraDishes)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("PoolParty_Info", "PoolParty_Rating", Neuron.CUtilities.CStringWithFormat("%d_%d_%d_%d", partyRating, extraDishes, happynessRating, currentLevel));
 		}
 		
@@ -4144,7 +4144,7 @@ namespace StarChef
 		
 		public void SendPoolPartyContructedEvent()
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("PoolParty_Info", "PoolpartyConstructed", Neuron.CUtilities.CStringWithFormat("Level_%03d", currentLevel));
 		}
 		
@@ -4289,7 +4289,7 @@ namespace StarChef
 		
 		public void SendCommunityEventPersonalGoal(int inId, int inCount)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
 			// The last field is 1 when the player has ever made an in-app purchase, else 0. The
 			// count is padded to four digits.
@@ -4298,14 +4298,14 @@ namespace StarChef
 
 		public void SendCommunityEventPersonalContribution(int inId, int inCount)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
 			Apsalar.SendEvent("Community_Truck_Event", "Personal_Contribution", Neuron.CUtilities.CStringWithFormat("%d_Level_%03d_%04d_%d", inId, currentLevel, inCount, madeInApp ? 1: 0));
 		}
 		
 		public void SendCommunityEventAcheivedReward1(int inId, int inCount, int inDay)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
 			// The reward variants pad the count differently: three digits here, four for reward 2
 			// and five for reward 3.
@@ -4314,28 +4314,28 @@ namespace StarChef
 		
 		public void SendCommunityEventAcheivedReward2(int inId, int inCount, int inDay)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
 			Apsalar.SendEvent("Community_Truck_Event", "Reward_2", Neuron.CUtilities.CStringWithFormat("%d_Level_%03d_%04d_%02d_%d", inId, currentLevel, inCount, inDay, madeInApp ? 1: 0));
 		}
 		
 		public void SendCommunityEventAcheivedReward3(int inId, int inCount, int inDay)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
 			Apsalar.SendEvent("Community_Truck_Event", "Reward_3", Neuron.CUtilities.CStringWithFormat("%d_Level_%03d_%05d_%02d_%d", inId, currentLevel, inCount, inDay, madeInApp ? 1: 0));
 		}
 
 		public void SendCommunityEventNotAttempted(int inId)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
 			Apsalar.SendEvent("Community_Truck_Event", "Not_Attempted", Neuron.CUtilities.CStringWithFormat("%d_Level_%03d_%d", inId, currentLevel, madeInApp ? 1: 0));
 		}
 		
 		public void SendCommunityEventGlobalContribution(int inId, int inCount)
 		{
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			bool madeInApp = SCUserDetailsManager.Instance.HasMadeInApp();
 			Apsalar.SendEvent("Community_Truck_Event", "Global_Contribution", Neuron.CUtilities.CStringWithFormat("%d_Level_%03d_%03d_%d", inId, currentLevel, inCount, madeInApp ? 1: 0));
 		}
@@ -4358,35 +4358,35 @@ namespace StarChef
 		public void SendCateringTimeBonusEvent(string CateringEventName, int xpBonus, int coinBonus)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Catering_Bonus");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Catering_Bonus", Neuron.CUtilities.CStringWithFormat("%s", CateringEventName), Neuron.CUtilities.CStringWithFormat("%03d_XB_%05d_CB_%05d", currentLevel, xpBonus, coinBonus));
 		}
 		
 		public void SendCateringEventTimeExtendEvent(string CateringEventName, int extendCount)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Catering_ExtendTime");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Catering_ExtendTime", Neuron.CUtilities.CStringWithFormat("%s", CateringEventName), Neuron.CUtilities.CStringWithFormat("Level_%03d_Extend_%02d", currentLevel, extendCount));
 		}
 		
 		public void SendCateringEventCancelEvent(string CateringEventName)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Catering_CancelEvent");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Catering_CancelEvent", Neuron.CUtilities.CStringWithFormat("%s", CateringEventName), Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel));
 		}
 		
 		public void SendCateringAcceptEvent(string CateringEventName)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Catering_Accepts");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Catering_Accepts", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel), CateringEventName);
 		}
 		
 		public void SendCateringCompleteEvent(string CateringEventName)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Catering_Completed");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Catering_Completed", CateringEventName, Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel));
 			SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_CATERING_ORDERS_COMPLETED);
 		}
@@ -4394,35 +4394,35 @@ namespace StarChef
 		public void SendCateringDishCompleteEvent(string dishName, int dishQty)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Catering_Dish_Complete");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Catering_Dish_Complete", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel), Neuron.CUtilities.CStringWithFormat("%s_%d", dishName, dishQty));
 		}
 		
 		public void SendChefsStoreSlotPurchasedEvent(int slotNum)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("ChefsStore_Info");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("ChefsStore_Slot_Purchased", Neuron.CUtilities.CStringWithFormat("Slot_%d", slotNum), Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel));
 		}
 		
 		public void SendChefsStoreItemPutForSoldEvent(string ItemName, int ItemQty, int ItemPrice)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("ChefsStore_Info");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("ChefsStore_Items_PutForSold", ItemName, Neuron.CUtilities.CStringWithFormat("qty_%d_price_%d_lvl_%d", ItemQty, ItemPrice, currentLevel));
 		}
 		
 		public void SendChefStore_ClearSlotEvent(string ItemName, int ItemQty, int ItemPrice)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("ChefsStore_Info");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("ChefsStore_Items_ClearSlot", ItemName, Neuron.CUtilities.CStringWithFormat("qty_%d_price_%d_lvl_%d", ItemQty, ItemPrice, currentLevel));
 		}
 		
 		public void SendChefsStore_FoodTruckItemBoughtEvent(string ItemName, int ItemQty, int ItemPrice, int entityType)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("FoodTruck_Info");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("FoodTruck_Items_Bought", ItemName, Neuron.CUtilities.CStringWithFormat("qty_%d_price_%d_lvl_%d", ItemQty, ItemPrice, currentLevel));
 			
 			if (entityType == 4) // SCGameEntity::TYPE_PROCUCT
@@ -4438,35 +4438,35 @@ namespace StarChef
 		public void SendChefsStore_FoodTruckSpeedupEvent(int cashSpent)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("FoodTruck_Info");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("ChefsStore_FoodTruck_Speedup", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel), cashSpent);
 		}
 		
 		public void SendChefStore_FoodTruckSoldOutSlotEvent(string ItemName, int ItemQty, int ItemPrice)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("FoodTruck_Info");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("ChefsStore_FoodTruck_SoldOutSlot", ItemName, Neuron.CUtilities.CStringWithFormat("qty_%d_price_%d_lvl_%d", ItemQty, ItemPrice, currentLevel));
 		}
 		
 		public void SendChefStore_PlayerVisitEvent()
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("ChefsStore_Info");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("ChefsStore_PlayerRest_Visited", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel), "Visited");
 		}
 		
 		public void SendChefStore_PlayerVisitAndPurchaseEvent(string itemName, int itemQty, int itemPrice)
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("ChefsStore_Info");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("ChefsStore_PlayerRest_Visited", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel), Neuron.CUtilities.CStringWithFormat("%s_%d_%d", itemName, itemQty, itemPrice));
 		}
 		
 		public void SendFoodTruck_PlayerVisitEvent()
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("FoodTruck_Info");
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("FoodTruck_PlayerRest_Visited", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel), "Visited");
 		}
 		
@@ -4726,7 +4726,7 @@ namespace StarChef
 		{
 			SegTar.STEUserEvent testEvent = new global::SegTar.STEUserEvent();
 			
-			uint currentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint currentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			testEvent.details = Instance.GetLevelInfoDict(currentLevel);
 			

@@ -36,7 +36,7 @@ namespace StarChef
 			fbShareDialog.SetupScene();
 			// The share info depends on the current level and may be null. When it is null, the
 			// dialog keeps the default art and the localized description.
-			mShareInfo = SCShareConfigManager.Instance.GetLevelUpShareInfo((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+			mShareInfo = SCShareConfigManager.Instance.GetLevelUpShareInfo((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 
             CRenderElement shareArtSpot = null;
 			CTextImageElement shareText1 = null;
@@ -69,7 +69,7 @@ namespace StarChef
             shareText1.SetText(shareMessage1);
             
             cashCount = renderElement.ChildWithTag<CTextImageElement>(11398, false);
-            cashCount.SetText(string.Format("+{0}", SCShareConfigManager.Instance.GetLevelUpShareCash((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber())));
+            cashCount.SetText(string.Format("+{0}", SCShareConfigManager.Instance.GetLevelUpShareCash((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber())));
             
             shareText2 = renderElement.ChildWithTag<CTextImageElement>(11399, false);
             shareText2.SetText(shareMessage2);
@@ -90,7 +90,7 @@ namespace StarChef
 			dialogScene.CloseDialog();
 			if (!SCTutorialManager.Instance().IsTutorialStepCompleted(135))
 			{
-				if ((long)SCUserDetailsManager.Instance.GetCurrentLevelNumber() == SCGameVariablesConfigManager.Instance().GetRestaurantVoteLevel())
+				if ((long)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() == SCGameVariablesConfigManager.Instance().GetRestaurantVoteLevel())
 				{
 					SCTutorialManager.Instance().ShowTutorialStep(135);
 				}
@@ -157,7 +157,7 @@ namespace StarChef
 						storyObject.Add(CFacebookHandler.kFBGraphStoryActionProperty, storyReference.GetActionProperty());
 						// The reward amount sent with the story is the same level-based cash value
 						// shown in the dialog.
-						storyObject.Add(SCFacebookHandler.kSCFBOGShareRewardAmount, SCShareConfigManager.Instance.GetLevelUpShareCash((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()));
+						storyObject.Add(SCFacebookHandler.kSCFBOGShareRewardAmount, SCShareConfigManager.Instance.GetLevelUpShareCash((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber()));
 						storyObject.Add(SCFacebookHandler.kSCFBOGShareRewardType, 1);
 						storyObject.Add(CFacebookHandler.kFBShareLink, SCGameVariablesConfigManager.Instance().GetFBShareLink());
 						storyObject.Add(SCFacebookHandler.kSCFBOGShareSource, 3);

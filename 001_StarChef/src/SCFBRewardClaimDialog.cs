@@ -191,7 +191,7 @@ namespace StarChef
 					// Marked claimed only after all items are granted; the offer event is sent
 					// after that, with the current level.
 					userRewardInfo.SetState(SCUserFBRewardInfo.FBREWARDSTATEENUM_CLAIMED);
-					SCEventManager.Instance.SendFacebookOfferInfo((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber(), GetRewardInfo().GetId());
+					SCEventManager.Instance.SendFacebookOfferInfo((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber(), GetRewardInfo().GetId());
 				}		
 			}
 		}

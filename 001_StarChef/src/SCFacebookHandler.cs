@@ -567,7 +567,7 @@ namespace StarChef
             {
 				case SCFBOGShareSource.eSCFBOGShareSourceStarUp:
 				{
-					int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					int currentStarRating = (int)SCUserDetailsManager.Instance.GetStarRating();
 
 					// Records true for the current star rating and level. The fail path records
@@ -648,7 +648,7 @@ namespace StarChef
 				{
 				    case SCFBOGShareSource.eSCFBOGShareSourceStarUp:
 				    {
-					    int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					    int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					    int currentStarRating = (int)SCUserDetailsManager.Instance.GetStarRating();
 
 					    SCUserDetailsManager.Instance.SetFBStarUpShareInfos( currentStarRating, currentLevelNumber, false);
@@ -716,7 +716,7 @@ namespace StarChef
 		#region //AdMob
 		public void 	InterstitialAdDidClick( object inObject)
 		{
-			int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			// Outside the game scene the user's own level is reported instead of the current
 			// level. The placement is always MAIN_MENU.
 			if( SCUserSceneManager.Instance().GetCurrentUserScene() != SC_USER_SCENE.SCU_GAME_SCENE)

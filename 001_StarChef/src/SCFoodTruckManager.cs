@@ -382,7 +382,7 @@ namespace StarChef
 			
 			mIsCheckingItemStatus = true;
 			Dictionary<string, object> checkAllitemFoodTruck = new Dictionary<string, object>();
-			uint levelValue = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint levelValue = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			checkAllitemFoodTruck.Add("level", (int)levelValue);
 			List<int> listOfItems = new List<int> ();
 			listOfItems = SCOrderManager.Instance.GetRequiredItemListToRequestForFoodTruck();

@@ -42,7 +42,7 @@ namespace StarChef
 					SCUserInterfaceManager.Instance().GetUserInterfaceScene().SetUITopMenuVisibility(false, true);
 				}
 				
-				uint currentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				uint currentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				// On this level a tap outside cannot close the dialog.
 				if (currentLevel == (int)SCGameLevels.eSCGameLevelNinthLife)
 				{

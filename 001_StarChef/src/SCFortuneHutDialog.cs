@@ -98,7 +98,7 @@ namespace StarChef
 		
 		private void CheckAndGenerateRewards()
 		{
-			SCFortuneHutManager.Instance.CheckAndGenerateRewards((int) SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+			SCFortuneHutManager.Instance.CheckAndGenerateRewards((int) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 			
 			// Loads the current reward config after the manager has had a chance to generate new
 			// rewards for the player's level.

@@ -56,7 +56,7 @@ namespace StarChef
             
             if (!isSpecialEventTime)
             {
-                int levelNum = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int levelNum = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 // Outside the main user scene the gift is scaled to the user level number instead
                 // of the current level number.
                 if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() != (int)SCUserTypes.eSCMainUserScene)

@@ -217,7 +217,7 @@ namespace StarChef
 											{
 												randomGift.SetItemID(0);
 												randomGift.SetType(SCConstants.SC_POST_GIFT_GODEX_TYPE);
-												randomGift.SetAmount(SCGameVariablesConfigManager.Instance().GetChefCircleHelperGiftCreditCount((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()));
+												randomGift.SetAmount(SCGameVariablesConfigManager.Instance().GetChefCircleHelperGiftCreditCount((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber()));
 											}
 											else if (friendInfo != null) 
 											{
@@ -1649,7 +1649,7 @@ namespace StarChef
 							{
 								randomGift.SetItemID(0);
 								randomGift.SetType(SCConstants.SC_POST_GIFT_GODEX_TYPE);
-								randomGift.SetAmount(SCGameVariablesConfigManager.Instance().GetChefCircleHelperGiftCreditCount((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()));
+								randomGift.SetAmount(SCGameVariablesConfigManager.Instance().GetChefCircleHelperGiftCreditCount((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber()));
 							}
 							else if(friendInfo != null)
 							{
@@ -1947,7 +1947,7 @@ namespace StarChef
 					(int)SCGameVariablesConfigManager.Instance().GetLastGoodiesMaxLimitLevel();
 
 				int currentUserLevel 			= 
-					(int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					(int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
 				if (currentUserLevel >= mainThresholdFBLevel && fbFriends >= mainThresholdFBFriends)
 				{

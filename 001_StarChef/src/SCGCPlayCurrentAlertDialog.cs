@@ -48,7 +48,7 @@ namespace StarChef
 			CTextImageElement infoDescTextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGCDialogTags.eGCPlayCurrentAltInfoDescElem);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(infoDescTextElem, "gc_play_curr_alt_desc");
 
-			int userCurrentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int userCurrentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			string infoTextFormat = CLocalizationManager.Instance().GetLocalizedStringForKey("GC_PLAY_CURR_ALT_DESC");
 			// Argument order matters to the localized format: current level first, game-center
 			// level second.

@@ -50,7 +50,7 @@ namespace StarChef
 
 			CTextImageElement infoDescTextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGCDialogTags.eGCPlayCurrentAltInfoDescElem);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(infoDescTextElem, "gc_sync_alt_desc");
-			int userCurrentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int userCurrentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			string infoTextFormat = CLocalizationManager.Instance().GetLocalizedStringForKey("GC_SYNC_ALT_DESC");
 			// Order is the reverse of the play-current dialog: synced level first, current level
 			// second, matching GC_SYNC_ALT_DESC.

@@ -60,7 +60,7 @@ namespace StarChef
 
                             // Outside the main scene the level number comes from the user level
                             // instead of the current level.
-                            int lLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                            int lLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                             if (SCUserSceneManager.Instance().GetCurrentUserScene() != UserScene.US_UserMainScene)
                                 lLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
@@ -207,7 +207,7 @@ namespace StarChef
             {
                 // Reaching the login level or completing tutorial step 93 both count for this
                 // achievement.
-                if (SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= SCDefaults.SC_GAME_CENTER_LOGIN_LEVEL || SCTutorialManager.Instance().IsTutorialStepCompleted(93u))
+                if (SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCDefaults.SC_GAME_CENTER_LOGIN_LEVEL || SCTutorialManager.Instance().IsTutorialStepCompleted(93u))
                 {
                     PostAchievementWithIdentifier(SCGameCenterHeader.kGCChefInitiate, 1);
                 }

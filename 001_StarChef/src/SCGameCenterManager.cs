@@ -133,7 +133,7 @@ namespace StarChef
 		{	
 			if (!SCGameSyncManager.Instance.IsSyncingGame())
 			{
-				int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				
 				if( currentLevelNumber >= SCDefaults.SC_GAME_CENTER_LOGIN_LEVEL || 
 					SCDeviceProfileManager.Instance.GetIsRegisteredToGameCenter() )

@@ -439,7 +439,7 @@ namespace StarChef{
 								if( entityFortune != null){
 									unlockLevel = entityFortune.GetUnlockLevel();
 								}
-								if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= unlockLevel )
+								if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= unlockLevel )
 								{
 										SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowFortuneHutScene();
 								}else{

@@ -1091,7 +1091,7 @@ namespace StarChef
 				{
 					if (entitySubType == (int)SCFarmItemSubtype.eSCFarmItemSubTypeSprinkler)
 					{
-						int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+						int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 						// Sprinklers are locked until level 5. For example, level 4 returns false
 						// and level 5 returns true.
 						if (levelNumber < 5)

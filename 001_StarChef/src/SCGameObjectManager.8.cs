@@ -238,7 +238,7 @@ namespace StarChef
                 bool shouldUnlockObject = true;
                 // At level 10, entity 11002 stays locked until tutorial step 111 is completed. At
                 // every other level, only the star rating decides.
-                if (utilityGameEntity.GetEntityID() == 11002 && SCUserDetailsManager.Instance.GetCurrentLevelNumber() == 10)
+                if (utilityGameEntity.GetEntityID() == 11002 && SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() == 10)
                 {
                     if (SCTutorialManager.Instance().IsTutorialStepCompleted(111) == false)
                     {
@@ -275,7 +275,7 @@ namespace StarChef
             if (hubNameTextureContainer.Count > 0)
             {
                 SCGameObject nameTextureContainer = hubNameTextureContainer[0];
-                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 // The board shows when the tutorial handler allows it or from level 6 onward.
                 // Otherwise it is hidden.
                 if (SCTutorialManager.Instance().GetTutorialHandler().CanShowNameBoard() == true || currLevel > 5)//0014759: name board needs to appear post level 5
@@ -296,7 +296,7 @@ namespace StarChef
                                 // "name_board_000" and position 1 uses "name_board_001".
                                 SCTextConfigManager.Instance().ApplyConfigToTextElement(nameEle, CUtilities.CStringWithFormat("name_board_0%02d", tagCounter));
                                 nameEle.renderElement.SetIsVisible(true);
-                                nameEle.SetText(SCUserDetailsManager.Instance.GetRestaurantName());
+                                nameEle.SetText(SCUserDetailsManager.Instance.GetRestaurantNameOfUser());
                                 nameEle.SetShouldDisplayAsTexImage(true);
                                 nameEle.renderElement.SetRotationAngle(0f);
                                 SCSchemaManager.Instance.LoadGuideAnimationForElement(nameEle.renderElement, "guide/skewed_text");
@@ -329,7 +329,7 @@ namespace StarChef
                 SCGameObject fortuneHut = gameObjects[0];
                 SCGameEntity gameEntity = fortuneHut.GetGameEntityRef();
                 int unlockLevel = gameEntity.GetUnlockLevel();
-                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 // The hut is unlocked once the current level reaches the entity's unlock level.
                 // Its night-mode element is hidden at the same time.
                 if (currLevel >= unlockLevel)
@@ -354,7 +354,7 @@ namespace StarChef
             if (gameObjects.Count > 0)
             {
                 SCGameObject hatStoreObject = gameObjects[0];
-                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 if (hatStoreObject.GetObjectState() == SCGameObjectStates.eSCGameObjectStateZero)
                 {
                     // The chef store is enabled when the tutorial handler allows it or from level
@@ -512,7 +512,7 @@ namespace StarChef
             {
                 SCGameObject clubMain = gameObjects[0];
                 CRenderElement clubMainElement = clubMain.GetRenderElementRef();
-                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 // The trophy appears only from the level set in game variables; below it the
                 // trophy is hidden.
                 if (currLevel >= SCGameVariablesConfigManager.Instance().GetRestaurantVoteLevel())
@@ -528,7 +528,7 @@ namespace StarChef
                     // friend value and replace the count above.
                     if (SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserScenes.eSCUserSceneUser)
                     {
-                        SCUserFaceBookInfo fbInfo = SCUserDetailsManager.Instance.GetFaceBookInfo();
+                        SCUserFaceBookInfo fbInfo = SCUserDetailsManager.Instance.GetFaceBookInfoOfUser();
                         if (SCBotConfigManager.Instance().CheckIsBotId(fbInfo.mFaceBookID))
                         {
                             restLikes = SCUserDetailsManager.Instance.GetBotRestaurantLikes();
@@ -591,7 +591,7 @@ namespace StarChef
                                             if (currRestaurantRating != ratingCtr)
                                             {
                                                 SCUserDetailsManager.Instance.SetRestaurantLikeLevel(ratingCtr);
-                                                SCEventManager.Instance.SendLikeRestaurantStatus(ratingCtr, (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+                                                SCEventManager.Instance.SendLikeRestaurantStatus(ratingCtr, (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
                                             }
                                         }
                                         break;

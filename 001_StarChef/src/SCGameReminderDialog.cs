@@ -111,7 +111,7 @@ namespace StarChef
 			CTextImageElement headerTextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderTags.SCGRDMsgHeadText);
 			CTextImageElement desc1TextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderTags.SCGRDMsgDesc1Text);
 			SCGameEntity gameEntity = null;
-			int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			string headText = string.Empty;
 			string desc1Text = string.Empty;
 			string desc2Text = string.Empty;

@@ -121,7 +121,7 @@ public class SCGameSyncManager
 				postData.Add("fb_id", facebookId);
 			}
 			
-			postData.Add("l", SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+			postData.Add("l", SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 			postData.Add("xp", SCUserDetailsManager.Instance.GetXpCount());
 			
 			
@@ -209,7 +209,7 @@ public class SCGameSyncManager
 	/// </summary>
 	private void GameExists(int inGameSyncType, string inUserName, int inLevel, int inXP)
 	{
-		int currentLevel 	= (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+		int currentLevel 	= (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 		int currentXP 		= SCUserDetailsManager.Instance.GetXpCount();
 		
 		if (currentLevel < inLevel)

@@ -202,7 +202,7 @@ namespace StarChef
 
 		static long CurrentLevel()
 		{
-			return SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			return SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 		}
 		#endregion
 

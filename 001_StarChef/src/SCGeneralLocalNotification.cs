@@ -24,7 +24,7 @@ public class SCGeneralLocalNotification
 	/// </summary>
 	public void AddAnyGeneralNotifications()
 	{
-		int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+		int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 		
 		List<SCLocalNotifInfo> comeBackNotifs = SCLocalNotifConfigManager.Instance.GetComebackLocalNotifInfos(currentLevel);
 		if (comeBackNotifs.Count > 0)

@@ -428,7 +428,7 @@ namespace StarChef
 			
 			// Low-level players in the kitchen whose lifetime request count is within the bot
 			// maximum are flagged so the server can answer with a bot.
-			if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() <= 
+			if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() <= 
 			   SCGameVariablesConfigManager.Instance().GetMaxLevelForBotToHandleHelpRequest())
 			{			
 				bool handleByBot = false;						
@@ -932,7 +932,7 @@ namespace StarChef
 			
 			int refreshInterval;
 			
-			if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() <= 
+			if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() <= 
 			   SCGameVariablesConfigManager.Instance().GetMaxLevelForBotToHandleHelpRequest()
 			&& (CheckIfHelpRequestShouldBeHandledByBot() == true))
 			{

@@ -119,7 +119,7 @@ namespace StarChef
 				string frdFormat = CLocalizationManager.Instance().GetLocalizedStringForKey("FB_FRD_ADD");
 
 				uint blockLevel = SCGameVariablesConfigManager.Instance().GetLastGoodiesMaxLimitLevel();
-				uint userLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				uint userLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				uint maxLmit = SCGameVariablesConfigManager.Instance().GetNextGoodiesMaxLimit();
 
 				// The friend count is shown only once the user reaches the last goodies-limit
@@ -435,7 +435,7 @@ namespace StarChef
 			deltaValue = 0;
 			tabFrame = CGeometry.CRectZero;
 
-			if (SCUserDetailsManager.Instance.GetCurrentLevelNumber() < SCGameVariablesConfigManager.Instance().GetChefHatsLevel())
+			if (SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() < SCGameVariablesConfigManager.Instance().GetChefHatsLevel())
 			{
 				if (chefHatsTabBtn != null)
 				{
@@ -936,7 +936,7 @@ namespace StarChef
 				if (mPreviousTab == SCInAppTabNames.eSCInAppTabTrade)
 				{
 					int blockLevel = (int)SCGameVariablesConfigManager.Instance().GetLastGoodiesMaxLimitLevel();
-					int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					if (userLevel>=blockLevel && !SCUserDetailsManager.Instance.CanUseFBFriendAddGodyMaxLimit())
 					{
 						facebookFrdCount.SetIsVisible(true);

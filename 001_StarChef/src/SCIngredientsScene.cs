@@ -451,7 +451,7 @@ namespace StarChef
             recipeboard.UpdateChildList(dialogScene.m_TouchBeginHandler,dialogScene.m_TouchEndHandler);
             
             // if more lock shows no need to show recipe reward panel 
-            uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
             // Below level 6, the recipe board is hidden and the frame and item list are shifted
             // down to fill the space. From level 6 on, tutorial step 21 is marked complete, which

@@ -119,7 +119,7 @@ public class SCLanguageSelectionDialog : MonoBehaviour, CListElementDelegate
 					// level number.
 					if(!string.IsNullOrEmpty(language))
 					{
-						SCEventManager.Instance.SendLocalizationInfo((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber(),language);
+						SCEventManager.Instance.SendLocalizationInfo((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber(),language);
 					}
 																									
 					dialogScene.CloseDialog();					

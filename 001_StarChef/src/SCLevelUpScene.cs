@@ -154,7 +154,7 @@ namespace StarChef
             // only when the level-number animation ends.
             SCUserInterfaceManager.Instance().GetUserInterfaceScene().mDontHandleTouch=false;
             CTextImageElement levelElem = renderElement.ChildWithTag<CTextImageElement>(6200, true);
-            uint level = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint level = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             levelElem.SetText(level.ToString());
             levelElem.renderElement.SetIsVisible(true);
             
@@ -524,7 +524,7 @@ namespace StarChef
             CTextImageElement valueText = itemElement.ChildWithTag<CTextImageElement>(8031, true);
             valueText.renderElement.SetIsVisible(true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(valueText, "lvl_up_bonus");
-            uint levelValue = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint levelValue = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             int cashCount = (int)SCGameLevelConfigManager.Instance().GetDetailsOfLevel(levelValue).GetCashVal();
             valueText.SetText(cashCount.ToString());
        
@@ -558,7 +558,7 @@ namespace StarChef
 
         private uint GetCoinValue()
         {
-            uint levelValue = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint levelValue = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             uint coinVal = SCGameLevelConfigManager.Instance().GetDetailsOfLevel(levelValue).GetCoinsVal();
             uint totalCoins = (uint)SCUserDetailsManager.Instance.GetCoinsCount();
 
@@ -584,7 +584,7 @@ namespace StarChef
         private bool ShouldShowCash()
         {
             bool show = false;
-            uint levelValue = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint levelValue = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             int cashVal = (int)SCGameLevelConfigManager.Instance().GetDetailsOfLevel(levelValue).GetCashVal();
             if(cashVal > 0)
             {
@@ -618,7 +618,7 @@ namespace StarChef
         private bool CreditCash()
         {
             bool add = false;
-            uint levelValue = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint levelValue = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             int cashVal = (int)SCGameLevelConfigManager.Instance().GetDetailsOfLevel(levelValue).GetCashVal();
             
             if(cashVal > 0)
@@ -706,7 +706,7 @@ namespace StarChef
             //calling this function here so that the tutorial code (which checks if the level up dialog has been closed) in this function does not get called twice. Also to update the tile map scene
             GetTileMapScene().UpdateGameSceneOnEnteringNewLevel();
             SCTutorialManager.Instance().GetTutorialHandler().LevelUpCloseTappedCallback();
-            uint level = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint level = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             if(SCUserDetailsManager.Instance.GetFBLikeDialogShowCount() == 0 && SCGameVariablesConfigManager.Instance().GetFbLikeLeve() == level && 
                SCGameStateManager.Instance.IsFacebookEnabled())
             {

@@ -153,7 +153,7 @@ public int CheckLoginDayStatus(double inPreviousTime, double inCurrentTime)
 		{
 			List<int> lRewardRecipeIds = new List<int>();
 			int lEntityLevel = 0;
-			uint lUserLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint lUserLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			List<int> lCookOnceRecipes = SCGameStateManager.Instance.GetCookedOnceRecipes();
 			List<int> lNewRecipes = SCGameStateManager.Instance.GetNewRecipes();
 			// Recipes that were cooked once and new recipes are merged. An id found in both lists
@@ -241,7 +241,7 @@ public int CheckLoginDayStatus(double inPreviousTime, double inCurrentTime)
 			 
 			int lConsecutiveDays = (int)SCUserDetailsManager.Instance.GetDailyBonusConsecutiveLoginCount();
 			int lSelectedRewardID = 0;
-			int lCurrentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int lCurrentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
 			SCMysteryRewardInfo lMysteryRewardInfo = SCDailyLoginConfigManager.Instance.GetMysteryRewardInfoForDay(lConsecutiveDays);
 			if (lMysteryRewardInfo != null)
@@ -355,7 +355,7 @@ public int CheckLoginDayStatus(double inPreviousTime, double inCurrentTime)
 		/// </summary>
 		public List<int> CheckAndUpdateGardenRestaurantItemsInMainCource(List<int> inRewardList)
 		{
-			int lCurrentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int lCurrentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			// The constructed level is reduced by one, so a constructed level of 1 or less counts
 			// as nothing built.
 			int lConstructedLevel = SCGameStateManager.Instance.GetGardenRestaurantContructedLevel() - 1;

@@ -494,7 +494,7 @@ namespace StarChef
 			// Create interstitial incentivized ad if the user has reached queue level
 			if (mIsLaunch) {
 				SCGameVariablesConfigManager mGameConfig = SCGameVariablesConfigManager.Instance ();
-				uint mLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber ();
+				uint mLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber ();
 				// Creates the Tapjoy manager two levels before the video-ad level, so it is ready
 				// in time. For example, if ads start at level 10, level 8 already triggers it.
 				if (mLevelNumber + 2 >= mGameConfig.GetVideoAdShowLevel ()) {

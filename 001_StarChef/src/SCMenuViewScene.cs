@@ -228,7 +228,7 @@ namespace StarChef
             CTextImageElement restaurantName = refMenuItem.ChildWithTag< CTextImageElement >( ( uint )SharedCookBookSchemaLinks.eLink_MenuSceneFrontPageRestaurantName , true );
             SCTextConfigManager.Instance().ApplyConfigToTextElement( restaurantName , "menu_scene_front_page_header" );
             restaurantName.SetShouldDisplayAsTexImage( true );
-            string restName = SCUserDetailsManager.Instance.GetRestaurantName();
+            string restName = SCUserDetailsManager.Instance.GetRestaurantNameOfUser();
             restaurantName.SetText( restName );
 
             //This isnt a child of its parents, so we must remove it here
@@ -1492,7 +1492,7 @@ namespace StarChef
         {
             // Tutorial follow-ups apply only below level 10, and only when a new recipe was
             // cooked. A zero ID means none was set.
-            if( SCUserDetailsManager.Instance.GetCurrentLevelNumber() < 10 && mNewRecipeID > 0 )
+            if( SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() < 10 && mNewRecipeID > 0 )
             {
                 if( mNewRecipeID == 7034 )
                 {

@@ -32,11 +32,11 @@ namespace StarChef
             var labelElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(renderElement, (int)SCGenericTags.eNeighbourMenuRestaurantNameLbl,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(labelElement, "neighbour_menu_profile_name");
             labelElement.SetShouldDisplayAsTexImage(true);
-			labelElement.SetText(SCUserDetailsManager.Instance.GetRestaurantName());
+			labelElement.SetText(SCUserDetailsManager.Instance.GetRestaurantNameOfUser());
 		
             var levelLabelElement = CRenderElement_Ext.ChildWithTag<CTextImageElement>(renderElement, (int)SCGenericTags.eNeighbourMenuLevelLbl,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(levelLabelElement, "neighbour_menu_level");
-            levelLabelElement.SetText(SCUserDetailsManager.Instance.GetCurrentLevelNumber().ToString());
+            levelLabelElement.SetText(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber().ToString());
 
             var starRatingLabel = CRenderElement_Ext.ChildWithTag<CTextImageElement>(renderElement, (int)SCGenericTags.eNeighbourMenuStarLbl,true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(starRatingLabel, "neighbour_menu_star");
@@ -103,10 +103,10 @@ namespace StarChef
             CRenderElement hudBgImgElement                  = renderElement.ChildWithTag((int)SCGenericTags.eSocialMenuHudTag);
             CTextImageElement restaurantNameTextElement     = CRenderElement_Ext.ChildWithTag<CTextImageElement>(hudBgImgElement, (int)SCGenericTags.eNeighbourMenuRestaurantNameLbl);
 
-            restaurantNameTextElement.SetText(SCUserDetailsManager.Instance.GetRestaurantName());
+            restaurantNameTextElement.SetText(SCUserDetailsManager.Instance.GetRestaurantNameOfUser());
             // Level Number
             CTextImageElement userLevelTextElement          = CRenderElement_Ext.ChildWithTag<CTextImageElement>(hudBgImgElement, (int)SCGenericTags.eNeighbourMenuLevelLbl);
-            userLevelTextElement.SetText(SCUserDetailsManager.Instance.GetCurrentLevelNumber().ToString());
+            userLevelTextElement.SetText(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber().ToString());
 
             CControlElement addFriendElement                = CRenderElement_Ext.ChildWithTag<CControlElement>(hudBgImgElement, (int)SCNeighbourMenuHudTags.eTagFriendAddBtn);
             CTextImageElement changeFriendBtnElement        = CRenderElement_Ext.ChildWithTag<CTextImageElement>(hudBgImgElement, (int)SCNeighbourMenuHudTags.eTagFriendBtnLbl);
@@ -142,11 +142,11 @@ namespace StarChef
             starRatingElement.UseLocalizedTexture(true);
             #endregion
 
-            SCUserFaceBookInfo userFBInfo                   = SCUserDetailsManager.Instance.GetFaceBookInfo();
+            SCUserFaceBookInfo userFBInfo                   = SCUserDetailsManager.Instance.GetFaceBookInfoOfUser();
             // Real users get their profile photo downloaded, while bots get a fixed bundled image.
             if (SCBotConfigManager.Instance().CheckIsBotId(userFBInfo.mFaceBookID) == false) 
             {
-                SCUserFaceBookInfo userInfo                 = SCUserDetailsManager.Instance.GetFaceBookInfo();
+                SCUserFaceBookInfo userInfo                 = SCUserDetailsManager.Instance.GetFaceBookInfoOfUser();
                 string profilePhotoUrl                      = userInfo.mFaceBookImage;
                 var profileImageElement                     = hudBgImgElement.ChildWithTag((int)SCGenericTags.eNeighbourMenuProfileImg, false);
                 // A download starts only when there is no texture or its name differs from the
@@ -228,7 +228,7 @@ namespace StarChef
             // The like button needs the visitor to be away from home, and both the visited level
             // and the player's level must reach the vote level.
             if (SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserScene.eUserHomeScene &&
-                SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= SCGameVariablesConfigManager.Instance().GetRestaurantVoteLevel() &&
+                SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCGameVariablesConfigManager.Instance().GetRestaurantVoteLevel() &&
                 SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCGameVariablesConfigManager.Instance().GetRestaurantVoteLevel())
             {
                 restaurantLikeButtonElement.renderElement.SetIsVisible(true);
@@ -375,7 +375,7 @@ namespace StarChef
 
             // A like given while away from home on a bot's restaurant counts toward bot likes, and
             // every other like counts toward friend likes.
-            if (SCUserScene.eUserHomeScene != SCUserSceneManager.Instance().GetCurrentUserScene() && SCBotConfigManager.Instance().CheckIsBotId(SCUserDetailsManager.Instance.GetFaceBookInfo().mFaceBookID))
+            if (SCUserScene.eUserHomeScene != SCUserSceneManager.Instance().GetCurrentUserScene() && SCBotConfigManager.Instance().CheckIsBotId(SCUserDetailsManager.Instance.GetFaceBookInfoOfUser().mFaceBookID))
             {
                 SCUserDetailsManager.Instance.SetBotRestaurantLikes(SCUserDetailsManager.Instance.GetBotRestaurantLikes() + 1);
             }

@@ -65,7 +65,7 @@ public class SCNewRecipeCookedScene : MonoBehaviour
         // The reward shown on the share button depends on the player's current level, e.g. "+5"
         // when the share config gives 5 goodies for that level, and it matches the amount sent
         // with the story.
-        shareCountTextElement.SetText(CUtilities.CStringWithFormat("+%d", SCShareConfigManager.Instance.GetRecipeShareGoodies((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()).ToString()));
+        shareCountTextElement.SetText(CUtilities.CStringWithFormat("+%d", SCShareConfigManager.Instance.GetRecipeShareGoodies((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber()).ToString()));
 
         CRenderElement starFlareElement = renderElement.ChildWithTag(4553);
         // The flare graphics are cleared so only the animation loaded in LoadRecipeCookedDialogFor
@@ -227,7 +227,7 @@ public class SCNewRecipeCookedScene : MonoBehaviour
                         objectDict.Add(CFacebookHandler.kFBGraphStoryActionType, fbInfo.GetActionType());
                         objectDict.Add(CFacebookHandler.kFBGraphStoryActionProperty, fbInfo.GetActionProperty());
 
-                        objectDict.Add(SCFacebookHandler.kSCFBOGShareRewardAmount, SCShareConfigManager.Instance.GetRecipeShareGoodies((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()));
+                        objectDict.Add(SCFacebookHandler.kSCFBOGShareRewardAmount, SCShareConfigManager.Instance.GetRecipeShareGoodies((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber()));
                         objectDict.Add(SCFacebookHandler.kSCFBOGShareRewardType, (int)SCOGRewardObjectTypes.eOGRewardObjectTypeCurrencyGoodies);
                         objectDict.Add(SCFacebookHandler.kSCFBOGShareItemID, (int)mRecipeToShowId);
 

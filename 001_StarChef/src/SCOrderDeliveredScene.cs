@@ -388,7 +388,7 @@ namespace StarChef
 					int extraSalePercent = SCGameVariablesConfigManager.Instance().GetJoeExtraPercentToAdd();
 					int extraSaleLevel = SCGameVariablesConfigManager.Instance().GetJoeExtraPercentLevel();
 					
-					int currentLevelNum = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();					
+					int currentLevelNum = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();					
 			
 					// Server-supplied offers fill the first slots; the rest fall back to generated
 					// bundles.

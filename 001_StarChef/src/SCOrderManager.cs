@@ -278,7 +278,7 @@ namespace StarChef
 
                     List<int> newRecipeToOrder = new List<int>();
                     List<int> newApplianceToOrder = new List<int>();
-                    int curLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                    int curLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                     SCGameLevel curGameLevelObj = SCGameLevelConfigManager.Instance().GetDetailsOfLevel((uint)curLevel);
 
                     int maxTableCount = SCRestaurentManager.Instance.GetRegisteredRestaurantTables();
@@ -860,7 +860,7 @@ namespace StarChef
                 int inRequiredRecipeCount = (int)tableObj.GetCustomersInArea().Count;
 
                 List<int> newRecipes = SCGameStateManager.Instance.GetNewRecipes();
-                int curLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int curLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 int maxTableCount = SCRestaurentManager.Instance.GetRegisteredGardenRestaurantTables();
                 // Garden tables reserve no free orders, so every garden table counts toward the
                 // allowed new-recipe orders.
@@ -1118,7 +1118,7 @@ namespace StarChef
             List<int> recipes = SCGameStateManager.Instance.GetCookedOnceRecipes();
 
             int[] ranks = new int[recipes.Count];
-            int curLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            int curLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             int recentRecipeSelectionPer = SCGameVariablesConfigManager.Instance().GetRecentlyCookedRecipeLevelSelectionPercent();
             // Lowest unlock level that still counts as recent. At level 20 with a 10 percent
             // setting this is 20 - 2 = 18, and the cast truncates any fraction.
@@ -1387,7 +1387,7 @@ namespace StarChef
             List<int> recipes = SCGameStateManager.Instance.GetCookedOnceRecipes();
 
             int[] ranks = new int[recipes.Count];
-            int curLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            int curLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             int recentRecipeSelectionPer = SCGameVariablesConfigManager.Instance().GetRecentlyCookedRecipeLevelSelectionPercent();
             int minRecipeUnlockLevel = (int)(curLevel - (curLevel * (recentRecipeSelectionPer / 100f)));
             // Garden dishes from that entity's list rank as if unlocked this many levels later.

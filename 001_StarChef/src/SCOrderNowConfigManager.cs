@@ -116,7 +116,7 @@ namespace StarChef
 		public int GetOrderCashCountForCurrentLevel()
 		{
 			UInt32 cashamount = 0;
-			UInt32 currentlevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			UInt32 currentlevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			foreach(SCOrderNowOrderLevelCashInfo levelcashinfo in mOrderLevelCashInfoList)
 			{

@@ -915,7 +915,7 @@ namespace StarChef {
         /// </summary>
         public void SetUpList() {
             mTabCount = 0 ;
-            int userLevel = ( int ) SCUserDetailsManager.Instance.GetCurrentLevelNumber() ;
+            int userLevel = ( int ) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() ;
             //Setup Appetizer list
             mAppetizerListItems.Clear() ;
             // The manager's result replaces the field, so the Clear above only empties the
@@ -1370,7 +1370,7 @@ namespace StarChef {
         // check if main course items are from garden restaurant
         // if it is from garden restaurant then them to the list only if restaurant is constructed(298)
         public void CheckAndUpdateGardenRestaurantItemsInMainCource() {
-            int level = ( int ) SCUserDetailsManager.Instance.GetCurrentLevelNumber() ;
+            int level = ( int ) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() ;
             int constructionLevel = SCGameStateManager.Instance.GetGardenRestaurantContructedLevel() - 1;
             bool isRestaurantConstructed = false ;
             // The restaurant counts as constructed only when the reported level is 2 or more,
@@ -1403,7 +1403,7 @@ namespace StarChef {
         // check if sub stations/partial items are from garden restaurant
         // if it is from garden restaurant then add to the list only if restaurant is constructed(298)
         public void CheckAndUpdateGardenRestaurantItemsInPartialProduct() {
-            int level = ( int ) SCUserDetailsManager.Instance.GetCurrentLevelNumber() ;
+            int level = ( int ) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() ;
             int constructionLevel = SCGameStateManager.Instance.GetGardenRestaurantContructedLevel() - 1;
             bool isRestaurantConstructed = false ;
 

@@ -574,7 +574,7 @@ namespace StarChef {
 		public void ShowServeButton() {
 			bool aCanServeOrder =  SCOrderManager.Instance.IsOrderReady( mCurrentOrderIndex, mSelectedOrderWheelType );
 
-			uint aCurrentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint aCurrentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			// Above level 4 the serve button is enabled even when the order is not ready; serving
 			// then goes through the paid instant dialog in ServeOrder.
 			if(aCurrentLevel > 4) {

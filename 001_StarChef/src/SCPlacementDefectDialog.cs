@@ -29,7 +29,7 @@ public class SCPlacementDefectDialog : MonoBehaviour
         dialogScene.SetupScene();
 		
 		mCreditableCoins = 1000;
-        int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+        int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
         // Level tiers: 2 to 13 give 2000, 14 to 17 give 5000, 18 to 24 give 15000, and everything
         // else, including level 1 and below, gives 10000. The starting value of 1000 is always
         // overwritten.

@@ -225,7 +225,7 @@ namespace StarChef
 
 				if (string.IsNullOrEmpty(name) && (SCUIDManager.Instance.GetUIDFromStore() == GetGameID())) // making it redudantly clear that friends get decent names, but terrible local names get a placeholder if all else fails
 				{
-					name = SCUserDetailsManager.Instance.GetRestaurantName(); //	...but always let oneself see their own restaurant name!
+					name = SCUserDetailsManager.Instance.GetRestaurantNameOfUser(); //	...but always let oneself see their own restaurant name!
 				}
 				
 				if (string.IsNullOrEmpty(name))

@@ -91,7 +91,7 @@ namespace StarChef
 		
 		public SCPoolPartyInfo GetPoolPartyInfo()
 		{
-			int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			return GetPoolPartyInfoForLevel(userLevel);
 		}

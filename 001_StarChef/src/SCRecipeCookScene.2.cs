@@ -261,7 +261,7 @@ namespace StarChef
 						SCTextConfigManager.Instance().ApplyConfigToTextElement(requiredCookTimeText, "rec_scene_cook_time");
 						requiredCookTimeText.renderElement.SetIsVisible(true);	
 					}
-					uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					// Up to level 9, serving controls are hidden below level 7, or while the
 					// tutorial does not allow them.
 					if(currentLevelNumber <= 9)
@@ -496,7 +496,7 @@ namespace StarChef
 					SCGameObjectManager.Instance.FillRecipeForElement(itemAspect, (int)itemID, SCCookStates.eSCCookStateComplete, true);
 					
 					SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity(SCGameEntityTypes.eSCGameEntityTypeRecipe, itemID);
-					uint currentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint currentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					int unlockLevel = GetUnlockLevelFor(gameEntity);
 					bool enabledState = false;
 					// Recipes above the player's level are grayed out in the lite cart.

@@ -10,7 +10,7 @@ namespace StarChef {
 		public void CookButtonTapped (bool isBypassed = false) {
 			SCGameEntity recipeEntity = SCGameEntityManager.Instance.GetGameEntity (SCGameEntityTypes.eSCGameEntityTypeRecipe, (uint) mRecipeCoverFlowItems[mSelectedRecipeIndex[mSelectedSlotIndex]]);
 			SCCookingStationObject cookeryStationObject = (SCCookingStationObject) SCGameObjectManager.Instance.GetGameObjectFromId ((uint)mSelectedApplianceObjectID);
-			uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber ();
+			uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber ();
 			int unlockAtLevel = GetUnlockLevelFor (recipeEntity);
 			// A recipe is cookable once the player's current level reaches its unlock level.
 			bool levelMatched = unlockAtLevel <= currentLevelNumber ? true : false;
@@ -208,7 +208,7 @@ namespace StarChef {
 				cardRE.SetInfo (recipeEntity);
 				SCGameObjectManager.Instance.FillRecipeForElement (cardRE, recipeID, SCCookStates.eSCCookStateIdle, true);
 
-				uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber ();
+				uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber ();
 				int unlockAtLevel = GetUnlockLevelFor (recipeEntity);
 				bool levelMatched = false;
 				if (unlockAtLevel <= currentLevelNumber) {
@@ -338,7 +338,7 @@ namespace StarChef {
 
 				SCGameEntity recipeEntity = SCGameEntityManager.Instance.GetGameEntity (SCGameEntityTypes.eSCGameEntityTypeRecipe, (uint) mRecipeCoverFlowItems[mSelectedRecipeIndex[mSelectedSlotIndex]]);
 				SCCookingStationObject cookeryStationObject = (SCCookingStationObject) SCGameObjectManager.Instance.GetGameObjectFromId ((uint)mSelectedApplianceObjectID);
-				uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber ();
+				uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber ();
 				int unlockAtLevel = GetUnlockLevelFor (recipeEntity);
 				bool levelMatched = unlockAtLevel <= currentLevelNumber ? true : false;
 				SCUtilityItem baseItem = (SCUtilityItem)cookeryStationObject.GetGameEntityRef();
@@ -487,7 +487,7 @@ namespace StarChef {
 				SCGameEntity recipeEntity = SCGameEntityManager.Instance.GetGameEntity (SCGameEntityTypes.eSCGameEntityTypeRecipe, (uint) mRecipeCoverFlowItems[mSelectedRecipeIndex[mSelectedSlotIndex]]);
 				// This resets any cart selection whenever the ingredient cells are rebuilt.
 				mCartSelectedIndex = -1;
-				uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber ();
+				uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber ();
 				int unlockAtLevel = GetUnlockLevelFor (recipeEntity);
 				bool levelMatched = unlockAtLevel <= currentLevelNumber ? true : false;
 				if (levelMatched) {

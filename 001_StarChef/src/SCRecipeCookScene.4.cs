@@ -17,7 +17,7 @@ namespace StarChef
 			if ( mRecipeCoverFlowItems.Count > 0 && mSelectedRecipeIndex[mSelectedSlotIndex] >= 0 ) {
 
 				SCGameEntity selectedRecipe = SCGameEntityManager.Instance.GetGameEntity( SCGameEntityTypes.eSCGameEntityTypeRecipe, (uint)mRecipeCoverFlowItems[ mSelectedRecipeIndex[mSelectedSlotIndex] ] );
-				uint levelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				uint levelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
 				List<SCAssociatedItemInfo> associatedItems = selectedRecipe.GetAssociatedItems();
 				int index = 0;
@@ -186,7 +186,7 @@ namespace StarChef
 
 					CControlElement upgradeButton = ingredientContainer.ChildWithTag<CControlElement>( SCConfigBindingManager.kSCCountUpgradeButton, true );
 					if ( upgradeButton != null ) {
-						int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+						int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 						// The servings buttons show after level 9, or from level 7 once the
 						// tutorial allows them.
 						if ( currentLevelNumber > 9 || ( currentLevelNumber >= 7 && SCTutorialManager.Instance().GetTutorialHandler().CanShowServingsButtons() ) ) {
@@ -212,13 +212,13 @@ namespace StarChef
 					CControlElement upgradeButton = cookContainer.ChildWithTag<CControlElement>( SCConfigBindingManager.kSCCountUpgradeButton, true );
 
 					SCGameEntity selectedRecipe = SCGameEntityManager.Instance.GetGameEntity( SCGameEntityTypes.eSCGameEntityTypeRecipe, (uint)mRecipeCoverFlowItems[ mSelectedRecipeIndex[mSelectedSlotIndex] ] );
-					uint levelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint levelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					int unlockLevel = GetUnlockLevelFor( selectedRecipe);
 
 					// In the lite layout the count buttons are hidden for a recipe whose unlock
 					// level is above the player's level.
 					bool canEnable = unlockLevel <= levelNumber;
-					uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					if ( currentLevelNumber > 9 || ( levelNumber >= 7 && SCTutorialManager.Instance().GetTutorialHandler().CanShowServingsButtons() ) ) {
 						if ( upgradeButton!=null ) {
 							minusButton.renderElement.SetIsVisible( canEnable );

@@ -53,7 +53,7 @@ namespace StarChef
             if(!IsCookingInSelectedSlot() && IsSelectedSlotUnlocked())
             {
                 int recipeSelectionID = mRecipeCoverFlowItems[mSelectedRecipeIndex[mSelectedSlotIndex]];
-                int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity(SCGameEntityTypes.eSCGameEntityTypeRecipe,(uint)recipeSelectionID);
                 // Check for level unlock first.
                 int unlockLevel = GetUnlockLevelFor(gameEntity);
@@ -107,7 +107,7 @@ namespace StarChef
             bool shouldShowAddToCartValue = false;
             
             int recipeSelectionID = mRecipeCoverFlowItems[mSelectedRecipeIndex[mSelectedSlotIndex]];
-            int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity(SCGameEntityTypes.eSCGameEntityTypeRecipe,(uint)recipeSelectionID);
             int unlockLevel = GetUnlockLevelFor(gameEntity);
             if(unlockLevel <= levelNumber)
@@ -200,7 +200,7 @@ namespace StarChef
                 }
             }
             
-            uint levelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint levelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             // The cart control is handled only from level 6 up; below that, nothing shown here
             // changes its visibility.
             if(levelNumber >= 6 && kartControl != null)

@@ -569,7 +569,7 @@ namespace StarChef
 						}
 					}
 
-					uint iPlayerLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint iPlayerLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					int unlockLevel = SCGameVariablesConfigManager.Instance().GetHelpRequestUnlockLevel();
 
 					if( // if ui is loaded and

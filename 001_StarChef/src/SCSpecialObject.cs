@@ -120,7 +120,7 @@ namespace StarChef
             }
             if (lUtilityItemRef.GetEntitySubType() == SCDefaults.SC_WINE_COUNTER_ID)
             {
-                int lCurrentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int lCurrentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 for (int i = 0; i < mSlotProcessInfos.Count; i++)
                 {
                     SCSlotInfo lSlotInfo = lUtilityItemRef.GetSlotInfos()[i];
@@ -156,7 +156,7 @@ namespace StarChef
             uint lSelectedIngredientId = 0;
             if (inSlotId < mSlotProcessInfos.Count)
             {
-                int lCurrentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int lCurrentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 SCSlotInfo lSlotInfo = lUtilityItemRef.GetSlotInfos()[inSlotId];
                 SCWineCtrFillInfo lWineCounterFillInfo = SCWineCounterFillInfoManager.Instance.GetWineCouterFillInfo(lCurrentLevel);
                 SCSlotProcessInfo lSlotProcessInfo = mSlotProcessInfos[inSlotId];
@@ -549,7 +549,7 @@ namespace StarChef
                 SCGameCenterAcheivementTracker.Instance.PostAchievementWithIdentifier(SCGameCenterHeader.kGCStarOfMelodies_II, mCollectedValueCount);
                 SCGameCenterAcheivementTracker.Instance.PostAchievementWithIdentifier(SCGameCenterHeader.kGCStarOfMelodies_III, mCollectedValueCount);
 
-                SCEventManager.Instance.SendCollectSourceEvent((int)SCDefaults.SC_SINGER_ID, mCollectedValueCount, (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+                SCEventManager.Instance.SendCollectSourceEvent((int)SCDefaults.SC_SINGER_ID, mCollectedValueCount, (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
             }
             else if (lUtilityItemRef.GetEntitySubType() == SCDefaults.SC_WINE_COUNTER_ID)
             {
@@ -575,7 +575,7 @@ namespace StarChef
                 SCGameCenterAcheivementTracker.Instance.PostAchievementWithIdentifier(SCGameCenterHeader.kGCWineAndDine_II, lSlotProcess.mTotalGainCount);
                 SCGameCenterAcheivementTracker.Instance.PostAchievementWithIdentifier(SCGameCenterHeader.kGCWineAndDine_III, lSlotProcess.mTotalGainCount);
 
-                SCEventManager.Instance.SendCollectSourceEvent((int)SCDefaults.SC_WINE_COUNTER_ID, (int)lSlotProcess.mTotalGainCount, (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+                SCEventManager.Instance.SendCollectSourceEvent((int)SCDefaults.SC_WINE_COUNTER_ID, (int)lSlotProcess.mTotalGainCount, (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 
                 // Clears the slot's run so Update and the notifications treat it as not
                 // processing. The queued next ingredient and the unlock flag stay.
@@ -605,7 +605,7 @@ namespace StarChef
                     lUserInterfaceRef.ShowCashCollectingAnimation(inFrame, mCollectedValueCount);
                 }
                 SCEventManager.Instance.SendCashSourcesByLevel(4, mCollectedValueCount);
-                SCEventManager.Instance.SendCollectSourceEvent((int)SCDefaults.SC_PARK_ID, mCollectedValueCount, (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+                SCEventManager.Instance.SendCollectSourceEvent((int)SCDefaults.SC_PARK_ID, mCollectedValueCount, (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
             }
             mCollectedValueCount = 0;
             mCollectionStartTime = 0;

@@ -312,7 +312,7 @@ namespace StarChef
 
                     if(utilityItem.GetEntitySubType() == (uint)SCUtilityItemType.eSCSingerStage)
                     {
-                        uint playerCurrentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                        uint playerCurrentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                         SCGameLevel playerLevelDetails = SCGameLevelConfigManager.Instance().GetDetailsOfLevel(playerCurrentLevelNumber);
                         int playerXPCount = SCUserDetailsManager.Instance.GetXpCount();
                         uint goalXP = playerLevelDetails.GetGoalXP();

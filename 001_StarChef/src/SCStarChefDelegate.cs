@@ -210,7 +210,7 @@ namespace StarChef
         void Disconnected(bool hasConnection)
         {
             SCNetworkInterface.Instance().NetworkReachable(false, hasConnection);
-            int level = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            int level = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             // The game time manager is told about the missing internet connection only after level
             // 4.
             if (level > 4)
@@ -404,7 +404,7 @@ namespace StarChef
         public void sendCustomGameDataforAnalysis()
         {
             string uidSCPassValue = SCUIDManager.Instance.GetUIDFromStore();
-            string levSCPassValue = SCUserDetailsManager.Instance.GetCurrentLevelNumber().ToString();
+            string levSCPassValue = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber().ToString();
 
             string lanSCPassValue;
             CLocalizationManager LocalizationMgr = new CLocalizationManager();
@@ -986,7 +986,7 @@ namespace StarChef
                         userData.idfa = ADIDString;//idfa
                     }
 
-                    uint currentLevel =  SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                    uint currentLevel =  SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                     var levelInfoDict = SCEventManager.Instance.GetLevelInfoDict(currentLevel);
                     int schemaVersion = SCGameConfigManager.Instance().GetConfigId();
                     // The config id is added under "schema" to the level info dictionary before

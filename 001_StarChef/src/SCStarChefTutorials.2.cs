@@ -463,7 +463,7 @@ namespace StarChef
         /// </summary>
         public void ShowTutorialForLevel()
         {
-            uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             switch (currentLevelNumber)
             {
                 case 1:

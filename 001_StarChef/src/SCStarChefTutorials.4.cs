@@ -27,7 +27,7 @@ namespace StarChef
 				// re-entering this step leaves an existing payout alone.
 				if (!tableRef.PointsNeedToBeCollected()) {
 					tableRef.SetShowPointsToBeCollected (true);
-					uint levelNum = SCUserDetailsManager.Instance.GetCurrentLevelNumber ();
+					uint levelNum = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber ();
 					GameLevelConfigData currLevelData = SCGameLevelConfigManager.Instance ().GetDetailsOfLevel (levelNum);
 					uint targetXP = currLevelData.GetGoalXP ();
 					int currentXP = SCUserDetailsManager.Instance.GetXpCount ();

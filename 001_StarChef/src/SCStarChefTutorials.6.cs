@@ -638,7 +638,7 @@ namespace StarChef
             {
                 UInt32 inTutorialNum = SCTutorialManager.Instance().GetCurrentTutorialNumber();
 
-                int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 SCGameLevel currentLevelDetails = SCGameLevelConfigManager.Instance().GetDetailsOfLevel((UInt32)currentLevelNumber);
 
                 if (currentLevelDetails != null)

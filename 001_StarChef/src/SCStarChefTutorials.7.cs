@@ -110,7 +110,7 @@ public partial class SCStarChefTutorials {
                     // Tutorial 75 is for point collection while on the second diner
                     case SCMessagesID.eSCMessageDoneEating:
                         {
-                            uint currentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                            uint currentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                             // Step 75 is shown at most until it is completed, and only after step
                             // 70 is done.
                             if (!SCTutorialManager.Instance().IsTutorialStepCompleted(75) && SCTutorialManager.Instance().IsTutorialStepCompleted(70))
@@ -187,7 +187,7 @@ public partial class SCStarChefTutorials {
             {
                 // Starting Cook UI tutorial -- can do this on diner leave now, but might still need this as that tutorial (60) shows if my XP is > level 3 requirement.
                 // We need this because people still tap and kick over my app super fast.
-                if (SCUserDetailsManager.Instance.GetCurrentLevelNumber() == 3)
+                if (SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() == 3)
                 {
                     // The table is dereferenced without a null check, so inTableID must name an
                     // existing object.
@@ -441,7 +441,7 @@ public partial class SCStarChefTutorials {
 				{
 					// For the third Newcomer's night recipe. We set the tutorial up for this on the ingredients cart. This guy picks up after that step.
 					int currentLevel = 0;
-					currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					// Step 122 only starts once 121 is done, 122 is not, the level is 7 or 8, and
 					// the selected slot is not already cooking. All four must hold, so a player
 					// past level 8 never gets this step from here.
@@ -836,7 +836,7 @@ public partial class SCStarChefTutorials {
 		{
 			// The ingredient-cart step 121 shows on any call at level 6 or 7, whether or not a
 			// tutorial is active.
-			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			if(!SCTutorialManager.Instance().IsTutorialStepCompleted(121) && currentLevel >= 6 && currentLevel <= 7)
 			{
 				SCTutorialManager.Instance().ShowTutorialStep(121);
@@ -848,7 +848,7 @@ public partial class SCStarChefTutorials {
 		{		
 			if(SCTutorialManager.Instance().GetIsTutorialActive() == false)
 			{
-				int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				// This window is levels 7 to 9, wider than the 7 to 8 used in
 				// RecipeSceneUpdateCallback.
 				if(SCTutorialManager.Instance().IsTutorialStepCompleted(121) && !SCTutorialManager.Instance().IsTutorialStepCompleted(122) && currentLevel >= 7 && currentLevel <= 9)
@@ -929,7 +929,7 @@ public partial class SCStarChefTutorials {
 			else
 			{
 				// Newcomer's night tutorial to start storeview
-				int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				// Step 125 can show only between finishing 121 and finishing 125, at levels 6 to
 				// 9.
 				if (SCTutorialManager.Instance().IsTutorialStepCompleted(121) && !SCTutorialManager.Instance().IsTutorialStepCompleted(125) && currentLevel >= 6 && currentLevel <= 9)
@@ -1113,7 +1113,7 @@ public partial class SCStarChefTutorials {
 			}
 			else
 			{
-				int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				if (SCTutorialManager.Instance().IsTutorialStepCompleted(121) && !SCTutorialManager.Instance().IsTutorialStepCompleted(125) && currentLevel >= 6 && currentLevel <= 9)
 				{
 					// Left null for buttons other than dairy, meat and supermarket; the null check

@@ -248,7 +248,7 @@ namespace StarChef
 				// Outside an active tutorial, Close is still blocked for players at level 4 or
 				// below until both the gardener intro and the milk blueprint steps have been
 				// completed.
-				int lUserLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				int lUserLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				if (inButtonTag == (uint)SCButtonTags.eButtonTagBackyardStoreClose && lUserLevel <= 4 && !SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutGardnerIntro) && !SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutShowMilkBlueprint))
 					lStoreNeedsToShow = true;
 				
@@ -544,19 +544,19 @@ namespace StarChef
 				
 				// These two checks are independent. At level 5 or above, both steps can be
 				// requested in the same call if neither has been completed.
-				if (!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutBlueprintIntro) &&  SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= 3)
+				if (!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutBlueprintIntro) &&  SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= 3)
 				{
 					SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eSCTutBlueprintIntro);
 				}
 				
-				if (!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutShowMilkBlueprint) &&  SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= 5)
+				if (!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutShowMilkBlueprint) &&  SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= 5)
 				{
 					SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eSCTutShowMilkBlueprint);
 				}
 			}
 			// Level Five grants one of ingredient 5014 whenever the player holds none. This runs
 			// on every level-up close, whether or not a tutorial is active.
-			uint lCompletedFirstBlueprint = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint lCompletedFirstBlueprint = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			switch (lCompletedFirstBlueprint) 
 			{
 			case (uint)SCUnLocks.eSCUnLockLevelFive:
@@ -988,7 +988,7 @@ namespace StarChef
 			}
 			else
 			{
-				int lUserLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				int lUserLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
 				// Without an active tutorial, the blueprint button stays blocked for players at
 				// level 4 or below until the gardener intro has been completed.
@@ -1023,7 +1023,7 @@ namespace StarChef
 			{
 				// Outside tutorials, the food-dropped hint shows once the menu stand step is done,
 				// and only below level 5.
-				if (!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutFoodDropped) && SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutAddToMenuStand) && SCUserDetailsManager.Instance.GetCurrentLevelNumber() < 5)
+				if (!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutFoodDropped) && SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutAddToMenuStand) && SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() < 5)
 				{
 					SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eSCTutFoodDropped);
 				}
@@ -1200,7 +1200,7 @@ namespace StarChef
 			}
 			else 
 			{
-				int lUserLevelNum = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				int lUserLevelNum = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				// The follow-up star-up tutorial is offered only between the level ten and level
 				// eleven unlocks, inclusive, and only until it has been completed.
 				if((!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutStarUpThreeTryAddCommisForStar)) && (lUserLevelNum >= (int)SCUnLocks.eSCUnLockLevelTen && lUserLevelNum <= (int)SCUnLocks.eSCUnLockLevelEleven))
@@ -1231,7 +1231,7 @@ namespace StarChef
 			}
 			else 
 			{
-				int lUserLevelNum = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				int lUserLevelNum = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				if((!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eSCTutStarUpTwoTotalGoalLevelFourteen)) && (lUserLevelNum >= (int)SCUnLocks.eSCUnLockLevelTen && lUserLevelNum <= (int)SCUnLocks.eSCUnLockLevelEleven))
 				{
 					SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eSCTutStarUpTwoTotalGoalLevelFourteen);

@@ -13,7 +13,7 @@ namespace StarChef
 		/// </summary>
 		public void RestaurantLoadedCallback(uint inSceneTag)
 		{
-			int level = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int level = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
             // Game object ids are set up before any step starts, so that a step shown below can
             // already find the ids it refers to.
@@ -179,7 +179,7 @@ namespace StarChef
 			// no local save, and never while 130 is already the current step.
 			if((int)SCUserSceneManager.Instance().GetCurrentUserScene() == 0 &&
 				SCTutorialManager.Instance().IsTutorialStepCompleted(130u) == false &&
-				SCUserDetailsManager.Instance.GetCurrentLevelNumber() == 9 && !SCGameTimeManager.Instance().IsInLocalSave() && 
+				SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() == 9 && !SCGameTimeManager.Instance().IsInLocalSave() && 
                 SCNetworkInterface.Instance().IsServerReachable() &&
 				SCTutorialManager.Instance().GetCurrentTutorialNumber() != 130)
 			{

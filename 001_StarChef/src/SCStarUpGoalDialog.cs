@@ -168,7 +168,7 @@ namespace StarChef
 			SCStarRating starRating = SCStarRatingConfigManager.Instance().GetStarRatingDetails((uint)inStarLevel);
 			SCStarUpState starUpState = SCUserDetailsManager.Instance.GetStarUpState();
 			// The player's level number serves as the score for unlock-level checks.
-			int userScore = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int userScore = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
 			// UPDATED STAR UP GOALS BEFORE DISPLAYING
 			SCUserDetailsManager.Instance.UpdatedStarUpGoals();

@@ -55,7 +55,7 @@ namespace StarChef
 		{
 			renderElement.ClearGraphics();
 			// This block has no effect beyond the lookups, since the inner branch is empty.
-			if (mChefHatsRewardItemInfo == null && SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= SCGameVariablesConfigManager.Instance().GetChefHatsLevel())
+			if (mChefHatsRewardItemInfo == null && SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCGameVariablesConfigManager.Instance().GetChefHatsLevel())
 			{
 				SCStarRating _starRating = SCStarRatingConfigManager.Instance().GetStarRatingDetails(SCUserDetailsManager.Instance.GetStarRating());
 				if (_starRating != null)

@@ -132,7 +132,7 @@ namespace StarChef
 				
 				//Get Requirement
 				int lReqLevelNumber = SCTerrainPlotConfigManager.Instance().GetUnlockLevelNumberForTerrainPlot(lTerrainID);
-				int lCurLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();				
+				int lCurLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();				
 				
 				int lReqStarValue = SCTerrainPlotConfigManager.Instance().GetUnlockStarValueForTerrainPlot(lTerrainID);
 				int lCurStarValue = (int)SCUserDetailsManager.Instance.GetStarRating();

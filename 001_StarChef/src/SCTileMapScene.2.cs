@@ -68,7 +68,7 @@ namespace StarChef
 		{
 			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTypes.eUserSceneKitchen)
 			{
-				uint userLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				uint userLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				int orderNowUnlockLevel = SCGameVariablesConfigManager.Instance ().GetOrderNowUnlockLevel ();
 
 				if (userLevel >= orderNowUnlockLevel && SCGameTimeManager.Instance ().IsInLocalSave () == false)
@@ -166,7 +166,7 @@ namespace StarChef
 				SCGameObject board = gameObjects[0];
 				if (board != null)
 				{
-					int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
 					int cateringAreaUnlockLevel = SCGameVariablesConfigManager.Instance().GetCateringAreaUnlockLevel();
 					CRenderElement re = board.GetRenderElementRef();

@@ -297,7 +297,7 @@ namespace StarChef
 						entitySubType == (uint) SCFarmItemSubTypes.eSCFarmItemTypeDishWasher ||
 						entitySubType == (uint) SCFarmItemSubTypes.eSCFarmItemTypeCleaner)
 					{
-						uint currentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+						uint currentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 						
 						int maxQuantity = SCGameEntityManager.Instance.GetMaxQuantityOfEntityId((int) inEntity.GetEntityID(), (int) currentLevel);
 						
@@ -911,7 +911,7 @@ namespace StarChef
 		{
 			// At level 5 and below, the pan flag is ignored and the camera always moves to the
 			// fixed tile (112, 147).
-			if((int) SCUserDetailsManager.Instance.GetCurrentLevelNumber() > 5)
+			if((int) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() > 5)
 			{
 				CPoint pointToMove;
 				

@@ -78,7 +78,7 @@ namespace StarChef
 				else if ((mPlacableType == SCGameEntityTypes.eSCGameEntityTypeDecorative)
 					&& ((entitySubtype == 1) || (entitySubtype == 34))) // 1=SINK, 34=TABLE CLOTH
 				{
-					uint currentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint currentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					// For the table cloth, the level used for the cap counts from the level before
 					// the garden restaurant was built. For example, level 20 with a constructed
 					// level of 12 gives 20 - 11 = 9.
@@ -100,7 +100,7 @@ namespace StarChef
 					if (currentGameObjectLength < maxObjects)
 					{
 						CPoint placementPosition = GetObjectPlacementLocation();
-						uint level = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+						uint level = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
 						// Below level 5, the found spot is replaced by a fixed tile.
 						if (level < 5) // Use 5 when Gardern is unlocked
@@ -168,7 +168,7 @@ namespace StarChef
 					// unchecked.
 					if (mPlacableType == SCGameEntityTypes.eSCGameEntityTypeFarmItems && entitySubtype == 1)   // eTypeSoilPlot
 					{
-						uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+						uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 						if (currentLevelNumber < 10)
 						{
 							position = GetSoilPlotPlacementPosition(position);

@@ -216,7 +216,7 @@ namespace StarChef
 						{
 							placementList.Add(pos);
 						}
-						else if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() < 
+						else if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() < 
 						        SCTerrainPlotConfigManager.Instance().GetUnlockLevelNumberForTerrainPlot(terrainID))
 						{
 							placementList.Add(pos);
@@ -243,7 +243,7 @@ namespace StarChef
 						{
 							placementList.Add(pos);
 						}
-						else if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() < 
+						else if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() < 
 						        SCTerrainPlotConfigManager.Instance().GetUnlockLevelNumberForTerrainPlot(terrainID))
 						{
 							placementList.Add(pos);
@@ -270,7 +270,7 @@ namespace StarChef
 						{
 							placementList.Add(pos);
 						}
-						else if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() < 
+						else if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() < 
 						        SCTerrainPlotConfigManager.Instance().GetUnlockLevelNumberForTerrainPlot(terrainID))
 						{
 							placementList.Add(pos);
@@ -297,7 +297,7 @@ namespace StarChef
 						{
 							placementList.Add(pos);
 						}
-						else if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() < 
+						else if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() < 
 						        SCTerrainPlotConfigManager.Instance().GetUnlockLevelNumberForTerrainPlot(terrainID))
 						{
 							placementList.Add(pos);
@@ -527,7 +527,7 @@ namespace StarChef
 			
 			CheckAndUnlockCommunityTruckPlot();
 			
-			uint				curUserLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint				curUserLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			if(curUserLevel >= SCDefaults.SC_LEVEL_TO_SETUP_BOT_INFO)
 			{
@@ -604,7 +604,7 @@ namespace StarChef
 		//General functions
 		public void ShowTerrainForSale()
 		{
-			int						currentLevelNumber =  (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int						currentLevelNumber =  (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			int						starRating =  (int)SCUserDetailsManager.Instance.GetStarRating();
 
 			List<int>				terrainPlotID = SCTerrainPlotConfigManager.Instance().GetTerrainPlotToUnlockForCurrentState(currentLevelNumber, starRating);
@@ -652,7 +652,7 @@ namespace StarChef
 		
 		public void ShowAllLockedTerrainForSale()
 		{
-			int						currentLevelNumber =  (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int						currentLevelNumber =  (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			int						starRating =  (int)SCUserDetailsManager.Instance.GetStarRating();
 			
 			// Same filtering as ShowTerrainForSale, but it takes every plot due up to the current
@@ -736,7 +736,7 @@ namespace StarChef
 				// goal and staff steps follow for every terrain.
 				if(terrainID == (int)SCTerrainType.eSCTerrainTypeGardenKitchen)
 				{
-					SCGameStateManager.Instance.SetGardenRestaurantContructedLevel((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+					SCGameStateManager.Instance.SetGardenRestaurantContructedLevel((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 
 					SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowIncreasedMaxGoodiesDialog((int)SCCateringOrderType.eSCCateringOrderTypeFood);					
 				}

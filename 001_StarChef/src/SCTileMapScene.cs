@@ -535,7 +535,7 @@ public partial class SCTileMapScene : MonoBehaviour
 		{
 		
 			// Set Garden restaurant unlock level if not already done
-			uint currentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint currentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			// The level is recorded only while it is still zero or less, so the first level at
 			// which terrain group 20 was seen unlocked is kept.
 			if(SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(20) && SCGameStateManager.Instance.GetGardenRestaurantContructedLevel() <= 0)
@@ -596,7 +596,7 @@ public partial class SCTileMapScene : MonoBehaviour
 
 		
 		int userScene =  (int)SCUserSceneManager.Instance().GetCurrentUserScene();
-		uint currentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+		uint currentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
         
 		CheckAndShowCateringBoard();		
 
@@ -832,7 +832,7 @@ public partial class SCTileMapScene : MonoBehaviour
 		
 		//Handle Claim via Super Sonic or similar events.
 		SCGameVariablesConfigManager gvm = SCGameVariablesConfigManager.Instance();
-		uint userLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+		uint userLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 		// The delayed claim is scheduled only once per finished video, because the flag is cleared
 		// right here.
 		if ((long)userLevel >= gvm.GetVideoAdShowLevel() && CSuperSonicManager.Instance().mDidVideoAdEnd)
@@ -865,14 +865,14 @@ public partial class SCTileMapScene : MonoBehaviour
 	
 	private void AuthenticateGameCenter()
 	{
-		int currentLevel = (int) SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+		int currentLevel = (int) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 		if((int) SCUserSceneManager.Instance().GetCurrentUserScene() == (int) SCUserSceneTag.eUserSceneNone )
 		{
 			if(SCGameCenterManager.Instance.CanAskForLogin())
 			{
 				 SCGameCenterManager.Instance.LogInToGameCenter();
 			}
-			else if(SCGameCenterManager.Instance.Authenticated && (long)SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= SCDefaults.SC_GAME_CENTER_LOGIN_LEVEL)
+			else if(SCGameCenterManager.Instance.Authenticated && (long)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCDefaults.SC_GAME_CENTER_LOGIN_LEVEL)
 			{
 				SCGameCenterManager.Instance.SyncGameCenterProfiles();
 			}

@@ -228,7 +228,7 @@ namespace StarChef
         {
             SetXPValue((int)SCUserDetailsManager.Instance.GetXpCount());
             SetStarIndicatorProgressPercent(1);
-            SetGameLevel((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+            SetGameLevel((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
             SetGameStar((int)SCUserDetailsManager.Instance.GetStarRating());
             SetTotalCollectedCoins(SCUserDetailsManager.Instance.GetCoinsCount());
             SetTotalCollectedCash(SCUserDetailsManager.Instance.GetCashCount());
@@ -399,7 +399,7 @@ namespace StarChef
             }
             else
             {
-                uint curLevNum = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                uint curLevNum = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 // At zero stars, the "new goal" text appears once the level passes the intro level
                 // or the intro has already been shown. SetTotalDecorPoints uses the same rule.
                 if (curLevNum > SCDefaults.SC_STAR_ZERO_GOAL_INTRO || SCUserDetailsManager.Instance.GetIsStarZeroGoalIntroduced())
@@ -871,7 +871,7 @@ namespace StarChef
             }
             else if (starCount == 0)
             {
-                uint curLevNum = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                uint curLevNum = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
                 if (curLevNum > SCDefaults.SC_STAR_ZERO_GOAL_INTRO || SCUserDetailsManager.Instance.GetIsStarZeroGoalIntroduced())
                 {
@@ -919,7 +919,7 @@ namespace StarChef
         {
             // This lookup searches recursively, unlike the others here.
             CTextImageElement XPTextEle = renderElement.ChildWithTag<CTextImageElement>(6006, true);
-            SCGameLevel curLev = SCGameLevelConfigManager.Instance().GetDetailsOfLevel(SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+            SCGameLevel curLev = SCGameLevelConfigManager.Instance().GetDetailsOfLevel(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
             // With no level config found, the text, the stored value and the bar are all left
             // unchanged.
             if (curLev != null)

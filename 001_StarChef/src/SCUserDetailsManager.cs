@@ -1080,7 +1080,7 @@ public partial class SCUserDetailsManager
         			{
 	        			userInterfaceScene.ShowLevelUp();
 
-                        int currentLevel = (int)GetCurrentLevelNumber();
+                        int currentLevel = (int)GetCurrentUserLevelNumber();
                         // Sessions are reported for the new level number and then reset, so
                         // counting starts again from zero for the next level.
                         if (GetLevelSessions() > 0) {
@@ -1313,7 +1313,7 @@ public partial class SCUserDetailsManager
 		double inAppCheckValue = gameVarsConfigMgr.GetMinimumInAppPurchaseRequired();
 		
 		if (GetShowChartboosAds() &&
-		    (GetCurrentLevelNumber() >= gameVarsConfigMgr.GetChartboostLevel()) &&
+		    (GetCurrentUserLevelNumber() >= gameVarsConfigMgr.GetChartboostLevel()) &&
 		    (mTotalCostOfAllInApp < inAppCheckValue))
 		{
 			if (false == HasMadeInApp())
@@ -1381,7 +1381,7 @@ public partial class SCUserDetailsManager
 		bool canShowAds = false;
 		SCGameVariablesConfigManager gameVarsConfigMgr = SCGameVariablesConfigManager.Instance();
 		
-		if (GetCurrentLevelNumber() >= gameVarsConfigMgr.GetVideoAdShowLevel())
+		if (GetCurrentUserLevelNumber() >= gameVarsConfigMgr.GetVideoAdShowLevel())
 		{
 			canShowAds = true;
 		}
@@ -1397,7 +1397,7 @@ public partial class SCUserDetailsManager
 		bool canShowOffers = false;
 		
 		SCGameVariablesConfigManager gameVarsConfigMgr = SCGameVariablesConfigManager.Instance();
-		int currentLevel = (int)GetCurrentLevelNumber();
+		int currentLevel = (int)GetCurrentUserLevelNumber();
 		
 		if (gameVarsConfigMgr.CanShowTapjoyOfferWall() && 
 		    (currentLevel >= gameVarsConfigMgr.GetTapjoyOffersUnlockLevel()))

@@ -274,7 +274,7 @@ namespace StarChef
                 {
                     int unlockStarRating = SCStarRatingConfigManager.Instance().GetUnlockStarRatingForItem(entity.GetEntityID());
                     int currentStarRating = (int)SCUserDetailsManager.Instance.GetStarRating();
-                    int currentLvl = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                    int currentLvl = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                     int unlockLvl = entity.GetUnlockLevel();
                     string dialogText = string.Empty;
                     if (unlockStarRating > 0 && unlockStarRating > currentStarRating)
@@ -342,7 +342,7 @@ namespace StarChef
             entityPos.x -= (entityDims.width + 1) / 2;
             entityPos.y -= (entityDims.height + 1) / 2;
 
-            int currentLvl = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            int currentLvl = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             int unlockLvl = SCGameVariablesConfigManager.Instance().GetOrderNowUnlockLevel();
 
             // Reaching the unlock level exactly is enough to use the booth.

@@ -574,7 +574,7 @@ namespace StarChef
 	    public void CheckAndShowGPGSorFacebookReminderDialog()
 	    {
 		    bool showReminderForGPGSorFacebook = false;
-		    int uiUserLevelNumber = (int) SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+		    int uiUserLevelNumber = (int) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 		    int reminderBeginLevel = (int) SCGameVariablesConfigManager.Instance().GetLevelForFBorGPGSloginReminderBegin();
 		    int repeatInterval = (int) SCGameVariablesConfigManager.Instance().GetRepeatIntervalForGPGSorFBloginReminder();
 		    
@@ -614,7 +614,7 @@ namespace StarChef
 			// Offers the login reminder only while the purchase count is at most 2. It is checked
 			// at or above the begin level, and only when neither login ID is saved.
 			int iapTime = SCUserDetailsManager.Instance.GetInAppPurchaseNumber();
-			int uiUserLevelNumber = (int) SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int uiUserLevelNumber = (int) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			int reminderBeginLevel = (int) SCGameVariablesConfigManager.Instance().GetLevelForFBorGPGSloginReminderBegin();
 			bool showReminderForGPGSorFacebook = false;	
 			

@@ -208,7 +208,7 @@ namespace StarChef
                 }
                 else if ((inGameEntityType == SCGameEntityTypes.eSCGameEntityTypeDecorative) && ((inGameEntitySubType == 1) || (inGameEntitySubType == 34))) 
                 {
-                    uint currentNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                    uint currentNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                     // This is one less than the garden restaurant's constructed level. For subtype
                     // 34, for example, a current level of 20 and a garden constructed level of 12
                     // give 20 - 11 = 9 as the level used for the quantity cap.

@@ -92,7 +92,7 @@ namespace StarChef
 					
 
 				bool shouldTerrainInfoBeShown = false;
-				int currentUserLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber ();
+				int currentUserLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber ();
 
 				int caterUnlockLevel = SCTerrainPlotConfigManager.Instance ().GetUnlockLevelNumberForTerrainPlot ( 33 );
 				int charityUnlockLevel = SCTerrainPlotConfigManager.Instance ().GetUnlockLevelNumberForTerrainPlot ( 35 );

@@ -588,7 +588,7 @@ namespace StarChef
         public bool CheckAndShowFBLeveUpShareDialog()
         {
             bool bShown = false;
-            int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             // A zero share cash for the level suppresses the dialog even past the level threshold.
             if(levelNumber >= SCGameVariablesConfigManager.Instance().GetFBLevelUpShareLevel()
             && SCShareConfigManager.Instance.GetLevelUpShareCash(levelNumber) > 0 &&  SCGameStateManager.Instance.IsFacebookEnabled())
@@ -615,7 +615,7 @@ namespace StarChef
             int star_rating = (int)SCUserDetailsManager.Instance.GetStarRating();
             // The star-up dialog is gated on the current level, but its reward is looked up by
             // star rating.
-            if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= SCGameVariablesConfigManager.Instance().GetFBStarUpShareLevel()
+            if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCGameVariablesConfigManager.Instance().GetFBStarUpShareLevel()
             && SCShareConfigManager.Instance.GetStarUpShareCash(star_rating) > 0 &&  SCGameStateManager.Instance.IsFacebookEnabled())
             {
                 ShowFBStarUpShareDialog();

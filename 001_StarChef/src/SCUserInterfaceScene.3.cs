@@ -66,7 +66,7 @@ namespace StarChef
 					offerPackOFrame = offerPackControl.GetOriginalFrame();
 					helpButtonOFrame = helpControl.GetOriginalFrame();
 					otherRestHelpOFrame = otherRestaurentHelpControl.GetOriginalFrame();
-					uint currLevelNum = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint currLevelNum = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					// Below the social unlock level the row is pushed right by an offset, because
 					// the frames are laid out for the unlocked state. iPad keeps a fixed 80-point
 					// shift, while other devices compute one from the screen edges.
@@ -252,7 +252,7 @@ namespace StarChef
 			if (SCUserDetailsManager.Instance.IsShowingAnyOfferPack() == false &&
 				SCGameVariablesConfigManager.Instance().GetShouldShowOfferPacksTab() == 0)
 			{
-				uint currLevelNum = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				uint currLevelNum = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				bool offerPackShown = false;
 				// check if we can show starter offer pack
 				string starterPackId = SCInAppOfferConfigManager.Instance.GetStarterPackIdForLevel(currLevelNum);
@@ -267,7 +267,7 @@ namespace StarChef
 						SCUserDetailsManager.Instance.HasMadeInApp() == false) ||
 					    ( SCInAppOfferConfigManager.Instance.IsOfferExistForLevel(currLevelNum) &&
 						SCInAppOfferConfigManager.Instance.IsStarterPack(starterPackId) && 
-						(SCUserDetailsManager.Instance.GetCurrentLevelNumber()==SCGameVariablesConfigManager.Instance().GetStarterPack2Level()) &&
+						(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber()==SCGameVariablesConfigManager.Instance().GetStarterPack2Level()) &&
 						SCUserDetailsManager.Instance.HasMadeInApp() == false))
 					{
 						SCOfferStore offerStore = SCInAppOfferConfigManager.Instance.GetOfferStoreDetailsForID(starterPackId);
@@ -287,7 +287,7 @@ namespace StarChef
 									if(offerStores[randIndex].IsActive() &&
 									   offerStores[randIndex].IsComboOffer() &&
 									   offerStores[randIndex].DoesOfferExistsForFamilyType(SCUtilities.GetDeviceFamilyType()) &&
-									   offerStores[randIndex].GetOfferPackUnlockAtLevel() <= SCUserDetailsManager.Instance.GetCurrentLevelNumber())
+									   offerStores[randIndex].GetOfferPackUnlockAtLevel() <= SCUserDetailsManager.Instance.GetCurrentUserLevelNumber())
 									{
 										offerStore = offerStores[randIndex];
 										starterPackId = offerStore.GetOfferStoreID();
@@ -321,7 +321,7 @@ namespace StarChef
 						if(offerStore != null && 
 						   offerStore.IsActive() &&
 						   SCUserDetailsManager.Instance.HasShownOfferPackWithId(key) == false &&
-						   offerStore.GetOfferPackUnlockAtLevel() <= SCUserDetailsManager.Instance.GetCurrentLevelNumber())
+						   offerStore.GetOfferPackUnlockAtLevel() <= SCUserDetailsManager.Instance.GetCurrentUserLevelNumber())
 						{
 							// An offer with no language keys shows in every language. Otherwise it
 							// needs the selected language.
@@ -454,7 +454,7 @@ namespace StarChef
 		
 		public void CheckAndShowPlayWithFriendDialog()
 		{
-			uint level_no = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint level_no = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			if(level_no == SCGameVariablesConfigManager.Instance().GetFBLoginRemindLevel() && 
 			   SCGameStateManager.Instance.IsFacebookEnabled() && 
 			   !SCUserDetailsManager.Instance.GetIsLoggedInToFB())
@@ -465,7 +465,7 @@ namespace StarChef
 		
 		public void CheckAndShowCollectGiftDialog()
 		{
-			uint level_no = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint level_no = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			if(!IsShowingChefCircleScene() && 
 			    level_no > SCDefaults.SC_LEVEL_TO_SHOW_GIFT_DIALOG && 
@@ -494,7 +494,7 @@ namespace StarChef
 		
 		public void CheckAndShowRegisterPushNotification()
 		{
-			uint level_no = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint level_no = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 		    int pushNotifRemindLevel = SCGameVariablesConfigManager.Instance().GetPushNotifRemindLevel();
 			// Shown at the remote-notification level and again at that level plus the remind
 			// offset, but only if registration is still possible.
@@ -614,7 +614,7 @@ namespace StarChef
 				}
 				else
 				{
-					uint level_no = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint level_no = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					if(level_no >= 9 && SCTutorialManager.Instance().IsTutorialStepCompleted(130) == false)
 					{
 						SCTutorialManager.Instance().ShowTutorialStep(130);
@@ -649,7 +649,7 @@ namespace StarChef
 				}
 				else
 				{
-					uint level_no = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint level_no = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					if(level_no >= SCGameVariablesConfigManager.Instance().GetChefHatsLevel())
 					{
 						if (SCTutorialManager.Instance().IsTutorialStepCompleted(211) == false) 
@@ -695,7 +695,7 @@ namespace StarChef
 					{
 						fortuneHutUnlockLevel = fortuneHutGameEntity.GetUnlockLevel();
 					}
-					uint level_no = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint level_no = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					if(level_no >= fortuneHutUnlockLevel)
 					{
 						if (SCTutorialManager.Instance().IsTutorialStepCompleted(212) == false) 
@@ -717,7 +717,7 @@ namespace StarChef
 				}
 				else
 				{
-					uint level_no = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint level_no = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					// This tutorial triggers only at exactly the configured level, not at any
 					// level above it.
 					if(level_no == SCGameVariablesConfigManager.Instance().GetHelpReqTutLvl() && SCTutorialManager.Instance().IsTutorialStepCompleted(251) == false)
@@ -734,7 +734,7 @@ namespace StarChef
 			if(SCUserSceneManager.Instance().GetCurrentUserScene()  == SCUserSceneTag.eSCUserSceneFriend)
 			{
 				uint uiLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
-				SCUserFaceBookInfo currFriendInfo = SCUserDetailsManager.Instance.GetFaceBookInfo();
+				SCUserFaceBookInfo currFriendInfo = SCUserDetailsManager.Instance.GetFaceBookInfoOfUser();
 
 				// This uses the user level number and runs only on the friend scene. It also needs
 				// step 251 to be done already, so the bot help tutorial always follows the cafe
@@ -781,7 +781,7 @@ namespace StarChef
 				}
 				else
 				{
-					uint level_no = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint level_no = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					if(level_no >= 9)
 					{
 						SCChefStoreScene chefStoreScene = GetChefStoreControl();
@@ -806,7 +806,7 @@ namespace StarChef
 			if(mHasObjectPlacementDefect == true && 
 				SCUserDetailsManager.Instance.IsRedesignCoinsCredited() == false)
 			{
-				int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				bool isShowDialog = false;
 				// Below level 10 the dialog waits for no active tutorial. From level 10 up it
 				// waits for step 117.
@@ -831,7 +831,7 @@ namespace StarChef
 		
 		public void CheckAndShowHelpControl(bool withAnim)
 		{
-			uint level_no = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint level_no = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			// Above the hide level the help button is always hidden, without animation.
 			if(level_no < SCDefaults.SC_LEVEL_TO_HIDE_HELP_DIALOG && 
 				SCTutorialManager.Instance().GetTutorialHandler().CanShowHelpControl() == true)
@@ -863,7 +863,7 @@ namespace StarChef
 				int facebook_friend_count = SCFriendInfoManager.Instance.GetFacebookFriendCount();
 				int friend_count_to_inc_gody_max_limit = SCGameVariablesConfigManager.Instance().GetFBFrdCntToIncGodyMaxLmt();
 				int last_goodies_max_limit_level = (int)SCGameVariablesConfigManager.Instance ().GetLastGoodiesMaxLimitLevel ();
-				int current_level = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				int current_level = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				if(current_level >= last_goodies_max_limit_level && 
 				   facebook_friend_count >= friend_count_to_inc_gody_max_limit)
 				{

@@ -32,7 +32,7 @@ namespace StarChef
 		
 		public void CheckAndShowDailyChallengeEventGoal()
 		{
-			uint currentLevelNo = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint currentLevelNo = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			int unlockLevel = SCGameVariablesConfigManager.Instance().GetDailyChallengeUnlockLevel();
 			
 			// The goal check waits one second after the level test passes.
@@ -122,7 +122,7 @@ namespace StarChef
 
 					// The tutorial fires only on the exact show level, not at later levels, so a
 					// player who skips past that level never sees it here.
-					int nextLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					int nextLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					int VideoAdShowLevel = SCGameVariablesConfigManager.Instance().GetVideoAdShowLevel();
 					if(nextLevel == VideoAdShowLevel)
 					{
@@ -186,7 +186,7 @@ namespace StarChef
 							}
 						}
 						
-						int nextLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+						int nextLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 						int VideoAdShowLevel = SCGameVariablesConfigManager.Instance().GetVideoAdShowLevel();
 						if(nextLevel == VideoAdShowLevel)
 						{
@@ -303,7 +303,7 @@ namespace StarChef
 				{
 					// nextLevel and currentLevel hold the same value; one picks the reward cap and
 					// the other checks the tutorial level.
-					int nextLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					int nextLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					if(SCUserDetailsManager.Instance.CanShowOfferWall())
 					{
 						// Get Previous Date
@@ -321,7 +321,7 @@ namespace StarChef
 							SCUserDetailsManager.Instance.SetTapjoyOfferWallRewardAmount(0);
 						}
 						
-						int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+						int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 						int OfferWallUnlockLevel = SCGameVariablesConfigManager.Instance().GetTapjoyOffersUnlockLevel();
 						if(currentLevel == OfferWallUnlockLevel && SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneLocal)
 						{

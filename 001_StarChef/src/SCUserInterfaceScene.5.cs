@@ -70,7 +70,7 @@ namespace StarChef
 					// still placeable at this level, e.g. 2 unlocked and a limit of 5 with 3
 					// placed gives 4.
 					int lButtonTagCount = SCGameStateManager.Instance.GetCountOfUnlockedTerrainEntities();
-					uint lCurrLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint lCurrLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					int lMaxLvlVal = (int)SCGameEntityManager.Instance.GetMaxQuantityOfEntity(SCGameEntityTypes.eSCGameEntityTypeDecorative, 1, (int)lCurrLevelNumber);
 					List<SCGameObject> lDecorsOfCurrLvl = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeDecorative, 1, false);
 					int lCurrLvlDecorsCount = lDecorsOfCurrLvl.Count;
@@ -606,7 +606,7 @@ namespace StarChef
 			
 			if (lTopMenuElement != null)
 			{
-				lTopMenuElement.SetGameLevel((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				lTopMenuElement.SetGameLevel((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 			}
 		}
 

@@ -1320,7 +1320,7 @@ namespace StarChef
 
 			case 5649:
 				{
-					uint levelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber ();
+					uint levelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber ();
 					if (levelNumber >= SCDefaults.SC_LEVEL_TO_UNLOCK_SOCIAL) {
 						// The chef circle is only shown once the player reaches the social unlock
 						// level. While saving locally outside the tutorial with the server
@@ -1347,7 +1347,7 @@ namespace StarChef
 
 			case 10174:
 				{
-					uint levelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber ();
+					uint levelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber ();
 					// Below the hide level, the second help dialog is preferred when the tutorial
 					// allows it. The analytics event records which one was shown, 2 or 1.
 					if (levelNumber < SCDefaults.SC_LEVEL_TO_HIDE_HELP_DIALOG) {

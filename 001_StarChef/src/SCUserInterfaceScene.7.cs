@@ -501,7 +501,7 @@ namespace StarChef
 
         public void ShowSocialRequestIcon(bool inState)
         {
-            uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             // The social request icon is only touched in the user's own scene, once the social
             // unlock level is reached, and outside rearrange mode. Otherwise the call does
             // nothing.
@@ -525,7 +525,7 @@ namespace StarChef
         {
             renderElement.ChildWithTag((uint)SCUserInterfaceTag.eSCTagSettingsButton, false).SetIsVisible(inState);
             renderElement.ChildWithTag((uint)SCUserInterfaceTag.eSCTagCashierButton, false).SetIsVisible(inState);
-            uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             // The help button follows the settings controls only below the level where help is
             // hidden, and only if the tutorial handler allows it.
             if (currentLevelNumber < SCDefaults.SC_LEVEL_TO_HIDE_HELP_DIALOG &&

@@ -255,7 +255,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 				int count = SCGameStateManager.Instance.GetCountOfUnlockedTerrainEntities();
 				CRenderElement bottomBarMenuButton = topBarGroup.ChildWithTag((int)SCUserInterfaceSceneTags.eBottomBarMenuButton);
 
-				uint currentLvl = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				uint currentLvl = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				int unlockDecoLimit = SCGameEntityManager.Instance.GetMaxQuantityOfEntity(SCGameEntityTypes.eSCGameEntityTypeDecorative, 1, (int)currentLvl);
 				List<SCGameObject> decorativeList = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeDecorative, 1, false);
 				

@@ -201,7 +201,7 @@ namespace StarChef
 			CControlElement chefHatsbtn = renderElement.ChildWithTag<CControlElement>(SCTags.UI_CHEF_HATS_BUTTON, false);
 			// The button shows once the current level reaches the configured chef hats level. For
 			// example, a threshold of 5 shows it from level 5 on, and it stays hidden at level 4.
-			if (SCGameVariablesConfigManager.Instance().GetChefHatsLevel() <= SCUserDetailsManager.Instance.GetCurrentLevelNumber())
+			if (SCGameVariablesConfigManager.Instance().GetChefHatsLevel() <= SCUserDetailsManager.Instance.GetCurrentUserLevelNumber())
 			{
 				if (chefHatsbtn != null)
 				{

@@ -190,7 +190,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 	    	CheckAndShowInAppCollectDialog();
 			// Offers are only initialised at or above the configured level. The bottom bar is
 			// refreshed afterwards so it reflects them.
-			if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= SCGameVariablesConfigManager.Instance().GetLevelToShowOfferSale())
+			if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCGameVariablesConfigManager.Instance().GetLevelToShowOfferSale())
 			{
 				if (SCGameVariablesConfigManager.Instance().IsEnabledSpaclOccOffSale())
 				{
@@ -331,7 +331,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 			// level who have no stored key. It only ever sets the key and never clears it.
 			if(!PlayerPrefs.HasKey("ini_tut_comp"))
 			{
-				if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() > SCDefaults.SC_LEVEL_TO_UNLOCK_SOCIAL)
+				if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() > SCDefaults.SC_LEVEL_TO_UNLOCK_SOCIAL)
 				{
 					PlayerPrefs.SetInt("ini_tut_comp",1);
 				}
@@ -343,7 +343,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 			
 			ShowGMESupportCreditDialog();
 			
-			if (SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= SCGameVariablesConfigManager.Instance().GetMinimumLevelToShowDailyCalendarEvent())
+			if (SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCGameVariablesConfigManager.Instance().GetMinimumLevelToShowDailyCalendarEvent())
 			{
 				renderElement.PerformSelectorAfterDelay(CheckForDailyCalendarEvent, 1);
 			}
@@ -463,7 +463,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 		CRect menuOffersFrame = btmMenuOffersBtn.GetFrame();//deals
 		CPoint menuOffersPos = CGeometry.CPointMake(menuOffersFrame.origin.x, menuOffersFrame.origin.y);
 		
-		uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+		uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 		
 		// Below the social-unlock level the cook-off button is hidden, so the remaining bottom
 		// buttons are shifted right by a shared offset to keep the row balanced. From that level

@@ -2531,7 +2531,7 @@ namespace StarChef
 				bool checkTime = mAutoSaveToServerTime == 0.0f;
 				if(checkTime)
 				{
-					int level = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					int level = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					if(level > 4)
 					{
 						SCGameTimeManager.Instance().CheckForInet(false);
@@ -2810,7 +2810,7 @@ namespace StarChef
 		
 		public void SetIsFirstVisitToBot()
 		{
-			int level = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int level = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			// The first bot visit counts only at level 5 or below.
 			if(level <= 5)

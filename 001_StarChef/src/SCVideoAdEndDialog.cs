@@ -104,7 +104,7 @@ namespace StarChef
 			if (SCUserDetailsManager.Instance.GetVideoAdPlacement() == SCTapjoyHandler.SUPERSONIC_STORE_KITCHEN_SCENE)
 			{
 				mRandomRwdtype = SCTreasureChestController.TREASURE_CHEST_REWARD_TYPE_GOODY;
-				rewCount = mRandomRwdCount = SCVideoRewardConfigManager.Instance().GetStoreGoodyRwdCntForLvl((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				rewCount = mRandomRwdCount = SCVideoRewardConfigManager.Instance().GetStoreGoodyRwdCntForLvl((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 			} 
 			else if (mVideoAdType == SCTapjoyHandler.SUPERSONIC_INGREDIENT_REWARD_SCENE
 				&& isAdsShownLessThanMax) 
@@ -290,7 +290,7 @@ namespace StarChef
 		//Getting Random Reward
 		public void GetRandomReward()
 		{
-			SCVideoAdInfo adInfo = SCFestiveRewardConfigManager.Instance.GetVideoAdInfoForLevel((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+			SCVideoAdInfo adInfo = SCFestiveRewardConfigManager.Instance.GetVideoAdInfoForLevel((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 			
 			mRandomRwdtype = GetRewardType();
 			// The -1 check never matches, because GetRewardType returns 0 when no type is under
@@ -416,7 +416,7 @@ namespace StarChef
 				useParentReward = (rewItemFinalCount <= rewItemMaxStateCnt);
 				if (useParentReward)
 				{
-					int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					List<SCGameEntity> gameEntityList = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeIngredients, currLevel);
 					if (gameEntityList.Count > 0)
 					{
@@ -503,7 +503,7 @@ namespace StarChef
 					finalPercentage = (int)((chefHatsCount * 100.0) / maxAllowedChefHats);
 					
 					int chefHatLevel = SCGameVariablesConfigManager.Instance().GetChefHatsLevel();
-					int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					
 					if (finalPercentage < level && currentLevel >= chefHatLevel)
 					{
@@ -716,7 +716,7 @@ namespace StarChef
 		private int GetIngredientRewardCount()
 		{
 			int rewIngCount = 1;
-			int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			
 			List<SCSocialGiftInfo> giftInfos = SCSocialConfigManager.Instance.GetRandomGiftInfos();
 			

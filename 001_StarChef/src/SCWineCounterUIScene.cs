@@ -331,7 +331,7 @@ namespace StarChef
 				List<SCSlotProcessInfo> slotProcessInfos = specialObj.GetSlotProcessInfos();
 
 				int uLevelNum = 0;
-				uLevelNum = (int) SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				uLevelNum = (int) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				SCWineCtrFillInfo wineCtrFillInfo = SCWineCounterFillInfoManager.Instance.GetWineCouterFillInfo(uLevelNum);
 
 				SCSlotInfo slotInfo = slotInfos[inIndex];

@@ -64,8 +64,8 @@ namespace StarChef
 			ShowPlayInLuxuryIntroDialog ();
 			
 			//Show Apple Music Intro dialogs if either apple music or dailay recommendations level
-			if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() == SCMusicConfigManager.Instance.GetAppleMusicLevel() 
-				|| SCUserDetailsManager.Instance.GetCurrentLevelNumber() == SCMusicConfigManager.Instance.GetAppleMusicDailyRecommendationsLevel() )
+			if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() == SCMusicConfigManager.Instance.GetAppleMusicLevel() 
+				|| SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() == SCMusicConfigManager.Instance.GetAppleMusicDailyRecommendationsLevel() )
 			{
 				// The music intro runs only when the current level equals one of the two
 				// configured music levels; on any other level it is skipped.
