@@ -240,7 +240,7 @@ namespace StarChef
 					// The gardener's target tile is offset from the crop's tile by the entity's
 					// dimensions, with separate rules for flipped and unflipped flippable
 					// obstacles. This must match the same adjustment in AddWater.
-					if (entity.GetEntitySubType() == (uint)SCGameEntitySubType.eSCGameEntityFlippableObstacle)
+					if (entity.GetEntitySubType() == (uint)SCGameEntitySubTypes.eSCGameEntityFlippableObstacle)
 					{
 						#region Flip machine adjustment
 						if (gameObject.GetIsObjectFlipped()) 
@@ -570,7 +570,7 @@ namespace StarChef
 						CPoint point = gameObject.GetTilePosition();
 						
 						SCTiledGameEntity entity2 = (SCTiledGameEntity)gameObject.GetGameEntityRef();
-						if (entity2.GetEntitySubType() == (uint)SCGameEntitySubType.eSCGameEntityFlippableObstacle)
+						if (entity2.GetEntitySubType() == (uint)SCGameEntitySubTypes.eSCGameEntityFlippableObstacle)
 						{
 							#region Flip machine adjustment
 							if (gameObject.GetIsObjectFlipped()) 

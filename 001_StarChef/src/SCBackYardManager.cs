@@ -1252,7 +1252,7 @@ namespace StarChef
 								}
 								else
 								{
-									SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageFullDialog((int)SCStorageTypes.eSCStorageTypeCabinet, true);
+									SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageFullDialog((int)SCStorageSubTypes.eSCStorageTypeWoodenCabinet, true);
 								}
 							}
 							else if((int)cropObj.GetObjectState() < gameRef.GetHarvestState() && objectRef.GetObjectDesignState() != SCGameObjectDesignStates.eSCGameObjectStatSelectedForWatering)
@@ -1414,7 +1414,7 @@ namespace StarChef
 							}
 							else
 							{
-								SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageFullDialog((int)SCStorageTypes.eSCStorageTypeCabinet, true);
+								SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageFullDialog((int)SCStorageSubTypes.eSCStorageTypeWoodenCabinet, true);
 							}
 						}
 						else if(cropObj.GetObjectDesignState() == SCGameObjectDesignStates.eSCGameObjectStateCollectProduct)

@@ -515,7 +515,7 @@ namespace StarChef
 								mLastSpecialAnim = randInt;
 
 								List<SCGameObject> allApplicationList = SCGameObjectManager.Instance
-									.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeAppliance, (uint)SCApplianceSubType.Application);
+									.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeAppliance, (uint)SCApplianceSubTypes.Application);
 
 	                            // Only the first object with entity ID 1019 is dropped from the
 	                            // candidate list, and the loop stops at that first match.
@@ -584,7 +584,7 @@ namespace StarChef
 					{
 						mLastSpecialAnim = randInt;
 
-						List<SCGameObject> allApplicationList = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeAppliance, (uint)SCApplianceSubType.Application);
+						List<SCGameObject> allApplicationList = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeAppliance, (uint)SCApplianceSubTypes.Application);
 						List<SCGameObject> allStorageList = SCGameObjectManager.Instance.GetGameObjectsOfEntityType(SCGameEntityTypes.eSCGameEntityTypeStorage);
 
 						allApplicationList.AddRange(allStorageList);
@@ -657,7 +657,7 @@ namespace StarChef
 						// when its object state is eSCGameObjectStateThree.
 						List<SCGameObject> allApplicationList = SCGameObjectManager.Instance
 							                                                       .GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeAppliance, 
-							                                                          (uint)SCApplianceSubType.Cooking);
+							                                                          (uint)SCApplianceSubTypes.Cooking);
 						if (allApplicationList.Count > 0)
 						{
 							SCCookingStationObject cookingStation = (SCCookingStationObject)allApplicationList[0];

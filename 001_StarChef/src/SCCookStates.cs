@@ -9,5 +9,6 @@ namespace StarChef
         eSCCookStateStarted,
         eSCCookStateHalfDone,
         eSCCookStateComplete,
+        eSCCookStateCompleteWithoutReward = 4
     }
 }

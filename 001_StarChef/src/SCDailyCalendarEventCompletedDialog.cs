@@ -102,10 +102,10 @@ namespace StarChef
 
             List<KeyValuePair<int, int>> collectionItems = new List<KeyValuePair<int, int>>();
 
-            collectionItems.Add(new KeyValuePair<int,int>((int)SCGameEntityTypes.eSCGameEntityTypeCoin,coinCount));
-            collectionItems.Add(new KeyValuePair<int,int>((int)SCGameEntityTypes.eSCGameEntityTypeXP,xpcount));
-            collectionItems.Add(new KeyValuePair<int,int>((int)SCGameEntityTypes.eSCGameEntityTypeChefHat,cashCount));
-            collectionItems.Add(new KeyValuePair<int,int>((int)SCGameEntityTypes.eSCGameEntityTypeGoodies,goodiesCount));
+            collectionItems.Add(new KeyValuePair<int,int>((int)SCGameEntityId.eSCGameEntityIdCoins,coinCount));
+            collectionItems.Add(new KeyValuePair<int,int>((int)SCGameEntityId.eSCGameEntityIdCollectibleXP,xpcount));
+            collectionItems.Add(new KeyValuePair<int,int>((int)SCGameEntityId.eSCGameEntityIdChefHatsStandard,cashCount));
+            collectionItems.Add(new KeyValuePair<int,int>((int)SCGameEntityId.eSCGameEntityIdGoodies,goodiesCount));
 
             // Range with ints excludes the upper bound, so this picks an index from 0 to 3. One of
             // the four rewards is always dropped, so exactly three are granted.

@@ -60,6 +60,26 @@ namespace StarChef
 		/// <summary>
 		/// Others, at 41, is the last and highest value.
 		/// </summary>
-		eSCDecorativeTypeOthers = 41
+		eSCDecorativeTypeOthers = 41,
+		eSCDecorativeBaseFloorPattern = 42,
+		eSCDecorativeBaseFloorPatternInFloorLibrary = 43,
+		eSCDecorativeBaseFloorPatternInTerrainLibrary = 44,
+		eSCDecorativeBaseWallPattern = 45,
+		eSCDecorativeBaseWallPatternInTerrainLibrary = 46,
+		eSCDecorativeBaseWallPatternInWallLibrary = 47,
+		eSCDecorativeBirdBath = 48,
+		eSCDecorativeFountain = 49,
+		eSCDecorativeSpecialPattern = 50,
+		eSCDecorativeSpecialPatternInFloorLibrary = 51,
+		eSCDecorativeSpecialPatternInTerrainLibrary = 52,
+		eSCDecorativeSpecialWallPattern = 53,
+		eSCDecorativeSpecialWallPatternInTerrainLibrary = 54,
+		eSCDecorativeSpecialWallPatternInWallLibrary = 55,
+		eSCDecorativeTypeBonsai = 56,
+		eSCDecorativeTypeDecorativeAndFloorDecor = 57,
+		eSCDecorativeTypePond = 58,
+		eSCDecorativeTypeSecureRoom = 59,
+		eSCDecorativeTypeTreeHouse = 60,
+		eSCDecorativeTypeZenTub = 61
 	}
 }

@@ -12,5 +12,18 @@ namespace StarChef
 		eSCFarmItemTypeCropMedium = 3,
 		eSCFarmItemTypeCropTree = 4,
 		eSCFarmItemTypeCropBig = 5,
+		eSCFarmItemSubTypeFruitNetTriangle = 6,
+		eSCFarmItemSubTypeNetTriangle = 7,
+		eSCFarmItemSubTypeSprinkler = 8,
+		eSCFarmItemTypeCleaner = 9,
+		eSCFarmItemTypeDishWasher = 10,
+		eSCFarmItemTypeLineCook = 11,
+		eSCFarmItemsRedTractor = 12,
+		eSCFarmItemsTypeCooking = 13,
+		eSCFarmItemsTypeSeed = 14,
+		eSCFarmItemsTypeSoil = 15,
+		eSCFarmItemsTypeTreeLarge = 16,
+		eSCFarmItemsTypeTreeSmall = 17,
+		eSCFarmSubTypeSoilPlot = 18
 	}
 }

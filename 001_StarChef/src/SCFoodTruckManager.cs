@@ -71,7 +71,7 @@ namespace StarChef
 			mUpdateTagets	  	= new Dictionary<int, SCFoodTruckUpdateTarget>();
 			
 			mItemLastLoadTime 		= 0;
-			mCurrentFoodTruckType 	= (int)SCDefs.SCEntityID.eSCGameEntityIDFoodTruck;	
+			mCurrentFoodTruckType 	= (int)SCGameEntityId.eSCGameEntityIdFoodTruckOne;	
 			mAllPendingItemsPriceCount = 0;
 			
 			mIsCheckingItemStatus = false;
@@ -521,7 +521,7 @@ namespace StarChef
 						int status = Convert.ToInt32(result["status"]);
 						//301 == SC_MESSAGE_STATUS.SCM_OK
 						
-						if((int)SCDefs.SC_MESSAGE_STATUS.SCM_OK == status)
+						if((int)SC_MESSAGE_STATUS.SC_STATUS_SUCCESS == status)
 						{
 							switch(message_type)
 							{
@@ -956,11 +956,11 @@ namespace StarChef
 			uint inTerrainGroupId = 3;
 			int HARD_CODED_TEMP_GROUp_INDEX = 0;
 			
-			List<SCGameObject> foodTruckList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCDefs.SCEntityID.eSCGameEntityIDFoodTruck);
+			List<SCGameObject> foodTruckList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCGameEntityId.eSCGameEntityIdFoodTruckOne);
 			
 			if(foodTruckList.Count == 0)
 			{
-				mCurrentFoodTruckType = (int)SCDefs.SCEntityID.eSCGameEntityIDFoodTruck;
+				mCurrentFoodTruckType = (int)SCGameEntityId.eSCGameEntityIdFoodTruckOne;
 				SCTrafficRegion terrainDrivingDetails = SCTrafficDetailsConfigManager.Instance.GetTrafficRegionDetails((uint)inTerrainGroupId);
 				
 				if(terrainDrivingDetails != null)
@@ -973,7 +973,7 @@ namespace StarChef
 						
 						CPoint newPosition = pathToTravel[0];
 						
-						SCUtilityItem foodTruckEntity = (SCUtilityItem)SCGameEntityManager.Instance.GetGameEntity((uint)SCDefs.SCEntityID.eSCGameEntityIDFoodTruck);
+						SCUtilityItem foodTruckEntity = (SCUtilityItem)SCGameEntityManager.Instance.GetGameEntity((uint)SCGameEntityId.eSCGameEntityIdFoodTruckOne);
 						
 						SCVehicle foodTruck = SCGameObjectManager.Instance.GetNewTiledGameObject(newPosition, foodTruckEntity.GetEntityType(), foodTruckEntity.GetEntityID(), 0, SCGameObjectStates.eSCGameObjectStateZero, false) as SCVehicle;
 										 
@@ -1002,7 +1002,7 @@ namespace StarChef
 				}
 			}
 			
-			foodTruckList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCDefs.SCEntityID.eSCGameEntityIDFoodTruckRed);
+			foodTruckList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCGameEntityId.eSCGameEntityIdFoodTruckTwo);
 			
 			if(foodTruckList.Count == 0)
 			{
@@ -1018,7 +1018,7 @@ namespace StarChef
 						
 						CPoint newPosition = pathToTravel[0];
 						
-						SCUtilityItem foodTruckEntity = (SCUtilityItem)SCGameEntityManager.Instance.GetGameEntity((uint)SCDefs.SCEntityID.eSCGameEntityIDFoodTruckRed);
+						SCUtilityItem foodTruckEntity = (SCUtilityItem)SCGameEntityManager.Instance.GetGameEntity((uint)SCGameEntityId.eSCGameEntityIdFoodTruckTwo);
 						
 						SCVehicle foodTruck = SCGameObjectManager.Instance.GetNewTiledGameObject(newPosition, foodTruckEntity.GetEntityType(), foodTruckEntity.GetEntityID(), 0, SCGameObjectStates.eSCGameObjectStateZero, false) as SCVehicle;
 						
@@ -1195,13 +1195,13 @@ namespace StarChef
 			}
 			
 			//switch food truck at reload positions
-			if(mCurrentFoodTruckType == (int)SCDefs.SCEntityID.eSCGameEntityIDFoodTruck)
+			if(mCurrentFoodTruckType == (int)SCGameEntityId.eSCGameEntityIdFoodTruckOne)
 			{
-				mCurrentFoodTruckType = (int)SCDefs.SCEntityID.eSCGameEntityIDFoodTruckRed;
+				mCurrentFoodTruckType = (int)SCGameEntityId.eSCGameEntityIdFoodTruckTwo;
 			}
 			else
 			{
-				mCurrentFoodTruckType = (int)SCDefs.SCEntityID.eSCGameEntityIDFoodTruck;
+				mCurrentFoodTruckType = (int)SCGameEntityId.eSCGameEntityIdFoodTruckOne;
 			}
 			foodTruckList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)mCurrentFoodTruckType);
 			if(foodTruckList.Count > 0)

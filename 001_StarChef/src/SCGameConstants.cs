@@ -23,7 +23,29 @@ public enum SCGameEntityTypes {
     eSCGameEntityTypeParkingLotPart,
     eSCGameEntityTypeCurrency,
     eSCGameEntityTypePoolPartyGuest,
-    eSCGameEntityTypeCount
+    eSCGameEntityTypeCount,
+    /// <summary>
+    /// Names from 100 up are not categories of the id rule (no id maps to them), so
+    /// eSCGameEntityTypeCount still counts the real categories.
+    /// </summary>
+    eSCGameEntitySubTypeFruit = 100,
+    eSCGameEntitySubTypeVegetable = 101,
+    eSCGameEntityTypeCAO = 102,
+    eSCGameEntityTypeCharacter = 103,
+    eSCGameEntityTypeChickenFarm = 104,
+    eSCGameEntityTypeCookingStation = 105,
+    eSCGameEntityTypeCooksMethod = 106,
+    eSCGameEntityTypeFarmItemsSubTypeBaySeaSalt = 107,
+    eSCGameEntityTypeFarmItemsSubTypeCropsFlowers = 108,
+    eSCGameEntityTypeFarmItemsSubTypePlantsHerbsSpices = 109,
+    eSCGameEntityTypeFarmItemsSubTypeTreesBushes = 110,
+    eSCGameEntityTypeFoodTruckVan = 111,
+    eSCGameEntityTypeGardenPatch = 112,
+    eSCGameEntityTypeItem = 113,
+    eSCGameEntityTypeObject = 114,
+    eSCGameEntityTypePlacard = 115,
+    eSCGameEntityTypeTowerFarm = 116,
+    eSCGameEntityTypeUpgradingObj = 117
 }
 
 /// <summary>

@@ -34,7 +34,7 @@ namespace StarChef
 				{
 					if( lEntityType == SCGameEntityTypes.eSCGameEntityTypeTerrain )
 					{
-						if( lEntitySubType == (int)SCTerrainTypes.eSCTerrainTypeHouseGeomertic || lEntitySubType == (int)SCTerrainTypes.eSCTerrainTypeHouseProp )
+						if( lEntitySubType == (int)SCTerrainSubTypes.eSCTerrainTypeHouseGeomertic || lEntitySubType == (int)SCTerrainSubTypes.eSCTerrainTypeHouseProp )
 						{
  							SCAudioManager.SC_PLAY_SFX( "harp_flourish_01" );
 
@@ -157,7 +157,7 @@ namespace StarChef
 					
 					lObjectFound = true;
 				}
-				else if( lEntityType == SCGameEntityTypes.eSCGameEntityTypeTerrain && lEntitySubType == (int)SCTerrainTypes.eSCTerrainTypeParkingLot )
+				else if( lEntityType == SCGameEntityTypes.eSCGameEntityTypeTerrain && lEntitySubType == (int)SCTerrainSubTypes.eSCTerrainTypeParkingLot )
 				{
 					//This is Vehicle Objects
 					if( lItemId == ((int)SCGameObjectIDs.eGameEntityIDVehicleCatering) || lItemId == ((int)SCGameObjectIDs.eGameEntityIDVehicleAgency) )

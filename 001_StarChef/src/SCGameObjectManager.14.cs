@@ -758,8 +758,8 @@ namespace StarChef
 		/// </summary>
 		public void ShowTerrainPlotWithGroupID(int inGroupID)
 		{
-			List<SCGameObject> plot = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeTerrain, (uint)SCTerrainTypes.eSCTerrainTypeCook,false);
-			List<SCGameObject> server = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeTerrain, (uint)SCTerrainTypes.eSCTerrainTypeServor,false);
+			List<SCGameObject> plot = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeTerrain, (uint)SCTerrainSubTypes.eSCTerrainTypeCook,false);
+			List<SCGameObject> server = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeTerrain, (uint)SCTerrainSubTypes.eSCTerrainTypeServor,false);
 			plot.AddRange(server);
 			
 			for (int i = 0; i < plot.Count; i++) {
@@ -791,7 +791,7 @@ namespace StarChef
 		{
 			switch (inTerrainGroupID) {
 			case (int)SCTerrainGroupIDs.kTerrainGroupIDParkingLot:
-				List<SCGameObject> parkinglot = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeSpecial, (uint)SCSpecialTypes.eSCSpecialTypeParkingLot, false);
+				List<SCGameObject> parkinglot = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeSpecial, (uint)SCSpecialSubTypes.eSCSpecialTypeParkingLot, false);
 				bool found = false;
 				for (int count = 0; count < parkinglot.Count; count++) {
 					if (parkinglot[count].GetTerrainGroupID() == inTerrainGroupID)
@@ -848,7 +848,7 @@ namespace StarChef
 						}
 					}
 					
-					List<SCGameObject> ranges = GetGameObjectsOfEntitySubTypeWithTerrainGroupId(SCGameEntityTypes.eSCGameEntityTypeTerrain, (uint)SCTerrainTypes.eSCTerrainTypeRange, (uint)inTerrainGroupID);
+					List<SCGameObject> ranges = GetGameObjectsOfEntitySubTypeWithTerrainGroupId(SCGameEntityTypes.eSCGameEntityTypeTerrain, (uint)SCTerrainSubTypes.eSCTerrainTypeRange, (uint)inTerrainGroupID);
 					for (int i = 0; i < ranges.Count; i++) {
 						Neuron.CControlElement ele = ranges[i].GetRenderElementRef().gameObject.GetComponent<Neuron.CControlElement>();
 						if (ele != null) {
@@ -879,7 +879,7 @@ namespace StarChef
 		/// </summary>
 		public void RemoveRestaurantSeperatorForGroupID(int inPlotID)
 		{
-			List<SCGameObject> plots = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeTerrain, (uint)SCTerrainTypes.eSCTerrainTypeCookPlotSeperator, false);
+			List<SCGameObject> plots = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeTerrain, (uint)SCTerrainSubTypes.eSCTerrainTypeCookPlotSeperator, false);
 			for (int i = 0; i < plots.Count; i++) {
 				if (plots[i].GetTerrainGroupID() == inPlotID)
 				{

@@ -615,8 +615,8 @@ namespace StarChef
                     (type == SCGameEntityTypes.eSCGameEntityTypeAppliance ||
                      type == SCGameEntityTypes.eSCGameEntityTypeStorage ||
                      type == SCGameEntityTypes.eSCGameEntityTypeFarmItems &&
-                     (subtype == (uint)SCFarmItemSubtype.eSCFarmItemSubTypeNetTriangle ||
-                      subtype == (uint)SCFarmItemSubtype.eSCFarmItemSubTypeFruitNetTriangle)))
+                     (subtype == (uint)SCFarmItemSubTypes.eSCFarmItemSubTypeNetTriangle ||
+                      subtype == (uint)SCFarmItemSubTypes.eSCFarmItemSubTypeFruitNetTriangle)))
                 {
 
                     // This toggles the flag, so two flips return the object to its original side.
@@ -1032,10 +1032,10 @@ namespace StarChef
 				
 				if (entityType == SCGameEntityTypes.eSCGameEntityTypeAppliance)
 				{
-					if (entitySubType == (int)SCApplianceSubType.eSCApplianceSubTypeTeleprompter 	||
-				    	entitySubType == (int)SCApplianceSubType.eSCApplianceSubTypeMixer 			||
-				    	entitySubType == (int)SCApplianceSubType.eSCApplianceSubTypeRetailDisplay 	||
-				    	entitySubType == (int)SCApplianceSubType.eSCApplianceSubTypeGril) {
+					if (entitySubType == (int)SCApplianceSubTypes.eSCApplianceSubTypeTeleprompter 	||
+				    	entitySubType == (int)SCApplianceSubTypes.eSCApplianceSubTypeMixer 			||
+				    	entitySubType == (int)SCApplianceSubTypes.eSCApplianceSubTypeRetailDisplay 	||
+				    	entitySubType == (int)SCApplianceSubTypes.eSCApplianceSubTypeGril) {
 						retVal = false;
 						return retVal;
 					}
@@ -1068,10 +1068,10 @@ namespace StarChef
 
 				if (entityType == SCGameEntityTypes.eSCGameEntityTypeTerrain) 
 				{
-					if (entitySubType == (int)SCTerrainSubType.eSCTerrainSubTypeParkingLotCut 					||
-					    entitySubType == (int)SCTerrainSubType.eSCTerrainSubTypeParkingLotCutCorner 			||
-					    entitySubType == (int)SCTerrainSubType.eSCTerrainSubTypeParkingGrass 					||
-					    entitySubType == (int)SCTerrainSubType.eSCTerrainSubTypeParkingMarking		 		 	) 
+					if (entitySubType == (int)SCTerrainSubTypes.eSCTerrainSubTypeParkingLotCut 					||
+					    entitySubType == (int)SCTerrainSubTypes.eSCTerrainSubTypeParkingLotCutCorner 			||
+					    entitySubType == (int)SCTerrainSubTypes.eSCTerrainSubTypeParkingGrass 					||
+					    entitySubType == (int)SCTerrainSubTypes.eSCTerrainSubTypeParkingMarking		 		 	) 
 					{
 					    retVal = false;
 						return retVal;
@@ -1089,7 +1089,7 @@ namespace StarChef
 				}
 				else if (entityType == SCGameEntityTypes.eSCGameEntityTypeFarmItems) 
 				{
-					if (entitySubType == (int)SCFarmItemSubtype.eSCFarmItemSubTypeSprinkler)
+					if (entitySubType == (int)SCFarmItemSubTypes.eSCFarmItemSubTypeSprinkler)
 					{
 						int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 						// Sprinklers are locked until level 5. For example, level 4 returns false
@@ -1147,9 +1147,9 @@ namespace StarChef
 			}
             else if (entityType == SCGameEntityTypes.eSCGameEntityTypeFarmItems)
             {
-                if (entitySubType == (uint)SCFarmItemSubtype.eSCFarmItemSubTypeSprinkler ||
-                    entitySubType == (uint)SCFarmItemSubtype.eSCFarmItemSubTypeNetTriangle ||
-                    entitySubType == (uint)SCFarmItemSubtype.eSCFarmItemSubTypeFruitNetTriangle)
+                if (entitySubType == (uint)SCFarmItemSubTypes.eSCFarmItemSubTypeSprinkler ||
+                    entitySubType == (uint)SCFarmItemSubTypes.eSCFarmItemSubTypeNetTriangle ||
+                    entitySubType == (uint)SCFarmItemSubTypes.eSCFarmItemSubTypeFruitNetTriangle)
                 {
                     isPurchasable = true;
                 }
@@ -1161,7 +1161,7 @@ namespace StarChef
             {
                 isPurchasable = true;
             }
-            else if (entityType == SCGameEntityTypes.eSCGameEntityTypeTerrain && entitySubType == (uint)SCTerrainSubType.eSCTerrainSubTypeParkingMarking)
+            else if (entityType == SCGameEntityTypes.eSCGameEntityTypeTerrain && entitySubType == (uint)SCTerrainSubTypes.eSCTerrainSubTypeParkingMarking)
             {
                 isPurchasable = true;
             }

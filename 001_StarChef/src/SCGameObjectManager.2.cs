@@ -178,7 +178,7 @@ namespace StarChef {
                             uint lGameEntitySubType = lGameEntity.GetEntitySubType();
 
                             // terrain
-                            if((lEntityType == (uint)(SCGameEntityTypes.eSCGameEntityTypeObject) && lGameEntitySubType == (uint)(SCTerrainType.eSCTerrainTypeBase))
+                            if((lEntityType == (uint)(SCGameEntityTypes.eSCGameEntityTypeObject) && lGameEntitySubType == (uint)(SCTerrainSubTypes.eSCTerrainTypeBase))
                                 || (lEntityType == (uint)(SCGameEntityTypes.eSCGameEntityTypeAppliance) && lGameEntitySubType == (uint)(SCApplianceType.eSCApplianceTypeCooking))) {
                                 // A base terrain tile or cooking appliance saved on a locked tile
                                 // unlocks that tile's group, so the saved layout stays placeable
@@ -193,9 +193,9 @@ namespace StarChef {
                             if(lEntityType > 0 && lEntityType == (uint)SCGameEntityTypes.eSCGameEntityTypeObject) {
 
                                 // hedge
-                                if(lGameEntitySubType == (uint)SCTerrainType.eSCTerrainTypeHedge ||
-                                    lGameEntitySubType == (uint)SCTerrainType.eSCTerrainTypePath ||
-                                    lGameEntitySubType == (uint)SCTerrainType.eSCTerrainTypeHole) {
+                                if(lGameEntitySubType == (uint)SCTerrainSubTypes.eSCTerrainTypeHedge ||
+                                    lGameEntitySubType == (uint)SCTerrainSubTypes.eSCTerrainTypePath ||
+                                    lGameEntitySubType == (uint)SCTerrainSubTypes.eSCTerrainTypeHole) {
                                     uint lBgGameObjectID = 0;
                                     lBgGameObjectID = (uint)SCObjectLayerManager.Instance.GetObjectIdForCoordinate(lObjectPos, SCGameObjectLayer.eGameObjectLayerBase, (uint)SCGameEntityTypes.eSCGameEntityTypeObject);
                                     SCGameObject lBgObject = Instance.GetGameObjectFromId(lBgGameObjectID);
@@ -228,9 +228,9 @@ namespace StarChef {
                                 }
 
                                 // wall
-                                if(lGameEntitySubType == (uint)SCTerrainType.eSCTerrainTypeWall ||
-                                    lGameEntitySubType == (uint)SCTerrainType.eSCTerrainTypeFence ||
-                                    lGameEntitySubType == (uint)SCTerrainType.eSCTerrainTypeBrick) {
+                                if(lGameEntitySubType == (uint)SCTerrainSubTypes.eSCTerrainTypeWall ||
+                                    lGameEntitySubType == (uint)SCTerrainSubTypes.eSCTerrainTypeFence ||
+                                    lGameEntitySubType == (uint)SCTerrainSubTypes.eSCTerrainTypeBrick) {
                                     uint lFgGameObjectID = 0;
                                     lFgGameObjectID = (uint)SCObjectLayerManager.Instance.GetObjectIdForCoordinate(lObjectPos, SCGameObjectLayer.eGameObjectLayerObject, (uint)SCGameEntityTypes.eSCGameEntityTypeObject);
                                     SCGameObject lFgObject = Instance.GetGameObjectFromId(lFgGameObjectID);
@@ -713,7 +713,7 @@ namespace StarChef {
             {
                 // Each required fixture is built at its default position only when none of its sub
                 // type exists, so loading again never adds a second one.
-                List<SCGameObject> lGameObjects = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, (uint)SCStorageType.eSCStorageTypeRefrigerator, false);
+                List<SCGameObject> lGameObjects = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, (uint)SCStorageSubTypes.eSCStorageTypeRefrigerator, false);
                 if(lGameObjects.Count == 0) {
                     SCGameObject lFridgeObject = null;
                     try {
@@ -738,7 +738,7 @@ namespace StarChef {
 
             // check storage containter
             {
-                List<SCGameObject> lGameObjects = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, (uint)SCStorageType.eSCStorageTypeRawRecipe, false);
+                List<SCGameObject> lGameObjects = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, (uint)SCStorageSubTypes.eSCStorageTypeRawRecipe, false);
                 if(lGameObjects.Count == 0) {
                     SCGameObject lContainerObject = null;
                     try {
@@ -760,7 +760,7 @@ namespace StarChef {
 
             // check storage woodrak
             {
-                List<SCGameObject> lGameObjects = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, (uint)SCStorageType.eSCStorageTypeDryGoods, false);
+                List<SCGameObject> lGameObjects = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, (uint)SCStorageSubTypes.eSCStorageTypePantry, false);
                 if(lGameObjects.Count == 0) {
                     SCGameObject lWoodRakObject = null;
                     try {

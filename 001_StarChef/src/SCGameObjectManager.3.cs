@@ -119,12 +119,12 @@ namespace StarChef
 				}					
 				else if(lGameEntityType == SCGameEntityTypes.eSCGameEntityTypeTerrain)
 				{
-					if( lSubType != (uint)SCTerrainTypes.eSCTerrainTypeCrop)
+					if( lSubType != (uint)SCTerrainSubTypes.eSCTerrainTypeCrop)
 					{
 						continue;
 					}
 
-					if(lSubType == (uint)SCTerrainTypes.eSCTerrainTypeCrop)
+					if(lSubType == (uint)SCTerrainSubTypes.eSCTerrainTypeCrop)
 					{
 						// Looks like sometime some crops are saved with Ready to be harvested state. Cross check and handel it.
 						if((int)lObject.GetObjectState() == (int)SCCropCookingState.eReadyToBeHarvested || (int)lObject.GetObjectState() >= (int)SCCropCookingState.eReadyForNextRecipe)
@@ -318,12 +318,12 @@ namespace StarChef
 						}
 					}
 					// Special Object Properties
-					if((lGameEntityType == SCGameEntityTypes.eSCGameEntityTypeSpecial) && lSubType != (uint)SCSpecialTypes.eSCSpecialTypeMain)
+					if((lGameEntityType == SCGameEntityTypes.eSCGameEntityTypeSpecial) && lSubType != (uint)SCSpecialSubTypes.eSCSpecialTypeMain)
 					{
 						SCSpecialObject lSpecialObject = lObject as SCSpecialObject;
 						if(lSpecialObject != null)
 						{
-							if((lSubType == (uint)SCSpecialTypes.eSCSpecialTypeWineCounter))
+							if((lSubType == (uint)SCSpecialSubTypes.eSCSpecialTypeWineCounter))
 							{
 								List<Dictionary<string, object> > lWineCtrInfoArr = new List<Dictionary<string, object> >();
 								

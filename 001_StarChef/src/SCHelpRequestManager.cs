@@ -1325,7 +1325,7 @@ namespace StarChef
 						SCSlotCookInfo slotCookInfo = gameObject.GetSlotCookInfos()[slotId];
 						if(slotCookInfo != null)
 						{							
-							if(slotCookInfo.mCookState == SCCookStates.eSCCookStateCooking || 
+							if(slotCookInfo.mCookState == SCCookStates.eSCCookStateStarted || 
 							   slotCookInfo.mCookState == SCCookStates.eSCCookStateComplete)
 							{
 								SCGameObjectManager.Instance.RemoveHelperIcon(gameObjectId);

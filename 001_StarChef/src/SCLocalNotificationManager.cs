@@ -218,7 +218,7 @@ namespace StarChef
 
 			if(GetLocalNotificationStateWithId(kSCLocalNotificationWineCounter))
 			{
-				List<SCGameObject> wineCounters = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeSpecial, (uint)SCSpecialSubTypes.eSCSpecial_WineCounter, false);
+				List<SCGameObject> wineCounters = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeSpecial, (uint)SCSpecialSubTypes.eSCSpecialTypeWineCounter, false);
 				foreach(SCSpecialObject wineCounter in wineCounters)
 				{
 					if(wineCounter != null)

@@ -920,7 +920,7 @@ namespace StarChef {
             mAppetizerListItems.Clear() ;
             // The manager's result replaces the field, so the Clear above only empties the
             // previous list object.
-            mAppetizerListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntityTypes.eSCGameEntityTypeRecipeSubTypeAppetizer, userLevel) ;
+            mAppetizerListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntitySubTypes.eSCGameEntitySubTypeAppertizer, userLevel) ;
             // Sorting Items in the order they are unloacked. Item with greater count comes first.
             mAppetizerListItems.Sort(SCOrderNowSceneSort) ;
             if (mAppetizerListItems.Count > 0) {
@@ -930,7 +930,7 @@ namespace StarChef {
 
             // Setup Dessert list
             mDessertListItems.Clear() ;
-            mDessertListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntityTypes.eSCGameEntityTypeRecipeSubTypeDessert, userLevel) ;
+            mDessertListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntitySubTypes.eSCGameEntitySubTypeDessert, userLevel) ;
             mDessertListItems.Sort(SCOrderNowSceneSort) ;
 
             if (mDessertListItems.Count > 0) {
@@ -940,7 +940,7 @@ namespace StarChef {
 
             // setup Maincourse list
             mMainCourseListItems.Clear() ;
-            mMainCourseListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntityTypes.eSCGameEntityTypeRecipeSubTypeMainCourse, userLevel) ;
+            mMainCourseListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntitySubTypes.eSCGameEntitySubTypeMaincourse, userLevel) ;
             // The garden filter must run before the sort and before the count check. Otherwise
             // filtered-out items would still count toward making the tab visible.
             CheckAndUpdateGardenRestaurantItemsInMainCource();
@@ -953,7 +953,7 @@ namespace StarChef {
 
             //set up beverage list
             mBeveragesListItems.Clear() ;
-            mBeveragesListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntityTypes.eSCGameEntityTypeRecipeSubTypeBeverage, userLevel) ;
+            mBeveragesListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntitySubTypes.eSCGameEntitySubTypeBeverage, userLevel) ;
             mBeveragesListItems.Sort(SCOrderNowSceneSort) ;
 
             if (mBeveragesListItems.Count > 0) {
@@ -963,7 +963,7 @@ namespace StarChef {
 
             //setup substations list
             mSubStationsListItems.Clear() ;
-            mSubStationsListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntityTypes.eSCGameEntityTypeRecipeSubTypePartialProducts, userLevel) ;
+            mSubStationsListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntitySubTypes.eSCGameEntitySubTypePartialproduct, userLevel) ;
             CheckAndUpdateGardenRestaurantItemsInPartialProduct();
             mSubStationsListItems.Sort(SCOrderNowSceneSort) ;
             if (mSubStationsListItems.Count > 0) {

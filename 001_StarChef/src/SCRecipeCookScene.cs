@@ -430,7 +430,7 @@ namespace StarChef
 					
 					// Particles play only from the cooking state on: salad for "cold", smoke for
 					// "hot", none for other types.
-					if(cookingStation.GetSlotCookInfos()[mSelectedSlotIndex].mCookState >= SCCookStates.eSCCookStateCooking)
+					if(cookingStation.GetSlotCookInfos()[mSelectedSlotIndex].mCookState >= SCCookStates.eSCCookStateStarted)
 					{
 						string cookingEleAnim = string.Empty;
 						string cookingEleAnimImgPath = string.Empty;

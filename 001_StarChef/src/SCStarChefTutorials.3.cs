@@ -211,7 +211,7 @@ namespace StarChef
                     break;
                 case 49:
                     RestoreActiveState(false);
-                    List<SCGameObject> plotList = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeFarmItems, (uint)SCFarmItemsSubType.eSCFarmSubTypeSoilPlot, false);
+                    List<SCGameObject> plotList = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeFarmItems, (uint)SCFarmItemSubTypes.eSCFarmSubTypeSoilPlot, false);
                     if (plotList.Count > 0)
                     {
                         foreach (SCGameObject soilPlot in plotList)
@@ -325,17 +325,17 @@ namespace StarChef
                     SCGameObjectManager.Instance.AddSomeXpToSingerStage();
                     break;
                 case 113:
-                    List<SCGameObject> singerObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeSpecial, (uint)SCSpecialTypes.eSCSpecialSinger, false);
+                    List<SCGameObject> singerObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeSpecial, (uint)SCSpecialSubTypes.eSCSpecialTypeStage, false);
                     if (singerObjects.Count > 0)
-                        SCUserInterfaceManager.Instance().ShowSpecialObjectOfType((uint)SCSpecialTypes.eSCSpecialSinger, singerObjects[0].GetObjectID());
+                        SCUserInterfaceManager.Instance().ShowSpecialObjectOfType((uint)SCSpecialSubTypes.eSCSpecialTypeStage, singerObjects[0].GetObjectID());
                     HighlightUIElement((uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_DATA, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, true, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_HEADER_0, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_0_TRIGGER);
                     HighlightUIElement((uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_DATA, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, true, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_HEADER_0, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_0_QUANTITY);
                     SCGameObjectManager.Instance.AddSomeXpToSingerStage();
                     break;
                 case 114:
-                    List<SCGameObject> singerObjects1 = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeSpecial, (uint)SCSpecialTypes.eSCSpecialSinger, false);
+                    List<SCGameObject> singerObjects1 = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeSpecial, (uint)SCSpecialSubTypes.eSCSpecialTypeStage, false);
                     if (singerObjects1.Count > 0)
-                        SCUserInterfaceManager.Instance().ShowSpecialObjectOfType((uint)SCSpecialTypes.eSCSpecialSinger, singerObjects1[0].GetObjectID());
+                        SCUserInterfaceManager.Instance().ShowSpecialObjectOfType((uint)SCSpecialSubTypes.eSCSpecialTypeStage, singerObjects1[0].GetObjectID());
 					HighlightUIElement((uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_BTN_FRAME, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, true, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_BTN_BKGRND, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_UNLOCK);
                     HighlightUIElement((uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_BTN_FRAME, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, true, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_BTN_RECIPE, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_BTN_RECIPE);
                     
@@ -409,7 +409,7 @@ namespace StarChef
                     break;
                 case 135:
                     List<SCGameObject> foodTruckObjects = SCGameObjectManager.Instance.GetGameObjects(SCGameEntityTypes.eSCGameEntityTypeTerrain,
-                                                                                                      (uint)SCTerrainEntitySubTypes.eSCTerrainTruck,
+                                                                                                      (uint)SCTerrainSubTypes.eSCTerrainTruck,
                                                                                                       (uint)SCWallPaperActorEntIds.SC_ACT_ID_FOODTRUCK_TERRAIN_1);
                     if (foodTruckObjects.Count > 0)
                     {

@@ -500,27 +500,27 @@ namespace StarChef
 				// cooking items go back to gameplay mode instead of placement.
 				switch ((int)type)
 				{
-					case (int)SCFarmItemsSubTypes.eSCFarmItemsTypeSoil:
+					case (int)SCFarmItemSubTypes.eSCFarmItemsTypeSoil:
 					{
 						ChangeTMMode(SCTileMapMode.eTMModeAddNew, SCTMModeAddNewType.eTMAddNewSoil, SCTMModeRearrangeType.eTMRearrangeNone);
 						break;
 					}
-					case (int)SCFarmItemsSubTypes.eSCFarmItemsTypeSeed:
+					case (int)SCFarmItemSubTypes.eSCFarmItemsTypeSeed:
 					{
 						ChangeTMMode(SCTileMapMode.eTMModeGamePlay, SCTMModeAddNewType.eTMAddNone, SCTMModeRearrangeType.eTMRearrangeNone);
 						break;
 					}
-					case (int)SCFarmItemsSubTypes.eSCFarmItemsTypeCooking:
+					case (int)SCFarmItemSubTypes.eSCFarmItemsTypeCooking:
 					{
 						ChangeTMMode(SCTileMapMode.eTMModeGamePlay, SCTMModeAddNewType.eTMAddNone, SCTMModeRearrangeType.eTMRearrangeNone);
 						break;
 					}
-					case (int)SCFarmItemsSubTypes.eSCFarmItemsTypeTreeSmall:
+					case (int)SCFarmItemSubTypes.eSCFarmItemsTypeTreeSmall:
 					{
 						ChangeTMMode(SCTileMapMode.eTMModeAddNew, SCTMModeAddNewType.eTMAddNewTree, SCTMModeRearrangeType.eTMRearrangeNone);
 						break;
 					}
-					case (int)SCFarmItemsSubTypes.eSCFarmItemsTypeTreeLarge:
+					case (int)SCFarmItemSubTypes.eSCFarmItemsTypeTreeLarge:
 					{
 						ChangeTMMode(SCTileMapMode.eTMModeAddNew, SCTMModeAddNewType.eTMAddNewTree, SCTMModeRearrangeType.eTMRearrangeNone);
 						break;

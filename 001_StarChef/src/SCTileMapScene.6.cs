@@ -93,7 +93,7 @@ namespace StarChef
 		public void SetupStorages()
 		{
 			List<SCGameObject>	gameObjectList = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, 
-			                                                                                                (uint)SCStorageType.eSCStorageTypeRefrigerator);
+			                                                                                                (uint)SCStorageSubTypes.eSCStorageTypeRefrigerator);
 
 			bool	refrigeratorFound = false;
 
@@ -107,7 +107,7 @@ namespace StarChef
 			if(!refrigeratorFound)
 			{
 				List<SCGameEntity>	existingEntities = SCGameEntityManager.Instance.GetGameEntityList( SCGameEntityTypes.eSCGameEntityTypeStorage,
-				                                                                                  (int) SCStorageType.eSCStorageTypeRefrigerator );
+				                                                                                  (int) SCStorageSubTypes.eSCStorageTypeRefrigerator );
 				if( existingEntities.Count > 0)
 				{
 					SCGameEntity	gameEntity = existingEntities[0];
@@ -138,7 +138,7 @@ namespace StarChef
 			List<CPoint> placementList = GetRestaurantSeperatorList(minPoint, maxPoint);
 
 			List<SCGameEntity> existingEntities = SCGameEntityManager.Instance.GetGameEntityList( SCGameEntityTypes.eSCGameEntityTypeTerrain,
-			                                                                                  (int)SCTerrainType.eSCTerrainTypeRestaurantSeperator);
+			                                                                                  (int)SCTerrainSubTypes.eSCTerrainTypeRestaurantSeperator);
 			if( existingEntities.Count > 0)
 			{
 				foreach(CPoint pos in placementList)
@@ -163,7 +163,7 @@ namespace StarChef
 			List<CPoint> placementList = GetRestaurantSeperatorList(minPoint, maxPoint);
 
 			List<SCGameEntity> existingEntities = SCGameEntityManager.Instance.GetGameEntityList( SCGameEntityTypes.eSCGameEntityTypeTerrain,
-			                                                                                  (int)SCTerrainType.eSCTerrainTypeRestaurantSeperator);
+			                                                                                  (int)SCTerrainSubTypes.eSCTerrainTypeRestaurantSeperator);
 
 			if( existingEntities.Count > 0)
 			{
@@ -327,7 +327,7 @@ namespace StarChef
 			}
 			else
 			{
-				if(inCollectibleType == (int)SCTerrainType.eSCTerrainTypeGoldCollectible)
+				if(inCollectibleType == (int)SCTerrainSubTypes.eSCTerrainTypeGoldCollectible)
 				{
 					regionType = (int)SCTrafficRegionType.eSCGoldCollectibleStand;
 				}
@@ -451,7 +451,7 @@ namespace StarChef
 
 		public void UpdateAchievements()
 		{
-			List<SCGameObject>	elements = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCTerrainType.eSCTerrainTypeXPSign);
+			List<SCGameObject>	elements = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCTerrainSubTypes.eSCTerrainTypeXPSign);
 
 			if(elements.Count > 0)
 			{
@@ -618,9 +618,9 @@ namespace StarChef
 			{
 				if(!SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(plotID))
 				{
-					if(plotID == (int)SCTerrainType.eSCTerrainTypeGardenOffice)
+					if(plotID == (int)SCTerrainSubTypes.eSCTerrainTypeGardenOffice)
 					{
-						if(SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked((int)SCTerrainType.eSCTerrainTypeGardenRing)
+						if(SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked((int)SCTerrainSubTypes.eSCTerrainTypeGardenRing)
 						           && SCUserDetailsManager.Instance.GetCompletedCateringOrderCount() >=
 						          SCGameVariablesConfigManager.Instance().GetCateringCountToUnlockExtendedArea())
 						{
@@ -628,7 +628,7 @@ namespace StarChef
 							terrinPlotToUse.Add(plotID);
 						}
 					}
-					else if(plotID == (int)SCTerrainType.eSCTerrainTYpeCommunityTruckPlot)
+					else if(plotID == (int)SCTerrainSubTypes.eSCTerrainTYpeCommunityTruckPlot)
 					{
 						continue;
 					}
@@ -665,9 +665,9 @@ namespace StarChef
 			{
 				if(!SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(plotID))
 				{
-					if(plotID == (int)SCTerrainType.eSCTerrainTypeGardenOffice)
+					if(plotID == (int)SCTerrainSubTypes.eSCTerrainTypeGardenOffice)
 					{
-						if(SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked((int)SCTerrainType.eSCTerrainTypeGardenRing)
+						if(SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked((int)SCTerrainSubTypes.eSCTerrainTypeGardenRing)
 						   && SCUserDetailsManager.Instance.GetCompletedCateringOrderCount() >=
 						   SCGameVariablesConfigManager.Instance().GetCateringCountToUnlockExtendedArea())
 						{
@@ -675,7 +675,7 @@ namespace StarChef
 							terrinPlotToUse.Add(plotID);
 						}
 					}
-					else if(plotID == (int)SCTerrainType.eSCTerrainTYpeCommunityTruckPlot)
+					else if(plotID == (int)SCTerrainSubTypes.eSCTerrainTYpeCommunityTruckPlot)
 					{
 						continue;
 					}
@@ -698,18 +698,18 @@ namespace StarChef
 
 		public void CheckAndUnlockCommunityTruckPlot()
 		{
-			if(!SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked((int)SCTerrainType.eSCTerrainTYpeCommunityTruckPlot))
+			if(!SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked((int)SCTerrainSubTypes.eSCTerrainTYpeCommunityTruckPlot))
 			{
 				int		curUserLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				
 				int		levelNumberForUnlock = 
-					SCTerrainPlotConfigManager.Instance().GetUnlockLevelNumberForTerrainPlot((int)SCTerrainType.eSCTerrainTYpeCommunityTruckPlot);
+					SCTerrainPlotConfigManager.Instance().GetUnlockLevelNumberForTerrainPlot((int)SCTerrainSubTypes.eSCTerrainTYpeCommunityTruckPlot);
 
 				// Unlocks as soon as the player's level reaches the configured unlock level, with
 				// no purchase step.
 				if(curUserLevel >= levelNumberForUnlock)
 				{
-					SCTerrainUnlockManager.Instance.UnlockTerrainWithGroupID((int)SCTerrainType.eSCTerrainTYpeCommunityTruckPlot);
+					SCTerrainUnlockManager.Instance.UnlockTerrainWithGroupID((int)SCTerrainSubTypes.eSCTerrainTYpeCommunityTruckPlot);
 				}
 			}
 		}
@@ -734,21 +734,21 @@ namespace StarChef
 
 				// Per-terrain extras run before the terrain is opened for use. The shared unlock,
 				// goal and staff steps follow for every terrain.
-				if(terrainID == (int)SCTerrainType.eSCTerrainTypeGardenKitchen)
+				if(terrainID == (int)SCTerrainSubTypes.eSCTerrainTypeGardenKitchen)
 				{
 					SCGameStateManager.Instance.SetGardenRestaurantContructedLevel((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 
 					SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowIncreasedMaxGoodiesDialog((int)SCCateringOrderType.eSCCateringOrderTypeFood);					
 				}
-				else if(terrainID == (int)SCTerrainType.eSCTerrainTypeGardenRing)
+				else if(terrainID == (int)SCTerrainSubTypes.eSCTerrainTypeGardenRing)
 				{
 					SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowIncreasedMaxGoodiesDialog((int)SCCateringOrderType.eSCCateringOrderTypeBeverage);
 				}
-				else if(terrainID == (int)SCTerrainType.eSCTerrainTypeGardenOffice)
+				else if(terrainID == (int)SCTerrainSubTypes.eSCTerrainTypeGardenOffice)
 				{
 					CheckAndCreateCateringTruck();
 				}
-				else if(terrainID == (int)SCTerrainType.eSCTerrainTypeBeachCabin)
+				else if(terrainID == (int)SCTerrainSubTypes.eSCTerrainTypeBeachCabin)
 				{
 					//Show Pool party tutorial
 					SCTutorialManager.Instance().GetTutorialHandler().ShowPoolPartyTutorial();
@@ -914,9 +914,9 @@ namespace StarChef
 				int				decorpoints	= current_gameObject.GetGameEntityRef().GetDecorPoint();
 				
 				if(addedObjectType == SCGameEntityTypes.eSCGameEntityTypeDecorative
-					&& (addedObjectEntitySubType == (uint)SCDecorativeType.eSCDecorativeTypeWallDecorative ||
-					    addedObjectEntitySubType == (uint)SCDecorativeType.eSCDecorativeTypePillar ||
-					    addedObjectEntitySubType == (uint)SCDecorativeType.eSCDecorativeTypeWallDecorativeVertical))
+					&& (addedObjectEntitySubType == (uint)SCDecorativeTypes.eSCDecorativeTypeWallDecorative ||
+					    addedObjectEntitySubType == (uint)SCDecorativeTypes.eSCDecorativeTypePillar ||
+					    addedObjectEntitySubType == (uint)SCDecorativeTypes.eSCDecorativeTypeWallDecorativeVertical))
 				{
 					SCWallObject	wallObj = current_gameObject as SCWallObject;
 
@@ -942,11 +942,11 @@ namespace StarChef
 						//send event
 						SCEventManager.Instance.SendVirtualItemPurchaseEvent(entityName, SCEventNames.VIRTUAL_CURRENCY_COINS, priceCoins, 1);
 
-						if(addedObjectEntitySubType == (uint)SCDecorativeType.eSCDecorativeTypeWallDecorative)
+						if(addedObjectEntitySubType == (uint)SCDecorativeTypes.eSCDecorativeTypeWallDecorative)
 						{
 							SCEventManager.Instance.SendSimplePurchaseEvent((int)SCSimplePurchaseInfoTypes.eItemTypeWallDecor, entityName, -1);
 						}
-						else if(addedObjectEntitySubType == (uint)SCDecorativeType.eSCDecorativeTypeWallDecorativeVertical)
+						else if(addedObjectEntitySubType == (uint)SCDecorativeTypes.eSCDecorativeTypeWallDecorativeVertical)
 						{
 							SCEventManager.Instance.SendSimplePurchaseEvent((int)SCSimplePurchaseInfoTypes.eItemTypeWindow, entityName, -1);
 						}
@@ -964,9 +964,9 @@ namespace StarChef
 					}
 				}
 				else if(addedObjectType == SCGameEntityTypes.eSCGameEntityTypeDecorative
-					&& (addedObjectEntitySubType == (uint)SCDecorativeType.eSCDecorativeTypeSpecialPattern ||
-					    addedObjectEntitySubType == (uint)SCDecorativeType.eSCDecorativeTypeSpecialPillar ||
-					    addedObjectEntitySubType == (uint)SCDecorativeType.eSCDecorativeTypeSpecialPatternVertical))
+					&& (addedObjectEntitySubType == (uint)SCDecorativeTypes.eSCDecorativeTypeSpecialPattern ||
+					    addedObjectEntitySubType == (uint)SCDecorativeTypes.eSCDecorativeTypeSpecialPillar ||
+					    addedObjectEntitySubType == (uint)SCDecorativeTypes.eSCDecorativeTypeSpecialPatternVertical))
 				{
 					SCWallManager.Instance.ConfirmPlacementOfSpecialPattern();
 
@@ -991,11 +991,11 @@ namespace StarChef
 								//send event
 								SCEventManager.Instance.SendVirtualItemPurchaseEvent(entityName, SCEventNames.VIRTUAL_CURRENCY_COINS, priceCoins, 1);
 
-								if(addedObjectEntitySubType == (uint)SCDecorativeType.eSCDecorativeTypeSpecialPattern)
+								if(addedObjectEntitySubType == (uint)SCDecorativeTypes.eSCDecorativeTypeSpecialPattern)
 								{
 									SCEventManager.Instance.SendSimplePurchaseEvent((int)SCSimplePurchaseInfoTypes.eItemTypeWallDecor, entityName, -1);
 								}
-								else if(addedObjectEntitySubType == (uint)SCDecorativeType.eSCDecorativeTypeSpecialPatternVertical)
+								else if(addedObjectEntitySubType == (uint)SCDecorativeTypes.eSCDecorativeTypeSpecialPatternVertical)
 								{
 									SCEventManager.Instance.SendSimplePurchaseEvent((int)SCSimplePurchaseInfoTypes.eItemTypeWindow, entityName, -1);
 								}
@@ -1021,9 +1021,9 @@ namespace StarChef
 				
 				//Plop the next tile for edit
 				if(addedObjectType == SCGameEntityTypes.eSCGameEntityTypeDecorative
-					&& (addedObjectEntitySubType == (uint)SCDecorativeType.eSCDecorativeTypeSpecialPattern ||
-					addedObjectEntitySubType == (uint)SCDecorativeType.eSCDecorativeTypeSpecialPillar ||
-					    addedObjectEntitySubType == (uint)SCDecorativeType.eSCDecorativeTypeSpecialPatternVertical))
+					&& (addedObjectEntitySubType == (uint)SCDecorativeTypes.eSCDecorativeTypeSpecialPattern ||
+					addedObjectEntitySubType == (uint)SCDecorativeTypes.eSCDecorativeTypeSpecialPillar ||
+					    addedObjectEntitySubType == (uint)SCDecorativeTypes.eSCDecorativeTypeSpecialPatternVertical))
 				{
 					SCUserInterfaceManager.Instance().AddNewGameObject(addedObjectType, 
 					                                                   mSelectedGameEntity.GetEntityID());

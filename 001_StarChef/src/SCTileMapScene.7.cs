@@ -41,9 +41,9 @@ namespace StarChef
 
 				if(entityType == SCGameEntityTypes.eSCGameEntityTypeDecorative)
 				{
-					if((entityUID == (uint)SCDecorativeSubType.eSCDecorativeBaseFloorPattern) || 
-					   (entityUID == (uint)SCDecorativeSubType.eSCDecorativeBaseFloorPatternInTerrainLibrary)||
-					   (entityUID == (uint)SCDecorativeSubType.eSCDecorativeBaseFloorPatternInFloorLibrary))
+					if((entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeBaseFloorPattern) || 
+					   (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeBaseFloorPatternInTerrainLibrary)||
+					   (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeBaseFloorPatternInFloorLibrary))
 					{
 						SCFloorObject floorObject = currentObject as SCFloorObject;
 						if(floorObject != null)
@@ -71,9 +71,9 @@ namespace StarChef
 							// Only the base floor pattern and the terrain-library variant send a
 							// simple purchase event. The floor-library variant sends only the
 							// virtual item event.
-							if(entityUID == (uint)SCDecorativeSubType.eSCDecorativeBaseFloorPattern)
+							if(entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeBaseFloorPattern)
 								SCEventManager.Instance.SendSimplePurchaseEvent(CRMPurchaseType.BACKYARD_FLOOR, itemName);	
-							else if(entityUID == (uint)SCDecorativeSubType.eSCDecorativeBaseFloorPatternInTerrainLibrary)
+							else if(entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeBaseFloorPatternInTerrainLibrary)
 								SCEventManager.Instance.SendSimplePurchaseEvent(CRMPurchaseType.FLOOR_LIBRARY, itemName);	
 							
 							
@@ -93,9 +93,9 @@ namespace StarChef
 							SCUserDetailsManager.Instance.SpendCoins(currentCost);
 						}
 					}
-					else if((entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialPattern)  || 
-					        (entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialPatternInTerrainLibrary) ||
-					        (entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialPatternInFloorLibrary))
+					else if((entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialPattern)  || 
+					        (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialPatternInTerrainLibrary) ||
+					        (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialPatternInFloorLibrary))
 					{
 						// The special pattern is confirmed before the modified-state check.
 						// Because of that, the placement is committed even when nothing is
@@ -117,9 +117,9 @@ namespace StarChef
 								String itemName = currentObject.GetGameEntityRef().GetEntityName();
 								SCEventManager.Instance.SendVirtualItemPurchaseEvent(itemName, SCEventNames.VIRTUAL_CURRENCY_COINS, currentCost, 1);							
 								
-								if(entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialPattern)
+								if(entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialPattern)
 									SCEventManager.Instance.SendSimplePurchaseEvent(CRMPurchaseType.BACKYARD_FLOOR, itemName);	
-								else if(entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialPatternInTerrainLibrary)
+								else if(entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialPatternInTerrainLibrary)
 									SCEventManager.Instance.SendSimplePurchaseEvent(CRMPurchaseType.FLOOR_LIBRARY, itemName);	
 								
 								
@@ -144,9 +144,9 @@ namespace StarChef
 
 				if(entityType == SCGameEntityTypes.eSCGameEntityTypeDecorative)
 				{
-					if((entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialPattern) || 
-					        (entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialPatternInTerrainLibrary) ||
-					        (entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialPatternInFloorLibrary))
+					if((entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialPattern) || 
+					        (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialPatternInTerrainLibrary) ||
+					        (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialPatternInFloorLibrary))
 					{
 						// For special patterns, a new object of the same entity is created right
 						// after confirming, so the player can keep placing the same pattern.
@@ -175,17 +175,17 @@ namespace StarChef
 
 			if(entityType == SCGameEntityTypes.eSCGameEntityTypeDecorative)
 			{
-				if((entityUID == (uint)SCDecorativeSubType.eSCDecorativeBaseWallPattern) || 
-				   (entityUID == (uint)SCDecorativeSubType.eSCDecorativeBaseWallPatternInTerrainLibrary)||
-				   (entityUID == (uint)SCDecorativeSubType.eSCDecorativeBaseWallPatternInWallLibrary))
+				if((entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeBaseWallPattern) || 
+				   (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeBaseWallPatternInTerrainLibrary)||
+				   (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeBaseWallPatternInWallLibrary))
 				{
 					// Base and special patterns have separate cancel paths in the wall manager. A
 					// subtype matching neither reaches only the reset below.
 					SCWallManager.Instance.CancelPlacementOfBasePattern();
 				}
-				else if((entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialWallPattern) ||
-				        (entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialWallPatternInTerrainLibrary) ||
-				        (entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialWallPatternInWallLibrary) )                             
+				else if((entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialWallPattern) ||
+				        (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialWallPatternInTerrainLibrary) ||
+				        (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialWallPatternInWallLibrary) )                             
 				{
 					SCWallManager.Instance.CancelPlacementOfSpecialPattern();
 				}
@@ -205,15 +205,15 @@ namespace StarChef
 
 			if(entityType == SCGameEntityTypes.eSCGameEntityTypeDecorative)
 			{
-				if((entityUID == (uint)SCDecorativeSubType.eSCDecorativeBaseFloorPattern) ||
-				   (entityUID == (uint)SCDecorativeSubType.eSCDecorativeBaseFloorPatternInTerrainLibrary)||
-				   (entityUID == (uint)SCDecorativeSubType.eSCDecorativeBaseFloorPatternInFloorLibrary))
+				if((entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeBaseFloorPattern) ||
+				   (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeBaseFloorPatternInTerrainLibrary)||
+				   (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeBaseFloorPatternInFloorLibrary))
 				{
 					SCFloorManager.Instance.CancelPlacementOfBasePattern();
 				}
-				else if((entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialPattern) ||
-				        (entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialPatternInTerrainLibrary) ||
-				        (entityUID == (uint)SCDecorativeSubType.eSCDecorativeSpecialPatternInFloorLibrary))
+				else if((entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialPattern) ||
+				        (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialPatternInTerrainLibrary) ||
+				        (entityUID == (uint)SCDecorativeSubTypes.eSCDecorativeSpecialPatternInFloorLibrary))
 				{
 					SCFloorManager.Instance.CancelPlacementOfSpecialPattern();
 				}
@@ -490,7 +490,7 @@ namespace StarChef
 		public void GetBackYardSwipePoint(ref CPoint outInitialPoint, ref CPoint outFinalPoint)
 		{
 			List<SCGameObject> gameObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeFarmItems,
-			                                                                                            (uint)SCFarmItemsSubTypes.eSCFarmItemsRedTractor);
+			                                                                                            (uint)SCFarmItemSubTypes.eSCFarmItemsRedTractor);
 			
 			if(gameObjects.Count > 0)
 			{

@@ -384,6 +384,9 @@ namespace StarChef
         eSCSpecialTypeCashCounter,
         eSCSpecialTypeParkingLot,
         eSCSpecialTypeGardenRestaurant,
+        eSCSpecialTypeMain = 8,
+        eSCSpecial_MusicPlayer = 9,
+        eSCSpecialSubTypeScratchNWin = 10
     };
 
     //Tags for special decorative status scene
@@ -687,6 +690,7 @@ namespace StarChef
         eSCStorageTypeWoodenCabinet,
         eSCStorageTypeSpiceRack,
         eSCStorageTypeFreezer,
+        eSCStorageTypeRawRecipe = 6
     };
     
     //Enumeration for store item page

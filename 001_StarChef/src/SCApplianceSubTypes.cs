@@ -1,0 +1,31 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Appliance sub types (entity sub_type values of appliances), from 1.
+	/// </summary>
+	public enum SCApplianceSubTypes
+	{
+		Application = 1,
+		Cooking = 2,
+		eCookingStation = 3,
+		eSCAppSubTypeChoppingStation = 4,
+		eSCApplianceCookingPot = 5,
+		eSCApplianceGardenOrderWheel = 6,
+		eSCApplianceOrderWheel = 7,
+		eSCApplianceSubTypeBlenderContainer = 8,
+		eSCApplianceSubTypeCutting = 9,
+		eSCApplianceSubTypeDoor_1 = 10,
+		eSCApplianceSubTypeDoor_2 = 11,
+		eSCApplianceSubTypeGardenKitchen = 12,
+		eSCApplianceSubTypeGril = 13,
+		eSCApplianceSubTypeGrill = 14,
+		eSCApplianceSubTypeMixer = 15,
+		eSCApplianceSubTypeMixing = 16,
+		eSCApplianceSubTypeOilFryer = 17,
+		eSCApplianceSubTypeRetailDisplay = 18,
+		eSCApplianceSubTypeSmokerSingleSlot = 19,
+		eSCApplianceSubTypeTeleprompter = 20,
+		eSCApplianceTypeGrandWaiter = 21,
+		eSCApplianceTypeWaiter = 22
+	}
+}

@@ -1,0 +1,10 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Which storage is full.
+	/// </summary>
+	public enum SCStorageFullTypes
+	{
+		eSCStorageFullTypeRecipe = 0
+	}
+}
