@@ -3,7 +3,7 @@ using System.Linq;
 using Neuron;
 using System;
 using System.Collections.Generic;
-using SCConstants;
+using static StarChef.SCConstants;
 
 namespace StarChef
 {

@@ -1,13 +1,15 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Steps of a special decorative that earns items: init, generate, collect, buy items.
+	/// Steps of a special decorative that earns items, in order: it starts, generates for its
+	/// earn duration, waits to be collected, and after its last item waits to be bought again
+	/// (3, which IsGenerationCompleted tests).
 	/// </summary>
-	public enum SCSpecialDecorativeGenerationState
+	public class SCSpecialDecorativeGenerationState
 	{
-		eSCBuyItems = 0,
-		eSCCollect = 1,
-		eSCGenerate = 2,
-		eSCInit = 3
+		public const int eSCInit = 0;
+		public const int eSCGenerate = 1;
+		public const int eSCCollect = 2;
+		public const int eSCBuyItems = 3;
 	}
 }
