@@ -96,7 +96,7 @@ namespace StarChef
 			return value != null && Convert.ToBoolean(value);
 		}
 
-		int GetInt(string inKey)
+		internal int GetInt(string inKey)
 		{
 			object value = GetValue(inKey);
 			return (value != null) ? Convert.ToInt32(value) : 0;
