@@ -1,0 +1,32 @@
+namespace StarChef
+{
+	/// <summary>
+	/// The device class the game lays itself out for, as SCUtilities works it out.
+	/// </summary>
+	public class SCDeviceManager
+	{
+		private static SCDeviceManager _instance;
+
+		public static SCDeviceManager Instance
+		{
+			get
+			{
+				if (_instance == null)
+				{
+					_instance = new SCDeviceManager();
+				}
+				return _instance;
+			}
+		}
+
+		public bool IsIpad()
+		{
+			return SCUtilities.IsDeviceIPad();
+		}
+
+		public bool IsRetina()
+		{
+			return SCUtilities.IsRetina();
+		}
+	}
+}
