@@ -1489,7 +1489,7 @@ namespace StarChef
 		{
 			// Seeding is disabled throughout this one tutorial, whatever the selection.
 			if(SCTutorialManager.Instance().GetIsTutorialActive() == true
-			   && SCTutorialManager.Instance().GetCurrentTutorialNumber() == (uint)SCTutorialNumber.eSCTutorial20)
+			   && SCTutorialManager.Instance().GetCurrentTutorialNumber() == (uint)SCTutorialNumbers.eSCTutorial20)
 			{
 				return false;
 			}

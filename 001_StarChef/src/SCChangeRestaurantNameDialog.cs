@@ -65,7 +65,7 @@ namespace StarChef
             // the player cannot leave the step early. The "== true" applies to the negated iPad
             // check.
             if(!SCUtilities.IsDeviceIPad() == true && SCTutorialManager.Instance().GetIsTutorialActive() && 
-                                                    !SCTutorialManager.Instance().IsTutorialStepCompleted(TutorialInfo.CHEFS_NAME_RENAME_TUTORIAL_STEP_ID))
+                                                    !SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.CHEFS_NAME_RENAME_TUTORIAL_STEP_ID))
             {
                 renderElement.ChildWithTag((uint)SCDefines.Tags.kChefsName_BackButton).SetIsVisible(false);
             }

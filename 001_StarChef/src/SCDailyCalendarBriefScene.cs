@@ -232,9 +232,9 @@ namespace StarChef
 		{
 			CSize size = SCUserInterfaceManager.Instance().GetUIScreenSize();
 			
-			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)TUTORIAL_STEPS.INFINITY_TAP_FOR_REWARDS_BRIEF))
+			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.INFINITY_TAP_FOR_REWARDS_BRIEF))
 			{
-				SCTutorialManager.Instance().ShowTutorialStep((uint)TUTORIAL_STEPS.INFINITY_TAP_FOR_REWARDS_BRIEF);
+				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.INFINITY_TAP_FOR_REWARDS_BRIEF);
 				renderElement.ChildWithTag((int)ELEMENT_TAGS.EVENT_REMAINING_TIMER_UI_BODY).SetIsVisible(false);
 				CRenderElement mysteryBoxHighlight;
 				mysteryBoxHighlight = renderElement.ChildWithTag((int)SCDefaults.FIRST_TIME_USER_EXPERIANCE_HIGHLIGHT_TAG);

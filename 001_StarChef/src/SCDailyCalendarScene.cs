@@ -86,7 +86,7 @@ namespace StarChef
 			
 			// Elements are moved to their off-screen start only when the first mystery box
 			// tutorial step is still pending. DialogShowComplete then slides them in.
-			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialStepId.DailyCalendarSceneMysteryBoxTutorialStart))
+			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.DailyCalendarSceneMysteryBoxTutorialStart))
 			{
 				SetUIElementInitialPosition();
 			}
@@ -119,9 +119,9 @@ namespace StarChef
 		{
 			dialogScene.SetAnimateShowHide(false);
 			
-			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialStepId.DailyCalendarSceneMysteryBoxTutorialStart))
+			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.DailyCalendarSceneMysteryBoxTutorialStart))
 			{
-				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialStepId.DailyCalendarSceneMysteryBoxTutorialStart);
+				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.DailyCalendarSceneMysteryBoxTutorialStart);
 				
 				CRenderElement closeButton = renderElement.ChildWithTag((int)SCRenderTreeTags.DIALOG_CLOSEBUTTON_CONTAINER);
 				closeButton.SetIsVisible(false);
@@ -624,9 +624,9 @@ namespace StarChef
 						
 						// The key highlight tutorial step is triggered by the first unlocked key
 						// found while the step is incomplete.
-						if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint) SCTutorialStepId.CalendarSceneKeysHighlightTutorial))
+						if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint) SCTutorialNumbers.CalendarSceneKeysHighlightTutorial))
 						{
-							SCTutorialManager.Instance().ShowTutorialStep((uint) SCTutorialStepId.CalendarSceneKeysHighlightTutorial);
+							SCTutorialManager.Instance().ShowTutorialStep((uint) SCTutorialNumbers.CalendarSceneKeysHighlightTutorial);
 							SCSchemaManager.Instance.LoadGuideAnimationForElement(graphic, "guide/charity_buttom_bounce_anim", true);
 						}
 					}	

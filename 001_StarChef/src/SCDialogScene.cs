@@ -300,10 +300,10 @@ namespace StarChef
 					// instead of the newest. For some steps this also depends on more than one
 					// dialog being open and on which dialog type this is.
 					uint tutorialStep = SCTutorialManager.Instance( ).mCurrentTutorialStep;
-					if ( tutorialStep == (uint)eSCTutorialStep.TUTORIAL_STEP_DAILY_BONUS_SHOWN ||
-						tutorialStep == (uint)eSCTutorialStep.TUTORIAL_STEP_TOP_MENU_GUIDE_CLOSED ||
-					    ( tutorialStep == (uint)eSCTutorialStep.TUTORIAL_COLLECT_REWARD_CLOSED && SCDialogManager.mDialogList.Count > 1 && ( !renderElement.HasComponent<SCOutOfCurrencyDialog>( ) && !renderElement.HasComponent<SCStorageFullDialog>( ) ) ) ||
-					    ( tutorialStep == (uint)eSCTutorialStep.TUTORIAL_DUMPSTER_BUTTON_ENABLED && SCDialogManager.mDialogList.Count > 1 && renderElement.HasComponent<SCOutOfCurrencyDialog>( ) ) ) {
+					if ( tutorialStep == (uint)SCTutorialNumbers.TUTORIAL_STEP_DAILY_BONUS_SHOWN ||
+						tutorialStep == (uint)SCTutorialNumbers.TUTORIAL_STEP_TOP_MENU_GUIDE_CLOSED ||
+					    ( tutorialStep == (uint)SCTutorialNumbers.TUTORIAL_COLLECT_REWARD_CLOSED && SCDialogManager.mDialogList.Count > 1 && ( !renderElement.HasComponent<SCOutOfCurrencyDialog>( ) && !renderElement.HasComponent<SCStorageFullDialog>( ) ) ) ||
+					    ( tutorialStep == (uint)SCTutorialNumbers.TUTORIAL_DUMPSTER_BUTTON_ENABLED && SCDialogManager.mDialogList.Count > 1 && renderElement.HasComponent<SCOutOfCurrencyDialog>( ) ) ) {
 						SCDialogManager.mDialogList.RemoveAt( 0 );
 					} else {
 						SCDialogManager.mDialogList.RemoveAt( SCDialogManager.mDialogList.Count - 1 );

@@ -1724,7 +1724,7 @@ namespace StarChef
 
 			List<string> sentGiftIds = new List<string>();
 
-			if(!SCTutorialManager.Instance().IsTutorialStepCompleted(SCTutorialStateId.ePlacedNonOven))
+			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.ePlacedNonOven))
 			{
 				sentGiftIds = SCBotInfoManager.Instance.ForceGiftSentByBot();
 			}

@@ -47,13 +47,13 @@ namespace StarChef
 		public void ShowVideoAdTutorial()
 		{		
 			// Step 16 is shown first; step 18 is shown only after 16 is completed.
-			if(!SCTutorialManager.Instance().IsTutorialStepCompleted(TutorialStep.eTutorialStep16))
+			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eTutorialStep16))
 			{
-				SCTutorialManager.Instance().ShowTutorialStep(TutorialStep.eTutorialStep16);
+				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eTutorialStep16);
 			}
-			else if(!SCTutorialManager.Instance().IsTutorialStepCompleted(TutorialStep.eTutorialStep18))
+			else if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eTutorialStep18))
 			{
-				SCTutorialManager.Instance().ShowTutorialStep(TutorialStep.eTutorialStep18);
+				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eTutorialStep18);
 			}
 		}
 		
@@ -397,9 +397,9 @@ namespace StarChef
 				return;
 			}
 			
-			if(!SCTutorialManager.Instance().IsTutorialStepCompleted(TutorialStep.eTutorialStep26))
+			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eTutorialStep26))
 			{
-				SCTutorialManager.Instance().ShowTutorialStep(TutorialStep.eTutorialStep26);
+				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eTutorialStep26);
 			}
 		}
 		
