@@ -747,7 +747,7 @@ namespace StarChef
                             if (spendCurrencyResult)
                             {
                                 SCDailyCalendarEventManager.Instance.AddToDailyCalendarBlockCollectedCount(1);
-                                SCDailyCalendarEventManager.Instance.UpdateDailyCalendarDecorOrMystryRewardState(redeemBlock.GetTag() - SCUIConstants.SC_RWRD_BLCK_FIRST_TAG, (int)SCDailyCalendarLockStates.eUnlocked);                                
+                                SCDailyCalendarEventManager.Instance.UpdateDailyCalendarDecorOrMystryRewardState(redeemBlock.GetTag() - SCUIConstants.SC_RWRD_BLCK_FIRST_TAG, (int)SCDailyCalendarEventManager.RewardState.Unlocked);                                
                                 SetRedeemBlockButtonState(SCUIConstants.SC_RDM_ATTR_BLCK_STATE_DONE, redeemBlock);
                                 UpdateBlockCollectionText();
                                 SCUserInterfaceManager.Instance().GetUserInterfaceScene().RefreshDailyCalendarScene();
@@ -1038,7 +1038,7 @@ namespace StarChef
                     case SCUIConstants.SC_CAL_RDM_MYSTRY_BOX_TAG:
                         // Only the first reward's state decides whether the locked info text
                         // appears.
-                        if (SCDailyCalendarEventManager.Instance.GetDailyCalendarDecorOrMystryRewardState(0) == (int)SCDailyCalendarLockStates.eLocked)
+                        if (SCDailyCalendarEventManager.Instance.GetDailyCalendarDecorOrMystryRewardState(0) == (int)SCDailyCalendarEventManager.RewardState.Locked)
                         {
                             ShowFlyingTextForLockedItem();
                         }                        

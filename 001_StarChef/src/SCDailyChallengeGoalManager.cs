@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+
+namespace StarChef
+{
+	/// <summary>
+	/// The daily challenge (goals of the daily_challenge_goal bundle) and the player's progress
+	/// in it.
+	/// </summary>
+	public class SCDailyChallengeGoalManager : SCGoalEventManager
+	{
+		protected int mLastEventId;
+
+		private static SCDailyChallengeGoalManager _instance;
+
+		public static SCDailyChallengeGoalManager Instance
+		{
+			get
+			{
+				if (_instance == null)
+				{
+					_instance = new SCDailyChallengeGoalManager();
+				}
+				return _instance;
+			}
+		}
+
+		SCDailyChallengeGoalManager() : base(SCDailyChallengeGoalConfigManager.Instance, "daily_challenge_goal")
+		{
+		}
+
+		public int GetDailyChallengeGoalId()
+		{
+			return GetCurrentEventId();
+		}
+
+		public void GenerateDailyChallengeGoalDetails(int inEventId)
+		{
+			GenerateGoalDetails(inEventId);
+		}
+
+		public void RemoveDailyChallengeGoalDetailsForId(int inEventId)
+		{
+			RemoveGoalDetailsForId(inEventId);
+		}
+
+		/// <summary>
+		/// Called each second in the gameplay scene: when the running challenge changes, the
+		/// progress of the one that ended is dropped.
+		/// </summary>
+		public void UpdateEvent()
+		{
+			int aEventId = GetCurrentEventId();
+			if (aEventId != mLastEventId)
+			{
+				if (mLastEventId != 0)
+				{
+					RemoveGoalDetailsForId(mLastEventId);
+				}
+				mLastEventId = aEventId;
+			}
+		}
+
+		/// <summary>
+		/// Reminds the player before the running challenge ends, while its goals are not done.
+		/// </summary>
+		public void AddDailyChallengeGoalLocalNotification()
+		{
+			int aEventId = GetCurrentEventId();
+			double aRemaining = GetEventRemainingTime();
+			if (aEventId != 0 && aRemaining > 0 && !CheckAllGoalsCompletedForEventId(aEventId))
+			{
+				SCLocalNotificationManager.Instance.GenerateLocalNotification(CLocalizationManager.Instance().GetLocalizedStringForKey("LOC_NOTIF_DLY_CHLNG"), aRemaining, 0);
+			}
+		}
+
+		public void SaveDailyChallengeGoalDetailsToJSONWriter(Dictionary<string, object> inWriter, bool inOnlyUpdated, double inToken)
+		{
+			SaveGoalDetailsToJSONWriter(inWriter, inOnlyUpdated, inToken);
+		}
+
+		public void LoadSavedDailyChallengeGoalDetails(Dictionary<string, object> inJson)
+		{
+			LoadSavedGoalDetails(inJson);
+		}
+	}
+}
