@@ -3,12 +3,14 @@ using Json = SimpleJSON;
 
 namespace StarChef {
 	/// <summary>
-	/// Implicit values: Empty = 0, Cooking = 1, Locked = 2.
+	/// Implicit values: Empty = 0, Cooking = 1, Locked = 2, Selected = 3, UnSelected = 4.
 	/// </summary>
 	public enum RecipeCookStates {
 		eSCRecipeCookStateEmpty = 0,
 		eSCRecipeCookStateCooking,
 		eSCRecipeCookStateLocked,
+		eSCRecipeCookStateSelected,
+		eSCRecipeCookStateUnSelected,
 	}
 	
 	/// <summary>

@@ -602,15 +602,15 @@ using UnityEngine;
                     SCUserDetailsManager.Instance.AddToCoinsCount(mCoinVal + mBonusCoinVal,false);
                     SCUserInterfaceManager.Instance().GetUserInterfaceScene().UpdateTopMenuCoin(1,(mCoinVal + mBonusCoinVal),true);
                     // report store event for coin collection
-                    SCEventManager.Instance.SendCoinSourcesByLevelEvent((int)EventConstants.SOURCE_CATERING_TIME,mBonusCoinVal);
-                    SCEventManager.Instance.SendCoinSourcesByLevelEvent((int)EventConstants.SOURCE_CATERING_COMPLETE,mCoinVal);
+                    SCEventManager.Instance.SendCoinSourcesByLevelEvent((int)SCEventCoinSourcesByLevel.eSCEventCoinSourcesByLevelAttributeSourceCateringBonus,mBonusCoinVal);
+                    SCEventManager.Instance.SendCoinSourcesByLevelEvent((int)SCEventCoinSourcesByLevel.eSCEventCoinSourcesByLevelAttributeSourceCateringCompleted,mCoinVal);
                     break;
                 case CConstant.TAG_CATERING_COLLECTION_CHEF_HATS_ICON:
                     mAnimIndex ++;
                     // The chef hats value is credited without any bonus, because no time bonus
                     // applies to chef hats.
                     SCUserDetailsManager.Instance.AddChefHats(mChefHatsId,mChefHatsVal);
-                    SCEventManager.Instance.SendChefHatSourceEvent((int)EventConstants.CHEF_HAT_SOURCE_CATERING,mChefHatsVal,mChefHatsId);
+                    SCEventManager.Instance.SendChefHatSourceEvent((int)SCGamePlayEvents.ChefHatSourceCatering,mChefHatsVal,mChefHatsId);
                     SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefHatsUpdateAnimation(1,mChefHatsId,mChefHatsVal);
                     break;
                 default:

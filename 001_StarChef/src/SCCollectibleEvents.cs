@@ -4,13 +4,7 @@
 //-------------------------------------
 namespace StarChef
 {
-    using Dt.Core;
-    using Dt.Core.EventManager;
-    using DesktopMake;
-    using Scene;
     using UnityEngine;
-    using SCConfig;
-    using ConfigServices;
 
     #region ENUMS
     /// <summary>
@@ -32,7 +26,11 @@ namespace StarChef
         eSCCollectibleTypeCoin,
         eSCCollectibleTypeGoodies,
         eSCCollectibleTypeXp,
-        eSCCollectibleTypeChefHats
+        eSCCollectibleTypeChefHats,
+        // Names the code gives to the first numbered types.
+        eSCCollectibleTypeIngredient = eSCCollectibleType1,
+        eSCCollectibleTypeFarmItem = eSCCollectibleType2,
+        eSCCollectibleTypeGarlic = eSCCollectibleType3
     }
 
     /// <summary>

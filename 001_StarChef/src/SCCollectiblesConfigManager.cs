@@ -646,7 +646,7 @@ namespace StarChef
 			if(CanCreditCash())
 			{
 				// Only the first cash collectible entity is used.
-				List<SCGameEntity> collEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCCollectibleCategories.eSCCollectibleCash);
+				List<SCGameEntity> collEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCCollectibleSubTypes.eSCCollectibleTypeCash);
 				if(collEntities.Count > 0)
 				{
 					SCGameEntity cashCollectible = collEntities[0];
@@ -661,7 +661,7 @@ namespace StarChef
 		{   //check for goodies credit
 			if(CanCreditGoodies())
 			{
-				List<SCGameEntity> collEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCCollectibleCategories.eSCCollectibleGoodies);
+				List<SCGameEntity> collEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCCollectibleSubTypes.eSCCollectibleTypeGoodies);
 				if(collEntities.Count > 0)
 				{
 					SCGameEntity goodiesCollectible = collEntities[0];
@@ -731,7 +731,7 @@ namespace StarChef
 		
 		if(collectibleId == 0)
 		{   //fall back to garlic
-			List<SCGameEntity> collEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCCollectibleCategories.eSCCollectibleGarlic);
+			List<SCGameEntity> collEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCCollectibleSubTypes.eSCCollectibleTypeGarlic);
 			if(collEntities.Count > 0)
 			{
 				SCGameEntity goodiesCollectible = collEntities[0];
@@ -756,8 +756,8 @@ namespace StarChef
 		switch (inTaskType)
 		{
 		case (uint)SCCollectibleTasks.eSCCollectibleServing:
-			List<uint> ingredientItems = GetCollectibleToConsiderForStorage((uint)SCCollectibleCategories.eSCCollectibleIngredient);
-			List<uint> chefItems = GetCollectibleToConsiderForStorage((uint)SCCollectibleCategories.eSCCollectibleChefHat);
+			List<uint> ingredientItems = GetCollectibleToConsiderForStorage((uint)SCCollectibleSubTypes.eSCCollectibleTypeIngredient);
+			List<uint> chefItems = GetCollectibleToConsiderForStorage((uint)SCCollectibleSubTypes.eSCCollectibleTypeChefHats);
 			ingredientItems.AddRange(chefItems);
 
 			if ( ingredientItems.Count > 0 )
@@ -767,8 +767,8 @@ namespace StarChef
 			break;
 		case (uint)SCCollectibleTasks.eSCCollectibleHarvesting:
 			// Harvesting draws from the farm item and chef hat storages.
-			List<uint> lFarmItems = GetCollectibleToConsiderForStorage((uint)SCCollectibleCategories.eSCCollectibleFarmItem);
-			List<uint> lCheeseItems = GetCollectibleToConsiderForStorage((uint)SCCollectibleCategories.eSCCollectibleChefHat);
+			List<uint> lFarmItems = GetCollectibleToConsiderForStorage((uint)SCCollectibleSubTypes.eSCCollectibleTypeFarmItem);
+			List<uint> lCheeseItems = GetCollectibleToConsiderForStorage((uint)SCCollectibleSubTypes.eSCCollectibleTypeChefHats);
 			lFarmItems.AddRange(lCheeseItems);
 
 			if ( lFarmItems.Count > 0 )
@@ -779,9 +779,9 @@ namespace StarChef
 		case (uint)SCCollectibleTasks.eSCCollectibleTerrainUnveiling:
 		case (uint)SCCollectibleTasks.eSCCollectibleDailyLogin:
 		case (uint)SCCollectibleTasks.eSCCollectibleFriendVisiting:
-			List<uint> lIngredientItems = GetCollectibleToConsiderForStorage((uint)SCCollectibleCategories.eSCCollectibleIngredient);
-			List<uint> lFarmItem = GetCollectibleToConsiderForStorage((uint)SCCollectibleCategories.eSCCollectibleFarmItem);
-			List<uint> lChefHatItems = GetCollectibleToConsiderForStorage((uint)SCCollectibleCategories.eSCCollectibleChefHat);
+			List<uint> lIngredientItems = GetCollectibleToConsiderForStorage((uint)SCCollectibleSubTypes.eSCCollectibleTypeIngredient);
+			List<uint> lFarmItem = GetCollectibleToConsiderForStorage((uint)SCCollectibleSubTypes.eSCCollectibleTypeFarmItem);
+			List<uint> lChefHatItems = GetCollectibleToConsiderForStorage((uint)SCCollectibleSubTypes.eSCCollectibleTypeChefHats);
 			lIngredientItems.AddRange(lFarmItem);
 			lIngredientItems.AddRange(lChefHatItems);
 			

@@ -173,38 +173,38 @@ namespace StarChef
                             mysteryRewardType = SCUserDetailsManager.Instance.GetRewardItemId(rewardItemProbabilityInfo);
                             if (mysteryRewardType == -1)
                             {
-                                mysteryRewardType = (int)SCRewardTypes.eRewardTypeNone;
+                                mysteryRewardType = (int)SCMysteryRewardType.eSCMysteryRewardTypeNone;
                             }
                         }
                         else if (boosterPackInfo != null)
                         {
-                            mysteryRewardType = (int)SCRewardTypes.eRewardTypeBoosterKit;
+                            mysteryRewardType = (int)SCMysteryRewardType.eSCMysteryRewardTypeBoosterPack;
                             if (rewardItemProbabilityInfo != null)
                             {
                                 SCDistributionInfo distributionInfo = SCUserDetailsManager.Instance.GetDistributionInfoWithGroupId(rewardItemProbabilityInfo.GetGroupId());
-                                distributionInfo.IncrementItemCount((int)SCRewardTypes.eRewardTypeBoosterKit);
+                                distributionInfo.IncrementItemCount((int)SCMysteryRewardType.eSCMysteryRewardTypeBoosterPack);
                             }
                         }
                         else if (hatRewardProbabilityInfo != null)
                         {
-                            mysteryRewardType = (int)SCRewardTypes.eRewardTypeChefHat;
+                            mysteryRewardType = (int)SCMysteryRewardType.eSCMysteryRewardTypeChefHats;
 
                             if (rewardItemProbabilityInfo != null)
                             {
                                 SCDistributionInfo distributionInfo = SCUserDetailsManager.Instance.GetDistributionInfoWithGroupId(rewardItemProbabilityInfo.GetGroupId());
-                                distributionInfo.IncrementItemCount((int)SCRewardTypes.eRewardTypeChefHat);
+                                distributionInfo.IncrementItemCount((int)SCMysteryRewardType.eSCMysteryRewardTypeChefHats);
                             }
                         }
 
                         switch (mysteryRewardType)
                         {
-                            case (int)SCRewardTypes.eRewardTypeBoosterKit:
+                            case (int)SCMysteryRewardType.eSCMysteryRewardTypeBoosterPack:
                                 {
                                     SCUserBoosterPackInfo mysteryBoosterPackInfo = SCUserDetailsManager.Instance.GetMysteryBoosterPackInfo();
                                     mysteryBoosterPackInfo.LoadFromInfo(boosterPackInfo);
                                     break;
                                 }
-                            case (int)SCRewardTypes.eRewardTypeChefHat:
+                            case (int)SCMysteryRewardType.eSCMysteryRewardTypeChefHats:
                                 {
                                     SCRewardItemInfo chefhatRewardItemInfo = SCUserDetailsManager.Instance.GetChefHatsRewardItemInfo(hatRewardProbabilityInfo);
                                     if (chefhatRewardItemInfo != null)
@@ -256,17 +256,17 @@ namespace StarChef
 			bool userTracked = false;
 			int giftType = SCUserDetailsManager.Instance.GetMysteryRewardType();
 			SCUserBoosterPackInfo boosterInfo = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo();
-			if (giftType == (int)SCRewardTypes.eRewardTypeBoosterKit)
+			if (giftType == (int)SCMysteryRewardType.eSCMysteryRewardTypeBoosterPack)
 			{
 				if (boosterInfo.CanDisplay() || boosterInfo.IsActive())
 				{
-					giftType = (int)SCRewardTypes.eRewardTypeCoins;
+					giftType = (int)SCMysteryRewardType.eSCMysteryRewardTypeCoins;
 				}
 			}
 
 			switch (giftType)
 			{
-			case ( int ) SCRewardTypes.eRewardTypeBoosterKit :
+			case ( int ) SCMysteryRewardType.eSCMysteryRewardTypeBoosterPack :
 			{
 					List<CRenderElement> children1 = this.renderElement.GetSubElements();
 					for (int j = 0; j < children1.Count; j++)
@@ -285,7 +285,7 @@ namespace StarChef
 				userTracked = true;
 				break;
 			}
-			case ( int ) SCRewardTypes.eRewardTypeCoins :
+			case ( int ) SCMysteryRewardType.eSCMysteryRewardTypeCoins :
 			{
 					List<CRenderElement> children2 = this.renderElement.GetSubElements();
 					for (int k = 0; k < children2.Count; k++)
@@ -302,7 +302,7 @@ namespace StarChef
 				userTracked = true;
 				break;
 			}
-			case ( int ) SCRewardTypes.eRewardTypeChefHat :
+			case ( int ) SCMysteryRewardType.eSCMysteryRewardTypeChefHats :
 			{
 					List<CRenderElement> children3 = this.renderElement.GetSubElements();
 					for (int l = 0; l < children3.Count; l++)
@@ -359,9 +359,9 @@ namespace StarChef
             if (coinAmount > 0)
             {
                 SCUserDetailsManager.Instance.SetIsDailyBonusRandomGiftTapped(true);
-                SCEventManager.Instance.SendCashSourcesByLevel((int)SCGamePlayEvents.CashDailyGift, coinAmount);
+                SCEventManager.Instance.SendCashSourcesByLevel((int)SCEventCashSourcesByLevel.eSCEventCashSourcesByLevelAttributeSourceGiftbox, coinAmount);
                 SCUserInterfaceScene renderScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
-                List<SCGameEntity> coinGameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (int)SCCollectibleTypes.eCollectibleTypeCoin);
+                List<SCGameEntity> coinGameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (int)SCCollectibleSubTypes.eSCCollectibleTypeCoin);
                 // The collect dialog needs a coin collectible entity as its icon; without one the
                 // coins are only reported through the event.
                 if (coinGameEntities.Count > 0)

@@ -680,7 +680,7 @@ namespace StarChef
 					
 					SCUserInterfaceScene uiScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 					
-					var cashcollectibles = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCGameEntityCollectibleTypes.eSCGameEntityCollectibleTypeCash);
+					var cashcollectibles = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCCollectibleSubTypes.eSCCollectibleTypeCash);
 					// The collect dialog uses the first cash collectible entity only for display.
 					// If none exists, the reward is still counted and GiftBought still runs.
 					if(cashcollectibles.Count > 0)

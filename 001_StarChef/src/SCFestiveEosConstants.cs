@@ -8,7 +8,8 @@ namespace StarChef
 		eSCFestiveRewardTypeGamePlayAchivement 					= 0x01, 
 		eSCFestiveRewardTypeGooglePlayAchivement				= 0x02, 
 		eSCFestiveRewardTypeGooglePlayReward					= 0x03,
-		eSCFestiveRewardTypeNational							= 0x04
+		eSCFestiveRewardTypeNational							= 0x04,
+		eSCFestiveRewardTypeVariousGifts						= 0x05
 	};
 
 	/// <summary>

@@ -1428,7 +1428,7 @@ namespace StarChef
 				{
 					itemInfoTemp.SetState((int) FH_COLLECTION_ITEM_STATE.eFH_COLLECTION_ITEM_STATE_CREDITED);
 					
-					if (itemInfoTemp.GetRewardType() == (int) REWARDS_DATA.RewardType.CASH || itemInfoTemp.GetRewardType() == (int) REWARDS_DATA.RewardType.COINS || itemInfoTemp.GetRewardType() == (int) REWARDS_DATA.RewardType.IGREDIENT)
+					if (itemInfoTemp.GetRewardType() == (int) SCFortuneHutRewardType.eSCFortuneHutRewardTypeCash || itemInfoTemp.GetRewardType() == (int) SCFortuneHutRewardType.eSCFortuneHutRewardTypeCoins || itemInfoTemp.GetRewardType() == (int) SCFortuneHutRewardType.eSCFortuneHutRewardTypeCrops)
 					{
 						showTopMenu = true;
 					}
@@ -1438,10 +1438,10 @@ namespace StarChef
 
 					switch (itemInfoTemp.GetRewardType())
 					{
-						case (int) REWARDS_DATA.RewardType.CASH:
+						case (int) SCFortuneHutRewardType.eSCFortuneHutRewardTypeCash:
 							SCEventManager.Instance.SendCashSourcesByLevel(13, itemInfoTemp.GetAmount());
 							break;
-						case (int) REWARDS_DATA.RewardType.COINS:
+						case (int) SCFortuneHutRewardType.eSCFortuneHutRewardTypeCoins:
 							SCEventManager.Instance.SendCoinSourcesByLevelEvent(11, itemInfoTemp.GetAmount());
 							break;
 					}

@@ -109,7 +109,7 @@ namespace StarChef
 							rewardItemInfo.SetType( rewardItemInfoWithType.GetRewardType() );
 							// New chests start Inactive with amount 0; the amount is set later by
 							// SetRandomBundleSize when the chest is picked.
-							rewardItemInfo.SetState ((int)FortuneHutChestState.Inactive);
+							rewardItemInfo.SetState ((int)SCFortuneHutRewardItemState.eSCFortuneHutRewardItemStateNone);
 							entityIds.RemoveAt(index);
 					}
 				}
@@ -354,7 +354,7 @@ namespace StarChef
 						// Assumes the stored reward id resolves; a null reward info here would
 						// throw.
 						SetRandomBundleSize(fortuneHutRewardInfo.GetRewardItemInfoWithType(rewardItemInfo.GetRewardType()),rewardItemInfo,inCurrencyInfo.GetId());
-						rewardItemInfo.SetState ((int)FortuneHutChestState.Meh);
+						rewardItemInfo.SetState ((int)SCFortuneHutRewardItemState.eSCFortuneHutRewardItemStateGenerated);
 					}
 				}
 

@@ -48,7 +48,7 @@ namespace StarChef
             
             bool isSpecialEventTime = false;
             bool festiveReward = SCFestiveRewardConfigManager.Instance.CanProvideFestiveReward();
-            if (festiveReward && SCFestiveRewardConfigManager.Instance.IsFestiveTimeForType((int)FestiveRewardType.VariousGifts))
+            if (festiveReward && SCFestiveRewardConfigManager.Instance.IsFestiveTimeForType((int)SCFestiveRewardType.eSCFestiveRewardTypeVariousGifts))
             {
                 isSpecialEventTime = true;
             }

@@ -40,7 +40,7 @@ namespace StarChef
 
 							// The dialog is shown before the counters change. The task count goes
 							// up by one, and the task is stamped with the current game time.
-							SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowCollectibleCollectedDialog( (uint)mCurrentObject.GetCollectibleId(), 0, true, false, (int)SCCollectibleTasks.FRIEND_OPENING );
+							SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowCollectibleCollectedDialog( (uint)mCurrentObject.GetCollectibleId(), 0, true, false, (int)SCCollectibleTasks.eSCCollectibleFriendVisiting );
 							SCCollectiblesConfigManager.Instance().UpdateCollectibleCount( (SCCollectibleTasks)mCurrentObject.GetCollectibleTask(), 1 );
 							SCCollectiblesConfigManager.Instance().UpdateCollectibleTime((SCCollectibleTasks)mCurrentObject.GetCollectibleTask(), SCGameTimeManager.Instance().GetCurrentTime() );
 

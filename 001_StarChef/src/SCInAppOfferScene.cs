@@ -129,7 +129,7 @@ namespace StarChef
 			
 			// Setup the header
 			headerText = renderElement.ChildWithTag<CTextImageElement>((int)StarChefInAppOfferSceneTags.STAR_CHEF_ELEMENT_OFF_HEADER_TEXT,true);
-            if(inAppOfferStore.GetOfferType() == (uint)eBuyOrder.eBuyOrderStarterPack)
+            if(inAppOfferStore.GetOfferType() == (uint)SCOfferType.eSCOfferTypeStarter)
             {
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(headerText,"chef_starter_pack_hdr");
             }
@@ -259,7 +259,7 @@ namespace StarChef
 			{
                 // A starter pack is bought as a chef pack product, and every other offer type as
                 // an offer pack.
-                if (mOfferPackType == (uint)eBuyOrder.eBuyOrderStarterPack) {
+                if (mOfferPackType == (uint)SCOfferType.eSCOfferTypeStarter) {
                     SCInappPurchaseManager.Instance.BuyProductWithId(mPackId, SCPurchaseProductType.eSCPurchaseProductChefPack);
                 }
                 else {

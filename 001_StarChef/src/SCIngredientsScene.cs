@@ -238,30 +238,30 @@ namespace StarChef
             CRenderElement meatTabButton = topPanel.ChildWithTag(4561);
             CRenderElement superMarketTabButton = topPanel.ChildWithTag(4562);
             
-            if(inSubType == (uint)SCIngredientSubType.eSCIngredientSubTypeDairy)
+            if(inSubType == (uint)SCIngredientSubTypes.eSCIngredientTypeMilkProducts)
             {
                 SelectTab(SCIngredientTabNames.eSCIngredientTabDairy);
                 dairyTab.SetState(true);
                 dairyTabButton.SetCurrentGraphicsIndex(1);
             }
-            else if(inSubType == (uint)SCIngredientSubType.eSCIngredientSubTypeMeat)
+            else if(inSubType == (uint)SCIngredientSubTypes.eSCIngredientTypeMeats)
             {
                 SelectTab(SCIngredientTabNames.eSCIngredientTabMeats);
                 meatsTab.SetState(true);
                 meatTabButton.SetCurrentGraphicsIndex(1);
             }
-            else if(inSubType == (uint)SCIngredientSubType.eSCIngredientSubTypeSpice)
+            else if(inSubType == (uint)SCIngredientSubTypes.eSCIngredientTypeSpices)
             {
                 SelectTab(SCIngredientTabNames.eSCIngredientTabSpice);
             }
-            else if(inSubType == (uint)SCIngredientSubType.eSCIngredientSubTypeMarket)
+            else if(inSubType == (uint)SCIngredientSubTypes.eSCIngredientTypeGrocery)
             {
                 SelectTab(SCIngredientTabNames.eSCIngredientTabSuperMarket);
                 superMarketTab.SetState(true);
                 superMarketTabButton.SetCurrentGraphicsIndex(1);
 
             }
-            else if(inSubType == (uint)SCIngredientSubType.eSCIngredientSubTypeReadyToMake)
+            else if(inSubType == (uint)SCIngredientSubTypes.eSCIngredientTypeOthers)
             {
                 SelectTab(SCIngredientTabNames.eSCIngredientTabPrepared);
             }
@@ -1023,15 +1023,15 @@ namespace StarChef
             uint ingrEntType = ingrEnt.GetEntitySubType();
             if(inTab == SCIngredientTabNames.eSCIngredientTabDairy)
             {
-                belongsToStore = (ingrEntType == (uint)SCIngredientSubType.eSCIngredientSubTypeDairy);
+                belongsToStore = (ingrEntType == (uint)SCIngredientSubTypes.eSCIngredientTypeMilkProducts);
             }
             else if(inTab == SCIngredientTabNames.eSCIngredientTabMeats)
             {
-                belongsToStore = (ingrEntType == (uint)SCIngredientSubType.eSCIngredientSubTypeMeat);
+                belongsToStore = (ingrEntType == (uint)SCIngredientSubTypes.eSCIngredientTypeMeats);
             }
             else if(inTab == SCIngredientTabNames.eSCIngredientTabSuperMarket)
             {
-                belongsToStore = ((ingrEntType == (uint)SCIngredientSubType.eSCIngredientSubTypeMarket) || (ingrEntType == (uint)SCIngredientSubType.eSCIngredientSubTypeReadyToMake));
+                belongsToStore = ((ingrEntType == (uint)SCIngredientSubTypes.eSCIngredientTypeGrocery) || (ingrEntType == (uint)SCIngredientSubTypes.eSCIngredientTypeOthers));
             }
             return belongsToStore;
         }
@@ -1592,14 +1592,14 @@ namespace StarChef
                 
                 if(mPreviousTab == SCIngredientTabNames.eSCIngredientTabDairy)
                 {
-                    if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients) && (entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeDairy))
+                    if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients) && (entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeMilkProducts))
                     {
                         mRequestedIngredientList.Add(ingredientID);
                     }
                 }
                 else if(mPreviousTab == SCIngredientTabNames.eSCIngredientTabMeats)
                 {
-                    if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients) && (entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeMeat))
+                    if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients) && (entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeMeats))
                     {
                         mRequestedIngredientList.Add(ingredientID);
                     }
@@ -1608,7 +1608,7 @@ namespace StarChef
                 {
                     if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients))
                     {
-                        if((entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeMarket) || (entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeReadyToMake))
+                        if((entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeGrocery) || (entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeOthers))
                         {
                             mRequestedIngredientList.Add(ingredientID);
                         }
@@ -1616,7 +1616,7 @@ namespace StarChef
                 }
                 else if(mPreviousTab == SCIngredientTabNames.eSCIngredientTabSpice)
                 {
-                    if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients) && (entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeSpice))
+                    if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients) && (entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeSpices))
                     {
                         mRequestedIngredientList.Add(ingredientID);
                     }
@@ -1625,7 +1625,7 @@ namespace StarChef
                 {
                     if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients))
                     {
-                        if((entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeMarket) || (entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeReadyToMake))
+                        if((entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeGrocery) || (entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeOthers))
                         {
                             mRequestedIngredientList.Add(ingredientID);
                         }
@@ -2035,14 +2035,14 @@ namespace StarChef
                 
                 if(mPreviousTab == SCIngredientTabNames.eSCIngredientTabDairy)
                 {
-                    if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients) && (entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeDairy))
+                    if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients) && (entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeMilkProducts))
                     {
                         newList.Add(ingredientList[count]);
                     }
                 }
                 else if(mPreviousTab == SCIngredientTabNames.eSCIngredientTabMeats)
                 {
-                    if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients) && (entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeMeat))
+                    if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients) && (entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeMeats))
                     {
                         newList.Add(ingredientList[count]);
                     }
@@ -2051,7 +2051,7 @@ namespace StarChef
                 {
                     if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients))
                     {
-                        if((entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeMarket) || (entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeReadyToMake))
+                        if((entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeGrocery) || (entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeOthers))
                         {
                             newList.Add(ingredientList[count]);
                         }
@@ -2059,7 +2059,7 @@ namespace StarChef
                 }
                 else if(mPreviousTab == SCIngredientTabNames.eSCIngredientTabSpice)
                 {
-                    if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients) && (entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeSpice))
+                    if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients) && (entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeSpices))
                     {
                         newList.Add(ingredientList[count]);
                     }
@@ -2068,7 +2068,7 @@ namespace StarChef
                 {
                     if((entityType == SCGameEntityTypes.eSCGameEntityTypeIngredients))
                     {
-                        if((entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeMarket) || (entitySubType == (uint)SCIngredientSubType.eSCIngredientSubTypeReadyToMake))
+                        if((entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeGrocery) || (entitySubType == (uint)SCIngredientSubTypes.eSCIngredientTypeOthers))
                         {
                             newList.Add(ingredientList[count]);
                         }

@@ -282,43 +282,43 @@ public int CheckLoginDayStatus(double inPreviousTime, double inCurrentTime)
 							// Both booster pack and chef hats available, pick one by probability
 							lSelectedRewardID = SCUserDetailsManager.Instance.GetRewardItemId(lProbabilityDistributionInfo);
 							if (lSelectedRewardID == kSCInvalidId) {
-								lSelectedRewardID = SCRewardItemTypes.SC_REWARD_TYPE_NONE;
+								lSelectedRewardID = (int)SCMysteryRewardType.eSCMysteryRewardTypeNone;
 							}	
 						} else if (lMysteryBoosterPackInfo != null) {
 							// With only one kind available, the choice is fixed. It is still
 							// counted in the distribution group so later draws keep their balance.
-							lSelectedRewardID = SCRewardItemTypes.SC_REWARD_TYPE_RAFFLE_BOOSTER_PACK;
+							lSelectedRewardID = (int)SCMysteryRewardType.eSCMysteryRewardTypeBoosterPack;
 							if (lProbabilityDistributionInfo != null) {
 								
 								SCDistributionInfo lDistributionInfo = SCUserDetailsManager.Instance.GetDistributionInfoWithGroupId(lProbabilityDistributionInfo.GetGroupId());
-								lDistributionInfo.IncrementItemCount(SCRewardItemTypes.SC_REWARD_TYPE_RAFFLE_BOOSTER_PACK);
+								lDistributionInfo.IncrementItemCount((int)SCMysteryRewardType.eSCMysteryRewardTypeBoosterPack);
 							}
 						} else if (lChefHatsProbabilityInfo != null) {
-							lSelectedRewardID = SCRewardItemTypes.SC_REWARD_TYPE_CHEFS_HATS;
+							lSelectedRewardID = (int)SCMysteryRewardType.eSCMysteryRewardTypeChefHats;
 							
 							if (lProbabilityDistributionInfo != null) {	
 								SCDistributionInfo lDistributionInfo = SCUserDetailsManager.Instance.GetDistributionInfoWithGroupId(lProbabilityDistributionInfo.GetGroupId());
-								lDistributionInfo.IncrementItemCount(SCRewardItemTypes.SC_REWARD_TYPE_CHEFS_HATS);
+								lDistributionInfo.IncrementItemCount((int)SCMysteryRewardType.eSCMysteryRewardTypeChefHats);
 							}
 						}
 						
 						switch (lSelectedRewardID) 
 						{
-						case SCRewardItemTypes.SC_REWARD_TYPE_RAFFLE_BOOSTER_PACK:
+						case (int)SCMysteryRewardType.eSCMysteryRewardTypeBoosterPack:
 							{
 								SCUserBoosterPackInfo lUserBoosterPackInfo = SCUserDetailsManager.Instance.GetMysteryBoosterPackInfo();
 								lUserBoosterPackInfo.LoadFromInfo(lMysteryBoosterPackInfo);
 								break;
 							}
 						
-						case SCRewardItemTypes.SC_REWARD_TYPE_CHEFS_HATS:
+						case (int)SCMysteryRewardType.eSCMysteryRewardTypeChefHats:
 							{
 								SCRewardItemInfo lRewardItemInfo = SCUserDetailsManager.Instance.GetChefHatsRewardItemInfo(lChefHatsProbabilityInfo);
 								if (lRewardItemInfo != null) {
 									SCRewardItemInfo lUserRewardItemInfo = SCUserDetailsManager.Instance.GetMysteryRewardItemInfo();
 									lUserRewardItemInfo.LoadFromInfo(lRewardItemInfo);
 								} else {
-									lSelectedRewardID = SCRewardItemTypes.SC_REWARD_TYPE_NONE;
+									lSelectedRewardID = (int)SCMysteryRewardType.eSCMysteryRewardTypeNone;
 								}
 								break;
 							}
@@ -332,7 +332,7 @@ public int CheckLoginDayStatus(double inPreviousTime, double inCurrentTime)
                 
                 // If neither a pack nor chef hats were chosen, the level's plain mystery reward
                 // item is used, and its own type is stored.
-                if (lSelectedRewardID == SCRewardItemTypes.SC_REWARD_TYPE_NONE) {
+                if (lSelectedRewardID == (int)SCMysteryRewardType.eSCMysteryRewardTypeNone) {
                 	// We need to fetch rewards from list only if we dont have anything from the Booster and Choose List.
                 	SCRewardItemInfo lRewardItemInfo = lMysteryRewardInfo.GetMysteryRewardItemInfoForLevel(lCurrentLevel);
 					if (lRewardItemInfo != null) {

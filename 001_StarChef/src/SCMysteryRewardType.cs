@@ -8,6 +8,7 @@ namespace StarChef
 		eSCMysteryRewardTypeNone,
 		eSCMysteryRewardTypeCash,
 		eSCMysteryRewardTypeBoosterPack,
-		eSCMysteryRewardTypeChefHats
+		eSCMysteryRewardTypeChefHats,
+		eSCMysteryRewardTypeCoins
 	}
 }

@@ -228,7 +228,7 @@ public class SCNewRecipeCookedScene : MonoBehaviour
                         objectDict.Add(CFacebookHandler.kFBGraphStoryActionProperty, fbInfo.GetActionProperty());
 
                         objectDict.Add(SCFacebookHandler.kSCFBOGShareRewardAmount, SCShareConfigManager.Instance.GetRecipeShareGoodies((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()));
-                        objectDict.Add(SCFacebookHandler.kSCFBOGShareRewardType, (int)SCOGRewardObjectTypes.eOGRewardObjectTypeCurrencyGoodies);
+                        objectDict.Add(SCFacebookHandler.kSCFBOGShareRewardType, (int)SCFBShareRewardType.eSCFBShareRewardTypeGoodies);
                         objectDict.Add(SCFacebookHandler.kSCFBOGShareItemID, (int)mRecipeToShowId);
 
                         objectDict.Add(CFacebookHandler.kFBShareLink, SCGameVariablesConfigManager.Instance().GetFBShareLink());

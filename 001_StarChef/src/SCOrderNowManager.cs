@@ -240,11 +240,11 @@ namespace StarChef
 				// The full break follows a placed order and the short break follows an order that
 				// was not received; any other state keeps breakTime at 0, so the break ends on the
 				// next call.
-				if(SCUserDetailsManager.Instance.GetOrderNowState() == (int)(SCOrderNowStates.COMPLETE_STATE_ORDER_PLACED))
+				if(SCUserDetailsManager.Instance.GetOrderNowState() == (int)(SCOrderNowState.eSCOrderNowStateTakeInBreak))
 				{
 					breakTime = SCGameVariablesConfigManager.Instance().GetOrderNowBreakTime();
 				}
-				else if(SCUserDetailsManager.Instance.GetOrderNowState() == (int)(SCOrderNowStates.IN_PROGRESS_ORDER_NOT_RECEIVED))
+				else if(SCUserDetailsManager.Instance.GetOrderNowState() == (int)(SCOrderNowState.eSCOrderNowStateRestInShortBreak))
 				{
 					breakTime = SCGameVariablesConfigManager.Instance().GetOrderNowShortBreakTime();
 				}
@@ -255,7 +255,7 @@ namespace StarChef
 				if(timeLeft <= 0)
 				{
 					SCUserInterfaceManager.Instance().GetGameScene().MoveDeliveryGuyToBoothAfterBreak();
-					SCUserDetailsManager.Instance.SetOrderNowState((int)(SCOrderNowStates.NONE_STATE_WAITING_FOR_ORDER_COMPLETE));
+					SCUserDetailsManager.Instance.SetOrderNowState((int)(SCOrderNowState.eSCOrderNowStateReadyForWork));
 					SCUserDetailsManager.Instance.SetOrderNowBreakStartTime(0);
 				}
 			}

@@ -553,7 +553,7 @@ namespace StarChef {
                     SCUserDetailsManager.Instance.SetOrderedItem ( orderedItem ) ;
                     // The ordered item and the EnRoute state are stored before the delivery guy is
                     // moved, so the game scene sees the pending order.
-                    SCUserDetailsManager.Instance.SetOrderNowState ( SCOrderNowManager.OrderNowStates.EnRoute ) ;
+                    SCUserDetailsManager.Instance.SetOrderNowState ( (int)SCOrderNowState.eItemOrdered ) ;
                     SCUserInterfaceManager.Instance().GetGameScene().MoveDeliveryGuyToCollectItem() ;
                     SCEventManager.Instance.SendOrderNowCallEvent(true, currentList[index].GetEntityName()) ;
 
@@ -589,7 +589,7 @@ namespace StarChef {
                     List<SCGameEntity> currentList = GetSelectedListItems(listElement.renderElement.GetTag()) ;
                     int orderedItem = (int) currentList [ index ].GetEntityID () ;
                     SCUserDetailsManager.Instance.SetOrderedItem ( orderedItem ) ;
-                    SCUserDetailsManager.Instance.SetOrderNowState ( SCOrderNowManager.OrderNowStates.EnRoute ) ;
+                    SCUserDetailsManager.Instance.SetOrderNowState ( (int)SCOrderNowState.eItemOrdered ) ;
                     SCUserInterfaceManager.Instance().GetGameScene().MoveDeliveryGuyToCollectItem() ;
 
                     SCEventManager.Instance.SendOrderNowCallEvent(false, currentList[index].GetEntityName()) ;

@@ -126,12 +126,12 @@ namespace StarChef
 		/// Rebuilds the slot details panel for the given cook state; the panel's children are
 		/// reloaded from the schema each time it is selected.
 		/// </summary>
-		public void FillApplianceSlotRecipeDetails(SCRecipeCookStates inCookState)
+		public void FillApplianceSlotRecipeDetails(RecipeCookStates inCookState)
 		{
 			Neuron.CRenderElement slotDetailsElement = renderElement.ChildWithTag(4450);
 			if(slotDetailsElement != null)
 			{
-				if(inCookState == SCRecipeCookStates.eSCRecipeCookStateSelected)
+				if(inCookState == RecipeCookStates.eSCRecipeCookStateSelected)
 				{
 					bool boardInfoWasAnimated  = SCTutorialManager.Instance().GetTutorialHandler().ShouldShowSubAnimation(0);
 					
@@ -382,7 +382,7 @@ namespace StarChef
 						tutorialGlow.SetAlpha((boosterPackInfoes.IsOfType(2) && boosterPackInfoes.IsActive()) ? 0 : 1);
 					}                    
 				}
-				else if(inCookState == SCRecipeCookStates.eSCRecipeCookStateCooking)
+				else if(inCookState == RecipeCookStates.eSCRecipeCookStateCooking)
 				{
 					// Cooking and locked states empty the panel, and the sub animation is cleared
 					// with -1.
@@ -391,7 +391,7 @@ namespace StarChef
 					
 					ShowSubBgAnimation(-1);
 				}
-				else if(inCookState == SCRecipeCookStates.eSCRecipeCookStateLocked)
+				else if(inCookState == RecipeCookStates.eSCRecipeCookStateLocked)
 				{
 					slotDetailsElement.ClearGraphics();
 					slotDetailsElement.RemoveAllChilds(false);

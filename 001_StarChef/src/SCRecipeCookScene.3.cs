@@ -27,9 +27,9 @@ namespace StarChef {
 					// before stock is used up. The recipe cooked event then reads the count to
 					// cook from the station's slot info.
 					cookeryStationObject.SetSelectedItemToCook (mSelectedSlotIndex, (uint) mRecipeCoverFlowItems[mSelectedRecipeIndex[mSelectedSlotIndex]], mRecipeCookCount[mSelectedSlotIndex]);
-					UpdateApplianceSlotInfo (mSelectedSlotIndex, SCRecipeCookStates.eSCRecipeCookStateCooking);
-					FillApplianceSlotRecipeInfo (SCRecipeCookStates.eSCRecipeCookStateCooking);
-					FillApplianceSlotRecipeDetails (SCRecipeCookStates.eSCRecipeCookStateCooking);
+					UpdateApplianceSlotInfo (mSelectedSlotIndex, RecipeCookStates.eSCRecipeCookStateCooking);
+					FillApplianceSlotRecipeInfo (RecipeCookStates.eSCRecipeCookStateCooking);
+					FillApplianceSlotRecipeDetails (RecipeCookStates.eSCRecipeCookStateCooking);
 
 					recipeEntity = SCGameEntityManager.Instance.GetGameEntity (SCGameEntityTypes.eSCGameEntityTypeRecipe, (uint) mRecipeCoverFlowItems[mSelectedRecipeIndex[mSelectedSlotIndex]]);
 					List<SCAssociatedItemInfo> ingredientItemArray = recipeEntity.GetAssociatedItems();
@@ -267,7 +267,7 @@ namespace StarChef {
 					mRecipeCookCount[inSlotIndex] = kMinimumCountOfUnitToCook;
 				}
 
-				SCRecipeCookStates selectedSlotState = SCRecipeCookStates.eSCRecipeCookStateLocked;
+				RecipeCookStates selectedSlotState = RecipeCookStates.eSCRecipeCookStateLocked;
 				SCCookingStationObject cookeryStationObject = (SCCookingStationObject) SCGameObjectManager.Instance.GetGameObjectFromId ((uint)mSelectedApplianceObjectID);
 
 				if (cookeryStationObject != null) {
@@ -275,7 +275,7 @@ namespace StarChef {
 					List<SCSlotCookInfo> slotCookInfos = cookeryStationObject.GetSlotCookInfos ();
 
 					if (baseItem != null) {
-						SCRecipeCookStates currentState = SCRecipeCookStates.eSCRecipeCookStateLocked;
+						RecipeCookStates currentState = RecipeCookStates.eSCRecipeCookStateLocked;
 
 						for (int i = 0; i < slotCookInfos.Count; i++) {
 							SCSlotCookInfo rInfo = slotCookInfos[i];
@@ -283,13 +283,13 @@ namespace StarChef {
 							// unlocked. Any positive cook time means cooking, and everything else
 							// is locked.
 							if (rInfo.mTotalCookTime == 0 && rInfo.mIsUnlocked == true) {
-								currentState = SCRecipeCookStates.eSCRecipeCookStateEmpty;
+								currentState = RecipeCookStates.eSCRecipeCookStateEmpty;
 							}
 							else if (rInfo.mTotalCookTime > 0) {
-								currentState = SCRecipeCookStates.eSCRecipeCookStateCooking;
+								currentState = RecipeCookStates.eSCRecipeCookStateCooking;
 							}
 							else {
-								currentState = SCRecipeCookStates.eSCRecipeCookStateLocked;
+								currentState = RecipeCookStates.eSCRecipeCookStateLocked;
 							}
 
 							// The just-unlocked flag is cleared only for the slot being selected.
@@ -321,7 +321,7 @@ namespace StarChef {
 
 				// The recipe, ingredient, value and button panels are refreshed only for an empty
 				// slot.
-				if (selectedSlotState == SCRecipeCookStates.eSCRecipeCookStateEmpty) {
+				if (selectedSlotState == RecipeCookStates.eSCRecipeCookStateEmpty) {
 					UpdateRecipeDetails ();
 					UpdateIngrediantDetails ();
 					UpdateRecipeAndIngredientValues ();

@@ -408,7 +408,7 @@ namespace StarChef
                             // The selected slot index is passed here together with the cooking
                             // state, because this branch runs only when the selected slot is the
                             // one that finished.
-                            UpdateApplianceSlotInfo(mSelectedSlotIndex, SCRecipeCookStates.eSCRecipeCookStateCooking);
+                            UpdateApplianceSlotInfo(mSelectedSlotIndex, RecipeCookStates.eSCRecipeCookStateCooking);
                             slotCookTime.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("READY"));
                             
                             Neuron.CRenderElement helpOverlay = renderElement.ChildWithTag(9495);
@@ -526,12 +526,12 @@ namespace StarChef
                 }
                 else if(slotCookInfo.mCookStateNeedsUIUpdate)
                 {
-                    UpdateApplianceSlotInfo(slotIndex, SCRecipeCookStates.eSCRecipeCookStateEmpty);
+                    UpdateApplianceSlotInfo(slotIndex, RecipeCookStates.eSCRecipeCookStateEmpty);
                     
                     if(mSelectedSlotIndex == slotIndex)
                     {
-                        FillApplianceSlotRecipeInfo(SCRecipeCookStates.eSCRecipeCookStateEmpty);
-                        FillApplianceSlotRecipeDetails(SCRecipeCookStates.eSCRecipeCookStateEmpty);
+                        FillApplianceSlotRecipeInfo(RecipeCookStates.eSCRecipeCookStateEmpty);
+                        FillApplianceSlotRecipeDetails(RecipeCookStates.eSCRecipeCookStateEmpty);
                         
                         UpdateRecipeDetails();
                         UpdateIngrediantDetails();
@@ -817,7 +817,7 @@ namespace StarChef
                 {
                     // A slot counts as cooking only when its index is inside the list, its state
                     // isn't empty, and it is unlocked.
-                    isCookingInSelectedSlot = (theObject.GetSlotCookInfos().Count > (int) mSelectedSlotIndex && theObject.GetSlotCookInfos()[mSelectedSlotIndex].mCookState != SCRecipeCookStates.eSCRecipeCookStateEmpty && theObject.GetSlotCookInfos()[mSelectedSlotIndex].mIsUnlocked);
+                    isCookingInSelectedSlot = (theObject.GetSlotCookInfos().Count > (int) mSelectedSlotIndex && theObject.GetSlotCookInfos()[mSelectedSlotIndex].mCookState != RecipeCookStates.eSCRecipeCookStateEmpty && theObject.GetSlotCookInfos()[mSelectedSlotIndex].mIsUnlocked);
                 }
             }
             catch (ArgumentOutOfRangeException) {

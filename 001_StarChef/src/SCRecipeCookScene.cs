@@ -12,7 +12,7 @@ namespace StarChef
 		/// and cart, cooking shows progress, speed-up and help request UI, locked shows unlock
 		/// level and cash. Nothing happens if the panel element tagged 4140 is absent.
 		/// </summary>
-		public void FillApplianceSlotRecipeInfo(SCRecipeCookStates inCookState)
+		public void FillApplianceSlotRecipeInfo(RecipeCookStates inCookState)
 		{
 			CRenderElement applianceSceneRenderEle = renderElement.ChildWithTag(4140);
 
@@ -168,7 +168,7 @@ namespace StarChef
 					}
 				}
 
-				if(inCookState == SCRecipeCookStates.eSCRecipeCookStateUnSelected)
+				if(inCookState == RecipeCookStates.eSCRecipeCookStateUnSelected)
 				{
 					SCSchemaManager.Instance.LoadSceneSchemaForElement(recipeCookStateEle, dialogScene.mParentScene, mUIScenePath + "appliance_recipe_empty");
 					recipeCookStateEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
@@ -315,7 +315,7 @@ namespace StarChef
 						eleRight.SetGraphics(cookingImagePathArr);
 					}
 				}
-				else if(inCookState == SCRecipeCookStates.eSCRecipeCookStateCooking)
+				else if(inCookState == RecipeCookStates.eSCRecipeCookStateCooking)
 				{
 					SCSchemaManager.Instance.LoadSceneSchemaForElement(recipeCookStateEle, dialogScene.mParentScene, mUIScenePath + "appliance_recipe_cooking");
 					recipeCookStateEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
@@ -738,7 +738,7 @@ namespace StarChef
 						}
 					}
 				}
-				else if(inCookState == SCRecipeCookStates.eSCRecipeCookStateLocked)
+				else if(inCookState == RecipeCookStates.eSCRecipeCookStateLocked)
 				{
 					SCCookingStationObject cookingStation = (SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectFromId((uint)mSelectedApplianceObjectID);
 					SCUtilityItem itemToCook = (SCUtilityItem)(cookingStation.GetGameEntityRef());

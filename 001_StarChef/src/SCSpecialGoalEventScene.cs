@@ -301,11 +301,11 @@ namespace StarChef
 			bool acheived = SCSpecialEventGoalManager.Instance.CheckAllGoalsCompletedForEventId(mEventId);
 			if(acheived) 
 			{
-				if (mEventId == (int)SCSpecialEventTypes.HolidayEventTypes.eSCChristmasEvent) 
+				if (mEventId == (int)SpecialEventGoal.eSpecialEventGoalChristmas) 
 				{
 					SCEventManager.Instance.SendHolidayEventCompletedEvent(SCSpecialEventGoalManager.Instance.GetEventRemainingTime());
 				} 
-				else if (mEventId == (int)SCSpecialEventTypes.HolidayEventTypes.eSCValentineEvent) 
+				else if (mEventId == (int)SpecialEventGoal.eSpecialEventGoalValentine) 
 				{
 					SCEventManager.Instance.SendValentineEventCompletedEvent(SCSpecialEventGoalManager.Instance.GetEventRemainingTime());
 				}
@@ -323,12 +323,12 @@ namespace StarChef
 		public int GetItemInStoreCount(int inGoalItemId, int inGoalType)
 		{
 			int itemInStoreCount = 0;
-			if(inGoalType == (int)SCSpecialEventTypes.GoalTypes.eSCEventTypeCookedItem)
+			if(inGoalType == (int)SpecialEventGoalType.eSpecialEventGoalTypeRecipe)
 			{
 				Dictionary<uint, uint> dictionary  = (Dictionary<uint, uint>)SCGameStateManager.Instance.GetCookedRecipes();
 				itemInStoreCount = (int)dictionary[(uint)inGoalItemId];
 			}
-			else if(inGoalType == (int)SCSpecialEventTypes.GoalTypes.eSCEventTypeCarePackage)
+			else if(inGoalType == (int)SpecialEventGoalType.eSpecialEventGoalTypeFarm)
 			{
 				Dictionary<uint, uint> storageDictionary  = (Dictionary<uint, uint>)SCGameStateManager.Instance.GetAvailableIngredients();
 				itemInStoreCount = (int)storageDictionary[(uint)inGoalItemId];
@@ -448,11 +448,11 @@ namespace StarChef
 					// update below reads both of these new values.
 					SCSpecialEventGoalManager.Instance.AddToGoalItemAddedCntForEventIdAtIndex(mEventId, inIndex, goalItemCount);
 					mSelectedItemAddedCount = goalItemCount;
-					if(goalType == (int)SCSpecialEventTypes.GoalTypes.eSCEventTypeCookedItem)
+					if(goalType == (int)SpecialEventGoalType.eSpecialEventGoalTypeRecipe)
 					{
 						SCGameStateManager.Instance.UseRecipe((uint)goalItem, goalItemCount);
 					} 
-					else if(goalType == (int)SCSpecialEventTypes.GoalTypes.eSCEventTypeCarePackage)
+					else if(goalType == (int)SpecialEventGoalType.eSpecialEventGoalTypeFarm)
 					{
 						SCGameStateManager.Instance.UseIngredient((uint)goalItem, goalItemCount);
 					}
@@ -527,11 +527,11 @@ namespace StarChef
 						if(goalItemEntity != null) 
 						{
 							//Analytics
-							if (mEventId == (int)SCSpecialEventTypes.HolidayEventTypes.eSCChristmasEvent) 
+							if (mEventId == (int)SpecialEventGoal.eSpecialEventGoalChristmas) 
 							{
 								SCEventManager.Instance.SendHolidayEventGoalCompletedEvent(goalItemEntity.GetEntityName(), goalItemReq);
 							} 
-							else if (mEventId == (int)SCSpecialEventTypes.HolidayEventTypes.eSCValentineEvent) 
+							else if (mEventId == (int)SpecialEventGoal.eSpecialEventGoalValentine) 
 							{
 								SCEventManager.Instance.SendValentineEventGoalCompletedEvent(goalItemEntity.GetEntityName(), goalItemReq);
 							}
@@ -1268,7 +1268,7 @@ namespace StarChef
 				CRenderElement iconElement = item.ChildWithTag((int)SCUITags.IconElementTag);
 				iconElement.SetIsVisible(false);
 				iconElement.ClearGraphics();
-				if(goalType == (int)SCSpecialEventTypes.GoalTypes.eSCEventTypeCookedItem)
+				if(goalType == (int)SpecialEventGoalType.eSpecialEventGoalTypeRecipe)
 				{
 					SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)goalItem);
 					if(gameEntity != null) 
@@ -1284,7 +1284,7 @@ namespace StarChef
 					tempString = CUtilities.CStringWithFormat(tempString, recipeName);
 					lTopTextElement.SetText(tempString);
 				}
-				else if(goalType == (int)SCSpecialEventTypes.GoalTypes.eSCEventTypeCarePackage)
+				else if(goalType == (int)SpecialEventGoalType.eSpecialEventGoalTypeFarm)
 				{
 					SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)goalItem);
 					if(gameEntity != null) 

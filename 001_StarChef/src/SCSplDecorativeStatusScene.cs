@@ -32,37 +32,37 @@ namespace StarChef
 			switch((TYPE_OF_SPL_DECOR_ITEM_EARNED)itemEarnType)
 			{
 			case TYPE_OF_SPL_DECOR_ITEM_EARNED.XP:
-				List<SCGameEntity> gameEntityList = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)TROPHY_TYPE.XP);
+				List<SCGameEntity> gameEntityList = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCCollectibleSubTypes.eSCCollectibleTypeXp);
 				if(gameEntityList.Count > 0)
 				{
 					SCGameEntity tmpGameEntity = gameEntityList[0];
 					if(tmpGameEntity != null)
 					{
-						imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)TROPHY_TYPE.XP);
+						imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCCollectibleSubTypes.eSCCollectibleTypeXp);
 						imagePath += "/xp_icon.png";
 					}
 				}
 				break;
 			case TYPE_OF_SPL_DECOR_ITEM_EARNED.CASH:
-				List<SCGameEntity> gameEntityListf = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)TROPHY_TYPE.MONEY);
+				List<SCGameEntity> gameEntityListf = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCCollectibleSubTypes.eSCCollectibleTypeCoin);
 				if(gameEntityListf.Count > 0)
 				{
 					SCGameEntity tmpGameEntity = gameEntityListf[0];
 					if(tmpGameEntity != null)
 					{
-						imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)TROPHY_TYPE.MONEY);
+						imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCCollectibleSubTypes.eSCCollectibleTypeCoin);
 						imagePath += "/cash_pack_0002.png";
 					}
 				}
 				break;
 			case TYPE_OF_SPL_DECOR_ITEM_EARNED.INGREDIENT:
-				List<SCGameEntity> gameEntityListIng = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)TROPHY_TYPE.INGREDIENT_PACK);
+				List<SCGameEntity> gameEntityListIng = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCCollectibleSubTypes.eSCCollectibleTypeIngredient);
 				if(gameEntityListIng.Count > 0)
 				{
 					SCGameEntity tmpGameEntity = gameEntityListIng[0];
 					if(tmpGameEntity != null)
 					{
-						imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)TROPHY_TYPE.INGREDIENT_PACK);
+						imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeCollectible, (uint)SCCollectibleSubTypes.eSCCollectibleTypeIngredient);
 						// Ingredient packs use the first entity's own image name, while XP and
 						// cash use fixed file names under the collectible image path.
 						imagePath = imagePath + "/" + tmpGameEntity.GetImageName(0);

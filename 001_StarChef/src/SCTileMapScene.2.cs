@@ -33,7 +33,7 @@ namespace StarChef
 
 					if (mysteryCardElement != null)
 					{
-						mysteryCardElement.SetIsVisible(SCUserDetailsManager.Instance.GetMysteryRewardType() == SCMysteryRewardTypes.eMysteryRewardTypeNone);
+						mysteryCardElement.SetIsVisible(SCUserDetailsManager.Instance.GetMysteryRewardType() == (int)SCMysteryRewardType.eSCMysteryRewardTypeNone);
 						if (mysteryCardElement.IsVisible() == true)
 						{
 							mysteryCardElement.ResumeAnimations();
@@ -45,7 +45,7 @@ namespace StarChef
 					}
 					if (mysteryRewardElement != null)
 					{
-						mysteryRewardElement.SetIsVisible(!(SCUserDetailsManager.Instance.GetMysteryRewardType() == SCMysteryRewardTypes.eMysteryRewardTypeNone));
+						mysteryRewardElement.SetIsVisible(!(SCUserDetailsManager.Instance.GetMysteryRewardType() == (int)SCMysteryRewardType.eSCMysteryRewardTypeNone));
 						if (mysteryRewardElement.IsVisible() == true)
 						{
 							mysteryRewardElement.ResumeAnimations();

@@ -578,13 +578,13 @@ namespace StarChef
 				// The event id is read from the freshly loaded scene, not passed in. The timer-tap
 				// event is sent only when the scene is first created, and before it is shown.
 				if (specialGoalEventScene.GetEventID() == 
-					(int)EventManager.EventConstants.EVENT_ID_HOLIDAY_EVENT)
+					(int)SpecialEventGoal.eSpecialEventGoalChristmas)
 				{
 					SCEventManager.Instance.SendHolidayEventTimerTapEvent();
 				}
 				
 				else if (specialGoalEventScene.GetEventID() == 
-					(int)EventManager.EventConstants.EVENT_ID_VALENTINE_EVENT)
+					(int)SpecialEventGoal.eSpecialEventGoalValentine)
 				{
 					SCEventManager.Instance.SendValentineEventTimerTapEvent();
 				}
