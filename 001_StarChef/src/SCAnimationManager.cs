@@ -137,7 +137,7 @@ namespace StarChef
 								// zero-amount entries in the reward are ignored.
 								if(recipeRewardItems[i].GetAmount() > 0)
 								{
-									SCChefHatsInfo chefHatsInfo = SCChefHatsConfigManager.Instance.GetChefHatsInfoWithId (recipeRewardItems[i].GetId());
+									SCChefHatsInfo chefHatsInfo = SCChefHatsConfigManager.Instance.GetChefHatsInfoWithId (recipeRewardItems[i].GetID());
 									if(chefHatsInfo != null
 									   && !guitemList.Contains(chefHatsInfo.GetIconPath())) 
 									{										

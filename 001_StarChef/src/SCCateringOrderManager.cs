@@ -1663,7 +1663,7 @@ namespace StarChef
 					}
 					
 					eventInfo.mChefHatsForEventCount = _rewardCount ;
-					eventInfo.mChefHatsForEventId = _rewardItem.GetId() ;
+					eventInfo.mChefHatsForEventId = _rewardItem.GetID() ;
 				}
 			}
 			
@@ -1778,7 +1778,7 @@ namespace StarChef
 					}
 					
 					eventInfo.mChefHatsForEventCount = _rewardCount ;
-					eventInfo.mChefHatsForEventId = _rewardItem.GetId() ;
+					eventInfo.mChefHatsForEventId = _rewardItem.GetID() ;
 				}
 			}
 			
@@ -1828,7 +1828,7 @@ namespace StarChef
 						}
 						
 						inTruckInfo.mChefHatsForEventCount = _rewardCount ;
-						inTruckInfo.mChefHatsForEventId = _rewardItem.GetId() ;
+						inTruckInfo.mChefHatsForEventId = _rewardItem.GetID() ;
 					}
 				}
 			}

@@ -388,7 +388,7 @@ namespace StarChef
             SCEventManager.Instance.SendChefHatSourceEvent((int)SCGamePlayEvents.GiftDailyBonus, refund, 1);
             // This assumes the chef hat info exists for the stored item id; GetCollectibleEntityId
             // is called on it with no null check.
-            SCGameEntity hatCollectibleEntity = SCGameEntityManager.Instance.GetGameEntity((uint)SCChefHatsConfigManager.Instance.GetChefHatsInfoWithId(mysteryRewardInfo.GetId()).GetCollectibleEntityId());
+            SCGameEntity hatCollectibleEntity = SCGameEntityManager.Instance.GetGameEntity((uint)SCChefHatsConfigManager.Instance.GetChefHatsInfoWithId(mysteryRewardInfo.GetID()).GetCollectibleEntityId());
             if (hatCollectibleEntity != null)
             {
                 SCUserInterfaceScene renderScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();

@@ -59,7 +59,7 @@ namespace StarChef
 						
 						switch(rewardItem.GetRewardType())
 						{
-						case (int)SCRewardItemInfo.REWARDTYPEENUM.CASH:
+						case (int)SCFBRewardType.eSCRewardTypeCash:
 							{
 								// The animation starts from the positive button's on-screen rect,
 								// shrunk to the cash icon size and kept centred on the button.
@@ -97,7 +97,7 @@ namespace StarChef
 								SCEventManager.Instance.SendCashSourcesByLevel((int)SCEventManager.CASHSOURCESBYLEVELEnum.CASH_SOURCES_ENUM_FB_REWARD, rewardItem.GetAmount());
 							}
 							break;
-						case (int)SCRewardItemInfo.REWARDTYPEENUM.COINS:
+						case (int)SCFBRewardType.eSCRewardTypeCoins:
 							{
 								CRect rect = SCUserInterfaceManager.Instance().GetUIRect(renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_DLG_BTN_POSITIVE, false).GetTouchRect());
 								SCUserInterfaceScene scene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
@@ -126,7 +126,7 @@ namespace StarChef
 								SCEventManager.Instance.SendCoinSourcesByLevelEvent((int)SCEventManager.COINSOURCESBYLEVELEnum.COIN_SOURCES_ENUM_FB_REWARD, rewardItem.GetAmount());
 							}
 							break;
-						case (int)SCRewardItemInfo.REWARDTYPEENUM.XP:
+						case (int)SCFBRewardType.eSCRewardTypeXP:
 							{
 								CRect rect = SCUserInterfaceManager.Instance().GetUIRect(renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_DLG_BTN_POSITIVE, false).GetTouchRect());
 								SCUserInterfaceScene scene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
@@ -154,7 +154,7 @@ namespace StarChef
 								}
 							}
 							break;
-						case (int)SCRewardItemInfo.REWARDTYPEENUM.GOODIES:
+						case (int)SCFBRewardType.eSCRewardTypeGoodies:
 							{
 								CRect rect = SCUserInterfaceManager.Instance().GetUIRect(renderElement.ChildWithTag((int)SCDefaultTags.BASETAGENUM.UI_FRIEND_REWARD_DLG_BTN_POSITIVE, false).GetTouchRect());
 								SCUserInterfaceScene scene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();

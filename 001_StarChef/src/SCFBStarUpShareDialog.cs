@@ -90,7 +90,7 @@ namespace StarChef
 							dict.Add(CFacebookHandler.kFBGraphStoryActionType,fbStoryInfo.GetActionType());
 							dict.Add(CFacebookHandler.kFBGraphStoryActionProperty,fbStoryInfo.GetActionProperty());
 							dict.Add(SCFacebookHandler.kSCFBOGShareRewardAmount, SCShareConfigManager.Instance.GetStarUpShareCash((int)SCUserDetailsManager.Instance.GetStarRating()));
-							dict.Add(SCFacebookHandler.kSCFBOGShareRewardType, (int)SCRewardItemInfo.REWARDTYPEENUM.CASH);
+							dict.Add(SCFacebookHandler.kSCFBOGShareRewardType, (int)SCFBRewardType.eSCRewardTypeCash);
 							dict.Add(CFacebookHandler.kFBShareLink, (string)SCGameVariablesConfigManager.Instance().GetFBShareLink());
 							dict.Add(SCFacebookHandler.kSCFBOGShareSource, (int)SCFacebookHandler.SCFBOGSOURCEENUM.STAR_UP);
 							dict.Add(CFacebookHandler.kFBGraphStoryActionGraphPath, fbStoryInfo.GetActionGraphPath());

@@ -452,7 +452,7 @@ namespace StarChef
 				eleItemContainer = inElement.ChildWithTag((int) RenderTag.Tag_FortuneHut_Dialog_GiftBox_Item);
 				eleItemContainer.SetColor(SCDefaults.SC_CLEAR_COLOR);
 				
-				SCGameObjectManager.Instance.FillItemForElement(eleItemContainer, SCGameEntityManager.Instance.GetGameEntity((uint) inItemInfo.GetId()).GetEntityType(), (int) SCGameEntityManager.Instance.GetGameEntity((uint) inItemInfo.GetId()).GetEntityID(), true, true);
+				SCGameObjectManager.Instance.FillItemForElement(eleItemContainer, SCGameEntityManager.Instance.GetGameEntity((uint) inItemInfo.GetID()).GetEntityType(), (int) SCGameEntityManager.Instance.GetGameEntity((uint) inItemInfo.GetID()).GetEntityID(), true, true);
 			}
 		}
 		
@@ -712,7 +712,7 @@ namespace StarChef
 			
 			foreach (SCRewardItemInfo itemInfo in selectedItemList)
 			{
-				collectionItemList.Add(new KeyValuePair<int, int>(itemInfo.GetId(), itemInfo.GetAmount()));
+				collectionItemList.Add(new KeyValuePair<int, int>(itemInfo.GetID(), itemInfo.GetAmount()));
 			}
 			
 			// calculations for ele-origin
@@ -1015,7 +1015,7 @@ namespace StarChef
 			
 				foreach (SCRewardItemInfo itemInfo in selectedItemList)
 				{
-					collectionItemList.Add(itemInfo.GetId());
+					collectionItemList.Add(itemInfo.GetID());
 				}
 				
 				string animName;

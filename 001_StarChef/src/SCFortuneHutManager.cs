@@ -105,7 +105,7 @@ namespace StarChef
 							int entityId = entityIds[index];
 							rewardItemInfo = new SCRewardItemInfo();
 							rewardItemInfo.SetAmount(0);
-							rewardItemInfo.SetId(entityId);
+							rewardItemInfo.SetID(entityId);
 							rewardItemInfo.SetType( rewardItemInfoWithType.GetRewardType() );
 							// New chests start Inactive with amount 0; the amount is set later by
 							// SetRandomBundleSize when the chest is picked.
@@ -253,7 +253,7 @@ namespace StarChef
 								int i;
 								for(i = 0; i < rewardItemInfos.Count; i++) 
 								{
-									if(rewardItemInfos[i].GetId() == rewardItemInfo.GetId())
+									if(rewardItemInfos[i].GetID() == rewardItemInfo.GetID())
 									{
 										break;
 									}
@@ -320,7 +320,7 @@ namespace StarChef
 				if(bundleSizeProbabilityDistribution != null) 
 				{
 					int bundleType = SCUserDetailsManager.Instance.GetRewardItemId(bundleSizeProbabilityDistribution);
-					int bundleLevel = GetBundleLevel((uint)inRewardItemInfo.GetId());
+					int bundleLevel = GetBundleLevel((uint)inRewardItemInfo.GetID());
 					List<int> bundleIds = inFortuneHutRewardItemInfo.GetBundleSizeIds(bundleLevel);
 					SCBundleInfo bundleInfo = GetFeasibleBundleInfo(bundleIds,bundleType);
 					if(bundleInfo != null) 

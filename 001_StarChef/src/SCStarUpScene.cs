@@ -285,7 +285,7 @@ namespace StarChef
 
 			if (mChefHatsRewardItemInfo != null)
 			{
-				SCChefHatsInfo _chefHatsInfo = SCChefHatsConfigManager.Instance.GetChefHatsInfoWithId(mChefHatsRewardItemInfo.GetId());
+				SCChefHatsInfo _chefHatsInfo = SCChefHatsConfigManager.Instance.GetChefHatsInfoWithId(mChefHatsRewardItemInfo.GetID());
 				if (_chefHatsInfo != null)
 				{
 					SCGameEntity _collectibleProp = SCGameEntityManager.Instance.GetGameEntity((uint)_chefHatsInfo.GetCollectibleEntityId());

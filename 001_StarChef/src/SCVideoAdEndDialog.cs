@@ -323,7 +323,7 @@ namespace StarChef
 				
 				if (rewardItemInfo != null)
 				{
-					mRandomRwdItemId = rewardItemInfo.GetId();
+					mRandomRwdItemId = rewardItemInfo.GetID();
 					mRandomRwdCount = rewardItemInfo.GetAmount();
 				}
 				else
