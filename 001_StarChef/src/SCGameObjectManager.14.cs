@@ -863,7 +863,7 @@ namespace StarChef
 						if (SCUserInterfaceManager.Instance().GetGameScene().IsGameLoadingCompleted() == true)
 						{
 							SCUserPoolPartyInfo _userPoolPartyInfo = SCUserDetailsManager.Instance.GetPoolPartyInfo();
-							if (_userPoolPartyInfo.GetState() == SCPoolPartyStates.eSCPoolPartyStateLocked)
+							if (_userPoolPartyInfo.GetState() == (int)SCPoolPartyStates.eSCPoolPartyStateLocked)
 							{
 								SCPoolPartyManager.Instance.LoadParty();
 							}

@@ -12,6 +12,13 @@ namespace StarChef
 	/// </summary>
 	public class SCGoalEventManager
 	{
+		/// <summary>
+		/// Progress, in percent of the goals, from which an event that was not completed still
+		/// pays a third or two thirds of its rewards (the event scenes use the same stages).
+		/// </summary>
+		public readonly float PROGRESS_STAGE_1 = 33.40f;
+		public readonly float PROGRESS_STAGE_2 = 66.70f;
+
 		protected SCGoalEventConfigManager mConfig;
 		protected string mSaveKey;
 		protected Dictionary<int, List<int>> mAddedCounts = new Dictionary<int, List<int>>();

@@ -101,7 +101,7 @@ namespace StarChef
 						SCUserDetailsManager.Instance.SpendCoins(coinCount);
 						// The party state changes before the dialog closes, so CloseDialog already
 						// sees the new state when it checks for state 5.
-						SCPoolPartyManager.Instance.SetPartyState((uint)SCPartyState.eSCPartyFull);
+						SCPoolPartyManager.Instance.SetPartyState((int)SCPoolPartyStates.Idle);
 						CloseDialog();
 					}
 					else 

@@ -72,7 +72,7 @@ namespace StarChef
 					{
 						SCUserDetailsManager.Instance.SpendCash(cashCount,true);
 						// Paying ends the maintenance by setting the party state back to none.
-						SCPoolPartyManager.Instance.SetPartyState((uint)SCPartyState.eSCPartyNone);
+						SCPoolPartyManager.Instance.SetPartyState((int)SCPoolPartyStates.Idle);
 						CloseDialog();
 					}
 					else 

@@ -276,19 +276,19 @@ namespace StarChef
 			{
 				case (int)SCPoolPartyStates.ePartyStateRecipePick:
 					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_APPETIZER_DISP);
-					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryAppetizer);
+					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeSubTypes.eSCRecipeTypeAppetizer);
 					UpdateTab(uiElement, selectedInfo);
 					
 					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_MAIN_DISP);
-					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryMainCourse);
+					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeSubTypes.eSCRecipeTypeMainCourse);
 					UpdateTab(uiElement, selectedInfo);
 					
 					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_DESSERT_DISP);
-					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryDessert);
+					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeSubTypes.eSCRecipeTypeDesserts);
 					UpdateTab(uiElement, selectedInfo);
 					
 					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_BEVERAGE_DISP);
-					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryBeverage);
+					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeSubTypes.eSCRecipeTypeBeverages);
 					UpdateTab(uiElement, selectedInfo);
 					
 					List<SCUserPoolPartyRecipeInfo> recipeInfos = poolPartyInfo.GetRecipeInfos();
@@ -312,19 +312,19 @@ namespace StarChef
 					break;
 				case (int)SCPoolPartyStates.ePartyStateRecipeFill:
 					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_APPETIZER_DISP);
-					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryAppetizer);
+					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeSubTypes.eSCRecipeTypeAppetizer);
 					UpdateTab(uiElement, selectedInfo);
 					
 					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_MAIN_DISP);
-					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryMainCourse);
+					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeSubTypes.eSCRecipeTypeMainCourse);
 					UpdateTab(uiElement, selectedInfo);
 					
 					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_DESSERT_DISP);
-					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryDessert);
+					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeSubTypes.eSCRecipeTypeDesserts);
 					UpdateTab(uiElement, selectedInfo);
 					
 					uiElement = bottomEle.ChildWithTag((int)SCUITags.PP_BEVERAGE_DISP);
-					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryBeverage);
+					selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeSubTypes.eSCRecipeTypeBeverages);
 					UpdateTab(uiElement, selectedInfo);
 					break;
 				default:
@@ -525,7 +525,7 @@ namespace StarChef
 				SCSchemaManager.Instance.LoadGuideAnimationForElement(plateEle, "guide/attribute_pop");
 			}
 			
-			selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryAppetizer);
+			selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeSubTypes.eSCRecipeTypeAppetizer);
 			if (selectedInfo != null) 
 			{
 				// A course with no selected recipe leaves its plate unfilled.
@@ -541,7 +541,7 @@ namespace StarChef
 				SCSchemaManager.Instance.LoadGuideAnimationForElement(plateEle, "guide/attribute_pop");
 			}
 
-			selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryMainCourse);
+			selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeSubTypes.eSCRecipeTypeMainCourse);
 			if (selectedInfo != null) 
 			{
 				SetAddSupplyRecipeInfo(plateEle, selectedInfo);
@@ -556,7 +556,7 @@ namespace StarChef
 				SCSchemaManager.Instance.LoadGuideAnimationForElement(plateEle, "guide/attribute_pop");
 			}
 
-			selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryDessert);
+			selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeSubTypes.eSCRecipeTypeDesserts);
 			if (selectedInfo != null) 
 			{
 				SetAddSupplyRecipeInfo(plateEle, selectedInfo);
@@ -571,7 +571,7 @@ namespace StarChef
 				SCSchemaManager.Instance.LoadGuideAnimationForElement(plateEle, "guide/attribute_pop");
 			}
 
-			selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeCategory.eSCRecipeCategoryBeverage);
+			selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType((int)SCRecipeSubTypes.eSCRecipeTypeBeverages);
 			if (selectedInfo != null) 
 			{
 				SetAddSupplyRecipeInfo(plateEle, selectedInfo);
@@ -616,16 +616,16 @@ namespace StarChef
 			int addSupplyTag = (int)SCUITags.PP_BTTM_ADD_APP;
 			switch (inType)
 			{
-				case (int)SCRecipeCategory.eSCRecipeCategoryAppetizer:
+				case (int)SCRecipeSubTypes.eSCRecipeTypeAppetizer:
 					addSupplyTag = (int)SCUITags.PP_BTTM_ADD_APP;
 					break;
-				case (int)SCRecipeCategory.eSCRecipeCategoryMainCourse:
+				case (int)SCRecipeSubTypes.eSCRecipeTypeMainCourse:
 					addSupplyTag = (int)SCUITags.PP_BTTM_ADD_MAIN;
 					break;
-				case (int)SCRecipeCategory.eSCRecipeCategoryDessert:
+				case (int)SCRecipeSubTypes.eSCRecipeTypeDesserts:
 					addSupplyTag = (int)SCUITags.PP_BTTM_ADD_DSERT;
 					break;
-				case (int)SCRecipeCategory.eSCRecipeCategoryBeverage:
+				case (int)SCRecipeSubTypes.eSCRecipeTypeBeverages:
 					addSupplyTag = (int)SCUITags.PP_BTTM_ADD_BEV;
 					break;
 				default:
@@ -936,10 +936,10 @@ namespace StarChef
 			// filled.
 			if (state == (int)SCPoolPartyStates.ePartyStateRecipeFill)
 			{
-				if (HasFilledRecipeWithInfo((int)SCRecipeCategory.eSCRecipeCategoryAppetizer) 
-					&& HasFilledRecipeWithInfo((int)SCRecipeCategory.eSCRecipeCategoryMainCourse) 
-					&& HasFilledRecipeWithInfo((int)SCRecipeCategory.eSCRecipeCategoryDessert) 
-					&& HasFilledRecipeWithInfo((int)SCRecipeCategory.eSCRecipeCategoryBeverage))
+				if (HasFilledRecipeWithInfo((int)SCRecipeSubTypes.eSCRecipeTypeAppetizer) 
+					&& HasFilledRecipeWithInfo((int)SCRecipeSubTypes.eSCRecipeTypeMainCourse) 
+					&& HasFilledRecipeWithInfo((int)SCRecipeSubTypes.eSCRecipeTypeDesserts) 
+					&& HasFilledRecipeWithInfo((int)SCRecipeSubTypes.eSCRecipeTypeBeverages))
 				{
 					shouldStartParty = true;
 				}
@@ -980,16 +980,16 @@ namespace StarChef
 			CRenderElement displayEle = null;
 			switch(inType) 
 			{
-				case (int)SCRecipeCategory.eSCRecipeCategoryAppetizer:
+				case (int)SCRecipeSubTypes.eSCRecipeTypeAppetizer:
 					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_APPETIZER_DISP);
 					break;
-				case (int)SCRecipeCategory.eSCRecipeCategoryMainCourse:
+				case (int)SCRecipeSubTypes.eSCRecipeTypeMainCourse:
 					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_MAIN_DISP);
 					break;
-				case (int)SCRecipeCategory.eSCRecipeCategoryDessert:
+				case (int)SCRecipeSubTypes.eSCRecipeTypeDesserts:
 					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_DESSERT_DISP);
 					break;
-				case (int)SCRecipeCategory.eSCRecipeCategoryBeverage:
+				case (int)SCRecipeSubTypes.eSCRecipeTypeBeverages:
 					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_BEVERAGE_DISP);
 					break;
 				default:
@@ -1009,16 +1009,16 @@ namespace StarChef
 
 			switch(inType) 
 			{
-				case (int)SCRecipeCategory.eSCRecipeCategoryAppetizer:
+				case (int)SCRecipeSubTypes.eSCRecipeTypeAppetizer:
 					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_APPETIZER_DISP);
 					break;
-				case (int)SCRecipeCategory.eSCRecipeCategoryMainCourse:
+				case (int)SCRecipeSubTypes.eSCRecipeTypeMainCourse:
 					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_MAIN_DISP);
 					break;
-				case (int)SCRecipeCategory.eSCRecipeCategoryDessert:
+				case (int)SCRecipeSubTypes.eSCRecipeTypeDesserts:
 					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_DESSERT_DISP);
 					break;
-				case (int)SCRecipeCategory.eSCRecipeCategoryBeverage:
+				case (int)SCRecipeSubTypes.eSCRecipeTypeBeverages:
 					displayEle = bottomEle.ChildWithTag((int)SCUITags.PP_BEVERAGE_DISP);
 					break;
 				default:
@@ -1234,7 +1234,7 @@ namespace StarChef
 					{
 						if (!mShowingFillAnim)
 						{
-							FillRecipeForType((int)SCRecipeCategory.eSCRecipeCategoryAppetizer);
+							FillRecipeForType((int)SCRecipeSubTypes.eSCRecipeTypeAppetizer);
 						}
 					} 
 					else 
@@ -1254,7 +1254,7 @@ namespace StarChef
 					{
 						if (!mShowingFillAnim)
 						{
-							FillRecipeForType((int)SCRecipeCategory.eSCRecipeCategoryMainCourse);
+							FillRecipeForType((int)SCRecipeSubTypes.eSCRecipeTypeMainCourse);
 						}
 					} 
 					else 
@@ -1272,7 +1272,7 @@ namespace StarChef
 					{
 						if (!mShowingFillAnim)
 						{
-							FillRecipeForType((int)SCRecipeCategory.eSCRecipeCategoryDessert);	
+							FillRecipeForType((int)SCRecipeSubTypes.eSCRecipeTypeDesserts);	
 						}
 					} 
 					else 
@@ -1290,7 +1290,7 @@ namespace StarChef
 					{
 						if (!mShowingFillAnim)
 						{
-							FillRecipeForType((int)SCRecipeCategory.eSCRecipeCategoryBeverage);	
+							FillRecipeForType((int)SCRecipeSubTypes.eSCRecipeTypeBeverages);	
 						}
 					} 
 					else 
@@ -1314,16 +1314,16 @@ namespace StarChef
 						switch(parentEle.GetTag())
 						{
 							case (int)SCUITags.PP_BTTM_ADD_APP:						
-								FillRecipeForType((int)SCRecipeCategory.eSCRecipeCategoryAppetizer);
+								FillRecipeForType((int)SCRecipeSubTypes.eSCRecipeTypeAppetizer);
 								break;
 							case (int)SCUITags.PP_BTTM_ADD_MAIN:
-								FillRecipeForType((int)SCRecipeCategory.eSCRecipeCategoryMainCourse);
+								FillRecipeForType((int)SCRecipeSubTypes.eSCRecipeTypeMainCourse);
 								break;
 							case (int)SCUITags.PP_BTTM_ADD_DSERT:
-								FillRecipeForType((int)SCRecipeCategory.eSCRecipeCategoryDessert);
+								FillRecipeForType((int)SCRecipeSubTypes.eSCRecipeTypeDesserts);
 								break;
 							case (int)SCUITags.PP_BTTM_ADD_BEV:
-								FillRecipeForType((int)SCRecipeCategory.eSCRecipeCategoryBeverage);
+								FillRecipeForType((int)SCRecipeSubTypes.eSCRecipeTypeBeverages);
 								break;
 							default:
 								break;
@@ -1436,16 +1436,16 @@ namespace StarChef
 					// The list delegate asks for the item order before it asks for any item, so
 					// this is where mRecipeInfos is switched to the current tab's course.
 					// RecipeListElementItemAtIndex reads only from that list.
-					mRecipeInfos = poolPartyInfo.GetRecipeInfosWithType((int)SCRecipeCategory.eSCRecipeCategoryAppetizer);
+					mRecipeInfos = poolPartyInfo.GetRecipeInfosWithType((int)SCRecipeSubTypes.eSCRecipeTypeAppetizer);
 					break;
 				case (int)SCUITags.PP_MAIN_DISP:
-					mRecipeInfos = poolPartyInfo.GetRecipeInfosWithType((int)SCRecipeCategory.eSCRecipeCategoryMainCourse);
+					mRecipeInfos = poolPartyInfo.GetRecipeInfosWithType((int)SCRecipeSubTypes.eSCRecipeTypeMainCourse);
 					break;
 				case (int)SCUITags.PP_DESSERT_DISP:
-					mRecipeInfos = poolPartyInfo.GetRecipeInfosWithType((int)SCRecipeCategory.eSCRecipeCategoryDessert);
+					mRecipeInfos = poolPartyInfo.GetRecipeInfosWithType((int)SCRecipeSubTypes.eSCRecipeTypeDesserts);
 					break;
 				case (int)SCUITags.PP_BEVERAGE_DISP:
-					mRecipeInfos = poolPartyInfo.GetRecipeInfosWithType((int)SCRecipeCategory.eSCRecipeCategoryBeverage);
+					mRecipeInfos = poolPartyInfo.GetRecipeInfosWithType((int)SCRecipeSubTypes.eSCRecipeTypeBeverages);
 					break;
 				default:
 					// With no course tab selected, the list is emptied, so the item order becomes

@@ -225,7 +225,7 @@ namespace StarChef {
             
             tText = renderElement.ChildWithTag< CTextImageElement>( (int)eSCPoolPartyTag.TXT_SPECIAL_RCPE, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement( tText, "pp_rwd_sc");
-            tText.SetText( CUtilities.CStringWithFormat( "x%d", tUserPoolParty.GetSpecialRecipesServeCount()));
+            tText.SetText( CUtilities.CStringWithFormat( "x%d", tUserPoolParty.GetServedSpecialRecipesCount()));
             tText.renderElement.SetIsVisible( false);
 
             tText = renderElement.ChildWithTag< CTextImageElement>( (int)eSCPoolPartyTag.TXT_CLLET_BTN, true);
