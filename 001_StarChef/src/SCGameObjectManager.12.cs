@@ -381,7 +381,7 @@ namespace StarChef{
 								{
 									SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowCommunityEventDialog();
 								}
-								else if (communityEventInfo.CanClaimReward() || communityEventInfo.GetState() == (int)SCCommunityEventStates.Needs_Reset)
+								else if (communityEventInfo.CanClaimReward() || communityEventInfo.GetState() == SCCommunityEventInfo.SCCommunityEventInfoEventState.SCCommunityEventInfoEventStateNeedsReset)
 								{
 									SCCommunityEventManager.Instance().CheckAndRewardPlayer(null);
 								}
