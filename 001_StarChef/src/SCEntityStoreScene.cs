@@ -38,7 +38,7 @@ namespace StarChef
 
 		protected static List<SCGameEntity> GetUnlockedEntities(SCGameEntityTypes inType, int inSubType)
 		{
-			int level = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int level = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			return SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(inType, inSubType, level);
 		}
 

@@ -452,7 +452,7 @@ namespace StarChef
 				eleItemContainer = inElement.ChildWithTag((int) SCFortuneHutDialogTags.Tag_FortuneHut_Dialog_GiftBox_Item);
 				eleItemContainer.SetColor(SCDefaults.SC_CLEAR_COLOR);
 				
-				SCGameObjectManager.Instance.FillItemForElement(eleItemContainer, SCGameEntityManager.Instance.GetGameEntity((uint) inItemInfo.GetId()).GetEntityType(), (int) SCGameEntityManager.Instance.GetGameEntity((uint) inItemInfo.GetId()).GetEntityID(), true, true);
+				SCGameObjectManager.Instance.FillItemForElement(eleItemContainer, SCGameEntityManager.Instance.GetGameEntity((uint) inItemInfo.GetID()).GetEntityType(), (int) SCGameEntityManager.Instance.GetGameEntity((uint) inItemInfo.GetID()).GetEntityID(), true, true);
 			}
 		}
 		
@@ -712,7 +712,7 @@ namespace StarChef
 			
 			foreach (SCRewardItemInfo itemInfo in selectedItemList)
 			{
-				collectionItemList.Add(new KeyValuePair<int, int>(itemInfo.GetId(), itemInfo.GetAmount()));
+				collectionItemList.Add(new KeyValuePair<int, int>(itemInfo.GetID(), itemInfo.GetAmount()));
 			}
 			
 			// calculations for ele-origin
@@ -1015,7 +1015,7 @@ namespace StarChef
 			
 				foreach (SCRewardItemInfo itemInfo in selectedItemList)
 				{
-					collectionItemList.Add(itemInfo.GetId());
+					collectionItemList.Add(itemInfo.GetID());
 				}
 				
 				string animName;
@@ -1428,7 +1428,7 @@ namespace StarChef
 				{
 					itemInfoTemp.SetState((int) FH_COLLECTION_ITEM_STATE.eFH_COLLECTION_ITEM_STATE_CREDITED);
 					
-					if (itemInfoTemp.GetRewardType() == (int) REWARDS_DATA.RewardType.CASH || itemInfoTemp.GetRewardType() == (int) REWARDS_DATA.RewardType.COINS || itemInfoTemp.GetRewardType() == (int) REWARDS_DATA.RewardType.IGREDIENT)
+					if (itemInfoTemp.GetRewardType() == (int) SCFortuneHutRewardType.eSCFortuneHutRewardTypeCash || itemInfoTemp.GetRewardType() == (int) SCFortuneHutRewardType.eSCFortuneHutRewardTypeCoins || itemInfoTemp.GetRewardType() == (int) SCFortuneHutRewardType.eSCFortuneHutRewardTypeCrops)
 					{
 						showTopMenu = true;
 					}
@@ -1438,10 +1438,10 @@ namespace StarChef
 
 					switch (itemInfoTemp.GetRewardType())
 					{
-						case (int) REWARDS_DATA.RewardType.CASH:
+						case (int) SCFortuneHutRewardType.eSCFortuneHutRewardTypeCash:
 							SCEventManager.Instance.SendCashSourcesByLevel(13, itemInfoTemp.GetAmount());
 							break;
-						case (int) REWARDS_DATA.RewardType.COINS:
+						case (int) SCFortuneHutRewardType.eSCFortuneHutRewardTypeCoins:
 							SCEventManager.Instance.SendCoinSourcesByLevelEvent(11, itemInfoTemp.GetAmount());
 							break;
 					}

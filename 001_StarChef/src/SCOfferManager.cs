@@ -127,7 +127,7 @@ namespace StarChef
 
 		protected SCOfferStore FindOffer(string inLastId, bool inCombo, string inSegmentId)
 		{
-			uint level = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint level = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			foreach (string packId in SCInAppOfferConfigManager.Instance.GetAllGeneralOfferPackIds())
 			{
 				SCOfferStore offer = SCInAppOfferConfigManager.Instance.GetOfferStoreDetailsForID(packId);

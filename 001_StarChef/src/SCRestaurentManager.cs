@@ -174,7 +174,7 @@ namespace StarChef
 		/// <summary>An order of a recipe the player has not unlocked yet is ordered anew.</summary>
 		public void CheckForLockedRecipesInOrders()
 		{
-			uint level = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint level = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			foreach (uint tableID in mTables)
 			{
 				SCGameObject table = SCGameObjectManager.Instance.GetGameObjectFromId(tableID);
