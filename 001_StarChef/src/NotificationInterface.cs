@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Prime31;
 using StarChef;
-using NowTime;
 using SegTar;
 
 /// <summary>

@@ -2,12 +2,7 @@
 // DIALOG: COLLECTIBLE     
 //-------------------------------------
 
-using Dt.CurvedLayout;
-using StarChef.DesktopMake;
 using UnityEngine;
-using SCConfig;
-using ConfigServices;
-using Dt.Xml;
 
 namespace StarChef
 {

@@ -4,13 +4,7 @@
 //-------------------------------------
 namespace StarChef
 {
-    using Dt.Core;
-    using Dt.Core.EventManager;
-    using DesktopMake;
-    using Scene;
     using UnityEngine;
-    using SCConfig;
-    using ConfigServices;
 
     #region ENUMS
     /// <summary>

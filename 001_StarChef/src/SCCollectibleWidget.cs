@@ -2,15 +2,8 @@
 // DIALOG: COLLECTIBLE     
 //-------------------------------------
 
-using Dt.CurvedLayout;
-using Dt.Dialog;
-using Dt.Xml;
 using System.Collections.Generic;
-using StarChef.DesktopMake;
 using UnityEngine;
-using SCConfig;
-using Scene;
-using ConfigServices;
 
 namespace StarChef
 {

@@ -5,8 +5,6 @@
 
 namespace StarChef
 {
-    using Dt.Core;
-    using Dt.Core.EventManager;
 
     #region DATA STRUCTURE
     public struct SCCollectionInfo

@@ -3,10 +3,7 @@
 //-------------------------------------
 namespace StarChef
 {
-    using Dt.CurvedLayout;
-    using SCConfig;
     using UnityEngine;
-    using ConfigServices;
 
     #region Constants
     public enum SCCommunityEventInfoDialogTags

@@ -3,9 +3,6 @@
 //-------------------------------------
 namespace StarChef
 {
-    using ConfigServices;
-    using Dt.CurvedLayout;
-    using SCConfig;
     using UnityEngine;
 
     #region Constants

@@ -2,13 +2,6 @@ namespace StarChef
 {
     using ProtoBuf;
 
-    using Dt.Core;
-    using Dt.Dialog;
-    using SCWeb.Proto.CommunityEvent;
-    using SCConfig;
-    using Scene;
-    using WebServices;
-    using ConfigServices;
 
     /// <summary>
     /// Implicit values run from 0 for None up to 3 for Completed, so the member order is the stored

@@ -2,10 +2,6 @@
 // ACTIONS WIDGETS: HARVESTABLE     
 //-------------------------------------
 
-using Dt.Core;
-using SCConfig;
-using ConfigServices;
-using Dt.CurvedLayout;
 
 namespace StarChef
 {    

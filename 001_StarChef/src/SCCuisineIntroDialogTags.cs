@@ -4,11 +4,7 @@
 
 namespace StarChef
 {
-    using Dt.CurvedLayout;
-    using Scene;
     using UnityEngine;
-    using SCConfig;
-    using ConfigServices;
 
     #region "Scene Tags"
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Neuron.Core;
 using System.Collections.Generic;
 using System.Collections;
 using Neuron;

@@ -4,11 +4,7 @@
 
 namespace StarChef
 {
-    using Scene;
-    using SCConfig;
     using UnityEngine;
-    using WebServices;
-    using ConfigServices;
 
     #region CONSTANTS
     public enum SCDailyBonusBox

@@ -1,8 +1,5 @@
 namespace StarChef
 {
-    using BluLabel;
-    using Dt.CurvedLayout;
-    using Dt.Dialog;
     using UnityEngine;
 
     #region CONSTANTS

@@ -1,9 +1,5 @@
 namespace StarChef
 {
-    using DesktopMake;
-    using Dt.CurvedLayout;
-    using SCConfig;
-    using ConfigServices;
 
     public enum SCDailyCalendarComingSoonDialogTags
     {

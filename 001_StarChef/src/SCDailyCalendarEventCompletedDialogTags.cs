@@ -2,12 +2,7 @@
 // DIALOG: DAILY CALENDAR EVENT COMPLETED     
 //-------------------------------------
 
-using Dt.Core;
-using DesktopMake;
-using Dt.CurvedLayout;
 using UnityEngine;
-using SCConfig;
-using ConfigServices;
 
 namespace StarChef
 {

@@ -1,9 +1,6 @@
 //-------------------------------------
 // DIALOG: DAILY CALENDAR EVENT FAILURE     
 //-------------------------------------
-using DesktopMake;
-using Dt.CurvedLayout;
-using SCConfig;
 
 namespace StarChef
 {

@@ -2,8 +2,6 @@
 // DIALOG: DAILY CALENDAR GOAL COMPLETED     
 //-------------------------------------
 
-using Dt.CurvedLayout;
-using SCConfig;
 
 namespace StarChef
 {

@@ -1,8 +1,5 @@
 using Neuron;
 using UnityEngine;
-using Neuron.Core;
-using Neuron.Core.Meta;
-using StarChef.ExtensionMethods;
 using System.Collections.Generic;
 
 namespace StarChef

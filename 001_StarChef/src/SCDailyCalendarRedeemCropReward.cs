@@ -2,11 +2,6 @@
 // DailyCalendar: Redeem crop reward widget 
 namespace StarChef
 {
-    using Scene;
-    using Dt.CurvedLayout;
-    using DesktopMake;
-    using SCConfig;
-    using ConfigServices;
 
     #region CONSTANTS
     internal enum SCDailyCalendarRedeemCropReward

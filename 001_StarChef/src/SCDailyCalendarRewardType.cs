@@ -3,8 +3,6 @@
 //-------------------------------------
 
 using System.Collections.Generic;
-using StarChef.Sockets;
-using DT_Rijndael256;
 
 namespace StarChef
 {

@@ -5,8 +5,6 @@ using Neuron;
 
 namespace StarChef
 {
-	using Ads;
-	using PopUps;
 	using ChartBoost;
 	
 	[RequireComponent(typeof(SCDialogScene))]

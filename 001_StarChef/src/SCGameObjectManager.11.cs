@@ -3,11 +3,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using SimpleJSON;
-using Neuron.Core;
 using Neuron;
 using StarChef;
 
-using StarChef.External;
 
 using TapjoyUnity;
 

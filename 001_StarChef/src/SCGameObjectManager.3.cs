@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Neuron;
-using StarChef.CafeProject;
-using StarChef.FarmProject;
 
 
 namespace StarChef

@@ -1,5 +1,4 @@
 using Neuron;
-using SchemaTypes;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

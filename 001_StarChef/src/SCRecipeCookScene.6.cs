@@ -411,5 +411,80 @@ namespace StarChef
 			//do nothing
 		}
 		#endregion
+
+		/// <summary>
+		/// The lite layout (the "_low" views) is used on low-end devices.
+		/// </summary>
+		public static bool IsLiteUI
+		{
+			get { return SCUtilities.IsLowEndDevice(); }
+		}
+
+		// One serving is the least a slot can cook.
+		public const int kMinimumCountOfUnitToCook = 1;
+
+		private string mUIScenePath = IsLiteUI ? "main_ui/_low/" : "main_ui/";
+		private int mSelectedApplianceObjectID;
+		private int mSelectedSlotIndex = -1;
+		// Servings chosen per slot, one entry for each slot element 5141 to 5144.
+		private int[] mRecipeCookCount = new int[4];
+		private int mPreviousItemIndex;
+		private int mCartSelectedIndex = -1;
+		private bool mHaveEnoughIngredients;
+		private float mInitialPlaceForBottomMenu;
+
+		public int GetUnlockLevelFor(SCGameEntity inRecipeEntity)
+		{
+			return inRecipeEntity.GetUnlockLevel();
+		}
+
+		/// <summary>
+		/// Shows a slot's own state on its slot element: the time left or "READY" while it cooks,
+		/// nothing for an empty or locked slot. In the lite layout the selected slot is drawn at
+		/// 0.7 scale, as ShowSlots expects.
+		/// </summary>
+		public void UpdateApplianceSlotInfo(int inSlotIndex, SCRecipeCookStates inCookState)
+		{
+			CRenderElement slotElement = renderElement.ChildWithTag(5141 + inSlotIndex);
+			if(slotElement == null)
+			{
+				return;
+			}
+
+			CTextImageElement slotCookTime = slotElement.ChildWithTag<CTextImageElement>(6163, true);
+			if(slotCookTime != null)
+			{
+				bool isCooking = (inCookState == SCRecipeCookStates.eSCRecipeCookStateCooking);
+				if(isCooking)
+				{
+					SCCookingStationObject theObject = (SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectFromId((uint)mSelectedApplianceObjectID);
+					SCSlotCookInfo slotCookInfo = theObject.GetSlotCookInfos()[inSlotIndex];
+					int timeLeft = (int)(slotCookInfo.mTotalCookTime - (SCGameTimeManager.Instance().GetCurrentTime() - slotCookInfo.mCookStartTime));
+					slotCookTime.SetText(timeLeft > 0 ? SCUtilities.GetShortStringForTime(timeLeft) : CLocalizationManager.Instance().GetLocalizedStringForKey("READY"));
+				}
+				slotCookTime.renderElement.SetIsVisible(isCooking);
+			}
+
+			if(IsLiteUI)
+			{
+				float scale = (inSlotIndex == mSelectedSlotIndex) ? 0.7f : 1.0f;
+				slotElement.SetScaleValue(new CPoint(scale, scale));
+			}
+		}
+
+		/// <summary>
+		/// Keeps the selected slot in the interface manager's saved states, as the other store
+		/// scenes do, so the scene can come back to it.
+		/// </summary>
+		public void SaveCurrentState()
+		{
+			System.Collections.Generic.Dictionary<string, object> lState = SCUserInterfaceManager.Instance().GetSaveState(typeof(SCRecipeCookScene).ToString());
+			if (lState == null)
+			{
+				lState = new System.Collections.Generic.Dictionary<string, object>();
+				SCUserInterfaceManager.Instance().SaveState(typeof(SCRecipeCookScene).ToString(), lState);
+			}
+			lState[CUtilities.GetMemberName(() => mSelectedSlotIndex)] = mSelectedSlotIndex;
+		}
 	}
 }

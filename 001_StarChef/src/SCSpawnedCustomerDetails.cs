@@ -1,5 +1,4 @@
 using UnityEngine;
-using Neuron.Core;
 
 namespace StarChef
 {

@@ -1,13 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Neuron.Core;
-using Neuron.Core.Graphics;
-using Neuron.Core.Logic;
-using Neuron.Core.Utilities;
-using Neuron.Core.MiniJSON;
-using Neuron.Core.Meta;
+using Neuron;
 
-using CieloMail;
 namespace StarChef
 {
     public partial class SCStarChefTutorials
@@ -113,7 +107,7 @@ namespace StarChef
                 case 21:
                     SCIngredientsScene ingscene =((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCIngredientsScene>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_UI,true);
                     if(ingscene!=null){
-                        SC.CoverFlow cover = ((CRenderElement)ingscene.renderElement).ChildWithTag<SC.CoverFlow>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_QUANTITY,true);
+                        CCoverFlowElement cover = ((CRenderElement)ingscene.renderElement).ChildWithTag<CCoverFlowElement>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_QUANTITY,true);
                         cover.renderElement.SetIsVisible(true);
                     }
                     List<SCGameObject> storeObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStore, (uint)SCStoreSubTypes.eSCStoreTypeSoupIngredientStore, false);

@@ -14,7 +14,6 @@ using UnityEngine.UI;
 
 
 
-using Main;
 
 
 

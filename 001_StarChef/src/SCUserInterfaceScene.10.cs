@@ -3,7 +3,6 @@ namespace StarChef
     using UnityEngine;
 
     using Neuron;
-    using Sparkle;
 
     using TapJoyPlugin;
 

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Neuron;
-using Neuron.Messages;
-using StarChef.Messages;
-using StarChef.AnalyticsManager;
 
 #if UNITY_IOS
 #if (UNITY_4_6 || UNITY_4_7)

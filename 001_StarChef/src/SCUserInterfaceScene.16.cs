@@ -1,5 +1,4 @@
 using Neuron;
-using StarChef.Universal;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -5,7 +5,6 @@ using System.Linq;
 using Neuron;
 using UnityEngine;
 using StarChef;
-using StarChef.DiaryBookSpace;
 using TapjoyUnity;
 
 namespace StarChef

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using Facebook.Unity;
-using Stores;
 
 namespace StarChef
 {
