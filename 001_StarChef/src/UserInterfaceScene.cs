@@ -80,7 +80,7 @@ namespace StarChef
 
 			// The menu bar is toggled before the lock is set, so the button stays disabled even if
 			// ShowHideStoreMenuBar enables it.
-			ShowHideStoreMenuBar();
+			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowHideStoreMenuBar();
 			// now disabled and wait for the chef to reach his reception
 			mBottomMenuStoreButton.interactable = false;
 		}
@@ -321,6 +321,155 @@ namespace StarChef
 					ShowPlayInLuxuryDialog ();
 				}
 			);
+		}
+
+		/// <summary>
+		/// These buttons do what the Neuron interface scene does when its control of the same tag
+		/// is tapped; nothing happens where that scene shows no such control.
+		/// </summary>
+		private void TapUserInterfaceControl(SCUserInterfaceSceneTags inTag)
+		{
+			SCUserInterfaceScene userInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
+			Neuron.CControlElement control = userInterfaceScene.renderElement.ChildWithTag<Neuron.CControlElement>((int)inTag, true);
+			if (control != null)
+			{
+				userInterfaceScene.HandleTouchEndEvent(control);
+			}
+		}
+
+		public void OnClickCaterTruckButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eCaterTruckButton);
+		}
+
+		public void OnClickSettingButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eSettingButton);
+		}
+
+		public void OnClickSocialButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eSocialButton);
+		}
+
+		public void OnClickBottomMenuStoreButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eBottomMenuStoreButton);
+		}
+
+		public void OnClickBottomMenuCloseButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eBottomMenuCloseButton);
+		}
+
+		public void OnClickMailToUsButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eMailToUsButton);
+		}
+
+		public void OnClickHelpButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eHelpButton);
+		}
+
+		public void OnClickFBShareButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eFBShareButton);
+		}
+
+		public void OnClickStoreAppliancesButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eStoreAppliancesButton);
+		}
+
+		public void OnClickStoreFarmItemButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eStoreFarmItemButton);
+		}
+
+		public void OnClickStoreTableSetButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eStoreTableSetButton);
+		}
+
+		public void OnClickStoreStaffsButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eStoreStaffsButton);
+		}
+
+		public void OnClickStoreDecorativesButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eStoreDecorativesButton);
+		}
+
+		public void OnClickDailyCalendarControl()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eDailyCalendarControl);
+		}
+
+		public void OnClickSplEventGoalControl()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eSplEventGoalControl);
+		}
+
+		public void OnClickDailyCalendarComingSoonCntrl()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eDailyCalendarComingSoonCntrl);
+		}
+
+		public void OnClickCommunityEventTruckButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eCommunityEventTruckButton);
+		}
+
+		public void OnClickOfferPackControl()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eOfferPackControl);
+		}
+
+		public void OnClickBoosterPackPanel()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eBoosterPackPanel);
+		}
+
+		public void OnClickSCChefHatsButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eSCChefHatsButton);
+		}
+
+		public void OnClickRedesignControlOk()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eRedesignControlOk);
+		}
+
+		public void OnClickRedesignControlCancel()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eRedesignControlCancel);
+		}
+
+		public void OnClickRedesignControlFlip()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eRedesignControlFlip);
+		}
+
+		public void OnClickRedesignControlStore()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eRedesignControlStore);
+		}
+
+		public void OnClickUpgradeCancelControlElement()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eUpgradeCancelControlElement);
+		}
+
+		public void OnClickRedesignBtn()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eRedesignBtn);
+		}
+
+		public void OnClickRedesignDone()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eRedesignDone);
 		}
 
 		/// <summary>
