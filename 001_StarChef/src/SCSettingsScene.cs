@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Neuron;
 using EventNames = StarChef.SCEventNames;
-using Stopwatch = DebugLog.Stopwatch;
 
 #endregion
 

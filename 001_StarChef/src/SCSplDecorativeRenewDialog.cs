@@ -4,7 +4,6 @@
 using UnityEngine;
 using Neuron;
 
-using Stopwatch = DebugLog.Stopwatch;
 
 #endregion
 

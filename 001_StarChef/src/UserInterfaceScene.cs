@@ -337,6 +337,16 @@ namespace StarChef
 			}
 		}
 
+		public void OnClickReferFriendButton()
+		{
+			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowInviteFriendsScene();
+		}
+
+		public void OnClickMailBoxButton()
+		{
+			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowNewsDisplayScene();
+		}
+
 		public void OnClickCaterTruckButton()
 		{
 			TapUserInterfaceControl(SCUserInterfaceSceneTags.eCaterTruckButton);
