@@ -1,6 +1,5 @@
 using Neuron;
 using UnityEngine;
-using StarChef.ExtensionMethods;
 using System.Collections.Generic;
 
 namespace StarChef
