@@ -7,10 +7,10 @@ namespace StarChef
 	/// </summary>
 	public static class SCTutorialMessageIDs
 	{
-		public const int POOL_PARTY_INTRO_TUTORIAL = 4600100;
-		public const int POOL_PARTY_PICK_DISLAY_SELECT_TUTORIAL = 4600200;
-		public const int POOL_PARTY_RECIPE_PICK_SELECT_SCREEN = 4600300;
-		public const int POOL_PARTY_RECIPE_PICK_SELECT_SWIPE_TUTORIAL = 4600400;
-		public const int POOL_PARTY_RECIPE_SELECT_TUTORIAL = 4600500;
+		public const int POOL_PARTY_INTRO_TUTORIAL = (int)SCStarChefTutorialsTags.eSCTutPoolParty_1;
+		public const int POOL_PARTY_PICK_DISLAY_SELECT_TUTORIAL = (int)SCStarChefTutorialsTags.eSCTutPoolParty_2;
+		public const int POOL_PARTY_RECIPE_SELECT_TUTORIAL = (int)SCStarChefTutorialsTags.eSCTutPoolParty_3;
+		public const int POOL_PARTY_RECIPE_PICK_SELECT_SCREEN = (int)SCStarChefTutorialsTags.eSCTutPoolParty_4;
+		public const int POOL_PARTY_RECIPE_PICK_SELECT_SWIPE_TUTORIAL = (int)SCStarChefTutorialsTags.eSCTutPoolParty_5;
 	}
 }
