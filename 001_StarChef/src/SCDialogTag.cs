@@ -7,6 +7,6 @@ namespace StarChef
 	/// </summary>
 	public enum SCDialogTag
 	{
-		TAG_LIKE_CHEF_DIALOG = 3400100
+		TAG_LIKE_CHEF_DIALOG = (int)UserInterfaceSceneTags.eRestaurantLikeDialog
 	}
 }

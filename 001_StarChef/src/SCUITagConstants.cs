@@ -7,7 +7,7 @@ namespace StarChef
 	/// </summary>
 	public enum SCUITagConstants
 	{
-		kSCOrderWheelDialogTagConstant = 5300100,
-		kSCRecipeCookDialogTagConstant = 5300200
+		kSCRecipeCookDialogTagConstant = (int)UserInterfaceSceneTags.eApplianceCookScene,
+		kSCOrderWheelDialogTagConstant = (int)UserInterfaceSceneTags.eOrderView
 	}
 }

@@ -7,8 +7,8 @@ namespace StarChef
 	/// </summary>
 	public enum SC_GUI_TAGS
 	{
-		CHEF_CIRCLE_DIALOG_TAG = 6100100,
-		FACEBOOK_LOGIN_SUCCESSFUL_ALERT_TAG = 6100200,
-		PLAY_WITH_FRIEND_DIALOG_TAG = 6100300
+		PLAY_WITH_FRIEND_DIALOG_TAG = (int)UserInterfaceSceneTags.ePlayWithFriendScene,
+		CHEF_CIRCLE_DIALOG_TAG = (int)UserInterfaceSceneTags.eChefCircleScene,
+		FACEBOOK_LOGIN_SUCCESSFUL_ALERT_TAG = (int)UserInterfaceSceneTags.eFacebookLoginAlertDialog
 	}
 }
