@@ -1,12 +1,11 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Tags read by SCUserInterfaceScene.4.cs.
-	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
-	/// others have numbers of their own, unique in this class.
+	/// Z orders that SCUserInterfaceScene.4.cs give their dialogs and elements: values that
+	/// SCDialogScene.GetSortingLayerNameForZorder knows (75 DefaultUIDialog, 77 ChildUIDialog, 120 CollectionAnim).
 	/// </summary>
 	public enum SCDialogType
 	{
-		WatchTvDialog = (int)UserInterfaceSceneTags.eOfferWallRewardDialog
+		WatchTvDialog = 75
 	}
 }

@@ -1,9 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Tags and constants read by SCUserInterfaceScene.10.cs.
-	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
-	/// others have numbers of their own, unique in this class.
+	/// Localization keys that SCUserInterfaceScene.10.cs looks its texts up by.
 	/// </summary>
 	public static class SC_LOCALIZATION_Enums
 	{

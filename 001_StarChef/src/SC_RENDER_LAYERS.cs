@@ -1,9 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Tags and constants read by SCUserInterfaceScene.4.cs.
-	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
-	/// others have numbers of their own, unique in this class.
+	/// Sorting layer names that SCUserInterfaceScene.4.cs puts its menus on.
 	/// </summary>
 	public static class SC_RENDER_LAYERS
 	{

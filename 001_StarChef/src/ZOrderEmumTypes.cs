@@ -1,9 +1,8 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Tags read by SCUserInterfaceScene.16.cs.
-	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
-	/// others have numbers of their own, unique in this class.
+	/// Z orders that SCUserInterfaceScene.16.cs give their dialogs and elements: values that
+	/// SCDialogScene.GetSortingLayerNameForZorder knows (75 DefaultUIDialog, 77 ChildUIDialog, 120 CollectionAnim).
 	/// </summary>
 	public enum ZOrderEmumTypes
 	{
