@@ -330,7 +330,7 @@ namespace StarChef
 		private void TapUserInterfaceControl(SCUserInterfaceSceneTags inTag)
 		{
 			SCUserInterfaceScene userInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
-			Neuron.CControlElement control = userInterfaceScene.renderElement.ChildWithTag<Neuron.CControlElement>((int)inTag, true);
+			Neuron.CControlElement control = Neuron.CRenderElement_Ext.ChildWithTag<Neuron.CControlElement>(userInterfaceScene.renderElement, (int)inTag, true);
 			if (control != null)
 			{
 				userInterfaceScene.HandleTouchEndEvent(control);
@@ -445,6 +445,11 @@ namespace StarChef
 		public void OnClickSCChefHatsButton()
 		{
 			TapUserInterfaceControl(SCUserInterfaceSceneTags.eSCChefHatsButton);
+		}
+
+		public void OnClickChefHatsPanelButton()
+		{
+			TapUserInterfaceControl(SCUserInterfaceSceneTags.eSCChefHatsPanel);
 		}
 
 		public void OnClickRedesignControlOk()
