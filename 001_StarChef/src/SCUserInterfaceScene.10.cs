@@ -1000,14 +1000,14 @@ namespace StarChef
                 
                 if (standardChefHatValue > 0)
                 {
-                    SCUserDetailsManager.Instance.AddChefHats((int)SC_CHEFHAT_TYPE_Enums.STANDARD, standardChefHatValue);
-                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SC_CHEFHAT_TYPE_Enums.STANDARD, standardChefHatValue);
+                    SCUserDetailsManager.Instance.AddChefHats((int)SCChefHatsType.eSCChefHatsStandardId, standardChefHatValue);
+                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SCChefHatsType.eSCChefHatsStandardId, standardChefHatValue);
                 }
                 
                 if (premiumChefHatValue > 0)
                 {
-                    SCUserDetailsManager.Instance.AddChefHats((int)SC_CHEFHAT_TYPE_Enums.PREMIUM, premiumChefHatValue);
-                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SC_CHEFHAT_TYPE_Enums.PREMIUM, premiumChefHatValue);
+                    SCUserDetailsManager.Instance.AddChefHats((int)SCChefHatsType.eSCChefHatsPremiumId, premiumChefHatValue);
+                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SCChefHatsType.eSCChefHatsPremiumId, premiumChefHatValue);
                 }
                 
                 // Saves straight away after crediting and then marks the server values as
@@ -1054,14 +1054,14 @@ namespace StarChef
                 
                 if (standardChefHatVal > 0)
                 {
-                    SCUserDetailsManager.Instance.AddChefHats((int)SC_CHEFHAT_TYPE_Enums.STANDARD, standardChefHatVal);
-                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SC_CHEFHAT_TYPE_Enums.STANDARD, standardChefHatVal);
+                    SCUserDetailsManager.Instance.AddChefHats((int)SCChefHatsType.eSCChefHatsStandardId, standardChefHatVal);
+                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SCChefHatsType.eSCChefHatsStandardId, standardChefHatVal);
                 }
                 
                 if (premiumChefHatVal > 0)
                 {
-                    SCUserDetailsManager.Instance.AddChefHats((int)SC_CHEFHAT_TYPE_Enums.PREMIUM, premiumChefHatVal);
-                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SC_CHEFHAT_TYPE_Enums.PREMIUM, premiumChefHatVal);
+                    SCUserDetailsManager.Instance.AddChefHats((int)SCChefHatsType.eSCChefHatsPremiumId, premiumChefHatVal);
+                    uiScene.ShowChefHatsUpdateAnimation((int)SC_PANELS_TYPE_Enums.STORE_FREEGOODIES, (int)SCChefHatsType.eSCChefHatsPremiumId, premiumChefHatVal);
                 }
                 
                 SCUserStateManager.Instance.DoImmediateSave();
