@@ -1252,7 +1252,7 @@ namespace StarChef
 								}
 								else
 								{
-									SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageFullDialog((int)SCStorageTypes.eSCStorageTypeCabinet, true);
+									SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageFullDialog((int)SCStorageSubTypes.eSCStorageTypeWoodenCabinet, true);
 								}
 							}
 							else if((int)cropObj.GetObjectState() < gameRef.GetHarvestState() && objectRef.GetObjectDesignState() != SCGameObjectDesignStates.eSCGameObjectStatSelectedForWatering)
@@ -1414,7 +1414,7 @@ namespace StarChef
 							}
 							else
 							{
-								SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageFullDialog((int)SCStorageTypes.eSCStorageTypeCabinet, true);
+								SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageFullDialog((int)SCStorageSubTypes.eSCStorageTypeWoodenCabinet, true);
 							}
 						}
 						else if(cropObj.GetObjectDesignState() == SCGameObjectDesignStates.eSCGameObjectStateCollectProduct)
@@ -1489,7 +1489,7 @@ namespace StarChef
 		{
 			// Seeding is disabled throughout this one tutorial, whatever the selection.
 			if(SCTutorialManager.Instance().GetIsTutorialActive() == true
-			   && SCTutorialManager.Instance().GetCurrentTutorialNumber() == (uint)SCTutorialNumber.eSCTutorial20)
+			   && SCTutorialManager.Instance().GetCurrentTutorialNumber() == (uint)SCTutorialNumbers.eSCTutorial20)
 			{
 				return false;
 			}

@@ -5,8 +5,6 @@ using Neuron;
 
 namespace StarChef
 {
-	using Ads;
-	using PopUps;
 	using ChartBoost;
 	
 	[RequireComponent(typeof(SCDialogScene))]
@@ -42,7 +40,7 @@ namespace StarChef
 					SCUserInterfaceManager.Instance().GetUserInterfaceScene().SetUITopMenuVisibility(false, true);
 				}
 				
-				uint currentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				uint currentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				// On this level a tap outside cannot close the dialog.
 				if (currentLevel == (int)SCGameLevels.eSCGameLevelNinthLife)
 				{

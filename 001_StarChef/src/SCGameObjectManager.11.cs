@@ -6,7 +6,6 @@ using SimpleJSON;
 using Neuron;
 using StarChef;
 
-using StarChef.External;
 
 using TapjoyUnity;
 

@@ -381,7 +381,7 @@ namespace StarChef{
 								{
 									SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowCommunityEventDialog();
 								}
-								else if (communityEventInfo.CanClaimReward() || communityEventInfo.GetState() == (int)SCCommunityEventStates.Needs_Reset)
+								else if (communityEventInfo.CanClaimReward() || communityEventInfo.GetState() == SCCommunityEventInfo.SCCommunityEventInfoEventState.SCCommunityEventInfoEventStateNeedsReset)
 								{
 									SCCommunityEventManager.Instance().CheckAndRewardPlayer(null);
 								}
@@ -439,7 +439,7 @@ namespace StarChef{
 								if( entityFortune != null){
 									unlockLevel = entityFortune.GetUnlockLevel();
 								}
-								if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= unlockLevel )
+								if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= unlockLevel )
 								{
 										SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowFortuneHutScene();
 								}else{

@@ -34,13 +34,13 @@ namespace StarChef
 				{
 					if( lEntityType == SCGameEntityTypes.eSCGameEntityTypeTerrain )
 					{
-						if( lEntitySubType == (int)SCTerrainTypes.eSCTerrainTypeHouseGeomertic || lEntitySubType == (int)SCTerrainTypes.eSCTerrainTypeHouseProp )
+						if( lEntitySubType == (int)SCTerrainSubTypes.eSCTerrainTypeHouseGeomertic || lEntitySubType == (int)SCTerrainSubTypes.eSCTerrainTypeHouseProp )
 						{
  							SCAudioManager.SC_PLAY_SFX( "harp_flourish_01" );
 
 							// The dialog is shown before the counters change. The task count goes
 							// up by one, and the task is stamped with the current game time.
-							SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowCollectibleCollectedDialog( (uint)mCurrentObject.GetCollectibleId(), 0, true, false, (int)SCCollectibleTasks.FRIEND_OPENING );
+							SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowCollectibleCollectedDialog( (uint)mCurrentObject.GetCollectibleId(), 0, true, false, (int)SCCollectibleTasks.eSCCollectibleFriendVisiting );
 							SCCollectiblesConfigManager.Instance().UpdateCollectibleCount( (SCCollectibleTasks)mCurrentObject.GetCollectibleTask(), 1 );
 							SCCollectiblesConfigManager.Instance().UpdateCollectibleTime((SCCollectibleTasks)mCurrentObject.GetCollectibleTask(), SCGameTimeManager.Instance().GetCurrentTime() );
 
@@ -157,7 +157,7 @@ namespace StarChef
 					
 					lObjectFound = true;
 				}
-				else if( lEntityType == SCGameEntityTypes.eSCGameEntityTypeTerrain && lEntitySubType == (int)SCTerrainTypes.eSCTerrainTypeParkingLot )
+				else if( lEntityType == SCGameEntityTypes.eSCGameEntityTypeTerrain && lEntitySubType == (int)SCTerrainSubTypes.eSCTerrainTypeParkingLot )
 				{
 					//This is Vehicle Objects
 					if( lItemId == ((int)SCGameObjectIDs.eGameEntityIDVehicleCatering) || lItemId == ((int)SCGameObjectIDs.eGameEntityIDVehicleAgency) )

@@ -7,8 +7,8 @@ namespace StarChef
 	[RequireComponent(typeof(SCDialogScene))]
 	public class SCGameReminderDialog : MonoBehaviour 
 	{
-		CRenderElement renderElement;
-		SCDialogScene dialogScene;
+		internal CRenderElement renderElement;
+		internal SCDialogScene dialogScene;
 
 		private int mSparkleAnimIndex = 0;
 		void Awake()
@@ -111,7 +111,7 @@ namespace StarChef
 			CTextImageElement headerTextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderDialogTags.SCGRDMsgHeadText);
 			CTextImageElement desc1TextElem = renderElement.ChildWithTag<CTextImageElement>((int)SCGameReminderDialogTags.SCGRDMsgDesc1Text);
 			SCGameEntity gameEntity = null;
-			int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			string headText = string.Empty;
 			string desc1Text = string.Empty;
 			string desc2Text = string.Empty;

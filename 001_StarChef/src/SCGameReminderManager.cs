@@ -45,7 +45,7 @@ namespace StarChef
 			{
 				return;
 			}
-			int level = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int level = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			if (!mStates.mIsTableReminderShown && IsUnlocked(SCGameEntityTypes.eSCGameEntityTypeDecorative, level))
 			{
 				mReminderToShow = SCGameReminderTypes.eSCGameReminderInstallMoreTables;

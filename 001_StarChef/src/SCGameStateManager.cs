@@ -303,7 +303,7 @@ namespace StarChef
 
 		public void CheckForUnlockedRecipes()
 		{
-			int level = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int level = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			foreach (KeyValuePair<uint, SCGameEntity> item in SCGameEntityManager.Instance.GetGameEntities(SCGameEntityTypes.eSCGameEntityTypeRecipe))
 			{
 				int recipeID = (int)item.Key;
@@ -663,13 +663,13 @@ namespace StarChef
 		/// <summary>After an update of the game, the entities unlocked to the current level that are new to the player are marked new.</summary>
 		public void AddAllNewItemsforCurrentVersion()
 		{
-			UpdateAllUnlockedItemsForLevel((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+			UpdateAllUnlockedItemsForLevel((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 		}
 
 		/// <summary>Placing a table unlocks the table sets: they are marked new.</summary>
 		public void AddNewUnlockedEntityOnPlacingTable()
 		{
-			int level = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int level = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			foreach (KeyValuePair<uint, SCGameEntity> item in SCGameEntityManager.Instance.GetGameEntities(SCGameEntityTypes.eSCGameEntityTypeDecorative, (int)SCDecorativeSubTypes.eSCDecorativeTypeTable))
 			{
 				if (item.Value.GetUnlockLevel() <= level)

@@ -428,7 +428,7 @@ namespace StarChef
 			
 			// Low-level players in the kitchen whose lifetime request count is within the bot
 			// maximum are flagged so the server can answer with a bot.
-			if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() <= 
+			if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() <= 
 			   SCGameVariablesConfigManager.Instance().GetMaxLevelForBotToHandleHelpRequest())
 			{			
 				bool handleByBot = false;						
@@ -932,7 +932,7 @@ namespace StarChef
 			
 			int refreshInterval;
 			
-			if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() <= 
+			if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() <= 
 			   SCGameVariablesConfigManager.Instance().GetMaxLevelForBotToHandleHelpRequest()
 			&& (CheckIfHelpRequestShouldBeHandledByBot() == true))
 			{
@@ -1325,7 +1325,7 @@ namespace StarChef
 						SCSlotCookInfo slotCookInfo = gameObject.GetSlotCookInfos()[slotId];
 						if(slotCookInfo != null)
 						{							
-							if(slotCookInfo.mCookState == SCCookStates.eSCCookStateCooking || 
+							if(slotCookInfo.mCookState == SCCookStates.eSCCookStateStarted || 
 							   slotCookInfo.mCookState == SCCookStates.eSCCookStateComplete)
 							{
 								SCGameObjectManager.Instance.RemoveHelperIcon(gameObjectId);

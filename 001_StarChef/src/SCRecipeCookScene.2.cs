@@ -127,12 +127,12 @@ namespace StarChef
 		/// Rebuilds the slot details panel for the given cook state; the panel's children are
 		/// reloaded from the schema each time it is selected.
 		/// </summary>
-		public void FillApplianceSlotRecipeDetails(SCRecipeCookStates inCookState)
+		public void FillApplianceSlotRecipeDetails(RecipeCookStates inCookState)
 		{
 			Neuron.CRenderElement slotDetailsElement = renderElement.ChildWithTag(4450);
 			if(slotDetailsElement != null)
 			{
-				if(inCookState == SCRecipeCookStates.eSCRecipeCookStateSelected)
+				if(inCookState == RecipeCookStates.eSCRecipeCookStateSelected)
 				{
 					bool boardInfoWasAnimated  = SCTutorialManager.Instance().GetTutorialHandler().ShouldShowSubAnimation(0);
 					
@@ -262,7 +262,7 @@ namespace StarChef
 						SCTextConfigManager.Instance().ApplyConfigToTextElement(requiredCookTimeText, "rec_scene_cook_time");
 						requiredCookTimeText.renderElement.SetIsVisible(true);	
 					}
-					uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					// Up to level 9, serving controls are hidden below level 7, or while the
 					// tutorial does not allow them.
 					if(currentLevelNumber <= 9)
@@ -383,7 +383,7 @@ namespace StarChef
 						tutorialGlow.SetAlpha((boosterPackInfoes.IsOfType(2) && boosterPackInfoes.IsActive()) ? 0 : 1);
 					}                    
 				}
-				else if(inCookState == SCRecipeCookStates.eSCRecipeCookStateCooking)
+				else if(inCookState == RecipeCookStates.eSCRecipeCookStateCooking)
 				{
 					// Cooking and locked states empty the panel, and the sub animation is cleared
 					// with -1.
@@ -392,7 +392,7 @@ namespace StarChef
 					
 					ShowSubBgAnimation(-1);
 				}
-				else if(inCookState == SCRecipeCookStates.eSCRecipeCookStateLocked)
+				else if(inCookState == RecipeCookStates.eSCRecipeCookStateLocked)
 				{
 					slotDetailsElement.ClearGraphics();
 					slotDetailsElement.RemoveAllChilds(false);
@@ -497,7 +497,7 @@ namespace StarChef
 					SCGameObjectManager.Instance.FillRecipeForElement(itemAspect, (int)itemID, SCCookStates.eSCCookStateComplete, true);
 					
 					SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity(SCGameEntityTypes.eSCGameEntityTypeRecipe, itemID);
-					uint currentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					uint currentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					int unlockLevel = GetUnlockLevelFor(gameEntity);
 					bool enabledState = false;
 					// Recipes above the player's level are grayed out in the lite cart.

@@ -54,7 +54,7 @@ namespace StarChef
             if(!IsCookingInSelectedSlot() && IsSelectedSlotUnlocked())
             {
                 int recipeSelectionID = mRecipeCoverFlowItems[mSelectedRecipeIndex[mSelectedSlotIndex]];
-                int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity(SCGameEntityTypes.eSCGameEntityTypeRecipe,(uint)recipeSelectionID);
                 // Check for level unlock first.
                 int unlockLevel = GetUnlockLevelFor(gameEntity);
@@ -108,7 +108,7 @@ namespace StarChef
             bool shouldShowAddToCartValue = false;
             
             int recipeSelectionID = mRecipeCoverFlowItems[mSelectedRecipeIndex[mSelectedSlotIndex]];
-            int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity(SCGameEntityTypes.eSCGameEntityTypeRecipe,(uint)recipeSelectionID);
             int unlockLevel = GetUnlockLevelFor(gameEntity);
             if(unlockLevel <= levelNumber)
@@ -201,7 +201,7 @@ namespace StarChef
                 }
             }
             
-            uint levelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint levelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
             // The cart control is handled only from level 6 up; below that, nothing shown here
             // changes its visibility.
             if(levelNumber >= 6 && kartControl != null)
@@ -409,7 +409,7 @@ namespace StarChef
                             // The selected slot index is passed here together with the cooking
                             // state, because this branch runs only when the selected slot is the
                             // one that finished.
-                            UpdateApplianceSlotInfo(mSelectedSlotIndex, SCRecipeCookStates.eSCRecipeCookStateCooking);
+                            UpdateApplianceSlotInfo(mSelectedSlotIndex, RecipeCookStates.eSCRecipeCookStateCooking);
                             slotCookTime.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("READY"));
                             
                             Neuron.CRenderElement helpOverlay = renderElement.ChildWithTag(9495);
@@ -527,12 +527,12 @@ namespace StarChef
                 }
                 else if(slotCookInfo.mCookStateNeedsUIUpdate)
                 {
-                    UpdateApplianceSlotInfo(slotIndex, SCRecipeCookStates.eSCRecipeCookStateEmpty);
+                    UpdateApplianceSlotInfo(slotIndex, RecipeCookStates.eSCRecipeCookStateEmpty);
                     
                     if(mSelectedSlotIndex == slotIndex)
                     {
-                        FillApplianceSlotRecipeInfo(SCRecipeCookStates.eSCRecipeCookStateEmpty);
-                        FillApplianceSlotRecipeDetails(SCRecipeCookStates.eSCRecipeCookStateEmpty);
+                        FillApplianceSlotRecipeInfo(RecipeCookStates.eSCRecipeCookStateEmpty);
+                        FillApplianceSlotRecipeDetails(RecipeCookStates.eSCRecipeCookStateEmpty);
                         
                         UpdateRecipeDetails();
                         UpdateIngrediantDetails();
@@ -818,7 +818,7 @@ namespace StarChef
                 {
                     // A slot counts as cooking only when its index is inside the list, its state
                     // isn't empty, and it is unlocked.
-                    isCookingInSelectedSlot = (theObject.GetSlotCookInfos().Count > (int) mSelectedSlotIndex && theObject.GetSlotCookInfos()[mSelectedSlotIndex].mCookState != SCRecipeCookStates.eSCRecipeCookStateEmpty && theObject.GetSlotCookInfos()[mSelectedSlotIndex].mIsUnlocked);
+                    isCookingInSelectedSlot = (theObject.GetSlotCookInfos().Count > (int) mSelectedSlotIndex && theObject.GetSlotCookInfos()[mSelectedSlotIndex].mCookState != SCCookStates.eSCCookStateIdle && theObject.GetSlotCookInfos()[mSelectedSlotIndex].mIsUnlocked);
                 }
             }
             catch (ArgumentOutOfRangeException) {

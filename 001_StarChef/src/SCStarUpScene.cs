@@ -56,7 +56,7 @@ namespace StarChef
 		{
 			renderElement.ClearGraphics();
 			// This block has no effect beyond the lookups, since the inner branch is empty.
-			if (mChefHatsRewardItemInfo == null && SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= SCGameVariablesConfigManager.Instance().GetChefHatsLevel())
+			if (mChefHatsRewardItemInfo == null && SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCGameVariablesConfigManager.Instance().GetChefHatsLevel())
 			{
 				SCStarRating _starRating = SCStarRatingConfigManager.Instance().GetStarRatingDetails(SCUserDetailsManager.Instance.GetStarRating());
 				if (_starRating != null)
@@ -286,7 +286,7 @@ namespace StarChef
 
 			if (mChefHatsRewardItemInfo != null)
 			{
-				SCChefHatsInfo _chefHatsInfo = SCChefHatsConfigManager.Instance.GetChefHatsInfoWithId(mChefHatsRewardItemInfo.GetId());
+				SCChefHatsInfo _chefHatsInfo = SCChefHatsConfigManager.Instance.GetChefHatsInfoWithId(mChefHatsRewardItemInfo.GetID());
 				if (_chefHatsInfo != null)
 				{
 					SCGameEntity _collectibleProp = SCGameEntityManager.Instance.GetGameEntity((uint)_chefHatsInfo.GetCollectibleEntityId());

@@ -33,7 +33,7 @@ namespace StarChef
 
 					if (mysteryCardElement != null)
 					{
-						mysteryCardElement.SetIsVisible(SCUserDetailsManager.Instance.GetMysteryRewardType() == SCMysteryRewardTypes.eMysteryRewardTypeNone);
+						mysteryCardElement.SetIsVisible(SCUserDetailsManager.Instance.GetMysteryRewardType() == (int)SCMysteryRewardType.eSCMysteryRewardTypeNone);
 						if (mysteryCardElement.IsVisible() == true)
 						{
 							mysteryCardElement.ResumeAnimations();
@@ -45,7 +45,7 @@ namespace StarChef
 					}
 					if (mysteryRewardElement != null)
 					{
-						mysteryRewardElement.SetIsVisible(!(SCUserDetailsManager.Instance.GetMysteryRewardType() == SCMysteryRewardTypes.eMysteryRewardTypeNone));
+						mysteryRewardElement.SetIsVisible(!(SCUserDetailsManager.Instance.GetMysteryRewardType() == (int)SCMysteryRewardType.eSCMysteryRewardTypeNone));
 						if (mysteryRewardElement.IsVisible() == true)
 						{
 							mysteryRewardElement.ResumeAnimations();
@@ -68,7 +68,7 @@ namespace StarChef
 		{
 			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
-				uint userLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+				uint userLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 				int orderNowUnlockLevel = SCGameVariablesConfigManager.Instance ().GetOrderNowUnlockLevel ();
 
 				if (userLevel >= orderNowUnlockLevel && SCGameTimeManager.Instance ().IsInLocalSave () == false)
@@ -166,7 +166,7 @@ namespace StarChef
 				SCGameObject board = gameObjects[0];
 				if (board != null)
 				{
-					int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
 					int cateringAreaUnlockLevel = SCGameVariablesConfigManager.Instance().GetCateringAreaUnlockLevel();
 					CRenderElement re = board.GetRenderElementRef();
@@ -500,27 +500,27 @@ namespace StarChef
 				// cooking items go back to gameplay mode instead of placement.
 				switch ((int)type)
 				{
-					case (int)SCFarmItemsSubTypes.eSCFarmItemsTypeSoil:
+					case (int)SCFarmItemSubTypes.eSCFarmItemsTypeSoil:
 					{
 						ChangeTMMode(SCTileMapMode.eTMModeAddNew, SCTMModeAddNewType.eTMAddNewSoil, SCTMModeRearrangeType.eTMRearrangeNone);
 						break;
 					}
-					case (int)SCFarmItemsSubTypes.eSCFarmItemsTypeSeed:
+					case (int)SCFarmItemSubTypes.eSCFarmItemsTypeSeed:
 					{
 						ChangeTMMode(SCTileMapMode.eTMModeGamePlay, SCTMModeAddNewType.eTMAddNone, SCTMModeRearrangeType.eTMRearrangeNone);
 						break;
 					}
-					case (int)SCFarmItemsSubTypes.eSCFarmItemsTypeCooking:
+					case (int)SCFarmItemSubTypes.eSCFarmItemsTypeCooking:
 					{
 						ChangeTMMode(SCTileMapMode.eTMModeGamePlay, SCTMModeAddNewType.eTMAddNone, SCTMModeRearrangeType.eTMRearrangeNone);
 						break;
 					}
-					case (int)SCFarmItemsSubTypes.eSCFarmItemsTypeTreeSmall:
+					case (int)SCFarmItemSubTypes.eSCFarmItemsTypeTreeSmall:
 					{
 						ChangeTMMode(SCTileMapMode.eTMModeAddNew, SCTMModeAddNewType.eTMAddNewTree, SCTMModeRearrangeType.eTMRearrangeNone);
 						break;
 					}
-					case (int)SCFarmItemsSubTypes.eSCFarmItemsTypeTreeLarge:
+					case (int)SCFarmItemSubTypes.eSCFarmItemsTypeTreeLarge:
 					{
 						ChangeTMMode(SCTileMapMode.eTMModeAddNew, SCTMModeAddNewType.eTMAddNewTree, SCTMModeRearrangeType.eTMRearrangeNone);
 						break;

@@ -32,7 +32,7 @@ namespace StarChef
 		
 		public void CheckAndShowDailyChallengeEventGoal()
 		{
-			uint currentLevelNo = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint currentLevelNo = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			int unlockLevel = SCGameVariablesConfigManager.Instance().GetDailyChallengeUnlockLevel();
 			
 			// The goal check waits one second after the level test passes.
@@ -47,13 +47,13 @@ namespace StarChef
 		public void ShowVideoAdTutorial()
 		{		
 			// Step 16 is shown first; step 18 is shown only after 16 is completed.
-			if(!SCTutorialManager.Instance().IsTutorialStepCompleted(TutorialStep.eTutorialStep16))
+			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eTutorialStep16))
 			{
-				SCTutorialManager.Instance().ShowTutorialStep(TutorialStep.eTutorialStep16);
+				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eTutorialStep16);
 			}
-			else if(!SCTutorialManager.Instance().IsTutorialStepCompleted(TutorialStep.eTutorialStep18))
+			else if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eTutorialStep18))
 			{
-				SCTutorialManager.Instance().ShowTutorialStep(TutorialStep.eTutorialStep18);
+				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eTutorialStep18);
 			}
 		}
 		
@@ -122,7 +122,7 @@ namespace StarChef
 
 					// The tutorial fires only on the exact show level, not at later levels, so a
 					// player who skips past that level never sees it here.
-					int nextLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					int nextLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					int VideoAdShowLevel = SCGameVariablesConfigManager.Instance().GetVideoAdShowLevel();
 					if(nextLevel == VideoAdShowLevel)
 					{
@@ -186,7 +186,7 @@ namespace StarChef
 							}
 						}
 						
-						int nextLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+						int nextLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 						int VideoAdShowLevel = SCGameVariablesConfigManager.Instance().GetVideoAdShowLevel();
 						if(nextLevel == VideoAdShowLevel)
 						{
@@ -303,7 +303,7 @@ namespace StarChef
 				{
 					// nextLevel and currentLevel hold the same value; one picks the reward cap and
 					// the other checks the tutorial level.
-					int nextLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+					int nextLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					if(SCUserDetailsManager.Instance.CanShowOfferWall())
 					{
 						// Get Previous Date
@@ -321,7 +321,7 @@ namespace StarChef
 							SCUserDetailsManager.Instance.SetTapjoyOfferWallRewardAmount(0);
 						}
 						
-						int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+						int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 						int OfferWallUnlockLevel = SCGameVariablesConfigManager.Instance().GetTapjoyOffersUnlockLevel();
 						if(currentLevel == OfferWallUnlockLevel && SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 						{
@@ -397,9 +397,9 @@ namespace StarChef
 				return;
 			}
 			
-			if(!SCTutorialManager.Instance().IsTutorialStepCompleted(TutorialStep.eTutorialStep26))
+			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eTutorialStep26))
 			{
-				SCTutorialManager.Instance().ShowTutorialStep(TutorialStep.eTutorialStep26);
+				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eTutorialStep26);
 			}
 		}
 		
