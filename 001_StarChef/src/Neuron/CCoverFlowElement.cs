@@ -64,6 +64,11 @@ namespace Neuron
 			LayoutElements();
 		}
 
+		public int GetOffset()
+		{
+			return mSelectedIndex;
+		}
+
 		public void SetSlideAnimation()
 		{
 			LayoutElements();
