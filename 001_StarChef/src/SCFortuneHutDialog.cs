@@ -863,7 +863,7 @@ namespace StarChef
 					// and a host 300 wide give x = 362.
 					centerFrame.x = (eleGuy.GetParentElement().GetFrame().size.width - eleGuy.GetFrame().size.width) / 2;
 					
-					moveAnim = new CMoveAnimation().Init(SCFortuneHutDialog.SC_FH_CHAR_MOVE_CENTER_ANIM_DUR, centerFrame);
+					CMoveAnimation moveAnim = new CMoveAnimation().Init(SCFortuneHutDialog.SC_FH_CHAR_MOVE_CENTER_ANIM_DUR, centerFrame);
                     eleGuy.AddAnimation(moveAnim);
 					
 					moveAnim.Release();

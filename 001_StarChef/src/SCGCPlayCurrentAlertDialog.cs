@@ -6,8 +6,8 @@ namespace StarChef
 	[RequireComponent(typeof(SCDialogScene))]
 	public class SCGCPlayCurrentAlertDialog : MonoBehaviour 
 	{
-		CRenderElement renderElement;
-		SCDialogScene dialogScene;
+		internal CRenderElement renderElement;
+		internal SCDialogScene dialogScene;
 		private int mGCLevelNumber = 0;
 		void Awake()
 		{

@@ -6,8 +6,8 @@ namespace StarChef
 	[RequireComponent(typeof(SCDialogScene))]
 	public class SCGPGSorFacebookReminderDialog : MonoBehaviour 
 	{
-		CRenderElement renderElement;
-		SCDialogScene dialogScene;
+		internal CRenderElement renderElement;
+		internal SCDialogScene dialogScene;
 		void Awake()
 		{
 			renderElement = GetComponent<CRenderElement>();

@@ -6,8 +6,8 @@ namespace StarChef
 	[RequireComponent(typeof(SCDialogScene))]
 	public class SCGameCenterLoginAlertDialog : MonoBehaviour 
 	{
-		CRenderElement renderElement;
-		SCDialogScene dialogScene;
+		internal CRenderElement renderElement;
+		internal SCDialogScene dialogScene;
 
 		private int mUserGCLevel;
 		private int mGameSyncType;

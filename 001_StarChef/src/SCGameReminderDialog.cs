@@ -7,8 +7,8 @@ namespace StarChef
 	[RequireComponent(typeof(SCDialogScene))]
 	public class SCGameReminderDialog : MonoBehaviour 
 	{
-		CRenderElement renderElement;
-		SCDialogScene dialogScene;
+		internal CRenderElement renderElement;
+		internal SCDialogScene dialogScene;
 
 		private int mSparkleAnimIndex = 0;
 		void Awake()

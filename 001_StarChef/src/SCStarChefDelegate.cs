@@ -20,7 +20,7 @@ namespace StarChef
         bool mPinchStarted = false;
         double mBGEnterTime;
 
-        Reachability mNetworkReachable;
+        NetworkReachability mNetworkReachable;
         bool mCanShowCachedInterstitialAd;
         Dictionary<string, object> mSegTarMsgDict = null;
         int mMultitaskCount = 0;

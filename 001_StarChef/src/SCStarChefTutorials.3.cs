@@ -113,7 +113,7 @@ namespace StarChef
                 case 21:
                     SCIngredientsScene ingscene =((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCIngredientsScene>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_UI,true);
                     if(ingscene!=null){
-                        SC.CoverFlow cover = ((CRenderElement)ingscene.renderElement).ChildWithTag<SC.CoverFlow>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_QUANTITY,true);
+                        CCoverFlowElement cover = ((CRenderElement)ingscene.renderElement).ChildWithTag<CCoverFlowElement>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_QUANTITY,true);
                         cover.renderElement.SetIsVisible(true);
                     }
                     List<SCGameObject> storeObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStore, (uint)SCStoreSubTypes.eSCStoreTypeSoupIngredientStore, false);

@@ -28,7 +28,7 @@ namespace StarChef
 				if (!tableRef.PointsNeedToBeCollected()) {
 					tableRef.SetShowPointsToBeCollected (true);
 					uint levelNum = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber ();
-					GameLevelConfigData currLevelData = SCGameLevelConfigManager.Instance ().GetDetailsOfLevel (levelNum);
+					SCGameLevel currLevelData = SCGameLevelConfigManager.Instance ().GetDetailsOfLevel (levelNum);
 					uint targetXP = currLevelData.GetGoalXP ();
 					int currentXP = SCUserDetailsManager.Instance.GetXpCount ();
 					// The table is set to pay out more XP than the level goal still needs. With a
