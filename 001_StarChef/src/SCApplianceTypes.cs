@@ -1,15 +1,15 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Appliance models, from 1.
+	/// Appliance models as entity sub types, compared with SCGameEntity.GetEntitySubType.
 	/// </summary>
-	public enum SCApplianceTypes
+	public class SCApplianceTypes
 	{
-		eSCApplianceTypeChoppingBoard = 1,
-		eSCApplianceTypeProductionLaneTable2x2 = 2,
-		eSCApplianceTypeProductionLaneTable2x3 = 3,
-		eSCApplianceTypeStandardGrill = 4,
-		eSCApplianceTypeStandardMicroWave = 5,
-		eSCApplianceTypeStandardOven = 6
+		public const uint eSCApplianceTypeChoppingBoard = 1;
+		public const uint eSCApplianceTypeProductionLaneTable2x2 = 2;
+		public const uint eSCApplianceTypeProductionLaneTable2x3 = 3;
+		public const uint eSCApplianceTypeStandardGrill = 4;
+		public const uint eSCApplianceTypeStandardMicroWave = 5;
+		public const uint eSCApplianceTypeStandardOven = 6;
 	}
 }

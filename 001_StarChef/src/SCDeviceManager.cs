@@ -1,32 +1,29 @@
-namespace StarChef
+/// <summary>
+/// The device class the game lays itself out for, as SCUtilities works it out.
+/// </summary>
+public class SCDeviceManager
 {
-	/// <summary>
-	/// The device class the game lays itself out for, as SCUtilities works it out.
-	/// </summary>
-	public class SCDeviceManager
+	private static SCDeviceManager _instance;
+
+	public static SCDeviceManager Instance
 	{
-		private static SCDeviceManager _instance;
-
-		public static SCDeviceManager Instance
+		get
 		{
-			get
+			if (_instance == null)
 			{
-				if (_instance == null)
-				{
-					_instance = new SCDeviceManager();
-				}
-				return _instance;
+				_instance = new SCDeviceManager();
 			}
+			return _instance;
 		}
+	}
 
-		public bool IsIpad()
-		{
-			return SCUtilities.IsDeviceIPad();
-		}
+	public bool IsIpad()
+	{
+		return StarChef.SCUtilities.IsDeviceIPad();
+	}
 
-		public bool IsRetina()
-		{
-			return SCUtilities.IsRetina();
-		}
+	public bool IsRetina()
+	{
+		return StarChef.SCUtilities.IsRetina();
 	}
 }

@@ -863,10 +863,10 @@ namespace StarChef
 					// and a host 300 wide give x = 362.
 					centerFrame.x = (eleGuy.GetParentElement().GetFrame().size.width - eleGuy.GetFrame().size.width) / 2;
 					
-					CMoveAnimation moveAnim = new CMoveAnimation().Init(SCFortuneHutDialog.SC_FH_CHAR_MOVE_CENTER_ANIM_DUR, centerFrame);
-                    eleGuy.AddAnimation(moveAnim);
+					CMoveAnimation moveToCenterAnim = new CMoveAnimation().Init(SCFortuneHutDialog.SC_FH_CHAR_MOVE_CENTER_ANIM_DUR, centerFrame);
+                    eleGuy.AddAnimation(moveToCenterAnim);
 					
-					moveAnim.Release();
+					moveToCenterAnim.Release();
 					// Guy to Center > END
 					
 					this.ShowSelectionPanel(false, true);

@@ -428,7 +428,7 @@ namespace StarChef
             unlockedItemElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
             // mUnlockedItems is indexed by the slot cursor. This relies on coin and cash running
             // after all item calls, since those calls leave the cursor past the item entries.
-            SCGameEntityType entityType = SCGameEntity.GetGameEntityType(mUnlockedItems[(int)mItemCount]);
+            SCGameEntityTypes entityType = SCGameEntity.GetGameEntityType(mUnlockedItems[(int)mItemCount]);
             SCGameObjectManager.Instance.FillItemForElement(unlockedItemElement, entityType, (int)mUnlockedItems[(int)mItemCount], true, true);
 
             itemElement.ChildWithTag(4209).SetIsVisible(true);

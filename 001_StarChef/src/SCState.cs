@@ -22,6 +22,11 @@ namespace StarChef
 			RemoveTasks();
 		}
 
+		public int GetTaskCount()
+		{
+			return mTaskQ.Count;
+		}
+
 		public void QueueTask(SCTask inTask)
 		{
 			if (inTask != null)
