@@ -225,5 +225,8 @@ namespace StarChef
 			}
 			return isPlaying;
 		}
+
+		public const string kTapButtonSFX = "tap";
+		public const string kItemCollectionSFX = "sfx_item_collection";
 	}
 }

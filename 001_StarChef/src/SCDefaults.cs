@@ -503,6 +503,136 @@ namespace StarChef
 
 		public readonly static uint DELAYED_BACK_SWITCH_LIMIT = 60;
 
+		// Tags of elements the tutorial highlights and of the food truck's ground ring.
+		public const int FIRST_TIME_USER_EXPERIANCE_HIGHLIGHT_TAG = 96001;
+		public const int SC_EXPANDED_GROUNG_RING_TAG = 96002;
+		public const int SC_NON_EXPANDED_GROUNG_RING_TAG = 96003;
+
+		public const int SC_LEVEL_UP_SCENE_MAX_ITEMS_ALLOWED = 6;
+		public const int SC_ORDER_NOW_LIST_ITEM_MINIMUM_TOTAL_GENERATED = 4;
+		public const int SC_SPARKLE_ANIM_COUNT = 3;
+		public const int SC_THREE = 3;
+		public const double SC_ZERO_TIME = 0;
+
+		// Special utility sub types (SCSpecialSubTypes), compared with GetEntitySubType.
+		public const uint SC_WINE_COUNTER_ID = (uint)SCSpecialSubTypes.eSCSpecialTypeWineCounter;
+		public const uint SC_SINGER_ID = (uint)SCSpecialSubTypes.eSCSpecialTypeStage;
+		public const uint SC_PARK_ID = (uint)SCSpecialSubTypes.eSCSpecialTypeParkingLot;
+		public const uint SC_SPONGECAKE_RECIPE_ENTITY_SUB_TYPE = (uint)SCGameEntitySubTypes.eSCGameEntitySubTypeDessert;
+
+		// Entity ids: the thousands give the type (7 recipe, 3 decorative, 5 ingredient, 11 special).
+		public const uint SC_TIP_RECIPE_ENTITY_ID = 7900;
+		public const uint SC_ORNAMENT_CHRISTMAS_ENTITY_ID = 3901;
+		public const uint SC_ORNAMENT_CHRISTMAS_TREE_BAL1_ENTITY_ID = 3902;
+		public const uint SC_ORNAMENT_CHRISTMAS_TREE_BAL2_ENTITY_ID = 3903;
+		public const uint SC_PRAWN_ITEM_ID = 5050;
+		public const uint SC_VIDEO_AD_OBJECTIVE_ID = 11050;
+		public const uint SC_OFFER_WALL_OBJECTIVE_ID = 11051;
+
+		/// <summary>
+		/// Terrain regions a new object may be placed in, from 1.
+		/// </summary>
+		public enum eSCTerrainRegionChoose
+		{
+			eSCTerrainRegionChoose1 = 1,
+			eSCTerrainRegionChoose2 = 2,
+			eSCTerrainRegionChoose3 = 3
+		}
+
+		/// <summary>
+		/// Results of an order-now round.
+		/// </summary>
+		public enum OrderNowState
+		{
+			ORDER_NOW_STATE_WIN_COMPLETE = 1
+		}
+
+		/// <summary>
+		/// Tags of the elements the first-time tutorial points at.
+		/// </summary>
+		public enum SC_FTUE_UI_TAG
+		{
+			SC_INSTANT_DELIVERY_TAG = 96101,
+			MEGA_INSTANT_DELIVERY_TAG = 96102,
+			SC_VENDING_MACHINE_DIALOG_TAG = 96103,
+			SC_FTUE_DAILY_REWARD_MESSAGE = 96104
+		}
+
+		/// <summary>
+		/// Tags of animations looked up again later.
+		/// </summary>
+		public enum SCAnimationTags
+		{
+			DLY_CAL_MYS_BOX_TUT_MOVE_TAG = 96201
+		}
+
+		/// <summary>
+		/// Reasons of cash sink events.
+		/// </summary>
+		public enum SCCashSinksByLevelEvents
+		{
+			SCCashSinksByLevel_BuyItems = 1
+		}
+
+		/// <summary>
+		/// Tags of dialog buttons and texts.
+		/// </summary>
+		public enum SCDialogButtonTag
+		{
+			SC_DIALOG_CANCEL_BTN_TAG = 96301,
+			SC_DIALOG_OK_BTN_TAG = 96302,
+			SC_REC_COOK_SCENE = 96303,
+			SC_SERV_UPGRADE_CASH_TXT = 96304,
+			SC_SERV_UPGRADE_CTRL_TXT = 96305,
+			SC_SERV_UPGRADE_DESC1_TXT = 96306,
+			SC_SERV_UPGRADE_DESC_TXT = 96307,
+			SC_SERV_UPGRADE_MSG_TXT = 96308,
+			SC_SERV_UPGRADE_SERV_TXT = 96309,
+			SC_SG_CONG_DLG_BTN = 96310,
+			SC_SG_CONG_DLG_DESC_TXT_1 = 96311,
+			SC_SG_CONG_DLG_DESC_TXT_2 = 96312,
+			SC_SG_CONG_DLG_ELEM_DECOR = 96313,
+			SC_SG_CONG_DLG_HDR_TXT = 96314,
+			SC_SG_CONG_DLG_TXT = 96315,
+			SC_SG_CONG_DLG_TXT_DECOR_NAME = 96316,
+			SC_SG_CRED_DLG_BTN = 96317,
+			SC_SG_CRED_DLG_DESC_TXT_1 = 96318,
+			SC_SG_CRED_DLG_DESC_TXT_2 = 96319,
+			SC_SG_CRED_DLG_ELEM_COINS_ICON = 96320,
+			SC_SG_CRED_DLG_ELEM_DECOR = 96321,
+			SC_SG_CRED_DLG_ELEM_MAMA_SITTING = 96322,
+			SC_SG_CRED_DLG_ELEM_MAMA_SMILING = 96323,
+			SC_SG_CRED_DLG_ELEM_MAMA_SPEAKING = 96324,
+			SC_SG_CRED_DLG_ELEM_MAMA_TALKING = 96325,
+			SC_SG_CRED_DLG_ELEM_STAR_1 = 96326,
+			SC_SG_CRED_DLG_ELEM_STAR_2 = 96327,
+			SC_SG_CRED_DLG_ELEM_STAR_3 = 96328,
+			SC_SG_CRED_DLG_ELEM_XP_ICON = 96329,
+			SC_SG_CRED_DLG_HDR_TXT = 96330,
+			SC_SG_CRED_DLG_TXT = 96331,
+			SC_SG_CRED_DLG_TXT_COINS_VALUE = 96332,
+			SC_SG_CRED_DLG_TXT_XP_VALUE = 96333,
+			SC_SG_FAIL_DLG_BTN = 96334,
+			SC_SG_FAIL_DLG_DESC_TXT_1 = 96335,
+			SC_SG_FAIL_DLG_DESC_TXT_2 = 96336,
+			SC_SG_FAIL_DLG_ELEM_DECOR = 96337,
+			SC_SG_FAIL_DLG_ELEM_MAMA_HURT = 96338,
+			SC_SG_FAIL_DLG_ELEM_MAMA_SITTING = 96339,
+			SC_SG_FAIL_DLG_ELEM_MAMA_SMILING = 96340,
+			SC_SG_FAIL_DLG_ELEM_MAMA_TALKING = 96341,
+			SC_SG_FAIL_DLG_HDR_TXT = 96342,
+			SC_SG_FAIL_DLG_TXT = 96343
+		}
+
+		/// <summary>
+		/// What a wine counter slot takes, as its entry region gives it.
+		/// </summary>
+		public enum SCPrefetchType
+		{
+			fruit = 1,
+			recipe = 2
+		}
+
 	}
 
 

@@ -39,7 +39,7 @@ namespace StarChef
 		/// Seconds to wait after a dialog hides before the next queued dialog may show.
 		/// </summary>
 		private const float kNextDialogDisplayInterval = 0.8f;
-		public PriorityQueue<int, SCDialogShowInfo> mDialogQueue;
+		public PriorityQueue.PriorityQueue<int, SCDialogShowInfo> mDialogQueue;
 		private List<int> mNormalDialogTags;
 
 		/// <summary>
@@ -65,7 +65,7 @@ namespace StarChef
 			mCurrentShowingDialogTag = 0;
 			mNextDialogDispalyDelay = 0;
 			mNormalDialogTags = new List<int>();
-			mDialogQueue = new PriorityQueue<int, SCDialogShowInfo> (new SCDialogShowInfoCompare ());
+			mDialogQueue = new PriorityQueue.PriorityQueue<int, SCDialogShowInfo> (new SCDialogShowInfoCompare ());
 		}
 
 		private static SCDialogManager instance = new SCDialogManager ();
@@ -592,6 +592,19 @@ namespace StarChef
 		public bool IsAnyDialogShowing()
 		{
 			return (mNormalDialogTags.Count > 0);
+		}
+
+		/// <summary>
+		/// Tag of the entity collection dialog.
+		/// </summary>
+		public const int kSCDialogEntityCollection = 96501;
+
+		/// <summary>
+		/// Show priorities of queued dialogs (SetupAndShowDialog's inShowPriority).
+		/// </summary>
+		public enum Priority
+		{
+			PRIORITY_HIGH = 100
 		}
 	};
 };

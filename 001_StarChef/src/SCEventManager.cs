@@ -4784,5 +4784,45 @@ namespace StarChef
 
 			SCNetworkInterface.Instance().PostRequest(body, SC_MESSAGE_TYPE.SCM_NANIGANS_CUSTOM, null, null, null, null);
 		}
+
+		// Ids of the seasonal events whose icon the interface replaces.
+		public const int EVENT_ID_CHRISTMAS = 1;
+		public const int EVENT_ID_VALENTINE = 2;
+
+		/// <summary>
+		/// Sink locations of cash sink events.
+		/// </summary>
+		public enum CashSinkTypes
+		{
+			OrderNow = 1
+		}
+
+		/// <summary>
+		/// Source locations of cash source events.
+		/// </summary>
+		public class eCashSources
+		{
+			public const int ServerCredit = 1;
+		}
+
+		public enum CASHSOURCESBYLEVELEnum
+		{
+			CASH_SOURCES_ENUM_FB_REWARD = 2
+		}
+
+		public enum COINSOURCESBYLEVELEnum
+		{
+			COIN_SOURCES_ENUM_FB_REWARD = 2
+		}
+
+		/// <summary>
+		/// An event outside the Localytics event ids: it goes to Apsalar and is recorded as the
+		/// last event.
+		/// </summary>
+		public void SendNonAssignedEvent(string eventName, string eventPayLoad)
+		{
+			Apsalar.SendEvent(eventName);
+			SCUserDetailsManager.Instance.SetLastEventTriggered(eventName);
+		}
 	}
 }

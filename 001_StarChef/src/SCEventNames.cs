@@ -779,5 +779,49 @@ namespace StarChef
 		/// example, 2 and "serve" give "StarL2.Goal_serve.Achvd".
 		/// </summary>
 		public static readonly string STAR_LEVEL_INDIVIDUAL_GOAL_ACHIEVED_APSALR = "StarL%d.Goal_%s.Achvd";
+
+		public static readonly string T_FIRST_ORDER_PLACED_AT_TABLE = "Tutorial.first_order.placed_at_table";
+		public static readonly string T_FIRST_DISH_SERVED = "Tutorial.first_dish.served";
+		public static readonly string T_FIRST_ORDER_FOR_TABLE = "Tutorial.first_order.for_table";
+		public static readonly string PLAY_IN_LUXURY_ACTIVATE = "Play_In_Luxury_Activate";
+
+		/// <summary>
+		/// Pictures of the characters that greet in tutorial dialogs, from 1.
+		/// </summary>
+		public enum TutorialGreetingImageID
+		{
+			ePlayerCharacter_Chef_Welcome = 1,
+			ePlayerCharacter_Gardener_Good_News = 2,
+			ePlayerCharacter_Salesman_Welcome = 3,
+			ePlayerCharacter_Neighbor_Welcome = 4,
+			ePlayerCharacter_Kathy_Greetings = 5,
+			ePlayerCharacter_Caterer_End = 6
+		}
+
+		/// <summary>
+		/// Reasons of instant purchases (SCEventManager.SetBypassGlobalVariables).
+		/// </summary>
+		public class BYPASS_ReasonForPurchase
+		{
+			public const int ReasonBuyFloor = 1;
+		}
+
+		public enum CASH_SINK_REASON
+		{
+			BOUGHT_GOODIES = 1,
+			BOUGHT_CHEF_HATS = 2,
+			UPGRADE_GOODIES = 3
+		}
+
+		public enum CHEF_HAT_SOURCE
+		{
+			BOUGHT = 1
+		}
+
+		public enum IAP_PURCHASE_TYPE
+		{
+			GODIES = 1,
+			CHEF_HATS = 2
+		}
 	}
 }

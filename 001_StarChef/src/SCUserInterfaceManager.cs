@@ -827,5 +827,14 @@ namespace StarChef
         private Dictionary<string, object> mUILastStates;
 
         private CSize mUIScreenSize;
+
+		/// <summary>
+		/// Z orders of the store dialogs.
+		/// </summary>
+		public enum SceneTags
+		{
+			eDialogScene = 80,
+			eDialogScene1 = 81
+		}
     }
 }
