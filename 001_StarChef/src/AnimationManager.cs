@@ -23,7 +23,7 @@ namespace StarChef
 
 		/// <summary>
 		/// Runs the controller named inAnimation on the object, from inStartState when one is
-		/// given; inAssetPath is where the animation's pictures are, inLoop keeps it playing.
+		/// given; the controller's own settings say where its pictures are and whether it loops.
 		/// </summary>
 		public Animator LoadAnimationForElement(GameObject inElement, string inAnimation, string inStartState, string inAssetPath, bool inLoop = false)
 		{
