@@ -1,20 +1,19 @@
 using System.Collections.Generic;
 
-namespace PriorityQueue
+namespace StarChef
 {
 	/// <summary>
-	/// Entries kept in the order of their priority under the comparer, first the one that
-	/// compares lowest; entries of equal priority keep the order they were added in.
+	/// Entries kept in priority order: Peek gives the entry whose priority the comparer orders
+	/// first, and entries of equal priority come out in the order they were added.
 	/// </summary>
 	public class PriorityQueue<TPriority, TValue>
 	{
-		private List<KeyValuePair<TPriority, TValue>> mEntries;
+		private List<KeyValuePair<TPriority, TValue>> mEntries = new List<KeyValuePair<TPriority, TValue>>();
 		private IComparer<TPriority> mComparer;
 
 		public PriorityQueue(IComparer<TPriority> inComparer)
 		{
-			mEntries = new List<KeyValuePair<TPriority, TValue>>();
-			mComparer = inComparer ?? Comparer<TPriority>.Default;
+			mComparer = inComparer;
 		}
 
 		public int Count
@@ -32,9 +31,6 @@ namespace PriorityQueue
 			mEntries.Insert(index, inEntry);
 		}
 
-		/// <summary>
-		/// The first entry; the queue must not be empty.
-		/// </summary>
 		public KeyValuePair<TPriority, TValue> Peek()
 		{
 			return mEntries[0];

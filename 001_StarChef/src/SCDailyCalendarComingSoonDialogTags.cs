@@ -1,9 +1,5 @@
 namespace StarChef
 {
-    using DesktopMake;
-    using Dt.CurvedLayout;
-    using SCConfig;
-    using ConfigServices;
 
     public enum SCDailyCalendarComingSoonDialogTags
     {
@@ -21,5 +17,14 @@ namespace StarChef
         /// </summary>
         eSCDailyCalendarComingSoonDialogOkBtn = 15178,
         eSCDailyCalendarComingSoonDialogOkText = 16178,
+
+        /// <summary>
+        /// The names SCDailyCalendarComingSoonDialog.cs reads these tags under.
+        /// </summary>
+        DhrilCommingSoonDescTag = eSCDailyCalendarComingSoonDialogDesc,
+        DhrilCommingSoonHeaderTag = eSCDailyCalendarComingSoonDialogHdrText,
+        DhrilCommingSoonOkButtonTag = eSCDailyCalendarComingSoonDialogOkBtn,
+        DhrilCommingSoonOkTextTag = eSCDailyCalendarComingSoonDialogOkText,
+        DhrilCommingSoonTimeStrTag = eSCDailyCalendarComingSoonDialogRemTime
     }
 }

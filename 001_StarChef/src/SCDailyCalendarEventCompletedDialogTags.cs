@@ -2,12 +2,7 @@
 // DIALOG: DAILY CALENDAR EVENT COMPLETED     
 //-------------------------------------
 
-using Dt.Core;
-using DesktopMake;
-using Dt.CurvedLayout;
 using UnityEngine;
-using SCConfig;
-using ConfigServices;
 
 namespace StarChef
 {
@@ -32,7 +27,19 @@ namespace StarChef
         /// apart.
         /// </summary>
         eSCDailyCalendarEventCompletedDialogCollectControl = 13304,
-        eSCDailyCalendarEventCompletedDialogCollectText = 14305
+        eSCDailyCalendarEventCompletedDialogCollectText = 14305,
+
+        /// <summary>
+        /// The names SCDailyCalendarEventCompletedDialog.cs reads these tags under.
+        /// </summary>
+        DlCalEvntCompClaimTxtTag = eSCDailyCalendarEventCompletedDialogCollectText,
+        DlCalEvntCompDwnStrng1Tag = eSCDailyCalendarEventCompletedDialogText2,
+        DlCalEvntCompDwnStrng2Tag = eSCDailyCalendarEventCompletedDialogText3,
+        DlCalEvntCompHdrTag = eSCDailyCalendarEventCompletedDialogText1,
+        DlCalEvntCompNoMysteryBoxTag = eSCDailyCalendarEventCompletedDialogMysteryBox,
+        DlCalEvntCompOpenBtnTag = eSCDailyCalendarEventCompletedDialogCollectControl,
+        DlCalEvntCompRotateGrowLight = eSCDailyCalendarEventCompletedDialogStarGlow,
+        DlCalEvntCompWithMysterBoxTag = 14300100
     }
     #endregion
 }

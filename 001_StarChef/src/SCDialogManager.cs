@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Neuron;
-using PriorityQueue;
 
 namespace StarChef
 {
@@ -39,7 +38,7 @@ namespace StarChef
 		/// Seconds to wait after a dialog hides before the next queued dialog may show.
 		/// </summary>
 		private const float kNextDialogDisplayInterval = 0.8f;
-		public PriorityQueue.PriorityQueue<int, SCDialogShowInfo> mDialogQueue;
+		public PriorityQueue<int, SCDialogShowInfo> mDialogQueue;
 		private List<int> mNormalDialogTags;
 
 		/// <summary>
@@ -65,7 +64,7 @@ namespace StarChef
 			mCurrentShowingDialogTag = 0;
 			mNextDialogDispalyDelay = 0;
 			mNormalDialogTags = new List<int>();
-			mDialogQueue = new PriorityQueue.PriorityQueue<int, SCDialogShowInfo> (new SCDialogShowInfoCompare ());
+			mDialogQueue = new PriorityQueue<int, SCDialogShowInfo> (new SCDialogShowInfoCompare ());
 		}
 
 		private static SCDialogManager instance = new SCDialogManager ();

@@ -391,7 +391,7 @@ namespace StarChef
 									// The missed-offer dialog shows when the reward cannot be
 									// given, the user already claimed it, or any item has an
 									// unsupported type.
-									if( fbRwdInfo.CanReward() == false || userFBRwdInfo.GetState() == (int)SCUserFBRewardState.eSCUserFBRewardStateClaimed || HasValidFBRewardItems( fbRwdInfo) == false)
+									if( fbRwdInfo.CanReward() == false || userFBRwdInfo.GetState() == (int)SCFBRewardState.eSCFBRewardStateClaimed || HasValidFBRewardItems( fbRwdInfo) == false)
 									{
 										SCFBRewardErrorDialog fbRewardErrorDialog 	= SCDialogManager.Instance.LoadDialogFor< SCFBRewardErrorDialog>( "main_ui/missed_offer", (int)SCDialogScene.DialogType.eSCDialogTypeNoReset, null, new Neuron.CControlElement.TouchHandler(userInterfaceScene.HandleTouchEndEvent));
 										fbRewardErrorDialog.SetRewardInfo( fbRwdInfo);
@@ -719,7 +719,7 @@ namespace StarChef
 			int levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			// Outside the game scene the user's own level is reported instead of the current
 			// level. The placement is always MAIN_MENU.
-			if( SCUserSceneManager.Instance().GetCurrentUserScene() != SC_USER_SCENE.SCU_GAME_SCENE)
+			if( SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserSceneTag.eSCUserSceneSelf)
 			{
 				levelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			}

@@ -105,11 +105,11 @@ namespace StarChef
 							int entityId = entityIds[index];
 							rewardItemInfo = new SCRewardItemInfo();
 							rewardItemInfo.SetAmount(0);
-							rewardItemInfo.SetId(entityId);
+							rewardItemInfo.SetID(entityId);
 							rewardItemInfo.SetType( rewardItemInfoWithType.GetRewardType() );
 							// New chests start Inactive with amount 0; the amount is set later by
 							// SetRandomBundleSize when the chest is picked.
-							rewardItemInfo.SetState ((int)FortuneHutChestState.Inactive);
+							rewardItemInfo.SetState ((int)SCFortuneHutRewardItemState.eSCFortuneHutRewardItemStateNone);
 							entityIds.RemoveAt(index);
 					}
 				}
@@ -253,7 +253,7 @@ namespace StarChef
 								int i;
 								for(i = 0; i < rewardItemInfos.Count; i++) 
 								{
-									if(rewardItemInfos[i].GetId() == rewardItemInfo.GetId())
+									if(rewardItemInfos[i].GetID() == rewardItemInfo.GetID())
 									{
 										break;
 									}
@@ -320,7 +320,7 @@ namespace StarChef
 				if(bundleSizeProbabilityDistribution != null) 
 				{
 					int bundleType = SCUserDetailsManager.Instance.GetRewardItemId(bundleSizeProbabilityDistribution);
-					int bundleLevel = GetBundleLevel((uint)inRewardItemInfo.GetId());
+					int bundleLevel = GetBundleLevel((uint)inRewardItemInfo.GetID());
 					List<int> bundleIds = inFortuneHutRewardItemInfo.GetBundleSizeIds(bundleLevel);
 					SCBundleInfo bundleInfo = GetFeasibleBundleInfo(bundleIds,bundleType);
 					if(bundleInfo != null) 
@@ -354,7 +354,7 @@ namespace StarChef
 						// Assumes the stored reward id resolves; a null reward info here would
 						// throw.
 						SetRandomBundleSize(fortuneHutRewardInfo.GetRewardItemInfoWithType(rewardItemInfo.GetRewardType()),rewardItemInfo,inCurrencyInfo.GetId());
-						rewardItemInfo.SetState ((int)FortuneHutChestState.Meh);
+						rewardItemInfo.SetState ((int)SCFortuneHutRewardItemState.eSCFortuneHutRewardItemStateGenerated);
 					}
 				}
 

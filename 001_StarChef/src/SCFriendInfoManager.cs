@@ -1387,9 +1387,9 @@ namespace StarChef
 				showNotif = false;
 			}
 
-			// The icon flag is only written on the menu scene, so a change computed elsewhere is
+			// The icon flag is only written in the player's own scene, so a change computed elsewhere is
 			// not stored.
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneMenu && SCUserInterfaceManager.Instance().GetUserInterfaceScene() != null)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf && SCUserInterfaceManager.Instance().GetUserInterfaceScene() != null)
 			{
 				SCUserDetailsManager.Instance.SetShouldShowNewHelpRequestIcon(showNotif);
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().UpdateSocialNotifIcon(true);
@@ -1704,7 +1704,7 @@ namespace StarChef
 			}
 
 			// Update Gift Notif Image If New Gift Came and Screen is Not Social Scene
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneMenu && SCUserInterfaceManager.Instance().GetUserInterfaceScene() != null)
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf && SCUserInterfaceManager.Instance().GetUserInterfaceScene() != null)
 			{
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().UpdateSocialNotifIcon(true);
 			}
@@ -1724,7 +1724,7 @@ namespace StarChef
 
 			List<string> sentGiftIds = new List<string>();
 
-			if(!SCTutorialManager.Instance().IsTutorialStepCompleted(SCTutorialStateId.ePlacedNonOven))
+			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.ePlacedNonOven))
 			{
 				sentGiftIds = SCBotInfoManager.Instance.ForceGiftSentByBot();
 			}

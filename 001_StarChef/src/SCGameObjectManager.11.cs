@@ -3,13 +3,11 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using SimpleJSON;
-using Neuron.Core;
 using Neuron;
 using StarChef;
 
-using StarChef.External;
 
-using Tapjoy;
+using TapjoyUnity;
 
 namespace StarChef
 {

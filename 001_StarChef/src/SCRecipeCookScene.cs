@@ -12,7 +12,7 @@ namespace StarChef
 		/// and cart, cooking shows progress, speed-up and help request UI, locked shows unlock
 		/// level and cash. Nothing happens if the panel element tagged 4140 is absent.
 		/// </summary>
-		public void FillApplianceSlotRecipeInfo(SCRecipeCookStates inCookState)
+		public void FillApplianceSlotRecipeInfo(RecipeCookStates inCookState)
 		{
 			CRenderElement applianceSceneRenderEle = renderElement.ChildWithTag(4140);
 
@@ -168,7 +168,7 @@ namespace StarChef
 					}
 				}
 
-				if(inCookState == SCRecipeCookStates.eSCRecipeCookStateUnSelected)
+				if(inCookState == RecipeCookStates.eSCRecipeCookStateUnSelected)
 				{
 					SCSchemaManager.Instance.LoadSceneSchemaForElement(recipeCookStateEle, dialogScene.mParentScene, mUIScenePath + "appliance_recipe_empty");
 					recipeCookStateEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
@@ -274,7 +274,7 @@ namespace StarChef
 						SCUserBoosterPackInfo boosterInfo = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo();
 						// Shown only while a buying speed-up booster is active; it is paused when
 						// hidden so it does not keep playing.
-						recipeCookStateAnimEle.SetIsVisible(boosterInfo.IsOfType(SCBoosterPackType.BuyingSpeedUp) && boosterInfo.IsActive());
+						recipeCookStateAnimEle.SetIsVisible(boosterInfo.IsOfType((int)SCBoosterPackType.eSCBoosterPackTypeCookTime) && boosterInfo.IsActive());
 						
 						if(recipeCookStateAnimEle.IsVisible())
 						{
@@ -315,7 +315,7 @@ namespace StarChef
 						eleRight.SetGraphics(cookingImagePathArr);
 					}
 				}
-				else if(inCookState == SCRecipeCookStates.eSCRecipeCookStateCooking)
+				else if(inCookState == RecipeCookStates.eSCRecipeCookStateCooking)
 				{
 					SCSchemaManager.Instance.LoadSceneSchemaForElement(recipeCookStateEle, dialogScene.mParentScene, mUIScenePath + "appliance_recipe_cooking");
 					recipeCookStateEle.UpdateChildList(dialogScene.m_TouchBeginHandler, dialogScene.m_TouchEndHandler);
@@ -516,7 +516,7 @@ namespace StarChef
 							SCAnimationManager.Instance.LoadBoosterMagicAnimation(pTempElement);
 						}
 						
-						pTempElement.SetIsVisible(boosterInfo.IsOfType(SCBoosterPackType.BuyingSpeedUp) && boosterInfo.IsActive());
+						pTempElement.SetIsVisible(boosterInfo.IsOfType((int)SCBoosterPackType.eSCBoosterPackTypeCookTime) && boosterInfo.IsActive());
 						
 						if(pTempElement.IsVisible())
 						{
@@ -531,12 +531,12 @@ namespace StarChef
 					CRenderElement helpAnimEle = recipeCookStateEle.ChildWithTag(9793);
 					if(helpAnimEle != null)
 					{
-						helpAnimEle.SetIsVisible(boosterInfo.IsOfType(SCBoosterPackType.BuyingSpeedUp) && boosterInfo.IsActive());
+						helpAnimEle.SetIsVisible(boosterInfo.IsOfType((int)SCBoosterPackType.eSCBoosterPackTypeCookTime) && boosterInfo.IsActive());
 					}
 
 					// The cook element goes fully transparent while the speed-up booster is
 					// active, matching when the booster anim shows.
-					eleCook.SetAlpha(boosterInfo.IsOfType(SCBoosterPackType.BuyingSpeedUp) && boosterInfo.IsActive() ? 0 : 1);
+					eleCook.SetAlpha(boosterInfo.IsOfType((int)SCBoosterPackType.eSCBoosterPackTypeCookTime) && boosterInfo.IsActive() ? 0 : 1);
 					
 					// Completion is signalled for any state at or past complete-without-reward, so
 					// both complete states count as done.
@@ -738,7 +738,7 @@ namespace StarChef
 						}
 					}
 				}
-				else if(inCookState == SCRecipeCookStates.eSCRecipeCookStateLocked)
+				else if(inCookState == RecipeCookStates.eSCRecipeCookStateLocked)
 				{
 					SCCookingStationObject cookingStation = (SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectFromId((uint)mSelectedApplianceObjectID);
 					SCUtilityItem itemToCook = (SCUtilityItem)(cookingStation.GetGameEntityRef());

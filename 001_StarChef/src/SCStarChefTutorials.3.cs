@@ -1,13 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Neuron.Core;
-using Neuron.Core.Graphics;
-using Neuron.Core.Logic;
-using Neuron.Core.Utilities;
-using Neuron.Core.MiniJSON;
-using Neuron.Core.Meta;
+using Neuron;
 
-using CieloMail;
 namespace StarChef
 {
     public partial class SCStarChefTutorials
@@ -216,7 +210,7 @@ namespace StarChef
                     {
                         foreach (SCGameObject soilPlot in plotList)
                         {
-                            if (soilPlot.GetSubObjects().Count == 0 && soilPlot.GetObjectDesignState() == SCGameObjectView.DesignStates.DS_Placed)
+                            if (soilPlot.GetSubObjects().Count == 0 && soilPlot.GetObjectDesignState() == SCGameObjectDesignStates.eSCGameObjectStateIdle)
                             {
                                 FocusCameraOnObject(soilPlot.GetObjectID());
                                 HighlightObject(soilPlot.GetObjectID(), true);
@@ -286,13 +280,13 @@ namespace StarChef
                     break;
                 case 83:
                 case 84:
-                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene(FriendListType.CHEFCIRCLE);
+                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene((int)SCChefCircleTabNames.eChefCircleSceneTabTypeFriend);
                     break;
                 case 88:
                     StarChef.SCBotInfoManager.Instance.SetGiftSentByBotTime(SCConstants.BOT_ID_MATT, StarChef.SCGameTimeManager.Instance().GetCurrentTime());
                     SCUserInterfaceScene userInterfaceScene = StarChef.SCUserInterfaceManager.Instance().GetUserInterfaceScene();
                     CRenderElement giftButton = userInterfaceScene.renderElement.ChildWithTag((uint)SCSceneElementIDs.SC_ELEM_ID_SOCIAL_GIFT_BTN_0);
-                    if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() == (uint)SCUserSceneTypes.eSCKitchenScene)
+                    if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() == (uint)SCUserSceneTag.eSCUserSceneSelf)
                     {
                         giftButton.SetIsVisible(true);
                     }
@@ -516,7 +510,7 @@ namespace StarChef
                     SCFriendInfoManager.Instance.AddMattHelpRequest();
                     break;
                 case 252:
-                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene(FriendListType.CHEFCIRCLE, 0, SCConstants.DEFAULT_TAG_VALUE, false);
+                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene((int)SCChefCircleTabNames.eChefCircleSceneTabTypeFriend, 0, SCConstants.DEFAULT_TAG_VALUE, false);
                     SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleSceneClose(false);
                     break;
                 case 256:

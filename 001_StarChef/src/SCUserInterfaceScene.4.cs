@@ -47,13 +47,13 @@ namespace StarChef
 		public void ShowVideoAdTutorial()
 		{		
 			// Step 16 is shown first; step 18 is shown only after 16 is completed.
-			if(!SCTutorialManager.Instance().IsTutorialStepCompleted(TutorialStep.eTutorialStep16))
+			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eTutorialStep16))
 			{
-				SCTutorialManager.Instance().ShowTutorialStep(TutorialStep.eTutorialStep16);
+				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eTutorialStep16);
 			}
-			else if(!SCTutorialManager.Instance().IsTutorialStepCompleted(TutorialStep.eTutorialStep18))
+			else if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eTutorialStep18))
 			{
-				SCTutorialManager.Instance().ShowTutorialStep(TutorialStep.eTutorialStep18);
+				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eTutorialStep18);
 			}
 		}
 		
@@ -323,7 +323,7 @@ namespace StarChef
 						
 						int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 						int OfferWallUnlockLevel = SCGameVariablesConfigManager.Instance().GetTapjoyOffersUnlockLevel();
-						if(currentLevel == OfferWallUnlockLevel && SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneLocal)
+						if(currentLevel == OfferWallUnlockLevel && SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 						{
 							ShowOfferWallTutorial();				
 						}
@@ -397,9 +397,9 @@ namespace StarChef
 				return;
 			}
 			
-			if(!SCTutorialManager.Instance().IsTutorialStepCompleted(TutorialStep.eTutorialStep26))
+			if(!SCTutorialManager.Instance().IsTutorialStepCompleted((uint)SCTutorialNumbers.eTutorialStep26))
 			{
-				SCTutorialManager.Instance().ShowTutorialStep(TutorialStep.eTutorialStep26);
+				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.eTutorialStep26);
 			}
 		}
 		
@@ -519,7 +519,7 @@ namespace StarChef
 			// Clearing the pending amount stops the same reward being credited twice if this is
 			// called again.
 			SCTapjoyHandler.Instance.SetOffersRewardAmount(0);
-			SCEventManager.Instance.SendTapjoyOfferWallConversions(OfferWallOperations.CreditCoin, rewardAmount);
+			SCEventManager.Instance.SendTapjoyOfferWallConversions((int)SCVideoAdRewardType.eSCVideoAdRewardTypeCoins, rewardAmount);
 			// Re-evaluates the icon so it turns inactive at once when this reward reaches the
 			// daily cap.
 			CheckAndShowOfferWall(null);

@@ -8,8 +8,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 
 		public static string persistentDataPath
 		{
@@ -31,23 +29,38 @@ namespace UnityEngine
 			}
 		}
 
+		static string sStreamingAssetsPath;
+
+		/// <summary>
+		/// The data shipped with the game (its "assets/..." files): the project's folder, found
+		/// upward from the running program by its Game.csproj, unless the host sets another.
+		/// </summary>
+		public static string streamingAssetsPath
+		{
+			get
+			{
+				for (DirectoryInfo dir = new DirectoryInfo(System.AppContext.BaseDirectory); sStreamingAssetsPath == null && dir != null; dir = dir.Parent)
+				{
+					sStreamingAssetsPath = File.Exists(Path.Combine(dir.FullName, "Game.csproj")) ? dir.FullName : null;
+				}
+				return sStreamingAssetsPath ?? Directory.GetCurrentDirectory();
+			}
+			set { sStreamingAssetsPath = value; }
+		}
+
 		/// <summary>The host may set it to test the game without network.</summary>
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		public static string bundleIdentifier { get; set; } = "com.example.game";
-		public static string identifier { get { return bundleIdentifier; } }
-		public static string version { get; set; } = "1.0";
-		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
-
-		public static void Quit()
-		{
-			PlayerLoop.QuitRequested = true;
-		}
 
 		public static void OpenURL(string url)
 		{
 			Debug.Log("OpenURL: " + url);
+		}
+
+		public static void Quit()
+		{
+			PlayerLoop.QuitRequested = true;
 		}
 	}
 }

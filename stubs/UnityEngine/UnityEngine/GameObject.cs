@@ -10,7 +10,6 @@ namespace UnityEngine
 		internal readonly List<Component> mComponents = new List<Component>();
 		internal Transform mTransform;
 		internal bool mActiveSelf = true;
-		internal bool mDontDestroyOnLoad;
 
 		public GameObject() : this("New Game Object") { }
 
@@ -50,8 +49,6 @@ namespace UnityEngine
 				return parent is null || parent.gameObject.activeInHierarchy;
 			}
 		}
-
-		public bool CompareTag(string inTag) { return tag == inTag; }
 
 		public void SetActive(bool value)
 		{
@@ -163,32 +160,6 @@ namespace UnityEngine
 			foreach (Transform child in go.mTransform.mChildren)
 			{
 				CollectInChildren(child.gameObject, includeInactive, result);
-			}
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = mTransform; t != null; t = t.parent)
-			{
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null)
-				{
-					return c;
-				}
-			}
-			return default(T);
-		}
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
-		public void SendMessage(string methodName, object value)
-		{
-			foreach (Component c in mComponents.ToArray())
-			{
-				if (c is MonoBehaviour mb && !mb.mDestroyed)
-				{
-					PlayerLoop.Call(mb, methodName, value);
-				}
 			}
 		}
 

@@ -1,0 +1,67 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Tags read by SCStarChefTutorials.8.cs.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
+	public enum SCButtonTags
+	{
+		eButtonTagBackyard = 3000100,
+		eButtonTagBackyardStoreBuy = 3000200,
+		eButtonTagBackyardStoreCancel = 3000300,
+		eButtonTagBackyardStoreClose = 3000400,
+		eButtonTagBackyardStoreNext = 3000500,
+		eButtonTagBackyardStorePlace = 3000600,
+		eButtonTagBackyardStoreShowItems = 3000700,
+		eButtonTagBackyardTab = 3000800,
+		eButtonTagBarCheckoutBtn = 3000900,
+		eButtonTagBlueprint = 3001000,
+		eButtonTagBlueprintBtn = 3001100,
+		eButtonTagBlueprintClaimRewards = 3001200,
+		eButtonTagBlueprintClose = 3001300,
+		eButtonTagBlueprintIcon = 3001400,
+		eButtonTagCamera = 3001500,
+		eButtonTagCocktailBlenderButton = 3001600,
+		eButtonTagCocktailBlenderIcon = 3001700,
+		eButtonTagCocktailMenuBtn = 3001800,
+		eButtonTagCocktailMenuClose = 3001900,
+		eButtonTagCocktailMenuItem = 3002000,
+		eButtonTagCooldown = 3002100,
+		eButtonTagCountdownTimerForEntity = 3002200,
+		eButtonTagDP = 3002300,
+		eButtonTagDrinkStationAdd = 3002400,
+		eButtonTagDrinkStationCancel = 3002500,
+		eButtonTagFreeTable = 3002600,
+		eButtonTagFreeTableMarkerObtion = 3002700,
+		eButtonTagFriendCollectFriends = 3002800,
+		eButtonTagFriendSceneAddCustomer = 3002900,
+		eButtonTagFriendSceneClearTable = 3003000,
+		eButtonTagFriendSceneCollectObject = 3003100,
+		eButtonTagFriends = 3003200,
+		eButtonTagGardnerIcon = 3003300,
+		eButtonTagMenu = 3003400,
+		eButtonTagMenuReview = 3003500,
+		eButtonTagMenuStandBarAdd = 3003600,
+		eButtonTagMenuStandBarClose = 3003700,
+		eButtonTagMenuStandBarItem = 3003800,
+		eButtonTagMenuStandBarReset = 3003900,
+		eButtonTagMenuStandBarTotalWidget = 3004000,
+		eButtonTagPDA = 3004100,
+		eButtonTagPDADebge = 3004200,
+		eButtonTagSceneOnDeck = 3004300,
+		eButtonTagSecondChefButton = 3004400,
+		eButtonTagShopBtn = 3004500,
+		eButtonTagShopContinue = 3004600,
+		eButtonTagSpecialDecoration = 3004700,
+		eButtonTagStore = 3004800,
+		eButtonTagTORMENEXNewTasksBanner = 3004900,
+		eButtonTagTORMENEXSpecialPosition = 3005000,
+		eButtonTagTORMENEXSpecialReward = 3005100,
+		eButtonTagTORMENEXSpecialTaskFour = 3005200,
+		eButtonTagTORMENEXSpecialTaskOne = 3005300,
+		eButtonTagTORMENEXSpecialTaskThree = 3005400,
+		eButtonTagTORMENEXSpecialTaskTwo = 3005500,
+		eButtonTagVideoAd = 3005600
+	}
+}

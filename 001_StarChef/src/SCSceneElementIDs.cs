@@ -1,0 +1,55 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Tags read by SCStarChefTutorials.3.cs.
+	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// others have numbers of their own, unique in this class.
+	/// </summary>
+	public enum SCSceneElementIDs
+	{
+		SC_ELEM_ID_BACKYARD_UI_ITEMLIST_0 = 0,
+		SC_ELEM_ID_GAME_UI = 0,
+		SC_ELEM_ID_BACKYARD_UI_BTNCONTAINER4 = 4,
+		SC_ELEM_ID_BACKYARD_UI_CONTENTCONTAINER = 4067,
+		SC_ELEM_ID_WAITER_TICKET = 5040,
+		SC_ELEM_ID_BACKYARD_UI_ITEMLIST = 5609,
+		SC_ELEM_ID_BACKYARD_UI_ITEMLIST_1 = 6609,
+		SC_ELEM_ID_POOL_PARTY_RECIPE_PICK_UI_CAROUSEL = 11347,
+		SC_ELEM_ID_POOL_PARTY_RECIPE_PICK_ITEMS_LEFT = 12346,
+		SC_ELEM_ID_POOL_PARTY_RECIPE_PICK_ITEMS_RIGHT = 13346,
+		SC_ELEM_ID_IMAGE_VIEWER_ELEMENT = 4101100,
+		SC_ELEM_ID_INGREDIENT_QUANTITY = 4101200,
+		SC_ELEM_ID_INGREDIENT_QUANTITY_1_TIME = 4101301,
+		SC_ELEM_ID_INGREDIENT_START_BTN = 4101500,
+		SC_ELEM_ID_ORDERNOW_BTN_2 = 4101702,
+		SC_ELEM_ID_ORDERNOW_BTN_3 = 4101703,
+		SC_ELEM_ID_ORDER_WHEEL = 4102100,
+		SC_ELEM_ID_RECIPE_PLQ = 4103000,
+		SC_ELEM_ID_RECIPE_UI = 4103100,
+		SC_ELEM_ID_SCENE_COVER_FLOW = 4103200,
+		SC_ELEM_ID_SPECIAL_UI_BTN_BKGRND = 4103800,
+		SC_ELEM_ID_SPECIAL_UI_BTN_FRAME = 4103900,
+		SC_ELEM_ID_SPECIAL_UI_BTN_RECIPE = 4104000,
+		SC_ELEM_ID_SPECIAL_UI_DATA = 4104100,
+		SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_0_QUANTITY = 4104200,
+		SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_0_TRIGGER = 4104400,
+		SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_HEADER_0 = 4104600,
+		SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_UNLOCK = 4104800,
+		SC_ELEM_ID_STORE_INGREDIENT_SELECTION_UI = 4104900,
+		SC_ELEM_ID_STORE_INGREDIENT_SELECTION_UI_INGREDIENTLIST = 4105000,
+		SC_ELEM_ID_ORDER_UI = (int)UserInterfaceSceneTags.eOrderView,
+		SC_ELEM_ID_INGREDIENT_UI = (int)UserInterfaceSceneTags.eStoreIngredientsScene,
+		SC_ELEM_ID_RECIPE_COOK_UI = (int)UserInterfaceSceneTags.eApplianceCookScene,
+		SC_ELEM_ID_RECIPE_COOK_SPEEDUP_BTN = (int)RecipeCookSceneButtonTags.eSCRecipeCookSpeedupButton,
+		SC_ELEM_ID_RECIPE_COOK_CLOSE_BTN = (int)RecipeCookSceneButtonTags.eSCRecipeCookSceneCloseButton,
+		SC_ELEM_ID_RECIPE_COOK_SERVE_BTN = (int)RecipeCookSceneButtonTags.eSCRecipeCookCollectButton,
+		SC_ELEM_ID_BACKYARD_UI = (int)UserInterfaceSceneTags.eStoreFarmItemScene,
+		SC_ELEM_ID_SOCIAL_BTN_0 = (int)UserInterfaceSceneTags.eSocialButton,
+		SC_ELEM_ID_SOCIAL_GIFT_BTN_0 = (int)UserInterfaceSceneTags.eSocialRequestIcon,
+		SC_ELEM_ID_SPECIAL_UI = (int)UserInterfaceSceneTags.eSpecialEventGoalScene,
+		SC_ELEM_ID_ORDERNOW_UI = (int)UserInterfaceSceneTags.eOrderNowScene,
+		SC_ELEM_ID_POOL_PARTY_RECIPE_PICK_UI = (int)UserInterfaceSceneTags.ePoolPartyRecipePickDialog,
+		SC_ELEM_ID_DAILY_CALENDER_UI = (int)UserInterfaceSceneTags.eDailyCalendarScene,
+		SC_ELEM_ID_DAILY_CALENDER_GOAL_UI = (int)UserInterfaceSceneTags.eDailyCalendarGoalScene
+	}
+}
