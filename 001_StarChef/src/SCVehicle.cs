@@ -112,7 +112,7 @@ namespace StarChef
 		private void ReachedShopPosition()
 		{
 			uint entityID = mEntityID;
-			if (entityID == (uint)SCDefs.SCEntityID.eSCGameEntityIDFoodTruck)
+			if (entityID == (uint)SCGameEntityId.eSCGameEntityIdFoodTruckOne)
 			{
 				SCFoodTruckManager.Instance.FoodTruckInShopPosition();
 			}
