@@ -145,7 +145,7 @@ namespace StarChef
 
 		SCVideoAdInfo GetVideoAdInfoForPlayer()
 		{
-			return GetVideoAdInfoForLevel((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+			return GetVideoAdInfoForLevel((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 		}
 
 		public int GetVideoRewardCashCount()

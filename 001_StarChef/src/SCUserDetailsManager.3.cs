@@ -50,8 +50,6 @@ namespace StarChef
 
 		// Profile.
 		private string mRestaurantName = SC_DEFAULT_REST_NAME;
-		private SCUserFaceBookInfo mUserFacebookInfo;
-		private SCUserFBStarUpShareInfo mFBStarUpShareInfo = new SCUserFBStarUpShareInfo();
 		private bool mIsLoggedInToFB;
 		private int mFacebookFriendCount;
 		private string mCurrVersionNum = string.Empty;
@@ -145,7 +143,6 @@ namespace StarChef
 		private int mRestaurantLikesByBot;
 		private int mFriendRestaurantLikes;
 		private int mBotRestaurantLikes;
-		private List<string> mPreviouslyLikedPlayerGameIDs = new List<string>();
 		private bool mHasShownRestaurantLikeDialog;
 		private int mVisitorsCntForTody;
 		private int mVisitorsCntForWeek;

@@ -559,7 +559,7 @@ public partial class SCUserDetailsManager
 		return mRestaurantLikeLevel;
 	}
 
-	List<string> mPreviouslyLikedPlayerGameIDs;
+	List<string> mPreviouslyLikedPlayerGameIDs = new List<string>();
 
 	public void SetPreviouslyLikedPlayerGameIDs(List<string> inGameIDs)
 	{

@@ -215,16 +215,12 @@ namespace StarChef
 			return Application.bundleIdentifier;
 		}
 
+		/// <summary>
+		/// The version name of the installed package.
+		/// </summary>
 		public static string GetAndroidAPKAppVersion()
 		{
-			AndroidJavaObject activity = GetActivity();
-			if (activity == null)
-			{
-				return string.Empty;
-			}
-			AndroidJavaObject manager = activity.Call<AndroidJavaObject>("getPackageManager");
-			AndroidJavaObject info = manager.Call<AndroidJavaObject>("getPackageInfo", GetBundleIdentifier(), 0);
-			return (info != null) ? (info.Get<string>("versionName") ?? string.Empty) : string.Empty;
+			return Application.version;
 		}
 
 		public static string GetAppVersion()
@@ -963,7 +959,7 @@ namespace StarChef
 		/// handlers are called on the object they belong to.
 		/// </summary>
 		public static void Fade(CRenderElement inElement, float inDuration, float inDelay, float inToAlpha,
-			AniamtionSelector inWillStart = null, AniamtionSelector inDidEnd = null)
+			AniamtionHandler inWillStart = null, AniamtionHandler inDidEnd = null)
 		{
 			CFadeAnimation fade = new CFadeAnimation();
 			fade.Init(inDuration, inToAlpha);
