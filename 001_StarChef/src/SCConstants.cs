@@ -96,13 +96,15 @@ namespace StarChef
 		eSCTileRestaurantWallDeco = 16,
 		eSCTileKitchenWallDecor = 17,
         /// <summary>
-        /// 34 is the highest region value here. Anything that sizes storage from this enum must
+        /// 36 is the highest region value here. Anything that sizes storage from this enum must
         /// cover it and also -1.
         /// </summary>
         eSCTileGardenRestaurantSmallWall = 34,
 		eSCTileGardenRestaurantLamp = 10,
 		eSCTileGardenRestaurant = 3,
-		eSCTileOthers = 24
+		eSCTileOthers = 24,
+		eSCTileBelGrill = 35,
+		eSCTileRanGrill = 36
 	}
 
 	/// <summary>
@@ -247,7 +249,9 @@ namespace StarChef
 		eSCStoreTypeMeat = 2,
 		eSCStoreTypeSpice = 3,
 		eSCStoreTypeSuperMarket = 4,
-		eSCStoreTypeChef = 5
+		eSCStoreTypeChef = 5,
+		eSCStoreTypeFruitStore = 6,
+		eSCStoreTypeSoupIngredientStore = 7
 	}
 	
 	/// <summary>
@@ -878,7 +882,43 @@ namespace StarChef
 		eSCTerrainTypeCaterPlotMark			= 23,
 		eSCTerrainTypePoolWater				= 24,	
 		eSCTerrainTypePoolStage				= 25,	
-		eSCTerrainTypePoolWaterWave			= 26,	
+		eSCTerrainTypePoolWaterWave			= 26,
+		eSCTerrainAction = 27,
+		eSCTerrainConstruction = 28,
+		eSCTerrainGift = 29,
+		eSCTerrainSubTypeButchers = 30,
+		eSCTerrainSubTypeChefstore = 31,
+		eSCTerrainSubTypeDairy = 32,
+		eSCTerrainSubTypeParkingGrass = 33,
+		eSCTerrainSubTypeParkingLotCut = 34,
+		eSCTerrainSubTypeParkingLotCutCorner = 35,
+		eSCTerrainSubTypeParkingMarking = 36,
+		eSCTerrainSubTypeSupermarket = 37,
+		eSCTerrainTYpeCommunityTruckPlot = 38,
+		eSCTerrainTaskControl = 39,
+		eSCTerrainTruck = 40,
+		eSCTerrainTypeBase = 41,
+		eSCTerrainTypeBeachCabin = 42,
+		eSCTerrainTypeBrick = 43,
+		eSCTerrainTypeClubhouse = 44,
+		eSCTerrainTypeCook = 45,
+		eSCTerrainTypeCookPlotSeperator = 46,
+		eSCTerrainTypeCrop = 47,
+		eSCTerrainTypeFence = 48,
+		eSCTerrainTypeGardenKitchen = 49,
+		eSCTerrainTypeGardenOffice = 50,
+		eSCTerrainTypeGardenRing = 51,
+		eSCTerrainTypeGoldCollectible = 52,
+		eSCTerrainTypeHedge = 53,
+		eSCTerrainTypeHole = 54,
+		eSCTerrainTypeHouseGeomertic = 55,
+		eSCTerrainTypeHouseProp = 56,
+		eSCTerrainTypeParkingLot = 57,
+		eSCTerrainTypePath = 58,
+		eSCTerrainTypeRange = 59,
+		eSCTerrainTypeServor = 60,
+		eSCTerrainTypeWall = 61,
+		eSCTerrainTypeXPSign = 62
 	}
 	
 	/// <summary>

@@ -592,5 +592,18 @@ namespace StarChef
 		{
 			return (mNormalDialogTags.Count > 0);
 		}
+
+		/// <summary>
+		/// Tag of the entity collection dialog.
+		/// </summary>
+		public const int kSCDialogEntityCollection = 96501;
+
+		/// <summary>
+		/// Show priorities of queued dialogs (SetupAndShowDialog's inShowPriority).
+		/// </summary>
+		public enum Priority
+		{
+			PRIORITY_HIGH = 100
+		}
 	};
 };
