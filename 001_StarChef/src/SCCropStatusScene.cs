@@ -136,7 +136,7 @@ namespace StarChef
 			
 			// A tree that already carries fruit is charged at the tree-harvest rate instead of the
 			// crop rate.
-			if(entity.GetEntitySubType() == (uint)SCIngredientTypes.INGREDIENT_TREE || entity.GetEntitySubType() == (uint) SCIngredientTypes.INGREDIENT_TREE_TOP)
+			if(entity.GetEntitySubType() == (uint)SCFarmItemSubTypes.eSCFarmItemTypeCropTree || entity.GetEntitySubType() == (uint) SCFarmItemSubTypes.eSCFarmItemTypeCropTreeTop)
 			{
 				//If the tree is already showing fruit and is waiting to be harvested
 				if(gameObj.GetProductCount() > 0)
@@ -269,7 +269,7 @@ namespace StarChef
 					SCTimeLinearType linearType = SCTimeLinearType.eSCPurposeCropHarvest;
 					
 
-					if(entity.GetEntitySubType() == (uint) SCIngredientTypes.INGREDIENT_TREE || entity.GetEntitySubType() == (uint) SCIngredientTypes.INGREDIENT_TREE_TOP)
+					if(entity.GetEntitySubType() == (uint) SCFarmItemSubTypes.eSCFarmItemTypeCropTree || entity.GetEntitySubType() == (uint) SCFarmItemSubTypes.eSCFarmItemTypeCropTreeTop)
 					{
 						//If the tree is already showing fruit and is waiting to be harvested
 						if(currentObj.GetProductCount() > 0)

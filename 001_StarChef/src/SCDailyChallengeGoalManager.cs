@@ -61,6 +61,28 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// Offers the running challenge: its intro when the player has not joined it yet,
+		/// otherwise its goal control while its goals are not complete.
+		/// </summary>
+		public void CheckAndShowAnyDailyChallengeGoal()
+		{
+			int aEventId = GetCurrentEventId();
+			SCUserInterfaceScene aScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
+			if (aEventId == 0 || aScene == null)
+			{
+				return;
+			}
+			if (!mAddedCounts.ContainsKey(aEventId))
+			{
+				aScene.ShowDailyChallengeGoalIntroDialog(aEventId);
+			}
+			else if (!IsEventGoalCompleteForEventId(aEventId))
+			{
+				aScene.ShowDailyChallengeGoalControlForEvent(aEventId);
+			}
+		}
+
+		/// <summary>
 		/// Reminds the player before the running challenge ends, while its goals are not done.
 		/// </summary>
 		public void AddDailyChallengeGoalLocalNotification()

@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// None is 0, so default(SCFarmItemSubTypes) is none. The crop kinds run from 2 to 5 after
+	/// None is 0, so default(SCFarmItemSubTypes) is none. The crop kinds run from 2 to 6 after
 	/// soil.
 	/// </summary>
 	public enum SCFarmItemSubTypes
@@ -12,5 +12,6 @@ namespace StarChef
 		eSCFarmItemTypeCropMedium = 3,
 		eSCFarmItemTypeCropTree = 4,
 		eSCFarmItemTypeCropBig = 5,
+		eSCFarmItemTypeCropTreeTop = 6,
 	}
 }

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace StarChef
+{
+	/// <summary>
+	/// A recipe the player wants to cook and the store ingredients it still needs.
+	/// </summary>
+	public class SCRecipeIngredentReq
+	{
+		public uint mRecipeID;
+		public List<SCIngredientRequestInfo> mIngredientReqs = new List<SCIngredientRequestInfo>();
+	}
+}
