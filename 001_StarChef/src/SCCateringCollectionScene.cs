@@ -467,9 +467,9 @@ using UnityEngine;
         {
             // The level-up check only runs while the current user scene is the kitchen.
             int uisceneIndex = (int)(SCUserSceneManager.Instance().GetCurrentUserScene());
-            if(uisceneIndex == (int)(SCUserScene.KITCHEN))
+            if(uisceneIndex == (int)(SCUserSceneTag.eSCUserSceneSelf))
             {
-                int level = (int)(SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+                int level = (int)(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
                 SCGameLevel levelDetails = SCGameLevelConfigManager.Instance().GetDetailsOfLevel((uint)level);
                 // If there is no config for the current level, the check stops without calling the
                 // manager's level-up check.

@@ -273,7 +273,7 @@ namespace StarChef
 		
 		public void FetchPlayerExtraInfos()
 		{
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				// Rewarded events carry no player extra info, so nothing is fetched then.
 				if (mCommunityEventInfo != null && mCommunityEventInfo.HasRewarded() == false)//extra infos not filled when rewarded
@@ -296,7 +296,7 @@ namespace StarChef
 		public bool CanRequestEventInfo()
 		{
 			bool aCanRequestEventInfo = false;
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				float aRequestRefreshTime = SCGameVariablesConfigManager.Instance().GetCommunityEventInfoRefreshInterval();
 				SCCommunityEventConfig aEventConfig = SCCommunityEventConfigManager.Instance.GetCommunityEventConfigWithId(mCommunityEventInfo.GetId());
@@ -341,7 +341,7 @@ namespace StarChef
 		public bool CanRequestEventStatus()
 		{
 			bool aCanRequestEventStatus = false;
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				float aStatusRefreshTime = SCGameVariablesConfigManager.Instance().GetCommunityEventStatusRefreshInterval();
 				SCCommunityEventConfig aEventConfig = SCCommunityEventConfigManager.Instance.GetCommunityEventConfigWithId(mCommunityEventInfo.GetId());
@@ -392,7 +392,7 @@ namespace StarChef
 		{
 			string aFBID = CFacebookHandler.SharedManager().GetUserID();
 			string aGCID = SCGameCenterManager.Instance.GameCenterID();
-			string aRestaurantName = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(SCUserDetailsManager.Instance.GetRestaurantName()));
+			string aRestaurantName = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(SCUserDetailsManager.Instance.GetRestaurantNameOfUser()));
 
 			Dictionary<string, object> dict = new Dictionary<string, object>();
 			dict.Add("e_id", inId);
@@ -412,7 +412,7 @@ namespace StarChef
 		{
 			string aFBID = CFacebookHandler.SharedManager().GetUserID();
 			string aGCID = SCGameCenterManager.Instance.GameCenterID();
-			string aRestaurantName = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(SCUserDetailsManager.Instance.GetRestaurantName()));
+			string aRestaurantName = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(SCUserDetailsManager.Instance.GetRestaurantNameOfUser()));
 
 			Dictionary<string, object> dict = new Dictionary<string, object>();
 			dict.Add("e_id", inId);
@@ -436,7 +436,7 @@ namespace StarChef
 			{
 				string aFBID = CFacebookHandler.SharedManager().GetUserID();
 				string aGCID = SCGameCenterManager.Instance.GameCenterID();
-				string aRestaurantName = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(SCUserDetailsManager.Instance.GetRestaurantName()));
+				string aRestaurantName = SCUtilities.GetURLEncode(SCUtilities.Base64Encode(SCUserDetailsManager.Instance.GetRestaurantNameOfUser()));
 				
 				Dictionary<string, object> dict = new Dictionary<string, object>();
 				dict.Add("e_id", mCommunityEventInfo.GetId());
@@ -445,7 +445,7 @@ namespace StarChef
 				dict.Add("gp_id", aGCID);	//googleplus id
 				dict.Add("r_nm_e", aRestaurantName);	// encoded restaurant name
 				dict.Add("s_l", mCommunityEventInfo.GetPlayerInfo().GetLevel());
-				dict.Add("l", (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+				dict.Add("l", (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
 				dict.Add("is_e_g_e", mCommunityEventInfo.IsPlayerEligibleForGlobalEvent());
 				
 				SCNetworkInterface.Instance().PostRequest(dict, SC_MESSAGE_TYPE.SCM_COM_EVENT_UPDATE, this,
@@ -479,7 +479,7 @@ namespace StarChef
 						switch(aMsgType)
 						{
 						case 273:
-							if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame)
+							if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 							{
 								if (aMsgData.ContainsKey("ei"))
 								{
@@ -538,7 +538,7 @@ namespace StarChef
 							}
 							break;
 						case 274:
-							if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame)
+							if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 							{
 								LoadFromServerJson(aMsgData);
 								SCUserInterfaceScene aUserInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
@@ -559,7 +559,7 @@ namespace StarChef
 							}
 							break;
 						case 275:
-							if (SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame)
+							if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 							{
 								if (aMsgData.ContainsKey("ei"))
 								{
@@ -695,8 +695,8 @@ namespace StarChef
 							}
 							else
 							{
-								USER_SCENE aUserScene = SCUserSceneManager.Instance().GetCurrentUserScene();
-								if (aUserScene == USER_SCENE.e_SCUserSceneGame)//rest no need to specify any action move for
+								SCUserSceneTag aUserScene = SCUserSceneManager.Instance().GetCurrentUserScene();
+								if (aUserScene == SCUserSceneTag.eSCUserSceneSelf)//rest no need to specify any action move for
 								{//for moment of map game scene or game scene will be enough to reach
 									newObject.SetFollowPathOn();//you don't to be stopped at intemediate stops of your
 								}//move to another user scene like gameandboards or game
@@ -714,8 +714,8 @@ namespace StarChef
 				SCVehicle aTruck = aLoadedTrucks[0] as SCVehicle;
 				if (aTruck != null && aTruck.IsFollowPathOn() == false)
 				{
-					USER_SCENE aUserScene = SCUserSceneManager.Instance().GetCurrentUserScene();
-					if (aUserScene == USER_SCENE.e_SCUserSceneGame)
+					SCUserSceneTag aUserScene = SCUserSceneManager.Instance().GetCurrentUserScene();
+					if (aUserScene == SCUserSceneTag.eSCUserSceneSelf)
 					{
 						aTruck.SetParkOn();
 					}
@@ -790,7 +790,7 @@ namespace StarChef
 			// Rewards are handled only in the loaded game scene with no truck or top-contributor
 			// dialog open, so end dialogs do not stack over them.
 			if (SCUserInterfaceManager.Instance().GetGameScene() != null &&
-			    SCUserSceneManager.Instance().GetCurrentUserScene() == USER_SCENE.e_SCUserSceneGame &&
+			    SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf &&
 			    mCommunityEventInfo != null && mCommunityEventInfo.GetId() > 0 &&
 			    mCommunityEventInfo.GetState() == STATE_REWARDED &&
 			    SCDialogManager.Instance.DoesDialogExists (DIALOG_TRUCK_PURCHASE) == false &&

@@ -415,8 +415,76 @@ namespace StarChef
 		eSCRefrigeratorStoreUpgradeCollectibleText      = 6544, 
 		eSCStoreRefrigeratorDropDownButtonText			= 6492,
 	
-		eSCStoreRefrigeratorTapArea                     =  10451
+		eSCStoreRefrigeratorTapArea                     =  10451,
 
+		/// <summary>
+		/// The names SCStoreRefrigeratorScene.cs reads these tags under.
+		/// </summary>
+		kTagProgressElement = eSCStoreRefrigeratorSceneProgressIndicatorFill,
+		kTagRefrigeratorDairyList = eSCStoreRefrigeratorDairyList,
+		kTagRefrigeratorMeatStoreList = eSCStoreRefrigeratorMeatStoreList,
+		kTagRefrigeratorSuperMarketList = eSCStoreRefrigeratorSuperMarketList,
+		kTagStorageTopScene = eSCStoreRefrigeratorSceneTop,
+		kTagStoreTabDairyButton = 12800100,
+		kTagStoreTabDairyButtonTextTouched = 12800200,
+		kTagStoreTabMeatStoreButton = 12800300,
+		kTagStoreTabMeatStoreButtonTextTouched = 12800400,
+		kTagStoreTabSuperMarketButton = 12800500,
+		kTagStoreTabSuperMarketButtonTextTouched = 12800600,
+		kTagWindowSceneCloseButton = 12800700,
+
+		/// <summary>
+		/// The names SCStoreRefrigeratorScene.cs reads these tags under.
+		/// </summary>
+		kTagRefrigeratorSlotUpgradeArrowDownHand = 12800800,
+		kTagRefrigeratorSlotUpgradeArrowText = 12800900,
+		kTagRefrigeratorSlotUpgradeArrowUpDown = 12801000,
+		kTagRefrigeratorSlotUpgradeAvailableLeftCollectibleCount = eSCStoreRefrigeratorCollectible1HaveValue,
+		kTagRefrigeratorSlotUpgradeAvailableRightCollectibleCount = eSCStoreRefrigeratorCollectible2HaveValue,
+		kTagRefrigeratorSlotUpgradeButton = 12801100,
+		kTagRefrigeratorSlotUpgradeCheckBoxLeftTick = eSCStoreRefrigeratorCollectible1TickElement,
+		kTagRefrigeratorSlotUpgradeCheckBoxRightTick = eSCStoreRefrigeratorCollectible2TickElement,
+		kTagRefrigeratorSlotUpgradeCollectibleLeftImage = eSCCStoreRefrigeratorCollectible1Image,
+		kTagRefrigeratorSlotUpgradeCollectibleRightImage = eSCCStoreRefrigeratorCollectible2Image,
+		kTagRefrigeratorSlotUpgradeCurrentCapacityCount = eSCStoreRefrigeratorUpgradeCurrentCapacity,
+		kTagRefrigeratorSlotUpgradeDownArrow = 12801200,
+		kTagRefrigeratorSlotUpgradeNewCapacityCount = eSCStoreRefrigeratorUpgradeNewCapacity,
+		kTagRefrigeratorSlotUpgradeNewCapacityText = 12801300,
+		kTagRefrigeratorSlotUpgradeStatusListsParent = 12801400,
+		kTagRefrigeratorSlotUpgradeStatusParent = eRefrigeratorSlotUpgradeStatusTag,
+		kTagRefrigeratorSlotUpgradeTotalCollectibleItemText = 12801500,
+		kTagRefrigeratorSlotUpgradeTotalLeftCollectibleCount = eSCStoreRefrigeratorCollectible1NeedValue,
+		kTagRefrigeratorSlotUpgradeTotalRightCollectibleCount = eSCStoreRefrigeratorCollectible2NeedValue,
+		kTagRefrigeratorSlotUpgradeUpdateCapacityCount = eSCStoreRefrigeratorUpgradeCapacityCount,
+		kTagRefrigeratorSlotUpgradeUpdateToText = 12801600,
+		kTagStorageCapacityText = eSCStoreRefrigeratorSceneCapacityText,
+		kTagStorageCapacityUpgradedToText = 12801700,
+		kTagStorageCapacityValueText = eSCStoreRefrigeratorSceneCapacityValue,
+		kTagStorageIncreaseSlotsButton = 12801800,
+		kTagStorageItemCount = eSCStoreRefrigeratorItemCount,
+		kTagStorageItemImage = eSCStoreRefrigeratorItemImage,
+		kTagStorageItemName = eSCStoreRefrigeratorItemName,
+		kTagStorageItemParent = 12801900,
+		kTagStorageTopPanel = 12802000,
+		kTagStorageUpdateButton = 12802100,
+		kTagStorageUpdateButtonText = 12802200,
+		kTagStorageUpdateUpArrow = 12802300,
+		kTagStoreDownArrowCross = 12802400,
+		kTagStoreItemBaseEmptySlot = 12802500,
+		kTagStoreTabBevButton = 12802600,
+		kTagStoreTabBevButtonTouched = 12802700,
+		kTagStoreTabBevText = 12802800,
+		kTagStoreTabBevTextTouched = 12802900,
+		kTagStoreTabChmButton = 12803000,
+		kTagStoreTabChmButtonTouched = 12803100,
+		kTagStoreTabChmText = 12803200,
+		kTagStoreTabChmTextTouched = 12803300,
+		kTagStoreTabDecButton = 12803400,
+		kTagStoreTabDecButtonTouched = 12803500,
+		kTagStoreTabIngButton = 12803600,
+		kTagStoreTabIngButtonTouched = 12803700,
+		kTagStoreTabIngText = 12803800,
+		kTagStoreTabIngTextTouched = 12803900
 	}
 
 	public enum SCStoreWoodenCabinetSceneTags
@@ -873,4 +941,59 @@ namespace StarChef
 		eSCTutorialIntroSceneBgAnim = 6079,
 	};
 
+	/// <summary>
+	/// Post and gift codes, bot ids, scene tags and reward kinds.
+	/// </summary>
+	public class SCConstants
+	{
+		public const int SC_POST_GIFT_SENT = 1;
+		public const int SC_POST_GIFT_ACCEPTED = 2;
+		public const int SC_POST_CHEFCIRCLE_REQUEST = 1;
+		public const int SC_POST_CHEFCIRCLE_CATER_REQUEST = 2;
+		// Gift types numbered as SCSocialGiftType.
+		public const int SC_POST_GIFT_GODEX_TYPE = (int)SCSocialGiftType.eSCSocialGiftTypeGoodies;
+		public const int SC_POST_GIFT_CHEFHAT_TYPE = (int)SCSocialGiftType.eSCSocialGiftTypeChefHat;
+		public const string BOT_ID_MATT = "matt";
+		public const int DEFAULT_TAG_VALUE = 0;
+		public const int GAME_SCENE_SC_TERRAIN = 94001;
+		public const int GAME_SCENE_SC_CHARACTER = 94002;
+		public const string SFX_SCREECH = "sfx_screech";
+
+		/// <summary>
+		/// Reward kinds of special rewards, from 1.
+		/// </summary>
+		public enum RewardType
+		{
+			CASH = 1,
+			COINS = 2,
+			GOODIES = 3,
+			XP = 4
+		}
+
+		/// <summary>
+		/// Tags of the reward and five-star dialogs.
+		/// </summary>
+		public enum UITag
+		{
+			TAG_FIVE_STAR_STATUS_OK_BUTTON = 94101,
+			TAG_FIVE_STAR_STATUS_TEXT_1 = 94102,
+			TAG_FIVE_STAR_STATUS_TEXT_2 = 94103,
+			TAG_FIVE_STAR_STATUS_TEXT_3 = 94104,
+			TAG_GIFT_FOR_YOU_TEXT = 94105,
+			TAG_REWARD_AMOUNT_TEXT = 94106,
+			TAG_REWARD_BG_GLOW = 94107,
+			TAG_REWARD_CHEF_CAMERA = 94108,
+			TAG_REWARD_CLAIM_TEXT = 94109,
+			TAG_REWARD_DESCRIPTION_TEXT = 94110,
+			TAG_REWARD_HEADER_TEXT = 94111,
+			TAG_REWARD_ICON_IMAGE = 94112,
+			TAG_REWARD_SPARK = 94113,
+			TAG_REWARD_SPARK_1 = 94114,
+			TAG_REWARD_SPARK_2 = 94115,
+			TAG_REWARD_SPARK_3 = 94116,
+			TAG_SPECIAL_REWARD_CLAIM_BUTTON = 94117,
+			TAG_SPECIAL_REWARD_OK_BUTTON = 94118,
+			TAG_TOP_MENU_TABS = 94119
+		}
+	}
 }

@@ -71,7 +71,7 @@ namespace StarChef
 			mUpdateTagets	  	= new Dictionary<int, SCFoodTruckUpdateTarget>();
 			
 			mItemLastLoadTime 		= 0;
-			mCurrentFoodTruckType 	= (int)SCDefs.SCEntityID.eSCGameEntityIDFoodTruck;	
+			mCurrentFoodTruckType 	= (int)SCGameEntityId.eSCGameEntityIdFoodTruckOne;	
 			mAllPendingItemsPriceCount = 0;
 			
 			mIsCheckingItemStatus = false;
@@ -346,7 +346,7 @@ namespace StarChef
 						SCUserDetailsManager.Instance.SpendCoins(itemInfo.mSalePrice);
 						itemInfo.mCreditedCoins = 0;
 						
-						SCEventManager.Instance.SendCoinSinksByLevelEvent((int)SC_Coin_Sink_Point.food_truck, itemInfo.mSalePrice);
+						SCEventManager.Instance.SendCoinSinksByLevelEvent((int)SCEventCoinSinksByLevel.eSCEventCoinSinksByLevelAttributeSinkFoodTruck, itemInfo.mSalePrice);
 						SCEventManager.Instance.SendChefsStore_FoodTruckItemBoughtEvent(purchasedItem.GetEntityName(), itemInfo.mSaleCount, itemInfo.mSalePrice, (int)entityType);
 						
 						if(updateTarget.mSelector != null)
@@ -382,7 +382,7 @@ namespace StarChef
 			
 			mIsCheckingItemStatus = true;
 			Dictionary<string, object> checkAllitemFoodTruck = new Dictionary<string, object>();
-			uint levelValue = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint levelValue = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			checkAllitemFoodTruck.Add("level", (int)levelValue);
 			List<int> listOfItems = new List<int> ();
 			listOfItems = SCOrderManager.Instance.GetRequiredItemListToRequestForFoodTruck();
@@ -521,7 +521,7 @@ namespace StarChef
 						int status = Convert.ToInt32(result["status"]);
 						//301 == SC_MESSAGE_STATUS.SCM_OK
 						
-						if((int)SCDefs.SC_MESSAGE_STATUS.SCM_OK == status)
+						if((int)SC_MESSAGE_STATUS.SC_STATUS_SUCCESS == status)
 						{
 							switch(message_type)
 							{
@@ -566,7 +566,7 @@ namespace StarChef
 									SCUserDetailsManager.Instance.SpendCoins(purchasedItemInfo.mSalePrice);
 									purchasedItemInfo.mCreditedCoins = 0;
 									
-									SCEventManager.Instance.SendCoinSinksByLevelEvent((int)SC_Coin_Sink_Point.food_truck, purchasedItemInfo.mSalePrice);
+									SCEventManager.Instance.SendCoinSinksByLevelEvent((int)SCEventCoinSinksByLevel.eSCEventCoinSinksByLevelAttributeSinkFoodTruck, purchasedItemInfo.mSalePrice);
 									SCEventManager.Instance.SendChefsStore_FoodTruckItemBoughtEvent(purchasedItem.GetEntityName(), purchasedItemInfo.mSaleCount, purchasedItemInfo.mSalePrice, (int)entityType);
 								}
 								
@@ -956,11 +956,11 @@ namespace StarChef
 			uint inTerrainGroupId = 3;
 			int HARD_CODED_TEMP_GROUp_INDEX = 0;
 			
-			List<SCGameObject> foodTruckList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCDefs.SCEntityID.eSCGameEntityIDFoodTruck);
+			List<SCGameObject> foodTruckList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCGameEntityId.eSCGameEntityIdFoodTruckOne);
 			
 			if(foodTruckList.Count == 0)
 			{
-				mCurrentFoodTruckType = (int)SCDefs.SCEntityID.eSCGameEntityIDFoodTruck;
+				mCurrentFoodTruckType = (int)SCGameEntityId.eSCGameEntityIdFoodTruckOne;
 				SCTrafficRegion terrainDrivingDetails = SCTrafficDetailsConfigManager.Instance.GetTrafficRegionDetails((uint)inTerrainGroupId);
 				
 				if(terrainDrivingDetails != null)
@@ -973,7 +973,7 @@ namespace StarChef
 						
 						CPoint newPosition = pathToTravel[0];
 						
-						SCUtilityItem foodTruckEntity = (SCUtilityItem)SCGameEntityManager.Instance.GetGameEntity((uint)SCDefs.SCEntityID.eSCGameEntityIDFoodTruck);
+						SCUtilityItem foodTruckEntity = (SCUtilityItem)SCGameEntityManager.Instance.GetGameEntity((uint)SCGameEntityId.eSCGameEntityIdFoodTruckOne);
 						
 						SCVehicle foodTruck = SCGameObjectManager.Instance.GetNewTiledGameObject(newPosition, foodTruckEntity.GetEntityType(), foodTruckEntity.GetEntityID(), 0, SCGameObjectStates.eSCGameObjectStateZero, false) as SCVehicle;
 										 
@@ -1002,7 +1002,7 @@ namespace StarChef
 				}
 			}
 			
-			foodTruckList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCDefs.SCEntityID.eSCGameEntityIDFoodTruckRed);
+			foodTruckList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCGameEntityId.eSCGameEntityIdFoodTruckTwo);
 			
 			if(foodTruckList.Count == 0)
 			{
@@ -1018,7 +1018,7 @@ namespace StarChef
 						
 						CPoint newPosition = pathToTravel[0];
 						
-						SCUtilityItem foodTruckEntity = (SCUtilityItem)SCGameEntityManager.Instance.GetGameEntity((uint)SCDefs.SCEntityID.eSCGameEntityIDFoodTruckRed);
+						SCUtilityItem foodTruckEntity = (SCUtilityItem)SCGameEntityManager.Instance.GetGameEntity((uint)SCGameEntityId.eSCGameEntityIdFoodTruckTwo);
 						
 						SCVehicle foodTruck = SCGameObjectManager.Instance.GetNewTiledGameObject(newPosition, foodTruckEntity.GetEntityType(), foodTruckEntity.GetEntityID(), 0, SCGameObjectStates.eSCGameObjectStateZero, false) as SCVehicle;
 						
@@ -1195,13 +1195,13 @@ namespace StarChef
 			}
 			
 			//switch food truck at reload positions
-			if(mCurrentFoodTruckType == (int)SCDefs.SCEntityID.eSCGameEntityIDFoodTruck)
+			if(mCurrentFoodTruckType == (int)SCGameEntityId.eSCGameEntityIdFoodTruckOne)
 			{
-				mCurrentFoodTruckType = (int)SCDefs.SCEntityID.eSCGameEntityIDFoodTruckRed;
+				mCurrentFoodTruckType = (int)SCGameEntityId.eSCGameEntityIdFoodTruckTwo;
 			}
 			else
 			{
-				mCurrentFoodTruckType = (int)SCDefs.SCEntityID.eSCGameEntityIDFoodTruck;
+				mCurrentFoodTruckType = (int)SCGameEntityId.eSCGameEntityIdFoodTruckOne;
 			}
 			foodTruckList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)mCurrentFoodTruckType);
 			if(foodTruckList.Count > 0)

@@ -158,7 +158,7 @@ namespace StarChef
             }
             // In the player's own restaurant, the third waiter follows the player's own hire flag;
             // anywhere else it follows the friend's flag.
-            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScenes.eSCUserSceneUser)
+            if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
             {
                 if (SCUserDetailsManager.Instance.GetHasHiredThirdWaiter() == true)
                 {
@@ -238,7 +238,7 @@ namespace StarChef
                 bool shouldUnlockObject = true;
                 // At level 10, entity 11002 stays locked until tutorial step 111 is completed. At
                 // every other level, only the star rating decides.
-                if (utilityGameEntity.GetEntityID() == 11002 && SCUserDetailsManager.Instance.GetCurrentLevelNumber() == 10)
+                if (utilityGameEntity.GetEntityID() == 11002 && SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() == 10)
                 {
                     if (SCTutorialManager.Instance().IsTutorialStepCompleted(111) == false)
                     {
@@ -275,7 +275,7 @@ namespace StarChef
             if (hubNameTextureContainer.Count > 0)
             {
                 SCGameObject nameTextureContainer = hubNameTextureContainer[0];
-                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 // The board shows when the tutorial handler allows it or from level 6 onward.
                 // Otherwise it is hidden.
                 if (SCTutorialManager.Instance().GetTutorialHandler().CanShowNameBoard() == true || currLevel > 5)//0014759: name board needs to appear post level 5
@@ -296,7 +296,7 @@ namespace StarChef
                                 // "name_board_000" and position 1 uses "name_board_001".
                                 SCTextConfigManager.Instance().ApplyConfigToTextElement(nameEle, CUtilities.CStringWithFormat("name_board_0%02d", tagCounter));
                                 nameEle.renderElement.SetIsVisible(true);
-                                nameEle.SetText(SCUserDetailsManager.Instance.GetRestaurantName());
+                                nameEle.SetText(SCUserDetailsManager.Instance.GetRestaurantNameOfUser());
                                 nameEle.SetShouldDisplayAsTexImage(true);
                                 nameEle.renderElement.SetRotationAngle(0f);
                                 SCSchemaManager.Instance.LoadGuideAnimationForElement(nameEle.renderElement, "guide/skewed_text");
@@ -329,7 +329,7 @@ namespace StarChef
                 SCGameObject fortuneHut = gameObjects[0];
                 SCGameEntity gameEntity = fortuneHut.GetGameEntityRef();
                 int unlockLevel = gameEntity.GetUnlockLevel();
-                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 // The hut is unlocked once the current level reaches the entity's unlock level.
                 // Its night-mode element is hidden at the same time.
                 if (currLevel >= unlockLevel)
@@ -350,11 +350,11 @@ namespace StarChef
         /// </summary>
         public void ShowRestaurentChefStore(bool withAnimation = false)
         {
-            List<SCGameObject> gameObjects= GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStore, (uint)SCActorSubTypes.eSCStoreTypeHat, false);
+            List<SCGameObject> gameObjects= GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStore, (uint)SCStoreSubTypes.eSCStoreTypeChef, false);
             if (gameObjects.Count > 0)
             {
                 SCGameObject hatStoreObject = gameObjects[0];
-                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 if (hatStoreObject.GetObjectState() == SCGameObjectStates.eSCGameObjectStateZero)
                 {
                     // The chef store is enabled when the tutorial handler allows it or from level
@@ -365,7 +365,7 @@ namespace StarChef
                         SCUtilityItem utilityItem = (SCUtilityItem)hatStoreObject.GetGameEntityRef();
                         Dictionary<string, List<int>> animOutputPlaces = utilityItem.GetOutputPlaces();
                         List<SCAnimationPlaceInfo> animationInfos = utilityItem.GetAnimationPlaceInfos();
-                        string imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeStore, (int)SCActorSubTypes.eSCStoreTypeHat);
+                        string imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeStore, (int)SCStoreSubTypes.eSCStoreTypeChef);
                         List<CRenderElement> subRenders = textEle.GetSubElements();
                         for (int i = 0; i < subRenders.Count; i++)
                         {
@@ -475,7 +475,7 @@ namespace StarChef
                                     {
                                         aEle.SetRotationAngle(0f);
                                         CTextImageElement aTextEle = aEle.gameObject.GetComponent<CTextImageElement>();
-                                        if (utilityItem.GetEntitySubType() == (uint)SCActorSubTypes.eSCStoreTypeHat)
+                                        if (utilityItem.GetEntitySubType() == (uint)SCStoreSubTypes.eSCStoreTypeChef)
                                         {
                                             SCTextConfigManager.Instance().ApplyConfigToTextElement(aTextEle, "chef_store_hdr");
                                             SCSchemaManager.Instance.LoadGuideAnimationForElement(aEle, "guide/skewed_text");
@@ -512,7 +512,7 @@ namespace StarChef
             {
                 SCGameObject clubMain = gameObjects[0];
                 CRenderElement clubMainElement = clubMain.GetRenderElementRef();
-                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+                int currLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 // The trophy appears only from the level set in game variables; below it the
                 // trophy is hidden.
                 if (currLevel >= SCGameVariablesConfigManager.Instance().GetRestaurantVoteLevel())
@@ -526,9 +526,9 @@ namespace StarChef
                     }
                     // Outside the player's own restaurant, the likes shown come from the bot or
                     // friend value and replace the count above.
-                    if (SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserScenes.eSCUserSceneUser)
+                    if (SCUserSceneManager.Instance().GetCurrentUserScene() != SCUserSceneTag.eSCUserSceneSelf)
                     {
-                        SCUserFaceBookInfo fbInfo = SCUserDetailsManager.Instance.GetFaceBookInfo();
+                        SCUserFaceBookInfo fbInfo = SCUserDetailsManager.Instance.GetFaceBookInfoOfUser();
                         if (SCBotConfigManager.Instance().CheckIsBotId(fbInfo.mFaceBookID))
                         {
                             restLikes = SCUserDetailsManager.Instance.GetBotRestaurantLikes();
@@ -585,13 +585,13 @@ namespace StarChef
                                         // the player's own restaurant, and only when the tier
                                         // differs from the stored one. Repeat calls therefore send
                                         // nothing.
-                                        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScenes.eSCUserSceneUser)
+                                        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
                                         {
                                             int currRestaurantRating = SCUserDetailsManager.Instance.GetRestaurantLikeLevel();
                                             if (currRestaurantRating != ratingCtr)
                                             {
                                                 SCUserDetailsManager.Instance.SetRestaurantLikeLevel(ratingCtr);
-                                                SCEventManager.Instance.SendLikeRestaurantStatus(ratingCtr, (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+                                                SCEventManager.Instance.SendLikeRestaurantStatus(ratingCtr, (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
                                             }
                                         }
                                         break;
@@ -612,7 +612,7 @@ namespace StarChef
                             }
                         }
                         bool showArrowAnimation = false;
-                        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScenes.eSCUserSceneUser)
+                        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
                         {
                             // The arrow shows only in the player's own restaurant, and only while
                             // the like dialog has not been shown or someone has liked recently.
@@ -687,7 +687,7 @@ namespace StarChef
         /// </summary>
         public void ShowChefStoreCallout(bool shouldShow)
         {
-            List<SCGameObject> gameObjects = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStore, (uint)SCActorSubTypes.eSCStoreTypeHat, false);
+            List<SCGameObject> gameObjects = GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStore, (uint)SCStoreSubTypes.eSCStoreTypeChef, false);
             if (gameObjects.Count > 0)
             {
                 SCGameObject storeObject = gameObjects[0];
@@ -706,8 +706,8 @@ namespace StarChef
                                 // Popup tags come in pairs by position. Even positions show in the
                                 // player's own restaurant and odd positions show elsewhere, and
                                 // the unmatched one is always hidden.
-                                if (((SCUserScenes.eSCUserSceneUser == SCUserSceneManager.Instance().GetCurrentUserScene()) && (popupTagCount % 2 == 0)) ||
-                                (SCUserScenes.eSCUserSceneUser != SCUserSceneManager.Instance().GetCurrentUserScene()) && (popupTagCount % 2 == 1))
+                                if (((SCUserSceneTag.eSCUserSceneSelf == SCUserSceneManager.Instance().GetCurrentUserScene()) && (popupTagCount % 2 == 0)) ||
+                                (SCUserSceneTag.eSCUserSceneSelf != SCUserSceneManager.Instance().GetCurrentUserScene()) && (popupTagCount % 2 == 1))
                                 {
                                     popUpEle.SetIsVisible(shouldShow);
                                     // The animation loads only into a visible popup that has no
@@ -716,7 +716,7 @@ namespace StarChef
                                     if (popUpEle.IsVisible() == true && popUpEle.GetSubElements().Count == 0)
                                     {
                                         string imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeStore, 0);
-                                        if (SCUserScenes.eSCUserSceneUser == SCUserSceneManager.Instance().GetCurrentUserScene())
+                                        if (SCUserSceneTag.eSCUserSceneSelf == SCUserSceneManager.Instance().GetCurrentUserScene())
                                         {
                                             SCSchemaManager.Instance.LoadAnimationForElement(popUpEle, GetTileMapScene().renderScene, "store/chef_outlet_coin_anim", string.Empty, imagePath, true, 1, null);
                                         }

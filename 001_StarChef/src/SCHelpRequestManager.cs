@@ -428,7 +428,7 @@ namespace StarChef
 			
 			// Low-level players in the kitchen whose lifetime request count is within the bot
 			// maximum are flagged so the server can answer with a bot.
-			if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() <= 
+			if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() <= 
 			   SCGameVariablesConfigManager.Instance().GetMaxLevelForBotToHandleHelpRequest())
 			{			
 				bool handleByBot = false;						
@@ -693,7 +693,7 @@ namespace StarChef
 
 			int maxHelpReq = SCGameVariablesConfigManager.Instance().GetMaximumHelpRequestForBot();
 
-			if(SCUserSceneManager.Instance().GetCurrentUserScene() ==SCUserSceneTag.eSCUserSceneKitchen 
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() ==SCUserSceneTag.eSCUserSceneSelf 
 			    && mTotalReqSentSinceFirstLaunch <= maxHelpReq)
 			{		
 				handleByBot = true;
@@ -711,7 +711,7 @@ namespace StarChef
 		{			
 			SCGameObjectManager objectManager = SCGameObjectManager.Instance;
 			// only show in home scene here! not anywhere else
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() ==SCUserSceneTag.eSCUserSceneKitchen)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() ==SCUserSceneTag.eSCUserSceneSelf)
 			{					
 				Dictionary <int, int> objectToClear = new Dictionary<int, int>();
 				
@@ -932,7 +932,7 @@ namespace StarChef
 			
 			int refreshInterval;
 			
-			if(SCUserDetailsManager.Instance.GetCurrentLevelNumber() <= 
+			if(SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() <= 
 			   SCGameVariablesConfigManager.Instance().GetMaxLevelForBotToHandleHelpRequest()
 			&& (CheckIfHelpRequestShouldBeHandledByBot() == true))
 			{
@@ -948,7 +948,7 @@ namespace StarChef
 			if (mDeltaAccum > refreshInterval)
 			{
 				// only check for queries for help in 'kitchen' user scene
-				if (SCUserSceneManager.Instance().GetCurrentUserScene() ==SCUserSceneTag.eSCUserSceneKitchen)
+				if (SCUserSceneManager.Instance().GetCurrentUserScene() ==SCUserSceneTag.eSCUserSceneSelf)
 				{
 					CheckAllHelpRequests();
 				}
@@ -1325,7 +1325,7 @@ namespace StarChef
 						SCSlotCookInfo slotCookInfo = gameObject.GetSlotCookInfos()[slotId];
 						if(slotCookInfo != null)
 						{							
-							if(slotCookInfo.mCookState == SCCookStates.eSCCookStateCooking || 
+							if(slotCookInfo.mCookState == SCCookStates.eSCCookStateStarted || 
 							   slotCookInfo.mCookState == SCCookStates.eSCCookStateComplete)
 							{
 								SCGameObjectManager.Instance.RemoveHelperIcon(gameObjectId);

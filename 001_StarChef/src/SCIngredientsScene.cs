@@ -451,7 +451,7 @@ namespace StarChef
             recipeboard.UpdateChildList(dialogScene.m_TouchBeginHandler,dialogScene.m_TouchEndHandler);
             
             // if more lock shows no need to show recipe reward panel 
-            uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+            uint currentLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
             // Below level 6, the recipe board is hidden and the frame and item list are shifted
             // down to fill the space. From level 6 on, tutorial step 21 is marked complete, which
@@ -1307,7 +1307,7 @@ namespace StarChef
                     // The ad button hides itself after starting the ad.
                     case 12252:
                     {
-                        SCUserDetailsManager.Instance.SetVideoAdPlacement((int)SCSuperSonicPlacement.SC_STORE_UI);
+                        SCUserDetailsManager.Instance.SetVideoAdPlacement(SCTapjoyHandler.SUPERSONIC_STORE_KITCHEN_SCENE);
                         SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowSuperSonicVideoAdsInStoreUI(); 
                         renderElement.ChildWithTag(12252).SetIsVisible(false); 
 

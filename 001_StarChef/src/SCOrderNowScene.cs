@@ -915,12 +915,12 @@ namespace StarChef {
         /// </summary>
         public void SetUpList() {
             mTabCount = 0 ;
-            int userLevel = ( int ) SCUserDetailsManager.Instance.GetCurrentLevelNumber() ;
+            int userLevel = ( int ) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() ;
             //Setup Appetizer list
             mAppetizerListItems.Clear() ;
             // The manager's result replaces the field, so the Clear above only empties the
             // previous list object.
-            mAppetizerListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntityTypes.eSCGameEntityTypeRecipeSubTypeAppetizer, userLevel) ;
+            mAppetizerListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntitySubTypes.eSCGameEntitySubTypeAppertizer, userLevel) ;
             // Sorting Items in the order they are unloacked. Item with greater count comes first.
             mAppetizerListItems.Sort(SCOrderNowSceneSort) ;
             if (mAppetizerListItems.Count > 0) {
@@ -930,7 +930,7 @@ namespace StarChef {
 
             // Setup Dessert list
             mDessertListItems.Clear() ;
-            mDessertListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntityTypes.eSCGameEntityTypeRecipeSubTypeDessert, userLevel) ;
+            mDessertListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntitySubTypes.eSCGameEntitySubTypeDessert, userLevel) ;
             mDessertListItems.Sort(SCOrderNowSceneSort) ;
 
             if (mDessertListItems.Count > 0) {
@@ -940,7 +940,7 @@ namespace StarChef {
 
             // setup Maincourse list
             mMainCourseListItems.Clear() ;
-            mMainCourseListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntityTypes.eSCGameEntityTypeRecipeSubTypeMainCourse, userLevel) ;
+            mMainCourseListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntitySubTypes.eSCGameEntitySubTypeMaincourse, userLevel) ;
             // The garden filter must run before the sort and before the count check. Otherwise
             // filtered-out items would still count toward making the tab visible.
             CheckAndUpdateGardenRestaurantItemsInMainCource();
@@ -953,7 +953,7 @@ namespace StarChef {
 
             //set up beverage list
             mBeveragesListItems.Clear() ;
-            mBeveragesListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntityTypes.eSCGameEntityTypeRecipeSubTypeBeverage, userLevel) ;
+            mBeveragesListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntitySubTypes.eSCGameEntitySubTypeBeverage, userLevel) ;
             mBeveragesListItems.Sort(SCOrderNowSceneSort) ;
 
             if (mBeveragesListItems.Count > 0) {
@@ -963,7 +963,7 @@ namespace StarChef {
 
             //setup substations list
             mSubStationsListItems.Clear() ;
-            mSubStationsListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntityTypes.eSCGameEntityTypeRecipeSubTypePartialProducts, userLevel) ;
+            mSubStationsListItems = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, (int)SCGameEntitySubTypes.eSCGameEntitySubTypePartialproduct, userLevel) ;
             CheckAndUpdateGardenRestaurantItemsInPartialProduct();
             mSubStationsListItems.Sort(SCOrderNowSceneSort) ;
             if (mSubStationsListItems.Count > 0) {
@@ -1370,7 +1370,7 @@ namespace StarChef {
         // check if main course items are from garden restaurant
         // if it is from garden restaurant then them to the list only if restaurant is constructed(298)
         public void CheckAndUpdateGardenRestaurantItemsInMainCource() {
-            int level = ( int ) SCUserDetailsManager.Instance.GetCurrentLevelNumber() ;
+            int level = ( int ) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() ;
             int constructionLevel = SCGameStateManager.Instance.GetGardenRestaurantContructedLevel() - 1;
             bool isRestaurantConstructed = false ;
             // The restaurant counts as constructed only when the reported level is 2 or more,
@@ -1403,7 +1403,7 @@ namespace StarChef {
         // check if sub stations/partial items are from garden restaurant
         // if it is from garden restaurant then add to the list only if restaurant is constructed(298)
         public void CheckAndUpdateGardenRestaurantItemsInPartialProduct() {
-            int level = ( int ) SCUserDetailsManager.Instance.GetCurrentLevelNumber() ;
+            int level = ( int ) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() ;
             int constructionLevel = SCGameStateManager.Instance.GetGardenRestaurantContructedLevel() - 1;
             bool isRestaurantConstructed = false ;
 

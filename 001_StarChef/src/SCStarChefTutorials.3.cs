@@ -1,13 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Neuron.Core;
-using Neuron.Core.Graphics;
-using Neuron.Core.Logic;
-using Neuron.Core.Utilities;
-using Neuron.Core.MiniJSON;
-using Neuron.Core.Meta;
+using Neuron;
 
-using CieloMail;
 namespace StarChef
 {
     public partial class SCStarChefTutorials
@@ -113,7 +107,7 @@ namespace StarChef
                 case 21:
                     SCIngredientsScene ingscene =((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCIngredientsScene>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_UI,true);
                     if(ingscene!=null){
-                        SC.CoverFlow cover = ((CRenderElement)ingscene.renderElement).ChildWithTag<SC.CoverFlow>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_QUANTITY,true);
+                        CCoverFlowElement cover = ((CRenderElement)ingscene.renderElement).ChildWithTag<CCoverFlowElement>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_QUANTITY,true);
                         cover.renderElement.SetIsVisible(true);
                     }
                     List<SCGameObject> storeObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStore, (uint)SCStoreSubTypes.eSCStoreTypeSoupIngredientStore, false);
@@ -211,12 +205,12 @@ namespace StarChef
                     break;
                 case 49:
                     RestoreActiveState(false);
-                    List<SCGameObject> plotList = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeFarmItems, (uint)SCFarmItemsSubType.eSCFarmSubTypeSoilPlot, false);
+                    List<SCGameObject> plotList = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeFarmItems, (uint)SCFarmItemSubTypes.eSCFarmSubTypeSoilPlot, false);
                     if (plotList.Count > 0)
                     {
                         foreach (SCGameObject soilPlot in plotList)
                         {
-                            if (soilPlot.GetSubObjects().Count == 0 && soilPlot.GetObjectDesignState() == SCGameObjectView.DesignStates.DS_Placed)
+                            if (soilPlot.GetSubObjects().Count == 0 && soilPlot.GetObjectDesignState() == SCGameObjectDesignStates.eSCGameObjectStateIdle)
                             {
                                 FocusCameraOnObject(soilPlot.GetObjectID());
                                 HighlightObject(soilPlot.GetObjectID(), true);
@@ -286,13 +280,13 @@ namespace StarChef
                     break;
                 case 83:
                 case 84:
-                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene(FriendListType.CHEFCIRCLE);
+                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene((int)SCChefCircleTabNames.eChefCircleSceneTabTypeFriend);
                     break;
                 case 88:
                     StarChef.SCBotInfoManager.Instance.SetGiftSentByBotTime(SCConstants.BOT_ID_MATT, StarChef.SCGameTimeManager.Instance().GetCurrentTime());
                     SCUserInterfaceScene userInterfaceScene = StarChef.SCUserInterfaceManager.Instance().GetUserInterfaceScene();
                     CRenderElement giftButton = userInterfaceScene.renderElement.ChildWithTag((uint)SCSceneElementIDs.SC_ELEM_ID_SOCIAL_GIFT_BTN_0);
-                    if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() == (uint)SCUserSceneTypes.eSCKitchenScene)
+                    if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() == (uint)SCUserSceneTag.eSCUserSceneSelf)
                     {
                         giftButton.SetIsVisible(true);
                     }
@@ -325,17 +319,17 @@ namespace StarChef
                     SCGameObjectManager.Instance.AddSomeXpToSingerStage();
                     break;
                 case 113:
-                    List<SCGameObject> singerObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeSpecial, (uint)SCSpecialTypes.eSCSpecialSinger, false);
+                    List<SCGameObject> singerObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeSpecial, (uint)SCSpecialSubTypes.eSCSpecialTypeStage, false);
                     if (singerObjects.Count > 0)
-                        SCUserInterfaceManager.Instance().ShowSpecialObjectOfType((uint)SCSpecialTypes.eSCSpecialSinger, singerObjects[0].GetObjectID());
+                        SCUserInterfaceManager.Instance().ShowSpecialObjectOfType((uint)SCSpecialSubTypes.eSCSpecialTypeStage, singerObjects[0].GetObjectID());
                     HighlightUIElement((uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_DATA, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, true, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_HEADER_0, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_0_TRIGGER);
                     HighlightUIElement((uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_DATA, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, true, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_HEADER_0, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_0_QUANTITY);
                     SCGameObjectManager.Instance.AddSomeXpToSingerStage();
                     break;
                 case 114:
-                    List<SCGameObject> singerObjects1 = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeSpecial, (uint)SCSpecialTypes.eSCSpecialSinger, false);
+                    List<SCGameObject> singerObjects1 = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeSpecial, (uint)SCSpecialSubTypes.eSCSpecialTypeStage, false);
                     if (singerObjects1.Count > 0)
-                        SCUserInterfaceManager.Instance().ShowSpecialObjectOfType((uint)SCSpecialTypes.eSCSpecialSinger, singerObjects1[0].GetObjectID());
+                        SCUserInterfaceManager.Instance().ShowSpecialObjectOfType((uint)SCSpecialSubTypes.eSCSpecialTypeStage, singerObjects1[0].GetObjectID());
 					HighlightUIElement((uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_BTN_FRAME, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, true, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_BTN_BKGRND, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_GOAL_ITEM_UNLOCK);
                     HighlightUIElement((uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_BTN_FRAME, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, true, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_BTN_RECIPE, (uint)SCSceneElementIDs.SC_ELEM_ID_SPECIAL_UI_BTN_RECIPE);
                     
@@ -409,7 +403,7 @@ namespace StarChef
                     break;
                 case 135:
                     List<SCGameObject> foodTruckObjects = SCGameObjectManager.Instance.GetGameObjects(SCGameEntityTypes.eSCGameEntityTypeTerrain,
-                                                                                                      (uint)SCTerrainEntitySubTypes.eSCTerrainTruck,
+                                                                                                      (uint)SCTerrainSubTypes.eSCTerrainTruck,
                                                                                                       (uint)SCWallPaperActorEntIds.SC_ACT_ID_FOODTRUCK_TERRAIN_1);
                     if (foodTruckObjects.Count > 0)
                     {
@@ -516,7 +510,7 @@ namespace StarChef
                     SCFriendInfoManager.Instance.AddMattHelpRequest();
                     break;
                 case 252:
-                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene(FriendListType.CHEFCIRCLE, 0, SCConstants.DEFAULT_TAG_VALUE, false);
+                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene((int)SCChefCircleTabNames.eChefCircleSceneTabTypeFriend, 0, SCConstants.DEFAULT_TAG_VALUE, false);
                     SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleSceneClose(false);
                     break;
                 case 256:

@@ -14,7 +14,6 @@ using UnityEngine.UI;
 
 
 
-using Main;
 
 
 
@@ -22,7 +21,7 @@ using Neuron;
 
 using NativeAlert;
 
-using Tapjoy;
+using TapjoyUnity;
 
 
 

@@ -168,7 +168,7 @@ namespace StarChef
 			SCStarRating starRating = SCStarRatingConfigManager.Instance().GetStarRatingDetails((uint)inStarLevel);
 			SCStarUpState starUpState = SCUserDetailsManager.Instance.GetStarUpState();
 			// The player's level number serves as the score for unlock-level checks.
-			int userScore = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int userScore = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 
 			// UPDATED STAR UP GOALS BEFORE DISPLAYING
 			SCUserDetailsManager.Instance.UpdatedStarUpGoals();
@@ -1122,7 +1122,7 @@ namespace StarChef
 							List< SCPlacementRule > tempRuleList = starLevelDetails.GetUtitilityConstructions();
 							for( int i = 0; i < tempRuleList.Count; i ++ )
 							{
-								SCPlacementRule tempRule = tempRuleList[i] as SCPlacementRule;
+								SCPlacementRule tempRule = tempRuleList[i];
 								
 								Dictionary<int, int> plotConstructObjectList = tempRule.mObjectList;
 								foreach (KeyValuePair<int, int> entry in plotConstructObjectList)

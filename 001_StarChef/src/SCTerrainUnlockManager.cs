@@ -132,7 +132,7 @@ namespace StarChef
 				
 				//Get Requirement
 				int lReqLevelNumber = SCTerrainPlotConfigManager.Instance().GetUnlockLevelNumberForTerrainPlot(lTerrainID);
-				int lCurLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();				
+				int lCurLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();				
 				
 				int lReqStarValue = SCTerrainPlotConfigManager.Instance().GetUnlockStarValueForTerrainPlot(lTerrainID);
 				int lCurStarValue = (int)SCUserDetailsManager.Instance.GetStarRating();
@@ -453,6 +453,27 @@ namespace StarChef
 				}
 			}
 			return lRetVal;
+		}
+
+		/// <summary>
+		/// Terrain groups of special areas, as IsTerrainGroupUnlocked takes them.
+		/// </summary>
+		public static class SCSpecialTerrainGroups
+		{
+			public const int eSCSpecialTerrainPoolParty = 36;
+			public const int eSCScratchCards = 37;
+		}
+
+		/// <summary>
+		/// Notes a terrain object as under construction (its construction was started elsewhere).
+		/// </summary>
+		public void AddUnderConstructionTerrainObjectID(uint inGameObjectID)
+		{
+			if (!mUnderConstructionTerrainObjectID.Contains(inGameObjectID))
+			{
+				mUnderConstructionTerrainObjectID.Add(inGameObjectID);
+				mIsDataUpdated = true;
+			}
 		}
 
 		public void BeginTerrainUnlocking(uint inGameObjectID)

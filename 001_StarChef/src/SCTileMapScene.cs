@@ -531,11 +531,11 @@ public partial class SCTileMapScene : MonoBehaviour
 		SCUserSceneTag sceneTag =  SCUserSceneManager.Instance().GetCurrentUserScene();
 		// Only the player's own restaurant records the garden construction level, writes storage
 		// capacity to the game state and schedules the cuisine-intro check.
-		if(sceneTag == SCUserSceneTag.eUserSceneNone)
+		if(sceneTag == SCUserSceneTag.eSCUserSceneSelf)
 		{
 		
 			// Set Garden restaurant unlock level if not already done
-			uint currentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			uint currentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			// The level is recorded only while it is still zero or less, so the first level at
 			// which terrain group 20 was seen unlocked is kept.
 			if(SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(20) && SCGameStateManager.Instance.GetGardenRestaurantContructedLevel() <= 0)
@@ -560,7 +560,7 @@ public partial class SCTileMapScene : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Finishes loading the scene. The player's own restaurant (eUserSceneNone) runs bonuses,
+	/// Finishes loading the scene. The player's own restaurant (eSCUserSceneSelf) runs bonuses,
 	/// reminders, credits and trucks; a friend's restaurant only places a visit collectible and the
 	/// catering truck. An instant load skips the collectible for friends, the camera move and the
 	/// zoom-in.
@@ -573,7 +573,7 @@ public partial class SCTileMapScene : MonoBehaviour
 
 		SCStarChefDelegate.Instance().initSegTar(); 
 		if(SCStarChefDelegate.Instance().isSegTarInitialized() && 
-		   SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eUserSceneNone)
+		   SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		{
 			SCEventManager.Instance.SendSegTarVirtualCurrencyData();
 		}
@@ -596,11 +596,11 @@ public partial class SCTileMapScene : MonoBehaviour
 
 		
 		int userScene =  (int)SCUserSceneManager.Instance().GetCurrentUserScene();
-		uint currentLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+		uint currentLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
         
 		CheckAndShowCateringBoard();		
 
-		if(userScene == (int)SCUserSceneTag.eUserSceneNone)
+		if(userScene == (int)SCUserSceneTag.eSCUserSceneSelf)
 		{
 		
 			
@@ -771,7 +771,7 @@ public partial class SCTileMapScene : MonoBehaviour
 		// At level 9 or above on the player's own restaurant, the camera moves only when the load
 		// is not instant and the chef store is enabled; it targets the store's centre if new items
 		// were sold.
-		if(currentLevel >= 9 && userScene == (int)SCUserSceneTag.eUserSceneNone)
+		if(currentLevel >= 9 && userScene == (int)SCUserSceneTag.eSCUserSceneSelf)
 		{
 			if(!isInstant && !SCGameVariablesConfigManager.Instance().IsChefStoreDisabled())
 			{
@@ -808,7 +808,7 @@ public partial class SCTileMapScene : MonoBehaviour
 		
 		CheckAndCallTutorialCallback();
 		
-		if( SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eUserSceneNone )
+		if( SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf )
 		{
 			// On the player's own restaurant the zoom-in waits until tutorial step 3 is complete;
 			// friend visits always zoom unless the load is instant.
@@ -832,7 +832,7 @@ public partial class SCTileMapScene : MonoBehaviour
 		
 		//Handle Claim via Super Sonic or similar events.
 		SCGameVariablesConfigManager gvm = SCGameVariablesConfigManager.Instance();
-		uint userLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+		uint userLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 		// The delayed claim is scheduled only once per finished video, because the flag is cleared
 		// right here.
 		if ((long)userLevel >= gvm.GetVideoAdShowLevel() && CSuperSonicManager.Instance().mDidVideoAdEnd)
@@ -865,14 +865,14 @@ public partial class SCTileMapScene : MonoBehaviour
 	
 	private void AuthenticateGameCenter()
 	{
-		int currentLevel = (int) SCUserDetailsManager.Instance.GetCurrentLevelNumber();
-		if((int) SCUserSceneManager.Instance().GetCurrentUserScene() == (int) SCUserSceneTag.eUserSceneNone )
+		int currentLevel = (int) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
+		if((int) SCUserSceneManager.Instance().GetCurrentUserScene() == (int) SCUserSceneTag.eSCUserSceneSelf )
 		{
 			if(SCGameCenterManager.Instance.CanAskForLogin())
 			{
 				 SCGameCenterManager.Instance.LogInToGameCenter();
 			}
-			else if(SCGameCenterManager.Instance.Authenticated && (long)SCUserDetailsManager.Instance.GetCurrentLevelNumber() >= SCDefaults.SC_GAME_CENTER_LOGIN_LEVEL)
+			else if(SCGameCenterManager.Instance.Authenticated && (long)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCDefaults.SC_GAME_CENTER_LOGIN_LEVEL)
 			{
 				SCGameCenterManager.Instance.SyncGameCenterProfiles();
 			}

@@ -288,6 +288,9 @@ public partial class SCUserDetailsManager
 		return mUseFBFriendAddGodyMaxLimit;
 	}
 
+	private SCUserFaceBookInfo mUserFacebookInfo;
+	private SCUserFBStarUpShareInfo mFBStarUpShareInfo = new SCUserFBStarUpShareInfo();
+
 	private SCUserFBStarUpShareInfo GetFBStarUpShareInfo()
 	{
 		return mFBStarUpShareInfo;
@@ -556,6 +559,8 @@ public partial class SCUserDetailsManager
 		return mRestaurantLikeLevel;
 	}
 
+	List<string> mPreviouslyLikedPlayerGameIDs;
+
 	public void SetPreviouslyLikedPlayerGameIDs(List<string> inGameIDs)
 	{
 		mPreviouslyLikedPlayerGameIDs = inGameIDs;
@@ -818,6 +823,26 @@ public partial class SCUserDetailsManager
 	{
 		mDecorativeOfferDuration = inDuration;
 	}
+
+	public void SetApplianceOfferStartTime(double inTime)
+	{
+		mApplianceOfferStartTime = inTime;
+	}
+
+	public void SetApplianceFreqStartTime(double inTime)
+	{
+		mApplianceFreqStartTime = inTime;
+	}
+
+	public void SetDecorativeOfferStartTime(double inTime)
+	{
+		mDecorativeOfferStartTime = inTime;
+	}
+
+	public void SetDecorativeFreqStartTime(double inTime)
+	{
+		mDecorativeFreqStartTime = inTime;
+	}
 	
 	public double GetFBFriendChefHatCreditTime()
 	{
@@ -1076,11 +1101,11 @@ public partial class SCUserDetailsManager
         			// The level-up dialog and the session and day analytics are only sent when the
         			// level is gained in the kitchen scene; in any other scene the level still
         			// rises but these events are skipped.
-        			if (SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.SC_KITCHEN_SCENE)
+        			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
         			{
 	        			userInterfaceScene.ShowLevelUp();
 
-                        int currentLevel = (int)GetCurrentLevelNumber();
+                        int currentLevel = (int)GetCurrentUserLevelNumber();
                         // Sessions are reported for the new level number and then reset, so
                         // counting starts again from zero for the next level.
                         if (GetLevelSessions() > 0) {
@@ -1147,7 +1172,7 @@ public partial class SCUserDetailsManager
 		userInterfaceScene.UpdateTopMenuLevelNumber();
 		mIsDataUpdated = true;
 
-        if (SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.SC_KITCHEN_SCENE)
+        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		    SCEventManager.Instance.SetLevelCustomDimension((int)mLevelNumber);
 	}
 	
@@ -1291,7 +1316,7 @@ public partial class SCUserDetailsManager
 	{
 		mHasMadeInApp = inMadeInApp;
 
-        if (SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.SC_KITCHEN_SCENE)
+        if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 		    SCEventManager.Instance.SetIAPCustomDimension(HasMadeInApp());
 	}
 	
@@ -1313,7 +1338,7 @@ public partial class SCUserDetailsManager
 		double inAppCheckValue = gameVarsConfigMgr.GetMinimumInAppPurchaseRequired();
 		
 		if (GetShowChartboosAds() &&
-		    (GetCurrentLevelNumber() >= gameVarsConfigMgr.GetChartboostLevel()) &&
+		    (GetCurrentUserLevelNumber() >= gameVarsConfigMgr.GetChartboostLevel()) &&
 		    (mTotalCostOfAllInApp < inAppCheckValue))
 		{
 			if (false == HasMadeInApp())
@@ -1381,7 +1406,7 @@ public partial class SCUserDetailsManager
 		bool canShowAds = false;
 		SCGameVariablesConfigManager gameVarsConfigMgr = SCGameVariablesConfigManager.Instance();
 		
-		if (GetCurrentLevelNumber() >= gameVarsConfigMgr.GetVideoAdShowLevel())
+		if (GetCurrentUserLevelNumber() >= gameVarsConfigMgr.GetVideoAdShowLevel())
 		{
 			canShowAds = true;
 		}
@@ -1397,7 +1422,7 @@ public partial class SCUserDetailsManager
 		bool canShowOffers = false;
 		
 		SCGameVariablesConfigManager gameVarsConfigMgr = SCGameVariablesConfigManager.Instance();
-		int currentLevel = (int)GetCurrentLevelNumber();
+		int currentLevel = (int)GetCurrentUserLevelNumber();
 		
 		if (gameVarsConfigMgr.CanShowTapjoyOfferWall() && 
 		    (currentLevel >= gameVarsConfigMgr.GetTapjoyOffersUnlockLevel()))

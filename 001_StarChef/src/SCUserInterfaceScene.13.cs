@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Neuron;
-using Neuron.Messages;
-using StarChef.Messages;
-using StarChef.AnalyticsManager;
 
 #if UNITY_IOS
 #if (UNITY_4_6 || UNITY_4_7)
@@ -92,7 +89,7 @@ namespace StarChef
 					
 
 				bool shouldTerrainInfoBeShown = false;
-				int currentUserLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber ();
+				int currentUserLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber ();
 
 				int caterUnlockLevel = SCTerrainPlotConfigManager.Instance ().GetUnlockLevelNumberForTerrainPlot ( 33 );
 				int charityUnlockLevel = SCTerrainPlotConfigManager.Instance ().GetUnlockLevelNumberForTerrainPlot ( 35 );

@@ -130,7 +130,7 @@ namespace StarChef
 		public void SlideOutSpecialEventPanel()
 		{
 			// Slide-out runs only in the gameplay scene. The slide-in methods have no such check.
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneManager.UserScene.GAMEPLAY)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				CRenderElement specialEventGoalControl = renderElement.ChildWithTag(SCTags.MESSAGE_ICON);
 				if (specialEventGoalControl != null && specialEventGoalControl.IsVisible() == true)
@@ -155,7 +155,7 @@ namespace StarChef
 		#region Daily Challenge Event Methods
 		public void SlideOutDailyChallengePanel()
 		{
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneManager.UserScene.GAMEPLAY)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf)
 			{
 				CRenderElement specialEventGoalControl = renderElement.ChildWithTag(SCTags.MESSAGE_ICON);
 				if (specialEventGoalControl != null && specialEventGoalControl.IsVisible() == true)
@@ -201,7 +201,7 @@ namespace StarChef
 			CControlElement chefHatsbtn = renderElement.ChildWithTag<CControlElement>(SCTags.UI_CHEF_HATS_BUTTON, false);
 			// The button shows once the current level reaches the configured chef hats level. For
 			// example, a threshold of 5 shows it from level 5 on, and it stays hidden at level 4.
-			if (SCGameVariablesConfigManager.Instance().GetChefHatsLevel() <= SCUserDetailsManager.Instance.GetCurrentLevelNumber())
+			if (SCGameVariablesConfigManager.Instance().GetChefHatsLevel() <= SCUserDetailsManager.Instance.GetCurrentUserLevelNumber())
 			{
 				if (chefHatsbtn != null)
 				{

@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine: UnityEngine.UI.InputField; it holds the text typed in it.
+namespace UnityEngine.UI
+{
+	public class InputField : Selectable
+	{
+		public string text { get; set; } = "";
+	}
+}
