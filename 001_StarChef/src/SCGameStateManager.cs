@@ -324,7 +324,7 @@ namespace StarChef
 		{
 			// The recipe category is kept in the harvest state field (see SCGameEntity.IsGardenRestaurantRecipe).
 			SCGameEntity entity = SCGameEntityManager.Instance.GetGameEntity((uint)inRecipeID);
-			return entity != null && entity.GetHarvestState() == (int)SCSpecialEventTypes.HolidayEventTypes.eSCChristmasEvent;
+			return entity != null && entity.GetHarvestState() == (int)SpecialEventGoal.eSpecialEventGoalChristmas;
 		}
 
 		/// <summary>The cuisine intro of the first new recipe whose intro was not shown yet, or null.</summary>

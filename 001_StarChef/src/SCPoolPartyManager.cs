@@ -206,12 +206,12 @@ namespace StarChef
 		public void HideActiveUIDialogs()
 		{
 			SCUserInterfaceScene aScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
-			SCPoolPartyRecipePickDialog aPick = aScene.renderElement.ChildWithTag<SCPoolPartyRecipePickDialog>((uint)eSDTags.MainUI_Element_PoolParty_RecipePick, false);
+			SCPoolPartyRecipePickDialog aPick = aScene.renderElement.ChildWithTag<SCPoolPartyRecipePickDialog>((int)eSDTags.MainUI_Element_PoolParty_RecipePick, false);
 			if (aPick != null)
 			{
 				aPick.dialogScene.CloseDialog();
 			}
-			SCPoolPartyStatusDialog aStatus = aScene.renderElement.ChildWithTag<SCPoolPartyStatusDialog>((uint)eSDTags.MainUI_Element_PoolParty_Status, false);
+			SCPoolPartyStatusDialog aStatus = aScene.renderElement.ChildWithTag<SCPoolPartyStatusDialog>((int)eSDTags.MainUI_Element_PoolParty_Status, false);
 			if (aStatus != null)
 			{
 				aStatus.dialogScene.CloseDialog();

@@ -443,7 +443,7 @@ namespace StarChef
 		/// nothing for an empty or locked slot. In the lite layout the selected slot is drawn at
 		/// 0.7 scale, as ShowSlots expects.
 		/// </summary>
-		public void UpdateApplianceSlotInfo(int inSlotIndex, SCRecipeCookStates inCookState)
+		public void UpdateApplianceSlotInfo(int inSlotIndex, RecipeCookStates inCookState)
 		{
 			CRenderElement slotElement = renderElement.ChildWithTag(5141 + inSlotIndex);
 			if(slotElement == null)
@@ -454,7 +454,7 @@ namespace StarChef
 			CTextImageElement slotCookTime = slotElement.ChildWithTag<CTextImageElement>(6163, true);
 			if(slotCookTime != null)
 			{
-				bool isCooking = (inCookState == SCRecipeCookStates.eSCRecipeCookStateCooking);
+				bool isCooking = (inCookState == RecipeCookStates.eSCRecipeCookStateCooking);
 				if(isCooking)
 				{
 					SCCookingStationObject theObject = (SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectFromId((uint)mSelectedApplianceObjectID);

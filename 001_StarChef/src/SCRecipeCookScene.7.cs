@@ -6,53 +6,36 @@ using Neuron;
 namespace StarChef
 {
 	/// <summary>
-	/// The state of the appliance cook scene: which appliance it shows, its recipes, and for each
-	/// slot the recipe picked and how many servings to cook.
+	/// The recipes the appliance cook scene shows and the recipe picked for each slot, and how
+	/// the scene opens for one appliance.
 	/// </summary>
 	public partial class SCRecipeCookScene : MonoBehaviour, CCoverFlowDelegate, CListElementDelegate
 	{
-		/// <summary>
-		/// The lower-detail layout (views under main_ui/_low/, no cover flow). Off unless the
-		/// host turns it on.
-		/// </summary>
-		public static bool IsLiteUI = false;
-
-		const int kMinimumCountOfUnitToCook = 1;
-
 		internal CRenderElement renderElement;
 		internal SCDialogScene dialogScene;
 
 		CCoverFlowElement mCoverFlowElement;
-		string mUIScenePath;
-		uint mSelectedApplianceObjectID;
-		int mSelectedSlotIndex = -1;
-		int[] mSelectedRecipeIndex = new int[0];
-		int[] mRecipeCookCount = new int[0];
+		int[] mSelectedRecipeIndex = new int[4];
 		List<int> mRecipeCoverFlowItems = new List<int>();
 		List<uint> mRecipeMenuItems = new List<uint>();
 		List<CRenderElement> elementArray = new List<CRenderElement>();
 		CSize mRecipeElementSize;
-		int mPreviousItemIndex;
-		int mCartSelectedIndex = -1;
-		bool mHaveEnoughIngredients;
-		float mInitialPlaceForBottomMenu;
 
 		void Awake()
 		{
 			renderElement = GetComponent<CRenderElement>();
 			dialogScene = GetComponent<SCDialogScene>();
-			mUIScenePath = IsLiteUI ? "main_ui/_low/" : "main_ui/";
 		}
 
 		/// <summary>
 		/// Shows the given cooking appliance: its recipes (the items the appliance entity lists),
-		/// one picked recipe and serving count per slot, and the first slot selected, or the slot
-		/// saved when the scene was last closed for the same appliance.
+		/// one picked recipe and serving count per slot, and the slot saved when the scene was
+		/// last closed (SaveCurrentState), else the first one.
 		/// </summary>
 		public void LoadRecipeDetailsFor(int inObjectID)
 		{
-			mSelectedApplianceObjectID = (uint)inObjectID;
-			SCCookingStationObject aStation = (SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectFromId(mSelectedApplianceObjectID);
+			mSelectedApplianceObjectID = inObjectID;
+			SCCookingStationObject aStation = (SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectFromId((uint)inObjectID);
 			if (aStation == null)
 			{
 				return;
@@ -81,48 +64,16 @@ namespace StarChef
 			}
 
 			int aSlot = 0;
-			int aRecipe = 0;
 			Dictionary<string, object> aState = SCUserInterfaceManager.Instance().GetSaveState(typeof(SCRecipeCookScene).ToString());
-			if (aState != null && System.Convert.ToUInt32(aState["appliance"]) == mSelectedApplianceObjectID)
+			string aSlotKey = CUtilities.GetMemberName(() => mSelectedSlotIndex);
+			if (aState != null && aState.ContainsKey(aSlotKey))
 			{
-				aSlot = System.Convert.ToInt32(aState["slot"]);
-				aRecipe = System.Convert.ToInt32(aState["recipe"]);
+				aSlot = System.Convert.ToInt32(aState[aSlotKey]);
 			}
 			if (aSlotCount > 0)
 			{
-				aSlot = Mathf.Clamp(aSlot, 0, aSlotCount - 1);
-				aRecipe = Mathf.Clamp(aRecipe, 0, Mathf.Max(0, mRecipeCoverFlowItems.Count - 1));
 				mSelectedSlotIndex = -1;
-				UpdateUIForSlotSelection(aSlot, aRecipe, true);
-			}
-		}
-
-		/// <summary>
-		/// Keeps the appliance, slot and recipe shown, for the next time the scene opens.
-		/// </summary>
-		public void SaveCurrentState()
-		{
-			Dictionary<string, object> aState = new Dictionary<string, object>();
-			aState["appliance"] = mSelectedApplianceObjectID;
-			aState["slot"] = mSelectedSlotIndex;
-			aState["recipe"] = (mSelectedSlotIndex >= 0 && mSelectedSlotIndex < mSelectedRecipeIndex.Length) ? mSelectedRecipeIndex[mSelectedSlotIndex] : 0;
-			SCUserInterfaceManager.Instance().SaveState(typeof(SCRecipeCookScene).ToString(), aState);
-		}
-
-		int GetUnlockLevelFor(SCGameEntity inRecipe)
-		{
-			return inRecipe == null ? 0 : inRecipe.GetUnlockLevel();
-		}
-
-		/// <summary>
-		/// Records the cook state a slot shows; the slot panel reads it back when it is rebuilt.
-		/// </summary>
-		void UpdateApplianceSlotInfo(int inSlotIndex, RecipeCookStates inState)
-		{
-			SCCookingStationObject aStation = (SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectFromId(mSelectedApplianceObjectID);
-			if (aStation != null && inSlotIndex >= 0 && inSlotIndex < aStation.GetSlotCookInfos().Count)
-			{
-				aStation.GetSlotCookInfos()[inSlotIndex].mCookStateNeedsUIUpdate = true;
+				UpdateUIForSlotSelection(Mathf.Clamp(aSlot, 0, aSlotCount - 1), 0, true);
 			}
 		}
 	}
