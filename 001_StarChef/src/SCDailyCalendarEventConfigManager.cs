@@ -170,6 +170,14 @@ namespace StarChef
 			return GetInt(inEventId, "chef_hat_add_factor");
 		}
 
+		/// <summary>
+		/// Chef hats a day gives once its goals are done.
+		/// </summary>
+		public int GetDayChefHatCount(int inEventId)
+		{
+			return GetInt(inEventId, "day_chef_hats");
+		}
+
 		public int GetGoalDuration(int inEventId)
 		{
 			return GetInt(inEventId, "goal_duration");

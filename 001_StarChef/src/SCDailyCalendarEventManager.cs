@@ -370,7 +370,7 @@ namespace StarChef
 				return;
 			}
 			aInfo.mGoalStatus = IsDailyCalendarRewardDay(aDay) ? (int)GoalStatus.AlreadyCompletedForReward : (int)GoalStatus.AlreadyCompleted;
-			aInfo.mChefHatRewardCount = GetDailyCalendarGoalCount();
+			aInfo.mChefHatRewardCount = Config().GetDayChefHatCount(mEventDetail.mEventId);
 			mEventDetail.mBlockToCollectCount++;
 			mIsDataUpdated = true;
 		}
