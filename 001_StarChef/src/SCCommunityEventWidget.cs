@@ -35,16 +35,8 @@ namespace StarChef
         eSCCommunityEventTargetTypeToAll
     }
 
-    /// <summary>
-    /// Begin, Wait and End take the values 1 to 3 in declaration order, after None at 0.
-    /// </summary>
-    enum SCCommunityEventContributionAnimationState
-    {
-        SCCommunityEventContributionAnimationStateNone,
-        SCCommunityEventContributionAnimationStateBegin,
-        SCCommunityEventContributionAnimationStateWait,
-        SCCommunityEventContributionAnimationStateEnd,
-    }
+    // SCCommunityEventContributionAnimationState (None 0, Begin, Wait, End) is declared with
+    // SCCommunityEventDialog, which uses it.
 
     // Tags constants for community event dialog
     enum SCCommunityEventDialogTags

@@ -5,19 +5,12 @@ namespace StarChef
     using UnityEngine;
     using UnityEngine.UI;
 
-    public class SCStarChefTutorials
+    public partial class SCStarChefTutorials
     {
-        /// <summary>
-        /// Tag that marks the arrow and glow elements this class adds, so they can be found and
-        /// removed later. The methods below write the same value as the literal 0x2bc7, so changing
-        /// it here alone would not change them.
-        /// </summary>
-        public const int SC_UI_ELEMENT_HIGHLIGHT_TAG = 0x2bc7;
-        /// <summary>
-        /// Static, so the count persists across calls and instances. Nothing in this class resets
-        /// it.
-        /// </summary>
-        private static int tutNum53Counter = 0;
+        // SC_UI_ELEMENT_HIGHLIGHT_TAG (0x2bc7 = 11207), the tag of the arrow and glow elements this
+        // class adds, and the static tutNum53Counter are declared in SCStarChefTutorials.cs. The
+        // methods below write the same value as the literal 0x2bc7, so changing it there alone
+        // would not change them.
 
         /// <summary>
         /// Finds a UI element by a chain of tags and adds or removes the chosen highlight. inState
