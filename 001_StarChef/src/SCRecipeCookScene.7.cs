@@ -15,7 +15,7 @@ namespace StarChef
 		internal SCDialogScene dialogScene;
 
 		CCoverFlowElement mCoverFlowElement;
-		int[] mSelectedRecipeIndex = new int[4];
+		List<int> mSelectedRecipeIndex = new List<int>();
 		List<int> mRecipeCoverFlowItems = new List<int>();
 		List<uint> mRecipeMenuItems = new List<uint>();
 		List<CRenderElement> elementArray = new List<CRenderElement>();
@@ -48,7 +48,7 @@ namespace StarChef
 				mRecipeMenuItems.Add((uint)aItem.mItemID);
 			}
 			int aSlotCount = aStation.GetSlotCookInfos().Count;
-			mSelectedRecipeIndex = new int[aSlotCount];
+			mSelectedRecipeIndex = new List<int>(new int[aSlotCount]);
 			mRecipeCookCount = new int[aSlotCount];
 			for (int i = 0; i < aSlotCount; i++)
 			{

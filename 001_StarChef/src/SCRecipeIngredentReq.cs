@@ -7,7 +7,7 @@ namespace StarChef
 	/// </summary>
 	public class SCRecipeIngredentReq
 	{
-		public uint mRecipeID;
+		public int mRecipeID;
 		public List<SCIngredientRequestInfo> mIngredientReqs = new List<SCIngredientRequestInfo>();
 	}
 }

@@ -110,7 +110,7 @@ namespace StarChef
 		/// </summary>
 		public SCUserPoolPartyRecipeInfo GetSelectedRecipeInfoWithType(int inType)
 		{
-			return mRecipeInfos.Find(aInfo => aInfo.GetRecipeType() == inType && aInfo.IsSelected());
+			return mRecipeInfos.Find(aInfo => aInfo.GetRecipeType() == inType && aInfo.IsSelected() > 0);
 		}
 
 		public List<SCUserPoolPartyRecipeInfo> GetSpecialRecipeInfos()

@@ -10,7 +10,7 @@ namespace StarChef
 		protected int mType;
 		protected int mNeedCount;
 		protected int mFillCount;
-		protected bool mIsSelected;
+		protected int mIsSelected;
 
 		public SCUserPoolPartyRecipeInfo(int inId, int inType, int inNeedCount)
 		{
@@ -44,12 +44,15 @@ namespace StarChef
 			mFillCount = inCount;
 		}
 
-		public bool IsSelected()
+		/// <summary>
+		/// 1 when picked, 0 otherwise.
+		/// </summary>
+		public int IsSelected()
 		{
 			return mIsSelected;
 		}
 
-		public void SetSelected(bool inIsSelected)
+		public void SetSelected(int inIsSelected)
 		{
 			mIsSelected = inIsSelected;
 		}
