@@ -707,7 +707,7 @@ namespace StarChef
 					
 					// The chef hat collect dialog is shown only when the hat's collectible entity
 					// is found. The events and GiftBought run either way.
-					int collectibleEntityId = SCChefHatsConfigManager.Instance.GetChefHatsInfoWithId(aRewardChefHatInfo.GetId()).GetCollectibleEntityId();
+					int collectibleEntityId = SCChefHatsConfigManager.Instance.GetChefHatsInfoWithId(aRewardChefHatInfo.GetID()).GetCollectibleEntityId();
 					SCGameEntity entity = SCGameEntityManager.Instance.GetGameEntity((uint)collectibleEntityId);
 					if(entity != null)
 					{
