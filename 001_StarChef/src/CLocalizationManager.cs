@@ -72,6 +72,12 @@ namespace StarChef
 			return mShouldLocalize;
 		}
 
+		/// <summary>The second argument is a note for translators (callers pass it empty); it does not change the lookup.</summary>
+		public string GetLocalizedStringForKey(string inKey, string inComment)
+		{
+			return GetLocalizedStringForKey(inKey);
+		}
+
 		/// <summary>
 		/// When localization is off, the literal "no_value" is returned. When on, a missing key or
 		/// a non-string value yields inKey itself.

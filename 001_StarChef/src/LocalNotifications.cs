@@ -58,7 +58,7 @@ class LocalNotifications : MonoBehaviour
 		if(!pauseStatus){
 			clearAllNotification();
 		}else{
-			if(StarChef.SCUserSceneManager.Instance().GetCurrentUserScene()	== SCUserSceneTag.eSCUserSceneSelf)
+			if(StarChef.SCUserSceneManager.Instance().GetCurrentUserScene()	== StarChef.SCUserSceneTag.eSCUserSceneSelf)
 			{
 				StarChef.SCLocalNotificationManager.Instance.CreateAllLocalNotifications();
 			}

@@ -41,7 +41,7 @@ namespace StarChef
 		private Button mPilButton;
 		private Button mHiddenBackGround;
 
-		public void Initialize(PILBenefitInfoPanelPosition panelDirection, PlayInLuxuryBenifitType benefitType, int displayScene)
+		public void Initialize(PILBenefitInfoPanelPosition panelDirection, PlayInLuxuryBenifitType benefitType, int displayScene = (int)UserInterfaceSceneTags.eTerrainConstructSceneTag)
 		{
 			mPanelDirection = panelDirection;
 			mPilBenefitType = benefitType;

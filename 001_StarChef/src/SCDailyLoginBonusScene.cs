@@ -170,7 +170,7 @@ namespace StarChef
 			CRenderElement parentElement = element.renderElement.GetParentElement();
 			if (parentElement != null)
 			{
-				uint parenTag = parentElement.GetTag();
+				uint parenTag = (uint)parentElement.GetTag();
 
 				switch (parenTag)
 				{

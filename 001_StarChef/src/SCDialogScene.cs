@@ -8,6 +8,12 @@ namespace StarChef
 	[ RequireComponent( typeof( CRenderElement) ) ]
 	public class SCDialogScene : MonoBehaviour
 	{
+		/// <summary>Kinds of dialog; callers pass the value as the dialog's z order.</summary>
+		public enum DialogType
+		{
+			eSCDialogTypeNoReset
+		}
+
 		public static readonly CPoint SC_DIALOG_DEFAULT_PT = new CPoint( -1, -1 );
 		public static readonly CPoint SC_DIALOG_SHOW_START_SCALE = new CPoint( 0.3f, 0.3f );
 		public static readonly CPoint SC_DIALOG_SHOW_END_SCALE =new CPoint( 1, 1 ); 
@@ -450,7 +456,7 @@ namespace StarChef
 				}
 				if ( entity.GetEntityType( ) != SCGameEntityTypes.eSCGameEntityTypeRecipe )
 				{
-					string textureName =  CUtilities.CStringWithFormat( "a_%d_%d_%s.texture", entity.GetEntityType( ), entity.GetEntityID( ), entity.GetImageName( ( uint )0 ) );
+					string textureName =  CUtilities.CStringWithFormat( "a_%d_%d_%s.texture", entity.GetEntityType( ), entity.GetEntityID( ), entity.GetImageName( ( int )0 ) );
 					Texture2D texObj = CTextureManager.Instance( ).LoadTextureWithFile( textureName, TextureAlpha.TextureAlphaHigh );
 					if ( texObj == null )
 					{

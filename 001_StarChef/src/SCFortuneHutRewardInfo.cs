@@ -14,9 +14,9 @@ namespace StarChef
 		protected Dictionary<string, object> mJson;
 		protected List<SCFortuneHutRewardItemInfo> mRewardItemInfos = new List<SCFortuneHutRewardItemInfo>();
 
-		public SCFortuneHutRewardInfo(Dictionary<string, object> inJson)
+		public SCFortuneHutRewardInfo(Dictionary<string, object> inJson = null)
 		{
-			mJson = inJson;
+			mJson = inJson ?? new Dictionary<string, object>();
 			List<object> aItems = mJson.ContainsKey("items") ? mJson["items"] as List<object> : null;
 			if (aItems != null)
 			{

@@ -24,7 +24,7 @@ namespace StarChef
 		}
 
 		/// <summary>The character inCharacterID shows in inElement, starting on inAnimation at alpha level inAlphaLevel.</summary>
-		public void LoadCharacter(CRenderElement inElement, int inCharacterID, string inAnimation, long inAlphaLevel)
+		public void LoadCharacter(CRenderElement inElement, int inCharacterID, string inAnimation, long inAlphaLevel = 0)
 		{
 			SCCharacterLoader.SCLoadedCharacter character = SCCharacterLoader.Instance.GetLoadedCharacter(inCharacterID, true);
 			character.mElement = inElement;

@@ -985,7 +985,7 @@ namespace StarChef
                                 }
                                 CRenderElement lTempElement = lGameObject.GetRenderElementRef();
 
-                                CRect lFrame = SCGameObjectManager.GetCellFrame(lTileMap, "Objects", ((uint)inTileCoord.x), ((uint)inTileCoord.y), (SCTiledGameEntity)lEntityy, (int)lGameObject.GetObjectState(), lGameObject.GetIsObjectFlipped());
+                                CRect lFrame = SCGameObjectManager.Instance.GetCellFrame(lTileMap, "Objects", ((uint)inTileCoord.x), ((uint)inTileCoord.y), (SCTiledGameEntity)lEntityy, (int)lGameObject.GetObjectState(), lGameObject.GetIsObjectFlipped());
                                 lTempElement.SetFrame(lFrame, false);
                                 lTempElement.SetZOrder((int)(inTileCoord.y + inTileCoord.x));
                             }
@@ -1187,7 +1187,7 @@ namespace StarChef
                                 }
                                 CRenderElement lTempElement = lGameObject.GetRenderElementRef();
 
-                                CRect lFrame = SCGameObjectManager.GetCellFrame(lTileMap, "Objects", ((uint)inTileCoord.x), ((uint)inTileCoord.y), (SCTiledGameEntity)lEntityy, (int)lGameObject.GetObjectState(), lGameObject.GetIsObjectFlipped());
+                                CRect lFrame = SCGameObjectManager.Instance.GetCellFrame(lTileMap, "Objects", ((uint)inTileCoord.x), ((uint)inTileCoord.y), (SCTiledGameEntity)lEntityy, (int)lGameObject.GetObjectState(), lGameObject.GetIsObjectFlipped());
                                 lTempElement.SetFrame(lFrame, false);
                                 lTempElement.SetZOrder((int)(inTileCoord.y + inTileCoord.x));
                             }

@@ -216,8 +216,8 @@ public partial class SCGameObjectManager {
 		CSize lExtraRectSize = lTileMap.GetRectSizeForTileSize( CGeometry.CSizeMake(lEntityTileCellGap, lEntityTileCellGap) );
 
 
-		int lGridTileWidth = lTileMap.GetMapTileWidth();
-		int lGridTileHeight = lTileMap.GetMapTileHeight();// We know it is going to be a rhombus tile
+		int lGridTileWidth = (int)lTileMap.GetMapTileWidth();
+		int lGridTileHeight = (int)lTileMap.GetMapTileHeight();// We know it is going to be a rhombus tile
 
 
 		// get the Image Size -- and draw offset

@@ -988,7 +988,7 @@ namespace StarChef {
                                 // This store subtype hides every child and strips its animations,
                                 // undoing the animation setup above.
                                 if (utilitEntity.GetEntitySubType() == (uint)SCStoreSubTypes.eSCStoreTypeChef) {
-                                    List<CRenderElement> subElements = inElement.GetSubElements();
+                                    subElements = inElement.GetSubElements();
                                     for (int ind = 0; ind < subElements.Count; ++ind) {
                                         CRenderElement childRenderElement = subElements[ind];
                                         childRenderElement.RemoveAllAnimations();

@@ -773,7 +773,7 @@ namespace StarChef
 		/// Adds recipe images as children of the element: an optional base image below and the main
 		/// recipe image on top.
 		/// </summary>
-		public void FillRecipeForElement(CRenderElement inElement, int inRecipeID, SCCookStates inCookState, bool needsScale)
+		public void FillRecipeForElement(CRenderElement inElement, int inRecipeID, SCCookStates inCookState, bool needsScale = true)
         {
             // The element is updated before its frame size is read for scaling.
             CRenderElement.UpdateElement(inElement);

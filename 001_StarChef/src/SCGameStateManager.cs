@@ -333,7 +333,7 @@ namespace StarChef
 			foreach (int recipeID in mNewRecipes)
 			{
 				SCCuisineIntroConfig cuisineIntro = SCCuisineIntroConfigManager.Instance.GetCuisineIntroForRecipeId((uint)recipeID);
-				if (cuisineIntro != null && !SCUserDetailsManager.Instance.IsCuisinIntroShownForId(cuisineIntro.GetCuisineIntroId()))
+				if (cuisineIntro != null && !SCUserDetailsManager.Instance.IsCuisinIntroShownForId((uint)cuisineIntro.GetCuisineIntroId()))
 				{
 					return cuisineIntro;
 				}
@@ -372,7 +372,7 @@ namespace StarChef
 
 		// ---- requested ingredients (shopping cart) ----
 
-		public void AddRequestForIngredient(int inRecipeID, int inSlotID, uint inIngredientID, int inCount)
+		public void AddRequestForIngredient(int inRecipeID, int inSlotID, uint inIngredientID, int inCount, int inPurchaseCount = 0, bool inIsPurchased = false)
 		{
 			foreach (SCIngredientRequest request in mRequests)
 			{
@@ -388,6 +388,8 @@ namespace StarChef
 			newRequest.mSlotID = inSlotID;
 			newRequest.mIngredientID = inIngredientID;
 			newRequest.mCount = inCount;
+			newRequest.mPurchaseCount = (uint)inPurchaseCount;
+			newRequest.mIsPurchased = inIsPurchased;
 			mRequests.Add(newRequest);
 			mIsDataUpdated = true;
 		}

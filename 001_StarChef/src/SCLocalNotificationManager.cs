@@ -148,7 +148,7 @@ namespace StarChef
 			return retVal;
 		}
 			
-		public void GenerateLocalNotification(string inMessageKey, double inTimeInSeconds, int inRepeatInterval)
+		public void GenerateLocalNotification(string inMessageKey, double inTimeInSeconds, int inRepeatInterval = 0)
 		{
 			bool canNotify = true;
 

@@ -70,7 +70,7 @@ namespace StarChef
 		/// The last flag is taken as the callers pass it; the request goes out the same way.
 		/// </summary>
 		public void PostRequest(Dictionary<string, object> inData, SC_MESSAGE_TYPE inMessageType, object inTarget,
-		                        NetworkActionHandler inDidStart, NetworkActionHandler inDidComplete, NetworkActionHandler inDidFail, bool inFlag)
+		                        NetworkActionHandler inDidStart, NetworkActionHandler inDidComplete, NetworkActionHandler inDidFail, bool inFlag = true)
 		{
 			SCRequest request = new SCRequest();
 			request.mTarget = inTarget;

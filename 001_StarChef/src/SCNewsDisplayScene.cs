@@ -197,7 +197,7 @@ namespace StarChef
 		public void CloseDialog()
 		{
 			// Marking the newest id as read happens on every close, whichever button caused it.
-			int newsItemId = SCNewsLetterManager.Instance.GetLatestNewsLetterId();
+			int newsItemId = (int)SCNewsLetterManager.Instance.GetLatestNewsLetterId();
 			SCNewsLetterManager.Instance.SetLastReadNewsId( newsItemId );
 			
 			dialogScene.CloseDialog();

@@ -467,7 +467,7 @@ namespace StarChef
 						elementGraphics.SetGraphics( listGraph );
 					}
 					
-					SCOrderNowItemInfo itemInfo = mOrderedItemInfo[index] as SCOrderNowItemInfo;
+					SCOrderNowItemInfo itemInfo = mOrderedItemInfo[index];
 					
 					CRenderElement orderNowBoardsElement = returnTableViewCell.ChildWithTag((int)SCOrderDeliveredSceneTags.kOrderNowBoards);
 					orderNowBoardsElement.SetColor(SCDefaults.SC_CLEAR_COLOR);

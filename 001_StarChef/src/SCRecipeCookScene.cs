@@ -247,7 +247,7 @@ namespace StarChef
 						float totalCellSize = (recipeCellSize.width * recipeCount);
 						if(totalCellSize < carListSize.width)
 						{
-							int padding = carList.GetHorizontalPadding();
+							int padding = (int)carList.GetHorizontalPadding();
 							// Border is half the leftover width. Example: list 800, three cells of
 							// 200 and padding 10 give (800 - 600 - 20) / 2 = 90. With zero recipes
 							// the padding term turns positive, since recipeCount - 1 is -1.

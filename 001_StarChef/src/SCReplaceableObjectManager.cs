@@ -139,6 +139,12 @@ namespace StarChef
 			return (selected != null && (inRegion < 0 || GetRegionOf(selected) == inRegion)) ? mSelectedObjectID : 0;
 		}
 
+		/// <summary>Ids of the region's visible objects, whatever their base pattern.</summary>
+		protected List<int> GetVisibleBaseObjectList(int inRegion)
+		{
+			return GetObjectsInRegion(inRegion).FindAll(r => r.GetRenderElementRef().IsVisible()).ConvertAll(r => (int)r.GetObjectID());
+		}
+
 		protected List<int> GetVisibleBaseObjectList(int inRegion, uint inEntityID)
 		{
 			List<int> result = new List<int>();

@@ -508,9 +508,10 @@ namespace StarChef
 
 		/// <summary>
 		/// The element's own colour, frame and z order are kept and applied again after the schema
-		/// is attached, so the schema does not override how the caller placed the element.
+		/// is attached, so the schema does not override how the caller placed the element. Schemas
+		/// load in place, so background loading takes the same path.
 		/// </summary>
-		public CRenderElement LoadSceneSchemaForElement(CRenderElement inElement, CRenderScene inScene, string inSchemaName, bool useElementFrame, bool useElementColor)
+		public CRenderElement LoadSceneSchemaForElement(CRenderElement inElement, CRenderScene inScene, string inSchemaName, bool useElementFrame = false, bool useElementColor = true, bool isBackgroundLoading = false)
 		{
 			inElement.RemoveAllChilds(false);
 			if(null != inElement.m_Container)
@@ -866,7 +867,7 @@ namespace StarChef
 		/// the prefab.
 		/// </summary>
 		public CAnimatorHelper LoadAnimationForElement(CRenderElement inElement, CRenderScene inScene, string inSchemaName, 
-			string inImagePath, string inAssetPath, bool shouldLoop, int inLoadParam=1, AniamtionSelector inSelector=null)
+			string inImagePath, string inAssetPath, bool shouldLoop = true, int inLoadParam=1, AniamtionSelector inSelector=null)
 		{
 			inElement.ClearGraphics();
 			inElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
@@ -1191,7 +1192,7 @@ namespace StarChef
 				animation.SetLoop(shouldLoop);
 				animation.SetIsGuide(true);
 				animation.SetLoopStartIndex(0);
-				animation.SetLoopEndIndex(animation.GetFrameCount()-1u);
+				animation.SetLoopEndIndex((int)(animation.GetFrameCount()-1u));
 				if(!shouldLoop) {
 					animation.SetAnimationDidEndSelector(inSelector);
 				}

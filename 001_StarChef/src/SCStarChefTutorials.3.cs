@@ -490,7 +490,7 @@ namespace StarChef
                         SCGameObject cateringCaterer = cateringCaterers[0];
                         uint caterer = cateringCaterer.GetObjectID();
                         HighlightObject(caterer, true);
-                        SCCateringOrderManager.Instance.MoveCatererToTruckPosition((uint)RegulatarTicketIds.REQUEST_TICKET_FOR_CATERING);
+                        SCCateringOrderManager.Instance.MoveCatererToTruckPosition((int)RegulatarTicketIds.REQUEST_TICKET_FOR_CATERING);
                     }
                     break;
                 case 231:
@@ -510,7 +510,7 @@ namespace StarChef
                     SCFriendInfoManager.Instance.AddMattHelpRequest();
                     break;
                 case 252:
-                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene((int)SCChefCircleTabNames.eChefCircleSceneTabTypeFriend, 0, SCConstants.DEFAULT_TAG_VALUE, false);
+                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene((int)SCChefCircleTabNames.eChefCircleSceneTabTypeFriend, 0);
                     SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleSceneClose(false);
                     break;
                 case 256:

@@ -832,7 +832,7 @@ namespace StarChef
 				case 242:
 				{
 						//Highlight apprentice chef in mid of the entrance.                
-						List<SCGameObject> lChefs = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(10115);
+						lChefs = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(10115);
 						if (lChefs.Count > 0){
 							SCGameObject lChef = lChefs[0];
 							uint lChefId = lChef.GetObjectID();

@@ -80,7 +80,7 @@ namespace StarChef
 										{
 											int thresholdState = lEntity.GetHarvestState();
 											
-											if (lObject.GetObjectState() < thresholdState)
+											if ((int)lObject.GetObjectState() < thresholdState)
 											{
 												isCropsHarvestable = false;
 											}
@@ -145,7 +145,7 @@ namespace StarChef
 										{
 											int thresholdState = lEntity.GetHarvestState();
 											
-											if (lObject.GetObjectState() < thresholdState && lObject.GetObjectDesignState() != SCGameObjectDesignStates.eSCGameObjectStateCollectProduct) 
+											if ((int)lObject.GetObjectState() < thresholdState && lObject.GetObjectDesignState() != SCGameObjectDesignStates.eSCGameObjectStateCollectProduct) 
 											{
 												SCUserInterfaceManager.Instance().ShowCropStatusUIWithID(planterListByRow[j].GetSubObjects () [0]);
 												FocusCameraOnObject(planterListByRow[j].GetObjectID());

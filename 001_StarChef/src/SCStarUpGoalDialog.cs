@@ -1173,7 +1173,7 @@ namespace StarChef
 				List<SCPlacementRule> utilityConstructionRuleList = starRating.GetUtitilityConstructions();
 				for( int i = 0; i < utilityConstructionRuleList.Count; i ++ )
 				{	
-					SCPlacementRule utilityConstructionRule = utilityConstructionRuleList[i] as SCPlacementRule;
+					SCPlacementRule utilityConstructionRule = utilityConstructionRuleList[i];
 					
 					if (utilityConstructionRule.mLimitCount > 0 || utilityConstructionRule.mObjectList.Count > 0)
 					{

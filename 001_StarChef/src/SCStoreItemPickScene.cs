@@ -1143,7 +1143,7 @@ namespace StarChef
 		private void HandleTouchEndEvent(object inObject)
 		{
 			CRenderElement renderElement = ((CControlElement)inObject).renderElement;
-			switch (renderElement.GetTag())
+			switch ((uint)renderElement.GetTag())
 			{
 			case 63721u:
 				mUnitCount = 0;
@@ -1165,7 +1165,7 @@ namespace StarChef
 		public void HandleControlTouchBegin(object inObject)
 		{
 			CRenderElement renderElement = ((CControlElement)inObject).renderElement;
-			switch (renderElement.GetTag())
+			switch ((uint)renderElement.GetTag())
 			{
 			case 10276u:
 				mHasTappedPricePlus = true;
@@ -1202,7 +1202,7 @@ namespace StarChef
 			// finger on it later still plays the sound.
 			if (!CGeometry.CRectContainsPoint(renderElement.GetTouchRect(), touchPoint))
 			{
-				switch (renderElement.GetTag())
+				switch ((uint)renderElement.GetTag())
 				{
 				case 10276u:
 					mHasTappedPricePlus = false;
@@ -1223,7 +1223,7 @@ namespace StarChef
 		public void HandleControlTouchEnd(object inObject)
 		{
 			CRenderElement renderElement = ((CControlElement)inObject).renderElement;
-			switch (renderElement.GetTag())
+			switch ((uint)renderElement.GetTag())
 			{
 			case 10276u:
 				mHasTappedPricePlus = false;

@@ -632,7 +632,7 @@ namespace StarChef
 
 		#region Dialog Scene Methods
 
-		public void CloseDialog(object inObject)
+		public void CloseDialog(object inObject = null)
 		{
 			dialogScene.CloseDialog();
 		}

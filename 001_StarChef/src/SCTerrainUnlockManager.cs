@@ -1614,11 +1614,11 @@ namespace StarChef
 			
 			//1. Place Normal Ribbon Along The Horizontal Edges
 			List<CPoint> lNormalRibbonCoord = GetNormalRibbonCoordinateList(lMinTileCoord, lMaxTileCoord);
-			foreach(CPoint lTileCoord in lNormalRibbonCoord)
+			foreach(CPoint lRibbonTileCoord in lNormalRibbonCoord)
 			{
 				// Both ribbon lists use subtype 12 entities; the row objects are flipped and the
 				// column objects are not.
-				SCGameObject lTerrainGameObject = SCGameObjectManager.Instance.GetNewTiledGameObject(lTileCoord, SCGameEntityTypes.eSCGameEntityTypeTerrain, 
+				SCGameObject lTerrainGameObject = SCGameObjectManager.Instance.GetNewTiledGameObject(lRibbonTileCoord, SCGameEntityTypes.eSCGameEntityTypeTerrain, 
 				                                                                                  lEntityListFlipped[0].GetEntityID(), 0, 
 				                                                                                  SCGameObjectStates.eSCGameObjectStateZero, false);
 				// Throws if no subtype 12 entity exists, since the first list item is read without
@@ -1634,9 +1634,9 @@ namespace StarChef
 
 			//2. Place Flipped Ribbon Along The Vertical Edges
 			List<CPoint> lFlippedRibbonCoord = GetFlippedRibbonCoordinateList(lMinTileCoord, lMaxTileCoord);
-			foreach(CPoint lTileCoord in lFlippedRibbonCoord)
+			foreach(CPoint lRibbonTileCoord in lFlippedRibbonCoord)
 			{
-				SCGameObject lTerrainGameObject = SCGameObjectManager.Instance.GetNewTiledGameObject(lTileCoord, SCGameEntityTypes.eSCGameEntityTypeTerrain, 
+				SCGameObject lTerrainGameObject = SCGameObjectManager.Instance.GetNewTiledGameObject(lRibbonTileCoord, SCGameEntityTypes.eSCGameEntityTypeTerrain, 
 				                                                                                  lEntityListFlipped[0].GetEntityID(), 0, 
 				                                                                                  SCGameObjectStates.eSCGameObjectStateZero, false);
 				lTerrainGameObject.SetIsPurchased();

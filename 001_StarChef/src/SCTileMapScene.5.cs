@@ -533,7 +533,7 @@ namespace StarChef
 				StartAnimation( isGradually );
 			}
 		}
-		public void MoveToPoint( CPoint inPointInMap, CSelectorWithParam inSelector )
+		public void MoveToPoint( CPoint inPointInMap, CSelectorWithParam inSelector = null )
 		{
 			MoveToPoint( inPointInMap, inSelector, false );
 		}

@@ -126,7 +126,7 @@ public class SCTutorialBigDialog : MonoBehaviour
 		string greetingTextId = string.Empty;
 		
 		// Unknown greeting IDs hide the greeting. The text is still set, using an empty key.
-		switch(tutorial.mGreetingImageID)
+		switch((uint)tutorial.mGreetingImageID)
 		{
 		case (uint)SCEventNames.TutorialGreetingImageID.ePlayerCharacter_Chef_Welcome:
 			greetingTextId = "WELCOME";

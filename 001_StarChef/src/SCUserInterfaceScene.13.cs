@@ -385,7 +385,7 @@ namespace StarChef
 			for( int i=0 ; i< newRecipes.Count ; i++ ) {
 				int recipeId = newRecipes[i];
 				SCCuisineIntroConfig cuisineIntroDetails = SCCuisineIntroConfigManager.Instance.GetCuisineIntroForRecipeId((uint)recipeId ) ;
-				if ( cuisineIntroDetails != null && !SCUserDetailsManager.Instance.IsCuisinIntroShownForId ( cuisineIntroDetails.GetCuisineIntroId() ) ) {
+				if ( cuisineIntroDetails != null && !SCUserDetailsManager.Instance.IsCuisinIntroShownForId ( (uint)cuisineIntroDetails.GetCuisineIntroId() ) ) {
 					cuisineDialog = ShowCuisineIntroDialogUI( (uint)recipeId );
 					isCuisineShown = true;
 					break;

@@ -446,8 +446,8 @@ namespace StarChef
                 statsContainerBottomY = 5.0f;
             }
 
-            CRect storageCollectionFrame = deductionStorageUI.renderElement.GetFrame();
-            CPoint moveOutPosition = CGeometry.CPointMake(uiScreenSize.width / 2 - storageCollectionFrame.size.width / 2, statsContainerBottomY);
+            CRect storageFrame = deductionStorageUI.renderElement.GetFrame();
+            CPoint moveOutPosition = CGeometry.CPointMake(uiScreenSize.width / 2 - storageFrame.size.width / 2, statsContainerBottomY);
             CMoveAnimation showStorageAnimation = new CMoveAnimation();
             showStorageAnimation.Init(0.5f, moveOutPosition);
             deductionStorageUI.renderElement.AddAnimation(showStorageAnimation);

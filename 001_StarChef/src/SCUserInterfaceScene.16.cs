@@ -518,7 +518,7 @@ namespace StarChef
                 CRect frameDeduct = eleDeduction.GetFrame();
                 CRect rectIcon = scoreIcon.GetTouchRect();
 
-                string[] scoreIconGraphics = SCUtilities.GetStringArray(inIconPath);
+                List<string> scoreIconGraphics = SCUtilities.GetStringArray(inIconPath);
 
                 eleDeduction.SetIsVisible(true);
                 eleDeduction.SetColor(SCDefaults.SC_CLEAR_COLOR);

@@ -178,7 +178,7 @@ namespace StarChef
 			}
 		}
 
-		public void SetUITopMenuVisibility(bool inVal, bool canAnimate)
+		public void SetUITopMenuVisibility(bool inVal, bool canAnimate = true)
 		{
 			// The show counter starts visible at zero or above; each hide decrements and each show
 			// increments, so nested hide/show pairs from different callers balance out and the bar
@@ -309,7 +309,7 @@ namespace StarChef
 			}
 		}
 
-		public void SetUIButtonsVisibility(bool inVal, bool canAnimate)
+		public void SetUIButtonsVisibility(bool inVal, bool canAnimate = true)
 		{
 			// Uses the same counter scheme as the top bar: buttons change only when the counter
 			// crosses from zero or above to below zero, or back.
@@ -451,7 +451,7 @@ namespace StarChef
 			return lInappScene;
 		}
 
-		public void ShowOutOfCurrencyDialog(SCCurrencyType inCurrencyType, uint inRequiredCount, CSelectorWithParam inSelector, CSelector inCloseSelector)
+		public void ShowOutOfCurrencyDialog(SCCurrencyType inCurrencyType, uint inRequiredCount, CSelectorWithParam inSelector, CSelector inCloseSelector = null)
 		{
 			// Only one out-of-currency dialog is created at a time; a request while one is
 			// attached is ignored, including its selectors.
@@ -542,7 +542,7 @@ namespace StarChef
 			}
 		}
 
-		public void ShowInstantDialog(SCInstantType inInstantType, uint inCashRequired, List<int> inItems, CSelectorWithParam inSuccesSelector, CSelectorWithParam inFailSelector, CSelector inOnCloseButtonTapped)
+		public void ShowInstantDialog(SCInstantType inInstantType, uint inCashRequired, List<int> inItems, CSelectorWithParam inSuccesSelector, CSelectorWithParam inFailSelector = null, CSelector inOnCloseButtonTapped = null)
 		{
 			// This guard checks the out-of-currency tag while the instant dialog attaches under
 			// its own tag, so an open instant dialog does not block another.

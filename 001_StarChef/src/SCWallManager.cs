@@ -63,6 +63,12 @@ namespace StarChef
 			return GetSelectedObjectIDToRearrange(0);
 		}
 
+		/// <summary>The layer (tile region) the callers pass is the one this list already covers.</summary>
+		public List<int> GetVisibleBaseObjectListForGIDAndLayer(int inLayer)
+		{
+			return GetVisibleBaseObjectList(0);
+		}
+
 		public List<int> GetVisibleBaseObjectListForGIDAndLayer(SCGameEntityTypes inEntityType, uint inEntityID)
 		{
 			return GetVisibleBaseObjectList(0, inEntityID);
@@ -93,6 +99,12 @@ namespace StarChef
 			return GetSelectedObjectIDToRearrange(1);
 		}
 
+		/// <summary>The layer (tile region) the callers pass is the one this list already covers.</summary>
+		public List<int> GetVisibleKitchenBaseObjectListForGIDAndLayer(int inLayer)
+		{
+			return GetVisibleBaseObjectList(1);
+		}
+
 		public List<int> GetVisibleKitchenBaseObjectListForGIDAndLayer(SCGameEntityTypes inEntityType, uint inEntityID)
 		{
 			return GetVisibleBaseObjectList(1, inEntityID);
@@ -121,6 +133,12 @@ namespace StarChef
 		public uint GetSelectedGardenObjectIDToRearrange()
 		{
 			return GetSelectedObjectIDToRearrange(2);
+		}
+
+		/// <summary>The layer (tile region) the callers pass is the one this list already covers.</summary>
+		public List<int> GetVisibleGardenBaseObjectListForGIDAndLayer(int inLayer)
+		{
+			return GetVisibleBaseObjectList(2);
 		}
 
 		public List<int> GetVisibleGardenBaseObjectListForGIDAndLayer(SCGameEntityTypes inEntityType, uint inEntityID)

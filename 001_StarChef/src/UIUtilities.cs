@@ -10,9 +10,9 @@ namespace StarChef
 	{
 		/// <summary>
 		/// Shows the picture at the asset path (under inFolder among the resources, without its
-		/// extension) in the image, or inDefault when there is none.
+		/// extension) in the image, and hands the loaded texture to inOnLoaded (null when none loads).
 		/// </summary>
-		public static void FillImage(Image inImage, string inPath, Sprite inDefault = null, string inFolder = "", bool inPreserveAspect = false)
+		public static void FillImage(Image inImage, string inPath, System.Action<Texture2D> inOnLoaded = null, string inFolder = "", bool inPreserveAspect = false)
 		{
 			if (inImage == null)
 			{
@@ -20,8 +20,12 @@ namespace StarChef
 			}
 			string path = inFolder + SCUtilities.StringByDeletingPathExtenstion(inPath ?? string.Empty);
 			Sprite sprite = Resources.Load<Sprite>(path);
-			inImage.sprite = (sprite != null) ? sprite : inDefault;
+			inImage.sprite = sprite;
 			inImage.preserveAspect = inPreserveAspect;
+			if (inOnLoaded != null)
+			{
+				inOnLoaded((sprite != null) ? sprite.texture : null);
+			}
 		}
 	}
 }

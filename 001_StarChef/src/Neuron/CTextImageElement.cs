@@ -37,9 +37,9 @@ namespace Neuron
 		protected float mMarginBottom;
 
 		/// <summary>
-		/// When set, SetText widens the frame to fit the text.
+		/// When above zero, SetText widens the frame to fit the text plus this many points.
 		/// </summary>
-		public bool mAdjustWidth;
+		public float mAdjustWidth;
 
 		public CRenderElement renderElement
 		{
@@ -65,9 +65,12 @@ namespace Neuron
 		public void SetText(string inText)
 		{
 			mText = inText ?? string.Empty;
-			if (mAdjustWidth)
+			if (mAdjustWidth > 0)
 			{
 				SetFrameWidthToBound();
+				CRect frame = GetFrame();
+				frame.size.width += mAdjustWidth;
+				SetFrame(frame, false);
 			}
 			MarkText();
 		}

@@ -1,15 +1,15 @@
 namespace Neuron
 {
 	/// <summary>
-	/// How a CCoverFlowElement lays out its elements.
+	/// How a CCoverFlowElement lays out its elements (a value: callers fill every field).
 	/// </summary>
-	public class CoverFlowInfo
+	public struct CoverFlowInfo
 	{
 		public int numberOfElements;
 		public float gapBetweenElement;
 		public int visibleCountOfElementInOneEnd;
 		public CSize elementSize;
-		public float elementScaleValue = 1.0f;
+		public float elementScaleValue;
 		public float elementYDisplacementValue;
 	}
 }
