@@ -216,11 +216,12 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// The version name of the installed package.
+		/// The version name of the installed package, from its build configuration.
 		/// </summary>
 		public static string GetAndroidAPKAppVersion()
 		{
-			return Application.version;
+			AndroidJavaClass buildConfig = new AndroidJavaClass(GetBundleIdentifier() + ".BuildConfig");
+			return buildConfig.GetStatic<string>("VERSION_NAME") ?? string.Empty;
 		}
 
 		public static string GetAppVersion()

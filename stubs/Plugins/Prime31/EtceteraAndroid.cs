@@ -19,6 +19,11 @@ namespace Prime31
 			ReportPress(new string[] { inPositiveButton });
 		}
 
+		public static void showAlert(string inTitle, string inMessage, string inPositiveButton, string inNegativeButton)
+		{
+			ReportPress(new string[] { inPositiveButton, inNegativeButton });
+		}
+
 		private static void ReportPress(string[] inButtons)
 		{
 			string lSetting = Environment.GetEnvironmentVariable(kAlertButtonSetting);
