@@ -800,5 +800,13 @@ namespace StarChef
 			}
 			return isAboveTopMenu;
 		}
+
+		/// <summary>
+		/// Kinds of dialogs by how they load; the value is the z order they load at.
+		/// </summary>
+		public enum DialogType
+		{
+			eSCDialogTypeNoReset = 90
+		}
 	}
 }
