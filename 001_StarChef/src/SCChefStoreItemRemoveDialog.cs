@@ -143,7 +143,7 @@ namespace StarChef
                     SCUserDetailsManager.Instance.SpendCash(itemPrice, true);
                     
                     // Analytics for the cash sink are sent before the slot is cleared.
-                    SCEventManager.Instance.SendCashSinksByLevelEvent((uint)SCConfigManager.GameConfigKeys.kCashToClearGenericSlot, itemPrice);
+                    SCEventManager.Instance.SendCashSinksByLevelEvent((int)SCConfigManager.GameConfigKeys.kCashToClearGenericSlot, itemPrice);
                     
                     SCGameEntity itemEntity                                     =   SCGameEntityManager.Instance.GetGameEntity((uint)slotInfo.mItermID);
                     // itemName stays null if the entity cannot be found, and the event is still

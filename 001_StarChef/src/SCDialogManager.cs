@@ -594,6 +594,24 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// LoadDialogFor with the z order given as an element depth.
+		/// </summary>
+		public T LoadDialogFor<T>(string inSchema, uint inZOrder, CControlElement.TouchHandler inTouchBeginHandler = null,
+			CControlElement.TouchHandler inTouchEndedHandler = null) where T : Component
+		{
+			return LoadDialogFor<T>(inSchema, (int)inZOrder, inTouchBeginHandler, inTouchEndedHandler);
+		}
+
+		/// <summary>
+		/// Shows the dialog from the default start point, at z order 90 unless one is given.
+		/// </summary>
+		public void SetupAndShowDialog(SCDialogScene inDlgScene, CRenderScene inParentScene, CRenderElement inParentElement,
+			uint inTag, uint inZOrder = 90)
+		{
+			SetupAndShowDialog(inDlgScene, inParentScene, inParentElement, inTag, inZOrder, SCDialogScene.SC_DIALOG_DEFAULT_PT);
+		}
+
+		/// <summary>
 		/// Tag of the entity collection dialog.
 		/// </summary>
 		public const int kSCDialogEntityCollection = 96501;

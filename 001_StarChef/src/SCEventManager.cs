@@ -47,7 +47,7 @@ namespace StarChef
 		/// may log, it also sends the name split at its first dot, e.g. "Intro.Step3" becomes
 		/// attribute "Intro" = "Step3".
 		/// </summary>
-		public void SendTutorialEvent(string eventName, string eventPayLoad)
+		public void SendTutorialEvent(string eventName, string eventPayLoad = "")
 		{
 			Apsalar.SendEvent(eventName);
 			SCUserDetailsManager.Instance.SetLastEventTriggered(eventName);

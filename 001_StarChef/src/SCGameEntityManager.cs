@@ -195,6 +195,16 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// The entities of the type, of every sub type, unlocked at or below the level.
+		/// </summary>
+		public List<SCGameEntity> GetGameEntityListUnlockedToLevel(SCGameEntityTypes inType, long inLevel)
+		{
+			List<SCGameEntity> list = new List<SCGameEntity>(GetGameEntities(inType).Values);
+			list.RemoveAll(entity => entity.GetUnlockLevel() > inLevel);
+			return list;
+		}
+
+		/// <summary>
 		/// The entities of the type, keyed by id.
 		/// </summary>
 		public Dictionary<uint, SCGameEntity> GetGameEntities(SCGameEntityTypes inType)
@@ -223,7 +233,7 @@ namespace StarChef
 			return entities;
 		}
 
-		public string GetImagePath(SCGameEntityTypes inType, long inSubType)
+		public string GetImagePath(SCGameEntityTypes inType, long inSubType = 0)
 		{
 			SCEntityCategory category = GetCategory(inType, inSubType);
 			return (category != null) ? category.mImagePath : string.Empty;

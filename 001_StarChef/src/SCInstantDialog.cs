@@ -336,7 +336,7 @@ namespace StarChef
             {
 				// Reports the shortfall, so 15 required with 10 held sends 5, then opens the cash
 				// store.
-				SCEventManager.Instance.SendOutofCurrencyEvent(SCCurrencyType.eSCCurrencyCash, ((int)mCashRequired-SCUserDetailsManager.Instance.GetCashCount()));
+				SCEventManager.Instance.SendOutofCurrencyEvent((int)SCCurrencyType.eSCCurrencyCash, ((int)mCashRequired-SCUserDetailsManager.Instance.GetCashCount()));
                 if(mFailSelector != null)
                     mFailSelector(renderElement);
 				

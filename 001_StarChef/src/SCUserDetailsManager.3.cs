@@ -926,24 +926,24 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// A group is complete when every achievement of the group ("group_id" + tier, such as
-		/// "GreenThumb_I") has been rewarded.
+		/// A group is complete when the player has been rewarded for every achievement the game
+		/// center config lists in it.
 		/// </summary>
-		public bool IsAchievementGroupCompleted(string inGroupId)
+		public bool IsAchievementGroupCompleted(int inGroupId)
 		{
-			bool found = false;
-			foreach (KeyValuePair<string, SCUserAchievementInfo> pair in mUserAchievementInfos)
+			List<SCAchievementInfo> group;
+			if (!SCGameCenterConfig.Instance.GetAchievementGroupInfos().TryGetValue(inGroupId, out group) || group.Count == 0)
 			{
-				if (pair.Key.StartsWith(inGroupId, StringComparison.Ordinal))
+				return false;
+			}
+			foreach (SCAchievementInfo info in group)
+			{
+				if (!GetUserAchievementInfoWithId(info.GetId()).HasRewarded())
 				{
-					found = true;
-					if (!pair.Value.HasRewarded())
-					{
-						return false;
-					}
+					return false;
 				}
 			}
-			return found;
+			return true;
 		}
 
 		/// <summary>

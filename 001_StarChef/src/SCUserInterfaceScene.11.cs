@@ -249,7 +249,7 @@ namespace StarChef
 		{
 			// Presence is checked through the dialog manager rather than a child lookup. When the
 			// hut already exists, the music is left untouched too.
-			if (!SCDialogManager.Instance.DoesDialogExists((uint)eSDTags.MainUI_Element_FortuneHut_Scene))
+			if (!SCDialogManager.Instance.DoesDialogExists((int)eSDTags.MainUI_Element_FortuneHut_Scene))
 			{
 				// The current music is stopped before the hut ambience starts, and only when the
 				// hut is newly opened.
