@@ -7,52 +7,36 @@ namespace StarChef
 {
 	/// <summary>
 	/// The state of the appliance cook scene: which appliance it shows, its recipes, and for each
-	/// slot the recipe picked and how many servings to cook.
+	/// slot the recipe picked and how many servings to cook; how the scene opens for one
+	/// appliance and keeps its selected slot.
 	/// </summary>
 	public partial class SCRecipeCookScene : MonoBehaviour, CCoverFlowDelegate, CListElementDelegate
 	{
-		/// <summary>
-		/// The lower-detail layout (views under main_ui/_low/, no cover flow). Off unless the
-		/// host turns it on.
-		/// </summary>
-		public static bool IsLiteUI = false;
-
-		const int kMinimumCountOfUnitToCook = 1;
-
 		internal CRenderElement renderElement;
 		internal SCDialogScene dialogScene;
 
 		CCoverFlowElement mCoverFlowElement;
-		string mUIScenePath;
-		uint mSelectedApplianceObjectID;
-		int mSelectedSlotIndex = -1;
-		int[] mSelectedRecipeIndex = new int[0];
-		int[] mRecipeCookCount = new int[0];
+		List<int> mSelectedRecipeIndex = new List<int>();
 		List<int> mRecipeCoverFlowItems = new List<int>();
 		List<uint> mRecipeMenuItems = new List<uint>();
 		List<CRenderElement> elementArray = new List<CRenderElement>();
 		CSize mRecipeElementSize;
-		int mPreviousItemIndex;
-		int mCartSelectedIndex = -1;
-		bool mHaveEnoughIngredients;
-		float mInitialPlaceForBottomMenu;
 
 		void Awake()
 		{
 			renderElement = GetComponent<CRenderElement>();
 			dialogScene = GetComponent<SCDialogScene>();
-			mUIScenePath = IsLiteUI ? "main_ui/_low/" : "main_ui/";
 		}
 
 		/// <summary>
 		/// Shows the given cooking appliance: its recipes (the items the appliance entity lists),
-		/// one picked recipe and serving count per slot, and the first slot selected, or the slot
-		/// saved when the scene was last closed for the same appliance.
+		/// one picked recipe and serving count per slot, and the slot saved when the scene was
+		/// last closed (SaveCurrentState), else the first one.
 		/// </summary>
 		public void LoadRecipeDetailsFor(int inObjectID)
 		{
-			mSelectedApplianceObjectID = (uint)inObjectID;
-			SCCookingStationObject aStation = (SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectFromId(mSelectedApplianceObjectID);
+			mSelectedApplianceObjectID = inObjectID;
+			SCCookingStationObject aStation = (SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectFromId((uint)inObjectID);
 			if (aStation == null)
 			{
 				return;
@@ -65,7 +49,7 @@ namespace StarChef
 				mRecipeMenuItems.Add((uint)aItem.mItemID);
 			}
 			int aSlotCount = aStation.GetSlotCookInfos().Count;
-			mSelectedRecipeIndex = new int[aSlotCount];
+			mSelectedRecipeIndex = new List<int>(new int[aSlotCount]);
 			mRecipeCookCount = new int[aSlotCount];
 			for (int i = 0; i < aSlotCount; i++)
 			{
@@ -81,49 +65,92 @@ namespace StarChef
 			}
 
 			int aSlot = 0;
-			int aRecipe = 0;
 			Dictionary<string, object> aState = SCUserInterfaceManager.Instance().GetSaveState(typeof(SCRecipeCookScene).ToString());
-			if (aState != null && System.Convert.ToUInt32(aState["appliance"]) == mSelectedApplianceObjectID)
+			string aSlotKey = CUtilities.GetMemberName(() => mSelectedSlotIndex);
+			if (aState != null && aState.ContainsKey(aSlotKey))
 			{
-				aSlot = System.Convert.ToInt32(aState["slot"]);
-				aRecipe = System.Convert.ToInt32(aState["recipe"]);
+				aSlot = System.Convert.ToInt32(aState[aSlotKey]);
 			}
 			if (aSlotCount > 0)
 			{
-				aSlot = Mathf.Clamp(aSlot, 0, aSlotCount - 1);
-				aRecipe = Mathf.Clamp(aRecipe, 0, Mathf.Max(0, mRecipeCoverFlowItems.Count - 1));
 				mSelectedSlotIndex = -1;
-				UpdateUIForSlotSelection(aSlot, aRecipe, true);
+				UpdateUIForSlotSelection(Mathf.Clamp(aSlot, 0, aSlotCount - 1), 0, true);
 			}
 		}
 
 		/// <summary>
-		/// Keeps the appliance, slot and recipe shown, for the next time the scene opens.
+		/// The lite layout (the "_low" views) is used on low-end devices.
+		/// </summary>
+		public static bool IsLiteUI
+		{
+			get { return SCUtilities.IsLowEndDevice(); }
+		}
+
+		// One serving is the least a slot can cook.
+		public const int kMinimumCountOfUnitToCook = 1;
+
+		private string mUIScenePath = IsLiteUI ? "main_ui/_low/" : "main_ui/";
+		private int mSelectedApplianceObjectID;
+		private int mSelectedSlotIndex = -1;
+		// Servings chosen per slot, one entry for each slot element 5141 to 5144.
+		private int[] mRecipeCookCount = new int[4];
+		private int mPreviousItemIndex;
+		private int mCartSelectedIndex = -1;
+		private bool mHaveEnoughIngredients;
+		private float mInitialPlaceForBottomMenu;
+
+		public int GetUnlockLevelFor(SCGameEntity inRecipeEntity)
+		{
+			return inRecipeEntity.GetUnlockLevel();
+		}
+
+		/// <summary>
+		/// Shows a slot's own state on its slot element: the time left or "READY" while it cooks,
+		/// nothing for an empty or locked slot. In the lite layout the selected slot is drawn at
+		/// 0.7 scale, as ShowSlots expects.
+		/// </summary>
+		public void UpdateApplianceSlotInfo(int inSlotIndex, RecipeCookStates inCookState)
+		{
+			CRenderElement slotElement = renderElement.ChildWithTag(5141 + inSlotIndex);
+			if(slotElement == null)
+			{
+				return;
+			}
+
+			CTextImageElement slotCookTime = slotElement.ChildWithTag<CTextImageElement>(6163, true);
+			if(slotCookTime != null)
+			{
+				bool isCooking = (inCookState == RecipeCookStates.eSCRecipeCookStateCooking);
+				if(isCooking)
+				{
+					SCCookingStationObject theObject = (SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectFromId((uint)mSelectedApplianceObjectID);
+					SCSlotCookInfo slotCookInfo = theObject.GetSlotCookInfos()[inSlotIndex];
+					int timeLeft = (int)(slotCookInfo.mTotalCookTime - (SCGameTimeManager.Instance().GetCurrentTime() - slotCookInfo.mCookStartTime));
+					slotCookTime.SetText(timeLeft > 0 ? SCUtilities.GetShortStringForTime(timeLeft) : CLocalizationManager.Instance().GetLocalizedStringForKey("READY"));
+				}
+				slotCookTime.renderElement.SetIsVisible(isCooking);
+			}
+
+			if(IsLiteUI)
+			{
+				float scale = (inSlotIndex == mSelectedSlotIndex) ? 0.7f : 1.0f;
+				slotElement.SetScaleValue(new CPoint(scale, scale));
+			}
+		}
+
+		/// <summary>
+		/// Keeps the selected slot in the interface manager's saved states, as the other store
+		/// scenes do, so the scene can come back to it.
 		/// </summary>
 		public void SaveCurrentState()
 		{
-			Dictionary<string, object> aState = new Dictionary<string, object>();
-			aState["appliance"] = mSelectedApplianceObjectID;
-			aState["slot"] = mSelectedSlotIndex;
-			aState["recipe"] = (mSelectedSlotIndex >= 0 && mSelectedSlotIndex < mSelectedRecipeIndex.Length) ? mSelectedRecipeIndex[mSelectedSlotIndex] : 0;
-			SCUserInterfaceManager.Instance().SaveState(typeof(SCRecipeCookScene).ToString(), aState);
-		}
-
-		int GetUnlockLevelFor(SCGameEntity inRecipe)
-		{
-			return inRecipe == null ? 0 : inRecipe.GetUnlockLevel();
-		}
-
-		/// <summary>
-		/// Records the cook state a slot shows; the slot panel reads it back when it is rebuilt.
-		/// </summary>
-		void UpdateApplianceSlotInfo(int inSlotIndex, RecipeCookStates inState)
-		{
-			SCCookingStationObject aStation = (SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectFromId(mSelectedApplianceObjectID);
-			if (aStation != null && inSlotIndex >= 0 && inSlotIndex < aStation.GetSlotCookInfos().Count)
+			System.Collections.Generic.Dictionary<string, object> lState = SCUserInterfaceManager.Instance().GetSaveState(typeof(SCRecipeCookScene).ToString());
+			if (lState == null)
 			{
-				aStation.GetSlotCookInfos()[inSlotIndex].mCookStateNeedsUIUpdate = true;
+				lState = new System.Collections.Generic.Dictionary<string, object>();
+				SCUserInterfaceManager.Instance().SaveState(typeof(SCRecipeCookScene).ToString(), lState);
 			}
+			lState[CUtilities.GetMemberName(() => mSelectedSlotIndex)] = mSelectedSlotIndex;
 		}
 	}
 }
