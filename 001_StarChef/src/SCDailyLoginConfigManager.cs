@@ -53,7 +53,7 @@ namespace StarChef
 			foreach (Dictionary<string, object> entry in GetList(inJson, "mystery_rewards"))
 			{
 				SCMysteryRewardInfo info = new SCMysteryRewardInfo();
-				info.LoadFromJson(entry);
+				info.InitFromJSON(entry);
 				mMysteryRewardInfos[GetInt(entry, "day")] = info;
 			}
 			foreach (Dictionary<string, object> entry in GetList(inJson, "mystery_booster_packs"))

@@ -43,7 +43,6 @@ namespace StarChef
 		private uint mStarRating;
 		private uint mDecorPoints;
 		private int mMaxLimitOfGoodies;
-		private Dictionary<uint, object> mCollectibleMap = new Dictionary<uint, object>();
 		private Dictionary<int, int> mChefHats = new Dictionary<int, int>();
 		private int mTempCoinsCountForAnimation = -1;
 		private int mTempGoodiesCountForAnimation = -1;
