@@ -161,6 +161,7 @@ namespace StarChef
 		private Dictionary<string, SCRandomGiftInfo> mSocialRandomGiftInfos = new Dictionary<string, SCRandomGiftInfo>();
 		private List<string> mGiftSentFriendIds = new List<string>();
 		private List<string> mGiftSentHelperIds = new List<string>();
+		private double mGiftListDay;
 		private List<string> mFriendRequestIds = new List<string>();
 		private List<SCRequestHelperInfo> mRequestHelperInfos = new List<SCRequestHelperInfo>();
 
@@ -336,27 +337,18 @@ namespace StarChef
 
 		#region Time
 		/// <summary>
-		/// Refills goodies over time: one goodie each time the refill time for the goodies made
-		/// so far has passed, up to the limit.
+		/// Called as the map updates: on a new local day the lists of friends and helpers sent
+		/// a gift today start empty. (Goodies refill in SCUserStateManager.UpdateGoodies.)
 		/// </summary>
 		public void UpdateUserDetails(float inDelta)
 		{
 			double now = SCGameTimeManager.Instance().GetCurrentTime();
-			if (mGoodiesCount >= GetMaxLimitOfGoodies(true))
+			if (!SCUtilities.IsSameDay(SCUtilities.GetLocalTime(mGiftListDay), SCUtilities.GetLocalTime(now)))
 			{
-				mGoodiesRefillStartTime = now;
-				return;
-			}
-			if (mGoodiesRefillStartTime <= 0)
-			{
-				mGoodiesRefillStartTime = now;
-				return;
-			}
-			uint refillTime = SCGameVariablesConfigManager.Instance().GetGoodiesRefillTime((uint)mGoodiesCount);
-			if (refillTime > 0 && now - mGoodiesRefillStartTime >= refillTime)
-			{
-				mGoodiesRefillStartTime = now;
-				AddToGoodiesCount(1, false);
+				mGiftSentFriendIds.Clear();
+				mGiftSentHelperIds.Clear();
+				mGiftListDay = now;
+				mIsDataUpdated = true;
 			}
 		}
 
@@ -1108,6 +1100,8 @@ namespace StarChef
 			data["shown_offers"] = new List<string>(mShownOfferPackIds);
 			data["completed_offers"] = new List<string>(mCompletedOfferPackIds);
 			data["gift_sent_friends"] = new List<string>(mGiftSentFriendIds);
+			data["gift_sent_helpers"] = new List<string>(mGiftSentHelperIds);
+			data["gift_list_day"] = mGiftListDay;
 			data["fh_reward_id"] = mFortuneHutRewardId;
 			data["fh_generation_time"] = mFortuneHutRewardGenerationTime;
 			data["fh_trials"] = ToStringKeys(mFortuneHutTrialCounts);
@@ -1193,6 +1187,11 @@ namespace StarChef
 			{
 				mGiftSentFriendIds.Add(Convert.ToString(id));
 			}
+			foreach (object id in ReadList(data, "gift_sent_helpers"))
+			{
+				mGiftSentHelperIds.Add(Convert.ToString(id));
+			}
+			mGiftListDay = ReadDouble(data, "gift_list_day", mGiftListDay);
 			mFortuneHutRewardId = ReadInt(data, "fh_reward_id", mFortuneHutRewardId);
 			mFortuneHutRewardGenerationTime = ReadDouble(data, "fh_generation_time", mFortuneHutRewardGenerationTime);
 			foreach (KeyValuePair<string, object> pair in ReadMap(data, "fh_trials"))
