@@ -43,7 +43,6 @@ namespace StarChef
 		private uint mStarRating;
 		private uint mDecorPoints;
 		private int mMaxLimitOfGoodies;
-		private Dictionary<uint, object> mCollectibleMap = new Dictionary<uint, object>();
 		private Dictionary<int, int> mChefHats = new Dictionary<int, int>();
 		private int mTempCoinsCountForAnimation = -1;
 		private int mTempGoodiesCountForAnimation = -1;
@@ -162,6 +161,7 @@ namespace StarChef
 		private Dictionary<string, SCRandomGiftInfo> mSocialRandomGiftInfos = new Dictionary<string, SCRandomGiftInfo>();
 		private List<string> mGiftSentFriendIds = new List<string>();
 		private List<string> mGiftSentHelperIds = new List<string>();
+		private double mGiftListDay;
 		private List<string> mFriendRequestIds = new List<string>();
 		private List<SCRequestHelperInfo> mRequestHelperInfos = new List<SCRequestHelperInfo>();
 
@@ -337,27 +337,18 @@ namespace StarChef
 
 		#region Time
 		/// <summary>
-		/// Refills goodies over time: one goodie each time the refill time for the goodies made
-		/// so far has passed, up to the limit.
+		/// Called as the map updates: on a new local day the lists of friends and helpers sent
+		/// a gift today start empty. (Goodies refill in SCUserStateManager.UpdateGoodies.)
 		/// </summary>
 		public void UpdateUserDetails(float inDelta)
 		{
 			double now = SCGameTimeManager.Instance().GetCurrentTime();
-			if (mGoodiesCount >= GetMaxLimitOfGoodies(true))
+			if (!SCUtilities.IsSameDay(SCUtilities.GetLocalTime(mGiftListDay), SCUtilities.GetLocalTime(now)))
 			{
-				mGoodiesRefillStartTime = now;
-				return;
-			}
-			if (mGoodiesRefillStartTime <= 0)
-			{
-				mGoodiesRefillStartTime = now;
-				return;
-			}
-			uint refillTime = SCGameVariablesConfigManager.Instance().GetGoodiesRefillTime((uint)mGoodiesCount);
-			if (refillTime > 0 && now - mGoodiesRefillStartTime >= refillTime)
-			{
-				mGoodiesRefillStartTime = now;
-				AddToGoodiesCount(1, false);
+				mGiftSentFriendIds.Clear();
+				mGiftSentHelperIds.Clear();
+				mGiftListDay = now;
+				mIsDataUpdated = true;
 			}
 		}
 
@@ -926,24 +917,24 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// A group is complete when every achievement of the group ("group_id" + tier, such as
-		/// "GreenThumb_I") has been rewarded.
+		/// A group is complete when the player has been rewarded for every achievement the game
+		/// center config lists in it.
 		/// </summary>
-		public bool IsAchievementGroupCompleted(string inGroupId)
+		public bool IsAchievementGroupCompleted(int inGroupId)
 		{
-			bool found = false;
-			foreach (KeyValuePair<string, SCUserAchievementInfo> pair in mUserAchievementInfos)
+			List<SCAchievementInfo> group;
+			if (!SCGameCenterConfig.Instance.GetAchievementGroupInfos().TryGetValue(inGroupId, out group) || group.Count == 0)
 			{
-				if (pair.Key.StartsWith(inGroupId, StringComparison.Ordinal))
+				return false;
+			}
+			foreach (SCAchievementInfo info in group)
+			{
+				if (!GetUserAchievementInfoWithId(info.GetId()).HasRewarded())
 				{
-					found = true;
-					if (!pair.Value.HasRewarded())
-					{
-						return false;
-					}
+					return false;
 				}
 			}
-			return found;
+			return true;
 		}
 
 		/// <summary>
@@ -1109,6 +1100,8 @@ namespace StarChef
 			data["shown_offers"] = new List<string>(mShownOfferPackIds);
 			data["completed_offers"] = new List<string>(mCompletedOfferPackIds);
 			data["gift_sent_friends"] = new List<string>(mGiftSentFriendIds);
+			data["gift_sent_helpers"] = new List<string>(mGiftSentHelperIds);
+			data["gift_list_day"] = mGiftListDay;
 			data["fh_reward_id"] = mFortuneHutRewardId;
 			data["fh_generation_time"] = mFortuneHutRewardGenerationTime;
 			data["fh_trials"] = ToStringKeys(mFortuneHutTrialCounts);
@@ -1194,6 +1187,11 @@ namespace StarChef
 			{
 				mGiftSentFriendIds.Add(Convert.ToString(id));
 			}
+			foreach (object id in ReadList(data, "gift_sent_helpers"))
+			{
+				mGiftSentHelperIds.Add(Convert.ToString(id));
+			}
+			mGiftListDay = ReadDouble(data, "gift_list_day", mGiftListDay);
 			mFortuneHutRewardId = ReadInt(data, "fh_reward_id", mFortuneHutRewardId);
 			mFortuneHutRewardGenerationTime = ReadDouble(data, "fh_generation_time", mFortuneHutRewardGenerationTime);
 			foreach (KeyValuePair<string, object> pair in ReadMap(data, "fh_trials"))
