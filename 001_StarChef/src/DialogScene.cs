@@ -13,6 +13,8 @@ namespace StarChef
 		public bool CanCloseDialogForOutsideTap = true;
 		public bool PauseRenderMapOnDialogDisplay = true;
 		public CRect mBGColor = CGeometry.CRectMake(0f, 0f, 0f, 0.5f);
+		/// <summary>Names of the textures the dialog loaded, as SCDialogScene keeps them.</summary>
+		protected System.Collections.Generic.List<string> mLoadedTextureNames = new System.Collections.Generic.List<string>();
 
 		public virtual void Awake()
 		{

@@ -28,6 +28,61 @@ namespace StarChef
 		/// </summary>
 		public const uint kSCBellaEntityId = (uint)SCGameEntityId.eSCGameEntityIdSaladBar;
 		public const uint kSCSalvatoreEntityId = (uint)SCGameEntityId.eSCGameEntityIdWoodFireOven;
+		/// <summary>
+		/// The stations whose chefs cut (Ali, Lee, Emily, Prakash, Mary), the dessert chef
+		/// (Monica) and the chef whose expressions wait for inspect and walk to end (Eduardo).
+		/// No bundle names their stations yet: these ids are apart from every id the data uses.
+		/// </summary>
+		public const uint kSCAliEntityId = 1101;
+		public const uint kSCLeeEntityId = 1102;
+		public const uint kSCEmilyEntityId = 1103;
+		public const uint kSCPrakashEntityId = 1104;
+		public const uint kSCMaryEntityId = 1105;
+		public const uint kSCMonicaEntityId = 1106;
+		public const uint kSCEduardoEntityId = 1107;
+
+		/// <summary>
+		/// Stations with their own "dish cooked" notification; the others are SCItemHeader's.
+		/// </summary>
+		public const uint kSCSalsaBarEntityId = (uint)SCGameEntityId.eSCGameEntityIdSaladBar;
+		public const uint kSCJuiceMixerEntityId = (uint)SCGameEntityId.eSCGameEntityIdJuicerAndShaker;
+		public const uint kSCSauteEntityId = SCItemHeader.kSCSauteEntityId;
+		public const uint kSCSpiceCabinetEntityId = SCItemHeader.kSCSpiceCabinetEntityId;
+		public const uint kSCPastaBarEntityId = SCItemHeader.kSCPastaBarEntityId;
+
+		/// <summary>
+		/// Recipes that count toward the cuisine achievements. Burger and barbeque chicken are
+		/// the game's hamburger and BBQ chicken; no bundle names the others yet, so their ids are
+		/// apart from every recipe id the data uses.
+		/// </summary>
+		public const uint kSCBurgerEntityId = (uint)SCGameEntityId.eSCGameEntityIdHamburger;
+		public const uint kSCBarbequeChickenEntityId = (uint)SCGameEntityId.eSCGameEntityIdBBQChicken;
+		public const uint kSCPorkChopsEntityId = 7601;
+		public const uint kSCBeefRibsEntityId = 7602;
+		public const uint kSCBun325mlEntityId = 7603;
+		public const uint kSCHotdogEntityId = 7604;
+		public const uint kSCChinesePorkChopsEntityId = 7605;
+		public const uint kSCVanillaCremeBruleeEntityId = 7606;
+		public const uint kSCChocolateSoufflesEntityId = 7607;
+		public const uint kSCEnchiladaEntityId = 7608;
+		public const uint kSCQuesadillasEntityId = 7609;
+		public const uint kSCCornSalsaEntityId = 7610;
+		public const uint kSCChipsAndSalsaEntityId = 7611;
+		public const uint kSCHotTavernChimichangasEntityId = 7612;
+		public const uint kSCFriedShrimpEntityId = 7613;
+		public const uint kSCFriedChickenEntityId = 7614;
+		public const uint kSCTortillaChipsEntityId = 7615;
+		public const uint kSCFriedFishFilletEntityId = 7616;
+		public const uint kSCFalafelEntityId = 7617;
+		public const uint kSCShawarmaEntityId = 7618;
+		public const uint kSCHummusAndPitaEntityId = 7619;
+
+		/// <summary>
+		/// The delivery box animation child (11204) and the appliance's own child it hides while
+		/// the box shows (11202), as SCGameObjectManager.PlaceDeliveryBoxForObject tags them.
+		/// </summary>
+		public const uint kSCApplianceUnBoxingAnimationContainerTagConstant = 11204;
+		public const uint kSCApplianceBoxChildTagConstant = 11202;
 
 		/// <summary>
 		/// A station just bought, waiting for its delivery.

@@ -217,12 +217,6 @@ namespace StarChef
 			}
 		}
 
-		/// <summary>The z order given as a layer number (uint), as the layer-list callers pass it.</summary>
-		public T LoadDialogFor<T> (string inSchema, uint inZOrder, CControlElement.TouchHandler inTouchBeginHandler = null, CControlElement.TouchHandler inTouchEndedHandler = null) where T : Component
-		{
-			return LoadDialogFor<T>(inSchema, (int)inZOrder, inTouchBeginHandler, inTouchEndedHandler);
-		}
-
 		/// <summary>
 		/// Loads the prefab, adds T and sets up its dialog scene. Returns null if the prefab does
 		/// not load. T's object must carry an SCDialogScene, or rDialog is null and this throws.
@@ -264,15 +258,6 @@ namespace StarChef
 			}
 
 			return rScene;
-		}
-
-		/// <summary>
-		/// Without a start point the dialog shows from the default point, as SC_DIALOG_DEFAULT_PT
-		/// callers pass it.
-		/// </summary>
-		public void SetupAndShowDialog(SCDialogScene inDlgScene, CRenderScene inParentScene, CRenderElement inParentElement, uint inTag, uint inZOrder = 0)
-		{
-			SetupAndShowDialog(inDlgScene, inParentScene, inParentElement, inTag, inZOrder, SCDialogScene.SC_DIALOG_DEFAULT_PT);
 		}
 
 		/// <summary>

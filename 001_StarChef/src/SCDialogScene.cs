@@ -8,12 +8,6 @@ namespace StarChef
 	[ RequireComponent( typeof( CRenderElement) ) ]
 	public class SCDialogScene : MonoBehaviour
 	{
-		/// <summary>Kinds of dialog; callers pass the value as the dialog's z order.</summary>
-		public enum DialogType
-		{
-			eSCDialogTypeNoReset
-		}
-
 		public static readonly CPoint SC_DIALOG_DEFAULT_PT = new CPoint( -1, -1 );
 		public static readonly CPoint SC_DIALOG_SHOW_START_SCALE = new CPoint( 0.3f, 0.3f );
 		public static readonly CPoint SC_DIALOG_SHOW_END_SCALE =new CPoint( 1, 1 ); 

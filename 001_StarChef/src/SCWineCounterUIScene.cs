@@ -5,15 +5,6 @@ using System.Collections.Generic;
 
 namespace StarChef
 {
-	public enum SCWineCounterUIAnimType
-	{
-		eSCWineCounterUIAnimTypeNone = -1,
-		eSCWineCounterUIAnimTypeCollectStart = 0x0,
-		eSCWineCounterUIAnimTypeCollectEnd,
-		eSCWineCounterUIAnimTypeAddSupply,
-		eSCWineCounterUIAnimTypeComplete
-	}
-
 	[RequireComponent(typeof(SCDialogScene))]
 	public class SCWineCounterUIScene : MonoBehaviour, CListElementDelegate 
 	{
