@@ -612,6 +612,30 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// An engine UI dialog (DialogScene) under its scene id: added hidden to the interface
+		/// scene, where SceneHandler finds it by that id, and drawn at its priority as z order.
+		/// </summary>
+		public T LoadDialogFor<T>(int inSceneID, int inPriority) where T : DialogScene
+		{
+			GameObject dialogObject = new GameObject(typeof(T).Name);
+			CRenderElement element = dialogObject.AddComponent<CRenderElement>();
+			element.SetTag(inSceneID);
+			element.SetZOrder(inPriority);
+			SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.AddChild(element);
+			dialogObject.SetActive(false);
+			return dialogObject.AddComponent<T>();
+		}
+
+		/// <summary>
+		/// Sets up an engine UI dialog loaded by LoadDialogFor(inSceneID, inPriority) and shows it.
+		/// </summary>
+		public void SetupAndShowDialog(DialogScene inDialog, int inPriority)
+		{
+			inDialog.SetupScene();
+			inDialog.gameObject.SetActive(true);
+		}
+
+		/// <summary>
 		/// Tag of the entity collection dialog.
 		/// </summary>
 		public const int kSCDialogEntityCollection = 96501;

@@ -337,6 +337,89 @@ namespace StarChef
 			}
 		}
 
+		/// <summary>
+		/// Shows the engine UI dialog of the scene id, unless one is already open.
+		/// </summary>
+		private void ShowDialogScene(UserInterfaceSceneTags inSceneID)
+		{
+			if (SceneHandler.Instance().GetDialogScene((int)inSceneID) == null)
+			{
+				DialogScene dialogScene = SCDialogManager.Instance.LoadDialogFor<DialogScene>((int)inSceneID, 0);
+				SCDialogManager.Instance.SetupAndShowDialog(dialogScene, 0);
+			}
+		}
+
+		public void CheckAndShowVIPIntroDlgControl()
+		{
+			mVIPIntroDlgBtn.gameObject.SetActive(true);
+		}
+
+		public void CheckAndShowVIPSystemIntroDialog()
+		{
+			ShowDialogScene(UserInterfaceSceneTags.eVIPSystemIntroDialog);
+		}
+
+		public void OnClickVIPStatusButton()
+		{
+			ShowDialogScene(UserInterfaceSceneTags.eVIPSystemSceneTag);
+		}
+
+		public void ShowAcademyIntroDialog()
+		{
+			ShowDialogScene(UserInterfaceSceneTags.eAcademyIntroDialog);
+		}
+
+		public void ShowWorkShopIntroDialog()
+		{
+			ShowDialogScene(UserInterfaceSceneTags.eWorkShopIntroDialog);
+		}
+
+		public void ShowPlayInLuxuryIntroDialog()
+		{
+			ShowDialogScene(UserInterfaceSceneTags.ePlayInLuxuryIntroDialog);
+		}
+
+		/// <summary>
+		/// The status button shows the active subscription, or the offer to take one.
+		/// </summary>
+		public void ShowPlayInLuxuryDialog()
+		{
+			if (SCPlayInLuxuryManager.Instance().IsSubscriptionActive())
+			{
+				ShowDialogScene(UserInterfaceSceneTags.ePlayInLuxuryActiveDialog);
+			}
+			else
+			{
+				ShowPlayInLuxuryInAppScene();
+			}
+		}
+
+		public void ShowPlayInLuxuryInAppScene()
+		{
+			ShowDialogScene(UserInterfaceSceneTags.ePlayInLuxuryInAppDialog);
+		}
+
+		public void ShowRemyCrossPromoDialog()
+		{
+			ShowDialogScene(UserInterfaceSceneTags.eRemyCrossPromoDialog);
+		}
+
+		/// <summary>
+		/// The music intro, or with inShowAccess the dialog asking for access to the music library.
+		/// </summary>
+		public void CheckAndShowAppleMusic(bool inShowAccess)
+		{
+			ShowDialogScene(inShowAccess ? UserInterfaceSceneTags.eAppleMusicAccessDialog : UserInterfaceSceneTags.eAppleMusicIntroDialog);
+		}
+
+		/// <summary>
+		/// A tap dismisses the hint alert.
+		/// </summary>
+		public void OnClickHintAlertControl()
+		{
+			mHintAlertControl.SetActive(false);
+		}
+
 		public void OnClickReferFriendButton()
 		{
 			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowInviteFriendsScene();
