@@ -15,7 +15,7 @@ namespace StarChef
 		protected List<int> mCashRewardIDs = new List<int>();
 		protected List<Dictionary<string, object>> mLevelInfos = new List<Dictionary<string, object>>();
 
-		public void LoadFromJson(Dictionary<string, object> inJson)
+		public void InitFromJSON(Dictionary<string, object> inJson)
 		{
 			mBoosterPackIDs = ReadIds(inJson, "bstr_ids");
 			mCashRewardIDs = ReadIds(inJson, "cash_ids");

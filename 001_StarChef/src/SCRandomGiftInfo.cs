@@ -11,6 +11,7 @@ namespace StarChef
 		protected int mItemID;
 		protected int mAmount;
 
+		public string GetID() { return mID; }
 		public void SetID(string inID) { mID = inID; }
 		public int GetGiftType() { return mGiftType; }
 		public void SetType(int inType) { mGiftType = inType; }

@@ -1440,6 +1440,9 @@ public partial class SCUserDetailsManager
 		mFBStarUpShareInfo.SetPosted(isPosted);	
 	}
 	
+	// Collected item counts by collectible sub type.
+	Dictionary<uint, object> mCollectibleMap = new Dictionary<uint, object>();
+
 	/// <summary>
 	/// Counts are keyed by the entity's sub-type, so different items of the same sub-type share one
 	/// count. The item must exist in the entity manager.

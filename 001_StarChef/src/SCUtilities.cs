@@ -957,9 +957,9 @@ namespace StarChef
 
 		/// <summary>
 		/// Fades the element to inToAlpha over inDuration seconds after inDelay seconds. The
-		/// handlers are called on the object they belong to.
+		/// handlers are called on the object they belong to. Returns the fade, which the element holds.
 		/// </summary>
-		public static void Fade(CRenderElement inElement, float inDuration, float inDelay, float inToAlpha,
+		public static CFadeAnimation Fade(CRenderElement inElement, float inDuration, float inDelay, float inToAlpha,
 			AniamtionHandler inWillStart = null, AniamtionHandler inDidEnd = null)
 		{
 			CFadeAnimation fade = new CFadeAnimation();
@@ -980,6 +980,7 @@ namespace StarChef
 			}
 			inElement.AddAnimation(fade);
 			fade.Release();
+			return fade;
 		}
 		#endregion
 	}
