@@ -73,7 +73,7 @@ public class Program
 		return 0;
 	}
 
-	static readonly string[] kStarts = { "empty", "neuron" };
+	static readonly string[] kStarts = { "empty", "neuron", "game" };
 
 	/// <summary>Builds the scene that the player loads for a start. A new start is one more case here.</summary>
 	static bool BuildScene(string inStart)
@@ -88,6 +88,18 @@ public class Program
 				Type loader = Type.GetType("SceneLoader, Game");
 				MainCamera();
 				new GameObject("SceneLoader").AddComponent(loader ?? throw new InvalidOperationException("SceneLoader is not in the build yet"));
+				return true;
+			case "game":
+				// The game's start: the camera and the Initializer, which after its device check enables
+				// the (inactive) game object with SCStarChefDelegate, the game's delegate.
+				Type initializer = Type.GetType("Initializer, Game");
+				Type gameDelegate = Type.GetType("StarChef.SCStarChefDelegate, Game");
+				MainCamera();
+				GameObject game = new GameObject("StarChef");
+				game.SetActive(false);
+				game.AddComponent(gameDelegate ?? throw new InvalidOperationException("SCStarChefDelegate is not in the build yet"));
+				Component init = new GameObject("Initializer").AddComponent(initializer ?? throw new InvalidOperationException("Initializer is not in the build yet"));
+				initializer.GetField("mEnableObjects").SetValue(init, new GameObject[] { game });
 				return true;
 			default:
 				return false;
