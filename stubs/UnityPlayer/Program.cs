@@ -11,7 +11,10 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Text;
+using Neuron;
+using StarChef;
 using UnityEngine;
 using UnityEngine.LowLevel;
 using UnityEngine.SceneManagement;
@@ -73,6 +76,8 @@ public class Program
 		return 0;
 	}
 
+	const string kSchemas = "assets/schemas_u";
+
 	static readonly string[] kStarts = { "empty", "neuron", "game" };
 
 	/// <summary>Builds the scene that the player loads for a start. A new start is one more case here.</summary>
@@ -90,16 +95,49 @@ public class Program
 				new GameObject("SceneLoader").AddComponent(loader ?? throw new InvalidOperationException("SceneLoader is not in the build yet"));
 				return true;
 			case "game":
-				// The game's start: the camera and the Initializer, which after its device check enables
-				// the (inactive) game object with SCStarChefDelegate, the game's delegate.
-				Type initializer = Type.GetType("Initializer, Game");
-				Type gameDelegate = Type.GetType("StarChef.SCStarChefDelegate, Game");
+				// The game's start: the camera, the AnimationHolder with the views (the schemas in
+				// assets/schemas_u) as its prefabs, and the Initializer, which after its permission check
+				// enables the (inactive) game object with SCStarChefDelegate, the game's delegate.
 				MainCamera();
+				GameObject assets = new GameObject("Assets");
+				assets.SetActive(false);
+				GameObject holder = new GameObject("AnimationHolder");
+				holder.SetActive(false);
+				SCUnityAnimationController views = holder.AddComponent<SCUnityAnimationController>();
+				foreach (string file in Directory.GetFiles(kSchemas, "*.json", SearchOption.AllDirectories))
+				{
+					string name = Path.ChangeExtension(Path.GetRelativePath(kSchemas, file), null).Replace('\\', '/');
+					GameObject view = new GameObject(name);
+					CRenderScene scene = view.AddComponent<CRenderScene>();
+					scene.LoadSchema(name);
+					UnityEngine.Object.DestroyImmediate(scene);
+					// The prefab is the view's pivot with the view's element as its first child.
+					GameObject prefab = view.GetComponent<CRenderElement>().GetPivotGameObject();
+					prefab.transform.SetParent(assets.transform);
+					(name.Contains("main_ui/") ? views.m_SchemaiPadUIPrefabList : views.m_SchemaPrefabList).Add(prefab);
+					(name.Contains("main_ui/") ? views.m_SchemaiPadUIPrefabNames : views.m_SchemaPrefabNames).Add(name);
+				}
+				// The first-play intro animation (its art and clips are not here: a blank element).
+				foreach (string intro in new[] { "ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim" })
+				{
+					GameObject blank = new GameObject(intro);
+					blank.transform.SetParent(assets.transform);
+					blank.AddComponent<CRenderElement>();
+					views.m_PrefabList.Add(blank);
+					views.m_PrefabNames.Add(intro);
+				}
+				holder.SetActive(true);
+				// The character prefab the delegate instantiates at start (its art is not here: blank).
+				foreach (string character in new[] { "Prefab/SCUnityCharacter_iPh", "Prefab/SCUnityCharacter_iPad" })
+				{
+					GameObject blank = new GameObject("SCUnityCharacter");
+					blank.transform.SetParent(assets.transform);
+					PlayerLoop.AddResource(character, blank);
+				}
 				GameObject game = new GameObject("StarChef");
 				game.SetActive(false);
-				game.AddComponent(gameDelegate ?? throw new InvalidOperationException("SCStarChefDelegate is not in the build yet"));
-				Component init = new GameObject("Initializer").AddComponent(initializer ?? throw new InvalidOperationException("Initializer is not in the build yet"));
-				initializer.GetField("mEnableObjects").SetValue(init, new GameObject[] { game });
+				game.AddComponent<SCStarChefDelegate>();
+				new GameObject("Initializer").AddComponent<Initializer>().mEnableObjects = new GameObject[] { game };
 				return true;
 			default:
 				return false;

@@ -7,6 +7,7 @@ namespace Neuron
 	/// A screen made of several scenes (their root elements), touched from the last (topmost)
 	/// to the first: the first that handles a touch takes it.
 	/// </summary>
+	[RequireComponent(typeof(CRenderScene))]
 	public class CRenderMultipleScene : MonoBehaviour
 	{
 		public List<CRenderElement> mRenderSceneList = new List<CRenderElement>();
