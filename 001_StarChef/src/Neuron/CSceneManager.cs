@@ -107,14 +107,22 @@ namespace Neuron
 					scene = go.AddComponent<CRenderScene>();
 				}
 			}
-			NavigateToScreen(scene);
+			NavigateToScreen(scene, true);
 		}
 
 		/// <summary>
-		/// Makes inScene the current screen and builds it, with its forward transition
-		/// callbacks around the build.
+		/// Makes inScene, a screen its maker has built, the current screen.
 		/// </summary>
 		public void NavigateToScreen(CRenderScene inScene)
+		{
+			NavigateToScreen(inScene, false);
+		}
+
+		/// <summary>
+		/// Makes inScene the current screen, building it when inBuild is set, with its forward
+		/// transition callbacks around the build.
+		/// </summary>
+		private void NavigateToScreen(CRenderScene inScene, bool inBuild)
 		{
 			if (inScene == null)
 			{
@@ -127,7 +135,10 @@ namespace Neuron
 			{
 				inScene.m_ScreenForwardTransitionWillBegin();
 			}
-			inScene.BuildUIFromSchema(name);
+			if (inBuild)
+			{
+				inScene.BuildUIFromSchema(name);
+			}
 			if (inScene.m_ScreenForwardTransitionDidEnd != null)
 			{
 				inScene.m_ScreenForwardTransitionDidEnd();
