@@ -69,8 +69,16 @@ namespace GameServer
 					reply = new byte[0];
 				}
 				context.Response.ContentType = "application/json";
-				context.Response.OutputStream.Write(reply, 0, reply.Length);
-				context.Response.Close();
+				try
+				{
+					context.Response.OutputStream.Write(reply, 0, reply.Length);
+					context.Response.Close();
+				}
+				catch (HttpListenerException e)
+				{
+					// The client went away before its reply (a player run that ended): serve the next.
+					Console.WriteLine("reply not sent: " + e.Message);
+				}
 			}
 		}
 
