@@ -8,7 +8,7 @@ namespace StarChef
 {
 	/// <summary>
 	/// The client of the game's server. A request goes out as JSON ({"message_type", "message_data",
-	/// "game_id"}) in a POST to the URL given to InitNetworkInteface; the reply is JSON of the same
+	/// "game_id"}) in a POST to the URL given to InitNetworkInteface (a request made before waits for it); the reply is JSON of the same
 	/// shape, handed to didComplete as Dictionary&lt;string, object&gt;. A request that gets no reply,
 	/// or one that is not JSON, goes to didFail with the error. Callbacks of a target that
 	/// RemoveAllSectorsForTarget names are dropped.
@@ -30,6 +30,7 @@ namespace StarChef
 		private bool mIsConnectedToNetwork = true;
 		private bool mIsServerReachable = true;
 		private List<SCRequest> mPendingRequests = new List<SCRequest>();
+		private List<KeyValuePair<byte[], SCRequest>> mWaitingForURL = new List<KeyValuePair<byte[], SCRequest>>();
 
 		public static SCNetworkInterface Instance()
 		{
@@ -43,6 +44,12 @@ namespace StarChef
 		public void InitNetworkInteface(string inServerURL)
 		{
 			mServerURL = inServerURL;
+			// Requests made before the interface had its server (the device check at start) go out now.
+			foreach (KeyValuePair<byte[], SCRequest> waiting in mWaitingForURL)
+			{
+				CCoroutineCreator.Instance().MakeCoroutine(WaitForReply(new WWW(mServerURL, waiting.Key), waiting.Value));
+			}
+			mWaitingForURL.Clear();
 		}
 
 		public bool IsConnectedToNetwork()
@@ -87,8 +94,13 @@ namespace StarChef
 			{
 				inDidStart(inData);
 			}
-			WWW www = new WWW(mServerURL, Encoding.UTF8.GetBytes(SCUtilities.Serialize(message)));
-			CCoroutineCreator.Instance().MakeCoroutine(WaitForReply(www, request));
+			byte[] body = Encoding.UTF8.GetBytes(SCUtilities.Serialize(message));
+			if (string.IsNullOrEmpty(mServerURL))
+			{
+				mWaitingForURL.Add(new KeyValuePair<byte[], SCRequest>(body, request));
+				return;
+			}
+			CCoroutineCreator.Instance().MakeCoroutine(WaitForReply(new WWW(mServerURL, body), request));
 		}
 
 		private IEnumerator WaitForReply(WWW inWWW, SCRequest inRequest)
