@@ -114,8 +114,8 @@ namespace StarChef
 
 		/// <summary>
 		/// The party's rating is the best its happiness reaches; it pays the party's XP, the
-		/// bonus XP when the recipes were filled within the bonus time, and its chef hats once per
-		/// star of the rating.
+		/// bonus XP when the recipes were filled (the party started) within the bonus time, however
+		/// late the rewards are worked out, and its chef hats once per star of the rating.
 		/// </summary>
 		public void CalculateRewards()
 		{
@@ -128,8 +128,7 @@ namespace StarChef
 			SCPoolPartyRatingInfo aRating = aInfo.GetRatingInfo();
 			int aStars = aRating == null ? 0 : aRating.GetRating();
 			bool aIsEarly = aInfo.GetRecipeFillStartTime() > 0
-				&& aInfo.GetRemainingPartyTime() + aParty.GetValue("dur") >= 0
-				&& Now() - aParty.GetValue("dur") - aInfo.GetRecipeFillStartTime() <= aInfo.GetRecipeFillBonusDuration();
+				&& aInfo.GetPartyStartTime() - aInfo.GetRecipeFillStartTime() <= aInfo.GetRecipeFillBonusDuration();
 			aInfo.SetRewards(aRating == null ? 0 : aRating.GetId(), aParty.GetValue("xp"), aIsEarly ? aParty.GetValue("bonus_xp") : 0,
 				aParty.GetValue("ch_id"), aParty.GetValue("ch_amt") * aStars);
 		}

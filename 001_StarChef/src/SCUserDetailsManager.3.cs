@@ -206,7 +206,7 @@ namespace StarChef
 		private Dictionary<string, SCUserAchievementInfo> mUserAchievementInfos = new Dictionary<string, SCUserAchievementInfo>();
 		private Dictionary<int, SCUserFBRewardInfo> mUserFBRewardInfos = new Dictionary<int, SCUserFBRewardInfo>();
 		private Dictionary<int, SCUserNativeAdInfo> mUserNativeAdInfos = new Dictionary<int, SCUserNativeAdInfo>();
-		private SCUserPoolPartyInfo mPoolPartyInfo;
+		private SCUserPoolPartyInfo mPoolPartyInfo = new SCUserPoolPartyInfo();
 
 		// Star-up goals.
 		private SCStarUpState mStarUpState = new SCStarUpState();

@@ -137,6 +137,11 @@ namespace StarChef
 			return GetPartyValue("fill_bonus_dur");
 		}
 
+		public double GetPartyStartTime()
+		{
+			return mPartyStartTime;
+		}
+
 		public void SetPartyStartTime(double inTime)
 		{
 			mPartyStartTime = inTime;

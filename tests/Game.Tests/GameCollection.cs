@@ -1,0 +1,7 @@
+using Xunit;
+
+namespace Game.Tests
+{
+	[CollectionDefinition("Game", DisableParallelization = true)]
+	public class GameCollection {}
+}
