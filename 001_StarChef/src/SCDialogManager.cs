@@ -594,6 +594,48 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// LoadDialogFor with the z order given as an element depth.
+		/// </summary>
+		public T LoadDialogFor<T>(string inSchema, uint inZOrder, CControlElement.TouchHandler inTouchBeginHandler = null,
+			CControlElement.TouchHandler inTouchEndedHandler = null) where T : Component
+		{
+			return LoadDialogFor<T>(inSchema, (int)inZOrder, inTouchBeginHandler, inTouchEndedHandler);
+		}
+
+		/// <summary>
+		/// Shows the dialog from the default start point, at z order 90 unless one is given.
+		/// </summary>
+		public void SetupAndShowDialog(SCDialogScene inDlgScene, CRenderScene inParentScene, CRenderElement inParentElement,
+			uint inTag, uint inZOrder = 90)
+		{
+			SetupAndShowDialog(inDlgScene, inParentScene, inParentElement, inTag, inZOrder, SCDialogScene.SC_DIALOG_DEFAULT_PT);
+		}
+
+		/// <summary>
+		/// An engine UI dialog (DialogScene) under its scene id: added hidden to the interface
+		/// scene, where SceneHandler finds it by that id, and drawn at its priority as z order.
+		/// </summary>
+		public T LoadDialogFor<T>(int inSceneID, int inPriority) where T : DialogScene
+		{
+			GameObject dialogObject = new GameObject(typeof(T).Name);
+			CRenderElement element = dialogObject.AddComponent<CRenderElement>();
+			element.SetTag(inSceneID);
+			element.SetZOrder(inPriority);
+			SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.AddChild(element);
+			dialogObject.SetActive(false);
+			return dialogObject.AddComponent<T>();
+		}
+
+		/// <summary>
+		/// Sets up an engine UI dialog loaded by LoadDialogFor(inSceneID, inPriority) and shows it.
+		/// </summary>
+		public void SetupAndShowDialog(DialogScene inDialog, int inPriority)
+		{
+			inDialog.SetupScene();
+			inDialog.gameObject.SetActive(true);
+		}
+
+		/// <summary>
 		/// Tag of the entity collection dialog.
 		/// </summary>
 		public const int kSCDialogEntityCollection = 96501;

@@ -450,7 +450,7 @@ namespace StarChef
 				}
 				if ( entity.GetEntityType( ) != SCGameEntityTypes.eSCGameEntityTypeRecipe )
 				{
-					string textureName =  CUtilities.CStringWithFormat( "a_%d_%d_%s.texture", entity.GetEntityType( ), entity.GetEntityID( ), entity.GetImageName( ( uint )0 ) );
+					string textureName =  CUtilities.CStringWithFormat( "a_%d_%d_%s.texture", entity.GetEntityType( ), entity.GetEntityID( ), entity.GetImageName( ( int )0 ) );
 					Texture2D texObj = CTextureManager.Instance( ).LoadTextureWithFile( textureName, TextureAlpha.TextureAlphaHigh );
 					if ( texObj == null )
 					{
@@ -799,6 +799,14 @@ namespace StarChef
 				isAboveTopMenu = true;
 			}
 			return isAboveTopMenu;
+		}
+
+		/// <summary>
+		/// Kinds of dialogs by how they load; the value is the z order they load at.
+		/// </summary>
+		public enum DialogType
+		{
+			eSCDialogTypeNoReset = 90
 		}
 	}
 }

@@ -216,11 +216,12 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// The version name of the installed package.
+		/// The version name of the installed package, from its build configuration.
 		/// </summary>
 		public static string GetAndroidAPKAppVersion()
 		{
-			return Application.version;
+			AndroidJavaClass buildConfig = new AndroidJavaClass(GetBundleIdentifier() + ".BuildConfig");
+			return buildConfig.GetStatic<string>("VERSION_NAME") ?? string.Empty;
 		}
 
 		public static string GetAppVersion()
@@ -956,9 +957,9 @@ namespace StarChef
 
 		/// <summary>
 		/// Fades the element to inToAlpha over inDuration seconds after inDelay seconds. The
-		/// handlers are called on the object they belong to.
+		/// handlers are called on the object they belong to. Returns the fade, which the element holds.
 		/// </summary>
-		public static void Fade(CRenderElement inElement, float inDuration, float inDelay, float inToAlpha,
+		public static CFadeAnimation Fade(CRenderElement inElement, float inDuration, float inDelay, float inToAlpha,
 			AniamtionHandler inWillStart = null, AniamtionHandler inDidEnd = null)
 		{
 			CFadeAnimation fade = new CFadeAnimation();
@@ -979,6 +980,7 @@ namespace StarChef
 			}
 			inElement.AddAnimation(fade);
 			fade.Release();
+			return fade;
 		}
 		#endregion
 	}
