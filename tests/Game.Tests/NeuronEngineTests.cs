@@ -9,16 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>
-	/// The engine's state is static (the player loop, the scene, animation and time managers):
-	/// the tests that use it run one at a time.
-	/// </summary>
-	[CollectionDefinition("Neuron engine", DisableParallelization = true)]
-	public class NeuronEngineCollection
-	{
-	}
-
-	[Collection("Neuron engine")]
+	[Collection("Game")]
 	public class NeuronEngineTests
 	{
 		/// <summary>
