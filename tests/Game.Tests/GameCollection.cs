@@ -1,0 +1,9 @@
+using Xunit;
+
+namespace Game.Tests
+{
+	[CollectionDefinition("Game", DisableParallelization = true)]
+	public class GameCollection
+	{
+	}
+}
