@@ -108,9 +108,9 @@ namespace StarChef
 		private List<int> mShownBoosterPackIds = new List<int>();
 		private List<int> mViewedBoosterPackIds = new List<int>();
 		private SCUserBoosterPackInfo mBoosterPackInfo = new SCUserBoosterPackInfo();
-		private SCUserBoosterPackInfo mMysteryBoosterPackInfo;
+		private SCUserBoosterPackInfo mMysteryBoosterPackInfo = new SCUserBoosterPackInfo();
 		private SCUserOfferStore mPersonalOfferPackInfo = new SCUserOfferStore();
-		private SCUserOfferStore mComboOfferPackInfo;
+		private SCUserOfferStore mComboOfferPackInfo = new SCUserOfferStore();
 		private double mPersonalOfferPackTime;
 		private int mPersonalOfferPackCount;
 		private SCCompletedIAPOfferInfo mCompletedIAPOfferInfo = new SCCompletedIAPOfferInfo();
@@ -131,7 +131,7 @@ namespace StarChef
 		private int mConsecutiveLoginCount;
 		private bool mCheckForMysteryReward;
 		private int mMysteryRewardType;
-		private SCRewardItemInfo mMysteryRewardItemInfo;
+		private SCRewardItemInfo mMysteryRewardItemInfo = new SCRewardItemInfo();
 		private bool mHasShownLoginBonusText;
 		private bool mHasShownFBLoginBonusText;
 		private Dictionary<int, SCDistributionInfo> mDistributionInfos = new Dictionary<int, SCDistributionInfo>();
