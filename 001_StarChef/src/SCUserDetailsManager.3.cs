@@ -107,10 +107,10 @@ namespace StarChef
 		private List<string> mCompletedOfferPackIds = new List<string>();
 		private List<int> mShownBoosterPackIds = new List<int>();
 		private List<int> mViewedBoosterPackIds = new List<int>();
-		private SCUserBoosterPackInfo mBoosterPackInfo;
-		private SCUserBoosterPackInfo mMysteryBoosterPackInfo;
-		private SCUserOfferStore mPersonalOfferPackInfo;
-		private SCUserOfferStore mComboOfferPackInfo;
+		private SCUserBoosterPackInfo mBoosterPackInfo = new SCUserBoosterPackInfo();
+		private SCUserBoosterPackInfo mMysteryBoosterPackInfo = new SCUserBoosterPackInfo();
+		private SCUserOfferStore mPersonalOfferPackInfo = new SCUserOfferStore();
+		private SCUserOfferStore mComboOfferPackInfo = new SCUserOfferStore();
 		private double mPersonalOfferPackTime;
 		private int mPersonalOfferPackCount;
 		private SCCompletedIAPOfferInfo mCompletedIAPOfferInfo = new SCCompletedIAPOfferInfo();
@@ -131,7 +131,7 @@ namespace StarChef
 		private int mConsecutiveLoginCount;
 		private bool mCheckForMysteryReward;
 		private int mMysteryRewardType;
-		private SCRewardItemInfo mMysteryRewardItemInfo;
+		private SCRewardItemInfo mMysteryRewardItemInfo = new SCRewardItemInfo();
 		private bool mHasShownLoginBonusText;
 		private bool mHasShownFBLoginBonusText;
 		private Dictionary<int, SCDistributionInfo> mDistributionInfos = new Dictionary<int, SCDistributionInfo>();
@@ -206,7 +206,7 @@ namespace StarChef
 		private Dictionary<string, SCUserAchievementInfo> mUserAchievementInfos = new Dictionary<string, SCUserAchievementInfo>();
 		private Dictionary<int, SCUserFBRewardInfo> mUserFBRewardInfos = new Dictionary<int, SCUserFBRewardInfo>();
 		private Dictionary<int, SCUserNativeAdInfo> mUserNativeAdInfos = new Dictionary<int, SCUserNativeAdInfo>();
-		private SCUserPoolPartyInfo mPoolPartyInfo;
+		private SCUserPoolPartyInfo mPoolPartyInfo = new SCUserPoolPartyInfo();
 
 		// Star-up goals.
 		private SCStarUpState mStarUpState = new SCStarUpState();
@@ -566,13 +566,14 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// Lets go of the current booster pack once it can no longer be shown.
+		/// Lets go of the current booster pack once it can no longer be shown: an empty one takes
+		/// its place, for CheckAndShowBoosterPack to load the next pack into.
 		/// </summary>
 		public void UpdateShownBoosterPacks()
 		{
-			if (mBoosterPackInfo != null && !mBoosterPackInfo.CanDisplay() && !mBoosterPackInfo.IsActive())
+			if (mBoosterPackInfo.GetId() > 0 && !mBoosterPackInfo.CanDisplay() && !mBoosterPackInfo.IsActive())
 			{
-				mBoosterPackInfo = null;
+				mBoosterPackInfo = new SCUserBoosterPackInfo();
 				mIsDataUpdated = true;
 			}
 		}
