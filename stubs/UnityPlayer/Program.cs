@@ -76,12 +76,11 @@ public class Program
 		return 0;
 	}
 
-	const string kSchemas = "assets/schemas_u";
 
 	static readonly string[] kStarts = { "empty", "neuron", "game" };
 
 	/// <summary>Builds the scene that the player loads for a start. A new start is one more case here.</summary>
-	static bool BuildScene(string inStart)
+	public static bool BuildScene(string inStart)
 	{
 		switch (inStart)
 		{
@@ -104,9 +103,10 @@ public class Program
 				GameObject holder = new GameObject("AnimationHolder");
 				holder.SetActive(false);
 				SCUnityAnimationController views = holder.AddComponent<SCUnityAnimationController>();
-				foreach (string file in Directory.GetFiles(kSchemas, "*.json", SearchOption.AllDirectories))
+				string schemas = Path.Combine(Application.streamingAssetsPath, "assets/schemas_u");
+				foreach (string file in Directory.GetFiles(schemas, "*.json", SearchOption.AllDirectories))
 				{
-					string name = Path.ChangeExtension(Path.GetRelativePath(kSchemas, file), null).Replace('\\', '/');
+					string name = Path.ChangeExtension(Path.GetRelativePath(schemas, file), null).Replace('\\', '/');
 					GameObject view = new GameObject(name);
 					CRenderScene scene = view.AddComponent<CRenderScene>();
 					scene.LoadSchema(name);
