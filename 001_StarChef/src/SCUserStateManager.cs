@@ -600,7 +600,7 @@ namespace StarChef
 											
 											if (profileData != null && profileData.ContainsKey("objects"))
 											{
-												Dictionary<string, object> objStates = profileData["objects"] as Dictionary<string, object>;
+												List<object> objStates = profileData["objects"] as List<object>;
 												
 												if (objStates != null && objStates.Count > 0) 
 												{
