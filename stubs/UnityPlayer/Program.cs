@@ -134,6 +134,10 @@ public class Program
 					blank.transform.SetParent(assets.transform);
 					PlayerLoop.AddResource(character, blank);
 				}
+				// The ground quad under the tile map (its art is not here: blank).
+				GameObject quad = new GameObject("Quad");
+				quad.transform.SetParent(assets.transform);
+				PlayerLoop.AddResource("Prefab/Quad", quad);
 				GameObject game = new GameObject("StarChef");
 				game.SetActive(false);
 				game.AddComponent<SCStarChefDelegate>();

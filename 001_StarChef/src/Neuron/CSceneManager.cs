@@ -143,6 +143,14 @@ namespace Neuron
 			{
 				inScene.m_ScreenForwardTransitionDidEnd();
 			}
+			// A screen of several scenes passes the transition on to each of its scenes.
+			CRenderMultipleScene multiple = inScene.GetComponent<CRenderMultipleScene>();
+			for (int i = 0; multiple != null && i < multiple.mRenderSceneList.Count; i++)
+			{
+				CRenderScene scene = multiple.mRenderSceneList[i].GetComponent<CRenderScene>();
+				scene.m_ScreenForwardTransitionWillBegin?.Invoke();
+				scene.m_ScreenForwardTransitionDidEnd?.Invoke();
+			}
 		}
 
 		public CRenderScene CurrentScene()
