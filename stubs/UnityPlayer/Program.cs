@@ -126,6 +126,11 @@ public class Program
 					views.m_PrefabList.Add(blank);
 					views.m_PrefabNames.Add(intro);
 				}
+				// The blank render and control elements the holder clones for the game's objects.
+				views.m_StoredRenderElement = new GameObject("CRenderElement").AddComponent<CRenderElement>().GetPivotGameObject();
+				views.m_StoredRenderElement.transform.SetParent(assets.transform);
+				views.m_StoredControlElement = new GameObject("CControlElement").AddComponent<CControlElement>().GetComponent<CRenderElement>().GetPivotGameObject();
+				views.m_StoredControlElement.transform.SetParent(assets.transform);
 				holder.SetActive(true);
 				// The character prefab the delegate instantiates at start (its art is not here: blank).
 				foreach (string character in new[] { "Prefab/SCUnityCharacter_iPh", "Prefab/SCUnityCharacter_iPad" })
