@@ -18,12 +18,12 @@ namespace Game.Tests
 		/// <summary>
 		/// The player's `game` start against the server stand-in (in this process, on a free port, named by
 		/// GAME_SERVER_URL): Initializer's device check, the server time and the config bundles bring the
-		/// game to its first screen, the main scene with its loading view past the config stage (50%).
-		/// Note: further it does not get yet; a fresh game then reads its starter profile from the bundle
-		/// (assets/game/mygame_1.json), which the repo does not have.
+		/// game to its first screen, the main scene with its loading view past the config stage (50%);
+		/// the fresh game's starter profile then builds the world, the loading view fades and the
+		/// main scene shows the Android gift dialog.
 		/// </summary>
 		[Fact]
-		public void GameStartBringsUpItsLoadingScreenThroughDeviceCheckServerTimeAndConfig()
+		public void GameStartBringsUpItsLoadingScreenThroughDeviceCheckServerTimeAndConfigThenTheGiftDialog()
 		{
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -55,6 +55,17 @@ namespace Game.Tests
 				Assert.True(SCGameConfigManager.Instance().IsGameConfigLoaded());
 				Assert.NotNull(CSceneManager.Instance().CurrentScene().GetComponent<SCMainScene>());
 				Assert.Contains("LOADING ( 50% ) ...", Program.Dump());
+
+				// The starter profile builds the world; the loading view fades and the main scene shows
+				// the first dialog of a fresh Android game, the gift.
+				while ((!Program.Dump().Contains("GIFT_FOR_YOU") || Program.Dump().Contains("LOADING (")) && clock.Elapsed.TotalSeconds < 60)
+				{
+					PlayerLoop.RunFrame();
+					Thread.Sleep(1);
+				}
+				Assert.True(SCUserStateManager.Instance.IsUserStateLoaded());
+				Assert.Contains("GIFT_FOR_YOU", Program.Dump());
+				Assert.DoesNotContain("LOADING (", Program.Dump());
 			}
 			finally
 			{
