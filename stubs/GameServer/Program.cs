@@ -155,7 +155,12 @@ namespace GameServer
 					reply["is_synched"] = mSavedGames.ContainsKey(gameId);
 					break;
 			}
-			return new JsonObject { ["message_type"] = type >= 1001 ? type + 1000 : type + 100, ["message_data"] = reply };
+			JsonObject answer = new JsonObject { ["message_type"] = type >= 1001 ? type + 1000 : type + 100, ["message_data"] = reply };
+			if (type == 112) // the gifts and requests from friends, a list beside the message data: none
+			{
+				answer["items"] = new JsonArray();
+			}
+			return answer;
 		}
 
 		byte[] GetBundle(string inKey)
