@@ -107,9 +107,9 @@ namespace StarChef
 		private List<string> mCompletedOfferPackIds = new List<string>();
 		private List<int> mShownBoosterPackIds = new List<int>();
 		private List<int> mViewedBoosterPackIds = new List<int>();
-		private SCUserBoosterPackInfo mBoosterPackInfo;
+		private SCUserBoosterPackInfo mBoosterPackInfo = new SCUserBoosterPackInfo();
 		private SCUserBoosterPackInfo mMysteryBoosterPackInfo;
-		private SCUserOfferStore mPersonalOfferPackInfo;
+		private SCUserOfferStore mPersonalOfferPackInfo = new SCUserOfferStore();
 		private SCUserOfferStore mComboOfferPackInfo;
 		private double mPersonalOfferPackTime;
 		private int mPersonalOfferPackCount;
@@ -566,13 +566,14 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// Lets go of the current booster pack once it can no longer be shown.
+		/// Lets go of the current booster pack once it can no longer be shown; an empty one takes its
+		/// place, as callers read the current pack without a null check.
 		/// </summary>
 		public void UpdateShownBoosterPacks()
 		{
-			if (mBoosterPackInfo != null && !mBoosterPackInfo.CanDisplay() && !mBoosterPackInfo.IsActive())
+			if (mBoosterPackInfo.GetId() > 0 && !mBoosterPackInfo.CanDisplay() && !mBoosterPackInfo.IsActive())
 			{
-				mBoosterPackInfo = null;
+				mBoosterPackInfo = new SCUserBoosterPackInfo();
 				mIsDataUpdated = true;
 			}
 		}

@@ -4,7 +4,10 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Text.Json.Nodes;
 using System.Threading;
+using UnityEngine;
 using UnityEngine.LowLevel;
 using Xunit;
 
@@ -50,30 +53,31 @@ namespace Game.Tests
 			return port;
 		}
 
-		/// <summary>Starts a new game server stand-in on 127.0.0.1 and returns its URL once it listens.</summary>
+		/// <summary>
+		/// Starts a new game server stand-in on 127.0.0.1 (its answers, on a listener started here
+		/// before any client connects) and returns its URL.
+		/// </summary>
 		public static string StartServer()
 		{
-			int port = FreePort();
-			Thread server = new Thread(() => GameServer.Program.Main(new[] { port.ToString() })) { IsBackground = true };
-			server.Start();
-			Assert.True(RunUntil(() => Listens(port)), "the game server stand-in did not start");
-			return "http://127.0.0.1:" + port + "/";
-		}
-
-		static bool Listens(int inPort)
-		{
-			try
+			string url = "http://127.0.0.1:" + FreePort() + "/";
+			GameServer.Program server = new GameServer.Program(Path.Combine(Application.streamingAssetsPath, "assets", "config"));
+			HttpListener listener = new HttpListener();
+			listener.Prefixes.Add(url);
+			listener.Start();
+			Thread loop = new Thread(() =>
 			{
-				using (TcpClient client = new TcpClient())
+				while (true)
 				{
-					client.Connect(IPAddress.Loopback, inPort);
-					return true;
+					HttpListenerContext context = listener.GetContext();
+					string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+					byte[] reply = Encoding.UTF8.GetBytes(server.Answer(JsonNode.Parse(body).AsObject()).ToJsonString());
+					context.Response.OutputStream.Write(reply, 0, reply.Length);
+					context.Response.Close();
 				}
-			}
-			catch (SocketException)
-			{
-				return false;
-			}
+			});
+			loop.IsBackground = true;
+			loop.Start();
+			return url;
 		}
 
 		public static object GetField(object inObject, string inName)
