@@ -206,7 +206,7 @@ namespace StarChef
 		private Dictionary<string, SCUserAchievementInfo> mUserAchievementInfos = new Dictionary<string, SCUserAchievementInfo>();
 		private Dictionary<int, SCUserFBRewardInfo> mUserFBRewardInfos = new Dictionary<int, SCUserFBRewardInfo>();
 		private Dictionary<int, SCUserNativeAdInfo> mUserNativeAdInfos = new Dictionary<int, SCUserNativeAdInfo>();
-		private SCUserPoolPartyInfo mPoolPartyInfo;
+		private SCUserPoolPartyInfo mPoolPartyInfo = new SCUserPoolPartyInfo();
 
 		// Star-up goals.
 		private SCStarUpState mStarUpState = new SCStarUpState();
@@ -566,8 +566,8 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// Lets go of the current booster pack once it can no longer be shown; an empty one takes its
-		/// place, as callers read the current pack without a null check.
+		/// Lets go of the current booster pack once it can no longer be shown: an empty one takes
+		/// its place, for CheckAndShowBoosterPack to load the next pack into.
 		/// </summary>
 		public void UpdateShownBoosterPacks()
 		{
