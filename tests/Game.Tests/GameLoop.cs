@@ -9,19 +9,15 @@ using System.Text.Json.Nodes;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.LowLevel;
-using Xunit;
 
 namespace Game.Tests
 {
 	/// <summary>
-	/// Tests that drive the engine stand-in's frames share its static state (and the game's
-	/// singletons): they run one at a time, each starting from PlayerLoop.Reset.
+	/// Frames, data folder and game server stand-in for the tests of the "Game" collection that
+	/// drive the engine stand-in's frames.
 	/// </summary>
-	[CollectionDefinition(Name, DisableParallelization = true)]
-	public class GameLoop
+	public static class GameLoop
 	{
-		public const string Name = "game loop";
-
 		/// <summary>A new scene with its data in a new temporary folder.</summary>
 		public static void Reset()
 		{

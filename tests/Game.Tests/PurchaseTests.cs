@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	[Collection(GameLoop.Name)]
+	[Collection("Game")]
 	public class PurchaseTests
 	{
 		[Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	[Collection(GameLoop.Name)]
+	[Collection("Game")]
 	public class ServerTests
 	{
 		/// <summary>
