@@ -11,7 +11,8 @@ namespace Game.Tests
 	{
 		/// <summary>
 		/// Sends a saved game as SaveUserStateForPlayer sends it (gzipped, base64, URL-encoded, with
-		/// SCUserStateManager's handlers) and waits for the server to confirm it.
+		/// SCUserStateManager's handlers) and waits for the server to confirm it. SaveUserStateForPlayer
+		/// itself saves only a loaded restaurant scene.
 		/// </summary>
 		static void SaveToServer(string inUserData)
 		{
@@ -51,6 +52,8 @@ namespace Game.Tests
 		{
 			GameLoop.Reset();
 			SCNetworkInterface.Instance().InitNetworkInteface(GameLoop.StartServer());
+			// The server knows a game under the stored id, so it answers is_synched and the game id
+			// becomes the device's own.
 			PlayerPrefs.SetString("game_id", "game-of-an-older-install");
 			SaveToServer("{\"profile_data\":{}}");
 			SCUIDManager.Instance.IsIDSynced = false;
