@@ -1,14 +1,76 @@
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Net;
 using System.Reflection;
+using System.Threading;
+using System;
+using Neuron;
 using StarChef;
+using UnityEngine.LowLevel;
 using UnityEngine;
+using Xunit.Abstractions;
+using Xunit.Sdk;
 using Xunit;
 
 namespace Game.Tests
 {
+	/// <summary>
+	/// The game's start runs first: the game object manager is made once per process, and a
+	/// saved game loaded before the main scene exists leaves it unmade.
+	/// </summary>
 	[Collection("Game")]
+	[TestCaseOrderer("Game.Tests.GameStartFirst", "Game.Tests")]
 	public class ServerTests
 	{
+		/// <summary>
+		/// The player's `game` start against the server stand-in (in this process, on a free port, named by
+		/// GAME_SERVER_URL): Initializer's device check, the server time and the config bundles bring the
+		/// game to its first screen, the main scene with its loading view past the config stage (50%).
+		/// Note: further it does not get yet; a fresh game then reads its starter profile from the bundle
+		/// (assets/game/mygame_1.json), which the repo does not have.
+		/// </summary>
+		[Fact]
+		public void GameStartBringsUpItsLoadingScreenThroughDeviceCheckServerTimeAndConfig()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			new Thread(() => GameServer.Program.Main(new[] { port.ToString() })) { IsBackground = true }.Start();
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + port + "/");
+			string data = Path.Combine(Path.GetTempPath(), "game-start-tests");
+			if (Directory.Exists(data))
+			{
+				Directory.Delete(data, true);
+			}
+			PlayerLoop.Reset(data);
+			// A device that has shown the first-play intro: the intro ends on an animation clip event,
+			// which the engine stand-in does not play.
+			PlayerPrefs.SetInt("is_played_ftue", 1);
+			try
+			{
+				Assert.True(Program.BuildScene("game"));
+				Stopwatch clock = Stopwatch.StartNew();
+				while (!Program.Dump().Contains("LOADING ( 50% ) ...") && clock.Elapsed.TotalSeconds < 30)
+				{
+					PlayerLoop.RunFrame();
+					Thread.Sleep(1);
+				}
+
+				Assert.True(SCUIDManager.Instance.IsIDSynced);
+				Assert.True(SCGameTimeManager.Instance().IsServerTimeFetchComplete());
+				Assert.True(SCGameConfigManager.Instance().IsGameConfigLoaded());
+				Assert.NotNull(CSceneManager.Instance().CurrentScene().GetComponent<SCMainScene>());
+				Assert.Contains("LOADING ( 50% ) ...", Program.Dump());
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+			}
+		}
 		/// <summary>
 		/// Sends a saved game as SaveUserStateForPlayer sends it (gzipped, base64, URL-encoded, with
 		/// SCUserStateManager's handlers) and waits for the server to confirm it. SaveUserStateForPlayer
@@ -81,6 +143,14 @@ namespace Game.Tests
 			Assert.True(GameLoop.RunUntil(() => failed || completed), "the request never ended");
 			Assert.True(failed);
 			Assert.False(completed);
+		}
+	}
+
+	public class GameStartFirst : ITestCaseOrderer
+	{
+		public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> inTestCases) where TTestCase : ITestCase
+		{
+			return inTestCases.OrderBy(testCase => testCase.TestMethod.Method.Name != nameof(ServerTests.GameStartBringsUpItsLoadingScreenThroughDeviceCheckServerTimeAndConfig));
 		}
 	}
 }
