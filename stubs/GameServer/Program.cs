@@ -1,7 +1,8 @@
 // Stand-in for the game's server (the real one is not rebuilt): a small HTTP server on 127.0.0.1
 // that takes the client's messages ({"message_type", "message_data", "game_id"} as JSON in a POST)
 // and answers each with its reply type (request + 100, 1001 and up + 1000) and a success status.
-// It keeps each player's saved game and hands it back on load, answers server time with its
+// It keeps each player's saved game and hands it back on load (a new player's, the starter
+// profile in assets/game), answers server time with its
 // clock, tells whether a device's id has a game, and hands out the game's config bundles from
 // the plain JSON files in assets/config, gzipped and base64-encoded as the client
 // expects them, with their MD5 fingerprints.
@@ -137,6 +138,12 @@ namespace GameServer
 					{
 						reply["game_data"] = savedGame["game_data"]?.DeepClone();
 						reply["updated_time"] = savedGame["updated_time"]?.DeepClone();
+					}
+					else
+					{
+						// A game it does not have is a new player's: the starter profile.
+						reply["new_user"] = true;
+						reply["profile_data"] = JsonNode.Parse(File.ReadAllText(Path.Combine(mConfigFolder, "..", "game", "mygame_1.json")))["profile_data"].DeepClone();
 					}
 					break;
 				case 119: // SCM_COMPRESSED_SAVE_GAME
