@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
-using System.Net;
 using System.Reflection;
 using System.Threading;
 using System;
@@ -35,12 +33,7 @@ namespace Game.Tests
 		[Fact]
 		public void GameStartBringsUpItsLoadingScreenThroughDeviceCheckServerTimeAndConfig()
 		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			new Thread(() => GameServer.Program.Main(new[] { port.ToString() })) { IsBackground = true }.Start();
-			Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + port + "/");
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", GameLoop.StartServer());
 			string data = Path.Combine(Path.GetTempPath(), "game-start-tests");
 			if (Directory.Exists(data))
 			{
