@@ -54,11 +54,6 @@ namespace StarChef
 			}
 		}
 
-		public List<int> GetEventIds()
-		{
-			return mEventIds;
-		}
-
 		object GetValue(int inEventId, string inKey)
 		{
 			Dictionary<string, object> aEvent;

@@ -284,13 +284,5 @@ namespace StarChef
 				mCompletedEvents.Add(Convert.ToInt32(aId));
 			}
 		}
-
-		public void UpdatedToServer(double inToken)
-		{
-			if (mIsSentToServer && (int)inToken == (int)mUpdateToken)
-			{
-				mIsSentToServer = false;
-			}
-		}
 	}
 }

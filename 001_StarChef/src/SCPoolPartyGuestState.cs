@@ -11,10 +11,5 @@ namespace StarChef
 		{
 			mGuestId = inGuestId;
 		}
-
-		public int GetGuestId()
-		{
-			return mGuestId;
-		}
 	}
 }

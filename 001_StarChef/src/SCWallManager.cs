@@ -69,11 +69,6 @@ namespace StarChef
 			return GetVisibleBaseObjectList(0);
 		}
 
-		public List<int> GetVisibleBaseObjectListForGIDAndLayer(SCGameEntityTypes inEntityType, uint inEntityID)
-		{
-			return GetVisibleBaseObjectList(0, inEntityID);
-		}
-
 		public bool ReplaceKitchenWallObjectInTileMap(SCGameEntityTypes inEntityType, uint inEntityID)
 		{
 			return ReplaceObjectInTileMap(1, inEntityID);
@@ -105,11 +100,6 @@ namespace StarChef
 			return GetVisibleBaseObjectList(1);
 		}
 
-		public List<int> GetVisibleKitchenBaseObjectListForGIDAndLayer(SCGameEntityTypes inEntityType, uint inEntityID)
-		{
-			return GetVisibleBaseObjectList(1, inEntityID);
-		}
-
 		public bool ReplaceGardenWallObjectInTileMap(SCGameEntityTypes inEntityType, uint inEntityID)
 		{
 			return ReplaceObjectInTileMap(2, inEntityID);
@@ -139,11 +129,6 @@ namespace StarChef
 		public List<int> GetVisibleGardenBaseObjectListForGIDAndLayer(int inLayer)
 		{
 			return GetVisibleBaseObjectList(2);
-		}
-
-		public List<int> GetVisibleGardenBaseObjectListForGIDAndLayer(SCGameEntityTypes inEntityType, uint inEntityID)
-		{
-			return GetVisibleBaseObjectList(2, inEntityID);
 		}
 
 		public void CheckAndUpdateModifiedWalls()

@@ -29,16 +29,6 @@ namespace Neuron
 			set { mAlwaysPlay = value; }
 		}
 
-		public void SetDuration(float inDuration)
-		{
-			mDuration = inDuration;
-		}
-
-		public float GetDuration()
-		{
-			return mDuration;
-		}
-
 		public void SetDelay(float inDelay)
 		{
 			mDelay = inDelay;
@@ -85,11 +75,6 @@ namespace Neuron
 		public bool IsPaused()
 		{
 			return mIsPaused;
-		}
-
-		public bool IsFinished()
-		{
-			return mIsFinished;
 		}
 
 		public void SetHandlerTarget(object inTarget)

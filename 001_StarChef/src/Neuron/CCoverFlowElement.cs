@@ -79,11 +79,6 @@ namespace Neuron
 			return mIsAnimating;
 		}
 
-		public int GetSelectedIndex()
-		{
-			return mSelectedIndex;
-		}
-
 		/// <summary>
 		/// Selects element inIndex and tells the delegate (will start, reached, selected).
 		/// </summary>

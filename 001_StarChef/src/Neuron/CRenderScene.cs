@@ -62,11 +62,6 @@ namespace Neuron
 			return renderElement.ChildWithTag(inTag, shouldSearchDepth);
 		}
 
-		public bool IsPaused()
-		{
-			return mIsPaused;
-		}
-
 		/// <summary>
 		/// Pauses the animations of every element of the screen.
 		/// </summary>

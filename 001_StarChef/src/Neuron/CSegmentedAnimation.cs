@@ -150,16 +150,6 @@ namespace Neuron
 			mIsGuide = inIsGuide;
 		}
 
-		public bool IsGuide()
-		{
-			return mIsGuide;
-		}
-
-		public int GetCurrentFrame()
-		{
-			return mCurrentFrame;
-		}
-
 		/// <summary>
 		/// Plays from the frame labelled inStart to the frame labelled inEnd (an unknown label
 		/// means the first or the last frame), looping over that range when inLoop is set.
