@@ -9,14 +9,4 @@ public class SupersonicError
 		mCode = inCode;
 		mDescription = inDescription;
 	}
-
-	public int getCode()
-	{
-		return mCode;
-	}
-
-	public string getDescription()
-	{
-		return mDescription;
-	}
 }

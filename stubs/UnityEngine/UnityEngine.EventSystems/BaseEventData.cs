@@ -3,6 +3,5 @@ namespace UnityEngine.EventSystems
 {
 	public class BaseEventData
 	{
-		public GameObject selectedObject { get; set; }
 	}
 }

@@ -3,6 +3,5 @@ namespace UnityEngine.EventSystems
 {
 	public class PointerEventData : BaseEventData
 	{
-		public Vector2 position { get; set; }
 	}
 }

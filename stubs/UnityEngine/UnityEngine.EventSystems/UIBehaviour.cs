@@ -3,6 +3,5 @@ namespace UnityEngine.EventSystems
 {
 	public abstract class UIBehaviour : MonoBehaviour
 	{
-		public bool IsActive() { return isActiveAndEnabled; }
 	}
 }

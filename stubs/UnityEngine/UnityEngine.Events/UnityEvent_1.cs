@@ -8,8 +8,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction<T0>> mListeners = new List<UnityAction<T0>>();
 
 		public void AddListener(UnityAction<T0> call) { mListeners.Add(call); }
-		public void RemoveAllListeners() { mListeners.Clear(); }
-
 		public void Invoke(T0 arg0)
 		{
 			foreach (UnityAction<T0> a in mListeners.ToArray())

@@ -137,21 +137,6 @@ namespace UnityEngine.LowLevel
 		/// <summary>The touches of one coming frame.</summary>
 		public static void QueueTouches(params Touch[] inTouches) { sTouchFrames.Enqueue(inTouches); }
 
-		/// <summary>Sends OnApplicationPause(paused) to every active script, as when the app goes to or from the background.</summary>
-		public static void ApplicationPause(bool inPaused)
-		{
-			foreach (MonoBehaviour mb in sBehaviours.ToArray())
-			{
-				if (mb.isActiveAndEnabled)
-				{
-					Call(mb, "OnApplicationPause", inPaused);
-				}
-			}
-		}
-
-		/// <summary>Puts an asset where Resources.Load(inPath) finds it.</summary>
-		public static void AddResource(string inPath, Object inAsset) { sResources[inPath] = inAsset; }
-
 		internal static IEnumerable<GameObject> AllGameObjects() { return sObjects.ToArray(); }
 
 		internal static void Register(GameObject go) { sObjects.Add(go); }

@@ -3,6 +3,5 @@ namespace UnityEngine.UI
 {
 	public class InputField : Selectable
 	{
-		public string text { get; set; } = "";
 	}
 }

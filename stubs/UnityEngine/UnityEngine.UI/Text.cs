@@ -13,8 +13,6 @@ namespace UnityEngine.UI
 
 		// The game's files set the text through this call.
 		public void SetText(string inText) { text = inText; }
-
-		public Font font { get; set; }
 		public int fontSize { get; set; } = 14;
 		public TextAnchor alignment { get; set; }
 	}

@@ -7,10 +7,6 @@ namespace UnityEngine.UI
 	{
 		readonly List<UIVertex> mVertices = new List<UIVertex>();
 
-		public int currentVertCount { get { return mVertices.Count; } }
-
-		public void Clear() { mVertices.Clear(); }
-
 		public void GetUIVertexStream(List<UIVertex> stream)
 		{
 			stream.Clear();

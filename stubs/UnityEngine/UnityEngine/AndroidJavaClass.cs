@@ -22,7 +22,5 @@ namespace UnityEngine
 			}
 			return Cast<T>(result);
 		}
-
-		public void CallStatic(string methodName, params object[] args) { }
 	}
 }

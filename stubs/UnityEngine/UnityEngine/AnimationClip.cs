@@ -8,8 +8,6 @@ namespace UnityEngine
 		readonly List<AnimationEvent> mEvents = new List<AnimationEvent>();
 
 		public float frameRate { get; set; } = 60f;
-		public float length { get; set; }
-
 		public AnimationEvent[] events
 		{
 			get { return mEvents.ToArray(); }

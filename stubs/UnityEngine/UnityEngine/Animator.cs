@@ -27,8 +27,6 @@ namespace UnityEngine
 		}
 
 		public void Play(string stateName) { Play(StringToHash(stateName), -1, 0f); }
-		public void Play(string stateName, int layer) { Play(StringToHash(stateName), layer, 0f); }
-		public void Play(string stateName, int layer, float normalizedTime) { Play(StringToHash(stateName), layer, normalizedTime); }
 		public void Play(int stateNameHash) { Play(stateNameHash, -1, 0f); }
 		public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, 0f); }
 

@@ -19,16 +19,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static string temporaryCachePath
-		{
-			get
-			{
-				string path = Path.Combine(PlayerLoop.DataFolder, "cache");
-				Directory.CreateDirectory(path);
-				return path;
-			}
-		}
-
 		static string sStreamingAssetsPath;
 
 		/// <summary>

@@ -9,8 +9,6 @@ namespace UnityEngine
 
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
-		public float volume { get; set; } = 1f;
-
 		public bool isPlaying { get { return mPlaying && clip != null && (loop || Time.frameCount == mPlayFrame); } }
 
 		public void Play()

@@ -79,21 +79,5 @@ namespace UnityEngine
 			float w = clip.w == 0f ? 1f : clip.w;
 			return new Vector3((clip.x / w + 1f) * 0.5f * Screen.width, (clip.y / w + 1f) * 0.5f * Screen.height, -view.z);
 		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			Matrix4x4 inverse = (projectionMatrix * worldToCameraMatrix).inverse;
-			float x = position.x / Screen.width * 2f - 1f;
-			float y = position.y / Screen.height * 2f - 1f;
-			Vector4 clipNear = new Vector4(x, y, 0f, 1f);
-			if (!orthographic)
-			{
-				// Depth given in world units in front of the camera: find the clip z for it.
-				Vector4 p = projectionMatrix * new Vector4(0f, 0f, -position.z, 1f);
-				clipNear.z = p.z / p.w;
-			}
-			Vector4 world = inverse * clipNear;
-			return new Vector3(world.x, world.y, world.z) / (world.w == 0f ? 1f : world.w);
-		}
 	}
 }

@@ -4,6 +4,5 @@ namespace UnityEngine
 	public sealed class Canvas : Behaviour
 	{
 		public string sortingLayerName { get; set; } = "Default";
-		public int sortingOrder { get; set; }
 	}
 }

@@ -6,8 +6,6 @@ namespace UnityEngine
 	{
 		static readonly string[] sNames = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "RenderTexture" };
 
-		public int value { get; set; }
-
 		public static string LayerToName(int layer)
 		{
 			return layer >= 0 && layer < sNames.Length ? sNames[layer] : "";

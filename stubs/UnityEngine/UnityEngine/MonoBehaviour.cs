@@ -16,23 +16,9 @@ namespace UnityEngine
 			return PlayerLoop.StartCoroutine(this, routine, null);
 		}
 
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			IEnumerator routine = (value == null ? PlayerLoop.Call(this, methodName) : PlayerLoop.Call(this, methodName, value)) as IEnumerator;
-			return routine != null ? PlayerLoop.StartCoroutine(this, routine, methodName) : null;
-		}
-
 		public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutines(this, c => ReferenceEquals(c.mRoutine, routine)); }
-		public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutines(this, c => ReferenceEquals(c, routine)); }
-		public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutines(this, c => c.mMethodName == methodName); }
-
 		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

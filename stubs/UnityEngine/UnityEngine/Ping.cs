@@ -14,6 +14,5 @@ namespace UnityEngine
 
 		public string ip { get; private set; }
 		public bool isDone { get { return mAnswered; } }
-		public int time { get { return mAnswered ? 0 : -1; } }
 	}
 }

@@ -30,8 +30,6 @@ namespace UnityEngine
 			return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
 		}
 
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
 		{
 			Vector3 f = forward.normalized;

@@ -8,11 +8,5 @@ namespace UnityEngine
 		public static int height { get; private set; } = 768;
 		public static float dpi { get; set; } = 320f;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-
-		public static void SetResolution(int inWidth, int inHeight, bool fullscreen)
-		{
-			width = inWidth;
-			height = inHeight;
-		}
 	}
 }

@@ -12,19 +12,6 @@ namespace UnityEngine
 			mPixels = new Color[width * height];
 		}
 
-		public static Texture2D whiteTexture
-		{
-			get
-			{
-				Texture2D t = new Texture2D(4, 4);
-				for (int i = 0; i < t.mPixels.Length; i++)
-				{
-					t.mPixels[i] = Color.white;
-				}
-				return t;
-			}
-		}
-
 		public void SetPixel(int x, int y, Color color)
 		{
 			if (x >= 0 && y >= 0 && x < mWidth && y < mHeight)

@@ -11,12 +11,9 @@ namespace UnityEngine
 
 		public static float timeScale { get; set; } = 1f;
 		public static float deltaTime { get { return sUnscaledDeltaTime * timeScale; } }
-		public static float unscaledDeltaTime { get { return sUnscaledDeltaTime; } }
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float realtimeSinceStartup { get { return (float)sClock.Elapsed.TotalSeconds; } }
-
 		internal static void NextFrame(float inDelta)
 		{
 			sUnscaledDeltaTime = inDelta;

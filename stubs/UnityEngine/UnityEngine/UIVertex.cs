@@ -4,6 +4,5 @@ namespace UnityEngine
 	public struct UIVertex
 	{
 		public Vector3 position;
-		public Color32 color;
 	}
 }
