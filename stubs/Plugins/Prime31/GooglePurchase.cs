@@ -7,8 +7,7 @@ namespace Prime31
 		public enum GooglePurchaseState
 		{
 			Purchased,
-			Canceled,
-			Refunded
+			Canceled
 		}
 
 		public string productId;

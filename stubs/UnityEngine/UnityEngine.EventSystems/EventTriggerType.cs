@@ -4,7 +4,6 @@ namespace UnityEngine.EventSystems
 	public enum EventTriggerType
 	{
 		PointerEnter = 0,
-		PointerExit = 1,
 		PointerDown = 2,
 		PointerUp = 3,
 		PointerClick = 4

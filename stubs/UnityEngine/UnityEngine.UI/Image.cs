@@ -6,8 +6,6 @@ namespace UnityEngine.UI
 		public enum Type
 		{
 			Simple = 0,
-			Sliced = 1,
-			Tiled = 2,
 			Filled = 3
 		}
 
@@ -15,8 +13,6 @@ namespace UnityEngine.UI
 		{
 			Horizontal = 0,
 			Vertical = 1,
-			Radial90 = 2,
-			Radial180 = 3,
 			Radial360 = 4
 		}
 

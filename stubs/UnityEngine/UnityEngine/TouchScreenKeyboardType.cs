@@ -3,8 +3,6 @@ namespace UnityEngine
 {
 	public enum TouchScreenKeyboardType
 	{
-		Default = 0,
-		ASCIICapable = 1,
-		NumbersAndPunctuation = 2
+		Default = 0
 	}
 }
