@@ -11,8 +11,6 @@ namespace StarChef
 		protected int mId;
 		protected int mBundleType;
 		protected int mSize;
-
-		public int GetId() { return mId; }
 		public int GetBundleType() { return mBundleType; }
 		public int GetSize() { return mSize; }
 

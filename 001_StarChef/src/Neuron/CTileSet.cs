@@ -21,11 +21,6 @@ namespace Neuron
 			mTileSize = inTileSize;
 		}
 
-		public string GetName()
-		{
-			return mName;
-		}
-
 		public uint GetFirstGID()
 		{
 			return mFirstGID;

@@ -6,8 +6,7 @@ namespace Prime31
 	{
 		public enum GooglePurchaseState
 		{
-			Purchased,
-			Canceled
+			Purchased
 		}
 
 		public string productId;

@@ -4,10 +4,5 @@ namespace Spine
 	public class Animation
 	{
 		public string Name { get; private set; }
-
-		public Animation(string inName)
-		{
-			Name = inName;
-		}
 	}
 }
