@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.Events.UnityEvent, a list of listeners called by Invoke.
+// Stand-in for the Unity engine: UnityEngine.Events.UnityEvent, a list of listeners (nothing here raises it).
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -9,13 +9,5 @@ namespace UnityEngine.Events
 
 		public void AddListener(UnityAction call) { mListeners.Add(call); }
 		public void RemoveAllListeners() { mListeners.Clear(); }
-
-		public void Invoke()
-		{
-			foreach (UnityAction a in mListeners.ToArray())
-			{
-				a();
-			}
-		}
 	}
 }
