@@ -994,7 +994,6 @@ namespace StarChef
 		public const int SC_POST_GIFT_GODEX_TYPE = (int)SCSocialGiftType.eSCSocialGiftTypeGoodies;
 		public const int SC_POST_GIFT_CHEFHAT_TYPE = (int)SCSocialGiftType.eSCSocialGiftTypeChefHat;
 		public const string BOT_ID_MATT = "matt";
-		public const int DEFAULT_TAG_VALUE = 0;
 		public const int GAME_SCENE_SC_TERRAIN = 94001;
 		public const int GAME_SCENE_SC_CHARACTER = 94002;
 		public const string SFX_SCREECH = "sfx_screech";
