@@ -137,6 +137,9 @@ namespace UnityEngine.LowLevel
 		/// <summary>The touches of one coming frame.</summary>
 		public static void QueueTouches(params Touch[] inTouches) { sTouchFrames.Enqueue(inTouches); }
 
+		/// <summary>Puts an asset where Resources.Load(inPath) finds it.</summary>
+		public static void AddResource(string inPath, Object inAsset) { sResources[inPath] = inAsset; }
+
 		internal static IEnumerable<GameObject> AllGameObjects() { return sObjects.ToArray(); }
 
 		internal static void Register(GameObject go) { sObjects.Add(go); }
