@@ -6,9 +6,7 @@ namespace Prime31
 	{
 		public enum GooglePurchaseState
 		{
-			Purchased,
-			Canceled,
-			Refunded
+			Purchased
 		}
 
 		public string productId;

@@ -15,14 +15,6 @@ namespace UnityEngine
 
 		public GameObject(string name) : this(name, false) { }
 
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components)
-			{
-				AddComponent(t);
-			}
-		}
-
 		internal GameObject(string inName, bool inRectTransform)
 		{
 			this.name = inName;
@@ -101,18 +93,6 @@ namespace UnityEngine
 			foreach (Component c in mComponents)
 			{
 				if (!c.mDestroyed && type.IsInstanceOfType(c))
-				{
-					return c;
-				}
-			}
-			return null;
-		}
-
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in mComponents)
-			{
-				if (!c.mDestroyed && (c.GetType().Name == type || c.GetType().FullName == type))
 				{
 					return c;
 				}
