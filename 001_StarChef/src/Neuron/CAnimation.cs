@@ -112,14 +112,35 @@ namespace Neuron
 			{
 				return true;
 			}
+			if (!PassDelay(ref inDelta))
+			{
+				return false;
+			}
+			mElapsedTime += inDelta;
+			float progress = mDuration > 0 ? mElapsedTime / mDuration : 1.0f;
+			if (progress >= 1.0f)
+			{
+				progress = 1.0f;
+				mIsFinished = true;
+			}
+			Apply(mEase != null ? mEase.Ease(progress) : progress);
+			return mIsFinished;
+		}
+
+		/// <summary>
+		/// Counts down the delay, then starts the animation once (will-start selector, Begin);
+		/// false while it still waits. ioDelta keeps what is left of the step after the delay.
+		/// </summary>
+		protected bool PassDelay(ref float ioDelta)
+		{
 			if (mDelay > 0)
 			{
-				mDelay -= inDelta;
+				mDelay -= ioDelta;
 				if (mDelay > 0)
 				{
 					return false;
 				}
-				inDelta = -mDelay;
+				ioDelta = -mDelay;
 				mDelay = 0;
 			}
 			if (!mIsStarted)
@@ -131,15 +152,7 @@ namespace Neuron
 				}
 				Begin();
 			}
-			mElapsedTime += inDelta;
-			float progress = mDuration > 0 ? mElapsedTime / mDuration : 1.0f;
-			if (progress >= 1.0f)
-			{
-				progress = 1.0f;
-				mIsFinished = true;
-			}
-			Apply(mEase != null ? mEase.Ease(progress) : progress);
-			return mIsFinished;
+			return true;
 		}
 
 		public void CallDidEndSelector()

@@ -41,23 +41,9 @@ namespace Neuron
 			{
 				return true;
 			}
-			if (mDelay > 0)
+			if (!PassDelay(ref inDelta))
 			{
-				mDelay -= inDelta;
-				if (mDelay > 0)
-				{
-					return false;
-				}
-				inDelta = -mDelay;
-				mDelay = 0;
-			}
-			if (!mIsStarted)
-			{
-				mIsStarted = true;
-				if (mWillStartSelector != null)
-				{
-					mWillStartSelector(this);
-				}
+				return false;
 			}
 			while (mCurrentIndex < mAnimations.Count)
 			{

@@ -219,25 +219,9 @@ namespace Neuron
 				mIsFinished = true;
 				return true;
 			}
-			if (mDelay > 0)
+			if (!PassDelay(ref inDelta))
 			{
-				mDelay -= inDelta;
-				if (mDelay > 0)
-				{
-					return false;
-				}
-				inDelta = -mDelay;
-				mDelay = 0;
-			}
-			if (!mIsStarted)
-			{
-				mIsStarted = true;
-				if (mWillStartSelector != null)
-				{
-					mWillStartSelector(this);
-				}
-				Begin();
-				ApplyFrame();
+				return false;
 			}
 			float frameLength = mFrameRate > 0 ? 1.0f / mFrameRate : 0;
 			mFrameTime += inDelta;
@@ -278,6 +262,7 @@ namespace Neuron
 			{
 				mBaseOrigin = mReceiver.GetFrame().origin;
 			}
+			ApplyFrame();
 		}
 
 		private void ApplyFrame()
