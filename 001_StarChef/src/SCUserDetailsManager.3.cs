@@ -475,13 +475,23 @@ namespace StarChef
 		public Dictionary<string, double> GetOfferPackStartTimeList() { return mOfferPackStartTimes; }
 		public bool HasStartedShowingOfferWithId(string inPackId) { return mOfferPackStartTimes.ContainsKey(inPackId); }
 
+		/// <summary>
+		/// Adds the item unless the list has it; true when it was added.
+		/// </summary>
+		private static bool AddNew<T>(List<T> inList, T inItem)
+		{
+			if (inList.Contains(inItem))
+			{
+				return false;
+			}
+			inList.Add(inItem);
+			return true;
+		}
+
 		public void AddOfferPackStartTimeWithId(string inPackId, double inTime)
 		{
 			mOfferPackStartTimes[inPackId] = inTime;
-			if (!mShownOfferPackIds.Contains(inPackId))
-			{
-				mShownOfferPackIds.Add(inPackId);
-			}
+			AddNew(mShownOfferPackIds, inPackId);
 			mIsDataUpdated = true;
 		}
 
@@ -505,18 +515,12 @@ namespace StarChef
 
 		public void AddViewedOfferPackWithId(string inPackId)
 		{
-			if (!mViewedOfferPackIds.Contains(inPackId))
-			{
-				mViewedOfferPackIds.Add(inPackId);
-			}
+			AddNew(mViewedOfferPackIds, inPackId);
 		}
 
 		public void AddCompletedOfferPackWithId(string inPackId)
 		{
-			if (!mCompletedOfferPackIds.Contains(inPackId))
-			{
-				mCompletedOfferPackIds.Add(inPackId);
-			}
+			AddNew(mCompletedOfferPackIds, inPackId);
 			mViewedOfferPackIds.Remove(inPackId);
 			mIsDataUpdated = true;
 		}
@@ -550,19 +554,12 @@ namespace StarChef
 
 		public void AddShownBoosterPack(int inId)
 		{
-			if (!mShownBoosterPackIds.Contains(inId))
-			{
-				mShownBoosterPackIds.Add(inId);
-				mIsDataUpdated = true;
-			}
+			mIsDataUpdated |= AddNew(mShownBoosterPackIds, inId);
 		}
 
 		public void AddViewedBoosterPack(int inId)
 		{
-			if (!mViewedBoosterPackIds.Contains(inId))
-			{
-				mViewedBoosterPackIds.Add(inId);
-			}
+			AddNew(mViewedBoosterPackIds, inId);
 		}
 
 		/// <summary>
@@ -672,11 +669,7 @@ namespace StarChef
 
 		public void AddClaimedSpecialRewardId(int inRewardId)
 		{
-			if (!mClaimedSpecialRewardIds.Contains(inRewardId))
-			{
-				mClaimedSpecialRewardIds.Add(inRewardId);
-				mIsDataUpdated = true;
-			}
+			mIsDataUpdated |= AddNew(mClaimedSpecialRewardIds, inRewardId);
 		}
 		#endregion
 
@@ -706,30 +699,19 @@ namespace StarChef
 
 		public void AddFriendIdToGiftSentList(string inFriendId)
 		{
-			if (!mGiftSentFriendIds.Contains(inFriendId))
-			{
-				mGiftSentFriendIds.Add(inFriendId);
-				mIsDataUpdated = true;
-			}
+			mIsDataUpdated |= AddNew(mGiftSentFriendIds, inFriendId);
 		}
 
 		public bool IsHelperIdExistInGiftSentList(string inHelperId) { return mGiftSentHelperIds.Contains(inHelperId); }
 
 		public void AddHelperIdToGiftSentList(string inHelperId)
 		{
-			if (!mGiftSentHelperIds.Contains(inHelperId))
-			{
-				mGiftSentHelperIds.Add(inHelperId);
-				mIsDataUpdated = true;
-			}
+			mIsDataUpdated |= AddNew(mGiftSentHelperIds, inHelperId);
 		}
 
 		public void AddFriendRequestIdToList(string inRequestId)
 		{
-			if (!mFriendRequestIds.Contains(inRequestId))
-			{
-				mFriendRequestIds.Add(inRequestId);
-			}
+			AddNew(mFriendRequestIds, inRequestId);
 		}
 
 		public SCRandomGiftInfo GetSocialRandomGiftInfo(string inGiftId)
@@ -808,11 +790,7 @@ namespace StarChef
 
 		public void CuisineIntroDialogClosedFor(uint inId)
 		{
-			if (!mShownCuisineIntroIds.Contains(inId))
-			{
-				mShownCuisineIntroIds.Add(inId);
-				mIsDataUpdated = true;
-			}
+			mIsDataUpdated |= AddNew(mShownCuisineIntroIds, inId);
 		}
 
 		public bool HasGotSpecialEventDecorWithId(int inDecorId) { return mSpecialEventDecorLevels.ContainsKey(inDecorId); }
