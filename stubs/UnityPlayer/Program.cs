@@ -7,7 +7,8 @@
 //
 // The commands come from the arguments, then from standard input (one a line) when it is redirected.
 // Tap coordinates are screen pixels with the origin at the bottom left, as Unity's touches have them;
-// the dump gives each object's origin in them (@(x, y)) once the scene has a main camera.
+// the dump gives each object's origin in them (@(x, y)) once the scene has a main camera, and each
+// Neuron element's tag (#N); it ends with the line "-- end of screen --".
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -213,6 +214,7 @@ public class Program
 		{
 			sb.Append("(the scene is empty)\n");
 		}
+		sb.Append("-- end of screen --\n");
 		return sb.ToString();
 	}
 
@@ -223,6 +225,12 @@ public class Program
 			return 0;
 		}
 		sb.Append(new string(' ', depth * 2)).Append(go.name);
+		// A Neuron element's tag, the number its code looks it up by.
+		CRenderElement element = go.GetComponent<CRenderElement>();
+		if (element != null && element.GetTag() != 0)
+		{
+			sb.Append(" #").Append(element.GetTag());
+		}
 		if (go.tag != "Untagged")
 		{
 			sb.Append(" [").Append(go.tag).Append(']');

@@ -55,8 +55,15 @@ namespace Game.Tests
 		/// </summary>
 		public static string StartServer()
 		{
+			return StartServer(out GameServer.Program server);
+		}
+
+		/// <summary>As StartServer(), handing out the stand-in too (its saved games).</summary>
+		public static string StartServer(out GameServer.Program outServer)
+		{
 			string url = "http://127.0.0.1:" + FreePort() + "/";
 			GameServer.Program server = new GameServer.Program(Path.Combine(Application.streamingAssetsPath, "assets", "config"));
+			outServer = server;
 			HttpListener listener = new HttpListener();
 			listener.Prefixes.Add(url);
 			listener.Start();

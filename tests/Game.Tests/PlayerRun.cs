@@ -1,0 +1,162 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The player's `game` start in a process of its own (the game's singletons are static: one game a
+	/// process), against a server stand-in in this process, as a player plays it: frames, taps at the
+	/// points that the dump prints, dumps. A test of a job starts one, plays to its result and reads
+	/// it off the screen.
+	/// </summary>
+	public sealed class PlayerRun : IDisposable
+	{
+		readonly Process mProcess;
+		readonly StringBuilder mLog = new StringBuilder();
+
+		/// <summary>The server stand-in this run's game talks to (null when started without one).</summary>
+		public readonly GameServer.Program Server;
+
+		/// <summary>The run's data folder (PlayerPrefs, persistentDataPath).</summary>
+		public readonly string DataFolder;
+
+		/// <summary>
+		/// Starts the game in a new data folder (or in the one given, for a next launch). Without the
+		/// server, GAME_SERVER_URL names a closed port on 127.0.0.1.
+		/// </summary>
+		public PlayerRun(string inDataFolder = null, bool inWithServer = true, params string[] inEnvironment)
+		{
+			DataFolder = inDataFolder ?? Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
+			string url = inWithServer ? GameLoop.StartServer(out Server) : "http://127.0.0.1:" + GameLoop.FreePort() + "/";
+			ProcessStartInfo info = new ProcessStartInfo("dotnet")
+			{
+				RedirectStandardInput = true,
+				RedirectStandardOutput = true,
+				RedirectStandardError = true,
+				UseShellExecute = false,
+				WorkingDirectory = AppContext.BaseDirectory,
+			};
+			info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"));
+			info.ArgumentList.Add("game");
+			info.ArgumentList.Add("0");
+			info.ArgumentList.Add("--data");
+			info.ArgumentList.Add(DataFolder);
+			info.Environment["GAME_SERVER_URL"] = url;
+			foreach (string setting in inEnvironment)
+			{
+				string[] pair = setting.Split('=', 2);
+				info.Environment[pair[0]] = pair[1];
+			}
+			mProcess = Process.Start(info);
+			mProcess.ErrorDataReceived += (sender, e) => { lock (mLog) { mLog.Append(e.Data).Append('\n'); } };
+			mProcess.BeginErrorReadLine();
+		}
+
+		/// <summary>Everything the run printed so far: its log lines (exceptions among them) and dumps.</summary>
+		public string Log
+		{
+			get { lock (mLog) { return mLog.ToString(); } }
+		}
+
+		void Send(string inCommand)
+		{
+			mProcess.StandardInput.WriteLine(inCommand);
+			mProcess.StandardInput.Flush();
+		}
+
+		/// <summary>What the screen shows now (the player's dump).</summary>
+		public string Dump()
+		{
+			Send("dump");
+			StringBuilder screen = new StringBuilder();
+			bool inScreen = false;
+			string line;
+			while ((line = mProcess.StandardOutput.ReadLine()) != null)
+			{
+				lock (mLog) { mLog.Append(line).Append('\n'); }
+				if (line.StartsWith("-- screen at frame"))
+				{
+					inScreen = true;
+				}
+				if (inScreen)
+				{
+					if (line == "-- end of screen --")
+					{
+						return screen.ToString();
+					}
+					screen.Append(line).Append('\n');
+				}
+			}
+			throw new InvalidOperationException("the player ended:\n" + Log);
+		}
+
+		public void Frames(int inCount)
+		{
+			Send("frames " + inCount);
+		}
+
+		/// <summary>Runs frames until the screen shows the text; the screen then, or a failed assert.</summary>
+		public string WaitFor(string inText, int inMaxFrames = 6000)
+		{
+			return WaitUntil(screen => screen.Contains(inText), inMaxFrames, "the screen never showed " + inText);
+		}
+
+		public string WaitUntil(Func<string, bool> inCondition, int inMaxFrames, string inWhat)
+		{
+			const int kStep = 50;
+			string screen = Dump();
+			for (int frames = 0; !inCondition(screen); frames += kStep)
+			{
+				Assert.True(frames < inMaxFrames, inWhat + "\n" + screen);
+				Frames(kStep);
+				screen = Dump();
+			}
+			return screen;
+		}
+
+		/// <summary>The screen point the dump prints for the first shown element with this tag.</summary>
+		public static (float x, float y) PointOf(string inScreen, int inTag)
+		{
+			Match m = Regex.Match(inScreen, " #" + inTag + @"\b[^\n]*? @\((-?\d+), (-?\d+)\)");
+			Assert.True(m.Success, "no element #" + inTag + " on the screen\n" + inScreen);
+			return (float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture));
+		}
+
+		/// <summary>A tap at the point the screen shows the element with this tag; the screen after it.</summary>
+		public string Tap(int inTag, int inFramesAfter = 30)
+		{
+			(float x, float y) = PointOf(Dump(), inTag);
+			return Tap(x, y, inFramesAfter);
+		}
+
+		public string Tap(float inX, float inY, int inFramesAfter = 30)
+		{
+			Send(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", inX, inY));
+			Frames(inFramesAfter);
+			return Dump();
+		}
+
+		/// <summary>Ends the run; its data folder stays for a next launch.</summary>
+		public void Dispose()
+		{
+			try
+			{
+				mProcess.StandardInput.Close();
+				System.Threading.Tasks.Task<string> rest = mProcess.StandardOutput.ReadToEndAsync();
+				if (!rest.Wait(10000) || !mProcess.WaitForExit(10000))
+				{
+					mProcess.Kill(true);
+				}
+			}
+			finally
+			{
+				mProcess.Dispose();
+			}
+		}
+	}
+}
