@@ -1,7 +1,9 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Appliance sub types (entity sub_type values of appliances), from 1.
+	/// Appliance sub types (entity sub_type values of appliances), from 1. Grill and oil fryer are
+	/// the cooking appliances under their other names (1 and 2): the store sells sub type 1, and a
+	/// tap on one on the map goes to its delivery or its cooking.
 	/// </summary>
 	public enum SCApplianceSubTypes
 	{
@@ -18,10 +20,10 @@ namespace StarChef
 		eSCApplianceSubTypeDoor_2 = 11,
 		eSCApplianceSubTypeGardenKitchen = 12,
 		eSCApplianceSubTypeGril = 13,
-		eSCApplianceSubTypeGrill = 14,
+		eSCApplianceSubTypeGrill = Application,
 		eSCApplianceSubTypeMixer = 15,
 		eSCApplianceSubTypeMixing = 16,
-		eSCApplianceSubTypeOilFryer = 17,
+		eSCApplianceSubTypeOilFryer = Cooking,
 		eSCApplianceSubTypeRetailDisplay = 18,
 		eSCApplianceSubTypeSmokerSingleSlot = 19,
 		eSCApplianceSubTypeTeleprompter = 20,

@@ -118,16 +118,16 @@ public class Program
 					(name.Contains("main_ui/") ? views.m_SchemaiPadUIPrefabList : views.m_SchemaPrefabList).Add(prefab);
 					(name.Contains("main_ui/") ? views.m_SchemaiPadUIPrefabNames : views.m_SchemaPrefabNames).Add(name);
 				}
-				// The first-play intro animation and the gift's sparkle, an animator (their art and clips
-				// are not here: blank elements).
-				foreach (string intro in new[] { "ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim", "ui/sparkle_anim" })
+				// The first-play intro animation, the gift's sparkle and an appliance's delivery box,
+				// animators (their art and clips are not here: blank elements).
+				foreach (string intro in new[] { "ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim", "ui/sparkle_anim", "appliances/delivery_2x2_anim" })
 				{
 					GameObject blank = new GameObject(intro);
 					blank.transform.SetParent(assets.transform);
 					blank.AddComponent<CRenderElement>();
-					if (intro == "ui/sparkle_anim")
+					if (intro == "ui/sparkle_anim" || intro.StartsWith("appliances/"))
 					{
-						blank.AddComponent<Animator>();
+						blank.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { name = Path.GetFileName(intro) };
 					}
 					views.m_PrefabList.Add(blank);
 					views.m_PrefabNames.Add(intro);

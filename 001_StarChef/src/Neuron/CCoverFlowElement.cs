@@ -37,6 +37,27 @@ namespace Neuron
 				AddChild(inElements[i], false);
 			}
 			LayoutElements();
+			// The cover flow takes the touches on it: a tap on an element beside the selected one
+			// slides to that element.
+			m_TouchesBeganOverride = (inTouches, inEvent) => m_IsTouchBeginHandled = mIsActive;
+			m_TouchesEndedOverride = CoverFlowTouchesEnded;
+		}
+
+		private bool CoverFlowTouchesEnded(List<CTouch> inTouches, CEvent inEvent)
+		{
+			for (int i = 0; m_IsTouchBeginHandled && i < mElements.Count; i++)
+			{
+				if (i != mSelectedIndex && mElements[i].IsVisible() && CGeometry.CRectContainsPoint(mElements[i].GetTouchRect(), inTouches[0].currentPoint))
+				{
+					CoverFlowSlideToIndex(i, 0);
+					break;
+				}
+			}
+			if (mDelegate != null)
+			{
+				mDelegate.CoverFlowTouchesEnded();
+			}
+			return m_IsTouchBeginHandled;
 		}
 
 		public void ResetCoverFlow()
