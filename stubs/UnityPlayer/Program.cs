@@ -7,7 +7,7 @@
 //
 // The commands come from the arguments, then from standard input (one a line) when it is redirected.
 // Tap coordinates are screen pixels with the origin at the bottom left, as Unity's touches have them;
-// the dump gives each object's origin in them (@(x, y)) once the scene has a main camera, and each
+// the dump gives each object's origin in them (@(x, y)) through the camera that draws its layer, and each
 // Neuron element's tag (#N); it ends with the line "-- end of screen --".
 using System;
 using System.Collections.Generic;
@@ -98,7 +98,11 @@ public class Program
 				// The game's start: the camera, the AnimationHolder with the views (the schemas in
 				// assets/schemas_u) as its prefabs, and the Initializer, which after its permission check
 				// enables the (inactive) game object with SCStarChefDelegate, the game's delegate.
-				MainCamera();
+				// The main camera renders the Default layer, map and UI alike: the delegate's object,
+				// which holds the screens, rides on it, so the UI stays on the screen while the camera
+				// pans; the main scene moves its tile map out to the object tagged "TileMap".
+				GameObject camera = MainCamera();
+				new GameObject("TileMap").tag = "TileMap";
 				GameObject assets = new GameObject("Assets");
 				assets.SetActive(false);
 				GameObject holder = new GameObject("AnimationHolder");
@@ -151,6 +155,7 @@ public class Program
 				PlayerLoop.AddResource("Prefab/Quad", quad);
 				GameObject game = new GameObject("StarChef");
 				game.SetActive(false);
+				game.transform.SetParent(camera.transform);
 				game.AddComponent<SCStarChefDelegate>();
 				new GameObject("Initializer").AddComponent<Initializer>().mEnableObjects = new GameObject[] { game };
 				return true;
@@ -235,10 +240,11 @@ public class Program
 		{
 			sb.Append(" [").Append(go.tag).Append(']');
 		}
-		Camera cam = Camera.main;
+		Camera cam = RenderingCamera(go.layer);
 		if (cam != null)
 		{
-			// Where its origin is on the screen, in the coordinates `tap` takes.
+			// Where its origin is on the screen, through the camera that draws its layer, in the
+			// coordinates `tap` takes.
 			Vector3 p = cam.WorldToScreenPoint(go.transform.position);
 			sb.AppendFormat(CultureInfo.InvariantCulture, " @({0:F0}, {1:F0})", p.x, p.y);
 		}
@@ -266,6 +272,20 @@ public class Program
 			count += DumpObject(go.transform.GetChild(i).gameObject, depth + 1, sb);
 		}
 		return count;
+	}
+
+	/// <summary>The camera that draws a layer on the screen: of the enabled cameras whose culling mask holds it, the one drawn last.</summary>
+	static Camera RenderingCamera(int inLayer)
+	{
+		Camera found = null;
+		foreach (Camera c in Camera.allCameras)
+		{
+			if ((c.cullingMask & (1 << inLayer)) != 0 && (found == null || c.depth >= found.depth))
+			{
+				found = c;
+			}
+		}
+		return found;
 	}
 
 	static string Shows(Component c)

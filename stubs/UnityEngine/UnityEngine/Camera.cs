@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: UnityEngine.Camera. It draws nothing; it holds its settings and maps
 // world points to screen pixels as an orthographic or perspective camera does.
+using System.Collections.Generic;
 using UnityEngine.LowLevel;
 
 namespace UnityEngine
@@ -10,18 +11,32 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject go in PlayerLoop.AllGameObjects())
+				foreach (Camera c in allCameras)
 				{
-					if (go.tag == "MainCamera" && go.activeInHierarchy)
+					if (c.gameObject.tag == "MainCamera")
 					{
-						Camera c = go.GetComponent<Camera>();
-						if (c != null && c.enabled)
-						{
-							return c;
-						}
+						return c;
 					}
 				}
 				return null;
+			}
+		}
+
+		/// <summary>The enabled cameras of the active objects.</summary>
+		public static Camera[] allCameras
+		{
+			get
+			{
+				List<Camera> cameras = new List<Camera>();
+				foreach (GameObject go in PlayerLoop.AllGameObjects())
+				{
+					Camera c = go.activeInHierarchy ? go.GetComponent<Camera>() : null;
+					if (c != null && c.enabled)
+					{
+						cameras.Add(c);
+					}
+				}
+				return cameras.ToArray();
 			}
 		}
 
