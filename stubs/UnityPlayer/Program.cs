@@ -24,6 +24,7 @@ using UnityEngine.UI;
 public class Program
 {
 	const int kDefaultFrames = 30;
+	const float kIntroSeconds = 10f;
 
 	static int Main(string[] args)
 	{
@@ -119,15 +120,21 @@ public class Program
 					(name.Contains("main_ui/") ? views.m_SchemaiPadUIPrefabNames : views.m_SchemaPrefabNames).Add(name);
 				}
 				// The first-play intro animation and the gift's sparkle, an animator (their art and clips
-				// are not here: blank elements).
+				// are not here: blank elements). The intro's animator plays one blank state of
+				// kIntroSeconds, its clip ending with the event that ends the intro
+				// (CRenderElement.AnimationDidEnd, which stops the element's CAnimatorHelper).
 				foreach (string intro in new[] { "ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim", "ui/sparkle_anim" })
 				{
 					GameObject blank = new GameObject(intro);
 					blank.transform.SetParent(assets.transform);
 					blank.AddComponent<CRenderElement>();
-					if (intro == "ui/sparkle_anim")
+					Animator animator = blank.AddComponent<Animator>();
+					if (intro != "ui/sparkle_anim")
 					{
-						blank.AddComponent<Animator>();
+						AnimationClip clip = new AnimationClip { name = "ftue_anim", length = kIntroSeconds };
+						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = kIntroSeconds });
+						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "ftue_anim", animationClips = new[] { clip } };
+						blank.AddComponent<CAnimatorHelper>();
 					}
 					views.m_PrefabList.Add(blank);
 					views.m_PrefabNames.Add(intro);

@@ -40,8 +40,8 @@ namespace Game.Tests
 				Directory.Delete(data, true);
 			}
 			PlayerLoop.Reset(data);
-			// A device that has shown the first-play intro: the intro ends on an animation clip event,
-			// which the engine stand-in does not play.
+			// A device that has shown the first-play intro (GameStartTests plays it), so the start goes
+			// straight to the loading view.
 			PlayerPrefs.SetInt("is_played_ftue", 1);
 			try
 			{

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: UnityEngine.LowLevel.PlayerLoop. Here it is the engine's frame loop
 // that a host (stubs/UnityPlayer, or a test) drives: it keeps the scene's GameObjects, calls the
-// MonoBehaviour messages by name, steps coroutines and invokes, processes Destroy, and feeds touches.
+// MonoBehaviour messages by name, steps coroutines, invokes and animators, processes Destroy, and feeds
+// touches.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +21,7 @@ namespace UnityEngine.LowLevel
 
 		static readonly List<GameObject> sObjects = new List<GameObject>();
 		static readonly List<MonoBehaviour> sBehaviours = new List<MonoBehaviour>();
+		static readonly List<Animator> sAnimators = new List<Animator>();
 		static readonly List<Coroutine> sCoroutines = new List<Coroutine>();
 		static readonly List<InvokeEntry> sInvokes = new List<InvokeEntry>();
 		static readonly List<KeyValuePair<Object, float>> sDestroys = new List<KeyValuePair<Object, float>>();
@@ -52,6 +54,7 @@ namespace UnityEngine.LowLevel
 			}
 			sObjects.Clear();
 			sBehaviours.Clear();
+			sAnimators.Clear();
 			sCoroutines.Clear();
 			sInvokes.Clear();
 			sDestroys.Clear();
@@ -73,7 +76,7 @@ namespace UnityEngine.LowLevel
 			}
 		}
 
-		/// <summary>One frame: touches, Start, Update, invokes, coroutines, LateUpdate, end of frame, Destroy.</summary>
+		/// <summary>One frame: touches, Start, Update, invokes, coroutines, animators, LateUpdate, end of frame, Destroy.</summary>
 		public static void RunFrame()
 		{
 			Time.NextFrame(FrameDeltaTime);
@@ -108,6 +111,13 @@ namespace UnityEngine.LowLevel
 				}
 			}
 			StepCoroutines(false);
+			foreach (Animator a in sAnimators.ToArray())
+			{
+				if (a.isActiveAndEnabled)
+				{
+					a.Update(Time.deltaTime);
+				}
+			}
 			foreach (MonoBehaviour mb in sBehaviours.ToArray())
 			{
 				if (mb.mStarted && mb.isActiveAndEnabled)
@@ -180,6 +190,10 @@ namespace UnityEngine.LowLevel
 				{
 					Wake(mb);
 				}
+			}
+			else if (c is Animator a)
+			{
+				sAnimators.Add(a);
 			}
 		}
 
@@ -495,6 +509,10 @@ namespace UnityEngine.LowLevel
 					Call(mb, "OnDestroy");
 				}
 				sBehaviours.Remove(mb);
+			}
+			if (c is Animator a)
+			{
+				sAnimators.Remove(a);
 			}
 			c.mDestroyed = true;
 		}

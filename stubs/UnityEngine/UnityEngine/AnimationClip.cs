@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.AnimationClip; it holds its frame rate and events.
+// Stand-in for the Unity engine: UnityEngine.AnimationClip; it holds its length, frame rate and events.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,6 +7,7 @@ namespace UnityEngine
 	{
 		readonly List<AnimationEvent> mEvents = new List<AnimationEvent>();
 
+		public float length { get; set; }
 		public float frameRate { get; set; } = 60f;
 		public AnimationEvent[] events
 		{

@@ -1,10 +1,16 @@
-// Stand-in for the Unity engine: UnityEngine.Animator. Nothing is animated here: it holds its controller,
-// settings and the state last played.
+// Stand-in for the Unity engine: UnityEngine.Animator. It plays its controller's states (a state is one
+// of the controller's clips, the first the default): the player loop advances the current state with
+// game time each frame after the scripts' Update, as Unity does (Update(deltaTime) advances it by hand),
+// and the clip's events are sent to the object's scripts as their time passes. Nothing is drawn.
+using UnityEngine.LowLevel;
+
 namespace UnityEngine
 {
 	public sealed class Animator : Behaviour
 	{
 		AnimatorStateInfo mState;
+		AnimationClip mClip;
+		float mTime;
 
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public float speed { get; set; } = 1f;
@@ -32,16 +38,52 @@ namespace UnityEngine
 
 		public void Play(int stateNameHash, int layer, float normalizedTime)
 		{
-			mState = new AnimatorStateInfo { fullPathHash = stateNameHash, shortNameHash = stateNameHash, normalizedTime = float.IsInfinity(normalizedTime) ? 0f : normalizedTime };
+			mClip = null;
+			foreach (AnimationClip clip in runtimeAnimatorController != null ? runtimeAnimatorController.animationClips : new AnimationClip[0])
+			{
+				if (StringToHash(clip.name) == stateNameHash)
+				{
+					mClip = clip;
+				}
+			}
+			float length = mClip != null ? mClip.length : 0f;
+			mState = new AnimatorStateInfo { fullPathHash = stateNameHash, shortNameHash = stateNameHash, normalizedTime = float.IsInfinity(normalizedTime) ? 0f : normalizedTime, length = length };
+			mTime = mState.normalizedTime * length;
 		}
 
 		public void Stop() { }
 
-		public void Update(float deltaTime) { }
+		/// <summary>Advances the current state (the controller's default one first) and sends the events its clip passes.</summary>
+		public void Update(float deltaTime)
+		{
+			if (mState.fullPathHash == 0 && runtimeAnimatorController != null && runtimeAnimatorController.animationClips.Length > 0)
+			{
+				Play(runtimeAnimatorController.animationClips[0].name);
+			}
+			float from = mTime;
+			mTime += deltaTime * speed;
+			if (mClip == null || mTime <= from)
+			{
+				return;
+			}
+			mState.normalizedTime = mClip.length > 0f ? mTime / mClip.length : 1f;
+			foreach (AnimationEvent e in mClip.events)
+			{
+				if ((e.time > from || from == 0f) && e.time <= mTime)
+				{
+					foreach (MonoBehaviour script in gameObject.GetComponents<MonoBehaviour>())
+					{
+						PlayerLoop.Call(script, e.functionName, e.intParameter);
+					}
+				}
+			}
+		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return mState; }
 
-		// Nothing plays here, so no clip is current.
-		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
+		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
+		{
+			return mClip != null ? new[] { new AnimatorClipInfo { clip = mClip } } : new AnimatorClipInfo[0];
+		}
 	}
 }
