@@ -236,10 +236,15 @@ namespace StarChef
 			}
 		}
 
-		/// <summary>A chef (entity id) is put to work at an appliance; inIsNew marks a change the profile must save.</summary>
+		/// <summary>A chef (entity id) is put to work at an appliance, where it stands; inIsNew marks a change the profile must save.</summary>
 		public void AssociateChefForAppliance(uint inChefEntityID, uint inApplianceID, bool inIsNew)
 		{
 			mChefAssociations[inApplianceID] = (int)inChefEntityID;
+			SCCookingStationObject appliance = mAppliances.Contains(inApplianceID) ? GetAppliance(inApplianceID) : null;
+			if (appliance != null && appliance.GetAssociatedChef() == null)
+			{
+				SCChefManager.Instance.SpawnNewChefForAppliance((int)inChefEntityID, appliance);
+			}
 			if (inIsNew)
 			{
 				mIsDataUpdated = true;

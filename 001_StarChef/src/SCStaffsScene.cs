@@ -48,12 +48,45 @@ namespace StarChef
 			}
 		}
 
+		/// <summary>
+		/// The selected staff member is paid for in coins (in cash when it has no coin price) and
+		/// set to work where the map puts it (a chef at a cooking station of its appliance without
+		/// one); short of the price, the out-of-currency dialog answers and nothing is paid.
+		/// </summary>
+		private void HireSelectedItem()
+		{
+			SCGameEntity item = GetSelectedItem();
+			if (item == null)
+			{
+				return;
+			}
+			bool inCash = item.GetPriceCoins() == 0;
+			int price = inCash ? item.GetPriceCash() : item.GetPriceCoins();
+			int balance = inCash ? SCUserDetailsManager.Instance.GetCashCount() : SCUserDetailsManager.Instance.GetCoinsCount();
+			if (balance < price)
+			{
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowOutOfCurrencyDialog(inCash ? SCCurrencyType.eSCCurrencyCash : SCCurrencyType.eSCCurrencyCoins, (uint)price, null);
+				return;
+			}
+			if (inCash)
+			{
+				SCUserDetailsManager.Instance.SpendCash(price);
+			}
+			else
+			{
+				SCUserDetailsManager.Instance.SpendCoins(price);
+			}
+			SCAudioManager.SC_PLAY_SFX("tap");
+			SCUserInterfaceManager.Instance().GetGameScene().AddObjectToTileMap(item.GetEntityType(), item.GetEntityID(), true);
+			CloseDialog();
+		}
+
 		public void HandleButtonAction(int inButtonTag)
 		{
 			switch (inButtonTag)
 			{
 				case (int)SCStaffsSceneTags.eSCStaffsSceneBuyButton:
-					BuySelectedItem();
+					HireSelectedItem();
 					break;
 				case (int)SCStaffsSceneTags.eSCStaffsSceneCloseButton:
 					CloseDialog();
