@@ -5,7 +5,8 @@
 // profile in assets/game), answers server time with its
 // clock, tells whether a device's id has a game, and hands out the game's config bundles from
 // the plain JSON files in assets/config, gzipped and base64-encoded as the client
-// expects them, with their MD5 fingerprints.
+// expects them, with their MD5 fingerprints. It cannot verify a store receipt: it refuses each
+// purchase it is told of, but those a test reported itself (ReceiptsForTest).
 //   dotnet run --project stubs/GameServer [-- PORT]     (default 8642; the client's URL is
 //   http://127.0.0.1:PORT/, given to it through GAME_SERVER_URL)
 using System;
@@ -33,6 +34,13 @@ namespace GameServer
 			+ "cte_is=com_evt_infos text_details=text_data_iphone";
 
 		readonly Dictionary<string, JsonObject> mSavedGames = new Dictionary<string, JsonObject>();
+
+		/// <summary>
+		/// For tests only: the store receipts of the purchases a test reported itself
+		/// (GoogleIABManager.ReportPurchaseForTest). The stand-in can verify no store receipt: any
+		/// other is refused.
+		/// </summary>
+		public readonly HashSet<string> ReceiptsForTest = new HashSet<string>();
 		readonly Dictionary<string, string> mBundleFiles = new Dictionary<string, string>();
 		readonly string mConfigFolder;
 
@@ -115,6 +123,12 @@ namespace GameServer
 						}
 					}
 					reply["game_config"] = configs;
+					break;
+				case 104: // SCM_INAPP_PURCHASE_REGISTER: the purchase's store receipt, verified or refused
+					if (!ReceiptsForTest.Contains((string)data["receipt"] ?? string.Empty))
+					{
+						reply["status"] = 302;
+					}
 					break;
 				case 115: // SCM_FRIEND_GAME
 					string friendId = (string)data["user_id"] ?? string.Empty;

@@ -118,14 +118,15 @@ public class Program
 					(name.Contains("main_ui/") ? views.m_SchemaiPadUIPrefabList : views.m_SchemaPrefabList).Add(prefab);
 					(name.Contains("main_ui/") ? views.m_SchemaiPadUIPrefabNames : views.m_SchemaPrefabNames).Add(name);
 				}
-				// The first-play intro animation and the gift's sparkle, an animator (their art and clips
-				// are not here: blank elements).
-				foreach (string intro in new[] { "ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim", "ui/sparkle_anim" })
+				// The first-play intro animation, and the views' animations with an animator: the gift's
+				// sparkle, the store's glow and empty wallet (their art and clips are not here: blank elements).
+				foreach (string intro in new[] { "ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim", "ui/sparkle_anim",
+					"ui/star_glow_anim", "ui/in_app_empty_wallet_anim", "ui/in_app_empty_wallet_housefly_anim" })
 				{
 					GameObject blank = new GameObject(intro);
 					blank.transform.SetParent(assets.transform);
 					blank.AddComponent<CRenderElement>();
-					if (intro == "ui/sparkle_anim")
+					if (!intro.EndsWith("ftue_anim"))
 					{
 						blank.AddComponent<Animator>();
 					}

@@ -17,12 +17,16 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// The game's start runs first: the game object manager is made once per process, and a
-	/// saved game loaded before the main scene exists leaves it unmade.
+	/// saved game loaded before the main scene exists leaves it unmade. The tests named StartedGame...
+	/// go on with the game it started, before the others reset the scene.
 	/// </summary>
 	[Collection("Game")]
 	[TestCaseOrderer("Game.Tests.GameStartFirst", "Game.Tests")]
-	public class ServerTests
+	public partial class ServerTests
 	{
+		/// <summary>The server stand-in of the game the start test started.</summary>
+		static GameServer.Program mServer;
+
 		/// <summary>
 		/// The player's `game` start against the server stand-in (in this process, on a free port, named by
 		/// GAME_SERVER_URL): Initializer's device check, the server time and the config bundles bring the
@@ -33,7 +37,7 @@ namespace Game.Tests
 		[Fact]
 		public void GameStartBringsUpItsLoadingScreenThroughDeviceCheckServerTimeAndConfig()
 		{
-			Environment.SetEnvironmentVariable("GAME_SERVER_URL", GameLoop.StartServer());
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", GameLoop.StartServer(out mServer));
 			string data = Path.Combine(Path.GetTempPath(), "game-start-tests");
 			if (Directory.Exists(data))
 			{
@@ -154,7 +158,8 @@ namespace Game.Tests
 	{
 		public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> inTestCases) where TTestCase : ITestCase
 		{
-			return inTestCases.OrderBy(testCase => testCase.TestMethod.Method.Name != nameof(ServerTests.GameStartBringsUpItsLoadingScreenThroughDeviceCheckServerTimeAndConfig));
+			return inTestCases.OrderBy(testCase => testCase.TestMethod.Method.Name != nameof(ServerTests.GameStartBringsUpItsLoadingScreenThroughDeviceCheckServerTimeAndConfig))
+				.ThenBy(testCase => !testCase.TestMethod.Method.Name.StartsWith("StartedGame"));
 		}
 	}
 }

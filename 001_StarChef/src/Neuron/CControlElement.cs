@@ -114,7 +114,7 @@ namespace Neuron
                 renderElement = GetComponent<CRenderElement>();
             }
             renderElement.SetIsDirty(true);
-            isActive = isActive;
+            this.isActive = isActive;
             ChangeGraphicsIndex();
         }
 

@@ -176,7 +176,8 @@ namespace Neuron
 			{
 				text.SetText(value.GetString());
 			}
-			CControlElement control = inElement.GetComponent<CControlElement>();
+			// An on/off switch is a control too: it gets its control element here.
+			CControlElement control = inElement is COnOffControl ? ((COnOffControl)inElement).controlElement : inElement.GetComponent<CControlElement>();
 			if (control != null)
 			{
 				control.AddTarget(HandleTouchBeginEvent, CTouchEventType.CTouchBegin);

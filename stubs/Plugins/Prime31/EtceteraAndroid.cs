@@ -2,9 +2,10 @@ using System;
 using System.Collections.Generic;
 
 // Stand-in for Prime31's EtceteraAndroid (Etcetera plugin): native alerts and local notifications.
-// An alert is answered at once as the device would answer the user's press: the run setting
-// STANDIN_ALERT_BUTTON chooses the button (1 = first, the default; 2 = second; ...); "cancel", or
-// a number without a button, dismisses it. Notifications are only held until cancelled.
+// An alert is printed ("Alert: title: message [buttons]") and answered at once as the device would
+// answer the user's press: the run setting STANDIN_ALERT_BUTTON chooses the button (1 = first, the
+// default; 2 = second; ...); "cancel", or a number without a button, dismisses it. Notifications
+// are only held until cancelled.
 namespace Prime31
 {
 	public static class EtceteraAndroid
@@ -16,16 +17,18 @@ namespace Prime31
 
 		public static void showAlert(string inTitle, string inMessage, string inPositiveButton)
 		{
-			ReportPress(new string[] { inPositiveButton });
+			ReportPress(inTitle, inMessage, new string[] { inPositiveButton });
 		}
 
 		public static void showAlert(string inTitle, string inMessage, string inPositiveButton, string inNegativeButton)
 		{
-			ReportPress(new string[] { inPositiveButton, inNegativeButton });
+			ReportPress(inTitle, inMessage, new string[] { inPositiveButton, inNegativeButton });
 		}
 
-		private static void ReportPress(string[] inButtons)
+		private static void ReportPress(string inTitle, string inMessage, string[] inButtons)
 		{
+			// The device shows the alert: the player's output shows it as a line.
+			Console.WriteLine("Alert: " + inTitle + ": " + inMessage + " [" + string.Join(" | ", inButtons) + "]");
 			string lSetting = Environment.GetEnvironmentVariable(kAlertButtonSetting);
 			int lIndex = 1;
 			if (!string.IsNullOrEmpty(lSetting) && !int.TryParse(lSetting, out lIndex))
