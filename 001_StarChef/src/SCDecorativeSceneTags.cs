@@ -263,6 +263,6 @@ namespace StarChef
 		eSCDecorativesScene_PackSaleTimeElement = 15802600,
 		eSCDecorativesScene_PackTimeElement = 15802700,
 		eSCDecorativesScene_PackTimeElement_BGSparkleAnimation1 = eSCDecorativeSceneSaleTimeSparkle1,
-		eSCNotificationNewUnlockCountLabel = 15802800
+		eSCNotificationNewUnlockCountLabel = (int)UserInterfaceSceneTags.eStoreUnlockNotifCount
 	}	
 }

@@ -37,7 +37,7 @@ namespace StarChef
 		public const int SC_TAG_ACHIEVEMENT_LEVEL_UP_UNLOCK_DIALOG = 4213300;
 		public const int SC_TAG_BOOSTER_PACK_SCENE = 4213800;
 		public const int SC_TAG_SPECIAL_OBJECT_UI_SCENE = 4217000;
-		public const int SC_TAG_STAR_RATING_CTRL = 4217100;
+		public const int SC_TAG_STAR_RATING_CTRL = (int)TopMenuTags.eSCTopMenuStarUpGoalBtn;
 		public const int kSCCookContainer = 4218000;
 		public const int kSCIngredientServingLockImage = 4218100;
 		public const int kSCUnitCountPerCookTextField = 4218200;

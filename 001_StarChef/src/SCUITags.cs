@@ -7,8 +7,8 @@ namespace StarChef
 	/// </summary>
 	public static class SCUITags
 	{
-		public const int SC_SCORE_BUTTON_TAG = 5501000;
-		public const int SC_TOP_MENU_CHEFHATBUTTON_WITHNC = 5501300;
+		public const int SC_SCORE_BUTTON_TAG = 19050;
+		public const int SC_TOP_MENU_CHEFHATBUTTON_WITHNC = (int)UserInterfaceSceneTags.eSCChefHatsButton;
 		public const int eSCUIScreenSwallow = 5501700;
 		public const int eUITagCropStatus = 5501800;
 		public const int eUITagSceneTopBar = 5501900;

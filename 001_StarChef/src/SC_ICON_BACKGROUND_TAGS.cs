@@ -8,6 +8,6 @@ namespace StarChef
 	public enum SC_ICON_BACKGROUND_TAGS
 	{
 		SC_ICON_TAG_1 = 6200101,
-		SC_ICON_TAG_BADGE_MESSAGE_COUNT = 6200300
+		SC_ICON_TAG_BADGE_MESSAGE_COUNT = (int)UserInterfaceSceneTags.eStoreUnlockNotifCount
 	}
 }

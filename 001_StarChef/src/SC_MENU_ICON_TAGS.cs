@@ -13,6 +13,6 @@ namespace StarChef
 		SC_STORE_CLOSE_STATE_BACKGROUND = 6600400,
 		SC_STORE_CLOSE_STATE_OFF_TAG = (int)UserInterfaceSceneTags.eStoreCloseStateOffTag,
 		SC_STORE_OPEN_STATE_OFF_TAG = (int)UserInterfaceSceneTags.eStoreOpenStateOffTag,
-		SC_STORE_ELEMENTS = (int)UserInterfaceSceneTags.eStoreElement
+		SC_STORE_ELEMENTS = (int)UserInterfaceSceneTags.eOrderView
 	}
 }

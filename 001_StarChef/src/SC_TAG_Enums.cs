@@ -9,7 +9,7 @@ namespace StarChef
 	{
 		FB_FIRST_HELP_REQ_LOGIN_OR_NOT = 6901300,
 		GME_SUPPORT_CREDIT_DIALOG = 6901400,
-		INFO_BAR_LAYER = 6901500,
+		INFO_BAR_LAYER = (int)UserInterfaceSceneTags.eTopMenu,
 		XMAS_SALE_POP_UP_LAYER = 6902200,
 		BOOSTERPACK_CONTROL = (int)UserInterfaceSceneTags.eBoosterPackPanel,
 		BOOSTERPACK_DESC_LABEL = (int)UserInterfaceSceneTags.eBoosterPackPanelTimeText,

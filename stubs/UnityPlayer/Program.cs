@@ -13,6 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Neuron;
 using StarChef;
@@ -118,14 +119,17 @@ public class Program
 					(name.Contains("main_ui/") ? views.m_SchemaiPadUIPrefabList : views.m_SchemaPrefabList).Add(prefab);
 					(name.Contains("main_ui/") ? views.m_SchemaiPadUIPrefabNames : views.m_SchemaPrefabNames).Add(name);
 				}
-				// The first-play intro animation and the gift's sparkle, an animator (their art and clips
-				// are not here: blank elements).
-				foreach (string intro in new[] { "ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim", "ui/sparkle_anim" })
+				// The first-play intro animation; the gift's sparkle and the main screen's animations
+				// (order tickets' boosters, the top bar's collections, the event icons' glows), each an
+				// animator that the code stops and restarts (their art and clips are not here: blank
+				// elements).
+				string[] animated = { "ui/sparkle_anim", "ui/booster_magic_anim" };
+				foreach (string intro in new[] { "ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim" }.Concat(animated))
 				{
 					GameObject blank = new GameObject(intro);
 					blank.transform.SetParent(assets.transform);
 					blank.AddComponent<CRenderElement>();
-					if (intro == "ui/sparkle_anim")
+					if (animated.Contains(intro))
 					{
 						blank.AddComponent<Animator>();
 					}

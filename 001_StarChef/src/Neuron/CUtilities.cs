@@ -15,13 +15,18 @@ namespace Neuron
 		/// Formats like printf: %s, %d (also %i, %u, %ld), %f, %x, %c and %@ take the next
 		/// argument in turn, with optional flags ('-' left-aligns, '0' pads with zeros), width
 		/// and precision (%03d, %0.3f); %% is a percent sign. Numbers use the invariant culture.
-		/// A specifier with no argument left is written as it stands.
+		/// A specifier with no argument left is written as it stands. A format that holds {0} is a
+		/// composite one ("{0}/{1}"), as string.Format takes it.
 		/// </summary>
 		public static string CStringWithFormat(this string inFormat, params object[] inArgs)
 		{
 			if (inFormat == null)
 			{
 				return string.Empty;
+			}
+			if (inFormat.Contains("{0"))
+			{
+				return string.Format(CultureInfo.InvariantCulture, inFormat, inArgs);
 			}
 			StringBuilder result = new StringBuilder();
 			int argIndex = 0;
