@@ -130,6 +130,7 @@ public class Program
 				foreach (string intro in new[] {
 					"ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim",
 					"ui/sparkle_anim",
+					"ui/booster_magic_anim",
 					"ui/star_glow_anim",
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
