@@ -134,6 +134,7 @@ public class Program
 					"ui/star_glow_anim",
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
+					"appliances/delivery_2x2_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
@@ -146,6 +147,10 @@ public class Program
 						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = kIntroSeconds });
 						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "ftue_anim", animationClips = new[] { clip } };
 						blank.AddComponent<CAnimatorHelper>();
+					}
+					else
+					{
+						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = Path.GetFileName(intro) };
 					}
 					views.m_PrefabList.Add(blank);
 					views.m_PrefabNames.Add(intro);
