@@ -126,11 +126,12 @@ public class Program
 				// The first-play intro animation and the dialogs' animations, animators (their art and
 				// clips are not here: blank elements), one a line. The intro's animator plays one blank
 				// state of kIntroSeconds, its clip ending with the event that ends the intro
-				// (CRenderElement.AnimationDidEnd, which stops the element's CAnimatorHelper). An
-				// appliance's delivery box has a controller, whose name its states are named after.
+				// (CRenderElement.AnimationDidEnd, which stops the element's CAnimatorHelper). The
+				// others' controllers are named after them (their states are named after that).
 				foreach (string intro in new[] {
 					"ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim",
 					"ui/sparkle_anim",
+					"ui/booster_magic_anim",
 					"ui/star_glow_anim",
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
@@ -148,7 +149,7 @@ public class Program
 						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "ftue_anim", animationClips = new[] { clip } };
 						blank.AddComponent<CAnimatorHelper>();
 					}
-					else if (intro.StartsWith("appliances/"))
+					else
 					{
 						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = Path.GetFileName(intro) };
 					}
