@@ -126,8 +126,7 @@ public class Program
 				// The first-play intro animation and the dialogs' animations, animators (their art and
 				// clips are not here: blank elements), one a line. The intro's animator plays one blank
 				// state of kIntroSeconds, its clip ending with the event that ends the intro
-				// (CRenderElement.AnimationDidEnd, which stops the element's CAnimatorHelper). The
-				// others' controllers are named after them (their states are named after that).
+				// (CRenderElement.AnimationDidEnd, which stops the element's CAnimatorHelper).
 				foreach (string intro in new[] {
 					"ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim",
 					"ui/sparkle_anim",
