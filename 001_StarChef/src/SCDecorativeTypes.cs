@@ -1,38 +1,40 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Decorative sub types (entity sub_type values of decoratives), from 1.
+	/// Decorative sub types (entity sub_type values of decoratives), from 1. The walls, floors and
+	/// standing floor decor are SCDecorativeSubTypes' sub types under the store's names (the numbers
+	/// the placement code writes).
 	/// </summary>
 	public enum SCDecorativeTypes
 	{
 		eSCDecorativeTypeBackyardFloor = 1,
 		eSCDecorativeTypeBackyardFloorDecorSitting = 2,
-		eSCDecorativeTypeDoorGarden = 3,
-		eSCDecorativeTypeDoorKitchen = 4,
+		eSCDecorativeTypeDoorGarden = (int)SCDecorativeSubTypes.eSCDecorativeTypeGardenSpecialWall,
+		eSCDecorativeTypeDoorKitchen = (int)SCDecorativeSubTypes.eSCDecorativeTypeKitchenSpecialWall,
 		eSCDecorativeTypeExpo = 5,
-		eSCDecorativeTypeExteriorWall = 6,
-		eSCDecorativeTypeExteriorWallGarden = 7,
-		eSCDecorativeTypeExteriorWallKitchen = 8,
-		eSCDecorativeTypeFloor = 9,
-		eSCDecorativeTypeFloorGarden = 10,
-		eSCDecorativeTypeFloorGardenSpecial = 11,
-		eSCDecorativeTypeFloorKitchen = 12,
-		eSCDecorativeTypeFloorKitchenSpecial = 13,
-		eSCDecorativeTypeFloorSpecial = 14,
-		eSCDecorativeTypeGardenFloor = 15,
+		eSCDecorativeTypeExteriorWall = (int)SCDecorativeSubTypes.eSCDecorativeTypeWall,
+		eSCDecorativeTypeExteriorWallGarden = (int)SCDecorativeSubTypes.eSCDecorativeTypeGardenWall,
+		eSCDecorativeTypeExteriorWallKitchen = (int)SCDecorativeSubTypes.eSCDecorativeTypeKitchenWall,
+		eSCDecorativeTypeFloor = (int)SCDecorativeSubTypes.eSCDecorativeTypeFloor,
+		eSCDecorativeTypeFloorGarden = (int)SCDecorativeSubTypes.eSCDecorativeTypeGardenFloor,
+		eSCDecorativeTypeFloorGardenSpecial = (int)SCDecorativeSubTypes.eSCDecorativeTypeGardenSpecialFloor,
+		eSCDecorativeTypeFloorKitchen = (int)SCDecorativeSubTypes.eSCDecorativeTypeKitchenFloor,
+		eSCDecorativeTypeFloorKitchenSpecial = (int)SCDecorativeSubTypes.eSCDecorativeTypeKitchenSpecialFloor,
+		eSCDecorativeTypeFloorSpecial = (int)SCDecorativeSubTypes.eSCDecorativeTypeSpecialFloor,
+		eSCDecorativeTypeGardenFloor = (int)SCDecorativeSubTypes.eSCDecorativeTypeGardenFloor,
 		eSCDecorativeTypeGardenFloorDecorSitting = 16,
-		eSCDecorativeTypeGardenFloorDecorStanding = 17,
+		eSCDecorativeTypeGardenFloorDecorStanding = (int)SCDecorativeSubTypes.eSCDecorativeTypeGardenFloorDecor,
 		eSCDecorativeTypeGardenPillar = 18,
-		eSCDecorativeTypeGardenWall = 19,
+		eSCDecorativeTypeGardenWall = (int)SCDecorativeSubTypes.eSCDecorativeTypeGardenWall,
 		eSCDecorativeTypeGardenWallDecor = 20,
 		eSCDecorativeTypeGardenWallDecorHanging = 21,
 		eSCDecorativeTypeGardenWallDecorHiding = 22,
 		eSCDecorativeTypeGardenWallDecorHidingHanging = 23,
 		eSCDecorativeTypeGardenWallHidden = 24,
-		eSCDecorativeTypeKitchenFloor = 25,
+		eSCDecorativeTypeKitchenFloor = (int)SCDecorativeSubTypes.eSCDecorativeTypeKitchenFloor,
 		eSCDecorativeTypeKitchenFloorDecorSitting = 26,
-		eSCDecorativeTypeKitchenFloorDecorStanding = 27,
-		eSCDecorativeTypeKitchenWall = 28,
+		eSCDecorativeTypeKitchenFloorDecorStanding = (int)SCDecorativeSubTypes.eSCDecorativeTypeKitchenFloorDecor,
+		eSCDecorativeTypeKitchenWall = (int)SCDecorativeSubTypes.eSCDecorativeTypeKitchenWall,
 		eSCDecorativeTypeKitchenWallDecor = 29,
 		eSCDecorativeTypeKitchenWallDecorHanging = 30,
 		eSCDecorativeTypeKitchenWallDecorHiding = 31,
@@ -48,10 +50,10 @@ namespace StarChef
 		eSCDecorativeTypePillarGreenery = 41,
 		eSCDecorativeTypePillarWhite = 42,
 		eSCDecorativeTypeRendering = 43,
-		eSCDecorativeTypeRestaurantFloor = 44,
+		eSCDecorativeTypeRestaurantFloor = (int)SCDecorativeSubTypes.eSCDecorativeTypeFloor,
 		eSCDecorativeTypeRestaurantFloorDecorSitting = 45,
-		eSCDecorativeTypeRestaurantFloorDecorStanding = 46,
-		eSCDecorativeTypeRestaurantWall = 47,
+		eSCDecorativeTypeRestaurantFloorDecorStanding = (int)SCDecorativeSubTypes.eSCDecorativeTypeFloorDecor,
+		eSCDecorativeTypeRestaurantWall = (int)SCDecorativeSubTypes.eSCDecorativeTypeWall,
 		eSCDecorativeTypeRestaurantWallDecor = 48,
 		eSCDecorativeTypeRestaurantWallDecorHanging = 49,
 		eSCDecorativeTypeRestaurantWallDecorHiding = 50,
@@ -73,7 +75,7 @@ namespace StarChef
 		eSCDecorativeTypeSpecialPillar = 66,
 		eSCDecorativeTypeWallDecorative = 67,
 		eSCDecorativeTypeWallDecorativeVertical = 68,
-		eSCDecorativeTypeWallDoor = 69,
+		eSCDecorativeTypeWallDoor = (int)SCDecorativeSubTypes.eSCDecorativeTypeSpecialWall,
 		eSCDecorativeTypeWindow = 70
 	}
 }
