@@ -123,7 +123,7 @@ public class Program
 				// (order tickets' boosters, the top bar's collections, the event icons' glows), each an
 				// animator that the code stops and restarts (their art and clips are not here: blank
 				// elements).
-				string[] animated = { "ui/sparkle_anim", "ui/booster_magic_anim" };
+				string[] animated = { "ui/sparkle_anim", "ui/booster_magic_anim", "ui/attribute_collection_anim" };
 				foreach (string intro in new[] { "ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim" }.Concat(animated))
 				{
 					GameObject blank = new GameObject(intro);
