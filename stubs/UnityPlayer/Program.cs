@@ -131,6 +131,7 @@ public class Program
 					"ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim",
 					"ui/sparkle_anim",
 					"ui/booster_magic_anim",
+					"ui/attribute_collection_anim",
 					"ui/star_glow_anim",
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
