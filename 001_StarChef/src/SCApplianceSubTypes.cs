@@ -18,10 +18,12 @@ namespace StarChef
 		eSCApplianceSubTypeDoor_2 = 11,
 		eSCApplianceSubTypeGardenKitchen = 12,
 		eSCApplianceSubTypeGril = 13,
-		eSCApplianceSubTypeGrill = 14,
+		/// <summary>The cooking stations (SCApplianceType.eSCApplianceTypeCooking).</summary>
+		eSCApplianceSubTypeGrill = SCApplianceType.eSCApplianceTypeCooking,
 		eSCApplianceSubTypeMixer = 15,
 		eSCApplianceSubTypeMixing = 16,
-		eSCApplianceSubTypeOilFryer = 17,
+		/// <summary>The chopping stations (SCApplianceType.eSCApplianceTypeChopping).</summary>
+		eSCApplianceSubTypeOilFryer = SCApplianceType.eSCApplianceTypeChopping,
 		eSCApplianceSubTypeRetailDisplay = 18,
 		eSCApplianceSubTypeSmokerSingleSlot = 19,
 		eSCApplianceSubTypeTeleprompter = 20,

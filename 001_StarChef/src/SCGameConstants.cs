@@ -42,7 +42,11 @@ public enum SCGameEntityTypes {
     eSCGameEntityTypeFoodTruckVan = 111,
     eSCGameEntityTypeGardenPatch = 112,
     eSCGameEntityTypeItem = 113,
-    eSCGameEntityTypeObject = 114,
+    /// <summary>
+    /// The objects a profile places that are neither appliance, storage nor special: the
+    /// decoratives (tables, chairs, decorative farm objects), under their own category's number.
+    /// </summary>
+    eSCGameEntityTypeObject = eSCGameEntityTypeDecorative,
     eSCGameEntityTypePlacard = 115,
     eSCGameEntityTypeTowerFarm = 116,
     eSCGameEntityTypeUpgradingObj = 117

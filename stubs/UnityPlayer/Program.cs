@@ -3,7 +3,8 @@
 // `tap X Y` into touches, runs more with `frames N`, and prints what the screen shows on `dump` and at
 // the end of the run.
 //
-//   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]      commands: tap X Y | frames N | dump
+//   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]
+//   commands: tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | frames N | dump
 //
 // The commands come from the arguments, then from standard input (one a line) when it is redirected.
 // Tap coordinates are screen pixels with the origin at the bottom left, as Unity's touches have them;
@@ -31,7 +32,7 @@ public class Program
 		List<string> words = new List<string>(args);
 		if (words.Count == 0)
 		{
-			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | frames N | dump]...   starts: " + string.Join(", ", kStarts));
+			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | frames N | dump]...   starts: " + string.Join(", ", kStarts));
 			return 2;
 		}
 		string start = words[0];
@@ -210,9 +211,39 @@ public class Program
 				PlayerLoop.RunFrames(2);
 				i += 2;
 			}
+			else if (w[i] == "drag" && Numbers(w, i, 4, out float[] d))
+			{
+				// Began, a move a frame, ended.
+				PlayerLoop.Drag(d[0], d[1], d[2], d[3], kGestureSteps);
+				PlayerLoop.RunFrames(kGestureSteps + 2);
+				i += 4;
+			}
+			else if (w[i] == "pinch" && Numbers(w, i, 3, out float[] p))
+			{
+				// Two touches begin, spread by the factor a move a frame, and end.
+				PlayerLoop.Pinch(p[0], p[1], p[2], kGestureSteps);
+				PlayerLoop.RunFrames(kGestureSteps + 2);
+				i += 3;
+			}
 			else
 			{
-				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | frames N | dump");
+				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | frames N | dump");
+				return false;
+			}
+		}
+		return true;
+	}
+
+	const int kGestureSteps = 10;
+
+	/// <summary>The inCount numbers after word inAt.</summary>
+	static bool Numbers(string[] w, int inAt, int inCount, out float[] outNumbers)
+	{
+		outNumbers = new float[inCount];
+		for (int k = 0; k < inCount; k++)
+		{
+			if (inAt + 1 + k >= w.Length || !float.TryParse(w[inAt + 1 + k], NumberStyles.Float, CultureInfo.InvariantCulture, out outNumbers[k]))
+			{
 				return false;
 			}
 		}

@@ -144,6 +144,33 @@ namespace UnityEngine.LowLevel
 			QueueTouches(new Touch { fingerId = 0, position = p, phase = TouchPhase.Ended, tapCount = 1, deltaTime = FrameDeltaTime });
 		}
 
+		/// <summary>A drag from (x1, y1) to (x2, y2): the touch begins, moves there in even steps, one a frame, and ends.</summary>
+		public static void Drag(float x1, float y1, float x2, float y2, int inSteps)
+		{
+			Vector2 from = new Vector2(x1, y1);
+			Vector2 step = (new Vector2(x2, y2) - from) / inSteps;
+			QueueTouches(new Touch { fingerId = 0, position = from, phase = TouchPhase.Began, tapCount = 1 });
+			for (int i = 1; i <= inSteps; i++)
+			{
+				QueueTouches(new Touch { fingerId = 0, position = from + step * i, deltaPosition = step, phase = TouchPhase.Moved, tapCount = 1, deltaTime = FrameDeltaTime });
+			}
+			QueueTouches(new Touch { fingerId = 0, position = from + step * inSteps, phase = TouchPhase.Ended, tapCount = 1, deltaTime = FrameDeltaTime });
+		}
+
+		/// <summary>A pinch about (x, y): two touches begin 100 px apart across it, spread to 100 * inScale px in even steps, one a frame, and end.</summary>
+		public static void Pinch(float x, float y, float inScale, int inSteps)
+		{
+			Vector2 center = new Vector2(x, y);
+			for (int i = 0; i <= inSteps + 1; i++)
+			{
+				TouchPhase phase = i == 0 ? TouchPhase.Began : i > inSteps ? TouchPhase.Ended : TouchPhase.Moved;
+				Vector2 half = new Vector2(50f * (1f + (inScale - 1f) * Math.Min(i, inSteps) / inSteps), 0f);
+				Vector2 delta = phase == TouchPhase.Moved ? new Vector2(50f * (inScale - 1f) / inSteps, 0f) : Vector2.zero;
+				QueueTouches(new Touch { fingerId = 0, position = center - half, deltaPosition = -delta, phase = phase, tapCount = 1, deltaTime = FrameDeltaTime },
+				             new Touch { fingerId = 1, position = center + half, deltaPosition = delta, phase = phase, tapCount = 1, deltaTime = FrameDeltaTime });
+			}
+		}
+
 		/// <summary>The touches of one coming frame.</summary>
 		public static void QueueTouches(params Touch[] inTouches) { sTouchFrames.Enqueue(inTouches); }
 
