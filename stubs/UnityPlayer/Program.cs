@@ -119,15 +119,20 @@ public class Program
 					(name.Contains("main_ui/") ? views.m_SchemaiPadUIPrefabNames : views.m_SchemaPrefabNames).Add(name);
 				}
 				// The first-play intro animation and the dialogs' animations, animators (their art and
-				// clips are not here: blank elements).
-				foreach (string intro in new[] { "ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim", "ui/sparkle_anim", "ui/in_app_empty_wallet_anim", "ui/in_app_empty_wallet_housefly_anim" })
+				// clips are not here: blank elements; a dialog's animation is a blank clip that plays
+				// half a second and ends as the clips end, with the element's AnimationDidEnd).
+				AnimationClip blankClip = new AnimationClip { length = 0.5f };
+				blankClip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
+				RuntimeAnimatorController blankController = new RuntimeAnimatorController { animationClips = new[] { blankClip } };
+				foreach (string intro in new[] { "ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim", "ui/sparkle_anim", "ui/in_app_empty_wallet_anim", "ui/in_app_empty_wallet_housefly_anim",
+					"ui/level_display_anim", "ui/star_glow_anim", "terrain/ribbon_blast_anim" })
 				{
 					GameObject blank = new GameObject(intro);
 					blank.transform.SetParent(assets.transform);
 					blank.AddComponent<CRenderElement>();
 					if (!intro.EndsWith("/ftue_anim"))
 					{
-						blank.AddComponent<Animator>();
+						blank.AddComponent<Animator>().runtimeAnimatorController = blankController;
 					}
 					views.m_PrefabList.Add(blank);
 					views.m_PrefabNames.Add(intro);

@@ -20,6 +20,7 @@ namespace UnityEngine.LowLevel
 
 		static readonly List<GameObject> sObjects = new List<GameObject>();
 		static readonly List<MonoBehaviour> sBehaviours = new List<MonoBehaviour>();
+		static readonly List<Animator> sAnimators = new List<Animator>();
 		static readonly List<Coroutine> sCoroutines = new List<Coroutine>();
 		static readonly List<InvokeEntry> sInvokes = new List<InvokeEntry>();
 		static readonly List<KeyValuePair<Object, float>> sDestroys = new List<KeyValuePair<Object, float>>();
@@ -52,6 +53,7 @@ namespace UnityEngine.LowLevel
 			}
 			sObjects.Clear();
 			sBehaviours.Clear();
+			sAnimators.Clear();
 			sCoroutines.Clear();
 			sInvokes.Clear();
 			sDestroys.Clear();
@@ -73,7 +75,7 @@ namespace UnityEngine.LowLevel
 			}
 		}
 
-		/// <summary>One frame: touches, Start, Update, invokes, coroutines, LateUpdate, end of frame, Destroy.</summary>
+		/// <summary>One frame: touches, Start, Update, invokes, coroutines, animators, LateUpdate, end of frame, Destroy.</summary>
 		public static void RunFrame()
 		{
 			Time.NextFrame(FrameDeltaTime);
@@ -108,6 +110,14 @@ namespace UnityEngine.LowLevel
 				}
 			}
 			StepCoroutines(false);
+			sAnimators.RemoveAll(a => a.mDestroyed);
+			foreach (Animator a in sAnimators.ToArray())
+			{
+				if (a.isActiveAndEnabled)
+				{
+					a.Step(Time.deltaTime);
+				}
+			}
 			foreach (MonoBehaviour mb in sBehaviours.ToArray())
 			{
 				if (mb.mStarted && mb.isActiveAndEnabled)
@@ -173,6 +183,10 @@ namespace UnityEngine.LowLevel
 
 		internal static void ComponentAdded(Component c)
 		{
+			if (c is Animator animator)
+			{
+				sAnimators.Add(animator);
+			}
 			if (c is MonoBehaviour mb)
 			{
 				sBehaviours.Add(mb);
@@ -253,6 +267,18 @@ namespace UnityEngine.LowLevel
 			if (Call(mb, "Start") is IEnumerator routine)
 			{
 				StartCoroutine(mb, routine, "Start");
+			}
+		}
+
+		/// <summary>Calls the method by name on each script of the GameObject, as an animation event does.</summary>
+		internal static void SendMessage(GameObject go, string inMethod)
+		{
+			foreach (Component c in go.mComponents.ToArray())
+			{
+				if (c is MonoBehaviour mb && !mb.mDestroyed)
+				{
+					Call(mb, inMethod);
+				}
 			}
 		}
 

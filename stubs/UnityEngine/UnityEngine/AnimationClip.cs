@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.AnimationClip; it holds its frame rate and events.
+// Stand-in for the Unity engine: UnityEngine.AnimationClip; it holds its frame rate, length and events.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,6 +8,8 @@ namespace UnityEngine
 		readonly List<AnimationEvent> mEvents = new List<AnimationEvent>();
 
 		public float frameRate { get; set; } = 60f;
+		/// <summary>Seconds the clip plays (set by whoever makes it, as its curves would give it).</summary>
+		public float length { get; set; }
 		public AnimationEvent[] events
 		{
 			get { return mEvents.ToArray(); }

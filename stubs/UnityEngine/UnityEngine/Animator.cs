@@ -1,10 +1,14 @@
-// Stand-in for the Unity engine: UnityEngine.Animator. Nothing is animated here: it holds its controller,
-// settings and the state last played.
+// Stand-in for the Unity engine: UnityEngine.Animator. Nothing is drawn here: it holds its controller,
+// settings and the state last played, and plays its controller's first clip once through, calling the
+// clip's events as their times pass.
+using UnityEngine.LowLevel;
+
 namespace UnityEngine
 {
 	public sealed class Animator : Behaviour
 	{
 		AnimatorStateInfo mState;
+		float mClipTime;
 
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public float speed { get; set; } = 1f;
@@ -33,6 +37,32 @@ namespace UnityEngine
 		public void Play(int stateNameHash, int layer, float normalizedTime)
 		{
 			mState = new AnimatorStateInfo { fullPathHash = stateNameHash, shortNameHash = stateNameHash, normalizedTime = float.IsInfinity(normalizedTime) ? 0f : normalizedTime };
+			AnimationClip clip = CurrentClip();
+			mClipTime = clip != null ? mState.normalizedTime * clip.length : 0f;
+		}
+
+		AnimationClip CurrentClip()
+		{
+			return runtimeAnimatorController != null && runtimeAnimatorController.animationClips.Length > 0 ? runtimeAnimatorController.animationClips[0] : null;
+		}
+
+		/// <summary>The engine's step of a frame: the clip moves on by deltaTime at its speed, and the events it passes are called.</summary>
+		internal void Step(float inDeltaTime)
+		{
+			AnimationClip clip = CurrentClip();
+			if (clip == null || speed <= 0f || mClipTime >= clip.length)
+			{
+				return;
+			}
+			float from = mClipTime;
+			mClipTime = System.Math.Min(clip.length, mClipTime + inDeltaTime * speed);
+			foreach (AnimationEvent e in clip.events)
+			{
+				if (e.time > from && e.time <= mClipTime)
+				{
+					PlayerLoop.SendMessage(gameObject, e.functionName);
+				}
+			}
 		}
 
 		public void Stop() { }
