@@ -134,6 +134,8 @@ public class Program
 					"ui/booster_magic_anim",
 					"ui/attribute_collection_anim",
 					"ui/star_glow_anim",
+					"ui/level_display_anim",
+					"terrain/ribbon_blast_anim",
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
 					"appliances/delivery_2x2_anim",
@@ -152,7 +154,11 @@ public class Program
 					}
 					else
 					{
-						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = Path.GetFileName(intro) };
+						// A dialog's animation: one blank state that plays half a second and ends as the
+						// clips end, with the element's AnimationDidEnd.
+						AnimationClip clip = new AnimationClip { name = Path.GetFileName(intro), length = 0.5f };
+						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
+						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = Path.GetFileName(intro), animationClips = new[] { clip } };
 					}
 					views.m_PrefabList.Add(blank);
 					views.m_PrefabNames.Add(intro);

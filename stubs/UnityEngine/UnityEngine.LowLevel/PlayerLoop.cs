@@ -111,6 +111,7 @@ namespace UnityEngine.LowLevel
 				}
 			}
 			StepCoroutines(false);
+			sAnimators.RemoveAll(a => a.mDestroyed);
 			foreach (Animator a in sAnimators.ToArray())
 			{
 				if (a.isActiveAndEnabled)
