@@ -15,10 +15,7 @@ namespace Game.Tests
 		[Fact]
 		public void GiftDialogOverTheMapTakesATapAtItsPrintedPoint()
 		{
-			string data = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(data);
-			File.WriteAllText(Path.Combine(data, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
-			using (PlayerRun run = new PlayerRun(data))
+			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
 			{
 				string screen = run.WaitUntil(s => s.Contains("GIFT_FOR_YOU") && !s.Contains("LOADING ("), 6000, "the gift dialog never showed");
 				// The map's origin has left the screen's top left corner: the camera is over the map.

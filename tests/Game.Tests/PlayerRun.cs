@@ -119,6 +119,23 @@ namespace Game.Tests
 			return screen;
 		}
 
+		/// <summary>A new data folder whose PlayerPrefs say the first-play intro has been played (a next launch).</summary>
+		public static string NextLaunchFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
+			return folder;
+		}
+
+		/// <summary>The text the dump shows for the first shown element with this tag.</summary>
+		public static string TextOf(string inScreen, int inTag)
+		{
+			Match m = Regex.Match(inScreen, " #" + inTag + @"\b[^\n]*? Text ""([^""]*)""");
+			Assert.True(m.Success, "no text #" + inTag + " on the screen\n" + inScreen);
+			return m.Groups[1].Value;
+		}
+
 		/// <summary>The screen point the dump prints for the first shown element with this tag.</summary>
 		public static (float x, float y) PointOf(string inScreen, int inTag)
 		{
