@@ -20,7 +20,7 @@ namespace Game.Tests
 			string productId = SCInappPurchaseManager.Instance.GetCompletePackId("cash_pack_1");
 			ui.ShowInAppScene(SCCurrencyType.eSCCurrencyCash);
 			SCInappPurchaseManager.Instance.BuyProductWithId("cash_pack_1", 1);
-			Assert.False(SCInappPurchaseManager.Instance.IsPurchasing());
+			Assert.True(GameLoop.RunUntil(() => !SCInappPurchaseManager.Instance.IsPurchasing()), "the purchase never ended");
 
 			// The store reports it paid; the server stand-in takes the receipt of this test's report.
 			mServer.ReceiptsForTest.Add("receipt of " + productId);
