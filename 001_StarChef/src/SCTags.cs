@@ -174,7 +174,11 @@ namespace StarChef
 		public const int SC_TAG_IN_APP_PURCHASE_SCENE = (int)UserInterfaceSceneTags.eInAppBigUIScene;
 		public const int SC_TAG_APPLIANCE_SCENE = (int)UserInterfaceSceneTags.eStoreAppliancesScene;
 		public const int SC_TAG_DECORATIVES_SCENE = (int)UserInterfaceSceneTags.eStoreDecorativesScene;
-		public const int SC_TAG_CONSTRUCT_DECORATE_SCENE = (int)UserInterfaceSceneTags.eTerrainConstructSceneTag;
+		/// <summary>
+		/// A number of its own: the terrain construct dialog is 22011 (eTerrainConstructSceneTag), which
+		/// the UI looks it up by.
+		/// </summary>
+		public const int SC_TAG_CONSTRUCT_DECORATE_SCENE = 5702500;
 		public const int SC_TAG_UPGRADE_BASIC_DECORATIVE_DONE_CTRL = (int)UserInterfaceSceneTags.eBasicDecorativeDone;
 		public const int SC_TAG_REDESIGN_CONTROL = (int)UserInterfaceSceneTags.eRedesignControlElement;
 		public const int SC_TAG_REDESIGN_CANCEL_CTRL = (int)UserInterfaceSceneTags.eRedesignControlCancel;

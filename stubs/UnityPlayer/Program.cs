@@ -139,6 +139,11 @@ public class Program
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
 					"appliances/delivery_2x2_anim",
+					"terrain/construction_hammer_anim",
+					"terrain/construction_complete_anim",
+					"terrain/construction_fence_fade_anim",
+					"terrain/inauguration_balloon_anim",
+					"terrain/inauguration_balloon_fly_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);

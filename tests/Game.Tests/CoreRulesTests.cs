@@ -235,16 +235,16 @@ namespace Game.Tests
 		{
 			SCTerrainPlotConfigManager plots = SCTerrainPlotConfigManager.Instance();
 			plots.InitFromJSON((List<object>)Bundle("terrain_plots"));
-			Assert.Equal(21, plots.GetTerrainPlotIdForTerrainPosition(CGeometry.CPointMake(25, 5)));
-			Assert.Equal(33, plots.GetTerrainPlotIdForTerrainPosition(CGeometry.CPointMake(30, 0)));
-			Assert.Equal(-1, plots.GetTerrainPlotIdForTerrainPosition(CGeometry.CPointMake(25, 10)));
+			Assert.Equal(21, plots.GetTerrainPlotIdForTerrainPosition(CGeometry.CPointMake(124, 132)));
+			Assert.Equal(22, plots.GetTerrainPlotIdForTerrainPosition(CGeometry.CPointMake(120, 136)));
+			Assert.Equal(-1, plots.GetTerrainPlotIdForTerrainPosition(CGeometry.CPointMake(124, 144)));
 			Assert.Equal(-1, plots.GetTerrainPlotIdForTerrainPosition(CGeometry.CPointMake(5, 5)));
-			Assert.Equal(3600, plots.GetActualConstructionTimeForPlot(21));
+			Assert.Equal(5, plots.GetActualConstructionTimeForPlot(21));
 
-			Assert.Equal(new List<int> { 21 }, plots.GetTerrainPlotToUnlockForCurrentState(10, 1));
-			Assert.Equal(new List<int> { 33 }, plots.GetTerrainPlotToUnlockForCurrentState(10, 2));
+			Assert.Equal(new List<int> { 21 }, plots.GetTerrainPlotToUnlockForCurrentState(1, 0));
+			Assert.Equal(new List<int> { 22 }, plots.GetTerrainPlotToUnlockForCurrentState(10, 2));
 			Assert.Empty(plots.GetTerrainPlotToUnlockForCurrentState(4, 2));
-			Assert.Equal(new List<int> { 21, 33 }, plots.GetTerrainPlotToUnlockTillNow(10, 2));
+			Assert.Equal(new List<int> { 21, 22 }, plots.GetTerrainPlotToUnlockTillNow(10, 2));
 		}
 
 		[Fact]
