@@ -63,6 +63,9 @@ namespace StarChef
 			renderElement.m_TouchesMovedOverride = touchesMoved;
 			renderElement.m_TouchesCancelledOverride = touchesCancelled;
 			renderElement.m_PinchGestureOverride = PinchGestureDetected;
+			// The native alerts' answers come to the main scene's alert handlers.
+			Prime31.EtceteraAndroidManager.alertButtonClickedEvent += OnAlertFinish;
+			Prime31.EtceteraAndroidManager.alertCancelledEvent += OnAlertCancel;
 		}
 
 		public void BuildUIFromSchema (string inSchemaName)

@@ -1,9 +1,9 @@
 // The start: stands in for the host part of the Unity player on the device. It builds the scene of the
 // start named on the command line, runs frames through the engine stand-in's PlayerLoop, turns
-// `tap X Y` into touches, runs more with `frames N`, and prints what the screen shows on `dump` and at
-// the end of the run.
+// `tap X Y` into touches and `back` into Android's back key, runs more with `frames N`, and prints
+// what the screen shows on `dump` and at the end of the run.
 //
-//   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]      commands: tap X Y | frames N | dump
+//   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]      commands: tap X Y | back | frames N | dump
 //
 // The commands come from the arguments, then from standard input (one a line) when it is redirected.
 // Tap coordinates are screen pixels with the origin at the bottom left, as Unity's touches have them;
@@ -30,7 +30,7 @@ public class Program
 		List<string> words = new List<string>(args);
 		if (words.Count == 0)
 		{
-			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | frames N | dump]...   starts: " + string.Join(", ", kStarts));
+			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | back | frames N | dump]...   starts: " + string.Join(", ", kStarts));
 			return 2;
 		}
 		string start = words[0];
@@ -191,9 +191,15 @@ public class Program
 				PlayerLoop.RunFrames(2);
 				i += 2;
 			}
+			else if (w[i] == "back")
+			{
+				// Android's back key, which Unity reports as Escape, in the next frame.
+				PlayerLoop.PressKey(KeyCode.Escape);
+				PlayerLoop.RunFrames(1);
+			}
 			else
 			{
-				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | frames N | dump");
+				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | back | frames N | dump");
 				return false;
 			}
 		}
@@ -274,6 +280,8 @@ public class Program
 		{
 			case Text t:
 				return "\"" + t.text.Replace("\n", "\\n") + "\"";
+			case COnOffControl o:
+				return o.GetState() ? "on" : "off";
 			case Image i when i.sprite != null:
 				return "sprite=" + i.sprite.name;
 			case SpriteRenderer s when s.sprite != null:

@@ -141,6 +141,28 @@ namespace Game.Tests
 			return Dump();
 		}
 
+		/// <summary>Android's back key, then frames.</summary>
+		public void Back(int inFramesAfter = 30)
+		{
+			Send("back");
+			Frames(inFramesAfter);
+		}
+
+		/// <summary>Waits for the game to quit; everything the run printed.</summary>
+		public string WaitForEnd()
+		{
+			System.Threading.Tasks.Task<string> rest = mProcess.StandardOutput.ReadToEndAsync();
+			bool ended = rest.Wait(60000);
+			if (!ended)
+			{
+				mProcess.Kill(true);
+				rest.Wait();
+			}
+			lock (mLog) { mLog.Append(rest.Result); }
+			Assert.True(ended, "the game did not quit\n" + Log);
+			return Log;
+		}
+
 		/// <summary>Ends the run; its data folder stays for a next launch.</summary>
 		public void Dispose()
 		{

@@ -171,6 +171,8 @@ namespace Neuron
 					{
 						mItems[Key(x, y)] = item;
 						AddChild(item, false);
+						// The list now holds the item the delegate made: removing it releases it.
+						item.Release();
 					}
 				}
 			}
@@ -316,12 +318,19 @@ namespace Neuron
 		}
 
 		/// <summary>
-		/// The row (vertical) or column (horizontal) at the start of the visible part.
+		/// The item (row, column) under the last touch; (-1, -1) when the touch is on none.
 		/// </summary>
 		public CPoint GetCurrentIndex()
 		{
-			int index = GetCurrentVisibilityLowerIndex;
-			return mListDirection == LISTDIR.eLIST_HORIZONTAL ? CGeometry.CPointMake(0, index) : CGeometry.CPointMake(index, 0);
+			CPoint touch = CEventManager.Instance().GetTouchPoint();
+			foreach (KeyValuePair<long, CRenderElement> pair in mItems)
+			{
+				if (CGeometry.CRectContainsPoint(pair.Value.GetTouchRect(), touch))
+				{
+					return CGeometry.CPointMake(pair.Key >> 32, pair.Key & 0xffffffff);
+				}
+			}
+			return CGeometry.CPointMake(-1, -1);
 		}
 
 		public int GetCurrentVisibilityLowerIndex

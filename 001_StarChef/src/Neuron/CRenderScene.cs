@@ -115,7 +115,7 @@ namespace Neuron
 		/// into the screen's root element. An element is an object with the keys "class_name"
 		/// (a Neuron element class, CRenderElement when left out), "frm" [x, y, w, h], "clr"
 		/// [r, g, b, a], "isVis", "alf", "tag", "zOr", "grX" (image list), "text" (text
-		/// elements), "isActive" (controls), "selector" (controls: the method of the screen that
+		/// elements), "isActive" (controls; switches and lists that take taps), "selector" (controls: the method of the screen that
 		/// a tap calls with the tapped element) and "subElements". Returns false when there is
 		/// no such schema.
 		/// </summary>
@@ -177,6 +177,11 @@ namespace Neuron
 				text.SetText(value.GetString());
 			}
 			CControlElement control = inElement.GetComponent<CControlElement>();
+			if (control == null && inData.TryGetProperty("isActive", out value))
+			{
+				// A switch or a list that takes taps gets its control.
+				control = inElement is COnOffControl ? ((COnOffControl)inElement).controlElement : (inElement as CListElement)?.controlElement;
+			}
 			if (control != null)
 			{
 				control.AddTarget(HandleTouchBeginEvent, CTouchEventType.CTouchBegin);

@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 
 // Stand-in for Prime31's EtceteraAndroid (Etcetera plugin): native alerts and local notifications.
-// An alert is answered at once as the device would answer the user's press: the run setting
-// STANDIN_ALERT_BUTTON chooses the button (1 = first, the default; 2 = second; ...); "cancel", or
-// a number without a button, dismisses it. Notifications are only held until cancelled.
+// An alert is printed ("alert: ...") and answered at once as the device would answer the user's
+// press: the run setting STANDIN_ALERT_BUTTON chooses the button (1 = first, the default; 2 =
+// second; ...); "cancel", or a number without a button, dismisses it. Notifications are held until
+// cancelled; each one scheduled is printed ("notification N held: in S s, TITLE: TEXT"), and so is
+// cancelling them all.
 namespace Prime31
 {
 	public static class EtceteraAndroid
@@ -16,16 +18,17 @@ namespace Prime31
 
 		public static void showAlert(string inTitle, string inMessage, string inPositiveButton)
 		{
-			ReportPress(new string[] { inPositiveButton });
+			ReportPress(inTitle, inMessage, new string[] { inPositiveButton });
 		}
 
 		public static void showAlert(string inTitle, string inMessage, string inPositiveButton, string inNegativeButton)
 		{
-			ReportPress(new string[] { inPositiveButton, inNegativeButton });
+			ReportPress(inTitle, inMessage, new string[] { inPositiveButton, inNegativeButton });
 		}
 
-		private static void ReportPress(string[] inButtons)
+		private static void ReportPress(string inTitle, string inMessage, string[] inButtons)
 		{
+			Console.WriteLine("alert: " + inTitle + ": " + inMessage + " [" + string.Join("] [", inButtons) + "]");
 			string lSetting = Environment.GetEnvironmentVariable(kAlertButtonSetting);
 			int lIndex = 1;
 			if (!string.IsNullOrEmpty(lSetting) && !int.TryParse(lSetting, out lIndex))
@@ -40,6 +43,7 @@ namespace Prime31
 		{
 			int lId = mNextNotificationId++;
 			mScheduled[lId] = inConfiguration;
+			Console.WriteLine("notification " + lId + " held: in " + inConfiguration.secondsFromNow + " s, " + inConfiguration.title + ": " + inConfiguration.subtitle);
 			return lId;
 		}
 
@@ -50,6 +54,7 @@ namespace Prime31
 
 		public static void cancelAllNotifications()
 		{
+			Console.WriteLine("notifications cancelled");
 			mScheduled.Clear();
 		}
 	}

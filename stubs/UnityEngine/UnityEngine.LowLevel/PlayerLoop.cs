@@ -24,6 +24,7 @@ namespace UnityEngine.LowLevel
 		static readonly List<InvokeEntry> sInvokes = new List<InvokeEntry>();
 		static readonly List<KeyValuePair<Object, float>> sDestroys = new List<KeyValuePair<Object, float>>();
 		static readonly Queue<Touch[]> sTouchFrames = new Queue<Touch[]>();
+		static readonly Queue<KeyCode> sKeyFrames = new Queue<KeyCode>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> sMethods = new Dictionary<(Type, string, int), MethodInfo>();
 		static GameObject sConstructingOwner;
 		internal static readonly Dictionary<string, Object> sResources = new Dictionary<string, Object>();
@@ -56,6 +57,7 @@ namespace UnityEngine.LowLevel
 			sInvokes.Clear();
 			sDestroys.Clear();
 			sTouchFrames.Clear();
+			sKeyFrames.Clear();
 			Errors.Clear();
 			QuitRequested = false;
 			DataFolder = inDataFolder;
@@ -78,6 +80,7 @@ namespace UnityEngine.LowLevel
 		{
 			Time.NextFrame(FrameDeltaTime);
 			Input.SetTouches(sTouchFrames.Count > 0 ? sTouchFrames.Dequeue() : new Touch[0]);
+			Input.SetKeyDown(sKeyFrames.Count > 0 ? sKeyFrames.Dequeue() : KeyCode.None);
 			foreach (MonoBehaviour mb in sBehaviours.ToArray())
 			{
 				if (!mb.mStarted && mb.mAwoken && mb.isActiveAndEnabled)
@@ -136,6 +139,21 @@ namespace UnityEngine.LowLevel
 
 		/// <summary>The touches of one coming frame.</summary>
 		public static void QueueTouches(params Touch[] inTouches) { sTouchFrames.Enqueue(inTouches); }
+
+		/// <summary>A key that goes down in a coming frame (Android's back key is Escape), one a frame.</summary>
+		public static void PressKey(KeyCode inKey) { sKeyFrames.Enqueue(inKey); }
+
+		/// <summary>Sends a message to every active behaviour, as the engine sends the application's events.</summary>
+		internal static void SendToAll(string inMessage, params object[] inArgs)
+		{
+			foreach (MonoBehaviour mb in sBehaviours.ToArray())
+			{
+				if (mb.isActiveAndEnabled)
+				{
+					Call(mb, inMessage, inArgs);
+				}
+			}
+		}
 
 		/// <summary>Puts an asset where Resources.Load(inPath) finds it.</summary>
 		public static void AddResource(string inPath, Object inAsset) { sResources[inPath] = inAsset; }

@@ -50,6 +50,8 @@ namespace UnityEngine
 
 		public static void Quit()
 		{
+			// Android ends the app's activity, which pauses the app before its process ends.
+			PlayerLoop.SendToAll("OnApplicationPause", true);
 			PlayerLoop.QuitRequested = true;
 		}
 	}
