@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 
 // Stand-in for Prime31's EtceteraAndroid (Etcetera plugin): native alerts and local notifications.
-// An alert is printed ("alert: ...") and answered at once as the device would answer the user's
-// press: the run setting STANDIN_ALERT_BUTTON chooses the button (1 = first, the default; 2 =
-// second; ...); "cancel", or a number without a button, dismisses it. Notifications are held until
-// cancelled; each one scheduled is printed ("notification N held: in S s, TITLE: TEXT"), and so is
-// cancelling them all.
+// An alert is printed ("Alert: title: message [buttons]") and answered at once as the device would
+// answer the user's press: the run setting STANDIN_ALERT_BUTTON chooses the button (1 = first, the
+// default; 2 = second; ...); "cancel", or a number without a button, dismisses it. Notifications
+// are held until cancelled; each one scheduled is printed ("notification N held: in S s, TITLE:
+// TEXT"), and so is cancelling them all.
 namespace Prime31
 {
 	public static class EtceteraAndroid
@@ -28,7 +28,8 @@ namespace Prime31
 
 		private static void ReportPress(string inTitle, string inMessage, string[] inButtons)
 		{
-			Console.WriteLine("alert: " + inTitle + ": " + inMessage + " [" + string.Join("] [", inButtons) + "]");
+			// The device shows the alert: the player's output shows it as a line.
+			Console.WriteLine("Alert: " + inTitle + ": " + inMessage + " [" + string.Join(" | ", inButtons) + "]");
 			string lSetting = Environment.GetEnvironmentVariable(kAlertButtonSetting);
 			int lIndex = 1;
 			if (!string.IsNullOrEmpty(lSetting) && !int.TryParse(lSetting, out lIndex))
