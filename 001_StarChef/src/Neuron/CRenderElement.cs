@@ -2281,7 +2281,8 @@ Each CRenderElement has its own touch area to process touch inputs.
 				for(int cnt = subElements.Count - 1; cnt >= 0; cnt--)
 				{	
 					CRenderElement element = subElements[cnt];				
-					isTouchHandled = element.m_TouchesEndedOverride(inTouches, inEvent);
+					// An element hidden since its view was loaded has not woken: it has no handler.
+					isTouchHandled = element.m_TouchesEndedOverride != null && element.m_TouchesEndedOverride(inTouches, inEvent);
 					if(isTouchHandled)
 					{
 						break;						
