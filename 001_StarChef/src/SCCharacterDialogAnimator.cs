@@ -159,7 +159,7 @@ namespace StarChef
             SCDialogScene dialogScene = GetAnimationReceiver().gameObject.GetComponent<SCDialogScene>();
             if (dialogScene != null)
             {
-                dialogScene.DialogShowWillStart( this );
+                dialogScene.DialogShowWillStart( inObject );
             }
         }
 
@@ -171,7 +171,7 @@ namespace StarChef
             SCDialogScene dialogScene = GetAnimationReceiver().gameObject.GetComponent<SCDialogScene>();
             if (dialogScene != null)
             {
-                dialogScene.DialogShowComplete( this );
+                dialogScene.DialogShowComplete( inObject );
             }
         }
 
