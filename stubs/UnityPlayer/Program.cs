@@ -137,6 +137,8 @@ public class Program
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
 					"appliances/delivery_2x2_anim",
+					"ui/tutorial_dialog_anim",
+					"ui/done_bounce_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
@@ -149,6 +151,19 @@ public class Program
 						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = kIntroSeconds });
 						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "ftue_anim", animationClips = new[] { clip } };
 						blank.AddComponent<CAnimatorHelper>();
+					}
+					else if (intro == "ui/tutorial_dialog_anim")
+					{
+						// The small tutorial dialogs' intro: half a second, then their content; it holds the
+						// mascot's icon (#3078) that they look up in it.
+						AnimationClip clip = new AnimationClip { name = "tutorial_dialog_anim", length = 0.5f };
+						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
+						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "tutorial_dialog_anim", animationClips = new[] { clip } };
+						CRenderElement icon = new GameObject("mascot_icon").AddComponent<CRenderElement>();
+						icon.SetTag(3078);
+						CRenderElement anim = blank.GetComponent<CRenderElement>();
+						anim.ParGONeeded = false;
+						anim.AddChild(icon, false);
 					}
 					else
 					{

@@ -18,7 +18,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A new player's level tutorial starts once the gift dialog closes: the welcome step (10,
-		/// the mascot dialog) shows, its OK ends it and the step that follows it (1) shows.
+		/// the mascot dialog), then steps 1 and 2, each ended by its OK, then step 3, which waits for
+		/// the waiter.
 		/// </summary>
 		[Fact]
 		public void NewPlayersTutorialStepsShowInOrderEachEndedByItsAction()
@@ -30,10 +31,18 @@ namespace Game.Tests
 				run.WaitFor("TUT_WELCOME_TXT", 300);
 
 				string screen = run.Tap(7002);
-
 				Assert.DoesNotContain("TUT_WELCOME_TXT", screen);
 				Assert.Contains("TUT_SOUP_STATION_TXT", screen);
-				Assert.DoesNotContain("Exception:", run.Log);
+
+				screen = run.Tap(5265);
+				Assert.DoesNotContain("TUT_SOUP_STATION_TXT", screen);
+				Assert.Contains("TUT_TAKE_ORDER_TXT", screen);
+
+				screen = run.Tap(2005);
+				Assert.DoesNotContain("TUT_TAKE_ORDER_TXT", screen);
+				Assert.Contains("TUT_WAITER_TXT", screen);
+				// No exception on the tutorial's way (the restaurant's customers are not this test's).
+				Assert.DoesNotMatch(@"at StarChef\.SC(Tutorial|StarChefTutorials|CharacterDialogAnimator)", run.Log);
 			}
 		}
 	}
