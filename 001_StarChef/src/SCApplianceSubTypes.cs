@@ -20,10 +20,12 @@ namespace StarChef
 		eSCApplianceSubTypeDoor_2 = 11,
 		eSCApplianceSubTypeGardenKitchen = 12,
 		eSCApplianceSubTypeGril = 13,
-		eSCApplianceSubTypeGrill = Application,
+		/// <summary>The cooking stations (SCApplianceType.eSCApplianceTypeCooking).</summary>
+		eSCApplianceSubTypeGrill = SCApplianceType.eSCApplianceTypeCooking,
 		eSCApplianceSubTypeMixer = 15,
 		eSCApplianceSubTypeMixing = 16,
-		eSCApplianceSubTypeOilFryer = Cooking,
+		/// <summary>The chopping stations (SCApplianceType.eSCApplianceTypeChopping).</summary>
+		eSCApplianceSubTypeOilFryer = SCApplianceType.eSCApplianceTypeChopping,
 		eSCApplianceSubTypeRetailDisplay = 18,
 		eSCApplianceSubTypeSmokerSingleSlot = 19,
 		eSCApplianceSubTypeTeleprompter = 20,

@@ -5,7 +5,8 @@ using System.Collections.Generic;
 // An alert is printed ("Alert: title: message [buttons]") and answered at once as the device would
 // answer the user's press: the run setting STANDIN_ALERT_BUTTON chooses the button (1 = first, the
 // default; 2 = second; ...); "cancel", or a number without a button, dismisses it. Notifications
-// are only held until cancelled.
+// are held until cancelled; each one scheduled is printed ("notification N held: in S s, TITLE: TEXT"),
+// and so is cancelling them all.
 namespace Prime31
 {
 	public static class EtceteraAndroid
@@ -43,6 +44,7 @@ namespace Prime31
 		{
 			int lId = mNextNotificationId++;
 			mScheduled[lId] = inConfiguration;
+			Console.WriteLine("notification " + lId + " held: in " + inConfiguration.secondsFromNow + " s, " + inConfiguration.title + ": " + inConfiguration.subtitle);
 			return lId;
 		}
 
@@ -53,6 +55,7 @@ namespace Prime31
 
 		public static void cancelAllNotifications()
 		{
+			Console.WriteLine("notifications cancelled");
 			mScheduled.Clear();
 		}
 	}

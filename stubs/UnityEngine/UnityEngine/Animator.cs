@@ -46,6 +46,11 @@ namespace UnityEngine
 					mClip = clip;
 				}
 			}
+			// A blank placeholder's controller holds one blank state, which stands for each state the code names.
+			if (mClip == null && runtimeAnimatorController != null && runtimeAnimatorController.animationClips.Length == 1)
+			{
+				mClip = runtimeAnimatorController.animationClips[0];
+			}
 			float length = mClip != null ? mClip.length : 0f;
 			mState = new AnimatorStateInfo { fullPathHash = stateNameHash, shortNameHash = stateNameHash, normalizedTime = float.IsInfinity(normalizedTime) ? 0f : normalizedTime, length = length };
 			mTime = mState.normalizedTime * length;
