@@ -5,6 +5,7 @@ namespace StarChef
 	/// </summary>
 	public class SCCommonConstants
 	{
-		public const int kSCOrderWheelDialogTagConstant = 95001;
+		/// <summary>The order wheel's tag, as the interface scene gives it (SCUITagConstants).</summary>
+		public const int kSCOrderWheelDialogTagConstant = (int)SCUITagConstants.kSCOrderWheelDialogTagConstant;
 	}
 }

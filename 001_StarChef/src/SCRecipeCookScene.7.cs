@@ -10,6 +10,7 @@ namespace StarChef
 	/// slot the recipe picked and how many servings to cook; how the scene opens for one
 	/// appliance and keeps its selected slot.
 	/// </summary>
+	[RequireComponent(typeof(SCDialogScene))]
 	public partial class SCRecipeCookScene : MonoBehaviour, CCoverFlowDelegate, CListElementDelegate
 	{
 		internal CRenderElement renderElement;

@@ -180,6 +180,22 @@ namespace Game.Tests
 			return Log;
 		}
 
+		/// <summary>A drag from one screen point to the other (the player's `drag`); the screen after it.</summary>
+		public string Drag(float inX1, float inY1, float inX2, float inY2, int inFramesAfter = 30)
+		{
+			Send(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2} {3}", inX1, inY1, inX2, inY2));
+			Frames(inFramesAfter);
+			return Dump();
+		}
+
+		/// <summary>A pinch about a screen point by a factor (the player's `pinch`); the screen after it.</summary>
+		public string Pinch(float inX, float inY, float inScale, int inFramesAfter = 30)
+		{
+			Send(string.Format(CultureInfo.InvariantCulture, "pinch {0} {1} {2}", inX, inY, inScale));
+			Frames(inFramesAfter);
+			return Dump();
+		}
+
 		/// <summary>Ends the run; its data folder stays for a next launch.</summary>
 		public void Dispose()
 		{
