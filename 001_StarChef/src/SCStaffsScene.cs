@@ -79,6 +79,7 @@ namespace StarChef
 			SCAudioManager.SC_PLAY_SFX("tap");
 			SCUserInterfaceManager.Instance().GetGameScene().AddObjectToTileMap(item.GetEntityType(), item.GetEntityID(), true);
 			CloseDialog();
+			SCUserDetailsManager.Instance.UpdatedStarUpGoals();
 		}
 
 		public void HandleButtonAction(int inButtonTag)

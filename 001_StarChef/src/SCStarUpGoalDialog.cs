@@ -165,13 +165,24 @@ namespace StarChef
 
 		public void LoadStarLevelDetailsFor(int inStarLevel)
 		{
+			// UPDATED STAR UP GOALS BEFORE DISPLAYING
+			SCUserDetailsManager.Instance.UpdatedStarUpGoals();
+
+			mGoalList = GetGoalsFor(inStarLevel);
+			ShowRewardPanelFor(inStarLevel);
+		}
+
+		/// <summary>
+		/// The goals that lead from the star rating inStarLevel to the next, each with what the
+		/// player has reached of it.
+		/// </summary>
+		public static List<SCStarGoalInfo> GetGoalsFor(int inStarLevel)
+		{
 			SCStarRating starRating = SCStarRatingConfigManager.Instance().GetStarRatingDetails((uint)inStarLevel);
 			SCStarUpState starUpState = SCUserDetailsManager.Instance.GetStarUpState();
 			// The player's level number serves as the score for unlock-level checks.
 			int userScore = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
-
-			// UPDATED STAR UP GOALS BEFORE DISPLAYING
-			SCUserDetailsManager.Instance.UpdatedStarUpGoals();
+			List<SCStarGoalInfo> goalList = new List<SCStarGoalInfo>();
 
 			// INITIAL GOALS
 			if (inStarLevel == 0)
@@ -195,7 +206,7 @@ namespace StarChef
 					placeTableGoal.mIsGoalComplete = true;
 				}
 
-				mGoalList.Add(placeTableGoal);
+				goalList.Add(placeTableGoal);
 				
 				SCStarGoalInfo purchaseTomatoSoupGoal = new SCStarGoalInfo();
 				purchaseTomatoSoupGoal.mGoalString = "SC_STAR_GOAL_TOMATO_SOUP";
@@ -212,7 +223,7 @@ namespace StarChef
 					purchaseTomatoSoupGoal.mIsGoalComplete = true;
 				}
 				
-				mGoalList.Add(purchaseTomatoSoupGoal);
+				goalList.Add(purchaseTomatoSoupGoal);
 				
 				SCStarGoalInfo placeDecoGoal = new SCStarGoalInfo();
 				placeDecoGoal.mGoalString = "SC_STAR_GOAL_CHEF_CIRCLE";
@@ -227,7 +238,7 @@ namespace StarChef
 					placeDecoGoal.mIsGoalComplete = true;
 				}
 				
-				mGoalList.Add(placeDecoGoal);
+				goalList.Add(placeDecoGoal);
 
 				// Config 4 adds the BBQ, salad and French goals with their own strings and shifts
 				// the later indexes up by one compared with the other branch.
@@ -247,7 +258,7 @@ namespace StarChef
 						cookBBQChickenGoal.mIsGoalComplete = true;
 					}
 
-					mGoalList.Add(cookBBQChickenGoal);
+					goalList.Add(cookBBQChickenGoal);
 					
 					SCStarGoalInfo deliverStaffSaladGoal = new SCStarGoalInfo();
 					deliverStaffSaladGoal.mGoalString = "SC_STAR_GOAL_SALAD_STATION";
@@ -263,7 +274,7 @@ namespace StarChef
 						deliverStaffSaladGoal.mIsGoalComplete = true;
 					}
 
-					mGoalList.Add(deliverStaffSaladGoal);
+					goalList.Add(deliverStaffSaladGoal);
 
 					
 					SCStarGoalInfo deliverDinnerGoal = new SCStarGoalInfo();
@@ -280,7 +291,7 @@ namespace StarChef
 						deliverDinnerGoal.mIsGoalComplete = true;
 					}
 
-					mGoalList.Add(deliverDinnerGoal);
+					goalList.Add(deliverDinnerGoal);
 					
 					
 					SCStarGoalInfo openStoreGoal = new SCStarGoalInfo();
@@ -297,7 +308,7 @@ namespace StarChef
 						openStoreGoal.mIsGoalComplete = true;
 					}
 					
-					mGoalList.Add(openStoreGoal);
+					goalList.Add(openStoreGoal);
 
 					SCStarGoalInfo reachLevel10Goal = new SCStarGoalInfo();
 					reachLevel10Goal.mGoalString = "SC_STAR_GOAL_LEVEL_10";
@@ -313,7 +324,7 @@ namespace StarChef
 						reachLevel10Goal.mIsGoalComplete = true;
 					}
 
-					mGoalList.Add(reachLevel10Goal);
+					goalList.Add(reachLevel10Goal);
 				} else
 				{
 					SCStarGoalInfo deliverDinnerGoal = new SCStarGoalInfo();
@@ -330,7 +341,7 @@ namespace StarChef
 						deliverDinnerGoal.mIsGoalComplete = true;
 					}
 
-					mGoalList.Add(deliverDinnerGoal);
+					goalList.Add(deliverDinnerGoal);
 
 					SCStarGoalInfo cookBBQChickenGoal = new SCStarGoalInfo();
 					cookBBQChickenGoal.mGoalString = "SC_STAR_GOAL_BBQ_CHICKEN";
@@ -346,7 +357,7 @@ namespace StarChef
 						cookBBQChickenGoal.mIsGoalComplete = true;
 					}
 
-					mGoalList.Add(cookBBQChickenGoal);
+					goalList.Add(cookBBQChickenGoal);
 					
 
 					SCStarGoalInfo openStoreGoal = new SCStarGoalInfo();
@@ -363,7 +374,7 @@ namespace StarChef
 						openStoreGoal.mIsGoalComplete = true;
 					}
 					
-					mGoalList.Add(openStoreGoal);
+					goalList.Add(openStoreGoal);
 
 					SCStarGoalInfo reachLevel10Goal = new SCStarGoalInfo();
 					reachLevel10Goal.mGoalString = "SC_STAR_GOAL_LEVEL_10";
@@ -379,7 +390,7 @@ namespace StarChef
 						reachLevel10Goal.mIsGoalComplete = true;
 					}
 
-					mGoalList.Add(reachLevel10Goal);
+					goalList.Add(reachLevel10Goal);
 				}
 				
 				
@@ -442,7 +453,7 @@ namespace StarChef
 					}
 					
 					placeTableGoal.mIsGoalComplete = placeTableGoal.mGoalAchieved >= placeTableGoal.mGoalTarget;
-					mGoalList.Add(placeTableGoal);
+					goalList.Add(placeTableGoal);
 				}
 				
 				SCPlacementRule placeApplianceRule = starRating.GetApplianceAdditions();
@@ -502,7 +513,7 @@ namespace StarChef
 					}
 					
 					placeApplianceGoal.mIsGoalComplete = placeApplianceGoal.mGoalAchieved >= placeApplianceGoal.mGoalTarget;
-					mGoalList.Add(placeApplianceGoal);
+					goalList.Add(placeApplianceGoal);
 				}
 				
 				SCPlacementRule placeRestaurantDecorRule = starRating.GetDecoPlacements(SCDecoTypes.eSCDecoTypeRestaurent);
@@ -657,7 +668,7 @@ namespace StarChef
 					
 					placeRestaurantDecorGoal.mIsGoalComplete = placeRestaurantDecorGoal.mGoalAchieved >= placeRestaurantDecorGoal.mGoalTarget;
 
-					mGoalList.Add(placeRestaurantDecorGoal);
+					goalList.Add(placeRestaurantDecorGoal);
 				}
 				
 				SCPlacementRule placeKitchenDecorRule = starRating.GetDecoPlacements(SCDecoTypes.eSCDecoTypeKitchen);
@@ -799,7 +810,7 @@ namespace StarChef
 					
 					placeKitchenDecorGoal.mIsGoalComplete = placeKitchenDecorGoal.mGoalAchieved >= placeKitchenDecorGoal.mGoalTarget;
 
-					mGoalList.Add(placeKitchenDecorGoal);
+					goalList.Add(placeKitchenDecorGoal);
 				}
 				
 				SCPlacementRule placeFarmDecorRule = starRating.GetDecoPlacements(SCDecoTypes.eSCDecoTypeFarm);
@@ -889,7 +900,7 @@ namespace StarChef
 					
 					placeFarmDecorGoal.mIsGoalComplete = placeFarmDecorGoal.mGoalAchieved >= placeFarmDecorGoal.mGoalTarget;
 
-					mGoalList.Add(placeFarmDecorGoal);
+					goalList.Add(placeFarmDecorGoal);
 				}
 				
 				SCPlacementRule placeGardenDecorRule = starRating.GetDecoPlacements(SCDecoTypes.eSCDecoTypeGarden);
@@ -1048,7 +1059,7 @@ namespace StarChef
 					
 					placeGardenDecorGoal.mIsGoalComplete = placeGardenDecorGoal.mGoalAchieved >= placeGardenDecorGoal.mGoalTarget;
 
-					mGoalList.Add(placeGardenDecorGoal);
+					goalList.Add(placeGardenDecorGoal);
 				}
 
 				SCPlacementRule hireStaffRule = starRating.GetStaffHires();
@@ -1088,7 +1099,7 @@ namespace StarChef
 					}
 					
 					hireStaffGoal.mIsGoalComplete = hireStaffGoal.mGoalAchieved >= hireStaffGoal.mGoalTarget;
-					mGoalList.Add(hireStaffGoal);
+					goalList.Add(hireStaffGoal);
 				}
 
 				SCPlacementRule plotConstructionRule = starRating.GetPlotConstructions();
@@ -1167,7 +1178,7 @@ namespace StarChef
 					}
 					
 					plotConstructionGoal.mIsGoalComplete = plotConstructionGoal.mGoalAchieved >= plotConstructionGoal.mGoalTarget;
-					mGoalList.Add(plotConstructionGoal);
+					goalList.Add(plotConstructionGoal);
 				}
 
 				List<SCPlacementRule> utilityConstructionRuleList = starRating.GetUtitilityConstructions();
@@ -1228,7 +1239,7 @@ namespace StarChef
 							utilityConstructionGoal.mGoalIconPath = string.Empty;
 						}
 
-						mGoalList.Add(utilityConstructionGoal);
+						goalList.Add(utilityConstructionGoal);
 					}
 				}
 				
@@ -1244,10 +1255,14 @@ namespace StarChef
 					addFriendGoal.mGoalTarget = friendRuleCount;
 					addFriendGoal.mGoalAchieved = starUpState.mAddedFriendCount;
 					addFriendGoal.mIsGoalComplete = addFriendGoal.mGoalAchieved >= addFriendGoal.mGoalTarget;
-					mGoalList.Add(addFriendGoal);
+					goalList.Add(addFriendGoal);
 				}
 			}
-			
+			return goalList;
+		}
+
+		private void ShowRewardPanelFor(int inStarLevel)
+		{
 
 			// Fills the reward panel for the next rank. When no next rating exists, the panel
 			// keeps the placeholder state set in SetupScene.
@@ -1339,7 +1354,7 @@ namespace StarChef
 		    return g1.mGoalIndex.CompareTo(g2.mGoalIndex);
 		}
 
-		private void CheckForTutorialCompletion()
+		private static void CheckForTutorialCompletion()
 		{
 			if (!SCTutorialManager.Instance().IsTutorialStepCompleted(192)
 				&& SCGameConfigManager.Instance().GetConfigId() != 4)

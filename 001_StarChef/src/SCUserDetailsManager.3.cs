@@ -942,19 +942,21 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// Counts the star-up goals the profile tracks (mDecoGoalAcheiInfo, goal id to reached)
-		/// and those reached.
+		/// Counts the goals of the star rating and those reached. When all are reached and the
+		/// config has a next rating, the rating goes up and the star-up scene shows it; the goals
+		/// of the new rating count from when that scene closes.
 		/// </summary>
 		public void UpdatedStarUpGoals()
 		{
-			mStarUpGoalCount = mDecoGoalAcheiInfo.Count;
-			mStarUpCompletedGoalCount = 0;
-			foreach (bool reached in mDecoGoalAcheiInfo.Values)
+			List<SCStarGoalInfo> goals = SCStarUpGoalDialog.GetGoalsFor((int)mStarRating);
+			mStarUpGoalCount = goals.Count;
+			mStarUpCompletedGoalCount = goals.FindAll(goal => goal.mIsGoalComplete).Count;
+			if (mStarUpGoalCount > 0 && mStarUpCompletedGoalCount == mStarUpGoalCount
+				&& SCStarRatingConfigManager.Instance().GetStarRatingDetails(mStarRating + 1) != null
+				&& !SCDialogManager.Instance.DoesDialogExists(SCTags.SC_TAG_STAR_UP_SCENE))
 			{
-				if (reached)
-				{
-					mStarUpCompletedGoalCount++;
-				}
+				SetStarRating(mStarRating + 1);
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStarUpScene();
 			}
 		}
 		#endregion

@@ -125,7 +125,7 @@ public class Program
 				blankClip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
 				RuntimeAnimatorController blankController = new RuntimeAnimatorController { animationClips = new[] { blankClip } };
 				foreach (string intro in new[] { "ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim", "ui/sparkle_anim", "ui/in_app_empty_wallet_anim", "ui/in_app_empty_wallet_housefly_anim",
-					"ui/level_display_anim", "ui/star_glow_anim", "terrain/ribbon_blast_anim" })
+					"ui/level_display_anim", "ui/star_glow_anim", "terrain/ribbon_blast_anim", "ui/star_pop_anim" })
 				{
 					GameObject blank = new GameObject(intro);
 					blank.transform.SetParent(assets.transform);
