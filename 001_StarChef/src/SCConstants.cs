@@ -1014,10 +1014,10 @@ namespace StarChef
 		/// </summary>
 		public enum UITag
 		{
-			TAG_FIVE_STAR_STATUS_OK_BUTTON = 94101,
-			TAG_FIVE_STAR_STATUS_TEXT_1 = 94102,
-			TAG_FIVE_STAR_STATUS_TEXT_2 = 94103,
-			TAG_FIVE_STAR_STATUS_TEXT_3 = 94104,
+			TAG_FIVE_STAR_STATUS_OK_BUTTON = SCStarFiveStatusDialogTags.eSCStarFiveStatusDialogCloseBtn,
+			TAG_FIVE_STAR_STATUS_TEXT_1 = SCStarFiveStatusDialogTags.eSCStarFiveStatusDialogComngSoonText,
+			TAG_FIVE_STAR_STATUS_TEXT_2 = SCStarFiveStatusDialogTags.eSCStarFiveStatusDialogDesc1Text,
+			TAG_FIVE_STAR_STATUS_TEXT_3 = SCStarFiveStatusDialogTags.eSCStarFiveStatusDialogDesc2Text,
 			TAG_GIFT_FOR_YOU_TEXT = 94105,
 			TAG_REWARD_AMOUNT_TEXT = 94106,
 			TAG_REWARD_BG_GLOW = 94107,
