@@ -1,13 +1,14 @@
 // The start: stands in for the host part of the Unity player on the device. It builds the scene of the
 // start named on the command line, runs frames through the engine stand-in's PlayerLoop, turns
-// `tap X Y` into touches, runs more with `frames N`, and prints what the screen shows on `dump` and at
-// the end of the run.
+// `tap X Y` into touches and `back` into Android's back key, runs more with `frames N`, and prints
+// what the screen shows on `dump` and at the end of the run.
 //
-//   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]      commands: tap X Y | frames N | dump
+//   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]
+//   commands: tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump
 //
 // The commands come from the arguments, then from standard input (one a line) when it is redirected.
 // Tap coordinates are screen pixels with the origin at the bottom left, as Unity's touches have them;
-// the dump gives each object's origin in them (@(x, y)) once the scene has a main camera, and each
+// the dump gives each object's origin in them (@(x, y)) through the camera that draws its layer, and each
 // Neuron element's tag (#N); it ends with the line "-- end of screen --".
 using System;
 using System.Collections.Generic;
@@ -24,13 +25,14 @@ using UnityEngine.UI;
 public class Program
 {
 	const int kDefaultFrames = 30;
+	const float kIntroSeconds = 10f;
 
 	static int Main(string[] args)
 	{
 		List<string> words = new List<string>(args);
 		if (words.Count == 0)
 		{
-			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | frames N | dump]...   starts: " + string.Join(", ", kStarts));
+			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump]...   starts: " + string.Join(", ", kStarts));
 			return 2;
 		}
 		string start = words[0];
@@ -98,7 +100,11 @@ public class Program
 				// The game's start: the camera, the AnimationHolder with the views (the schemas in
 				// assets/schemas_u) as its prefabs, and the Initializer, which after its permission check
 				// enables the (inactive) game object with SCStarChefDelegate, the game's delegate.
-				MainCamera();
+				// The main camera renders the Default layer, map and UI alike: the delegate's object,
+				// which holds the screens, rides on it, so the UI stays on the screen while the camera
+				// pans; the main scene moves its tile map out to the object tagged "TileMap".
+				GameObject camera = MainCamera();
+				new GameObject("TileMap").tag = "TileMap";
 				GameObject assets = new GameObject("Assets");
 				assets.SetActive(false);
 				GameObject holder = new GameObject("AnimationHolder");
@@ -119,20 +125,41 @@ public class Program
 					(name.Contains("main_ui/") ? views.m_SchemaiPadUIPrefabNames : views.m_SchemaPrefabNames).Add(name);
 				}
 				// The first-play intro animation and the dialogs' animations, animators (their art and
-				// clips are not here: blank elements; a dialog's animation is a blank clip that plays
-				// half a second and ends as the clips end, with the element's AnimationDidEnd).
-				AnimationClip blankClip = new AnimationClip { length = 0.5f };
-				blankClip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
-				RuntimeAnimatorController blankController = new RuntimeAnimatorController { animationClips = new[] { blankClip } };
-				foreach (string intro in new[] { "ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim", "ui/sparkle_anim", "ui/in_app_empty_wallet_anim", "ui/in_app_empty_wallet_housefly_anim",
-					"ui/level_display_anim", "ui/star_glow_anim", "terrain/ribbon_blast_anim", "ui/star_pop_anim" })
+				// clips are not here: blank elements), one a line. The intro's animator plays one blank
+				// state of kIntroSeconds, its clip ending with the event that ends the intro
+				// (CRenderElement.AnimationDidEnd, which stops the element's CAnimatorHelper).
+				foreach (string intro in new[] {
+					"ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim",
+					"ui/sparkle_anim",
+					"ui/booster_magic_anim",
+					"ui/attribute_collection_anim",
+					"ui/star_glow_anim",
+					"ui/level_display_anim",
+					"terrain/ribbon_blast_anim",
+					"ui/in_app_empty_wallet_anim",
+					"ui/in_app_empty_wallet_housefly_anim",
+					"appliances/delivery_2x2_anim",
+					"ui/star_pop_anim",
+				})
 				{
 					GameObject blank = new GameObject(intro);
 					blank.transform.SetParent(assets.transform);
 					blank.AddComponent<CRenderElement>();
-					if (!intro.EndsWith("/ftue_anim"))
+					Animator animator = blank.AddComponent<Animator>();
+					if (intro.EndsWith("/ftue_anim"))
 					{
-						blank.AddComponent<Animator>().runtimeAnimatorController = blankController;
+						AnimationClip clip = new AnimationClip { name = "ftue_anim", length = kIntroSeconds };
+						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = kIntroSeconds });
+						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "ftue_anim", animationClips = new[] { clip } };
+						blank.AddComponent<CAnimatorHelper>();
+					}
+					else
+					{
+						// A dialog's animation: one blank state that plays half a second and ends as the
+						// clips end, with the element's AnimationDidEnd.
+						AnimationClip clip = new AnimationClip { name = Path.GetFileName(intro), length = 0.5f };
+						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
+						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = Path.GetFileName(intro), animationClips = new[] { clip } };
 					}
 					views.m_PrefabList.Add(blank);
 					views.m_PrefabNames.Add(intro);
@@ -156,6 +183,7 @@ public class Program
 				PlayerLoop.AddResource("Prefab/Quad", quad);
 				GameObject game = new GameObject("StarChef");
 				game.SetActive(false);
+				game.transform.SetParent(camera.transform);
 				game.AddComponent<SCStarChefDelegate>();
 				new GameObject("Initializer").AddComponent<Initializer>().mEnableObjects = new GameObject[] { game };
 				return true;
@@ -196,9 +224,45 @@ public class Program
 				PlayerLoop.RunFrames(2);
 				i += 2;
 			}
+			else if (w[i] == "drag" && Numbers(w, i, 4, out float[] d))
+			{
+				// Began, a move a frame, ended.
+				PlayerLoop.Drag(d[0], d[1], d[2], d[3], kGestureSteps);
+				PlayerLoop.RunFrames(kGestureSteps + 2);
+				i += 4;
+			}
+			else if (w[i] == "pinch" && Numbers(w, i, 3, out float[] p))
+			{
+				// Two touches begin, spread by the factor a move a frame, and end.
+				PlayerLoop.Pinch(p[0], p[1], p[2], kGestureSteps);
+				PlayerLoop.RunFrames(kGestureSteps + 2);
+				i += 3;
+			}
+			else if (w[i] == "back")
+			{
+				// Android's back key, which Unity reports as Escape, in the next frame.
+				PlayerLoop.PressKey(KeyCode.Escape);
+				PlayerLoop.RunFrames(1);
+			}
 			else
 			{
-				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | frames N | dump");
+				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump");
+				return false;
+			}
+		}
+		return true;
+	}
+
+	const int kGestureSteps = 10;
+
+	/// <summary>The inCount numbers after word inAt.</summary>
+	static bool Numbers(string[] w, int inAt, int inCount, out float[] outNumbers)
+	{
+		outNumbers = new float[inCount];
+		for (int k = 0; k < inCount; k++)
+		{
+			if (inAt + 1 + k >= w.Length || !float.TryParse(w[inAt + 1 + k], NumberStyles.Float, CultureInfo.InvariantCulture, out outNumbers[k]))
+			{
 				return false;
 			}
 		}
@@ -240,10 +304,11 @@ public class Program
 		{
 			sb.Append(" [").Append(go.tag).Append(']');
 		}
-		Camera cam = Camera.main;
+		Camera cam = RenderingCamera(go.layer);
 		if (cam != null)
 		{
-			// Where its origin is on the screen, in the coordinates `tap` takes.
+			// Where its origin is on the screen, through the camera that draws its layer, in the
+			// coordinates `tap` takes.
 			Vector3 p = cam.WorldToScreenPoint(go.transform.position);
 			sb.AppendFormat(CultureInfo.InvariantCulture, " @({0:F0}, {1:F0})", p.x, p.y);
 		}
@@ -273,12 +338,28 @@ public class Program
 		return count;
 	}
 
+	/// <summary>The camera that draws a layer on the screen: of the enabled cameras whose culling mask holds it, the one drawn last.</summary>
+	static Camera RenderingCamera(int inLayer)
+	{
+		Camera found = null;
+		foreach (Camera c in Camera.allCameras)
+		{
+			if ((c.cullingMask & (1 << inLayer)) != 0 && (found == null || c.depth >= found.depth))
+			{
+				found = c;
+			}
+		}
+		return found;
+	}
+
 	static string Shows(Component c)
 	{
 		switch (c)
 		{
 			case Text t:
 				return "\"" + t.text.Replace("\n", "\\n") + "\"";
+			case COnOffControl o:
+				return o.GetState() ? "on" : "off";
 			case Image i when i.sprite != null:
 				return "sprite=" + i.sprite.name;
 			case SpriteRenderer s when s.sprite != null:

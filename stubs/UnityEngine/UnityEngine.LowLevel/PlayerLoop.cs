@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: UnityEngine.LowLevel.PlayerLoop. Here it is the engine's frame loop
 // that a host (stubs/UnityPlayer, or a test) drives: it keeps the scene's GameObjects, calls the
-// MonoBehaviour messages by name, steps coroutines and invokes, processes Destroy, and feeds touches.
+// MonoBehaviour messages by name, steps coroutines, invokes and animators, processes Destroy, and feeds
+// touches.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -25,6 +26,7 @@ namespace UnityEngine.LowLevel
 		static readonly List<InvokeEntry> sInvokes = new List<InvokeEntry>();
 		static readonly List<KeyValuePair<Object, float>> sDestroys = new List<KeyValuePair<Object, float>>();
 		static readonly Queue<Touch[]> sTouchFrames = new Queue<Touch[]>();
+		static readonly Queue<KeyCode> sKeyFrames = new Queue<KeyCode>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> sMethods = new Dictionary<(Type, string, int), MethodInfo>();
 		static GameObject sConstructingOwner;
 		internal static readonly Dictionary<string, Object> sResources = new Dictionary<string, Object>();
@@ -58,6 +60,7 @@ namespace UnityEngine.LowLevel
 			sInvokes.Clear();
 			sDestroys.Clear();
 			sTouchFrames.Clear();
+			sKeyFrames.Clear();
 			Errors.Clear();
 			QuitRequested = false;
 			DataFolder = inDataFolder;
@@ -80,6 +83,7 @@ namespace UnityEngine.LowLevel
 		{
 			Time.NextFrame(FrameDeltaTime);
 			Input.SetTouches(sTouchFrames.Count > 0 ? sTouchFrames.Dequeue() : new Touch[0]);
+			Input.SetKeyDown(sKeyFrames.Count > 0 ? sKeyFrames.Dequeue() : KeyCode.None);
 			foreach (MonoBehaviour mb in sBehaviours.ToArray())
 			{
 				if (!mb.mStarted && mb.mAwoken && mb.isActiveAndEnabled)
@@ -115,7 +119,7 @@ namespace UnityEngine.LowLevel
 			{
 				if (a.isActiveAndEnabled)
 				{
-					a.Step(Time.deltaTime);
+					a.Update(Time.deltaTime);
 				}
 			}
 			foreach (MonoBehaviour mb in sBehaviours.ToArray())
@@ -144,8 +148,50 @@ namespace UnityEngine.LowLevel
 			QueueTouches(new Touch { fingerId = 0, position = p, phase = TouchPhase.Ended, tapCount = 1, deltaTime = FrameDeltaTime });
 		}
 
+		/// <summary>A drag from (x1, y1) to (x2, y2): the touch begins, moves there in even steps, one a frame, and ends.</summary>
+		public static void Drag(float x1, float y1, float x2, float y2, int inSteps)
+		{
+			Vector2 from = new Vector2(x1, y1);
+			Vector2 step = (new Vector2(x2, y2) - from) / inSteps;
+			QueueTouches(new Touch { fingerId = 0, position = from, phase = TouchPhase.Began, tapCount = 1 });
+			for (int i = 1; i <= inSteps; i++)
+			{
+				QueueTouches(new Touch { fingerId = 0, position = from + step * i, deltaPosition = step, phase = TouchPhase.Moved, tapCount = 1, deltaTime = FrameDeltaTime });
+			}
+			QueueTouches(new Touch { fingerId = 0, position = from + step * inSteps, phase = TouchPhase.Ended, tapCount = 1, deltaTime = FrameDeltaTime });
+		}
+
+		/// <summary>A pinch about (x, y): two touches begin 100 px apart across it, spread to 100 * inScale px in even steps, one a frame, and end.</summary>
+		public static void Pinch(float x, float y, float inScale, int inSteps)
+		{
+			Vector2 center = new Vector2(x, y);
+			for (int i = 0; i <= inSteps + 1; i++)
+			{
+				TouchPhase phase = i == 0 ? TouchPhase.Began : i > inSteps ? TouchPhase.Ended : TouchPhase.Moved;
+				Vector2 half = new Vector2(50f * (1f + (inScale - 1f) * Math.Min(i, inSteps) / inSteps), 0f);
+				Vector2 delta = phase == TouchPhase.Moved ? new Vector2(50f * (inScale - 1f) / inSteps, 0f) : Vector2.zero;
+				QueueTouches(new Touch { fingerId = 0, position = center - half, deltaPosition = -delta, phase = phase, tapCount = 1, deltaTime = FrameDeltaTime },
+				             new Touch { fingerId = 1, position = center + half, deltaPosition = delta, phase = phase, tapCount = 1, deltaTime = FrameDeltaTime });
+			}
+		}
+
 		/// <summary>The touches of one coming frame.</summary>
 		public static void QueueTouches(params Touch[] inTouches) { sTouchFrames.Enqueue(inTouches); }
+
+		/// <summary>A key that goes down in a coming frame (Android's back key is Escape), one a frame.</summary>
+		public static void PressKey(KeyCode inKey) { sKeyFrames.Enqueue(inKey); }
+
+		/// <summary>Sends a message to every active behaviour, as the engine sends the application's events.</summary>
+		internal static void SendToAll(string inMessage, params object[] inArgs)
+		{
+			foreach (MonoBehaviour mb in sBehaviours.ToArray())
+			{
+				if (mb.isActiveAndEnabled)
+				{
+					Call(mb, inMessage, inArgs);
+				}
+			}
+		}
 
 		/// <summary>Puts an asset where Resources.Load(inPath) finds it.</summary>
 		public static void AddResource(string inPath, Object inAsset) { sResources[inPath] = inAsset; }
@@ -183,10 +229,6 @@ namespace UnityEngine.LowLevel
 
 		internal static void ComponentAdded(Component c)
 		{
-			if (c is Animator animator)
-			{
-				sAnimators.Add(animator);
-			}
 			if (c is MonoBehaviour mb)
 			{
 				sBehaviours.Add(mb);
@@ -194,6 +236,10 @@ namespace UnityEngine.LowLevel
 				{
 					Wake(mb);
 				}
+			}
+			else if (c is Animator a)
+			{
+				sAnimators.Add(a);
 			}
 		}
 
@@ -267,18 +313,6 @@ namespace UnityEngine.LowLevel
 			if (Call(mb, "Start") is IEnumerator routine)
 			{
 				StartCoroutine(mb, routine, "Start");
-			}
-		}
-
-		/// <summary>Calls the method by name on each script of the GameObject, as an animation event does.</summary>
-		internal static void SendMessage(GameObject go, string inMethod)
-		{
-			foreach (Component c in go.mComponents.ToArray())
-			{
-				if (c is MonoBehaviour mb && !mb.mDestroyed)
-				{
-					Call(mb, inMethod);
-				}
 			}
 		}
 
@@ -521,6 +555,10 @@ namespace UnityEngine.LowLevel
 					Call(mb, "OnDestroy");
 				}
 				sBehaviours.Remove(mb);
+			}
+			if (c is Animator a)
+			{
+				sAnimators.Remove(a);
 			}
 			c.mDestroyed = true;
 		}
