@@ -141,6 +141,7 @@ public class Program
 					"appliances/delivery_2x2_anim",
 					"ui/tutorial_dialog_anim",
 					"ui/done_bounce_anim",
+					"ui/star_pop_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
