@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Prime31;
 using StarChef;
 using Xunit;
@@ -30,6 +32,44 @@ namespace Game.Tests
 			Assert.True(GameLoop.RunUntil(() => Program.Dump().Contains("\"+10\"")), "no collect dialog\n" + Program.Dump());
 			Assert.Equal(10, SCUserDetailsManager.Instance.GetInAppPurchasedCash());
 			Assert.Equal(cash, SCUserDetailsManager.Instance.GetCashCount());
+		}
+	}
+
+	/// <summary>The store and its offers as a player meets them from the `game` start.</summary>
+	public class StoreTests
+	{
+		/// <summary>A next launch (the intro played) of a new player's game.</summary>
+		static PlayerRun NextLaunch()
+		{
+			string data = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(data);
+			File.WriteAllText(Path.Combine(data, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
+			return new PlayerRun(data);
+		}
+
+		/// <summary>
+		/// A new player who has bought nothing gets the starter offer (level 1, 20 s) shortly after
+		/// the restaurant opens; its buy button ends unpaid at the billing stand-in (the game's
+		/// failure alert, the cash unchanged, the offer still there); at its end the offer goes.
+		/// </summary>
+		[Fact]
+		public void StarterOfferEndsUnpaidAndGoesWhenItsTimeEnds()
+		{
+			using (PlayerRun run = NextLaunch())
+			{
+				string screen = run.WaitFor(" #15027 ");
+				Assert.Contains("\"30 CASH\"", screen);
+				Assert.Contains("\"1.99\"", screen);
+				Assert.Matches("#6004 [^\n]*\"20\"", screen);
+
+				int before = run.Log.Length;
+				screen = run.Tap(7086);
+				Assert.Contains("Alert: IN_APP_FAIL_TITLE_ANDROID", run.Log.Substring(before));
+				Assert.Contains(" #15027 ", screen);
+				Assert.Matches("#6004 [^\n]*\"20\"", screen);
+
+				run.WaitUntil(s => !s.Contains(" #15027 "), 20000, "the offer never ended");
+			}
 		}
 	}
 }
