@@ -119,6 +119,23 @@ namespace Game.Tests
 			return screen;
 		}
 
+		/// <summary>A new data folder whose PlayerPrefs say the first-play intro has been played (a next launch).</summary>
+		public static string NextLaunchFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
+			return folder;
+		}
+
+		/// <summary>The text the dump shows for the first shown element with this tag.</summary>
+		public static string TextOf(string inScreen, int inTag)
+		{
+			Match m = Regex.Match(inScreen, " #" + inTag + @"\b[^\n]*? Text ""([^""]*)""");
+			Assert.True(m.Success, "no text #" + inTag + " on the screen\n" + inScreen);
+			return m.Groups[1].Value;
+		}
+
 		/// <summary>The screen point the dump prints for the first shown element with this tag.</summary>
 		public static (float x, float y) PointOf(string inScreen, int inTag)
 		{
@@ -139,6 +156,28 @@ namespace Game.Tests
 			Send(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", inX, inY));
 			Frames(inFramesAfter);
 			return Dump();
+		}
+
+		/// <summary>Android's back key, then frames.</summary>
+		public void Back(int inFramesAfter = 30)
+		{
+			Send("back");
+			Frames(inFramesAfter);
+		}
+
+		/// <summary>Waits for the game to quit; everything the run printed.</summary>
+		public string WaitForEnd()
+		{
+			System.Threading.Tasks.Task<string> rest = mProcess.StandardOutput.ReadToEndAsync();
+			bool ended = rest.Wait(60000);
+			if (!ended)
+			{
+				mProcess.Kill(true);
+				rest.Wait();
+			}
+			lock (mLog) { mLog.Append(rest.Result); }
+			Assert.True(ended, "the game did not quit\n" + Log);
+			return Log;
 		}
 
 		/// <summary>Ends the run; its data folder stays for a next launch.</summary>
