@@ -1,10 +1,10 @@
 // The start: stands in for the host part of the Unity player on the device. It builds the scene of the
 // start named on the command line, runs frames through the engine stand-in's PlayerLoop, turns
-// `tap X Y` into touches, runs more with `frames N`, and prints what the screen shows on `dump` and at
-// the end of the run.
+// `tap X Y` into touches and `back` into Android's back key, runs more with `frames N`, and prints
+// what the screen shows on `dump` and at the end of the run.
 //
 //   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]
-//   commands: tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | frames N | dump
+//   commands: tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump
 //
 // The commands come from the arguments, then from standard input (one a line) when it is redirected.
 // Tap coordinates are screen pixels with the origin at the bottom left, as Unity's touches have them;
@@ -32,7 +32,7 @@ public class Program
 		List<string> words = new List<string>(args);
 		if (words.Count == 0)
 		{
-			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | frames N | dump]...   starts: " + string.Join(", ", kStarts));
+			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump]...   starts: " + string.Join(", ", kStarts));
 			return 2;
 		}
 		string start = words[0];
@@ -144,6 +144,9 @@ public class Program
 					"terrain/construction_fence_fade_anim",
 					"terrain/inauguration_balloon_anim",
 					"terrain/inauguration_balloon_fly_anim",
+					"ui/tutorial_dialog_anim",
+					"ui/done_bounce_anim",
+					"ui/star_pop_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
@@ -156,6 +159,19 @@ public class Program
 						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = kIntroSeconds });
 						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "ftue_anim", animationClips = new[] { clip } };
 						blank.AddComponent<CAnimatorHelper>();
+					}
+					else if (intro == "ui/tutorial_dialog_anim")
+					{
+						// The small tutorial dialogs' intro: half a second, then their content; it holds the
+						// mascot's icon (#3078) that they look up in it.
+						AnimationClip clip = new AnimationClip { name = "tutorial_dialog_anim", length = 0.5f };
+						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
+						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "tutorial_dialog_anim", animationClips = new[] { clip } };
+						CRenderElement icon = new GameObject("mascot_icon").AddComponent<CRenderElement>();
+						icon.SetTag(3078);
+						CRenderElement anim = blank.GetComponent<CRenderElement>();
+						anim.ParGONeeded = false;
+						anim.AddChild(icon, false);
 					}
 					else
 					{
@@ -242,9 +258,15 @@ public class Program
 				PlayerLoop.RunFrames(kGestureSteps + 2);
 				i += 3;
 			}
+			else if (w[i] == "back")
+			{
+				// Android's back key, which Unity reports as Escape, in the next frame.
+				PlayerLoop.PressKey(KeyCode.Escape);
+				PlayerLoop.RunFrames(1);
+			}
 			else
 			{
-				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | frames N | dump");
+				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump");
 				return false;
 			}
 		}
@@ -356,6 +378,8 @@ public class Program
 		{
 			case Text t:
 				return "\"" + t.text.Replace("\n", "\\n") + "\"";
+			case COnOffControl o:
+				return o.GetState() ? "on" : "off";
 			case Image i when i.sprite != null:
 				return "sprite=" + i.sprite.name;
 			case SpriteRenderer s when s.sprite != null:
