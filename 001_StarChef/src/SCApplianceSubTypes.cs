@@ -1,9 +1,8 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Appliance sub types (entity sub_type values of appliances), from 1. Grill and oil fryer are
-	/// the cooking appliances under their other names (1 and 2): the store sells sub type 1, and a
-	/// tap on one on the map goes to its delivery or its cooking.
+	/// Appliance sub types (entity sub_type values of appliances), from 1. The appliance store sells
+	/// sub type 1; a tap on a grill or oil fryer on the map goes to its delivery or its cooking.
 	/// </summary>
 	public enum SCApplianceSubTypes
 	{

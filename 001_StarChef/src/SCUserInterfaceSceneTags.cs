@@ -324,11 +324,12 @@ namespace StarChef
 		eHelperPopUp = 30021,
 
 		/// <summary>
-		/// The bottom bar's code reads the store tags above under these names as well; the group
-		/// that holds the bars, the menu button, its sparkle and the unlock counts have their own.
+		/// The bottom bar's code reads the store tags above under these names as well: the group
+		/// is the bottom menu, its bar the store buttons' holder that slides; the menu button, its
+		/// sparkle and the unlock counts have their own.
 		/// </summary>
-		eUserInterfaceSceneTopBarGroup = 1000,
-		eBottomBar = eBottomMenu,
+		eUserInterfaceSceneTopBarGroup = eBottomMenu,
+		eBottomBar = SC_MENU_ICON_TAGS.SC_STORE_CLOSE_HOLDER_ELEMENTS,
 		eBottomBarStoreButton = eBottomMenuStoreButton,
 		eBottomBarMenuButton = 5017,
 		eBottomBarMenuButtonSparkle = 11057,

@@ -14,7 +14,6 @@ namespace StarChef
 		eSCTagHideBottomMenuSelectNameBackground = 5700900,
 		eSCTagHideMenuBarButton = 5701000,
 		eSCTagHideMenuBarButtonBGArrow = 5701100,
-		eSCTagObjectPlacement = 5701300,
 		eSCTagRedesignGlowAnim = 5701500,
 		eSCTagShowMenuBarButton = 5701700,
 		eSCTagShowMenuBarButtonDefIcon = 5701800,
@@ -30,6 +29,8 @@ namespace StarChef
 		eSCTagSettingsButton = (int)UserInterfaceSceneTags.eSettingButton,
 		eSCTagSocialButton = (int)UserInterfaceSceneTags.eSocialButton,
 		eSCTagRedesignCancelButtonGlow = (int)UserInterfaceSceneTags.eRedesignDoneGlow,
-		eSCTagBasicDecorativeDone = (int)UserInterfaceSceneTags.eBasicDecorativeDone
+		eSCTagBasicDecorativeDone = (int)UserInterfaceSceneTags.eBasicDecorativeDone,
+		/// <summary>The placement controls (OK, cancel, flip, store) SetupRedesignControl builds.</summary>
+		eSCTagObjectPlacement = (int)UserInterfaceSceneTags.eRedesignControlElement
 	}
 }
