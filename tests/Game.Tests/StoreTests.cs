@@ -1,5 +1,4 @@
-using System;
-using System.IO;
+using Neuron;
 using Prime31;
 using StarChef;
 using Xunit;
@@ -28,23 +27,48 @@ namespace Game.Tests
 			mServer.ReceiptsForTest.Add("receipt of " + productId);
 			GoogleIABManager.ReportPurchaseForTest(new GooglePurchase { productId = productId, originalJson = "receipt of " + productId, signature = "test" });
 
-			// cash_pack_1 gives 10 at level 1, held for the collect dialog, which shows it.
+			// cash_pack_1 gives 10 at level 1, held for the collect dialog, which shows it; its claim
+			// credits it.
 			Assert.True(GameLoop.RunUntil(() => Program.Dump().Contains("\"+10\"")), "no collect dialog\n" + Program.Dump());
-			Assert.Equal(10, SCUserDetailsManager.Instance.GetInAppPurchasedCash());
 			Assert.Equal(cash, SCUserDetailsManager.Instance.GetCashCount());
+			ui.HandleTouchEndEvent(ui.GetComponent<CRenderElement>().ChildWithTag<CControlElement>(12233));
+			Assert.Equal(cash + 10, SCUserDetailsManager.Instance.GetCashCount());
+			Assert.Equal(0, SCUserDetailsManager.Instance.GetInAppPurchasedCash());
 		}
 	}
 
 	/// <summary>The store and its offers as a player meets them from the `game` start.</summary>
 	public class StoreTests
 	{
-		/// <summary>A next launch (the intro played) of a new player's game.</summary>
-		static PlayerRun NextLaunch()
+		/// <summary>
+		/// The top bar's cash (#5004) opens the store on its cash packs, from inapp_data; a pack
+		/// tapped ends unpaid at the billing stand-in (the game's failure alert, the cash unchanged);
+		/// the coins tab (#5532) lists the coin packs.
+		/// </summary>
+		[Fact]
+		public void StoreListsItsPacksAndAPackTappedEndsUnpaid()
 		{
-			string data = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(data);
-			File.WriteAllText(Path.Combine(data, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
-			return new PlayerRun(data);
+			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
+			{
+				// The starter offer comes first for a new player: closed.
+				run.WaitFor(" #15027 ");
+				run.Tap(7084);
+				string screen = run.Tap(5004, 60);
+				Assert.Equal("CASH_PACKS", PlayerRun.TextOf(screen, 4210700));
+				Assert.Contains("\"10 INAPP_CASH\"", screen);
+				Assert.Contains("\"$0.99\"", screen);
+				Assert.Contains("\"66 INAPP_CASH\"", screen);
+				Assert.Contains("\"$4.99\"", screen);
+
+				int before = run.Log.Length;
+				screen = run.Tap(5534, 60);
+				Assert.Contains("Alert: IN_APP_FAIL_TITLE_ANDROID", run.Log.Substring(before));
+				Assert.Equal("20", PlayerRun.TextOf(screen, 6004));
+
+				screen = run.Tap(5532);
+				Assert.Equal("COIN_PACKS", PlayerRun.TextOf(screen, 4210700));
+				Assert.Contains("\"1000 INAPP_COINS\"", screen);
+			}
 		}
 
 		/// <summary>
@@ -55,18 +79,18 @@ namespace Game.Tests
 		[Fact]
 		public void StarterOfferEndsUnpaidAndGoesWhenItsTimeEnds()
 		{
-			using (PlayerRun run = NextLaunch())
+			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
 			{
 				string screen = run.WaitFor(" #15027 ");
 				Assert.Contains("\"30 CASH\"", screen);
 				Assert.Contains("\"1.99\"", screen);
-				Assert.Matches("#6004 [^\n]*\"20\"", screen);
+				Assert.Equal("20", PlayerRun.TextOf(screen, 6004));
 
 				int before = run.Log.Length;
 				screen = run.Tap(7086);
 				Assert.Contains("Alert: IN_APP_FAIL_TITLE_ANDROID", run.Log.Substring(before));
 				Assert.Contains(" #15027 ", screen);
-				Assert.Matches("#6004 [^\n]*\"20\"", screen);
+				Assert.Equal("20", PlayerRun.TextOf(screen, 6004));
 
 				run.WaitUntil(s => !s.Contains(" #15027 "), 20000, "the offer never ended");
 			}

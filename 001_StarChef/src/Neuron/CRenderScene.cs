@@ -176,9 +176,10 @@ namespace Neuron
 			{
 				text.SetText(value.GetString());
 			}
-			// An on/off switch is a control too: it gets its control element here, and so does a list
-			// that takes taps.
-			CControlElement control = inElement is COnOffControl ? ((COnOffControl)inElement).controlElement : inElement.GetComponent<CControlElement>();
+			// An on/off switch and a push button are controls too: they get their control element here,
+			// and so does a list that takes taps.
+			CControlElement control = inElement is COnOffControl ? ((COnOffControl)inElement).controlElement
+				: inElement is CPushElement ? ((CPushElement)inElement).controlElement : inElement.GetComponent<CControlElement>();
 			if (control == null && inData.TryGetProperty("isActive", out value))
 			{
 				control = (inElement as CListElement)?.controlElement;
