@@ -28,6 +28,27 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>
+		/// The gift dialog of a fresh Android game: its button credits the amount it shows to the
+		/// cash, which the top bar shows once the collect animation lands, and closes the dialog.
+		/// </summary>
+		[Fact]
+		public void GiftButtonCollectsTheAmountShownIntoTheCashAndClosesTheDialog()
+		{
+			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
+			{
+				string screen = run.WaitFor("GIFT_FOR_YOU");
+				int cash = int.Parse(PlayerRun.TextOf(screen, 6004));
+				int gift = int.Parse(PlayerRun.TextOf(screen, 11533).TrimStart('+'));
+
+				run.Tap(10531);
+				screen = run.WaitUntil(s => PlayerRun.TextOf(s, 6004) != cash.ToString(), 600, "the cash stayed at " + cash);
+
+				Assert.Equal((cash + gift).ToString(), PlayerRun.TextOf(screen, 6004));
+				Assert.DoesNotContain("GIFT_FOR_YOU", screen);
+			}
+		}
+
 		/// <summary>The top bar writes its XP and goodies in the composite form.</summary>
 		[Fact]
 		public void CStringWithFormatFillsACompositeFormat()
