@@ -41,19 +41,20 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// inValue times the multiplier.
+		/// inValue times the multiplier while the pack is active; inValue otherwise.
 		/// </summary>
 		public int GetMultipliedValue(int inValue)
 		{
-			return inValue * mMultiplier;
+			return IsActive() ? inValue * mMultiplier : inValue;
 		}
 
 		/// <summary>
-		/// inValue less the multiplier taken as a percentage: 600 at 25 gives 450.
+		/// inValue less the multiplier taken as a percentage while the pack is active (600 at 25
+		/// gives 450); inValue otherwise.
 		/// </summary>
 		public int GetReducedValue(int inValue)
 		{
-			return inValue - (int)(inValue * mMultiplier / 100.0f);
+			return IsActive() ? inValue - (int)(inValue * mMultiplier / 100.0f) : inValue;
 		}
 
 		/// <summary>

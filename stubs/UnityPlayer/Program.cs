@@ -132,6 +132,7 @@ public class Program
 					"ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim",
 					"ui/sparkle_anim",
 					"ui/booster_magic_anim",
+					"ui/booster_active_anim",
 					"ui/attribute_collection_anim",
 					"ui/star_glow_anim",
 					"ui/level_display_anim",

@@ -21,8 +21,11 @@ namespace Game.Tests
 		const string kDeviceId = "5c1d0e7a93b24f68";
 		const int kStation = 1, kFridge = 2;
 
-		/// <summary>Starts the game of a returning player and waits for the restaurant with no dialog over it.</summary>
-		static PlayerRun StartRestaurant(out string outScreen)
+		/// <summary>
+		/// Starts the game of a returning player (the level tutorial's steps done, at the level given),
+		/// saved on the server stand-in.
+		/// </summary>
+		internal static PlayerRun ReturningPlayer(int inLevel = 1)
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
@@ -30,12 +33,20 @@ namespace Game.Tests
 			PlayerRun run = new PlayerRun(folder);
 			JsonNode profile = JsonNode.Parse(File.ReadAllText(Path.Combine(AssetsFolder(), "game", "mygame_1.json")));
 			profile["profile_data"]["tutorial"] = new JsonObject { ["completed"] = new JsonArray(10, 1, 2, 3, 1000) };
+			profile["profile_data"]["u_score"]["level"] = inLevel;
 			run.Server.Answer(new JsonObject
 			{
 				["message_type"] = 119,
 				["game_id"] = kDeviceId,
 				["message_data"] = new JsonObject { ["game_data"] = Uri.EscapeDataString(Convert.ToBase64String(Gzip(profile.ToJsonString()))) }
 			});
+			return run;
+		}
+
+		/// <summary>Starts the game of a returning player and waits for the restaurant with no dialog over it.</summary>
+		static PlayerRun StartRestaurant(out string outScreen)
+		{
+			PlayerRun run = ReturningPlayer();
 			string screen = run.WaitUntil(s => s.Contains(" #" + kStation + " @") && !s.Contains("LOADING ("), 6000, "the restaurant never showed");
 			// The offers the main screen opens at a start: each is closed as a player closes it.
 			for (int frames = 0, steps = 0; frames < 600; frames += 50, steps++)
@@ -92,7 +103,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The centre of a map object (the pivot the dump prints above its element).</summary>
-		static (float x, float y) CentreOf(string inScreen, int inObjectId)
+		internal static (float x, float y) CentreOf(string inScreen, int inObjectId)
 		{
 			Match m = Regex.Match(inScreen, @"PivotGO\(Clone\) @\((-?\d+), (-?\d+)\)\n *CControlElement #" + inObjectId + " @");
 			Assert.True(m.Success, "no map object #" + inObjectId + " on the screen\n" + inScreen);

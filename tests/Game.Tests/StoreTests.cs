@@ -50,9 +50,8 @@ namespace Game.Tests
 		{
 			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
 			{
-				// The starter offer comes first for a new player: closed.
-				run.WaitFor(" #15027 ");
-				run.Tap(7084);
+				run.WaitUntil(s => s.Contains("GIFT_FOR_YOU") && !s.Contains("LOADING ("), 6000, "the main screen never showed");
+				run.Frames(60);
 				string screen = run.Tap(5004, 60);
 				Assert.Equal("CASH_PACKS", PlayerRun.TextOf(screen, 4210700));
 				Assert.Contains("\"10 INAPP_CASH\"", screen);
@@ -72,14 +71,14 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// A new player who has bought nothing gets the starter offer (level 1, 20 s) shortly after
-		/// the restaurant opens; its buy button ends unpaid at the billing stand-in (the game's
-		/// failure alert, the cash unchanged, the offer still there); at its end the offer goes.
+		/// A player at level 2 who has bought nothing gets the starter offer (20 s) shortly after the
+		/// restaurant opens; its buy button ends unpaid at the billing stand-in (the game's failure
+		/// alert, the cash unchanged, the offer still there); at its end the offer goes.
 		/// </summary>
 		[Fact]
 		public void StarterOfferEndsUnpaidAndGoesWhenItsTimeEnds()
 		{
-			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
+			using (PlayerRun run = RestaurantTests.ReturningPlayer(2))
 			{
 				string screen = run.WaitFor(" #15027 ");
 				Assert.Contains("\"30 CASH\"", screen);
@@ -94,6 +93,50 @@ namespace Game.Tests
 
 				run.WaitUntil(s => !s.Contains(" #15027 "), 20000, "the offer never ended");
 			}
+		}
+
+		/// <summary>
+		/// A returning player is offered the booster pack (cook time, 20 cash for 1 h) and can close
+		/// the offer: the soup station's recipe takes its 3 s. Reopened from its panel (#7200) and
+		/// bought with the cash, it runs: the panel counts its hour down, the panel opens its status
+		/// (the time left), and the recipe takes half its time.
+		/// </summary>
+		[Fact]
+		public void BoosterPackBoughtWithCashHalvesTheCookTimeWhileItRuns()
+		{
+			using (PlayerRun run = RestaurantTests.ReturningPlayer())
+			{
+				// The offer, once its dialog has shown (taps wait for its show animation).
+				run.WaitFor(" #15054 ");
+				run.Frames(60);
+				string screen = run.Tap(10570);
+				Assert.Equal("3s", RecipeTime(run, screen));
+
+				screen = run.Tap(7200, 60);
+				Assert.Equal("BOOSTER_COOK_TIME_DESC", PlayerRun.TextOf(screen, 11578));
+				Assert.Matches("SCBoosterPackDialog #15054[\\s\\S]* #11580 [^\\n]*\"1h 0m\"", screen);
+				Assert.Equal("20", PlayerRun.TextOf(screen, 11579));
+				int before = run.Log.Length;
+				screen = run.Tap(10571, 60);
+				Assert.Contains("Alert: PURCHASE_SUCCESSFUL: BOOSTER_COOK_TIME_BOUGHT", run.Log.Substring(before));
+				Assert.Equal("0", PlayerRun.TextOf(screen, 6004));
+				Assert.StartsWith("00:59:", PlayerRun.TextOf(screen, 11580));
+
+				screen = run.Tap(7200, 60);
+				Assert.Equal("BOOSTER_COOK_TIME_HDR", PlayerRun.TextOf(screen, 11752));
+				Assert.Equal("1h 0m", PlayerRun.TextOf(screen, 11553));
+				screen = run.Tap(10752);
+				Assert.Equal("2s", RecipeTime(run, screen));
+			}
+		}
+
+		/// <summary>The cook time the soup station's recipe scene shows (closed again after).</summary>
+		static string RecipeTime(PlayerRun inRun, string inScreen)
+		{
+			(float x, float y) = RestaurantTests.CentreOf(inScreen, 1);
+			string time = PlayerRun.TextOf(inRun.Tap(x, y, 60), 11311);
+			inRun.Tap(5140);
+			return time;
 		}
 	}
 }
