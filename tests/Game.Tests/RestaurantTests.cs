@@ -22,7 +22,7 @@ namespace Game.Tests
 		const int kStation = 1, kFridge = 2;
 
 		/// <summary>Starts the game of a returning player and waits for the restaurant with no dialog over it.</summary>
-		static PlayerRun StartRestaurant(out string outScreen)
+		static PlayerRun StartRestaurant(out string outScreen, Action<JsonNode> inProfileChange = null)
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
@@ -30,6 +30,7 @@ namespace Game.Tests
 			PlayerRun run = new PlayerRun(folder);
 			JsonNode profile = JsonNode.Parse(File.ReadAllText(Path.Combine(AssetsFolder(), "game", "mygame_1.json")));
 			profile["profile_data"]["tutorial"] = new JsonObject { ["completed"] = new JsonArray(10, 1, 2, 3, 1000) };
+			inProfileChange?.Invoke(profile["profile_data"]);
 			run.Server.Answer(new JsonObject
 			{
 				["message_type"] = 119,
@@ -99,6 +100,27 @@ namespace Game.Tests
 			return (float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture));
 		}
 
+		/// <summary>A tap at a map object's centre; the screen after it.</summary>
+		static string TapObject(PlayerRun inRun, string inScreen, int inObjectId)
+		{
+			(float x, float y) = CentreOf(inScreen, inObjectId);
+			return inRun.Tap(x, y, 60);
+		}
+
+		/// <summary>Runs the game until the screen shows the text, letting real time pass (the game's timers read the clock).</summary>
+		static string WaitInRealTime(PlayerRun inRun, string inText, int inSeconds)
+		{
+			string screen = inRun.Dump();
+			for (int i = 0; i < inSeconds * 4 && !screen.Contains(inText); i++)
+			{
+				System.Threading.Thread.Sleep(250);
+				inRun.Frames(10);
+				screen = inRun.Dump();
+			}
+			Assert.True(screen.Contains(inText), "the screen never showed " + inText + "\n" + screen);
+			return screen;
+		}
+
 		/// <summary>
 		/// The map: a tap on the soup station opens its recipe scene; a drag pans the restaurant
 		/// with the finger and stops at the map's bounds; a pinch zooms out.
@@ -108,8 +130,7 @@ namespace Game.Tests
 		{
 			using (PlayerRun run = StartRestaurant(out string screen))
 			{
-				(float sx, float sy) = CentreOf(screen, kStation);
-				screen = run.Tap(sx, sy, 60);
+				screen = TapObject(run, screen, kStation);
 				Assert.True(screen.Contains("SCRecipeCookScene #15018"), screen);
 				Assert.Equal("ROASTED_TOMATO_SOUP", PlayerRun.TextOf(screen, 6150));
 				screen = run.Tap(5140);
@@ -133,6 +154,39 @@ namespace Game.Tests
 				screen = run.Pinch(512, 384, 0.5f);
 				float after = Math.Abs(CentreOf(screen, kStation).x - CentreOf(screen, kFridge).x);
 				Assert.True(after < before * 0.9f, $"the pinch took the station and fridge from {before} to {after} apart");
+			}
+		}
+
+		/// <summary>
+		/// Cooking, for a player who has cooked the soup before: the station's recipe scene shows how
+		/// much of each ingredient storage holds for the recipe; Cook takes them and the slot cooks
+		/// for the recipe's time; a tap on the station then collects the dish to the serving counter,
+		/// whose banner rises. The scene shows the storage emptied, and a second Cook, without the
+		/// ingredients, is refused with the instant-cook offer.
+		/// </summary>
+		[Fact]
+		public void TheStationCooksFromStorageATapCollectsTheDishAndCookWithoutIngredientsIsRefused()
+		{
+			using (PlayerRun run = StartRestaurant(out string screen, profile => profile["game_state"]["cooked_once"] = new JsonArray(7001)))
+			{
+				screen = TapObject(run, screen, kStation);
+				Assert.Matches("#93009[^\n]*Text \"2\"[\\s\\S]*#93036[^\n]*Text \"/2\"[\\s\\S]*#93009[^\n]*Text \"1\"", screen);
+				screen = run.Tap(5151);
+				Assert.Matches("^[0-9]s$", PlayerRun.TextOf(screen, 6163));
+
+				// The slot shows READY once its time is up; the station holds the dish a second later
+				// (its whole seconds left below zero).
+				WaitInRealTime(run, "Text \"READY\"", 10);
+				System.Threading.Thread.Sleep(1500);
+				screen = run.Tap(5140);
+				screen = TapObject(run, screen, kStation);
+				Assert.Equal("SERVING_COUNTER", PlayerRun.TextOf(screen, 6700));
+
+				screen = TapObject(run, screen, kStation);
+				Assert.Matches("#93009[^\n]*Text \"0\"[\\s\\S]*#93036[^\n]*Text \"/2\"[\\s\\S]*#93009[^\n]*Text \"0\"", screen);
+				screen = run.Tap(5151);
+				Assert.Contains("SCInstantDialog", screen);
+				Assert.DoesNotMatch("#6163[^\n]*Text", screen);
 			}
 		}
 	}
