@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -12,18 +13,55 @@ namespace Game.Tests
 	/// </summary>
 	public class SettingsSaveTests
 	{
-		/// <summary>A data folder of a device that has shown the first-play intro.</summary>
-		static string IntroPlayedFolder()
+		/// <summary>
+		/// A data folder of a device with a game saved on it, past the first-play intro and the
+		/// first level's tutorial: the starter profile's restaurant.
+		/// </summary>
+		static string SavedGameFolder()
 		{
 			string data = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(data);
+			Directory.CreateDirectory(Path.Combine(data, "files", "assets", "game"));
 			File.WriteAllText(Path.Combine(data, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
+			string game = "{\"profile_data\":{\"u_score\":{\"coins\":1000,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":1},"
+				+ "\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3]}}}";
+			File.WriteAllBytes(Path.Combine(data, "files", "assets", "game", "mygame_1.json"), StarChef.D3Encoding.Encrypt(Encoding.UTF8.GetBytes(game)));
 			return data;
 		}
 
+		/// <summary>
+		/// Closes the dialogs on the screen with the back key, top first, and those the game shows
+		/// after them (after the gift: the booster pack offer, the placement note, the sign-in
+		/// reminder); the main screen then.
+		/// </summary>
+		static string CloseDialogs(PlayerRun inRun)
+		{
+			for (int i = 0; i < 8; i++)
+			{
+				inRun.Frames(150);
+				string screen = inRun.Dump();
+				if (!screen.Contains("SCDialogScene"))
+				{
+					return screen;
+				}
+				inRun.Back();
+			}
+			throw new InvalidOperationException("dialogs keep coming\n" + inRun.Dump());
+		}
+
+		/// <summary>The main screen once the gift dialog is closed by its button and the rest by back.</summary>
 		static string MainScreen(PlayerRun inRun)
 		{
-			return inRun.WaitUntil(screen => screen.Contains("GIFT_FOR_YOU") && !screen.Contains("LOADING ("), 6000, "the main screen never showed");
+			inRun.WaitUntil(screen => screen.Contains("GIFT_FOR_YOU") && !screen.Contains("LOADING ("), 6000, "the gift dialog never showed");
+			inRun.Tap(10532);
+			return CloseDialogs(inRun);
+		}
+
+		/// <summary>Leaves the game: back on the main screen, whose quit alert the device answers OK.</summary>
+		static string Leave(PlayerRun inRun)
+		{
+			CloseDialogs(inRun);
+			inRun.Back();
+			return inRun.WaitForEnd();
 		}
 
 		/// <summary>What the run printed after the last time the device cancelled all notifications.</summary>
@@ -50,27 +88,22 @@ namespace Game.Tests
 		[Fact]
 		public void ComeBackNotificationIsHeldOnLeavingUnlessTurnedOffInItsDialog()
 		{
-			using (PlayerRun run = new PlayerRun(IntroPlayedFolder()))
+			using (PlayerRun run = new PlayerRun(SavedGameFolder()))
 			{
 				MainScreen(run);
-				run.Back();
-				string log = run.WaitForEnd();
+				string log = Leave(run);
 				Assert.Contains("Alert: EXIT_GAME: EXIT_GAME_DESCRIPTION [OK | Cancel]", log);
 				Assert.Contains("held: in 86400 s, Star Chef: LOC_NOTI_COME_BACK", HeldSinceLastCancel(log));
 			}
-			using (PlayerRun run = new PlayerRun(IntroPlayedFolder()))
+			using (PlayerRun run = new PlayerRun(SavedGameFolder()))
 			{
 				MainScreen(run);
 				run.Tap(2004);
 				string screen = run.Tap(10375);
 				(float x, float y) = RowOf(screen, "LOC_NOTIF_COM_BAK");
 				screen = run.Tap(x, y);
-				Assert.Matches("Text \"LOC_NOTIF_COM_BAK\"\n[^\n]*\n[^\n]*#9337[^\n]* off\n", screen);
-				// Back closes the notifications dialog, then settings, then brings the quit alert.
-				run.Back();
-				run.Back();
-				run.Back();
-				Assert.DoesNotContain("LOC_NOTI_COME_BACK", HeldSinceLastCancel(run.WaitForEnd()));
+				Assert.Matches("Text \"LOC_NOTIF_COM_BAK\"\n[^\n]*\n[^\n]*#9337[^\n]* COnOffControl\\(disabled\\) off ", screen);
+				Assert.DoesNotContain("LOC_NOTI_COME_BACK", HeldSinceLastCancel(Leave(run)));
 			}
 		}
 	}
