@@ -895,7 +895,11 @@ namespace StarChef
 		eSCTerrainSubTypeParkingMarking = 36,
 		eSCTerrainSubTypeSupermarket = 37,
 		eSCTerrainTYpeCommunityTruckPlot = 38,
-		eSCTerrainTaskControl = 39,
+		/// <summary>
+		/// Terrain that takes a tap (the trucks, the login box, the boards) is the active building
+		/// type, one of the terrain sub types that the game object manager updates.
+		/// </summary>
+		eSCTerrainTaskControl = eSCTerrainTypeActiveBuilding,
 		eSCTerrainTruck = 40,
 		eSCTerrainTypeBase = 41,
 		eSCTerrainTypeBeachCabin = 42,

@@ -530,13 +530,14 @@ namespace StarChef
 		public const uint SC_OFFER_WALL_OBJECTIVE_ID = 11051;
 
 		/// <summary>
-		/// Terrain regions a new object may be placed in, from 1.
+		/// The catering areas (terrain groups 33 and 34, and a third), whose trucks drive the
+		/// traffic region of the same id.
 		/// </summary>
 		public enum eSCTerrainRegionChoose
 		{
-			eSCTerrainRegionChoose1 = 1,
-			eSCTerrainRegionChoose2 = 2,
-			eSCTerrainRegionChoose3 = 3
+			eSCTerrainRegionChoose1 = 33,
+			eSCTerrainRegionChoose2 = 34,
+			eSCTerrainRegionChoose3 = 35
 		}
 
 		/// <summary>

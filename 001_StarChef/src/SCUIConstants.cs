@@ -19,9 +19,9 @@ namespace StarChef
 		public const int CHEF_WINE_COUNTER_SCENE_PREFAB_MAX_ORDER_IPAD = 30;
 		public const int CHEF_WINE_COUNTER_SCENE_PREFAB_MAX_ORDER_IPHONE = 30;
 		public const string CHEF_WINE_COUNTER_SCENE_PREFAB_NAME = "main_ui/chef_wine_counter_scene";
-		public const int DECORATIVES_MAX_TAG = 4801800;
+		public const int DECORATIVES_MAX_TAG = 15047;
 		public const int DECORATIVES_SCENE_PREFAB_MAX_ORDER = 30;
-		public const string DECORATIVES_SCENE_PREFAB_NAME = "main_ui/decorative_scene";
+		public const string DECORATIVES_SCENE_PREFAB_NAME = "main_ui/increased_goodies_max_count";
 		public const string EVENT_GOAL_ANIM_URL = "event_goal_anim_url";
 		public const int FOOD_TRUCK_SCENE_PREFAB_MAX_ORDER = 30;
 		public const string FOOD_TRUCK_SCENE_PREFAB_NAME = "main_ui/food_truck_scene";

@@ -7,7 +7,9 @@ namespace StarChef
 	/// A vehicle on the map (traffic, food truck, catering and community trucks). It drives its
 	/// path tile by tile at mSpeed pixels a second. A vehicle set to park stops at the end of its
 	/// path, tells its manager it reached the shop position, and stays for the park duration
-	/// (seconds from the park start time); then it drives its path back and stops.
+	/// (seconds from the park start time); then it drives its path back, and at its start tells its
+	/// manager it is back (the deliver position). One parked at the start of its path drives it
+	/// when its park time is up.
 	/// </summary>
 	public class SCVehicle : SCGameObject
 	{
@@ -127,6 +129,16 @@ namespace StarChef
 			}
 		}
 
+		private void ReachedDeliverPosition()
+		{
+			uint entityID = mEntityID;
+			if (entityID == (uint)SCGameEntityId.eSCGameEntityIdCaterTruckOne || entityID == (uint)SCGameEntityId.eSCGameEntityIdCaterTruckTwo
+				|| entityID == (uint)SCGameEntityId.eSCGameEntityIdCaterTruckThree)
+			{
+				SCCateringOrderManager.Instance.CateringOrderTruckInDeliverPosition((int)entityID);
+			}
+		}
+
 		public override void Update(float inVal)
 		{
 			base.Update(inVal);
@@ -134,7 +146,17 @@ namespace StarChef
 			{
 				if (mParkStartTime > 0 && SCGameTimeManager.Instance().GetCurrentTime() - mParkStartTime >= mParkDuration)
 				{
-					SetParkOff();
+					if (mPathIndex == 0 && mPath.Count > 1)
+					{
+						// Parked at the start of its path (a catering truck waiting for its
+						// order): it drives to its shop position, where it parks.
+						mParkStartTime = 0;
+						mState = SCVehicleState.eSCVehicleStateFollowPath;
+					}
+					else
+					{
+						SetParkOff();
+					}
 				}
 				return;
 			}
@@ -172,6 +194,14 @@ namespace StarChef
 			else
 			{
 				mState = SCVehicleState.eSCVehicleStateNone;
+				if (mIsLeaving)
+				{
+					// Back at the start: the path faces forward again for the next trip.
+					mPath.Reverse();
+					mPathIndex = 0;
+					mIsLeaving = false;
+					ReachedDeliverPosition();
+				}
 			}
 		}
 	}

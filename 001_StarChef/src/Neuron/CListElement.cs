@@ -26,6 +26,7 @@ namespace Neuron
 		protected CSize mItemSize;
 		protected CPoint mContentOffset;
 		protected Dictionary<long, CRenderElement> mItems = new Dictionary<long, CRenderElement>();
+		private CPoint mCurrentIndex = CGeometry.CPointMake(0, 0);
 		private CControlElement mControlElement;
 
 		public CRenderElement renderElement
@@ -318,19 +319,24 @@ namespace Neuron
 		}
 
 		/// <summary>
-		/// The item (row, column) under the last touch; (-1, -1) when the touch is on none.
+		/// The current item (row, column): the one under the last touch that was on the list
+		/// ((-1, -1) when that touch is on none); a touch elsewhere keeps it; the first at the start.
 		/// </summary>
 		public CPoint GetCurrentIndex()
 		{
 			CPoint touch = CEventManager.Instance().GetTouchPoint();
-			foreach (KeyValuePair<long, CRenderElement> pair in mItems)
+			if (CGeometry.CRectContainsPoint(GetTouchRect(), touch))
 			{
-				if (CGeometry.CRectContainsPoint(pair.Value.GetTouchRect(), touch))
+				mCurrentIndex = CGeometry.CPointMake(-1, -1);
+				foreach (KeyValuePair<long, CRenderElement> pair in mItems)
 				{
-					return CGeometry.CPointMake(pair.Key >> 32, pair.Key & 0xffffffff);
+					if (CGeometry.CRectContainsPoint(pair.Value.GetTouchRect(), touch))
+					{
+						mCurrentIndex = CGeometry.CPointMake(pair.Key >> 32, pair.Key & 0xffffffff);
+					}
 				}
 			}
-			return CGeometry.CPointMake(-1, -1);
+			return mCurrentIndex;
 		}
 
 		public int GetCurrentVisibilityLowerIndex
