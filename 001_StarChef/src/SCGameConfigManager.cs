@@ -840,7 +840,7 @@ namespace StarChef {
 			if (aContent.Length > 0) {
 				object aObject = SCUtilities.Deserialize(aContent);
 				if (aObject is List<object>) {
-					SCTextConfigManager.Instance().InitLocalizationTextFromJSON(aObject as List<object>);
+					SCTextConfigManager.Instance().InitLocalizationTextFromJSON(aObject as List<object>, aLanguage);
 				}
 			}
 			else {

@@ -158,11 +158,11 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// Writes the language bundle (a list of {"key", "value"} entries) as the selected
-		/// language's localization file, "&lt;language&gt;.lproj/Localization.json" in the
-		/// documents folder, where the localization manager reads it.
+		/// Writes the bundle of a language (a list of {"key", "value"} entries) as that language's
+		/// localization file, "&lt;language&gt;.lproj/Localization.json" in the documents folder,
+		/// where the localization manager reads it once the language is selected.
 		/// </summary>
-		public void InitLocalizationTextFromJSON(List<object> inJson)
+		public void InitLocalizationTextFromJSON(List<object> inJson, string inLanguage)
 		{
 			Dictionary<string, object> texts = new Dictionary<string, object>();
 			if (inJson != null)
@@ -176,7 +176,7 @@ namespace StarChef
 					}
 				}
 			}
-			string path = CPathUtilities.GetFullPathForPathFromDocumentDirectory(SCUtilities.GetSelectedLanguage() + ".lproj/Localization.json");
+			string path = CPathUtilities.GetFullPathForPathFromDocumentDirectory(inLanguage + ".lproj/Localization.json");
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			File.WriteAllText(path, SCUtilities.Serialize(texts));
 		}

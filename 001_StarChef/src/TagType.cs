@@ -2,16 +2,17 @@ namespace StarChef
 {
 	/// <summary>
 	/// Tags read by SCAboutScene.cs, SCRecipeCookScene.6.cs.
-	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
+	/// A tag that names an element of a screen's own tag enum takes that enum's number, and the
+	/// about scene's buttons the numbers the user interface scene routes to it (7010, 7011); the
 	/// others have numbers of their own, unique in this class.
 	/// </summary>
 	public enum TagType
 	{
-		TAG_ABOUT_SCENE_CLOSE_BUTTON = 7000100,
+		TAG_ABOUT_SCENE_CLOSE_BUTTON = 7010,
 		TAG_ABOUT_SCENE_COLYRIGHT_TEXT = 7000200,
 		TAG_ABOUT_SCENE_GAME_SITE_TEXT = 7000300,
 		TAG_ABOUT_SCENE_MUSIC_BY_TEXT = 7000400,
-		TAG_ABOUT_SCENE_PRIVACY_POLICY_BUTTON = 7000500,
+		TAG_ABOUT_SCENE_PRIVACY_POLICY_BUTTON = 7011,
 		TAG_ABOUT_SCENE_PRIVACY_POLICY_TEXT = 7000600,
 		TAG_ABOUT_SCENE_RESET_GAME_BUTTON = 7000700,
 		TAG_ABOUT_SCENE_TITLE = 7000800,

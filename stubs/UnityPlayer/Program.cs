@@ -172,6 +172,8 @@ public class Program
 				GameObject quad = new GameObject("Quad");
 				quad.transform.SetParent(assets.transform);
 				PlayerLoop.AddResource("Prefab/Quad", quad);
+				// The restaurant's music (its sound is not here: a blank clip).
+				PlayerLoop.AddResource("assets/music/main-street", new AudioClip { name = "main-street" });
 				GameObject game = new GameObject("StarChef");
 				game.SetActive(false);
 				game.transform.SetParent(camera.transform);
@@ -321,6 +323,8 @@ public class Program
 				return "\"" + t.text.Replace("\n", "\\n") + "\"";
 			case COnOffControl o:
 				return o.GetState() ? "on" : "off";
+			case AudioSource a when a.isPlaying:
+				return "playing " + a.clip.name;
 			case Image i when i.sprite != null:
 				return "sprite=" + i.sprite.name;
 			case SpriteRenderer s when s.sprite != null:

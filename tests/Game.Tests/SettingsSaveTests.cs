@@ -14,16 +14,20 @@ namespace Game.Tests
 	public class SettingsSaveTests
 	{
 		/// <summary>
-		/// A data folder of a device with a game saved on it, past the first-play intro and the
-		/// first level's tutorial: the starter profile's restaurant.
+		/// A data folder of a device with a game saved on it (in a new folder, or again in the one
+		/// given), past the first-play intro and the first tutorials (up to the help button's):
+		/// the starter profile's restaurant.
 		/// </summary>
-		static string SavedGameFolder()
+		static string SavedGameFolder(string inData = null)
 		{
-			string data = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
+			string data = inData ?? Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Path.Combine(data, "files", "assets", "game"));
-			File.WriteAllText(Path.Combine(data, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
+			if (inData == null)
+			{
+				File.WriteAllText(Path.Combine(data, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
+			}
 			string game = "{\"profile_data\":{\"u_score\":{\"coins\":1000,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":1},"
-				+ "\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3]}}}";
+				+ "\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3,35]}}}";
 			File.WriteAllBytes(Path.Combine(data, "files", "assets", "game", "mygame_1.json"), StarChef.D3Encoding.Encrypt(Encoding.UTF8.GetBytes(game)));
 			return data;
 		}
@@ -72,10 +76,19 @@ namespace Game.Tests
 			return inLog.Substring(at);
 		}
 
-		/// <summary>A point inside the notification dialog's row that shows the text.</summary>
+		/// <summary>The text the dump shows for the first shown element with this tag.</summary>
+		static string TextOf(string inScreen, int inTag)
+		{
+			Match m = Regex.Match(inScreen, " #" + inTag + @"\b[^\n]*? Text ""([^""]*)""");
+			Assert.True(m.Success, "no text #" + inTag + " on the screen\n" + inScreen);
+			return m.Groups[1].Value;
+		}
+
+		/// <summary>A point inside the list row that shows the text.</summary>
 		static (float x, float y) RowOf(string inScreen, string inText)
 		{
-			Match m = Regex.Match(inScreen, @"CRenderElement @\((-?\d+), (-?\d+)\)[^\n]*\n(?:[^\n]*\n){3}[^\n]*Text """ + inText + @"""");
+			// The row's element is the line above its view's copy (PivotGO(Clone)), whose lines hold the text.
+			Match m = Regex.Match(inScreen, @"CRenderElement @\((-?\d+), (-?\d+)\)[^\n]*\n[^\n]*PivotGO\(Clone\)[^\n]*\n(?:(?![^\n]*PivotGO\(Clone\))[^\n]*\n)*?[^\n]*Text """ + inText + @"""");
 			Assert.True(m.Success, "no row " + inText + "\n" + inScreen);
 			return (float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) + 10, float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture) - 10);
 		}
@@ -104,6 +117,48 @@ namespace Game.Tests
 				screen = run.Tap(x, y);
 				Assert.Matches("Text \"LOC_NOTIF_COM_BAK\"\n[^\n]*\n[^\n]*#9337[^\n]* COnOffControl\\(disabled\\) off ", screen);
 				Assert.DoesNotContain("LOC_NOTI_COME_BACK", HeldSinceLastCancel(Leave(run)));
+			}
+		}
+
+		/// <summary>
+		/// Settings (#2004): music off stops the restaurant's music; the language list (#10333)
+		/// switches the texts to French; both are kept over a restart. About (#5906) opens from
+		/// settings and its privacy button opens the policy page; the help button (#10174) opens
+		/// the first help dialog.
+		/// </summary>
+		[Fact]
+		public void SettingsSwitchMusicAndLanguageKeptOverARestartAboutAndHelpOpen()
+		{
+			string data = SavedGameFolder();
+			using (PlayerRun run = new PlayerRun(data))
+			{
+				Assert.Contains("AudioSource playing main-street", MainScreen(run));
+				run.Tap(2004);
+				string screen = run.Tap(5901);
+				Assert.Equal("OFF", TextOf(screen, 6901));
+				Assert.DoesNotContain("AudioSource playing", screen);
+				screen = run.Tap(10333);
+				(float x, float y) = RowOf(screen, "Français");
+				screen = run.Tap(x, y);
+				Assert.Equal("Réglages", TextOf(screen, 6900));
+				Assert.Equal("Langue", TextOf(screen, 11333));
+
+				screen = run.Tap(5906);
+				Assert.Contains("SCAboutScene", screen);
+				run.Tap(7011);
+				Assert.Contains("OpenURL: " + StarChef.SCDefaults.SC_POLICY_URL, run.Log);
+				CloseDialogs(run);
+				screen = run.Tap(10174);
+				Assert.Contains("SCHelpDialog", screen);
+				Assert.Equal("HELP_DESCRIPTION_1", TextOf(screen, 11176));
+				Leave(run);
+			}
+			using (PlayerRun run = new PlayerRun(SavedGameFolder(data)))
+			{
+				Assert.DoesNotContain("AudioSource playing", MainScreen(run));
+				string screen = run.Tap(2004);
+				Assert.Equal("Réglages", TextOf(screen, 6900));
+				Assert.Equal("OFF", TextOf(screen, 6901));
 			}
 		}
 	}
