@@ -3,7 +3,8 @@
 // `tap X Y` into touches and `back` into Android's back key, runs more with `frames N`, and prints
 // what the screen shows on `dump` and at the end of the run.
 //
-//   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]      commands: tap X Y | back | frames N | dump
+//   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]
+//   commands: tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump
 //
 // The commands come from the arguments, then from standard input (one a line) when it is redirected.
 // Tap coordinates are screen pixels with the origin at the bottom left, as Unity's touches have them;
@@ -31,7 +32,7 @@ public class Program
 		List<string> words = new List<string>(args);
 		if (words.Count == 0)
 		{
-			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | back | frames N | dump]...   starts: " + string.Join(", ", kStarts));
+			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump]...   starts: " + string.Join(", ", kStarts));
 			return 2;
 		}
 		string start = words[0];
@@ -131,10 +132,16 @@ public class Program
 					"ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim",
 					"ui/sparkle_anim",
 					"ui/booster_magic_anim",
+					"ui/attribute_collection_anim",
 					"ui/star_glow_anim",
+					"ui/level_display_anim",
+					"terrain/ribbon_blast_anim",
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
 					"appliances/delivery_2x2_anim",
+					"ui/tutorial_dialog_anim",
+					"ui/done_bounce_anim",
+					"ui/star_pop_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
@@ -148,9 +155,26 @@ public class Program
 						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "ftue_anim", animationClips = new[] { clip } };
 						blank.AddComponent<CAnimatorHelper>();
 					}
+					else if (intro == "ui/tutorial_dialog_anim")
+					{
+						// The small tutorial dialogs' intro: half a second, then their content; it holds the
+						// mascot's icon (#3078) that they look up in it.
+						AnimationClip clip = new AnimationClip { name = "tutorial_dialog_anim", length = 0.5f };
+						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
+						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "tutorial_dialog_anim", animationClips = new[] { clip } };
+						CRenderElement icon = new GameObject("mascot_icon").AddComponent<CRenderElement>();
+						icon.SetTag(3078);
+						CRenderElement anim = blank.GetComponent<CRenderElement>();
+						anim.ParGONeeded = false;
+						anim.AddChild(icon, false);
+					}
 					else
 					{
-						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = Path.GetFileName(intro) };
+						// A dialog's animation: one blank state that plays half a second and ends as the
+						// clips end, with the element's AnimationDidEnd.
+						AnimationClip clip = new AnimationClip { name = Path.GetFileName(intro), length = 0.5f };
+						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
+						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = Path.GetFileName(intro), animationClips = new[] { clip } };
 					}
 					views.m_PrefabList.Add(blank);
 					views.m_PrefabNames.Add(intro);
@@ -217,6 +241,20 @@ public class Program
 				PlayerLoop.RunFrames(2);
 				i += 2;
 			}
+			else if (w[i] == "drag" && Numbers(w, i, 4, out float[] d))
+			{
+				// Began, a move a frame, ended.
+				PlayerLoop.Drag(d[0], d[1], d[2], d[3], kGestureSteps);
+				PlayerLoop.RunFrames(kGestureSteps + 2);
+				i += 4;
+			}
+			else if (w[i] == "pinch" && Numbers(w, i, 3, out float[] p))
+			{
+				// Two touches begin, spread by the factor a move a frame, and end.
+				PlayerLoop.Pinch(p[0], p[1], p[2], kGestureSteps);
+				PlayerLoop.RunFrames(kGestureSteps + 2);
+				i += 3;
+			}
 			else if (w[i] == "back")
 			{
 				// Android's back key, which Unity reports as Escape, in the next frame.
@@ -225,7 +263,23 @@ public class Program
 			}
 			else
 			{
-				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | back | frames N | dump");
+				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump");
+				return false;
+			}
+		}
+		return true;
+	}
+
+	const int kGestureSteps = 10;
+
+	/// <summary>The inCount numbers after word inAt.</summary>
+	static bool Numbers(string[] w, int inAt, int inCount, out float[] outNumbers)
+	{
+		outNumbers = new float[inCount];
+		for (int k = 0; k < inCount; k++)
+		{
+			if (inAt + 1 + k >= w.Length || !float.TryParse(w[inAt + 1 + k], NumberStyles.Float, CultureInfo.InvariantCulture, out outNumbers[k]))
+			{
 				return false;
 			}
 		}

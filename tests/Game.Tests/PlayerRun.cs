@@ -119,6 +119,23 @@ namespace Game.Tests
 			return screen;
 		}
 
+		/// <summary>A new data folder whose PlayerPrefs say the first-play intro has been played (a next launch).</summary>
+		public static string NextLaunchFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
+			return folder;
+		}
+
+		/// <summary>The text the dump shows for the first shown element with this tag.</summary>
+		public static string TextOf(string inScreen, int inTag)
+		{
+			Match m = Regex.Match(inScreen, " #" + inTag + @"\b[^\n]*? Text ""([^""]*)""");
+			Assert.True(m.Success, "no text #" + inTag + " on the screen\n" + inScreen);
+			return m.Groups[1].Value;
+		}
+
 		/// <summary>The screen point the dump prints for the first shown element with this tag.</summary>
 		public static (float x, float y) PointOf(string inScreen, int inTag)
 		{
@@ -161,6 +178,22 @@ namespace Game.Tests
 			lock (mLog) { mLog.Append(rest.Result); }
 			Assert.True(ended, "the game did not quit\n" + Log);
 			return Log;
+		}
+
+		/// <summary>A drag from one screen point to the other (the player's `drag`); the screen after it.</summary>
+		public string Drag(float inX1, float inY1, float inX2, float inY2, int inFramesAfter = 30)
+		{
+			Send(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2} {3}", inX1, inY1, inX2, inY2));
+			Frames(inFramesAfter);
+			return Dump();
+		}
+
+		/// <summary>A pinch about a screen point by a factor (the player's `pinch`); the screen after it.</summary>
+		public string Pinch(float inX, float inY, float inScale, int inFramesAfter = 30)
+		{
+			Send(string.Format(CultureInfo.InvariantCulture, "pinch {0} {1} {2}", inX, inY, inScale));
+			Frames(inFramesAfter);
+			return Dump();
 		}
 
 		/// <summary>Ends the run; its data folder stays for a next launch.</summary>
