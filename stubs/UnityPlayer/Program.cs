@@ -155,19 +155,6 @@ public class Program
 						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "ftue_anim", animationClips = new[] { clip } };
 						blank.AddComponent<CAnimatorHelper>();
 					}
-					else if (intro == "ui/tutorial_dialog_anim")
-					{
-						// The small tutorial dialogs' intro: half a second, then their content; it holds the
-						// mascot's icon (#3078) that they look up in it.
-						AnimationClip clip = new AnimationClip { name = "tutorial_dialog_anim", length = 0.5f };
-						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
-						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "tutorial_dialog_anim", animationClips = new[] { clip } };
-						CRenderElement icon = new GameObject("mascot_icon").AddComponent<CRenderElement>();
-						icon.SetTag(3078);
-						CRenderElement anim = blank.GetComponent<CRenderElement>();
-						anim.ParGONeeded = false;
-						anim.AddChild(icon, false);
-					}
 					else
 					{
 						// A dialog's animation: one blank state that plays half a second and ends as the
@@ -175,6 +162,14 @@ public class Program
 						AnimationClip clip = new AnimationClip { name = Path.GetFileName(intro), length = 0.5f };
 						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
 						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = Path.GetFileName(intro), animationClips = new[] { clip } };
+					}
+					if (intro == "ui/tutorial_dialog_anim")
+					{
+						// The small tutorial dialogs' intro holds the mascot's icon (#3078) that they look up in it.
+						CRenderElement icon = new GameObject("mascot_icon").AddComponent<CRenderElement>();
+						icon.SetTag(3078);
+						blank.GetComponent<CRenderElement>().ParGONeeded = false;
+						blank.GetComponent<CRenderElement>().AddChild(icon, false);
 					}
 					views.m_PrefabList.Add(blank);
 					views.m_PrefabNames.Add(intro);

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Xunit;
 
 namespace Game.Tests
@@ -7,13 +5,29 @@ namespace Game.Tests
 	/// <summary>Attractions and tutorials, as a player meets them from the `game` start.</summary>
 	public class AttractionsTutorialTests
 	{
-		/// <summary>A next launch's data folder (the intro played) for a player the server does not know yet.</summary>
-		static string NewPlayerFolder()
+		/// <summary>
+		/// Taps the control that ends the tutorial step on the screen until the next step's text
+		/// shows; the starter offer, which the start opens over the tutorial, is closed first
+		/// (#7084), as a player closes it.
+		/// </summary>
+		static string EndStep(PlayerRun inRun, int inControl, string inNextText)
 		{
-			string data = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(data);
-			File.WriteAllText(Path.Combine(data, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
-			return data;
+			string screen = inRun.Dump();
+			for (int tries = 0; !screen.Contains(inNextText); tries++)
+			{
+				Assert.True(tries < 20, "the screen never showed " + inNextText + "\n" + screen);
+				if (screen.Contains(" #15027 "))
+				{
+					inRun.Tap(7084);
+				}
+				if (screen.Contains(" #" + inControl + " "))
+				{
+					inRun.Tap(inControl);
+				}
+				inRun.Frames(50);
+				screen = inRun.Dump();
+			}
+			return screen;
 		}
 
 		/// <summary>
@@ -24,23 +38,15 @@ namespace Game.Tests
 		[Fact]
 		public void NewPlayersTutorialStepsShowInOrderEachEndedByItsAction()
 		{
-			using (PlayerRun run = new PlayerRun(NewPlayerFolder()))
+			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
 			{
 				run.WaitUntil(s => s.Contains("GIFT_FOR_YOU") && !s.Contains("LOADING ("), 6000, "the gift dialog never showed");
 				run.Tap(10532);
 				run.WaitFor("TUT_WELCOME_TXT", 300);
 
-				string screen = run.Tap(7002);
-				Assert.DoesNotContain("TUT_WELCOME_TXT", screen);
-				Assert.Contains("TUT_SOUP_STATION_TXT", screen);
-
-				screen = run.Tap(5265);
-				Assert.DoesNotContain("TUT_SOUP_STATION_TXT", screen);
-				Assert.Contains("TUT_TAKE_ORDER_TXT", screen);
-
-				screen = run.Tap(2005);
-				Assert.DoesNotContain("TUT_TAKE_ORDER_TXT", screen);
-				Assert.Contains("TUT_WAITER_TXT", screen);
+				Assert.DoesNotContain("TUT_WELCOME_TXT", EndStep(run, 7002, "TUT_SOUP_STATION_TXT"));
+				Assert.DoesNotContain("TUT_SOUP_STATION_TXT", EndStep(run, 5265, "TUT_TAKE_ORDER_TXT"));
+				Assert.DoesNotContain("TUT_TAKE_ORDER_TXT", EndStep(run, 2005, "TUT_WAITER_TXT"));
 				// No exception on the tutorial's way (the restaurant's customers are not this test's).
 				Assert.DoesNotMatch(@"at StarChef\.SC(Tutorial|StarChefTutorials|CharacterDialogAnimator)", run.Log);
 			}
