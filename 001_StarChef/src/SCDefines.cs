@@ -54,17 +54,18 @@ namespace StarChef
 		public const int VIDEO_AD_BEGIN_STAR_ICON_ANIM = 91043;
 
 		/// <summary>
-		/// Tags of the chef store, chef name and completion views.
+		/// Tags of the chef store, chef name and completion views. The chef name dialog's buttons
+		/// and name field take the tags the user interface scene routes to it (5918, 5919, 6917).
 		/// </summary>
 		public enum Tags
 		{
 			kChefStore_SalePointView = 92001,
 			kChefStore_Scene = 92002,
-			kChefsName_BackButton = 92003,
-			kChefsName_DoneButton = 92004,
+			kChefsName_BackButton = 5918,
+			kChefsName_DoneButton = 5919,
 			kChefsName_DoneButton_Text = 92005,
 			kChefsName_HeaderText = 92006,
-			kChefsName_NameField = 92007,
+			kChefsName_NameField = 6917,
 			kCompleted_ItemContainer = 92008,
 			kCompleted_ItemCountText = 92009,
 			kCompleted_ItemPopup_BG = 92010,

@@ -1,10 +1,10 @@
 // The start: stands in for the host part of the Unity player on the device. It builds the scene of the
 // start named on the command line, runs frames through the engine stand-in's PlayerLoop, turns
-// `tap X Y` into touches and `back` into Android's back key, runs more with `frames N`, and prints
-// what the screen shows on `dump` and at the end of the run.
+// `tap X Y` into touches, `back` into Android's back key and `type TEXT` into the on-screen keyboard,
+// runs more with `frames N`, and prints what the screen shows on `dump` and at the end of the run.
 //
 //   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]
-//   commands: tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump
+//   commands: tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | type TEXT | frames N | dump
 //
 // The commands come from the arguments, then from standard input (one a line) when it is redirected.
 // Tap coordinates are screen pixels with the origin at the bottom left, as Unity's touches have them;
@@ -32,7 +32,7 @@ public class Program
 		List<string> words = new List<string>(args);
 		if (words.Count == 0)
 		{
-			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump]...   starts: " + string.Join(", ", kStarts));
+			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | type TEXT | frames N | dump]...   starts: " + string.Join(", ", kStarts));
 			return 2;
 		}
 		string start = words[0];
@@ -201,8 +201,10 @@ public class Program
 				GameObject quad = new GameObject("Quad");
 				quad.transform.SetParent(assets.transform);
 				PlayerLoop.AddResource("Prefab/Quad", quad);
-				// The restaurant's music (its sound is not here: a blank clip).
+				// The restaurant's music (its sound is not here: a blank clip) and the font the game
+				// falls back to for any other (blank).
 				PlayerLoop.AddResource("assets/music/main-street", new AudioClip { name = "main-street" });
+				PlayerLoop.AddResource("game_fonts/Arial", new Font { name = "Arial" });
 				GameObject game = new GameObject("StarChef");
 				game.SetActive(false);
 				game.transform.SetParent(camera.transform);
@@ -260,6 +262,17 @@ public class Program
 				PlayerLoop.RunFrames(kGestureSteps + 2);
 				i += 3;
 			}
+			else if (w[i] == "type")
+			{
+				// The rest of the line (nothing: an empty text), typed into the on-screen keyboard of
+				// the text field that has the focus, then Done.
+				if (!PlayerLoop.Type(string.Join(" ", w, i + 1, w.Length - i - 1)))
+				{
+					Console.Error.WriteLine("type: no text field has the focus");
+				}
+				PlayerLoop.RunFrames(1);
+				i = w.Length;
+			}
 			else if (w[i] == "back")
 			{
 				// Android's back key, which Unity reports as Escape, in the next frame.
@@ -268,7 +281,7 @@ public class Program
 			}
 			else
 			{
-				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump");
+				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | type TEXT | frames N | dump");
 				return false;
 			}
 		}

@@ -165,6 +165,12 @@ namespace Game.Tests
 			Frames(inFramesAfter);
 		}
 
+		/// <summary>Types the text into the on-screen keyboard of the text field that has the focus, then Done.</summary>
+		public void Type(string inText)
+		{
+			Send("type " + inText);
+		}
+
 		/// <summary>Waits for the game to quit; everything the run printed.</summary>
 		public string WaitForEnd()
 		{

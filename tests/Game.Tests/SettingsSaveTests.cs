@@ -33,13 +33,14 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Closes the dialogs on the screen with the back key, top first, and those the game shows
-		/// after them (after the gift: the booster pack offer, the placement note, the sign-in
-		/// reminder); the main screen then.
+		/// Closes the dialogs on the screen, top first, and those the game shows after them (the
+		/// gift by its button, as back does not close it; the others by the back key: the starter
+		/// pack offer, the booster pack offer, the placement note, the sign-in reminder); the main
+		/// screen then.
 		/// </summary>
 		static string CloseDialogs(PlayerRun inRun)
 		{
-			for (int i = 0; i < 8; i++)
+			for (int i = 0; i < 10; i++)
 			{
 				inRun.Frames(150);
 				string screen = inRun.Dump();
@@ -47,16 +48,18 @@ namespace Game.Tests
 				{
 					return screen;
 				}
-				inRun.Back();
+				if (!screen.Contains("SCAndroidGiftDialog") || inRun.Tap(10532).Contains("SCAndroidGiftDialog"))
+				{
+					inRun.Back();
+				}
 			}
 			throw new InvalidOperationException("dialogs keep coming\n" + inRun.Dump());
 		}
 
-		/// <summary>The main screen once the gift dialog is closed by its button and the rest by back.</summary>
+		/// <summary>The main screen, once the start's dialogs are closed.</summary>
 		static string MainScreen(PlayerRun inRun)
 		{
 			inRun.WaitUntil(screen => screen.Contains("GIFT_FOR_YOU") && !screen.Contains("LOADING ("), 6000, "the gift dialog never showed");
-			inRun.Tap(10532);
 			return CloseDialogs(inRun);
 		}
 
@@ -159,6 +162,30 @@ namespace Game.Tests
 				string screen = run.Tap(2004);
 				Assert.Equal("Réglages", TextOf(screen, 6900));
 				Assert.Equal("OFF", TextOf(screen, 6901));
+			}
+		}
+
+		/// <summary>
+		/// Renaming the restaurant (#2004, #5905): the name typed into the keyboard is the
+		/// restaurant's once Done (#5919) is tapped, and the dialog shows it when opened again; an
+		/// empty name keeps the one it had.
+		/// </summary>
+		[Fact]
+		public void RestaurantTakesTheTypedNameAndKeepsItForAnEmptyOne()
+		{
+			using (PlayerRun run = new PlayerRun(SavedGameFolder()))
+			{
+				MainScreen(run);
+				run.Tap(2004);
+				run.Tap(5905, 60);
+				run.Type("Chez Test");
+				Assert.DoesNotContain("SCChangeRestaurantNameDialog", run.Tap(5919, 60));
+				run.Tap(2004);
+				Assert.Equal("Chez Test", TextOf(run.Tap(5905, 60), 6917));
+				run.Type("");
+				run.Tap(5919, 60);
+				run.Tap(2004);
+				Assert.Equal("Chez Test", TextOf(run.Tap(5905, 60), 6917));
 			}
 		}
 	}

@@ -127,6 +127,7 @@ namespace UnityEngine.LowLevel
 				if (mb.mStarted && mb.isActiveAndEnabled)
 				{
 					Call(mb, "LateUpdate");
+					Call(mb, "OnGUI");
 				}
 			}
 			StepCoroutines(true);
@@ -180,6 +181,19 @@ namespace UnityEngine.LowLevel
 
 		/// <summary>A key that goes down in a coming frame (Android's back key is Escape), one a frame.</summary>
 		public static void PressKey(KeyCode inKey) { sKeyFrames.Enqueue(inKey); }
+
+		/// <summary>Types the text into the on-screen keyboard that is open and presses its Done; false when none is.</summary>
+		public static bool Type(string inText)
+		{
+			TouchScreenKeyboard keyboard = TouchScreenKeyboard.sOpen;
+			if (keyboard == null || !keyboard.active || keyboard.done)
+			{
+				return false;
+			}
+			keyboard.text = inText;
+			keyboard.done = true;
+			return true;
+		}
 
 		/// <summary>Sends a message to every active behaviour, as the engine sends the application's events.</summary>
 		internal static void SendToAll(string inMessage, params object[] inArgs)

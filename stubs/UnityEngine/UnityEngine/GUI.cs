@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: UnityEngine.GUI (immediate-mode GUI). The stand-in sends no OnGUI, so
-// no button is ever pressed.
+// Stand-in for the Unity engine: UnityEngine.GUI (immediate-mode GUI). Taps reach the game as touches,
+// so no GUI button is ever pressed.
 namespace UnityEngine
 {
 	public sealed class GUI

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.TouchScreenKeyboard, the phone's on-screen keyboard. It
-// holds the text; nobody types, so it is not done until the host or a test sets text and done.
+// holds the text; the host types into the keyboard last opened (PlayerLoop.Type), which is then done.
 namespace UnityEngine
 {
 	public class TouchScreenKeyboard
@@ -8,9 +8,12 @@ namespace UnityEngine
 		public bool active { get; set; }
 		public bool done { get; set; }
 
+		internal static TouchScreenKeyboard sOpen;
+
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder)
 		{
-			return new TouchScreenKeyboard { text = text, active = true };
+			sOpen = new TouchScreenKeyboard { text = text, active = true };
+			return sOpen;
 		}
 	}
 }
