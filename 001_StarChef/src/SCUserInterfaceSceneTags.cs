@@ -324,14 +324,17 @@ namespace StarChef
 		eHelperPopUp = 30021,
 
 		/// <summary>
-		/// The bottom bar's code reads the store tags above under these names as well; the group
-		/// that holds the bars, the menu button, its sparkle and the unlock counts have their own.
+		/// The bottom bar's code reads the store tags above under these names as well: the bottom
+		/// menu holds the store bar (the store button holder, which slides in from the left with
+		/// the close button at its end) and the store button that opens it, shown while it is
+		/// closed; the unlock counts and the store button's sparkle are the bottom menu's icon
+		/// badges.
 		/// </summary>
-		eUserInterfaceSceneTopBarGroup = 1000,
-		eBottomBar = eBottomMenu,
-		eBottomBarStoreButton = eBottomMenuStoreButton,
-		eBottomBarMenuButton = 5017,
-		eBottomBarMenuButtonSparkle = 11057,
+		eUserInterfaceSceneTopBarGroup = eBottomMenu,
+		eBottomBar = 6600300,
+		eBottomBarStoreButton = eBottomMenuCloseButton,
+		eBottomBarMenuButton = eBottomMenuStoreButton,
+		eBottomBarMenuButtonSparkle = SC_ICON_BACKGROUND_TAGS.SC_ICON_TAG_1 + 5,
 		eBottomBarCloseSaleTag = eStoreCloseStateOffTag,
 		eBottomBarOpenSaleTag = eStoreOpenStateOffTag,
 		eBottomBarOpenSaleTagSparkle = eStoreStateOffTagSpark1,
@@ -343,10 +346,10 @@ namespace StarChef
 		eStoreTablesetsButtonOnSale = eStoreTableSetOffTag,
 		eStoreStaffButtonOnSale = eStoreStaffsOffTag,
 		eStoreDecorativesButtonOnSale = eStoreDecorativesOffTag,
-		eStoreAppliancesButtonUnlockCount = 3451,
-		eStoreBackyardButtonUnlockCount = 3452,
-		eStoreTablesetsButtonUnlockCount = 3453,
-		eStoreStaffButtonUnlockCount = 3454,
-		eStoreDecorativesButtonUnlockCount = 3455
+		eStoreAppliancesButtonUnlockCount = SC_ICON_BACKGROUND_TAGS.SC_ICON_TAG_1,
+		eStoreBackyardButtonUnlockCount = SC_ICON_BACKGROUND_TAGS.SC_ICON_TAG_1 + 1,
+		eStoreTablesetsButtonUnlockCount = SC_ICON_BACKGROUND_TAGS.SC_ICON_TAG_1 + 2,
+		eStoreStaffButtonUnlockCount = SC_ICON_BACKGROUND_TAGS.SC_ICON_TAG_1 + 3,
+		eStoreDecorativesButtonUnlockCount = SC_ICON_BACKGROUND_TAGS.SC_ICON_TAG_1 + 4
 	}
 }

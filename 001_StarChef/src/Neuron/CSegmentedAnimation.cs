@@ -256,12 +256,18 @@ namespace Neuron
 			}
 		}
 
+		/// <summary>The frames' offsets count from where the receiver stands when it is given.</summary>
+		public override void SetAnimationReceiver(CRenderElement inReceiver)
+		{
+			base.SetAnimationReceiver(inReceiver);
+			if (inReceiver != null)
+			{
+				mBaseOrigin = inReceiver.GetFrame().origin;
+			}
+		}
+
 		protected override void Begin()
 		{
-			if (mReceiver != null)
-			{
-				mBaseOrigin = mReceiver.GetFrame().origin;
-			}
 			ApplyFrame();
 		}
 
