@@ -770,9 +770,10 @@ namespace StarChef
 			mIsDataUpdated = true;
 		}
 
+		/// <summary>Facebook is offered once its SDK is up, logged in or not: the callers offer a login to who is not.</summary>
 		public bool IsFacebookEnabled()
 		{
-			return CFacebookHandler.SharedManager().IsSessionOpen();
+			return Facebook.Unity.FB.IsInitialized;
 		}
 
 		// ---- save and load ----

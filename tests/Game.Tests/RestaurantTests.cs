@@ -22,7 +22,7 @@ namespace Game.Tests
 		const int kStation = 1, kFridge = 2;
 
 		/// <summary>Starts the game of a returning player and waits for the restaurant with no dialog over it.</summary>
-		static PlayerRun StartRestaurant(out string outScreen, Action<JsonNode> inProfileChange = null)
+		internal static PlayerRun StartRestaurant(out string outScreen, Action<JsonNode> inProfileChange = null)
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
@@ -81,7 +81,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The profile the server stand-in holds for the device now.</summary>
-		static JsonNode SavedProfile(PlayerRun inRun)
+		internal static JsonNode SavedProfile(PlayerRun inRun)
 		{
 			JsonObject reply = inRun.Server.Answer(new JsonObject { ["message_type"] = 118, ["game_id"] = kDeviceId, ["message_data"] = new JsonObject() });
 			string data = Uri.UnescapeDataString((string)reply["message_data"]["game_data"]);
