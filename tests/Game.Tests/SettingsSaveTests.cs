@@ -188,5 +188,31 @@ namespace Game.Tests
 				Assert.Equal("Chez Test", TextOf(run.Tap(5905, 60), 6917));
 			}
 		}
+
+		/// <summary>
+		/// Android's back closes the dialog on top (notifications over settings), then the one
+		/// under it, and on the main screen brings the quit alert; cancelled, the game goes on.
+		/// </summary>
+		[Fact]
+		public void BackClosesTheDialogOnTopThenBringsTheQuitAlert()
+		{
+			using (PlayerRun run = new PlayerRun(SavedGameFolder(), true, "STANDIN_ALERT_BUTTON=cancel"))
+			{
+				MainScreen(run);
+				run.Tap(2004);
+				run.Tap(10375, 60);
+				run.Back();
+				string screen = run.Dump();
+				Assert.DoesNotContain("SCLocalNotificationSelectionDialog", screen);
+				Assert.Contains("SCSettingsScene", screen);
+				run.Back();
+				Assert.DoesNotContain("SCSettingsScene", run.Dump());
+				Assert.DoesNotContain("Alert: EXIT_GAME", run.Log);
+				run.Back();
+				screen = run.Dump();
+				Assert.Contains("Alert: EXIT_GAME: EXIT_GAME_DESCRIPTION [OK | Cancel]", run.Log);
+				Assert.Contains("SCMainScene", screen);
+			}
+		}
 	}
 }
