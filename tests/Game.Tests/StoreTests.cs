@@ -78,7 +78,7 @@ namespace Game.Tests
 		[Fact]
 		public void StarterOfferEndsUnpaidAndGoesWhenItsTimeEnds()
 		{
-			using (PlayerRun run = RestaurantTests.ReturningPlayer(2))
+			using (PlayerRun run = RestaurantTests.ReturningPlayer(inProfile => inProfile["u_score"]["level"] = 2))
 			{
 				string screen = run.WaitFor(" #15027 ");
 				Assert.Contains("\"30 CASH\"", screen);
