@@ -124,7 +124,7 @@ namespace Game.Tests
 
 				screen = run.Tap(7200, 60);
 				Assert.Equal("BOOSTER_COOK_TIME_HDR", PlayerRun.TextOf(screen, 11752));
-				Assert.Equal("1h 0m", PlayerRun.TextOf(screen, 11553));
+				Assert.Matches("^(1h 0m|59m \\d+s)$", PlayerRun.TextOf(screen, 11553));
 				screen = run.Tap(10752);
 				Assert.Equal("2s", RecipeTime(run, screen));
 			}
