@@ -20,10 +20,11 @@ namespace StarChef
 		public const int DE_CAL_CMMNG_SOON_LBL_STRK = 4207800;
 		public const int GAMEPLAY_UI_COMMUNITY_EVENT = 4208400;
 		public const int GP_SCENE_UI_SHOW_HIDE_ANIM = 4208600;
-		public const int INAPP_CHEF_PURCHASE_SUCCESS = 4208700;
-		public const int INAPP_CONFIRM_CHEF_HAT_BUY = 4208800;
-		public const int INAPP_CONFIRM_GOODIE_BUY = 4208900;
-		public const int INAPP_GODY_PURCHASE_SUCCESS = 4209000;
+		// The store's alerts: the tags SCMainScene.OnAlertFinish answers.
+		public const int INAPP_CHEF_PURCHASE_SUCCESS = 167;
+		public const int INAPP_CONFIRM_CHEF_HAT_BUY = 166;
+		public const int INAPP_CONFIRM_GOODIE_BUY = 161;
+		public const int INAPP_GODY_PURCHASE_SUCCESS = 165;
 		public const int IN_APP_INSTANT_SPEEDUP = 4209900;
 		public const int IN_APP_OFFER_SPARKLE = 4210200;
 		public const int IN_APP_PACK_CONTAINER_HOLDER = 4210500;

@@ -138,5 +138,44 @@ namespace Game.Tests
 			inRun.Tap(5140);
 			return time;
 		}
+
+		/// <summary>
+		/// A returning player at level 5 (the chef hats' level) opens the chef hats panel (#12053,
+		/// no hats) and from it (#11105) the store's chef hats tab. The goodies tab (#5533) sells
+		/// 50 goodies for 5 cash (confirmed in the game's alert); the chef hats tab (#12087) 5 hats
+		/// for 10 cash; with 5 cash left, a second pack of hats turns the store to its cash packs.
+		/// The panel then shows the 5 hats.
+		/// </summary>
+		[Fact]
+		public void ChefHatsAndGoodiesAreBoughtWithCashAndTooLittleCashTurnsToTheCashPacks()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile => inProfile["u_score"]["level"] = 5))
+			{
+				screen = run.Tap(12053, 60);
+				Assert.Equal("0", PlayerRun.TextOf(screen, 13105));
+				screen = run.Tap(11105, 60);
+				Assert.Equal("CHF_HATS_PACKS", PlayerRun.TextOf(screen, 4210700));
+				Assert.Equal("5 INAPP_CHF_HATS", PlayerRun.TextOf(screen, 4211600));
+				Assert.Equal("10", PlayerRun.TextOf(screen, 6541));
+
+				run.Tap(5533);
+				int before = run.Log.Length;
+				screen = run.Tap(5535, 60);
+				Assert.Contains("Alert: GODY_PUR_HDR", run.Log.Substring(before));
+				Assert.Equal("15", PlayerRun.TextOf(screen, 6004));
+				Assert.Equal("50", PlayerRun.TextOf(screen, 6005));
+
+				run.Tap(12087);
+				screen = run.Tap(5534, 60);
+				Assert.Equal("5", PlayerRun.TextOf(screen, 6004));
+				screen = run.Tap(5534, 60);
+				Assert.Equal("CASH_PACKS", PlayerRun.TextOf(screen, 4210700));
+				Assert.Equal("5", PlayerRun.TextOf(screen, 6004));
+
+				run.Tap(5530);
+				screen = run.Tap(12053, 60);
+				Assert.Equal("5", PlayerRun.TextOf(screen, 13105));
+			}
+		}
 	}
 }

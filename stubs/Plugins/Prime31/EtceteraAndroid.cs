@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 
 // Stand-in for Prime31's EtceteraAndroid (Etcetera plugin): native alerts and local notifications.
-// An alert is printed ("Alert: title: message [buttons]") and answered at once as the device would
-// answer the user's press: the run setting STANDIN_ALERT_BUTTON chooses the button (1 = first, the
-// default; 2 = second; ...); "cancel", or a number without a button, dismisses it. Notifications
+// An alert is printed ("Alert: title: message [buttons]") and answered on a later frame as the
+// device would answer the user's press: the run setting STANDIN_ALERT_BUTTON chooses the button
+// (1 = first, the default; 2 = second; ...); "cancel", or a number without a button, dismisses it. Notifications
 // are held until cancelled; each one scheduled is printed ("notification N held: in S s, TITLE:
 // TEXT"), and so is cancelling them all.
 namespace Prime31
