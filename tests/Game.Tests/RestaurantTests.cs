@@ -21,8 +21,11 @@ namespace Game.Tests
 		const string kDeviceId = "5c1d0e7a93b24f68";
 		const int kStation = 1, kFridge = 2;
 
-		/// <summary>Starts the game of a returning player and waits for the restaurant with no dialog over it.</summary>
-		internal static PlayerRun StartRestaurant(out string outScreen, Action<JsonNode> inProfileChange = null)
+		/// <summary>
+		/// Starts the game of a returning player (the level tutorial's first steps done, the profile
+		/// changed as given), saved on the server stand-in.
+		/// </summary>
+		internal static PlayerRun ReturningPlayer(Action<JsonNode> inProfileChange = null)
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
@@ -37,6 +40,13 @@ namespace Game.Tests
 				["game_id"] = kDeviceId,
 				["message_data"] = new JsonObject { ["game_data"] = Uri.EscapeDataString(Convert.ToBase64String(Gzip(profile.ToJsonString()))) }
 			});
+			return run;
+		}
+
+		/// <summary>Starts the game of a returning player and waits for the restaurant with no dialog over it.</summary>
+		internal static PlayerRun StartRestaurant(out string outScreen, Action<JsonNode> inProfileChange = null)
+		{
+			PlayerRun run = ReturningPlayer(inProfileChange);
 			string screen = run.WaitUntil(s => s.Contains(" #" + kStation + " @") && !s.Contains("LOADING ("), 6000, "the restaurant never showed");
 			// The offers the main screen opens at a start: each is closed as a player closes it.
 			for (int frames = 0, steps = 0; frames < 600; frames += 50, steps++)
@@ -93,7 +103,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The centre of a map object (the pivot the dump prints above its element).</summary>
-		static (float x, float y) CentreOf(string inScreen, int inObjectId)
+		internal static (float x, float y) CentreOf(string inScreen, int inObjectId)
 		{
 			Match m = Regex.Match(inScreen, @"PivotGO\(Clone\) @\((-?\d+), (-?\d+)\)\n *CControlElement #" + inObjectId + " @");
 			Assert.True(m.Success, "no map object #" + inObjectId + " on the screen\n" + inScreen);
