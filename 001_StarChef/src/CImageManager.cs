@@ -847,7 +847,7 @@ namespace StarChef
         {
             Texture2D fbProfilePic = null;
             string urlPath = string.Empty;
-            if(inID.Contains(FB_IMAGE_PART1))
+            if(inID != null && inID.Contains(FB_IMAGE_PART1))
             {
                 urlPath = inID;
             }

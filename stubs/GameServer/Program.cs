@@ -6,7 +6,10 @@
 // clock, tells whether a device's id has a game, and hands out the game's config bundles from
 // the plain JSON files in assets/config, gzipped and base64-encoded as the client
 // expects them, with their MD5 fingerprints. It cannot verify a store receipt: it refuses each
-// purchase it is told of, but those a test reported itself (ReceiptsForTest).
+// purchase it is told of, but those a test reported itself (ReceiptsForTest). Its players are
+// each other's friends: a player's friend list holds the other saved games (their restaurant
+// name, level and star), and a gift sent to a friend waits in the friend's gift list until the
+// friend has received it.
 //   dotnet run --project stubs/GameServer [-- PORT]     (default 8642; the client's URL is
 //   http://127.0.0.1:PORT/, given to it through GAME_SERVER_URL)
 using System;
@@ -34,6 +37,9 @@ namespace GameServer
 			+ "cte_is=com_evt_infos text_details=text_data_iphone";
 
 		readonly Dictionary<string, JsonObject> mSavedGames = new Dictionary<string, JsonObject>();
+		/// <summary>Each player's gifts from friends, not yet received (each with the time it was sent).</summary>
+		readonly Dictionary<string, JsonArray> mGifts = new Dictionary<string, JsonArray>();
+		int mGiftCount;
 
 		/// <summary>
 		/// For tests only: the store receipts of the purchases a test reported itself
@@ -130,8 +136,30 @@ namespace GameServer
 						reply["status"] = 302;
 					}
 					break;
+				case 111: // SCM_REQUEST_ITEMS_TO_FRIENDS: a gift to each friend named, from this player
+					foreach (JsonNode friend in data["friends"] as JsonArray ?? new JsonArray())
+					{
+						JsonObject gift = Chef(gameId);
+						gift["usr_gft_id"] = "gift" + ++mGiftCount;
+						gift["from"] = gameId;
+						gift["fb_id"] = string.Empty;
+						gift["item_state"] = friend["item_state"]?.DeepClone();
+						gift["type"] = friend["type"]?.DeepClone();
+						gift["count"] = friend["count"]?.DeepClone();
+						gift["time"] = now;
+						string to = (string)friend["id"] ?? string.Empty;
+						if (!mGifts.ContainsKey(to))
+						{
+							mGifts[to] = new JsonArray();
+						}
+						mGifts[to].Add(gift);
+					}
+					break;
+				case 112: // SCM_REQUEST_ITEMS_FROM_FRIENDS: the gifts waiting, listed beside the message data
+					reply["gift_time"] = now;
+					break;
 				case 115: // SCM_FRIEND_GAME
-					string friendId = (string)data["user_id"] ?? string.Empty;
+					string friendId = (string)data["friend_id"] ?? (string)data["unique_id"] ?? string.Empty;
 					reply["user_id"] = friendId;
 					if (mSavedGames.TryGetValue(friendId, out JsonObject friendGame))
 					{
@@ -172,16 +200,59 @@ namespace GameServer
 					reply["updated_time"] = now;
 					reply["token"] = data["token"]?.DeepClone();
 					break;
+				case 166: // SCM_CLEAR_GIFT_LIST: the gifts sent up to the time given are received
+					if (mGifts.TryGetValue(gameId, out JsonArray gifts))
+					{
+						gifts.RemoveAll(gift => (double)gift["time"] <= (double)data["gift_time"]);
+					}
+					break;
 				case 163: // SCM_DEVICE_MEM_CHECK
 					reply["is_synched"] = mSavedGames.ContainsKey(gameId);
 					break;
 			}
 			JsonObject answer = new JsonObject { ["message_type"] = type >= 1001 ? type + 1000 : type + 100, ["message_data"] = reply };
-			if (type == 112) // the gifts and requests from friends, a list beside the message data: none
+			if (type == 109) // SCM_GET_FRIEND_LIST: the other players, a list beside the message data
 			{
-				answer["items"] = new JsonArray();
+				JsonArray chefs = new JsonArray();
+				foreach (string id in mSavedGames.Keys)
+				{
+					if (id != gameId)
+					{
+						JsonObject chef = Chef(id);
+						chefs.Add(new JsonObject { ["profile"] = new JsonObject { ["unique_id"] = id, ["name"] = chef["name"]?.DeepClone() }, ["level"] = chef["level"]?.DeepClone(), ["star"] = chef["star"]?.DeepClone() });
+					}
+				}
+				answer["followers"] = chefs;
+			}
+			if (type == 112) // the gifts and requests from friends, a list beside the message data
+			{
+				answer["items"] = mGifts.TryGetValue(gameId, out JsonArray waiting) ? waiting.DeepClone() : new JsonArray();
 			}
 			return answer;
+		}
+
+		/// <summary>A player as friends see it: the unique id, restaurant name, level and star of the saved game.</summary>
+		JsonObject Chef(string inGameId)
+		{
+			JsonNode score = mSavedGames.TryGetValue(inGameId, out JsonObject game) ? ProfileOf(game)?["u_score"] : null;
+			return new JsonObject
+			{
+				["unique_id"] = inGameId,
+				["name"] = (string)score?["rest_name"] ?? inGameId,
+				["level"] = (int?)score?["level"] ?? 1,
+				["star"] = (int?)score?["star"] ?? 0
+			};
+		}
+
+		/// <summary>The profile of a saved game, which the client sends gzipped, in base64, URL-escaped.</summary>
+		static JsonNode ProfileOf(JsonObject inGame)
+		{
+			string data = Uri.UnescapeDataString((string)inGame["game_data"] ?? string.Empty);
+			using (GZipStream gzip = new GZipStream(new MemoryStream(Convert.FromBase64String(data.PadRight(data.Length + (4 - data.Length % 4) % 4, '='))), CompressionMode.Decompress))
+			using (StreamReader reader = new StreamReader(gzip, Encoding.UTF8))
+			{
+				return JsonNode.Parse(reader.ReadToEnd())["profile_data"];
+			}
 		}
 
 		byte[] GetBundle(string inKey)

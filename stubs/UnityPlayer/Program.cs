@@ -147,6 +147,8 @@ public class Program
 					"ui/tutorial_dialog_anim",
 					"ui/done_bounce_anim",
 					"ui/star_pop_anim",
+					"ui/like_bounce_anim",
+					"ui/like_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);

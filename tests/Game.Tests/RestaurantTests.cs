@@ -18,25 +18,21 @@ namespace Game.Tests
 	public class RestaurantTests
 	{
 		// The id the engine stand-in's device reports; the device check keeps it as the game id.
-		const string kDeviceId = "5c1d0e7a93b24f68";
+		internal const string kDeviceId = "5c1d0e7a93b24f68";
 		const int kStation = 1, kFridge = 2;
 
-		/// <summary>Starts the game of a returning player and waits for the restaurant with no dialog over it.</summary>
-		internal static PlayerRun StartRestaurant(out string outScreen, Action<JsonNode> inProfileChange = null)
+		/// <summary>
+		/// Starts the game of a returning player and waits for the restaurant with no dialog over it
+		/// (the server stand-in holds the player's game, and what else inServerChange gives it).
+		/// </summary>
+		internal static PlayerRun StartRestaurant(out string outScreen, Action<JsonNode> inProfileChange = null, Action<GameServer.Program> inServerChange = null)
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
 			File.WriteAllText(Path.Combine(folder, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\",\"game_id\":\"s:" + kDeviceId + "\"}");
 			PlayerRun run = new PlayerRun(folder);
-			JsonNode profile = JsonNode.Parse(File.ReadAllText(Path.Combine(AssetsFolder(), "game", "mygame_1.json")));
-			profile["profile_data"]["tutorial"] = new JsonObject { ["completed"] = new JsonArray(10, 1, 2, 3, 1000) };
-			inProfileChange?.Invoke(profile["profile_data"]);
-			run.Server.Answer(new JsonObject
-			{
-				["message_type"] = 119,
-				["game_id"] = kDeviceId,
-				["message_data"] = new JsonObject { ["game_data"] = Uri.EscapeDataString(Convert.ToBase64String(Gzip(profile.ToJsonString()))) }
-			});
+			SaveGame(run.Server, kDeviceId, inProfileChange);
+			inServerChange?.Invoke(run.Server);
 			string screen = run.WaitUntil(s => s.Contains(" #" + kStation + " @") && !s.Contains("LOADING ("), 6000, "the restaurant never showed");
 			// The offers the main screen opens at a start: each is closed as a player closes it.
 			for (int frames = 0, steps = 0; frames < 600; frames += 50, steps++)
@@ -55,6 +51,20 @@ namespace Game.Tests
 			}
 			outScreen = screen;
 			return run;
+		}
+
+		/// <summary>Stores a game on the server stand-in: the starter profile, its first tutorials done, changed as given.</summary>
+		internal static void SaveGame(GameServer.Program inServer, string inGameId, Action<JsonNode> inProfileChange)
+		{
+			JsonNode profile = JsonNode.Parse(File.ReadAllText(Path.Combine(AssetsFolder(), "game", "mygame_1.json")));
+			profile["profile_data"]["tutorial"] = new JsonObject { ["completed"] = new JsonArray(10, 1, 2, 3, 1000) };
+			inProfileChange?.Invoke(profile["profile_data"]);
+			inServer.Answer(new JsonObject
+			{
+				["message_type"] = 119,
+				["game_id"] = inGameId,
+				["message_data"] = new JsonObject { ["game_data"] = Uri.EscapeDataString(Convert.ToBase64String(Gzip(profile.ToJsonString()))) }
+			});
 		}
 
 		static string AssetsFolder()
