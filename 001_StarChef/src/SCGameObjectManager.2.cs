@@ -507,6 +507,10 @@ namespace StarChef {
                                     lNewGameObject.UpdateToCurrentState();
                                 }
                                 else if(lEntityType == (uint)SCGameEntityTypes.eSCGameEntityTypeObject) {
+                                    // A loaded table is one of the restaurant's tables, as a placed one is.
+                                    if(lGameEntitySubType == 1 || lGameEntitySubType == 34) {
+                                        SCRestaurentManager.Instance.RegisterTable(lNewGameObject.GetObjectID());
+                                    }
 
                                     // extra task for decorative farm objects
                                     if(SCGameEntityManager.Instance.IsSpecialDecorativeEntity(lEntityId)) {

@@ -304,6 +304,7 @@ namespace StarChef
 				Dictionary<string, object> tablesInfo = new Dictionary<string, object>();
 				tablesInfo["chefs"] = chefs;
 				inWriter["tables_info"] = tablesInfo;
+				inWriter["tables_cnt"] = mTables.Count;
 				mIsDataUpdated = false;
 				mIsSentToServer = true;
 				mUpdateToken = inToken;

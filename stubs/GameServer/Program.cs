@@ -91,6 +91,12 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>The game saved under the id ({"game_data", "aux_data", "updated_time"}), or null.</summary>
+		public JsonObject GetSavedGame(string inGameId)
+		{
+			return mSavedGames.TryGetValue(inGameId, out JsonObject game) ? game : null;
+		}
+
 		static string FindConfigFolder()
 		{
 			DirectoryInfo folder = new DirectoryInfo(AppContext.BaseDirectory);

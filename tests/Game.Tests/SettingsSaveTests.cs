@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -13,12 +14,22 @@ namespace Game.Tests
 	/// </summary>
 	public class SettingsSaveTests
 	{
+		/// <summary>The soup station of the starter profile, off the map's tiles.</summary>
+		const string kSoupStation = "{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}";
+
+		/// <summary>A restaurant the game saves: a grill, a table and its chair.</summary>
+		const string kRestaurant = "{\"o_id\":1,\"entity_id\":1010,\"o_position\":[108,122]},{\"o_id\":2,\"entity_id\":3001,\"o_position\":[104,118]},"
+			+ "{\"o_id\":3,\"entity_id\":3002,\"o_position\":[104,117]}";
+
+		/// <summary>The game id the server keeps the device's game under: its Android id.</summary>
+		const string kGameId = "5c1d0e7a93b24f68";
+
 		/// <summary>
 		/// A data folder of a device with a game saved on it (in a new folder, or again in the one
 		/// given), past the first-play intro and the first tutorials (up to the help button's):
-		/// the starter profile's restaurant.
+		/// the objects given, 1234 coins.
 		/// </summary>
-		static string SavedGameFolder(string inData = null)
+		static string SavedGameFolder(string inData = null, string inObjects = kSoupStation)
 		{
 			string data = inData ?? Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Path.Combine(data, "files", "assets", "game"));
@@ -26,8 +37,8 @@ namespace Game.Tests
 			{
 				File.WriteAllText(Path.Combine(data, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
 			}
-			string game = "{\"profile_data\":{\"u_score\":{\"coins\":1000,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":1},"
-				+ "\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3,35]}}}";
+			string game = "{\"profile_data\":{\"u_score\":{\"coins\":1234,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":1},"
+				+ "\"objects\":[" + inObjects + "],\"tutorial\":{\"completed\":[10,1,2,3,35]}}}";
 			File.WriteAllBytes(Path.Combine(data, "files", "assets", "game", "mygame_1.json"), StarChef.D3Encoding.Encrypt(Encoding.UTF8.GetBytes(game)));
 			return data;
 		}
@@ -212,6 +223,43 @@ namespace Game.Tests
 				screen = run.Dump();
 				Assert.Contains("Alert: EXIT_GAME: EXIT_GAME_DESCRIPTION [OK | Cancel]", run.Log);
 				Assert.Contains("SCMainScene", screen);
+			}
+		}
+
+		/// <summary>
+		/// Saving and loading: renamed (#2004, #5905, type, #5919), the game saves itself to the
+		/// server stand-in in its own form (gzipped, base64, URL-encoded JSON: its name, balances
+		/// and objects); a next launch with the same data folder loads the game saved on the
+		/// device with them, and so does one without the server.
+		/// </summary>
+		[Fact]
+		public void RenamedGameIsSavedToTheServerAndLoadsOnTheNextLaunches()
+		{
+			string data = SavedGameFolder(null, kRestaurant);
+			using (PlayerRun run = new PlayerRun(data))
+			{
+				MainScreen(run);
+				run.Tap(2004);
+				run.Tap(5905, 60);
+				run.Type("Chez Test");
+				run.Tap(5919, 60);
+				run.WaitUntil(screen => run.Server.GetSavedGame(kGameId) != null, 3000, "the game was never saved to the server");
+				string saved;
+				StarChef.SCUtilities.GzipInflate(Convert.FromBase64String(StarChef.SCUtilities.GetURLDecode((string)run.Server.GetSavedGame(kGameId)["game_data"])), out saved);
+				JsonNode profile = JsonNode.Parse(saved)["profile_data"];
+				Assert.Equal("Chez Test", (string)profile["u_score"]["rest_name"]);
+				Assert.Equal(1234, (int)profile["u_score"]["coins"]);
+				Assert.Contains(profile["objects"].AsArray(), o => (int)o["entity_id"] == 3001);
+				Leave(run);
+			}
+			foreach (bool withServer in new[] { true, false })
+			{
+				using (PlayerRun run = new PlayerRun(data, withServer))
+				{
+					Assert.Equal("1234", TextOf(MainScreen(run), 6003));
+					run.Tap(2004);
+					Assert.Equal("Chez Test", TextOf(run.Tap(5905, 60), 6917));
+				}
 			}
 		}
 	}
