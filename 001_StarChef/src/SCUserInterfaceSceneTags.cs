@@ -325,9 +325,8 @@ namespace StarChef
 
 		/// <summary>
 		/// The bottom bar's code reads the store tags above under these names as well: the bottom
-		/// menu holds the store bar (the store button holder, which slides in from the left with
-		/// the close button at its end) and the store button that opens it, shown while it is
-		/// closed; the unlock counts and the store button's sparkle are the bottom menu's icon
+		/// menu holds the store bar (the store button holder, which slides in from the left), its
+		/// close button and the store button that opens it, shown while it is closed; the unlock counts and the store button's sparkle are the bottom menu's icon
 		/// badges.
 		/// </summary>
 		eUserInterfaceSceneTopBarGroup = eBottomMenu,

@@ -40,6 +40,7 @@ namespace Neuron
 		protected int mCurrentFrame;
 		protected float mFrameTime;
 		protected CPoint mBaseOrigin;
+		protected bool mHasBaseOrigin;
 
 		/// <summary>
 		/// Reads the .sanim data; returns false (and keeps no frames) when it cannot be read.
@@ -112,6 +113,7 @@ namespace Neuron
 			clone.mIsFinished = false;
 			clone.mCurrentFrame = 0;
 			clone.mFrameTime = 0;
+			clone.mHasBaseOrigin = false;
 			return clone;
 		}
 
@@ -256,16 +258,6 @@ namespace Neuron
 			}
 		}
 
-		/// <summary>The frames' offsets count from where the receiver stands when it is given.</summary>
-		public override void SetAnimationReceiver(CRenderElement inReceiver)
-		{
-			base.SetAnimationReceiver(inReceiver);
-			if (inReceiver != null)
-			{
-				mBaseOrigin = inReceiver.GetFrame().origin;
-			}
-		}
-
 		protected override void Begin()
 		{
 			ApplyFrame();
@@ -279,6 +271,12 @@ namespace Neuron
 			}
 			Frame frame = mFrames[mCurrentFrame];
 			CRect rect = mReceiver.GetFrame();
+			// The frames' offsets count from where the receiver stood when its first frame showed.
+			if (!mHasBaseOrigin)
+			{
+				mBaseOrigin = rect.origin;
+				mHasBaseOrigin = true;
+			}
 			rect.origin = CGeometry.CPointMake(mBaseOrigin.x + frame.x, mBaseOrigin.y + frame.y);
 			mReceiver.SetFrame(rect, false);
 			mReceiver.SetScaleValue(CGeometry.CPointMake(frame.scaleX, frame.scaleY));
