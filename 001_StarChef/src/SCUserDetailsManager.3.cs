@@ -651,16 +651,20 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// A reward item for the chef hats the probability info names.
+		/// The player's draw from the chef hats reward that the probability info names (its items
+		/// in the chf_hat_infs bundle): a copy of one of them, the kind of hat (id) and its amount;
+		/// null when the reward has none.
 		/// </summary>
 		public SCRewardItemInfo GetChefHatsRewardItemInfo(SCRewardProbabilityInfo inProbability)
 		{
-			if (inProbability == null)
+			SCRewardInfo reward = (inProbability != null) ? SCChefHatsConfigManager.Instance.GetChefHatsRewardInfoWithId(inProbability.GetRewardId()) : null;
+			if (reward == null || reward.GetRewardItemInfos().Count == 0)
 			{
 				return null;
 			}
+			List<SCRewardItemInfo> items = reward.GetRewardItemInfos();
 			SCRewardItemInfo info = new SCRewardItemInfo();
-			info.SetID(inProbability.GetRewardId());
+			info.LoadFromInfo(items[UnityEngine.Random.Range(0, items.Count)]);
 			info.SetType((int)SCCurrencyType.eSCCurrencyChefHats);
 			return info;
 		}

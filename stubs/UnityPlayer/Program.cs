@@ -136,6 +136,7 @@ public class Program
 					"ui/star_glow_anim",
 					"ui/level_display_anim",
 					"terrain/ribbon_blast_anim",
+					"terrain/blast_anim",
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
 					"appliances/delivery_2x2_anim",

@@ -128,6 +128,15 @@ namespace Game.Tests
 			return folder;
 		}
 
+		/// <summary>A next launch's data folder with a game saved on the device (in the game's own encrypted form), which the start loads.</summary>
+		public static string SavedGameFolder(string inGame)
+		{
+			string folder = NextLaunchFolder();
+			Directory.CreateDirectory(Path.Combine(folder, "files", "assets", "game"));
+			File.WriteAllBytes(Path.Combine(folder, "files", "assets", "game", "mygame_1.json"), StarChef.D3Encoding.Encrypt(Encoding.UTF8.GetBytes(inGame)));
+			return folder;
+		}
+
 		/// <summary>The text the dump shows for the first shown element with this tag.</summary>
 		public static string TextOf(string inScreen, int inTag)
 		{

@@ -19,13 +19,8 @@ namespace Game.Tests
 		/// </summary>
 		static string SavedGameFolder()
 		{
-			string data = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(Path.Combine(data, "files", "assets", "game"));
-			File.WriteAllText(Path.Combine(data, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
-			string game = "{\"profile_data\":{\"u_score\":{\"coins\":1000,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":1},"
-				+ "\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3]}}}";
-			File.WriteAllBytes(Path.Combine(data, "files", "assets", "game", "mygame_1.json"), StarChef.D3Encoding.Encrypt(Encoding.UTF8.GetBytes(game)));
-			return data;
+			return PlayerRun.SavedGameFolder("{\"profile_data\":{\"u_score\":{\"coins\":1000,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":1},"
+				+ "\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3]}}}");
 		}
 
 		/// <summary>
@@ -33,7 +28,7 @@ namespace Game.Tests
 		/// after them (after the gift: the booster pack offer, the placement note, the sign-in
 		/// reminder); the main screen then.
 		/// </summary>
-		static string CloseDialogs(PlayerRun inRun)
+		internal static string CloseDialogs(PlayerRun inRun)
 		{
 			for (int i = 0; i < 8; i++)
 			{

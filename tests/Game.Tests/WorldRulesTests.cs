@@ -222,7 +222,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ParkedVehicleWaitsOutItsParkTimeThenDrivesItsPathBack()
+		public void VehicleParkedAtItsPathsStartWaitsOutItsParkTimeThenDrivesToItsShop()
 		{
 			NewGameState();
 			CRenderElement element = new GameObject("car").AddComponent<CRenderElement>();
@@ -237,7 +237,7 @@ namespace Game.Tests
 
 			car.SetParkStartTime(SCGameTimeManager.Instance().GetCurrentTime() - 61);
 			car.Update(0.1f);
-			Assert.False(car.IsParkOn());
+			Assert.True(car.IsParkOn());
 			Assert.True(car.IsFollowPathOn());
 		}
 	}

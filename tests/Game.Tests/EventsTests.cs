@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The events of a grown restaurant: catering, the food truck, the daily bonus, the daily
+	/// calendar and the daily challenges, each played from the game start (PlayerRun) on a game
+	/// saved on the device.
+	/// </summary>
+	public class EventsTests
+	{
+		/// <summary>
+		/// A level 10 player whose catering area (terrain group 33) is open, with three soups cooked,
+		/// past the first level's tutorial and the offer packs of its level.
+		/// </summary>
+		const string kCateringGame = "{\"profile_data\":{\"u_score\":{\"coins\":1000,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":10,"
+			+ "\"shown_offers\":[\"starter_pack_1\",\"offer_pack_1\",\"combo_pack_1\"]},\"terrain_unlock\":{\"unlocked_terrain\":[0,33]},"
+			+ "\"game_state\":{\"recipes\":{\"7001\":3}},\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3]}}}";
+
+		/// <summary>
+		/// The restaurant once the dialogs of the start are answered: the gift closed, the goodies
+		/// limit that the catering area raises taken (its OK), the rest closed with back once the
+		/// last of them (the sign-in reminder, 20 s in) has come.
+		/// </summary>
+		static string Restaurant(PlayerRun inRun)
+		{
+			inRun.WaitUntil(screen => screen.Contains("GIFT_FOR_YOU") && !screen.Contains("LOADING ("), 6000, "the gift dialog never showed");
+			inRun.Tap(10532);
+			inRun.Tap(10415, 600);
+			return SettingsSaveTests.CloseDialogs(inRun);
+		}
+
+		/// <summary>The screen points of every shown element with this tag, in the dump's order.</summary>
+		static List<(float x, float y)> PointsOf(string inScreen, int inTag)
+		{
+			return Regex.Matches(inScreen, " #" + inTag + @"\b[^\n]*? @\((-?\d+), (-?\d+)\)").Select(m =>
+				(float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))).ToList();
+		}
+
+		/// <summary>
+		/// The catering van's screen point: the newest object on the map that the game made itself
+		/// (its static ids, below the collectibles' 20000).
+		/// </summary>
+		static (float x, float y) Van(string inScreen)
+		{
+			string map = inScreen.Substring(inScreen.IndexOf(" Objects @"));
+			int van = Regex.Matches(map, @"CControlElement #(\d+) @").Select(m => int.Parse(m.Groups[1].Value)).Where(id => id > 1000 && id < 20000).Max();
+			return PlayerRun.PointOf(map, van);
+		}
+
+		/// <summary>Taps the van until it has parked at its shop position and its order opens.</summary>
+		static string OpenCatering(PlayerRun inRun)
+		{
+			inRun.WaitUntil(screen => inRun.Tap(Van(screen).x, Van(screen).y, 60).Contains("SCCateringOrderScene"), 3000, "the catering order never opened");
+			return inRun.Dump();
+		}
+
+		/// <summary>
+		/// The van of the catering area parks at its shop; a tap opens its order (one soup for each
+		/// of three packages). Each package is filled from the soups cooked, the collect dialog of
+		/// each pays its coins; once all are full, finish shows the order's reward (its coins, its
+		/// time bonus, a chef hat), which a tap collects into the top bar; the van then leaves to
+		/// deliver it.
+		/// </summary>
+		[Fact]
+		public void CateringOrderIsFilledFromCookedDishesDeliveredByTheVanAndItsRewardCollected()
+		{
+			using (PlayerRun run = new PlayerRun(PlayerRun.SavedGameFolder(kCateringGame)))
+			{
+				string screen = Restaurant(run);
+				Assert.Equal("1000", PlayerRun.TextOf(screen, 6003));
+				screen = OpenCatering(run);
+				Assert.Equal("PICNIC", PlayerRun.TextOf(screen, 11750));
+				Assert.Equal("0/3", PlayerRun.TextOf(screen, 11756));
+
+				for (int package = 0; package < 3; package++)
+				{
+					(float x, float y) = PointsOf(run.Dump(), 10786)[package];
+					run.Tap(x, y);
+					screen = run.WaitFor("SCCatContainerCollectScene");
+					Assert.Equal("2", PlayerRun.TextOf(screen, 11928));
+					run.Frames(300);
+					run.Tap(100, 700, 200);
+				}
+				screen = run.Dump();
+				Assert.Equal("3/3", PlayerRun.TextOf(screen, 11756));
+				Assert.Equal("1006", PlayerRun.TextOf(screen, 6003));
+
+				run.Tap(10754);
+				screen = run.WaitFor(" #11892 ");
+				Assert.Equal("54", PlayerRun.TextOf(screen, 11868));
+				Assert.Equal("24", PlayerRun.TextOf(screen, 11893));
+				Assert.Equal("1", PlayerRun.TextOf(screen, 13087));
+				run.Frames(300);
+				run.Tap(100, 700, 300);
+				screen = run.WaitFor("SCCateringOrderCompletionDialog");
+				Assert.Equal("1084", PlayerRun.TextOf(screen, 6003));
+
+				(float x, float y) van = Van(run.Tap(10821));
+				run.WaitUntil(s => Van(s) != van, 3000, "the van never left");
+			}
+		}
+	}
+}
