@@ -1,10 +1,10 @@
 // The start: stands in for the host part of the Unity player on the device. It builds the scene of the
 // start named on the command line, runs frames through the engine stand-in's PlayerLoop, turns
-// `tap X Y` into touches and `back` into Android's back key, runs more with `frames N`, and prints
-// what the screen shows on `dump` and at the end of the run.
+// `tap X Y` into touches, `back` into Android's back key and `type TEXT` into the on-screen keyboard,
+// runs more with `frames N`, and prints what the screen shows on `dump` and at the end of the run.
 //
 //   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]
-//   commands: tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump
+//   commands: tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | type TEXT | frames N | dump
 //
 // The commands come from the arguments, then from standard input (one a line) when it is redirected.
 // Tap coordinates are screen pixels with the origin at the bottom left, as Unity's touches have them;
@@ -32,7 +32,7 @@ public class Program
 		List<string> words = new List<string>(args);
 		if (words.Count == 0)
 		{
-			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump]...   starts: " + string.Join(", ", kStarts));
+			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | type TEXT | frames N | dump]...   starts: " + string.Join(", ", kStarts));
 			return 2;
 		}
 		string start = words[0];
@@ -132,6 +132,7 @@ public class Program
 					"ui_iphone5/ftue_anim", "ui_iphone/ftue_anim", "ui/ftue_anim",
 					"ui/sparkle_anim",
 					"ui/booster_magic_anim",
+					"ui/booster_active_anim",
 					"ui/attribute_collection_anim",
 					"ui/star_glow_anim",
 					"ui/level_display_anim",
@@ -140,9 +141,16 @@ public class Program
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
 					"appliances/delivery_2x2_anim",
+					"terrain/construction_hammer_anim",
+					"terrain/construction_complete_anim",
+					"terrain/construction_fence_fade_anim",
+					"terrain/inauguration_balloon_anim",
+					"terrain/inauguration_balloon_fly_anim",
 					"ui/tutorial_dialog_anim",
 					"ui/done_bounce_anim",
 					"ui/star_pop_anim",
+					"ui/like_bounce_anim",
+					"ui/like_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
@@ -156,19 +164,6 @@ public class Program
 						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "ftue_anim", animationClips = new[] { clip } };
 						blank.AddComponent<CAnimatorHelper>();
 					}
-					else if (intro == "ui/tutorial_dialog_anim")
-					{
-						// The small tutorial dialogs' intro: half a second, then their content; it holds the
-						// mascot's icon (#3078) that they look up in it.
-						AnimationClip clip = new AnimationClip { name = "tutorial_dialog_anim", length = 0.5f };
-						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
-						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "tutorial_dialog_anim", animationClips = new[] { clip } };
-						CRenderElement icon = new GameObject("mascot_icon").AddComponent<CRenderElement>();
-						icon.SetTag(3078);
-						CRenderElement anim = blank.GetComponent<CRenderElement>();
-						anim.ParGONeeded = false;
-						anim.AddChild(icon, false);
-					}
 					else
 					{
 						// A dialog's animation: one blank state that plays half a second and ends as the
@@ -176,6 +171,14 @@ public class Program
 						AnimationClip clip = new AnimationClip { name = Path.GetFileName(intro), length = 0.5f };
 						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
 						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = Path.GetFileName(intro), animationClips = new[] { clip } };
+					}
+					if (intro == "ui/tutorial_dialog_anim")
+					{
+						// The small tutorial dialogs' intro holds the mascot's icon (#3078) that they look up in it.
+						CRenderElement icon = new GameObject("mascot_icon").AddComponent<CRenderElement>();
+						icon.SetTag(3078);
+						blank.GetComponent<CRenderElement>().ParGONeeded = false;
+						blank.GetComponent<CRenderElement>().AddChild(icon, false);
 					}
 					views.m_PrefabList.Add(blank);
 					views.m_PrefabNames.Add(intro);
@@ -197,6 +200,10 @@ public class Program
 				GameObject quad = new GameObject("Quad");
 				quad.transform.SetParent(assets.transform);
 				PlayerLoop.AddResource("Prefab/Quad", quad);
+				// The restaurant's music (its sound is not here: a blank clip) and the font the game
+				// falls back to for any other (blank).
+				PlayerLoop.AddResource("assets/music/main-street", new AudioClip { name = "main-street" });
+				PlayerLoop.AddResource("game_fonts/Arial", new Font { name = "Arial" });
 				GameObject game = new GameObject("StarChef");
 				game.SetActive(false);
 				game.transform.SetParent(camera.transform);
@@ -254,6 +261,17 @@ public class Program
 				PlayerLoop.RunFrames(kGestureSteps + 2);
 				i += 3;
 			}
+			else if (w[i] == "type")
+			{
+				// The rest of the line (nothing: an empty text), typed into the on-screen keyboard of
+				// the text field that has the focus, then Done.
+				if (!PlayerLoop.Type(string.Join(" ", w, i + 1, w.Length - i - 1)))
+				{
+					Console.Error.WriteLine("type: no text field has the focus");
+				}
+				PlayerLoop.RunFrames(1);
+				i = w.Length;
+			}
 			else if (w[i] == "back")
 			{
 				// Android's back key, which Unity reports as Escape, in the next frame.
@@ -262,7 +280,7 @@ public class Program
 			}
 			else
 			{
-				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | frames N | dump");
+				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | type TEXT | frames N | dump");
 				return false;
 			}
 		}
@@ -376,6 +394,8 @@ public class Program
 				return "\"" + t.text.Replace("\n", "\\n") + "\"";
 			case COnOffControl o:
 				return o.GetState() ? "on" : "off";
+			case AudioSource a when a.isPlaying:
+				return "playing " + a.clip.name;
 			case Image i when i.sprite != null:
 				return "sprite=" + i.sprite.name;
 			case SpriteRenderer s when s.sprite != null:

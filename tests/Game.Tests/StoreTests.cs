@@ -1,5 +1,4 @@
-using System;
-using System.IO;
+using Neuron;
 using Prime31;
 using StarChef;
 using Xunit;
@@ -28,48 +27,116 @@ namespace Game.Tests
 			mServer.ReceiptsForTest.Add("receipt of " + productId);
 			GoogleIABManager.ReportPurchaseForTest(new GooglePurchase { productId = productId, originalJson = "receipt of " + productId, signature = "test" });
 
-			// cash_pack_1 gives 10 at level 1, held for the collect dialog, which shows it.
+			// cash_pack_1 gives 10 at level 1, held for the collect dialog, which shows it; its claim
+			// credits it.
 			Assert.True(GameLoop.RunUntil(() => Program.Dump().Contains("\"+10\"")), "no collect dialog\n" + Program.Dump());
-			Assert.Equal(10, SCUserDetailsManager.Instance.GetInAppPurchasedCash());
 			Assert.Equal(cash, SCUserDetailsManager.Instance.GetCashCount());
+			ui.HandleTouchEndEvent(ui.GetComponent<CRenderElement>().ChildWithTag<CControlElement>(12233));
+			Assert.Equal(cash + 10, SCUserDetailsManager.Instance.GetCashCount());
+			Assert.Equal(0, SCUserDetailsManager.Instance.GetInAppPurchasedCash());
 		}
 	}
 
 	/// <summary>The store and its offers as a player meets them from the `game` start.</summary>
 	public class StoreTests
 	{
-		/// <summary>A next launch (the intro played) of a new player's game.</summary>
-		static PlayerRun NextLaunch()
+		/// <summary>
+		/// The top bar's cash (#5004) opens the store on its cash packs, from inapp_data; a pack
+		/// tapped ends unpaid at the billing stand-in (the game's failure alert, the cash unchanged);
+		/// the coins tab (#5532) lists the coin packs.
+		/// </summary>
+		[Fact]
+		public void StoreListsItsPacksAndAPackTappedEndsUnpaid()
 		{
-			string data = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(data);
-			File.WriteAllText(Path.Combine(data, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
-			return new PlayerRun(data);
+			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
+			{
+				run.WaitUntil(s => s.Contains("GIFT_FOR_YOU") && !s.Contains("LOADING ("), 6000, "the main screen never showed");
+				run.Frames(60);
+				string screen = run.Tap(5004, 60);
+				Assert.Equal("CASH_PACKS", PlayerRun.TextOf(screen, 4210700));
+				Assert.Contains("\"10 INAPP_CASH\"", screen);
+				Assert.Contains("\"$0.99\"", screen);
+				Assert.Contains("\"66 INAPP_CASH\"", screen);
+				Assert.Contains("\"$4.99\"", screen);
+
+				int before = run.Log.Length;
+				screen = run.Tap(5534, 60);
+				Assert.Contains("Alert: IN_APP_FAIL_TITLE_ANDROID", run.Log.Substring(before));
+				Assert.Equal("20", PlayerRun.TextOf(screen, 6004));
+
+				screen = run.Tap(5532);
+				Assert.Equal("COIN_PACKS", PlayerRun.TextOf(screen, 4210700));
+				Assert.Contains("\"1000 INAPP_COINS\"", screen);
+			}
 		}
 
 		/// <summary>
-		/// A new player who has bought nothing gets the starter offer (level 1, 20 s) shortly after
-		/// the restaurant opens; its buy button ends unpaid at the billing stand-in (the game's
-		/// failure alert, the cash unchanged, the offer still there); at its end the offer goes.
+		/// A player at level 2 who has bought nothing gets the starter offer (20 s) shortly after the
+		/// restaurant opens; its buy button ends unpaid at the billing stand-in (the game's failure
+		/// alert, the cash unchanged, the offer still there); at its end the offer goes.
 		/// </summary>
 		[Fact]
 		public void StarterOfferEndsUnpaidAndGoesWhenItsTimeEnds()
 		{
-			using (PlayerRun run = NextLaunch())
+			using (PlayerRun run = RestaurantTests.ReturningPlayer(inProfile => inProfile["u_score"]["level"] = 2))
 			{
 				string screen = run.WaitFor(" #15027 ");
 				Assert.Contains("\"30 CASH\"", screen);
 				Assert.Contains("\"1.99\"", screen);
-				Assert.Matches("#6004 [^\n]*\"20\"", screen);
+				Assert.Equal("20", PlayerRun.TextOf(screen, 6004));
 
 				int before = run.Log.Length;
 				screen = run.Tap(7086);
 				Assert.Contains("Alert: IN_APP_FAIL_TITLE_ANDROID", run.Log.Substring(before));
 				Assert.Contains(" #15027 ", screen);
-				Assert.Matches("#6004 [^\n]*\"20\"", screen);
+				Assert.Equal("20", PlayerRun.TextOf(screen, 6004));
 
 				run.WaitUntil(s => !s.Contains(" #15027 "), 20000, "the offer never ended");
 			}
+		}
+
+		/// <summary>
+		/// A returning player is offered the booster pack (cook time, 20 cash for 1 h) and can close
+		/// the offer: the soup station's recipe takes its 3 s. Reopened from its panel (#7200) and
+		/// bought with the cash, it runs: the panel counts its hour down, the panel opens its status
+		/// (the time left), and the recipe takes half its time.
+		/// </summary>
+		[Fact]
+		public void BoosterPackBoughtWithCashHalvesTheCookTimeWhileItRuns()
+		{
+			using (PlayerRun run = RestaurantTests.ReturningPlayer())
+			{
+				// The offer, once its dialog has shown (taps wait for its show animation).
+				run.WaitFor(" #15054 ");
+				run.Frames(60);
+				string screen = run.Tap(10570);
+				Assert.Equal("3s", RecipeTime(run, screen));
+
+				screen = run.Tap(7200, 60);
+				Assert.Equal("BOOSTER_COOK_TIME_DESC", PlayerRun.TextOf(screen, 11578));
+				Assert.Matches("SCBoosterPackDialog #15054[\\s\\S]* #11580 [^\\n]*\"1h 0m\"", screen);
+				Assert.Equal("20", PlayerRun.TextOf(screen, 11579));
+				int before = run.Log.Length;
+				screen = run.Tap(10571, 60);
+				Assert.Contains("Alert: PURCHASE_SUCCESSFUL: BOOSTER_COOK_TIME_BOUGHT", run.Log.Substring(before));
+				Assert.Equal("0", PlayerRun.TextOf(screen, 6004));
+				Assert.StartsWith("00:59:", PlayerRun.TextOf(screen, 11580));
+
+				screen = run.Tap(7200, 60);
+				Assert.Equal("BOOSTER_COOK_TIME_HDR", PlayerRun.TextOf(screen, 11752));
+				Assert.Matches("^(1h 0m|59m \\d+s)$", PlayerRun.TextOf(screen, 11553));
+				screen = run.Tap(10752);
+				Assert.Equal("2s", RecipeTime(run, screen));
+			}
+		}
+
+		/// <summary>The cook time the soup station's recipe scene shows (closed again after).</summary>
+		static string RecipeTime(PlayerRun inRun, string inScreen)
+		{
+			(float x, float y) = RestaurantTests.CentreOf(inScreen, 1);
+			string time = PlayerRun.TextOf(inRun.Tap(x, y, 60), 11311);
+			inRun.Tap(5140);
+			return time;
 		}
 	}
 }
