@@ -49,7 +49,7 @@ namespace Game.Tests
 		/// pack offer, the booster pack offer, the placement note, the sign-in reminder); the main
 		/// screen then.
 		/// </summary>
-		static string CloseDialogs(PlayerRun inRun)
+		internal static string CloseDialogs(PlayerRun inRun)
 		{
 			for (int i = 0; i < 10; i++)
 			{
