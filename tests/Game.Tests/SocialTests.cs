@@ -73,6 +73,41 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// Gifts: Rosa's gift, sent through the server stand-in before the start, waits in the chef
+		/// circle's gifts tab (#10035: one goodie, #11508); Collect (#10108) credits it (the top bar's
+		/// goodies #6005 show the gift's one). Send (#10042 in her row of the friends tab, #10034)
+		/// puts the chef's gift in Rosa's list on the server.
+		/// </summary>
+		[Fact]
+		public void AFriendsGiftIsCollectedAndTheChefsGiftWaitsForTheFriendOnTheServer()
+		{
+			JsonObject ToFriends(string inFrom, string inTo) => new JsonObject
+			{
+				["message_type"] = 111,
+				["game_id"] = inFrom,
+				["message_data"] = new JsonObject { ["friends"] = new JsonArray(new JsonObject { ["id"] = inTo, ["item_state"] = 2, ["type"] = 1, ["count"] = 1 }) }
+			};
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, SocialChef, server =>
+			{
+				RosaOnTheServer(server);
+				server.Answer(ToFriends(kFriendId, RestaurantTests.kDeviceId));
+			}))
+			{
+				run.Tap(5649, 120);
+				screen = run.Tap(10035, 120);
+				Assert.Equal("SENT_A_GIFT", PlayerRun.TextOf(screen, 11046));
+				Assert.Equal("1", PlayerRun.TextOf(screen, 11508));
+				screen = run.Tap(10108, 120);
+				Assert.Equal("1", PlayerRun.TextOf(screen, 6005));
+
+				screen = run.Tap(10034, 120);
+				TapAfter(run, screen, "Text \"Rosa\"", 10042);
+				JsonArray gifts = (JsonArray)run.Server.Answer(new JsonObject { ["message_type"] = 112, ["game_id"] = kFriendId })["items"];
+				Assert.Contains(gifts, gift => (string)gift["from"] == RestaurantTests.kDeviceId);
+			}
+		}
+
+		/// <summary>
 		/// Facebook: the star-up share (#10404) offers the cash of the chef's star ("+2"); Share
 		/// (#10400) needs a login, which is cancelled: the game's share-failed alert, and no cash.
 		/// </summary>
