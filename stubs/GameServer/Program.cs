@@ -8,8 +8,8 @@
 // expects them, with their MD5 fingerprints. It cannot verify a store receipt: it refuses each
 // purchase it is told of, but those a test reported itself (ReceiptsForTest). Its players are
 // each other's friends: a player's friend list holds the other saved games (their restaurant
-// name, level and star), and a gift sent to a friend waits in the friend's gift list until the
-// friend has received it.
+// name, level and star), a gift sent to a friend waits in the friend's gift list until the
+// friend has received it, and a player's likes are the players who liked the restaurant.
 //   dotnet run --project stubs/GameServer [-- PORT]     (default 8642; the client's URL is
 //   http://127.0.0.1:PORT/, given to it through GAME_SERVER_URL)
 using System;
@@ -40,6 +40,8 @@ namespace GameServer
 		/// <summary>Each player's gifts from friends, not yet received (each with the time it was sent).</summary>
 		readonly Dictionary<string, JsonArray> mGifts = new Dictionary<string, JsonArray>();
 		int mGiftCount;
+		/// <summary>Each restaurant's likers (game ids), in the order they liked it.</summary>
+		readonly Dictionary<string, List<string>> mLikers = new Dictionary<string, List<string>>();
 
 		/// <summary>
 		/// For tests only: the store receipts of the purchases a test reported itself
@@ -205,6 +207,33 @@ namespace GameServer
 					{
 						gifts.RemoveAll(gift => (double)gift["time"] <= (double)data["gift_time"]);
 					}
+					break;
+				case 151: // SCM_VOTE_RESTAURANT: this player likes the restaurant named, once
+					string liked = (string)data["game_id"] ?? string.Empty;
+					if (!mLikers.ContainsKey(liked))
+					{
+						mLikers[liked] = new List<string>();
+					}
+					if (!mLikers[liked].Contains(gameId))
+					{
+						mLikers[liked].Add(gameId);
+					}
+					break;
+				case 162: // SCM_RESTAURANT_LIKES: the players who liked this player's restaurant
+					JsonArray likers = new JsonArray();
+					foreach (string liker in mLikers.TryGetValue(gameId, out List<string> ids) ? ids : new List<string>())
+					{
+						JsonObject chef = Chef(liker);
+						likers.Add(new JsonObject
+						{
+							["gm_id"] = liker,
+							["lvl"] = chef["level"]?.DeepClone(),
+							["str"] = chef["star"]?.DeepClone(),
+							["r_nm_e"] = Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes((string)chef["name"])))
+						});
+					}
+					reply["likes"] = likers.Count;
+					reply["likers"] = likers;
 					break;
 				case 163: // SCM_DEVICE_MEM_CHECK
 					reply["is_synched"] = mSavedGames.ContainsKey(gameId);

@@ -41,6 +41,35 @@ namespace Game.Tests
 			return inRun.Tap(float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture), inFramesAfter);
 		}
 
+		/// <summary>Visit (#10043) in Rosa's row of the chef circle; her restaurant under the neighbour HUD.</summary>
+		static string VisitRosa(PlayerRun inRun, string inChefCircle)
+		{
+			TapAfter(inRun, inChefCircle, "Text \"Rosa\"", 10043);
+			return inRun.WaitFor(" #4000 @");
+		}
+
+		/// <summary>
+		/// Likes: in Rosa's restaurant (visited from the chef circle) the neighbour HUD's like
+		/// (#10469) is given: "LKD" shows and the thumbs-up (#9497) takes the button's place; the
+		/// server stand-in lists the chef among the likers of Rosa's restaurant.
+		/// </summary>
+		[Fact]
+		public void ALikeGivenToANeighboursRestaurantListsTheChefAmongItsLikers()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, SocialChef, RosaOnTheServer))
+			{
+				screen = VisitRosa(run, run.Tap(5649, 120));
+				screen = run.Tap(10469, 60);
+				Assert.Equal("LKD", PlayerRun.TextOf(screen, 11600));
+				Assert.Contains(" #9497 @", screen);
+				Assert.DoesNotContain(" #10469 @", screen);
+
+				JsonObject likes = (JsonObject)run.Server.Answer(new JsonObject { ["message_type"] = 162, ["game_id"] = kFriendId })["message_data"];
+				Assert.Equal(1, (int)likes["likes"]);
+				Assert.Equal(RestaurantTests.kDeviceId, (string)likes["likers"][0]["gm_id"]);
+			}
+		}
+
 		/// <summary>
 		/// Friends and neighbours: the chef circle (#5649) lists the bot of bot_info and the other
 		/// player the server holds (Rosa, level 7); its Facebook login (#10048) for the circle's
@@ -61,8 +90,7 @@ namespace Game.Tests
 				screen = run.Tap(10048, 60);
 				Assert.Equal("20", PlayerRun.TextOf(screen, 6004));
 
-				TapAfter(run, screen, "Text \"Rosa\"", 10043);
-				screen = run.WaitFor(" #4000 @");
+				screen = VisitRosa(run, screen);
 				Assert.Equal("Rosa", PlayerRun.TextOf(screen, 4000));
 				Assert.Equal("7", PlayerRun.TextOf(screen, 4001));
 
