@@ -136,6 +136,24 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// Game services, with nobody signed in: the settings' sign-in (#12510, in settings #2004)
+		/// fails, and the settings still offer it ("LOGIN_TO_PS" in #6909), with no exception.
+		/// </summary>
+		[Fact]
+		public void TheGameServicesSignInFailsForNobodyAndIsStillOffered()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, SocialChef))
+			{
+				screen = run.Tap(2004, 60);
+				int before = run.Log.Length;
+				screen = run.Tap(12510, 60);
+				Assert.Contains("SCSettingsScene", screen);
+				Assert.Equal("LOGIN_TO_PS", PlayerRun.TextOf(screen, 6909));
+				Assert.DoesNotContain("Exception:", run.Log.Substring(before));
+			}
+		}
+
+		/// <summary>
 		/// Facebook: the star-up share (#10404) offers the cash of the chef's star ("+2"); Share
 		/// (#10400) needs a login, which is cancelled: the game's share-failed alert, and no cash.
 		/// </summary>
