@@ -22,10 +22,10 @@ namespace Game.Tests
 		const int kStation = 1, kFridge = 2;
 
 		/// <summary>
-		/// Starts the game of a returning player and waits for the restaurant with no dialog over it
-		/// (the server stand-in holds the player's game, and what else inServerChange gives it).
+		/// Starts the game of a returning player (the level tutorial's first steps done, the profile
+		/// changed as given), saved on the server stand-in with what else inServerChange gives it.
 		/// </summary>
-		internal static PlayerRun StartRestaurant(out string outScreen, Action<JsonNode> inProfileChange = null, Action<GameServer.Program> inServerChange = null)
+		internal static PlayerRun ReturningPlayer(Action<JsonNode> inProfileChange = null, Action<GameServer.Program> inServerChange = null)
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
@@ -33,6 +33,13 @@ namespace Game.Tests
 			PlayerRun run = new PlayerRun(folder);
 			SaveGame(run.Server, kDeviceId, inProfileChange);
 			inServerChange?.Invoke(run.Server);
+			return run;
+		}
+
+		/// <summary>Starts the game of a returning player and waits for the restaurant with no dialog over it.</summary>
+		internal static PlayerRun StartRestaurant(out string outScreen, Action<JsonNode> inProfileChange = null, Action<GameServer.Program> inServerChange = null)
+		{
+			PlayerRun run = ReturningPlayer(inProfileChange, inServerChange);
 			string screen = run.WaitUntil(s => s.Contains(" #" + kStation + " @") && !s.Contains("LOADING ("), 6000, "the restaurant never showed");
 			// The offers the main screen opens at a start: each is closed as a player closes it.
 			for (int frames = 0, steps = 0; frames < 600; frames += 50, steps++)
@@ -103,7 +110,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The centre of a map object (the pivot the dump prints above its element).</summary>
-		static (float x, float y) CentreOf(string inScreen, int inObjectId)
+		internal static (float x, float y) CentreOf(string inScreen, int inObjectId)
 		{
 			Match m = Regex.Match(inScreen, @"PivotGO\(Clone\) @\((-?\d+), (-?\d+)\)\n *CControlElement #" + inObjectId + " @");
 			Assert.True(m.Success, "no map object #" + inObjectId + " on the screen\n" + inScreen);
