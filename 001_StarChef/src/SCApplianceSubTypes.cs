@@ -9,7 +9,8 @@ namespace StarChef
 	{
 		Application = 1,
 		Cooking = 2,
-		eCookingStation = 3,
+		/// <summary>The cooking stations (SCApplianceType.eSCApplianceTypeCooking).</summary>
+		eCookingStation = SCApplianceType.eSCApplianceTypeCooking,
 		eSCAppSubTypeChoppingStation = 4,
 		eSCApplianceCookingPot = 5,
 		eSCApplianceGardenOrderWheel = 6,

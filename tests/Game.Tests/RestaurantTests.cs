@@ -101,7 +101,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>A tap at a map object's centre; the screen after it.</summary>
-		static string TapObject(PlayerRun inRun, string inScreen, int inObjectId)
+		internal static string TapObject(PlayerRun inRun, string inScreen, int inObjectId)
 		{
 			(float x, float y) = CentreOf(inScreen, inObjectId);
 			return inRun.Tap(x, y, 60);

@@ -90,14 +90,6 @@ namespace Game.Tests
 			return inLog.Substring(at);
 		}
 
-		/// <summary>The text the dump shows for the first shown element with this tag.</summary>
-		static string TextOf(string inScreen, int inTag)
-		{
-			Match m = Regex.Match(inScreen, " #" + inTag + @"\b[^\n]*? Text ""([^""]*)""");
-			Assert.True(m.Success, "no text #" + inTag + " on the screen\n" + inScreen);
-			return m.Groups[1].Value;
-		}
-
 		/// <summary>A point inside the list row that shows the text.</summary>
 		static (float x, float y) RowOf(string inScreen, string inText)
 		{
@@ -149,13 +141,13 @@ namespace Game.Tests
 				Assert.Contains("AudioSource playing main-street", MainScreen(run));
 				run.Tap(2004);
 				string screen = run.Tap(5901);
-				Assert.Equal("OFF", TextOf(screen, 6901));
+				Assert.Equal("OFF", PlayerRun.TextOf(screen, 6901));
 				Assert.DoesNotContain("AudioSource playing", screen);
 				screen = run.Tap(10333);
 				(float x, float y) = RowOf(screen, "Français");
 				screen = run.Tap(x, y);
-				Assert.Equal("Réglages", TextOf(screen, 6900));
-				Assert.Equal("Langue", TextOf(screen, 11333));
+				Assert.Equal("Réglages", PlayerRun.TextOf(screen, 6900));
+				Assert.Equal("Langue", PlayerRun.TextOf(screen, 11333));
 
 				screen = run.Tap(5906);
 				Assert.Contains("SCAboutScene", screen);
@@ -164,15 +156,15 @@ namespace Game.Tests
 				CloseDialogs(run);
 				screen = run.Tap(10174);
 				Assert.Contains("SCHelpDialog", screen);
-				Assert.Equal("HELP_DESCRIPTION_1", TextOf(screen, 11176));
+				Assert.Equal("HELP_DESCRIPTION_1", PlayerRun.TextOf(screen, 11176));
 				Leave(run);
 			}
 			using (PlayerRun run = new PlayerRun(SavedGameFolder(data)))
 			{
 				Assert.DoesNotContain("AudioSource playing", MainScreen(run));
 				string screen = run.Tap(2004);
-				Assert.Equal("Réglages", TextOf(screen, 6900));
-				Assert.Equal("OFF", TextOf(screen, 6901));
+				Assert.Equal("Réglages", PlayerRun.TextOf(screen, 6900));
+				Assert.Equal("OFF", PlayerRun.TextOf(screen, 6901));
 			}
 		}
 
@@ -192,11 +184,11 @@ namespace Game.Tests
 				run.Type("Chez Test");
 				Assert.DoesNotContain("SCChangeRestaurantNameDialog", run.Tap(5919, 60));
 				run.Tap(2004);
-				Assert.Equal("Chez Test", TextOf(run.Tap(5905, 60), 6917));
+				Assert.Equal("Chez Test", PlayerRun.TextOf(run.Tap(5905, 60), 6917));
 				run.Type("");
 				run.Tap(5919, 60);
 				run.Tap(2004);
-				Assert.Equal("Chez Test", TextOf(run.Tap(5905, 60), 6917));
+				Assert.Equal("Chez Test", PlayerRun.TextOf(run.Tap(5905, 60), 6917));
 			}
 		}
 
@@ -256,10 +248,26 @@ namespace Game.Tests
 			{
 				using (PlayerRun run = new PlayerRun(data, withServer))
 				{
-					Assert.Equal("1234", TextOf(MainScreen(run), 6003));
+					Assert.Equal("1234", PlayerRun.TextOf(MainScreen(run), 6003));
 					run.Tap(2004);
-					Assert.Equal("Chez Test", TextOf(run.Tap(5905, 60), 6917));
+					Assert.Equal("Chez Test", PlayerRun.TextOf(run.Tap(5905, 60), 6917));
 				}
+			}
+		}
+
+		/// <summary>
+		/// A dish cooking when the player leaves (the soup station, #1, Cook #5151) is held as a
+		/// notification due when the dish is ready, with the recipe's name.
+		/// </summary>
+		[Fact]
+		public void DishCookingIsHeldOnLeavingUntilItIsReady()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile => profile["game_state"]["cooked_once"] = new JsonArray(7001)))
+			{
+				RestaurantTests.TapObject(run, screen, 1);
+				run.Tap(5151);
+				run.Tap(5140);
+				Assert.Matches("notification \\d+ held: in \\d+ s, Star Chef: Your ROASTED_TOMATO_SOUP is ready!", HeldSinceLastCancel(Leave(run)));
 			}
 		}
 	}
