@@ -137,6 +137,7 @@ public class Program
 					"ui/star_glow_anim",
 					"ui/level_display_anim",
 					"terrain/ribbon_blast_anim",
+					"terrain/blast_anim",
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
 					"appliances/delivery_2x2_anim",
@@ -148,6 +149,8 @@ public class Program
 					"ui/tutorial_dialog_anim",
 					"ui/done_bounce_anim",
 					"ui/star_pop_anim",
+					"ui/like_bounce_anim",
+					"ui/like_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);

@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -16,6 +18,139 @@ namespace Game.Tests
 			inProfile["u_score"]["level"] = 5;
 			inProfile["u_score"]["xp"] = 1100;
 			inProfile["u_score"]["star"] = 1;
+		}
+
+		const string kFriendId = "f00dfeed00000001";
+
+		/// <summary>A second player on the server stand-in: Rosa's restaurant, of level 7 and two stars.</summary>
+		static void RosaOnTheServer(GameServer.Program inServer)
+		{
+			RestaurantTests.SaveGame(inServer, kFriendId, profile =>
+			{
+				profile["u_score"]["level"] = 7;
+				profile["u_score"]["star"] = 2;
+				profile["u_score"]["rest_name"] = "Rosa";
+			});
+		}
+
+		/// <summary>A tap on the element with the tag that the screen shows next after the text (in a list's row).</summary>
+		static string TapAfter(PlayerRun inRun, string inScreen, string inText, int inTag, int inFramesAfter = 60)
+		{
+			Match m = new Regex(" #" + inTag + @"\b[^\n]*? @\((-?\d+), (-?\d+)\)").Match(inScreen, inScreen.IndexOf(inText));
+			Assert.True(inScreen.Contains(inText) && m.Success, "no #" + inTag + " after " + inText + "\n" + inScreen);
+			return inRun.Tap(float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture), inFramesAfter);
+		}
+
+		/// <summary>Visit (#10043) in Rosa's row of the chef circle; her restaurant under the neighbour HUD.</summary>
+		static string VisitRosa(PlayerRun inRun, string inChefCircle)
+		{
+			TapAfter(inRun, inChefCircle, "Text \"Rosa\"", 10043);
+			return inRun.WaitFor(" #4000 @");
+		}
+
+		/// <summary>
+		/// Likes: in Rosa's restaurant (visited from the chef circle) the neighbour HUD's like
+		/// (#10469) is given: "LKD" shows and the thumbs-up (#9497) takes the button's place; the
+		/// server stand-in lists the chef among the likers of Rosa's restaurant.
+		/// </summary>
+		[Fact]
+		public void ALikeGivenToANeighboursRestaurantListsTheChefAmongItsLikers()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, SocialChef, RosaOnTheServer))
+			{
+				screen = VisitRosa(run, run.Tap(5649, 120));
+				screen = run.Tap(10469, 60);
+				Assert.Equal("LKD", PlayerRun.TextOf(screen, 11600));
+				Assert.Contains(" #9497 @", screen);
+				Assert.DoesNotContain(" #10469 @", screen);
+
+				JsonObject likes = (JsonObject)run.Server.Answer(new JsonObject { ["message_type"] = 162, ["game_id"] = kFriendId })["message_data"];
+				Assert.Equal(1, (int)likes["likes"]);
+				Assert.Equal(RestaurantTests.kDeviceId, (string)likes["likers"][0]["gm_id"]);
+			}
+		}
+
+		/// <summary>
+		/// Friends and neighbours: the chef circle (#5649) lists the bot of bot_info and the other
+		/// player the server holds (Rosa, level 7); its Facebook login (#10048) for the circle's
+		/// bonus is cancelled: no cash. Visit (#10043 in her row) opens her restaurant
+		/// under the neighbour HUD (her name and level), whose home button (#2077) brings the chef
+		/// back to the own restaurant.
+		/// </summary>
+		[Fact]
+		public void TheChefCircleListsTheServersOtherPlayerWhoseRestaurantIsVisitedAndLeft()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, SocialChef, RosaOnTheServer))
+			{
+				screen = run.Tap(5649, 120);
+				Assert.Equal("Matt", PlayerRun.TextOf(screen, 11045));
+				Assert.Contains("Text \"Rosa\"", screen);
+				// The circle's bonus for a Facebook login: the login is cancelled, no cash.
+				Assert.Equal("5", PlayerRun.TextOf(screen, 11051));
+				screen = run.Tap(10048, 60);
+				Assert.Equal("20", PlayerRun.TextOf(screen, 6004));
+
+				screen = VisitRosa(run, screen);
+				Assert.Equal("Rosa", PlayerRun.TextOf(screen, 4000));
+				Assert.Equal("7", PlayerRun.TextOf(screen, 4001));
+
+				run.Tap(2077);
+				screen = run.WaitUntil(s => !s.Contains(" #4000 @") && Regex.IsMatch(s, " #6001 [^\n]*Text \""), 3000, "the chef never came home");
+				Assert.Equal("5", PlayerRun.TextOf(screen, 6001));
+			}
+		}
+
+		/// <summary>
+		/// Gifts: Rosa's gift, sent through the server stand-in before the start, waits in the chef
+		/// circle's gifts tab (#10035: one goodie, #11508); Collect (#10108) credits it (the top bar's
+		/// goodies #6005 show the gift's one). Send (#10042 in her row of the friends tab, #10034)
+		/// puts the chef's gift in Rosa's list on the server.
+		/// </summary>
+		[Fact]
+		public void AFriendsGiftIsCollectedAndTheChefsGiftWaitsForTheFriendOnTheServer()
+		{
+			JsonObject ToFriends(string inFrom, string inTo) => new JsonObject
+			{
+				["message_type"] = 111,
+				["game_id"] = inFrom,
+				["message_data"] = new JsonObject { ["friends"] = new JsonArray(new JsonObject { ["id"] = inTo, ["item_state"] = 2, ["type"] = 1, ["count"] = 1 }) }
+			};
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, SocialChef, server =>
+			{
+				RosaOnTheServer(server);
+				server.Answer(ToFriends(kFriendId, RestaurantTests.kDeviceId));
+			}))
+			{
+				run.Tap(5649, 120);
+				screen = run.Tap(10035, 120);
+				Assert.Equal("SENT_A_GIFT", PlayerRun.TextOf(screen, 11046));
+				Assert.Equal("1", PlayerRun.TextOf(screen, 11508));
+				screen = run.Tap(10108, 120);
+				Assert.Equal("1", PlayerRun.TextOf(screen, 6005));
+
+				screen = run.Tap(10034, 120);
+				TapAfter(run, screen, "Text \"Rosa\"", 10042);
+				JsonArray gifts = (JsonArray)run.Server.Answer(new JsonObject { ["message_type"] = 112, ["game_id"] = kFriendId })["items"];
+				Assert.Contains(gifts, gift => (string)gift["from"] == RestaurantTests.kDeviceId);
+			}
+		}
+
+		/// <summary>
+		/// Game services, with nobody signed in: the settings' sign-in (#12510, in settings #2004)
+		/// fails, and the settings still offer it ("LOGIN_TO_PS" in #6909), with no exception.
+		/// </summary>
+		[Fact]
+		public void TheGameServicesSignInFailsForNobodyAndIsStillOffered()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, SocialChef))
+			{
+				screen = run.Tap(2004, 60);
+				int before = run.Log.Length;
+				screen = run.Tap(12510, 60);
+				Assert.Contains("SCSettingsScene", screen);
+				Assert.Equal("LOGIN_TO_PS", PlayerRun.TextOf(screen, 6909));
+				Assert.DoesNotContain("Exception:", run.Log.Substring(before));
+			}
 		}
 
 		/// <summary>
