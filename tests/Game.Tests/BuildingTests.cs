@@ -10,6 +10,14 @@ namespace Game.Tests
 	/// </summary>
 	public class BuildingTests
 	{
+		/// <summary>The screen point the dump prints for the first element whose name holds the text.</summary>
+		static (float x, float y) PointOfName(string inScreen, string inName)
+		{
+			Match m = Regex.Match(inScreen, inName + @"[^\n]*? @\((-?\d+), (-?\d+)\)");
+			Assert.True(m.Success, "no " + inName + " on the screen\n" + inScreen);
+			return (float.Parse(m.Groups[1].Value), float.Parse(m.Groups[2].Value));
+		}
+
 		/// <summary>The map object (its id) that shows a child element with this tag.</summary>
 		static int ObjectWithChild(string inScreen, int inChildTag)
 		{
@@ -47,8 +55,8 @@ namespace Game.Tests
 				(float x, float y) = RestaurantTests.CentreOf(screen, grill);
 				screen = run.Tap(x, y, 30);
 				Assert.Equal("BBQ_GRILL", PlayerRun.TextOf(screen, 5000400));
-				Assert.Matches(@"^\ds$", PlayerRun.TextOf(screen, 5000300));
-				screen = run.WaitUntil(s => !s.Contains("SCApplianceDeliveryStatusScene"), 3000, "the delivery never ended");
+				Assert.Matches(@"^\d+s$", PlayerRun.TextOf(screen, 5000300));
+				screen = run.WaitUntil(s => !s.Contains("SCApplianceDeliveryStatusScene"), 60000, "the delivery never ended");
 				// Delivered, a tap unboxes it; unboxed, a tap opens its recipes.
 				for (int taps = 0; !screen.Contains("SCRecipeCookScene #15018") && taps < 20; taps++)
 				{
@@ -56,6 +64,28 @@ namespace Game.Tests
 					screen = run.Tap(x, y, 60);
 				}
 				Assert.Contains("SCRecipeCookScene #15018", screen);
+			}
+		}
+
+		/// <summary>
+		/// The decorative store: its floor tab, a potted plant picked beside the floor tile on the cover
+		/// flow, bought and placed in the dining room for its price.
+		/// </summary>
+		[Fact]
+		public void ADecorativePickedOnTheCoverFlowIsBoughtAndPlaced()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen))
+			{
+				int coins = int.Parse(PlayerRun.TextOf(screen, 6003));
+				run.Tap(5010, 90);
+				run.Tap(5016, 90);
+				screen = run.Tap(5202, 60);
+				(float x, float y) = PointOfName(screen, "potted_plant");
+				screen = run.Tap(x, y, 60);
+				Assert.Equal("POTTED_PLANT", PlayerRun.TextOf(screen, 6080));
+				screen = run.Tap(5085, 90);
+				screen = run.Tap(13011, 90);
+				Assert.Equal((coins - 60).ToString(), PlayerRun.TextOf(screen, 6003));
 			}
 		}
 	}

@@ -128,6 +128,15 @@ namespace Game.Tests
 			return folder;
 		}
 
+		/// <summary>A next launch's data folder with a game saved on the device (in the game's own encrypted form), which the start loads.</summary>
+		public static string SavedGameFolder(string inGame)
+		{
+			string folder = NextLaunchFolder();
+			Directory.CreateDirectory(Path.Combine(folder, "files", "assets", "game"));
+			File.WriteAllBytes(Path.Combine(folder, "files", "assets", "game", "mygame_1.json"), StarChef.D3Encoding.Encrypt(Encoding.UTF8.GetBytes(inGame)));
+			return folder;
+		}
+
 		/// <summary>The text the dump shows for the first shown element with this tag.</summary>
 		public static string TextOf(string inScreen, int inTag)
 		{
@@ -163,6 +172,12 @@ namespace Game.Tests
 		{
 			Send("back");
 			Frames(inFramesAfter);
+		}
+
+		/// <summary>Types the text into the on-screen keyboard of the text field that has the focus, then Done.</summary>
+		public void Type(string inText)
+		{
+			Send("type " + inText);
 		}
 
 		/// <summary>Waits for the game to quit; everything the run printed.</summary>
