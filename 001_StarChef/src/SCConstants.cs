@@ -884,7 +884,8 @@ namespace StarChef
 		eSCTerrainTypePoolStage				= 25,	
 		eSCTerrainTypePoolWaterWave			= 26,
 		eSCTerrainAction = 27,
-		eSCTerrainConstruction = 28,
+		/// <summary>The plot for sale that is built and opened (the sale board).</summary>
+		eSCTerrainConstruction = eSCTerrainTypeSaleBoard,
 		eSCTerrainGift = 29,
 		eSCTerrainSubTypeButchers = 30,
 		eSCTerrainSubTypeChefstore = 31,

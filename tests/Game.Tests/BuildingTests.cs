@@ -88,5 +88,37 @@ namespace Game.Tests
 				Assert.Equal((coins - 60).ToString(), PlayerRun.TextOf(screen, 6003));
 			}
 		}
+
+		/// <summary>
+		/// The plot beside the restaurant: its for-sale sign bought for the plot's price, built over
+		/// its time, and opened to the map.
+		/// </summary>
+		[Fact]
+		public void APlotBesideTheRestaurantIsBoughtBuiltAndOpened()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen))
+			{
+				int coins = int.Parse(PlayerRun.TextOf(screen, 6003));
+				int sign = ObjectWithChild(screen, 20551);
+				// The plot lies right of the restaurant: the map is dragged to bring its sign out from
+				// under the side buttons.
+				screen = run.Drag(700, 400, 400, 400);
+				screen = RestaurantTests.TapObject(run, screen, sign);
+				Assert.Equal("500", PlayerRun.TextOf(screen, 6285));
+				screen = run.Tap(5281, 60);
+				Assert.Equal((coins - 500).ToString(), PlayerRun.TextOf(screen, 6003));
+
+				screen = RestaurantTests.TapObject(run, screen, sign);
+				Assert.Matches(@"^\d+s$", PlayerRun.TextOf(screen, 6281));
+				screen = run.WaitUntil(s => !s.Contains("SCTerrainConstructingScene"), 60000, "the construction never ended");
+				// Built (a moment after the panel's count ends), a tap cuts the ribbon: the plot opens
+				// and its sign leaves the map.
+				for (int taps = 0; screen.Contains("CControlElement #" + sign + " @") && taps < 40; taps++)
+				{
+					screen = RestaurantTests.TapObject(run, screen, sign);
+				}
+				Assert.DoesNotContain("CControlElement #" + sign + " @", screen);
+			}
+		}
 	}
 }

@@ -239,7 +239,7 @@ namespace Game.Tests
 			Assert.Equal(22, plots.GetTerrainPlotIdForTerrainPosition(CGeometry.CPointMake(120, 136)));
 			Assert.Equal(-1, plots.GetTerrainPlotIdForTerrainPosition(CGeometry.CPointMake(124, 144)));
 			Assert.Equal(-1, plots.GetTerrainPlotIdForTerrainPosition(CGeometry.CPointMake(5, 5)));
-			Assert.Equal(5, plots.GetActualConstructionTimeForPlot(21));
+			Assert.Equal(20, plots.GetActualConstructionTimeForPlot(21));
 
 			Assert.Equal(new List<int> { 21 }, plots.GetTerrainPlotToUnlockForCurrentState(1, 0));
 			Assert.Equal(new List<int> { 22 }, plots.GetTerrainPlotToUnlockForCurrentState(10, 2));
