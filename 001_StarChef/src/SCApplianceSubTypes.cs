@@ -17,8 +17,9 @@ namespace StarChef
 		eSCApplianceOrderWheel = 7,
 		eSCApplianceSubTypeBlenderContainer = 8,
 		eSCApplianceSubTypeCutting = 9,
-		eSCApplianceSubTypeDoor_1 = 10,
-		eSCApplianceSubTypeDoor_2 = 11,
+		/// <summary>The order wheels, whose tap shows their orders: the restaurant's and the garden's.</summary>
+		eSCApplianceSubTypeDoor_1 = eSCApplianceOrderWheel,
+		eSCApplianceSubTypeDoor_2 = eSCApplianceGardenOrderWheel,
 		eSCApplianceSubTypeGardenKitchen = 12,
 		eSCApplianceSubTypeGril = 13,
 		/// <summary>The cooking stations (SCApplianceType.eSCApplianceTypeCooking).</summary>

@@ -31,7 +31,8 @@ public enum SCGameEntityTypes {
     eSCGameEntitySubTypeFruit = 100,
     eSCGameEntitySubTypeVegetable = 101,
     eSCGameEntityTypeCAO = 102,
-    eSCGameEntityTypeCharacter = 103,
+    /// <summary>The characters that a profile's staff places (waiters, chefs): the actors.</summary>
+    eSCGameEntityTypeCharacter = eSCGameEntityTypeActor,
     eSCGameEntityTypeChickenFarm = 104,
     eSCGameEntityTypeCookingStation = 105,
     eSCGameEntityTypeCooksMethod = 106,

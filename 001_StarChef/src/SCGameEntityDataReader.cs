@@ -6,11 +6,11 @@ namespace StarChef
 	public class SCGameEntityDataReader
 	{
 		/// <summary>
-		/// Table sub types, from 1.
+		/// Table sub types: a garden table is the decorative sub type of that name.
 		/// </summary>
 		public enum eSCTableSubTypes
 		{
-			eSCTableSubTypeGarden = 1
+			eSCTableSubTypeGarden = (int)SCDecorativeSubTypes.eSCDecorativeTypeGardenTable
 		}
 	}
 }

@@ -1,10 +1,10 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Garden restaurant areas, from 1.
+	/// Garden restaurant areas: a garden table is the decorative sub type of that name.
 	/// </summary>
 	public enum SCGardenRestaurantAreaTypes
 	{
-		eSCGardenRestaurantTable = 1
+		eSCGardenRestaurantTable = SCDecorativeSubTypes.eSCDecorativeTypeGardenTable
 	}
 }

@@ -6,13 +6,12 @@ namespace StarChef
 	/// <summary>
 	/// The tables and appliances of the restaurant: which are placed, which table has guests,
 	/// which chef works at which appliance. While not paused, each free table is given a party of
-	/// customers every kCustomerSpawnInterval seconds. The chef associations are saved with the
-	/// profile under "tables_info".
+	/// customers, as many as its chairs at most, every kCustomerSpawnInterval seconds. The chef
+	/// associations are saved with the profile under "tables_info".
 	/// </summary>
 	public class SCRestaurentManager
 	{
 		private const float kCustomerSpawnInterval = 5.0f;
-		private const uint kMaxCustomersPerTable = 4;
 
 		private static SCRestaurentManager _instance;
 
@@ -142,10 +141,12 @@ namespace StarChef
 			mSpawnAccum = 0;
 			foreach (uint tableID in mTables)
 			{
-				if (IsTableFree(tableID))
+				// A party is two customers at least, each at a chair of the table.
+				uint chairs = IsTableFree(tableID) ? (uint)SCGameObjectManager.Instance.GetGameObjectFromId(tableID).GetSubObjects().Count : 0;
+				if (chairs >= 2)
 				{
 					SCGameObjectManager.Instance.GetGameObjectFromId(tableID).ReserveForCustomer();
-					SCCustomerManager.Instance.SpawnNewCustomerGroup(tableID, kMaxCustomersPerTable);
+					SCCustomerManager.Instance.SpawnNewCustomerGroup(tableID, chairs);
 					break;
 				}
 			}

@@ -162,18 +162,16 @@ namespace StarChef
 			return table != null && SendToTile(inStaffID, table.GetTilePosition());
 		}
 
+		/// <summary>The table's order joins the pending orders (the order wheel shows it) and its guests wait for their food.</summary>
 		private static void TakeOrderOfTable(uint inTableID)
 		{
 			SCGameObject table = SCGameObjectManager.Instance.GetGameObjectFromId(inTableID);
 			if (table != null && table.GetTableOrder() == null)
 			{
-				if (table.GetGameEntityRef().GetEntitySubType() == (uint)SCGameEntityDataReader.eSCTableSubTypes.eSCTableSubTypeGarden)
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().CreateOrderForTable(inTableID);
+				foreach (uint customerID in table.GetCustomersInArea())
 				{
-					SCOrderManager.Instance.GenerateOrderForGardenTable(inTableID);
-				}
-				else
-				{
-					SCOrderManager.Instance.GenerateOrderForTable(inTableID);
+					SCMessageDispatcher.Instance().DispatchMessage(SCMessagesID.eSCMessageOrderReceived, inTableID, customerID, 0.0, null);
 				}
 			}
 		}

@@ -151,6 +151,7 @@ public class Program
 					"ui/star_pop_anim",
 					"ui/like_bounce_anim",
 					"ui/like_anim",
+					"ui/particle_burst_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);

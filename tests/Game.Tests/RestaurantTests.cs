@@ -6,6 +6,7 @@ using System.IO.Compression;
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
+using Neuron;
 using Xunit;
 
 namespace Game.Tests
@@ -19,7 +20,7 @@ namespace Game.Tests
 	{
 		// The id the engine stand-in's device reports; the device check keeps it as the game id.
 		internal const string kDeviceId = "5c1d0e7a93b24f68";
-		const int kStation = 1, kFridge = 2;
+		const int kStation = 1, kFridge = 2, kTable = 3, kOrderWheel = 8;
 
 		/// <summary>
 		/// Starts the game of a returning player (the level tutorial's first steps done, the profile
@@ -72,6 +73,20 @@ namespace Game.Tests
 				["game_id"] = inGameId,
 				["message_data"] = new JsonObject { ["game_data"] = Uri.EscapeDataString(Convert.ToBase64String(Gzip(profile.ToJsonString()))) }
 			});
+		}
+
+		/// <summary>A player who has cooked the soup, with a table and its two chairs in the dining room and the order wheel in the kitchen.</summary>
+		static void AddDiningRoom(JsonNode inProfile)
+		{
+			inProfile["game_state"]["cooked_once"] = new JsonArray(7001);
+			foreach (string item in new[] {
+				"{\"o_id\":3,\"entity_id\":3001,\"o_position\":[112,140],\"sub_objects\":[6,7]}",
+				"{\"o_id\":6,\"entity_id\":3002,\"o_position\":[111,140],\"index_of_so\":0}",
+				"{\"o_id\":7,\"entity_id\":3002,\"o_position\":[113,140],\"index_of_so\":1}",
+				"{\"o_id\":8,\"entity_id\":1040,\"o_position\":[106,126]}" })
+			{
+				inProfile["objects"].AsArray().Add(JsonNode.Parse(item));
+			}
 		}
 
 		static string AssetsFolder()
@@ -204,6 +219,74 @@ namespace Game.Tests
 				screen = run.Tap(5151);
 				Assert.Contains("SCInstantDialog", screen);
 				Assert.DoesNotMatch("#6163[^\n]*Text", screen);
+			}
+		}
+
+		/// <summary>The order wheel's view, once the waiter has taken an order (a tap on the wheel opens it while orders wait).</summary>
+		static string OpenOrderWheel(PlayerRun inRun, string inScreen)
+		{
+			for (int i = 0; i < 40 && !inScreen.Contains("SCOrderViewScene"); i++)
+			{
+				inRun.Frames(50);
+				inScreen = TapObject(inRun, inRun.Dump(), kOrderWheel);
+			}
+			Assert.Equal("ROASTED_TOMATO_SOUP", PlayerRun.TextOf(inScreen, 6049));
+			return inScreen;
+		}
+
+		/// <summary>
+		/// Serving: customers come to the table, sit and order; the waiter takes the order, which
+		/// the order wheel shows with its XP and coins. Serve does nothing while the counter lacks
+		/// the dish; once the soup is cooked and collected to the counter it sends the waiter with
+		/// it, the customers eat and leave, and a tap on the table pays the order's coins and XP,
+		/// which the top bar shows.
+		/// </summary>
+		[Fact]
+		public void TheWaiterServesTheCustomersOrderAndTheTablePaysItsCoinsAndXP()
+		{
+			using (PlayerRun run = StartRestaurant(out string screen, AddDiningRoom))
+			{
+				screen = OpenOrderWheel(run, screen);
+				Assert.Equal("0", PlayerRun.TextOf(screen, 6054));
+				screen = run.Tap(5059, 100);
+				Assert.Equal("0", PlayerRun.TextOf(screen, 6054));
+				screen = run.Tap(5058);
+
+				screen = TapObject(run, screen, kStation);
+				run.Tap(5151);
+				WaitInRealTime(run, "Text \"READY\"", 10);
+				System.Threading.Thread.Sleep(1500);
+				screen = run.Tap(5140);
+				screen = TapObject(run, screen, kStation);
+
+				screen = OpenOrderWheel(run, screen);
+				Assert.Equal("1", PlayerRun.TextOf(screen, 6054));
+				int xp = int.Parse(PlayerRun.TextOf(screen, 6050)), coins = int.Parse(PlayerRun.TextOf(screen, 6055));
+				screen = run.Tap(5059);
+				for (int i = 0; i < 40 && PlayerRun.TextOf(screen, 6003) == "1000"; i++)
+				{
+					run.Frames(100);
+					screen = TapObject(run, run.Dump(), kTable);
+				}
+				Assert.Equal((1000 + coins).ToString(), PlayerRun.TextOf(screen, 6003));
+				// 100 XP end the first level; the second spans 300.
+				Assert.Equal(40 + xp < 100 ? (40 + xp) + "/100" : (40 + xp - 100) + "/300", PlayerRun.TextOf(screen, 6006));
+			}
+		}
+
+		/// <summary>
+		/// A placed object stands at the bottom corner of its tile; that point, like the tile's
+		/// centre, maps back to the object's own tile, odd coordinates too.
+		/// </summary>
+		[Fact]
+		public void AnObjectsStandingPointMapsBackToItsOwnTile()
+		{
+			CTileMap map = CTileMap.FromJson("{\"width\": 200, \"height\": 200, \"tilewidth\": 64, \"tileheight\": 32, \"layers\": []}");
+			foreach (CPoint tile in new[] { CGeometry.CPointMake(111, 140), CGeometry.CPointMake(103, 122), CGeometry.CPointMake(112, 124) })
+			{
+				CPoint centre = map.PositionForTileCoord(tile);
+				Assert.True(CGeometry.CPointEqualToPoint(tile, map.TileCoordForPosition(centre)));
+				Assert.True(CGeometry.CPointEqualToPoint(tile, map.TileCoordForPosition(CGeometry.CPointMake(centre.x, centre.y + 16))));
 			}
 		}
 	}

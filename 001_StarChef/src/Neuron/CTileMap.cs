@@ -230,13 +230,15 @@ namespace Neuron
 		}
 
 		/// <summary>
-		/// The tile whose centre is nearest to inPosition (the inverse of PositionForTileCoord).
+		/// The tile whose centre is nearest to inPosition (the inverse of PositionForTileCoord). A
+		/// point as near to several, such as the bottom corner of a tile where a placed object
+		/// stands, goes to the tile above it.
 		/// </summary>
 		public CPoint TileCoordForPosition(CPoint inPosition)
 		{
 			float dx = (inPosition.x / mMapScale - mMapHeight * mTileWidth * 0.5f) / (mTileWidth * 0.5f);
 			float dy = inPosition.y / mMapScale / (mTileHeight * 0.5f) - 1;
-			return CGeometry.CPointMake((float)System.Math.Round((dy + dx) * 0.5f), (float)System.Math.Round((dy - dx) * 0.5f));
+			return CGeometry.CPointMake((float)System.Math.Ceiling((dy + dx) * 0.5f - 0.5f), (float)System.Math.Ceiling((dy - dx) * 0.5f - 0.5f));
 		}
 
 		/// <summary>
