@@ -152,6 +152,7 @@ public class Program
 					"ui/like_bounce_anim",
 					"ui/like_anim",
 					"ui/particle_burst_anim",
+					"ui/tutorial_arrow_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);

@@ -20,7 +20,7 @@ namespace Game.Tests
 	{
 		// The id the engine stand-in's device reports; the device check keeps it as the game id.
 		internal const string kDeviceId = "5c1d0e7a93b24f68";
-		const int kStation = 1, kFridge = 2, kTable = 3, kOrderWheel = 8;
+		const int kStation = 1, kFridge = 2, kTable = 3, kCabinet = 5, kOrderWheel = 8;
 
 		/// <summary>
 		/// Starts the game of a returning player (the level tutorial's first steps done, the profile
@@ -271,6 +271,30 @@ namespace Game.Tests
 				Assert.Equal((1000 + coins).ToString(), PlayerRun.TextOf(screen, 6003));
 				// 100 XP end the first level; the second spans 300.
 				Assert.Equal(40 + xp < 100 ? (40 + xp) + "/100" : (40 + xp - 100) + "/300", PlayerRun.TextOf(screen, 6006));
+			}
+		}
+
+		/// <summary>
+		/// Storage: the wooden cabinet's scene lists what it holds and how full it is; with the
+		/// collectibles of its next stage, the upgrade raises its room and uses them; the stage
+		/// after, without them, is offered for cash (the instant dialog).
+		/// </summary>
+		[Fact]
+		public void TheCabinetShowsWhatItHoldsAndItsUpgradeUsesTheCollectibles()
+		{
+			using (PlayerRun run = StartRestaurant(out string screen, profile => profile["u_score"]["collectibles"] = new JsonObject { ["1"] = 2, ["2"] = 2 }))
+			{
+				// The cabinet stands at the top of the screen: the map is dragged down first.
+				screen = TapObject(run, run.Drag(500, 500, 500, 300), kCabinet);
+				Assert.Equal("3 / 20", PlayerRun.TextOf(screen, 6301));
+				Assert.Matches("#6302.*Text \"TOMATO\"\n(.*\n){0,2}.*#6303.*Text \"2x\"", screen);
+
+				run.Tap(10246, 60);
+				screen = run.Tap(5312);
+				Assert.Equal("3 / 30", PlayerRun.TextOf(screen, 6301));
+				Assert.Equal("0", PlayerRun.TextOf(screen, 6304));
+				Assert.Equal(" /4", PlayerRun.TextOf(screen, 6305));
+				Assert.Contains("SCInstantDialog", run.Tap(5312));
 			}
 		}
 
