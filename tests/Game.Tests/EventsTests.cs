@@ -21,6 +21,9 @@ namespace Game.Tests
 			+ "\"shown_offers\":[\"starter_pack_1\",\"offer_pack_1\",\"combo_pack_1\"]},\"terrain_unlock\":{\"unlocked_terrain\":[0,33]},"
 			+ "\"game_state\":{\"recipes\":{\"7001\":3}},\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3]}}}";
 
+		/// <summary>The catering game with one soup cooked, short of the order's three.</summary>
+		static readonly string kCateringGameShortOfSoup = kCateringGame.Replace("\"7001\":3", "\"7001\":1");
+
 		/// <summary>
 		/// The restaurant once the dialogs of the start are answered: the gift closed, the goodies
 		/// limit that the catering area raises taken (its OK), the rest closed with back once the
@@ -102,6 +105,43 @@ namespace Game.Tests
 
 				(float x, float y) van = Van(run.Tap(10821));
 				run.WaitUntil(s => Van(s) != van, 3000, "the van never left");
+			}
+		}
+
+		/// <summary>
+		/// A package whose dishes are not all cooked gets the instant dialog, which fills it for
+		/// the cash it shows; a cancel (its dialog's OK, for the cash it shows) ends the order as
+		/// its time running out would: the order closes and the van drives off.
+		/// </summary>
+		[Fact]
+		public void CateringPackageShortOfDishesIsFilledForCashAndACancelledOrderSendsTheVanOff()
+		{
+			using (PlayerRun run = new PlayerRun(PlayerRun.SavedGameFolder(kCateringGameShortOfSoup)))
+			{
+				Restaurant(run);
+				List<(float x, float y)> packages = PointsOf(OpenCatering(run), 10786);
+				run.Tap(packages[0].x, packages[0].y);
+				run.WaitFor("SCCatContainerCollectScene");
+				run.Frames(300);
+				run.Tap(100, 700, 200);
+
+				run.Tap(packages[1].x, packages[1].y);
+				string screen = run.WaitFor("NOT_ENOUGH_RECIPES");
+				Assert.Equal("1", PlayerRun.TextOf(screen, 4573));
+				run.Tap(5540);
+				screen = run.WaitFor("SCCatContainerCollectScene");
+				Assert.Equal("19", PlayerRun.TextOf(screen, 6004));
+				run.Frames(300);
+				screen = run.Tap(100, 700, 200);
+				Assert.Equal("2/3", PlayerRun.TextOf(screen, 11756));
+
+				run.Tap(10894);
+				screen = run.WaitFor("SCCateringCancelEventDialog");
+				Assert.Equal("5", PlayerRun.TextOf(screen, 11903));
+				(float x, float y) van = Van(run.Tap(10902));
+				screen = run.WaitUntil(s => Van(s) != van, 3000, "the van never left");
+				Assert.DoesNotContain("SCCateringOrderScene", screen);
+				Assert.Equal("14", PlayerRun.TextOf(screen, 6004));
 			}
 		}
 	}

@@ -222,7 +222,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void VehicleParkedAtItsPathsStartWaitsOutItsParkTimeThenDrivesToItsShop()
+		public void ParkedVehicleWaitsOutItsParkTimeThenDrivesItsPathBack()
 		{
 			NewGameState();
 			CRenderElement element = new GameObject("car").AddComponent<CRenderElement>();
@@ -239,7 +239,7 @@ namespace Game.Tests
 
 			car.SetParkStartTime(SCGameTimeManager.Instance().GetCurrentTime() - 61);
 			car.Update(0.1f);
-			Assert.True(car.IsParkOn());
+			Assert.False(car.IsParkOn());
 			Assert.True(car.IsFollowPathOn());
 		}
 	}
