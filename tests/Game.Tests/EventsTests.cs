@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -24,16 +25,23 @@ namespace Game.Tests
 		/// <summary>The catering game with one soup cooked, short of the order's three.</summary>
 		static readonly string kCateringGameShortOfSoup = kCateringGame.Replace("\"7001\":3", "\"7001\":1");
 
+		/// <summary>A level 5 player past the first level's tutorial whose daily bonus was never collected.</summary>
+		const string kLevel5Game = "{\"profile_data\":{\"u_score\":{\"coins\":1000,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":5,"
+			+ "\"shown_offers\":[\"starter_pack_1\"]},\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3,35]}}}";
+
 		/// <summary>
 		/// The restaurant once the dialogs of the start are answered: the gift closed, the goodies
-		/// limit that the catering area raises taken (its OK), the rest closed with back once the
+		/// limit that a catering area raises taken (its OK), the rest closed with back once the
 		/// last of them (the sign-in reminder, 20 s in) has come.
 		/// </summary>
 		static string Restaurant(PlayerRun inRun)
 		{
 			inRun.WaitUntil(screen => screen.Contains("GIFT_FOR_YOU") && !screen.Contains("LOADING ("), 6000, "the gift dialog never showed");
-			inRun.Tap(10532);
-			inRun.Tap(10415, 600);
+			if (inRun.Tap(10532).Contains("SCIncreasedGoodiesMaxCount"))
+			{
+				inRun.Tap(10415);
+			}
+			inRun.Frames(600);
 			return SettingsSaveTests.CloseDialogs(inRun);
 		}
 
@@ -45,14 +53,41 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The catering van's screen point: the newest object on the map that the game made itself
-		/// (its static ids, below the collectibles' 20000).
+		/// The objects on the map that the game made itself (its static ids, below the
+		/// collectibles' 20000), oldest first: the daily bonus box at the start, the catering van
+		/// two seconds later.
 		/// </summary>
+		static List<int> GameMadeObjects(string inScreen)
+		{
+			return Regex.Matches(Map(inScreen), @"CControlElement #(\d+) @").Select(m => int.Parse(m.Groups[1].Value)).Where(id => id > 1000 && id < 20000).OrderBy(id => id).ToList();
+		}
+
+		/// <summary>The map's objects in the dump (the UI's tags may repeat theirs).</summary>
+		static string Map(string inScreen)
+		{
+			return inScreen.Substring(inScreen.IndexOf(" Objects @"));
+		}
+
+		/// <summary>The catering van's screen point.</summary>
 		static (float x, float y) Van(string inScreen)
 		{
-			string map = inScreen.Substring(inScreen.IndexOf(" Objects @"));
-			int van = Regex.Matches(map, @"CControlElement #(\d+) @").Select(m => int.Parse(m.Groups[1].Value)).Where(id => id > 1000 && id < 20000).Max();
-			return PlayerRun.PointOf(map, van);
+			return PlayerRun.PointOf(Map(inScreen), GameMadeObjects(inScreen).Last());
+		}
+
+		/// <summary>Drags the map until the object's point is well inside the screen; the screen then.</summary>
+		static string PanTo(PlayerRun inRun, int inObjectId)
+		{
+			string screen = inRun.Dump();
+			for (int i = 0; i < 10; i++)
+			{
+				(float x, float y) = PlayerRun.PointOf(Map(screen), inObjectId);
+				if (x > 100 && x < 924 && y > 200 && y < 600)
+				{
+					return screen;
+				}
+				screen = inRun.Drag(400, 400, 400 + Math.Clamp((512 - x) / 4, -150, 150), 400 + Math.Clamp((400 - y) / 4, -150, 150), 60);
+			}
+			throw new InvalidOperationException("the map never showed #" + inObjectId + "\n" + screen);
 		}
 
 		/// <summary>Taps the van until it has parked at its shop position and its order opens.</summary>
@@ -106,6 +141,43 @@ namespace Game.Tests
 				(float x, float y) van = Van(run.Tap(10821));
 				run.WaitUntil(s => Van(s) != van, 3000, "the van never left");
 			}
+		}
+
+		/// <summary>
+		/// The day's bonus box stands on the map of a player who has not collected it; a tap on it
+		/// shows the day's bonus (day 1: XP, coins, goodies, a mystery gift), and the coins taken
+		/// reach the top bar; the box then leaves the map.
+		/// </summary>
+		[Fact]
+		public void DailyBonusBoxShowsTheDaysBonusWhoseCoinsAreCollectedOnce()
+		{
+			using (PlayerRun run = new PlayerRun(PlayerRun.SavedGameFolder(kLevel5Game)))
+			{
+				int box = GameMadeObjects(Restaurant(run)).First();
+				(float x, float y) = PlayerRun.PointOf(Map(PanTo(run, box)), box);
+				string screen = run.Tap(x, y, 90);
+				Assert.Equal("DLY_LGN_DAY 1", PlayerRun.TextOf(screen, 11511));
+				List<(float x, float y)> claims = PointsOf(screen, 9514);
+				Assert.Equal(new[] { "5", "50", "2" }, Regex.Matches(screen, @" #11512 [^\n]*Text ""(\d+)""").Select(m => m.Groups[1].Value));
+
+				screen = run.Tap(claims[1].x, claims[1].y, 200);
+				Assert.DoesNotContain("SCDailyLoginBonusScene", screen);
+				Assert.Equal("1050", PlayerRun.TextOf(screen, 6003));
+				Assert.DoesNotContain("#" + box + " @", Map(screen));
+			}
+		}
+
+		/// <summary>
+		/// The day a login falls on, against the last: the same day keeps the bonus as it was (1),
+		/// the next day adds to the run of days (2), a later one starts it again (3).
+		/// </summary>
+		[Fact]
+		public void LoginDayStatusTellsTheSameDayTheNextAndALaterOne()
+		{
+			double day = 86400 * 20000.0 + 3600;
+			Assert.Equal(1, StarChef.SCLoginBonusManager.Instance.CheckLoginDayStatus(day, day + 3600));
+			Assert.Equal(2, StarChef.SCLoginBonusManager.Instance.CheckLoginDayStatus(day, day + 86400));
+			Assert.Equal(3, StarChef.SCLoginBonusManager.Instance.CheckLoginDayStatus(day, day + 3 * 86400));
 		}
 
 		/// <summary>
