@@ -96,5 +96,48 @@ namespace Game.Tests
 				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
 			}
 		}
+
+		/// <summary>
+		/// At star 1 the star-up goal (star_ratings_data: a hired chef) is met by the hire (#5010,
+		/// #5015, #5185): the rating rises to 2 and the star-up scene shows it with what it unlocks;
+		/// a tap closes it and the top bar shows the new rating (#6002).
+		/// </summary>
+		[Fact]
+		public void MetStarUpGoalRaisesTheStarRatingWithItsUnlock()
+		{
+			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
+			{
+				SaveGame(run, new JsonObject { ["level"] = 2, ["xp"] = 0, ["coins"] = 250, ["star"] = 1 });
+				string screen = MainScreen(run);
+				Assert.Equal("1", PlayerRun.TextOf(screen, 6002));
+				Assert.Equal("0/1", PlayerRun.TextOf(screen, 6582));
+
+				run.Tap(5010, 60);
+				run.Tap(5015, 60);
+				run.Tap(5185, 60);
+				screen = run.WaitUntil(s => s.Contains("REFRIGERATOR"), 300, "the star-up scene never showed its unlock");
+				Assert.Equal("2", PlayerRun.TextOf(screen, 91012));
+
+				screen = run.Tap(101909, 90);
+				Assert.DoesNotContain("SCStarUpScene", screen);
+				Assert.Equal("2", PlayerRun.TextOf(screen, 6002));
+			}
+		}
+
+		/// <summary>At star 5, the last rating, the star (#5002) opens the five-star status dialog, which #12025 closes.</summary>
+		[Fact]
+		public void StarOfTheLastRatingOpensTheFiveStarStatus()
+		{
+			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
+			{
+				SaveGame(run, new JsonObject { ["level"] = 2, ["star"] = 5 });
+				MainScreen(run);
+
+				string screen = run.Tap(5002, 60);
+				Assert.Equal("STR_FIV_STAT_DESC_1", PlayerRun.TextOf(screen, 13025));
+				screen = run.Tap(12025, 60);
+				Assert.DoesNotContain("SCStarFiveStatusDialog", screen);
+			}
+		}
 	}
 }
