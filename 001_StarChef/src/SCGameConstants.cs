@@ -41,7 +41,11 @@ public enum SCGameEntityTypes {
     eSCGameEntityTypeFarmItemsSubTypeTreesBushes = 110,
     eSCGameEntityTypeFoodTruckVan = 111,
     eSCGameEntityTypeGardenPatch = 112,
-    eSCGameEntityTypeItem = 113,
+    /// <summary>
+    /// The utility items (wine counter, stage, parking lot: SCUtilityItem), under their own
+    /// category's number: built fresh, never pooled, and updated each frame for their timers.
+    /// </summary>
+    eSCGameEntityTypeItem = eSCGameEntityTypeSpecial,
     /// <summary>
     /// The objects a profile places that are neither appliance, storage nor special: the
     /// decoratives (tables, chairs, decorative farm objects), under their own category's number.

@@ -1,12 +1,13 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Special object kinds, from 1.
+	/// Special object kinds: the special sub types (SCSpecialSubTypes) under the names the object
+	/// manager reads them by.
 	/// </summary>
 	public enum SCGameEntitySpecialType
 	{
-		eSCGameEntitySpecialTypeMenu = 1,
-		eSCGameEntitySpecialTypeSinger = 2,
-		eSCGameEntitySpecialTypeWine = 3
+		eSCGameEntitySpecialTypeMenu = (int)SCSpecialSubTypes.eSCSpecialTypeMenuStand,
+		eSCGameEntitySpecialTypeSinger = (int)SCSpecialSubTypes.eSCSpecialTypeStage,
+		eSCGameEntitySpecialTypeWine = (int)SCSpecialSubTypes.eSCSpecialTypeWineCounter
 	}
 }

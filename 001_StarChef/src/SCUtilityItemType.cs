@@ -1,12 +1,13 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Special utility items, from 1.
+	/// Special utility items: the special sub types (SCSpecialSubTypes) under the names the special
+	/// object scene reads them by.
 	/// </summary>
 	public enum SCUtilityItemType
 	{
-		eSCParkingLot = 1,
-		eSCSingerStage = 2,
-		eSCWineCounter = 3
+		eSCParkingLot = (int)SCSpecialSubTypes.eSCSpecialTypeParkingLot,
+		eSCSingerStage = (int)SCSpecialSubTypes.eSCSpecialTypeStage,
+		eSCWineCounter = (int)SCSpecialSubTypes.eSCSpecialTypeWineCounter
 	}
 }

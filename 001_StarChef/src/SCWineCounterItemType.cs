@@ -1,11 +1,12 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Entry region of a wine counter slot: fruits or recipes.
+	/// Entry region of a wine counter slot: fruits or recipes (SCDefaults.SCPrefetchType, which the
+	/// counter's slots are filled by).
 	/// </summary>
 	public enum SCWineCounterItemType
 	{
-		eSCWineCounterItemTypeFruits = 0,
-		eSCWineCounterItemTypeRecipes = 1,
+		eSCWineCounterItemTypeFruits = (int)SCDefaults.SCPrefetchType.fruit,
+		eSCWineCounterItemTypeRecipes = (int)SCDefaults.SCPrefetchType.recipe,
 	}
 }

@@ -10,7 +10,9 @@ namespace StarChef
 		eSCWineCounterUISceneHeaderText = 11940,
 
 		/// <summary>
-		/// The names SCWineCounterUIScene.cs reads these tags under.
+		/// The names SCWineCounterUIScene.cs reads these tags under. The slots' controls take the
+		/// tags that the interface scene routes to the counter (the fruit slot's those of the fruit
+		/// fill scene, the recipe slot's the numbers beside them).
 		/// </summary>
 		eSCUITagWCCloseBtn = eSCWineCounterUISceneCloseBtn,
 		eSCUITagWCCompBtnGoodiesImg = 15600100,
@@ -20,8 +22,8 @@ namespace StarChef
 		eSCUITagWCCurrentSupplyTxt = 15600500,
 		eSCUITagWCDetailsHeader = eSCWineCounterUISceneHeaderText,
 		eSCUITagWCDetailsList = eSCWineCounterUISceneList,
-		eSCUITagWCFillFruitSlotAddBtn = 15600600,
-		eSCUITagWCFillFruitSlotCompBtn = 15600700,
+		eSCUITagWCFillFruitSlotAddBtn = (int)SCFruitFillSceneTags.eSCFruitFillSceneTapArea,
+		eSCUITagWCFillFruitSlotCompBtn = (int)SCFruitFillSceneTags.eSCFruitFillSceneCollectBtn,
 		eSCUITagWCFillFruitSlotHoldingImgContainer = 15600800,
 		eSCUITagWCFillFruitSlotIconAdd = 15600900,
 		eSCUITagWCFillFruitSlotLockedBG = 15601000,
@@ -33,12 +35,12 @@ namespace StarChef
 		eSCUITagWCFillFruitSlotTimeLeftMsgTxt1 = 15601601,
 		eSCUITagWCFillFruitSlotTimeLeftMsgTxt2 = 15601602,
 		eSCUITagWCFillFruitSlotTimeLeftTxt = 15601700,
-		eSCUITagWCFillFruitSlotUnLockBtn = 15601800,
+		eSCUITagWCFillFruitSlotUnLockBtn = (int)SCFruitFillSceneTags.eSCFruitFillSceneInstantUnlkBtn,
 		eSCUITagWCFillFruitSlotUnLockCashTxt = 15601900,
 		eSCUITagWCFillFruitSlotUnLockIngreBG = 15602000,
 		eSCUITagWCFillFruitSlotUnReadyHoldingDineEffect = 15602100,
-		eSCUITagWCFillRecipeSlotAddBtn = 15602200,
-		eSCUITagWCFillRecipeSlotCompBtn = 15602300,
+		eSCUITagWCFillRecipeSlotAddBtn = 10844,
+		eSCUITagWCFillRecipeSlotCompBtn = 10938,
 		eSCUITagWCFillRecipeSlotHoldingImgContainer = 15602400,
 		eSCUITagWCFillRecipeSlotIconAdd = 15602500,
 		eSCUITagWCFillRecipeSlotLockedBG = 15602600,
@@ -50,7 +52,7 @@ namespace StarChef
 		eSCUITagWCFillRecipeSlotTimeLeftMsgTxt1 = 15603201,
 		eSCUITagWCFillRecipeSlotTimeLeftMsgTxt2 = 15603202,
 		eSCUITagWCFillRecipeSlotTimeLeftTxt = 15603300,
-		eSCUITagWCFillRecipeSlotUnLockBtn = 15603400,
+		eSCUITagWCFillRecipeSlotUnLockBtn = 10985,
 		eSCUITagWCFillRecipeSlotUnLockCashTxt = 15603500,
 		eSCUITagWCFillRecipeSlotUnLockIngreBG = 15603600,
 		eSCUITagWCFillRecipeSlotUnReadyHoldingDineEffect = 15603700,
@@ -62,7 +64,7 @@ namespace StarChef
 		eSCUITagWCNewContainerHiglight = 15604300,
 		eSCUITagWCNewHoldingContainer = 15604400,
 		eSCUITagWCReadyTextContainer = 15604500,
-		eSCUITagWCSplyControlBtn = 15604600,
+		eSCUITagWCSplyControlBtn = 10950,
 		eSCUITagWCSupplyNeedTxt = 15604700
 	}
 }

@@ -142,6 +142,10 @@ public class Program
 					"ui/tutorial_dialog_anim",
 					"ui/done_bounce_anim",
 					"ui/star_pop_anim",
+					"ui/add_supply_lid_toss_anim",
+					"ui/add_supply_lid_open_anim",
+					"ui/wine_barrel_anim",
+					"ui/recipe_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);

@@ -1,3 +1,4 @@
+using System.Text.Json.Nodes;
 using Xunit;
 
 namespace Game.Tests
@@ -49,6 +50,42 @@ namespace Game.Tests
 				Assert.DoesNotContain("TUT_TAKE_ORDER_TXT", EndStep(run, 2005, "TUT_WAITER_TXT"));
 				// No exception on the tutorial's way (the restaurant's customers are not this test's).
 				Assert.DoesNotMatch(@"at StarChef\.SC(Tutorial|StarChefTutorials|CharacterDialogAnimator)", run.Log);
+			}
+		}
+
+		/// <summary>
+		/// The wine counter of a returning player (level 2, five tomatoes): a tap on it opens its
+		/// slots; adding the fruit slot's supply (three tomatoes) starts the wine, which runs over
+		/// its time (the slot's 3 s, half again per the level's fill info) and is then collected for
+		/// its coins (3 tomatoes at 10, doubled). The two tomatoes left are too few for the next
+		/// fill: the counter offers them for cash instead.
+		/// </summary>
+		[Fact]
+		public void WineCounterMakesWineFromFruitOverItsTimeAndPaysItsCoins()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile =>
+			{
+				inProfile["u_score"]["level"] = 2;
+				inProfile["game_state"]["ingredients"]["4003"] = 5;
+				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 6, ["entity_id"] = 11003, ["o_position"] = new JsonArray(106, 136), ["o_state"] = 1 });
+			}))
+			{
+				screen = run.Tap(6, 60);
+				Assert.Contains("\"WINE_COUNTER\"", screen);
+				Assert.Equal("/3", PlayerRun.TextOf(screen, 15604700));
+
+				run.Tap(10845, 60);
+				screen = run.WaitFor("\"WINE_REM_TM_1\"", 300);
+				Assert.Equal("2", PlayerRun.TextOf(screen, 15600500));
+				screen = run.WaitFor("\"WINE_COL_NOW_1\"", 20000);
+				Assert.Equal("60", PlayerRun.TextOf(screen, 15600400));
+
+				run.Tap(10939, 60);
+				screen = run.WaitUntil(s => PlayerRun.TextOf(s, 6003) == "1060", 600, "the wine's coins never reached the balance");
+
+				screen = run.Tap(10845, 60);
+				Assert.Contains("\"NOT_ENOUGH_COUNTER_ITEMS\"", screen);
+				Assert.Equal("1060", PlayerRun.TextOf(screen, 6003));
 			}
 		}
 	}

@@ -21,8 +21,11 @@ namespace Game.Tests
 		const string kDeviceId = "5c1d0e7a93b24f68";
 		const int kStation = 1, kFridge = 2;
 
-		/// <summary>Starts the game of a returning player and waits for the restaurant with no dialog over it.</summary>
-		static PlayerRun StartRestaurant(out string outScreen)
+		/// <summary>
+		/// Starts the game of a returning player (its profile changed as inChangeProfile says) and
+		/// waits for the restaurant with no dialog over it.
+		/// </summary>
+		internal static PlayerRun StartRestaurant(out string outScreen, Action<JsonNode> inChangeProfile = null)
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
@@ -30,6 +33,7 @@ namespace Game.Tests
 			PlayerRun run = new PlayerRun(folder);
 			JsonNode profile = JsonNode.Parse(File.ReadAllText(Path.Combine(AssetsFolder(), "game", "mygame_1.json")));
 			profile["profile_data"]["tutorial"] = new JsonObject { ["completed"] = new JsonArray(10, 1, 2, 3, 1000) };
+			inChangeProfile?.Invoke(profile["profile_data"]);
 			run.Server.Answer(new JsonObject
 			{
 				["message_type"] = 119,
