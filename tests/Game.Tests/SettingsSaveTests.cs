@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -13,29 +14,44 @@ namespace Game.Tests
 	/// </summary>
 	public class SettingsSaveTests
 	{
+		/// <summary>The soup station of the starter profile, off the map's tiles.</summary>
+		const string kSoupStation = "{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}";
+
+		/// <summary>A restaurant the game saves: a grill, a table and its chair.</summary>
+		const string kRestaurant = "{\"o_id\":1,\"entity_id\":1010,\"o_position\":[108,122]},{\"o_id\":2,\"entity_id\":3001,\"o_position\":[104,118]},"
+			+ "{\"o_id\":3,\"entity_id\":3002,\"o_position\":[104,117]}";
+
+		/// <summary>The game id the server keeps the device's game under: its Android id.</summary>
+		const string kGameId = "5c1d0e7a93b24f68";
+
 		/// <summary>
-		/// A data folder of a device with a game saved on it, past the first-play intro and the
-		/// first level's tutorial: the starter profile's restaurant.
+		/// A data folder of a device with a game saved on it (in a new folder, or again in the one
+		/// given), past the first-play intro and the first tutorials (up to the help button's):
+		/// the objects given, 1234 coins.
 		/// </summary>
-		static string SavedGameFolder()
+		static string SavedGameFolder(string inData = null, string inObjects = kSoupStation)
 		{
-			string data = Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
+			string data = inData ?? Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Path.Combine(data, "files", "assets", "game"));
-			File.WriteAllText(Path.Combine(data, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
-			string game = "{\"profile_data\":{\"u_score\":{\"coins\":1000,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":1},"
-				+ "\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3]}}}";
+			if (inData == null)
+			{
+				File.WriteAllText(Path.Combine(data, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
+			}
+			string game = "{\"profile_data\":{\"u_score\":{\"coins\":1234,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":1},"
+				+ "\"objects\":[" + inObjects + "],\"tutorial\":{\"completed\":[10,1,2,3,35]}}}";
 			File.WriteAllBytes(Path.Combine(data, "files", "assets", "game", "mygame_1.json"), StarChef.D3Encoding.Encrypt(Encoding.UTF8.GetBytes(game)));
 			return data;
 		}
 
 		/// <summary>
-		/// Closes the dialogs on the screen with the back key, top first, and those the game shows
-		/// after them (after the gift: the booster pack offer, the placement note, the sign-in
-		/// reminder); the main screen then.
+		/// Closes the dialogs on the screen, top first, and those the game shows after them (the
+		/// gift by its button, as back does not close it; the others by the back key: the starter
+		/// pack offer, the booster pack offer, the placement note, the sign-in reminder); the main
+		/// screen then.
 		/// </summary>
-		static string CloseDialogs(PlayerRun inRun)
+		internal static string CloseDialogs(PlayerRun inRun)
 		{
-			for (int i = 0; i < 8; i++)
+			for (int i = 0; i < 10; i++)
 			{
 				inRun.Frames(150);
 				string screen = inRun.Dump();
@@ -43,16 +59,18 @@ namespace Game.Tests
 				{
 					return screen;
 				}
-				inRun.Back();
+				if (!screen.Contains("SCAndroidGiftDialog") || inRun.Tap(10532).Contains("SCAndroidGiftDialog"))
+				{
+					inRun.Back();
+				}
 			}
 			throw new InvalidOperationException("dialogs keep coming\n" + inRun.Dump());
 		}
 
-		/// <summary>The main screen once the gift dialog is closed by its button and the rest by back.</summary>
+		/// <summary>The main screen, once the start's dialogs are closed.</summary>
 		static string MainScreen(PlayerRun inRun)
 		{
 			inRun.WaitUntil(screen => screen.Contains("GIFT_FOR_YOU") && !screen.Contains("LOADING ("), 6000, "the gift dialog never showed");
-			inRun.Tap(10532);
 			return CloseDialogs(inRun);
 		}
 
@@ -72,10 +90,11 @@ namespace Game.Tests
 			return inLog.Substring(at);
 		}
 
-		/// <summary>A point inside the notification dialog's row that shows the text.</summary>
+		/// <summary>A point inside the list row that shows the text.</summary>
 		static (float x, float y) RowOf(string inScreen, string inText)
 		{
-			Match m = Regex.Match(inScreen, @"CRenderElement @\((-?\d+), (-?\d+)\)[^\n]*\n(?:[^\n]*\n){3}[^\n]*Text """ + inText + @"""");
+			// The row's element is the line above its view's copy (PivotGO(Clone)), whose lines hold the text.
+			Match m = Regex.Match(inScreen, @"CRenderElement @\((-?\d+), (-?\d+)\)[^\n]*\n[^\n]*PivotGO\(Clone\)[^\n]*\n(?:(?![^\n]*PivotGO\(Clone\))[^\n]*\n)*?[^\n]*Text """ + inText + @"""");
 			Assert.True(m.Success, "no row " + inText + "\n" + inScreen);
 			return (float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) + 10, float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture) - 10);
 		}
@@ -104,6 +123,151 @@ namespace Game.Tests
 				screen = run.Tap(x, y);
 				Assert.Matches("Text \"LOC_NOTIF_COM_BAK\"\n[^\n]*\n[^\n]*#9337[^\n]* COnOffControl\\(disabled\\) off ", screen);
 				Assert.DoesNotContain("LOC_NOTI_COME_BACK", HeldSinceLastCancel(Leave(run)));
+			}
+		}
+
+		/// <summary>
+		/// Settings (#2004): music off stops the restaurant's music; the language list (#10333)
+		/// switches the texts to French; both are kept over a restart. About (#5906) opens from
+		/// settings and its privacy button opens the policy page; the help button (#10174) opens
+		/// the first help dialog.
+		/// </summary>
+		[Fact]
+		public void SettingsSwitchMusicAndLanguageKeptOverARestartAboutAndHelpOpen()
+		{
+			string data = SavedGameFolder();
+			using (PlayerRun run = new PlayerRun(data))
+			{
+				Assert.Contains("AudioSource playing main-street", MainScreen(run));
+				run.Tap(2004);
+				string screen = run.Tap(5901);
+				Assert.Equal("OFF", PlayerRun.TextOf(screen, 6901));
+				Assert.DoesNotContain("AudioSource playing", screen);
+				screen = run.Tap(10333);
+				(float x, float y) = RowOf(screen, "Français");
+				screen = run.Tap(x, y);
+				Assert.Equal("Réglages", PlayerRun.TextOf(screen, 6900));
+				Assert.Equal("Langue", PlayerRun.TextOf(screen, 11333));
+
+				screen = run.Tap(5906);
+				Assert.Contains("SCAboutScene", screen);
+				run.Tap(7011);
+				Assert.Contains("OpenURL: " + StarChef.SCDefaults.SC_POLICY_URL, run.Log);
+				CloseDialogs(run);
+				screen = run.Tap(10174);
+				Assert.Contains("SCHelpDialog", screen);
+				Assert.Equal("HELP_DESCRIPTION_1", PlayerRun.TextOf(screen, 11176));
+				Leave(run);
+			}
+			using (PlayerRun run = new PlayerRun(SavedGameFolder(data)))
+			{
+				Assert.DoesNotContain("AudioSource playing", MainScreen(run));
+				string screen = run.Tap(2004);
+				Assert.Equal("Réglages", PlayerRun.TextOf(screen, 6900));
+				Assert.Equal("OFF", PlayerRun.TextOf(screen, 6901));
+			}
+		}
+
+		/// <summary>
+		/// Renaming the restaurant (#2004, #5905): the name typed into the keyboard is the
+		/// restaurant's once Done (#5919) is tapped, and the dialog shows it when opened again; an
+		/// empty name keeps the one it had.
+		/// </summary>
+		[Fact]
+		public void RestaurantTakesTheTypedNameAndKeepsItForAnEmptyOne()
+		{
+			using (PlayerRun run = new PlayerRun(SavedGameFolder()))
+			{
+				MainScreen(run);
+				run.Tap(2004);
+				run.Tap(5905, 60);
+				run.Type("Chez Test");
+				Assert.DoesNotContain("SCChangeRestaurantNameDialog", run.Tap(5919, 60));
+				run.Tap(2004);
+				Assert.Equal("Chez Test", PlayerRun.TextOf(run.Tap(5905, 60), 6917));
+				run.Type("");
+				run.Tap(5919, 60);
+				run.Tap(2004);
+				Assert.Equal("Chez Test", PlayerRun.TextOf(run.Tap(5905, 60), 6917));
+			}
+		}
+
+		/// <summary>
+		/// Android's back closes the dialog on top (notifications over settings), then the one
+		/// under it, and on the main screen brings the quit alert; cancelled, the game goes on.
+		/// </summary>
+		[Fact]
+		public void BackClosesTheDialogOnTopThenBringsTheQuitAlert()
+		{
+			using (PlayerRun run = new PlayerRun(SavedGameFolder(), true, "STANDIN_ALERT_BUTTON=cancel"))
+			{
+				MainScreen(run);
+				run.Tap(2004);
+				run.Tap(10375, 60);
+				run.Back();
+				string screen = run.Dump();
+				Assert.DoesNotContain("SCLocalNotificationSelectionDialog", screen);
+				Assert.Contains("SCSettingsScene", screen);
+				run.Back();
+				Assert.DoesNotContain("SCSettingsScene", run.Dump());
+				Assert.DoesNotContain("Alert: EXIT_GAME", run.Log);
+				run.Back();
+				screen = run.Dump();
+				Assert.Contains("Alert: EXIT_GAME: EXIT_GAME_DESCRIPTION [OK | Cancel]", run.Log);
+				Assert.Contains("SCMainScene", screen);
+			}
+		}
+
+		/// <summary>
+		/// Saving and loading: renamed (#2004, #5905, type, #5919), the game saves itself to the
+		/// server stand-in in its own form (gzipped, base64, URL-encoded JSON: its name, balances
+		/// and objects); a next launch with the same data folder loads the game saved on the
+		/// device with them, and so does one without the server.
+		/// </summary>
+		[Fact]
+		public void RenamedGameIsSavedToTheServerAndLoadsOnTheNextLaunches()
+		{
+			string data = SavedGameFolder(null, kRestaurant);
+			using (PlayerRun run = new PlayerRun(data))
+			{
+				MainScreen(run);
+				run.Tap(2004);
+				run.Tap(5905, 60);
+				run.Type("Chez Test");
+				run.Tap(5919, 60);
+				run.WaitUntil(screen => run.Server.GetSavedGame(kGameId) != null, 3000, "the game was never saved to the server");
+				string saved;
+				StarChef.SCUtilities.GzipInflate(Convert.FromBase64String(StarChef.SCUtilities.GetURLDecode((string)run.Server.GetSavedGame(kGameId)["game_data"])), out saved);
+				JsonNode profile = JsonNode.Parse(saved)["profile_data"];
+				Assert.Equal("Chez Test", (string)profile["u_score"]["rest_name"]);
+				Assert.Equal(1234, (int)profile["u_score"]["coins"]);
+				Assert.Contains(profile["objects"].AsArray(), o => (int)o["entity_id"] == 3001);
+				Leave(run);
+			}
+			foreach (bool withServer in new[] { true, false })
+			{
+				using (PlayerRun run = new PlayerRun(data, withServer))
+				{
+					Assert.Equal("1234", PlayerRun.TextOf(MainScreen(run), 6003));
+					run.Tap(2004);
+					Assert.Equal("Chez Test", PlayerRun.TextOf(run.Tap(5905, 60), 6917));
+				}
+			}
+		}
+
+		/// <summary>
+		/// A dish cooking when the player leaves (the soup station, #1, Cook #5151) is held as a
+		/// notification due when the dish is ready, with the recipe's name.
+		/// </summary>
+		[Fact]
+		public void DishCookingIsHeldOnLeavingUntilItIsReady()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile => profile["game_state"]["cooked_once"] = new JsonArray(7001)))
+			{
+				RestaurantTests.TapObject(run, screen, 1);
+				run.Tap(5151);
+				run.Tap(5140);
+				Assert.Matches("notification \\d+ held: in \\d+ s, Star Chef: Your ROASTED_TOMATO_SOUP is ready!", HeldSinceLastCancel(Leave(run)));
 			}
 		}
 	}
