@@ -155,6 +155,7 @@ public class Program
 					"ui/recipe_anim",
 					"ui/like_bounce_anim",
 					"ui/like_anim",
+					"ui/particle_burst_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
