@@ -222,14 +222,12 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void VehicleParkedAtItsPathsStartWaitsOutItsParkTimeThenDrivesToItsShop()
+		public void ParkedVehicleWaitsOutItsParkTimeThenDrivesItsPathBack()
 		{
 			NewGameState();
 			CRenderElement element = new GameObject("car").AddComponent<CRenderElement>();
 			SCVehicle car = new SCVehicle(SCGameEntityTypes.eSCGameEntityTypeOutsideTraffic, 13001, element);
 			car.SetPath(new List<CPoint> { CGeometry.CPointMake(0, 0), CGeometry.CPointMake(1, 0) });
-			// Parked at the end of its path (one parked at its start drives the path when its time is up).
-			GameLoop.SetField(car, "mPathIndex", 1);
 			car.SetParkDuration(60);
 			car.SetParkStartTime(SCGameTimeManager.Instance().GetCurrentTime() - 30);
 			car.SetParkOn();
@@ -239,7 +237,7 @@ namespace Game.Tests
 
 			car.SetParkStartTime(SCGameTimeManager.Instance().GetCurrentTime() - 61);
 			car.Update(0.1f);
-			Assert.True(car.IsParkOn());
+			Assert.False(car.IsParkOn());
 			Assert.True(car.IsFollowPathOn());
 		}
 	}
