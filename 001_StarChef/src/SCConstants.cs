@@ -922,7 +922,7 @@ namespace StarChef
 		eSCTerrainTypeRange = 59,
 		eSCTerrainTypeServor = 60,
 		eSCTerrainTypeWall = 61,
-		eSCTerrainTypeXPSign = 62
+		eSCTerrainTypeXPSign = SCGameEntityId.eSCGameEntityIdChefStatue
 	}
 	
 	/// <summary>

@@ -1090,6 +1090,12 @@ namespace StarChef
 			data["fh_reward_id"] = mFortuneHutRewardId;
 			data["fh_generation_time"] = mFortuneHutRewardGenerationTime;
 			data["fh_trials"] = ToStringKeys(mFortuneHutTrialCounts);
+			Dictionary<string, object> achievements = new Dictionary<string, object>();
+			foreach (SCUserAchievementInfo info in mUserAchievementInfos.Values)
+			{
+				achievements[info.GetId()] = new Dictionary<string, object> { { "value", info.GetValue() }, { "rewarded", info.HasRewarded() } };
+			}
+			data["achievements"] = achievements;
 			inWriter["u_score"] = data;
 			mIsSentToServer = true;
 			mUpdateToken = inCurrentTime;
@@ -1182,6 +1188,12 @@ namespace StarChef
 			foreach (KeyValuePair<string, object> pair in ReadMap(data, "fh_trials"))
 			{
 				mFortuneHutTrialCounts[Convert.ToInt32(pair.Key)] = Convert.ToInt32(pair.Value);
+			}
+			foreach (KeyValuePair<string, object> pair in ReadMap(data, "achievements"))
+			{
+				SCUserAchievementInfo info = GetUserAchievementInfoWithId(pair.Key);
+				info.SetValue(ReadInt(pair.Value as Dictionary<string, object>, "value", 0));
+				info.SetRewarded(ReadBool(pair.Value as Dictionary<string, object>, "rewarded", false));
 			}
 			mIsLoaded = true;
 		}

@@ -1,8 +1,4 @@
-using System.IO;
-using System.Text.RegularExpressions;
 using System.Text.Json.Nodes;
-using StarChef;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -14,56 +10,16 @@ namespace Game.Tests
 	/// </summary>
 	public class StaffProgressTests
 	{
-		/// <summary>
-		/// Puts the starter profile, its score changed as given, on the run's server stand-in as
-		/// this device's saved game, as the game saves it (gzipped, base64, URL-encoded).
-		/// </summary>
-		static void SaveGame(PlayerRun inRun, JsonObject inScore)
+		/// <summary>A returning player's restaurant (RestaurantTests) with the score given, no dialog over it.</summary>
+		static PlayerRun Start(out string outScreen, JsonObject inScore)
 		{
-			JsonNode game = JsonNode.Parse(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "assets", "game", "mygame_1.json")));
-			foreach (var pair in inScore)
+			return RestaurantTests.StartRestaurant(out outScreen, profile =>
 			{
-				game["profile_data"]["u_score"][pair.Key] = pair.Value.DeepClone();
-			}
-			SCUtilities.GzipCompress_For_Server(game.ToJsonString(), out string compressed, 9);
-			inRun.Server.Answer(new JsonObject
-			{
-				["message_type"] = 119,
-				["game_id"] = SCUtilities.GetAndroidID(),
-				["message_data"] = new JsonObject { ["game_data"] = SCUtilities.GetURLEncode(compressed), ["aux_data"] = new JsonObject(), ["token"] = 1 }
+				foreach (var pair in inScore)
+				{
+					profile["u_score"][pair.Key] = pair.Value.DeepClone();
+				}
 			});
-		}
-
-		/// <summary>
-		/// Closes with the back key each dialog the game queues (the start's offers, the sign-in
-		/// reminder), one after another, until none has come for a while; the screen then.
-		/// </summary>
-		static string CloseQueuedDialogs(PlayerRun inRun)
-		{
-			string screen = inRun.Dump();
-			for (int quiet = 0; quiet < 4; screen = inRun.Dump())
-			{
-				if (Regex.IsMatch(screen, @"#\d+ [^\n]*SCDialogScene"))
-				{
-					inRun.Back(60);
-					quiet = 0;
-				}
-				else
-				{
-					inRun.Frames(50);
-					quiet++;
-				}
-			}
-			return screen;
-		}
-
-		/// <summary>The main screen once the gift and the dialogs queued after it are closed.</summary>
-		static string MainScreen(PlayerRun inRun)
-		{
-			inRun.WaitUntil(screen => screen.Contains("GIFT_FOR_YOU") && !screen.Contains("LOADING ("), 6000, "the main screen never showed");
-			inRun.Tap(10532);
-			inRun.WaitUntil(screen => !screen.Contains("GIFT_FOR_YOU"), 600, "the gift dialog stayed");
-			return CloseQueuedDialogs(inRun);
 		}
 
 		/// <summary>
@@ -74,13 +30,12 @@ namespace Game.Tests
 		[Fact]
 		public void HiredChefIsPaidForAndWorksAtTheStationOneShortOfCoinsIsRefused()
 		{
-			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
+			using (PlayerRun run = Start(out string screen, new JsonObject { ["level"] = 2, ["xp"] = 0, ["coins"] = 250 }))
 			{
-				SaveGame(run, new JsonObject { ["level"] = 2, ["xp"] = 0, ["coins"] = 250 });
-				Assert.Equal("250", PlayerRun.TextOf(MainScreen(run), 6003));
+				Assert.Equal("250", PlayerRun.TextOf(screen, 6003));
 
 				run.Tap(5010, 60);
-				string screen = run.Tap(5015, 60);
+				screen = run.Tap(5015, 60);
 				Assert.Equal("CHEF", PlayerRun.TextOf(screen, 6180));
 				Assert.Equal("200", PlayerRun.TextOf(screen, 6183));
 
@@ -89,7 +44,6 @@ namespace Game.Tests
 				Assert.Contains("chefElement", screen);
 				Assert.DoesNotContain("SCStaffsScene", screen);
 
-				CloseQueuedDialogs(run);
 				run.Tap(5015, 60);
 				screen = run.Tap(5185, 60);
 				Assert.Equal("NOT_ENOUGH_COINS", PlayerRun.TextOf(screen, 6541));
@@ -105,10 +59,8 @@ namespace Game.Tests
 		[Fact]
 		public void MetStarUpGoalRaisesTheStarRatingWithItsUnlock()
 		{
-			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
+			using (PlayerRun run = Start(out string screen, new JsonObject { ["level"] = 2, ["xp"] = 0, ["coins"] = 250, ["star"] = 1 }))
 			{
-				SaveGame(run, new JsonObject { ["level"] = 2, ["xp"] = 0, ["coins"] = 250, ["star"] = 1 });
-				string screen = MainScreen(run);
 				Assert.Equal("1", PlayerRun.TextOf(screen, 6002));
 				Assert.Equal("0/1", PlayerRun.TextOf(screen, 6582));
 
@@ -124,16 +76,101 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>
+		/// Level 5 at 1490 of its 1500 XP, with the star-born achievement earned and its reward not
+		/// yet claimed (gc_achievement_info: 1 cash, 30 XP).
+		/// </summary>
+		static JsonObject NearLevelSix()
+		{
+			return new JsonObject
+			{
+				["level"] = 5, ["xp"] = 1490, ["coins"] = 250, ["cash"] = 20, ["star"] = 1,
+				["achievements"] = new JsonObject { ["star_born"] = new JsonObject { ["value"] = 1, ["rewarded"] = false } }
+			};
+		}
+
+		/// <summary>The chef statue on the map (its first object, 1001) opens the achievements list; the list then.</summary>
+		static string OpenAchievements(PlayerRun inRun, string inScreen)
+		{
+			string screen = RestaurantTests.TapObject(inRun, inScreen, 1001);
+			Assert.True(screen.Contains("SCAchievementDialog #28009"), "the statue opened no achievements\n" + screen);
+			return screen;
+		}
+
+		/// <summary>A tap on the claim button (#10225) of the list row with this title.</summary>
+		static string Claim(PlayerRun inRun, string inScreen, string inTitle)
+		{
+			string row = inScreen.Substring(inScreen.IndexOf("#11228 ", inScreen.IndexOf("SCAchievementDialog")));
+			row = row.Substring(row.IndexOf("Text \"" + inTitle + "\""));
+			(float x, float y) = PlayerRun.PointOf(row, 10225);
+			return inRun.Tap(x, y, 60);
+		}
+
+		/// <summary>
+		/// XP past the level's mark: the star-born reward claimed in the achievements (the statue,
+		/// #10225) takes level 5's 1490 XP past 1500; once the list is closed the level-up scene
+		/// shows level 6 (#6200), its title (#6202), the grill it unlocks (level_data; its icon,
+		/// #4209) and its reward (600 coins, 1 cash), which OK (#5199) adds to the balance.
+		/// </summary>
+		[Fact]
+		public void XPPastTheMarkRaisesTheLevelAndTheLevelUpRewardReachesTheBalance()
+		{
+			using (PlayerRun run = Start(out string screen, NearLevelSix()))
+			{
+				Assert.Equal("1490/1500", PlayerRun.TextOf(screen, 6006));
+				screen = Claim(run, OpenAchievements(run, screen), "GC_STAR_BORN");
+				Assert.Equal("6", PlayerRun.TextOf(screen, 6001));
+				Assert.Equal("21", PlayerRun.TextOf(screen, 6004));
+
+				run.Back(60);
+				screen = run.WaitFor("SCLevelUpScene");
+				Assert.Equal("6", PlayerRun.TextOf(screen, 6200));
+				Assert.Equal("CHEF_LEVEL_6", PlayerRun.TextOf(screen, 6202));
+				Assert.Contains(" #4209 ", screen);
+				Assert.Matches("#8031[^\n]*Text \"600\"[\\s\\S]*#8031[^\n]*Text \"1\"", screen);
+
+				screen = run.Tap(5199, 60);
+				Assert.Equal("850", PlayerRun.TextOf(screen, 6003));
+				Assert.Equal("22", PlayerRun.TextOf(screen, 6004));
+			}
+		}
+
+		/// <summary>
+		/// An achievement earned in play: reaching level 6 (the star-born reward's XP, as above)
+		/// earns chef initiate, whose pop-up shows its title; it then sits in the achievements list
+		/// (the statue) as achieved, and its claim (#10225) pays its 2 cash.
+		/// </summary>
+		[Fact]
+		public void AchievementEarnedInPlayPopsUpAndItsRewardIsClaimedFromTheList()
+		{
+			using (PlayerRun run = Start(out string screen, NearLevelSix()))
+			{
+				screen = Claim(run, OpenAchievements(run, screen), "GC_STAR_BORN");
+				run.Back(60);
+				run.WaitFor("SCLevelUpScene");
+				run.Tap(5199, 10);
+				screen = run.WaitFor("SCGCAcheivementPopupScene", 300);
+				Assert.Equal("GC_CHEF_INITIATE", PlayerRun.TextOf(screen, 8040));
+
+				// The pop-up slides back out; what else the new level brings (the rate-us dialog) is closed.
+				run.WaitUntil(s => !s.Contains("SCGCAcheivementPopupScene"), 600, "the pop-up stayed");
+				screen = SettingsSaveTests.CloseDialogs(run);
+				Assert.Equal("22", PlayerRun.TextOf(screen, 6004));
+				screen = OpenAchievements(run, screen);
+				string row = screen.Substring(screen.IndexOf("Text \"GC_CHEF_INITIATE\""));
+				Assert.Equal("GC_CHEF_INITIATE_ACHIEVED", PlayerRun.TextOf(row, 11229));
+				screen = Claim(run, screen, "GC_CHEF_INITIATE");
+				Assert.Equal("24", PlayerRun.TextOf(screen, 6004));
+			}
+		}
+
 		/// <summary>At star 5, the last rating, the star (#5002) opens the five-star status dialog, which #12025 closes.</summary>
 		[Fact]
 		public void StarOfTheLastRatingOpensTheFiveStarStatus()
 		{
-			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
+			using (PlayerRun run = Start(out string screen, new JsonObject { ["level"] = 2, ["star"] = 5 }))
 			{
-				SaveGame(run, new JsonObject { ["level"] = 2, ["star"] = 5 });
-				MainScreen(run);
-
-				string screen = run.Tap(5002, 60);
+				screen = run.Tap(5002, 60);
 				Assert.Equal("STR_FIV_STAT_DESC_1", PlayerRun.TextOf(screen, 13025));
 				screen = run.Tap(12025, 60);
 				Assert.DoesNotContain("SCStarFiveStatusDialog", screen);
