@@ -77,14 +77,14 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Level 5 at 1490 of its 1500 XP, with the star-born achievement earned and its reward not
-		/// yet claimed (gc_achievement_info: 1 cash, 30 XP).
+		/// The level given, 10 XP short of its mark, with the star-born achievement earned and its
+		/// reward not yet claimed (gc_achievement_info: 1 cash, 30 XP).
 		/// </summary>
-		static JsonObject NearLevelSix()
+		static JsonObject NearNextLevel(int inLevel, int inXP)
 		{
 			return new JsonObject
 			{
-				["level"] = 5, ["xp"] = 1490, ["coins"] = 250, ["cash"] = 20, ["star"] = 1,
+				["level"] = inLevel, ["xp"] = inXP, ["coins"] = 250, ["cash"] = 20, ["star"] = 1,
 				["achievements"] = new JsonObject { ["star_born"] = new JsonObject { ["value"] = 1, ["rewarded"] = false } }
 			};
 		}
@@ -108,29 +108,29 @@ namespace Game.Tests
 
 		/// <summary>
 		/// XP past the level's mark: the star-born reward claimed in the achievements (the statue,
-		/// #10225) takes level 5's 1490 XP past 1500; once the list is closed the level-up scene
-		/// shows level 6 (#6200), its title (#6202), the grill it unlocks (level_data; its icon,
-		/// #4209) and its reward (600 coins, 1 cash), which OK (#5199) adds to the balance.
+		/// #10225) takes level 2's 290 XP past 300; once the list is closed the level-up scene
+		/// shows level 3 (#6200), its title (#6202), the refrigerator it unlocks (level_data; its
+		/// icon, #4209) and its reward (300 coins, 1 cash), which OK (#5199) adds to the balance.
 		/// </summary>
 		[Fact]
 		public void XPPastTheMarkRaisesTheLevelAndTheLevelUpRewardReachesTheBalance()
 		{
-			using (PlayerRun run = Start(out string screen, NearLevelSix()))
+			using (PlayerRun run = Start(out string screen, NearNextLevel(2, 290)))
 			{
-				Assert.Equal("1490/1500", PlayerRun.TextOf(screen, 6006));
+				Assert.Equal("290/300", PlayerRun.TextOf(screen, 6006));
 				screen = Claim(run, OpenAchievements(run, screen), "GC_STAR_BORN");
-				Assert.Equal("6", PlayerRun.TextOf(screen, 6001));
+				Assert.Equal("3", PlayerRun.TextOf(screen, 6001));
 				Assert.Equal("21", PlayerRun.TextOf(screen, 6004));
 
 				run.Back(60);
 				screen = run.WaitFor("SCLevelUpScene");
-				Assert.Equal("6", PlayerRun.TextOf(screen, 6200));
-				Assert.Equal("CHEF_LEVEL_6", PlayerRun.TextOf(screen, 6202));
+				Assert.Equal("3", PlayerRun.TextOf(screen, 6200));
+				Assert.Equal("CHEF_LEVEL_3", PlayerRun.TextOf(screen, 6202));
 				Assert.Contains(" #4209 ", screen);
-				Assert.Matches("#8031[^\n]*Text \"600\"[\\s\\S]*#8031[^\n]*Text \"1\"", screen);
+				Assert.Matches("#8031[^\n]*Text \"300\"[\\s\\S]*#8031[^\n]*Text \"1\"", screen);
 
 				screen = run.Tap(5199, 60);
-				Assert.Equal("850", PlayerRun.TextOf(screen, 6003));
+				Assert.Equal("550", PlayerRun.TextOf(screen, 6003));
 				Assert.Equal("22", PlayerRun.TextOf(screen, 6004));
 			}
 		}
@@ -143,7 +143,7 @@ namespace Game.Tests
 		[Fact]
 		public void AchievementEarnedInPlayPopsUpAndItsRewardIsClaimedFromTheList()
 		{
-			using (PlayerRun run = Start(out string screen, NearLevelSix()))
+			using (PlayerRun run = Start(out string screen, NearNextLevel(5, 1490)))
 			{
 				screen = Claim(run, OpenAchievements(run, screen), "GC_STAR_BORN");
 				run.Back(60);
