@@ -9,6 +9,7 @@ namespace StarChef
 	public class SCDailyChallengeGoalManager : SCGoalEventManager
 	{
 		protected int mLastEventId;
+		protected int mCreditShownEventId;
 
 		private static SCDailyChallengeGoalManager _instance;
 
@@ -44,8 +45,8 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// Called each second in the gameplay scene: when the running challenge changes, the
-		/// progress of the one that ended is dropped.
+		/// Called each second in the gameplay scene. A challenge that ends (its time up) before it is met ends with the failure dialog; one
+		/// met gets its completion credit dialog, once, while its details wait for the collect.
 		/// </summary>
 		public void UpdateEvent()
 		{
@@ -54,9 +55,27 @@ namespace StarChef
 			{
 				if (mLastEventId != 0)
 				{
-					RemoveGoalDetailsForId(mLastEventId);
+					EndMissedChallenges(aEventId);
 				}
 				mLastEventId = aEventId;
+			}
+			if (aEventId != 0 && aEventId != mCreditShownEventId && IsEventGoalCompleteForEventId(aEventId) && mAddedCounts.ContainsKey(aEventId))
+			{
+				mCreditShownEventId = aEventId;
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowDailyChallengeCompletionCreditDialogWithDelay(aEventId);
+			}
+		}
+
+		/// <summary>The failure dialog of each challenge taken part in, not met, that is not the one running.</summary>
+		void EndMissedChallenges(int inRunningEventId)
+		{
+			foreach (int aEventId in new List<int>(mAddedCounts.Keys))
+			{
+				if (aEventId != inRunningEventId && !IsEventGoalCompleteForEventId(aEventId))
+				{
+					SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowDailyChallengeFailureDialog(aEventId);
+					RemoveGoalDetailsForId(aEventId);
+				}
 			}
 		}
 
@@ -68,7 +87,12 @@ namespace StarChef
 		{
 			int aEventId = GetCurrentEventId();
 			SCUserInterfaceScene aScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
-			if (aEventId == 0 || aScene == null)
+			if (aScene == null)
+			{
+				return;
+			}
+			EndMissedChallenges(aEventId);
+			if (aEventId == 0 || IsEventGoalCompleteForEventId(aEventId))
 			{
 				return;
 			}

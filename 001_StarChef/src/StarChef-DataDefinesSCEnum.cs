@@ -722,7 +722,7 @@ namespace StarChef
         /// The names SCStorageCollectionScene.cs reads these tags under.
         /// </summary>
         AttributeDeductionText = eStorageCollectionSceneAttributeConsumedText,
-        EntityView = 12500100,
+        EntityView = eStorageCollectionSceneAttributeConsumedImage,
         LocalStorageCapacityProgressBar = eStorageCollectionSceneLoaderBase,
         LocalStorageCapacitySliderProgress = eStorageCollectionSceneLoaderFill,
         LocalStorageCapacityText = eStorageCollectionSceneStorageCapacity,

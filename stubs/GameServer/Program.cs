@@ -49,6 +49,12 @@ namespace GameServer
 		/// other is refused.
 		/// </summary>
 		public readonly HashSet<string> ReceiptsForTest = new HashSet<string>();
+
+		/// <summary>
+		/// For tests only: seconds the stand-in's clock is set ahead (or back) of the machine's,
+		/// so that a test plays on a day of its choosing (within an event's dates).
+		/// </summary>
+		public double ClockOffsetForTest;
 		readonly Dictionary<string, string> mBundleFiles = new Dictionary<string, string>();
 		readonly string mConfigFolder;
 
@@ -121,7 +127,7 @@ namespace GameServer
 			JsonObject data = inMessage["message_data"] as JsonObject ?? new JsonObject();
 			string gameId = (string)inMessage["game_id"] ?? string.Empty;
 			JsonObject reply = new JsonObject { ["status"] = 301 };
-			double now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0;
+			double now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0 + ClockOffsetForTest;
 			switch (type)
 			{
 				case 100: // SCM_SERVR_REACHABLE

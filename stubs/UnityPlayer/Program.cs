@@ -138,6 +138,8 @@ public class Program
 					"ui/level_display_anim",
 					"terrain/ribbon_blast_anim",
 					"terrain/blast_anim",
+					"ui/star_blast_anim",
+					"ui/mystery_gift_unwrap_anim",
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
 					"appliances/delivery_2x2_anim",

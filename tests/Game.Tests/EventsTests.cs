@@ -29,6 +29,42 @@ namespace Game.Tests
 		const string kLevel5Game = "{\"profile_data\":{\"u_score\":{\"coins\":1000,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":5,"
 			+ "\"shown_offers\":[\"starter_pack_1\"]},\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3,35]}}}";
 
+		/// <summary>The start of the daily challenge of daily_challenge_goal_infos (a day long).</summary>
+		const double kChallengeStart = 1796083200;
+
+		/// <summary>
+		/// A level 5 player (its day's bonus collected) with two soups cooked and two tomatoes, the
+		/// daily challenge's goals, its challenges as given ("added": the counts of those taken
+		/// part in).
+		/// </summary>
+		static string ChallengeGame(string inChallenges)
+		{
+			return "{\"profile_data\":{\"u_score\":{\"coins\":1000,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":5,"
+				+ "\"shown_offers\":[\"starter_pack_1\"],\"daily_bonus_credited\":true},\"game_state\":{\"recipes\":{\"7001\":2},\"ingredients\":{\"4003\":2}},"
+				+ "\"daily_challenge_goal\":" + inChallenges + ",\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3,35]}}}";
+		}
+
+		/// <summary>A game started on the device's saved game at a time of the test's choosing (the server's clock set to it).</summary>
+		static PlayerRun StartAt(string inGame, double inTime)
+		{
+			PlayerRun run = new PlayerRun(PlayerRun.SavedGameFolder(inGame));
+			run.Server.ClockOffsetForTest = inTime - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0;
+			return run;
+		}
+
+		/// <summary>Closes the dialogs over the one awaited with back (the game queues it behind them); the screen then.</summary>
+		static string DialogBehindOthers(PlayerRun inRun, string inDialog)
+		{
+			return inRun.WaitUntil(screen =>
+			{
+				if (!screen.Contains(inDialog) && screen.Contains("SCDialogScene"))
+				{
+					inRun.Back(150);
+				}
+				return screen.Contains(inDialog);
+			}, 3000, "the dialog never came: " + inDialog);
+		}
+
 		/// <summary>
 		/// The restaurant once the dialogs of the start are answered: the gift closed, the goodies
 		/// limit that a catering area raises taken (its OK), the rest closed with back once the
@@ -178,6 +214,51 @@ namespace Game.Tests
 			Assert.Equal(1, StarChef.SCLoginBonusManager.Instance.CheckLoginDayStatus(day, day + 3600));
 			Assert.Equal(2, StarChef.SCLoginBonusManager.Instance.CheckLoginDayStatus(day, day + 86400));
 			Assert.Equal(3, StarChef.SCLoginBonusManager.Instance.CheckLoginDayStatus(day, day + 3 * 86400));
+		}
+
+		/// <summary>
+		/// A day's challenge, joined from its intro (#13919) and its participate dialog (#13900),
+		/// asks for two soups and two tomatoes; each goal's add (#13912) meets it from storage, and
+		/// the challenge met gets its credit dialog, whose collect (#13906) pays the goals' coins and
+		/// XP into the top bar.
+		/// </summary>
+		[Fact]
+		public void DailyChallengeJoinedAndMetInPlayPaysItsRewardOnCollect()
+		{
+			using (PlayerRun run = StartAt(ChallengeGame("{\"added\":{},\"completed\":[]}"), kChallengeStart + 3600))
+			{
+				run.WaitUntil(s => s.Contains("GIFT_FOR_YOU") && !s.Contains("LOADING ("), 6000, "the gift dialog never showed");
+				run.Tap(10532);
+				run.WaitFor(" #13919 ");
+				run.Tap(13919);
+				DialogBehindOthers(run, "SCDailyChallengeGoalParticipateDialog");
+				string screen = run.Tap(13900, 150);
+				Assert.Equal(new[] { "0/2", "0/2" }, Regex.Matches(screen, @" #14916 [^\n]*Text ""([^""]*)""").Select(m => m.Groups[1].Value));
+
+				foreach ((float x, float y) in PointsOf(screen, 13912))
+				{
+					run.Tap(x, y, 300);
+				}
+				screen = DialogBehindOthers(run, "SCDailyChallengeCompletionCreditDialog");
+				Assert.Equal("30", PlayerRun.TextOf(screen, 14911));
+				Assert.Equal("6", PlayerRun.TextOf(screen, 14910));
+				screen = run.Tap(13906, 300);
+				Assert.Equal("1030", PlayerRun.TextOf(screen, 6003));
+				Assert.Equal("46/1500", PlayerRun.TextOf(screen, 6006));
+			}
+		}
+
+		/// <summary>A challenge taken part in and not met by its end gets the failure dialog at the next start, whose OK (#13926) ends it.</summary>
+		[Fact]
+		public void DailyChallengeMissedEndsWithItsFailureDialog()
+		{
+			using (PlayerRun run = StartAt(ChallengeGame("{\"added\":{\"1\":[1,0]},\"completed\":[]}"), kChallengeStart + 86400 + 3600))
+			{
+				run.WaitUntil(s => s.Contains("GIFT_FOR_YOU") && !s.Contains("LOADING ("), 6000, "the gift dialog never showed");
+				run.Tap(10532);
+				DialogBehindOthers(run, "SCDailyChallengeFailureDialog");
+				Assert.DoesNotContain("SCDailyChallengeFailureDialog", run.Tap(13926, 150));
+			}
 		}
 
 		/// <summary>
