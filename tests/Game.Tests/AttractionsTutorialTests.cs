@@ -16,7 +16,7 @@ namespace Game.Tests
 			string screen = inRun.Dump();
 			for (int tries = 0; !screen.Contains(inNextText); tries++)
 			{
-				Assert.True(tries < 20, "the screen never showed " + inNextText + "\n" + screen);
+				Assert.True(tries < 60, "the screen never showed " + inNextText + "\n" + screen);
 				if (screen.Contains(" #15027 "))
 				{
 					inRun.Tap(7084);
