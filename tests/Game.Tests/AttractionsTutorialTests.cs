@@ -88,5 +88,36 @@ namespace Game.Tests
 				Assert.Equal("1060", PlayerRun.TextOf(screen, 6003));
 			}
 		}
+
+		/// <summary>
+		/// The singer stage of a returning player (150 coins): a tap on it opens it; its XP runs up
+		/// over its time to the cap ("10/10") and is collected into the level's XP; a supply (a
+		/// stage, 100 coins) is bought; the next one, short of coins, gets the out-of-coins dialog.
+		/// </summary>
+		[Fact]
+		public void SingerStageRunsOverItsTimeIsCollectedAndSupplied()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile =>
+			{
+				inProfile["u_score"]["level"] = 2;
+				inProfile["u_score"]["coins"] = 150;
+				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 7, ["entity_id"] = 11002, ["o_position"] = new JsonArray(106, 130), ["o_state"] = 1 });
+			}))
+			{
+				screen = run.Tap(7, 60);
+				Assert.Contains("\"SINGER_STAGE\"", screen);
+				run.WaitUntil(s => PlayerRun.TextOf(s, 6695) == "10/10", 20000, "the stage's XP never reached its cap");
+
+				screen = run.Tap(5686, 60);
+				Assert.Equal("50/300", PlayerRun.TextOf(screen, 6006));
+
+				screen = run.Tap(5694, 60);
+				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
+
+				screen = run.Tap(5694, 60);
+				Assert.Contains("\"NOT_ENOUGH_COINS\"", screen);
+				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
+			}
+		}
 	}
 }
