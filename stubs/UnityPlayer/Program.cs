@@ -157,6 +157,7 @@ public class Program
 					"ui/music_note_anim",
 					"ui/like_bounce_anim",
 					"ui/like_anim",
+					"ui/particle_burst_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);

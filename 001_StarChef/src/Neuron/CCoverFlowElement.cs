@@ -45,7 +45,10 @@ namespace Neuron
 
 		private bool CoverFlowTouchesEnded(List<CTouch> inTouches, CEvent inEvent)
 		{
-			for (int i = 0; m_IsTouchBeginHandled && i < mElements.Count; i++)
+			// Only a touch that began on the cover flow ends here.
+			bool handled = m_IsTouchBeginHandled;
+			m_IsTouchBeginHandled = false;
+			for (int i = 0; handled && i < mElements.Count; i++)
 			{
 				if (i != mSelectedIndex && mElements[i].IsVisible() && CGeometry.CRectContainsPoint(mElements[i].GetTouchRect(), inTouches[0].currentPoint))
 				{
@@ -53,11 +56,11 @@ namespace Neuron
 					break;
 				}
 			}
-			if (mDelegate != null)
+			if (handled && mDelegate != null)
 			{
 				mDelegate.CoverFlowTouchesEnded();
 			}
-			return m_IsTouchBeginHandled;
+			return handled;
 		}
 
 		public void ResetCoverFlow()
