@@ -153,7 +153,6 @@ public class Program
 					"ui/add_supply_lid_open_anim",
 					"ui/wine_barrel_anim",
 					"ui/recipe_anim",
-					"ui/particle_burst_anim",
 					"ui/music_note_anim",
 					"ui/like_bounce_anim",
 					"ui/like_anim",
