@@ -1002,7 +1002,7 @@ namespace StarChef
 					{
 						switch (messageType) 
 						{
-						    case (int)SC_MESSAGE_TYPE.SCM_HELP_REQ_GET_LIST:
+						    case (int)SC_MESSAGE_TYPE.SCR_HELP_REQ_GET_LIST:
 						    {
 						        List<System.Object> helpReqList = jsonParsed["help_req_lst"] as List<System.Object>;						
 
@@ -1125,12 +1125,12 @@ namespace StarChef
 							}
 						    break;
 							
-						    case (int)SC_MESSAGE_TYPE.SCM_HELP_REQ_UPDATE:							
+						    case (int)SC_MESSAGE_TYPE.SCR_HELP_REQ_UPDATE:							
 							{
 							}
 							break;
 						
-						    case (int)SC_MESSAGE_TYPE.SCM_HELP_REQ_CHECK_STATUS:						
+						    case (int)SC_MESSAGE_TYPE.SCR_HELP_REQ_CHECK_STATUS:						
 							{
 								List<System.Object> helpReqList = jsonParsed["help_req_lst"] as List<System.Object>;						
 
@@ -1240,7 +1240,7 @@ namespace StarChef
 							}
 							break;
 						
-						    case (int)SC_MESSAGE_TYPE.SCM_HELP_REQ_DO_HELP:							
+						    case (int)SC_MESSAGE_TYPE.SCR_HELP_REQ_DO_HELP:							
 							{
 							}
 							break;

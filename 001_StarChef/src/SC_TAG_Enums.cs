@@ -7,7 +7,7 @@ namespace StarChef
 	/// </summary>
 	public enum SC_TAG_Enums
 	{
-		FB_FIRST_HELP_REQ_LOGIN_OR_NOT = 6901300,
+		FB_FIRST_HELP_REQ_LOGIN_OR_NOT = (int)UserInterfaceSceneTags.eFacebookLoginAlertDialog,
 		GME_SUPPORT_CREDIT_DIALOG = 6901400,
 		INFO_BAR_LAYER = (int)UserInterfaceSceneTags.eTopMenu,
 		XMAS_SALE_POP_UP_LAYER = 6902200,

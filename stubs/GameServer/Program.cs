@@ -9,7 +9,8 @@
 // purchase it is told of, but those a test reported itself (ReceiptsForTest). Its players are
 // each other's friends: a player's friend list holds the other saved games (their restaurant
 // name, level and star), a gift sent to a friend waits in the friend's gift list until the
-// friend has received it, and a player's likes are the players who liked the restaurant.
+// friend has received it, a player's likes are the players who liked the restaurant, and a
+// player's help requests wait for a friend to serve them.
 //   dotnet run --project stubs/GameServer [-- PORT]     (default 8642; the client's URL is
 //   http://127.0.0.1:PORT/, given to it through GAME_SERVER_URL)
 using System;
@@ -42,6 +43,9 @@ namespace GameServer
 		int mGiftCount;
 		/// <summary>Each restaurant's likers (game ids), in the order they liked it.</summary>
 		readonly Dictionary<string, List<string>> mLikers = new Dictionary<string, List<string>>();
+		/// <summary>Each player's help requests (m_id, obj_id, slot_id, recp_id, req_type, req_state, req_time, helper_id).</summary>
+		readonly Dictionary<string, JsonArray> mHelpRequests = new Dictionary<string, JsonArray>();
+		int mHelpRequestCount;
 
 		/// <summary>
 		/// For tests only: the store receipts of the purchases a test reported itself
@@ -241,6 +245,39 @@ namespace GameServer
 					reply["likes"] = likers.Count;
 					reply["likers"] = likers;
 					break;
+				case 142: // SCM_HELP_REQ_GET_LIST: the requests of the player named (a friend visited) or of this player
+				case 144: // SCM_HELP_REQ_CHECK_STATUS
+					reply["help_req_lst"] = HelpRequestsOf((string)data["user_id"] ?? gameId).DeepClone();
+					break;
+				case 143: // SCM_HELP_REQ_UPDATE: this player's request asked, shared or (state 0) cleared
+					JsonArray requests = HelpRequestsOf(gameId);
+					JsonNode request = FindHelpRequest(requests, data);
+					if ((int)data["req_state"] == 0)
+					{
+						requests.Remove(request);
+					}
+					else
+					{
+						if (request == null)
+						{
+							request = new JsonObject { ["m_id"] = "help" + ++mHelpRequestCount, ["obj_id"] = data["obj_id"]?.DeepClone(), ["slot_id"] = data["slot_id"]?.DeepClone(), ["recp_id"] = data["recp_id"]?.DeepClone(), ["req_type"] = data["req_type"]?.DeepClone(), ["req_time"] = now };
+							requests.Add(request);
+						}
+						request["req_state"] = data["req_state"]?.DeepClone();
+						request["end_time"] = data["end_time"]?.DeepClone();
+					}
+					break;
+				case 146: // SCM_HELP_REQ_DO_HELP: this player serves the request of the player named
+					JsonNode served = FindHelpRequest(HelpRequestsOf((string)data["game_id"] ?? string.Empty), data);
+					if (served == null)
+					{
+						reply["status"] = 302;
+						break;
+					}
+					JsonObject helper = Chef(gameId);
+					served["req_state"] = data["req_state"]?.DeepClone();
+					served["helper_id"] = new JsonObject { ["u"] = gameId, ["rn"] = helper["name"]?.DeepClone(), ["lvl"] = helper["level"]?.DeepClone(), ["str"] = helper["star"]?.DeepClone() };
+					break;
 				case 163: // SCM_DEVICE_MEM_CHECK
 					reply["is_synched"] = mSavedGames.ContainsKey(gameId);
 					break;
@@ -264,6 +301,30 @@ namespace GameServer
 				answer["items"] = mGifts.TryGetValue(gameId, out JsonArray waiting) ? waiting.DeepClone() : new JsonArray();
 			}
 			return answer;
+		}
+
+		JsonArray HelpRequestsOf(string inGameId)
+		{
+			if (!mHelpRequests.ContainsKey(inGameId))
+			{
+				mHelpRequests[inGameId] = new JsonArray();
+			}
+			return mHelpRequests[inGameId];
+		}
+
+		/// <summary>The request with the message's m_id, or (none given) the one of its object, slot and recipe.</summary>
+		static JsonNode FindHelpRequest(JsonArray inRequests, JsonObject inData)
+		{
+			string id = (string)inData["m_id"] ?? string.Empty;
+			foreach (JsonNode request in inRequests)
+			{
+				if (id != string.Empty ? (string)request["m_id"] == id
+					: (int)request["obj_id"] == (int)inData["obj_id"] && (int)request["slot_id"] == (int)inData["slot_id"] && (int?)request["recp_id"] == (int?)inData["recp_id"])
+				{
+					return request;
+				}
+			}
+			return null;
 		}
 
 		/// <summary>A player as friends see it: the unique id, restaurant name, level and star of the saved game.</summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
@@ -132,6 +133,94 @@ namespace Game.Tests
 				TapAfter(run, screen, "Text \"Rosa\"", 10042);
 				JsonArray gifts = (JsonArray)run.Server.Answer(new JsonObject { ["message_type"] = 112, ["game_id"] = kFriendId })["items"];
 				Assert.Contains(gifts, gift => (string)gift["from"] == RestaurantTests.kDeviceId);
+			}
+		}
+
+		/// <summary>The soup station (#1) half-way through a two-hour cook (long enough to ask for help).</summary>
+		static void CookingForHours(JsonNode inProfile)
+		{
+			SocialChef(inProfile);
+			inProfile["objects"][0]["appl_cook_info"] = new JsonArray(new JsonObject
+			{
+				["slot_recipe_id"] = 7001, ["slot_sel_count"] = 1, ["slot_unlocked"] = 1, ["slot_cook_state"] = 2,
+				["slot_start_time"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 3700, ["slot_tot_time"] = 7200
+			});
+		}
+
+		/// <summary>A player's help requests on the server stand-in.</summary>
+		static JsonArray HelpRequestsOf(PlayerRun inRun, string inGameId)
+		{
+			return (JsonArray)inRun.Server.Answer(new JsonObject { ["message_type"] = 142, ["game_id"] = inGameId })["message_data"]["help_req_lst"];
+		}
+
+		/// <summary>
+		/// Help requests: in the cooking station's scene the request (#10521) is sent ("(1/4)" of the
+		/// day's) and waits on the server; the first one brings the Facebook login alert, whose
+		/// cancelled login (#10916) leaves it open for its close (#10915). Tapped again, the request
+		/// would be shared on Facebook: with nobody logged in it stays asked. Rosa serves it (her
+		/// game's message to the server stand-in); the chef's next check of the requests, five
+		/// minutes on, puts her name over the station.
+		/// </summary>
+		[Fact]
+		public void AHelpRequestSentFromTheCookingStationIsServedByAFriend()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, CookingForHours, RosaOnTheServer))
+			{
+				screen = RestaurantTests.TapObject(run, screen, 1);
+				Assert.Equal("(0/4)", PlayerRun.TextOf(screen, 11491));
+				screen = run.Tap(10521, 90);
+				Assert.Equal("(1/4)", PlayerRun.TextOf(screen, 93014));
+				Assert.Equal("FB_LGN_ALT_HEAD", PlayerRun.TextOf(screen, 11915));
+				screen = run.Tap(10916);
+				Assert.Contains("SCFacebookLoginAlertDialog", screen);
+				screen = run.Tap(10915, 60);
+				Assert.DoesNotContain("SCFacebookLoginAlertDialog", screen);
+				run.Tap(10521);
+
+				JsonNode request = Assert.Single(HelpRequestsOf(run, RestaurantTests.kDeviceId));
+				Assert.Equal(1, (int)request["req_state"]);
+				run.Server.Answer(new JsonObject
+				{
+					["message_type"] = 146,
+					["game_id"] = kFriendId,
+					["message_data"] = new JsonObject { ["game_id"] = RestaurantTests.kDeviceId, ["m_id"] = request["m_id"].DeepClone(), ["req_state"] = 3 }
+				});
+				run.Tap(5140);
+				run.Frames(9000);
+				screen = run.WaitFor(" #11500 @", 1000);
+				Assert.Equal("Rosa", PlayerRun.TextOf(screen, 11500));
+			}
+		}
+
+		/// <summary>
+		/// A friend's help request: Rosa's grill (#7) asks for help; visited from the chef circle it
+		/// shows the help callout, and a tap on it serves the request: the help's XP falls from the
+		/// grill ("+5") and the server stand-in lists the chef as the request's helper.
+		/// </summary>
+		[Fact]
+		public void AFriendsHelpRequestIsServedOnAVisitForXP()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, SocialChef, server =>
+			{
+				RestaurantTests.SaveGame(server, kFriendId, profile =>
+				{
+					profile["u_score"]["rest_name"] = "Rosa";
+					((JsonArray)profile["objects"]).Add(new JsonObject { ["o_id"] = 7, ["entity_id"] = 1010, ["o_position"] = new JsonArray(102, 125) });
+				});
+				server.Answer(new JsonObject
+				{
+					["message_type"] = 143,
+					["game_id"] = kFriendId,
+					["message_data"] = new JsonObject { ["m_id"] = "", ["obj_id"] = 7, ["slot_id"] = 0, ["recp_id"] = 0, ["req_state"] = 1, ["req_type"] = 2 }
+				});
+			}))
+			{
+				VisitRosa(run, run.Tap(5649, 120));
+				screen = run.WaitFor(" #95456 @");
+				Assert.Contains("Text \"+5\"", RestaurantTests.TapObject(run, screen, 7));
+				JsonNode request = Assert.Single(HelpRequestsOf(run, kFriendId));
+				Assert.Equal(3, (int)request["req_state"]);
+				Assert.Equal(RestaurantTests.kDeviceId, (string)request["helper_id"]["u"]);
 			}
 		}
 
