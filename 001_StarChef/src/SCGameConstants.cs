@@ -31,7 +31,8 @@ public enum SCGameEntityTypes {
     eSCGameEntitySubTypeFruit = 100,
     eSCGameEntitySubTypeVegetable = 101,
     eSCGameEntityTypeCAO = 102,
-    eSCGameEntityTypeCharacter = 103,
+    /// <summary>The characters that a profile's staff places (waiters, chefs): the actors.</summary>
+    eSCGameEntityTypeCharacter = eSCGameEntityTypeActor,
     eSCGameEntityTypeChickenFarm = 104,
     eSCGameEntityTypeCookingStation = 105,
     eSCGameEntityTypeCooksMethod = 106,
@@ -41,7 +42,11 @@ public enum SCGameEntityTypes {
     eSCGameEntityTypeFarmItemsSubTypeTreesBushes = 110,
     eSCGameEntityTypeFoodTruckVan = 111,
     eSCGameEntityTypeGardenPatch = 112,
-    eSCGameEntityTypeItem = 113,
+    /// <summary>
+    /// The utility items (wine counter, stage, parking lot: SCUtilityItem), under their own
+    /// category's number: built fresh, never pooled, and updated each frame for their timers.
+    /// </summary>
+    eSCGameEntityTypeItem = eSCGameEntityTypeSpecial,
     /// <summary>
     /// The objects a profile places that are neither appliance, storage nor special: the
     /// decoratives (tables, chairs, decorative farm objects), under their own category's number.

@@ -138,6 +138,8 @@ public class Program
 					"ui/level_display_anim",
 					"terrain/ribbon_blast_anim",
 					"terrain/blast_anim",
+					"ui/star_blast_anim",
+					"ui/mystery_gift_unwrap_anim",
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
 					"appliances/delivery_2x2_anim",
@@ -149,8 +151,15 @@ public class Program
 					"ui/tutorial_dialog_anim",
 					"ui/done_bounce_anim",
 					"ui/star_pop_anim",
+					"ui/add_supply_lid_toss_anim",
+					"ui/add_supply_lid_open_anim",
+					"ui/wine_barrel_anim",
+					"ui/recipe_anim",
+					"ui/music_note_anim",
 					"ui/like_bounce_anim",
 					"ui/like_anim",
+					"ui/particle_burst_anim",
+					"ui/tutorial_arrow_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);

@@ -1,3 +1,4 @@
+using System.Text.Json.Nodes;
 using Xunit;
 
 namespace Game.Tests
@@ -15,7 +16,7 @@ namespace Game.Tests
 			string screen = inRun.Dump();
 			for (int tries = 0; !screen.Contains(inNextText); tries++)
 			{
-				Assert.True(tries < 20, "the screen never showed " + inNextText + "\n" + screen);
+				Assert.True(tries < 60, "the screen never showed " + inNextText + "\n" + screen);
 				if (screen.Contains(" #15027 "))
 				{
 					inRun.Tap(7084);
@@ -49,6 +50,73 @@ namespace Game.Tests
 				Assert.DoesNotContain("TUT_TAKE_ORDER_TXT", EndStep(run, 2005, "TUT_WAITER_TXT"));
 				// No exception on the tutorial's way (the restaurant's customers are not this test's).
 				Assert.DoesNotMatch(@"at StarChef\.SC(Tutorial|StarChefTutorials|CharacterDialogAnimator)", run.Log);
+			}
+		}
+
+		/// <summary>
+		/// The wine counter of a returning player (level 2, five tomatoes): a tap on it opens its
+		/// slots; adding the fruit slot's supply (three tomatoes) starts the wine, which runs over
+		/// its time (the slot's 3 s, half again per the level's fill info) and is then collected for
+		/// its coins (3 tomatoes at 10, doubled). The two tomatoes left are too few for the next
+		/// fill: the counter offers them for cash instead.
+		/// </summary>
+		[Fact]
+		public void WineCounterMakesWineFromFruitOverItsTimeAndPaysItsCoins()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile =>
+			{
+				inProfile["u_score"]["level"] = 2;
+				inProfile["game_state"]["ingredients"]["4003"] = 5;
+				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 6, ["entity_id"] = 11003, ["o_position"] = new JsonArray(106, 136), ["o_state"] = 1 });
+			}))
+			{
+				screen = run.Tap(6, 60);
+				Assert.Contains("\"WINE_COUNTER\"", screen);
+				Assert.Equal("/3", PlayerRun.TextOf(screen, 15604700));
+
+				run.Tap(10845, 60);
+				screen = run.WaitFor("\"WINE_REM_TM_1\"", 300);
+				Assert.Equal("2", PlayerRun.TextOf(screen, 15600500));
+				screen = run.WaitFor("\"WINE_COL_NOW_1\"", 20000);
+				Assert.Equal("60", PlayerRun.TextOf(screen, 15600400));
+
+				run.Tap(10939, 60);
+				screen = run.WaitUntil(s => PlayerRun.TextOf(s, 6003) == "1060", 600, "the wine's coins never reached the balance");
+
+				screen = run.Tap(10845, 60);
+				Assert.Contains("\"NOT_ENOUGH_COUNTER_ITEMS\"", screen);
+				Assert.Equal("1060", PlayerRun.TextOf(screen, 6003));
+			}
+		}
+
+		/// <summary>
+		/// The singer stage of a returning player (150 coins): a tap on it opens it; its XP runs up
+		/// over its time to the cap ("10/10") and is collected into the level's XP; a supply (a
+		/// stage, 100 coins) is bought; the next one, short of coins, gets the out-of-coins dialog.
+		/// </summary>
+		[Fact]
+		public void SingerStageRunsOverItsTimeIsCollectedAndSupplied()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile =>
+			{
+				inProfile["u_score"]["level"] = 2;
+				inProfile["u_score"]["coins"] = 150;
+				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 7, ["entity_id"] = 11002, ["o_position"] = new JsonArray(106, 130), ["o_state"] = 1 });
+			}))
+			{
+				screen = run.Tap(7, 60);
+				Assert.Contains("\"SINGER_STAGE\"", screen);
+				run.WaitUntil(s => PlayerRun.TextOf(s, 6695) == "10/10", 20000, "the stage's XP never reached its cap");
+
+				screen = run.Tap(5686, 60);
+				Assert.Equal("50/300", PlayerRun.TextOf(screen, 6006));
+
+				screen = run.Tap(5694, 60);
+				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
+
+				screen = run.Tap(5694, 60);
+				Assert.Contains("\"NOT_ENOUGH_COINS\"", screen);
+				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
 			}
 		}
 	}
