@@ -41,7 +41,8 @@ public enum SCGameEntityTypes {
     eSCGameEntityTypeFarmItemsSubTypePlantsHerbsSpices = 109,
     eSCGameEntityTypeFarmItemsSubTypeTreesBushes = 110,
     eSCGameEntityTypeFoodTruckVan = 111,
-    eSCGameEntityTypeGardenPatch = 112,
+    /// <summary>The farm's soil plots and crops as the saved game's loader names them.</summary>
+    eSCGameEntityTypeGardenPatch = eSCGameEntityTypeFarmItems,
     /// <summary>
     /// The utility items (wine counter, stage, parking lot: SCUtilityItem), under their own
     /// category's number: built fresh, never pooled, and updated each frame for their timers.

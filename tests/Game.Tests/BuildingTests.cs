@@ -120,5 +120,32 @@ namespace Game.Tests
 				Assert.DoesNotContain("CControlElement #" + sign + " @", screen);
 			}
 		}
+
+		/// <summary>
+		/// The backyard: a tap on an empty soil plot opens the backyard store; the tomato bought, a
+		/// tap on the plot sows it, its seed paid in water (the goodies, 10 to 4); a second plot, with
+		/// too little water left, gets the out-of-currency dialog.
+		/// </summary>
+		[Fact]
+		public void ASeedIsSownForItsWaterAndWithoutWaterIsRefused()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile =>
+			{
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 6, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(110, 140) });
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 7, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(112, 140) });
+			}))
+			{
+				screen = RestaurantTests.TapObject(run, screen, 6);
+				Assert.Equal("TOMATO", PlayerRun.TextOf(screen, 6605));
+				screen = run.Tap(5609, 90);
+				screen = RestaurantTests.TapObject(run, screen, 6);
+				Assert.Contains(" #50102 @", screen);
+				screen = run.WaitUntil(s => PlayerRun.TextOf(s, 6005) == "4/10", 600, "the seed's water was never paid");
+
+				screen = RestaurantTests.TapObject(run, screen, 7);
+				Assert.Contains("SCOutOfCurrencyDialog", screen);
+				Assert.Equal("4/10", PlayerRun.TextOf(screen, 6005));
+			}
+		}
 	}
 }
