@@ -90,6 +90,39 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// The table sets: the basic table bought and placed in the dining room for its price.
+		/// </summary>
+		[Fact]
+		public void ATableSetIsBoughtAndPlaced()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen))
+			{
+				int coins = int.Parse(PlayerRun.TextOf(screen, 6003));
+				run.Tap(5010, 90);
+				screen = run.Tap(5014, 90);
+				Assert.Equal("BASIC_TABLE", PlayerRun.TextOf(screen, 6223));
+				run.Tap(5221, 90);
+				screen = run.Tap(13011, 90);
+				Assert.Equal((coins - 100).ToString(), PlayerRun.TextOf(screen, 6003));
+			}
+		}
+
+		/// <summary>A table set placed short of its price gets the out-of-currency dialog, and the coins stay.</summary>
+		[Fact]
+		public void ATableSetWithoutTheCoinsIsRefused()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile => profile["u_score"]["coins"] = 50))
+			{
+				run.Tap(5010, 90);
+				run.Tap(5014, 90);
+				run.Tap(5221, 90);
+				screen = run.Tap(13011, 90);
+				Assert.Contains("SCOutOfCurrencyDialog", screen);
+				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
+			}
+		}
+
+		/// <summary>
 		/// The plot beside the restaurant: its for-sale sign bought for the plot's price, built over
 		/// its time, and opened to the map.
 		/// </summary>
@@ -131,8 +164,8 @@ namespace Game.Tests
 		{
 			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile =>
 			{
-				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 6, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(110, 140) });
-				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 7, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(112, 140) });
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 6, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(116, 148) });
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 7, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(118, 148) });
 			}))
 			{
 				screen = RestaurantTests.TapObject(run, screen, 6);
