@@ -1009,8 +1009,8 @@ namespace StarChef
 					break;
 				}
 			
-			case 7003:
-			case 7004: {
+			case SCDefines.SC_STORAGE_FULL_OK_BUTTON_TAG:
+			case SCDefines.SC_STORAGE_FULL_CANCEL_BUTTON_TAG: {
 					// The storage-full dialog receives these taps even when hidden. Only its
 					// presence is checked.
 					SCStorageFullDialog storageFullDialog = renderElement.ChildWithTag<SCStorageFullDialog> (15025, false);

@@ -20,7 +20,7 @@ namespace Game.Tests
 	{
 		// The id the engine stand-in's device reports; the device check keeps it as the game id.
 		internal const string kDeviceId = "5c1d0e7a93b24f68";
-		const int kStation = 1, kFridge = 2, kTable = 3, kCabinet = 5, kOrderWheel = 8;
+		const int kStation = 1, kFridge = 2, kTable = 3, kCabinet = 5, kOrderWheel = 8, kStore = 1001;
 
 		/// <summary>
 		/// Starts the game of a returning player (the level tutorial's first steps done, the profile
@@ -295,6 +295,57 @@ namespace Game.Tests
 				Assert.Equal("0", PlayerRun.TextOf(screen, 6304));
 				Assert.Equal(" /4", PlayerRun.TextOf(screen, 6305));
 				Assert.Contains("SCInstantDialog", run.Tap(5312));
+			}
+		}
+
+		/// <summary>The ingredient store on the map (its element's corner: the store stands above its tile) opened by a tap.</summary>
+		static string OpenIngredientStore(PlayerRun inRun, string inScreen)
+		{
+			Match m = Regex.Match(inScreen, @"CControlElement #" + kStore + @" @\((-?\d+), (-?\d+)\)");
+			Assert.True(m.Success, "no ingredient store on the screen\n" + inScreen);
+			string screen = inRun.Tap(float.Parse(m.Groups[1].Value) + 10, float.Parse(m.Groups[2].Value) - 10, 60);
+			Assert.Contains("SCIngredientsScene #15017", screen);
+			return screen;
+		}
+
+		/// <summary>
+		/// Ingredients: a tap on the store opens the ingredient scene on its first item (cream, 2
+		/// of it for 2 goodies); Buy takes the goodies and puts the cream in the fridge, whose
+		/// scene then lists it.
+		/// </summary>
+		[Fact]
+		public void TheIngredientStoreBuysCreamWithGoodiesIntoTheFridge()
+		{
+			using (PlayerRun run = StartRestaurant(out string screen))
+			{
+				screen = OpenIngredientStore(run, screen);
+				Assert.Equal("CREAM", PlayerRun.TextOf(screen, 6101));
+				Assert.Equal("2", PlayerRun.TextOf(screen, 6106));
+				screen = run.Tap(5102, 60);
+				Assert.Equal("8/10", PlayerRun.TextOf(screen, 6005));
+
+				screen = TapObject(run, run.Tap(5101, 60), kFridge);
+				Assert.Equal("3 / 20", PlayerRun.TextOf(screen, 6301));
+				Assert.Matches("#6302.*Text \"CREAM\"\n(.*\n){0,2}.*#6303.*Text \"3x\"", screen);
+			}
+		}
+
+		/// <summary>
+		/// A purchase past the fridge's room buys nothing: the storage-full dialog names the fridge
+		/// and the goodies stay; its OK opens the fridge.
+		/// </summary>
+		[Fact]
+		public void APurchasePastTheFridgesRoomBringsTheStorageFullDialog()
+		{
+			using (PlayerRun run = StartRestaurant(out string screen, profile => profile["game_state"]["ingredients"]["5014"] = 19))
+			{
+				screen = OpenIngredientStore(run, screen);
+				screen = run.Tap(5102, 60);
+				Assert.Equal("STORAGE_DIALOG_HEADER_REFRIG", PlayerRun.TextOf(screen, 91025));
+				Assert.Equal("10/10", PlayerRun.TextOf(screen, 6005));
+				// The dialog stands beneath the ingredient scene (its order, 75, below the scene's 80): OK once the scene is closed.
+				run.Tap(5101, 60);
+				Assert.Contains("SCStoreRefrigeratorScene", run.Tap(91027, 60));
 			}
 		}
 
