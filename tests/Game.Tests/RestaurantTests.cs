@@ -20,7 +20,7 @@ namespace Game.Tests
 	{
 		// The id the engine stand-in's device reports; the device check keeps it as the game id.
 		internal const string kDeviceId = "5c1d0e7a93b24f68";
-		const int kStation = 1, kFridge = 2, kTable = 3, kCabinet = 5, kOrderWheel = 8, kStore = 1001;
+		const int kStation = 1, kFridge = 2, kTable = 3, kCabinet = 5, kOrderWheel = 8, kStore = 1002;
 
 		/// <summary>
 		/// Starts the game of a returning player (the level tutorial's first steps done, the profile
