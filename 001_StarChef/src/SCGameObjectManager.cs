@@ -341,8 +341,9 @@ namespace StarChef
 
             mGameObjectsList.Add(inGameObject);
 
-            // Only these kinds, plus terrain sub-types 7, 8, 14 and 17, join the update list;
-            // every other registered object is indexed but does not take part in the update loop.
+            // Only these kinds, special decoratives and terrain sub-types 7, 8, 14 and 17 join the
+            // update list; every other registered object is indexed but does not take part in the
+            // update loop.
             if (gameEntityType == (uint)SCGameEntityTypes.eSCGameEntityTypeCooksMethod
                 || gameEntityType == (uint)SCGameEntityTypes.eSCGameEntityTypeItem
                 || gameEntityType == (uint)SCGameEntityTypes.eSCGameEntityTypeAppliance
@@ -352,6 +353,7 @@ namespace StarChef
                 || gameEntityType == (uint)SCGameEntityTypes.eSCGameEntityTypeParkingLotPart
                 || gameEntityType == (uint)SCGameEntityTypes.eSCGameEntityTypePlacard   
                 || gameEntityType == (uint)SCGameEntityTypes.eSCGameEntityTypeUpgradingObj
+                || inGameObject is SCSpecialDecorativeObject
                 || (gameEntityType == (uint)SCGameEntityTypes.eSCGameEntityTypeTerrain  && 
                     (gameEntity.GetEntitySubType() == 7
                     || gameEntity.GetEntitySubType() == 8 

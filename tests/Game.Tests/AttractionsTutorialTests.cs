@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Text.Json.Nodes;
 using Xunit;
 
@@ -8,8 +9,10 @@ namespace Game.Tests
 	{
 		/// <summary>
 		/// Taps the control that ends the tutorial step on the screen until the next step's text
-		/// shows; the starter offer, which the start opens over the tutorial, is closed first
-		/// (#7084), as a player closes it.
+		/// shows. The offers that the start opens as the clock runs (the starter offer, the booster
+		/// pack, the sign-in reminder) may stand over the step or under it: the controls on the
+		/// screen, the offers' closes and the step's, take the taps in turn, as a player tries
+		/// them. Each tap is at a point of the screen just read.
 		/// </summary>
 		static string EndStep(PlayerRun inRun, int inControl, string inNextText)
 		{
@@ -17,16 +20,24 @@ namespace Game.Tests
 			for (int tries = 0; !screen.Contains(inNextText); tries++)
 			{
 				Assert.True(tries < 60, "the screen never showed " + inNextText + "\n" + screen);
-				if (screen.Contains(" #15027 "))
+				List<int> controls = new List<int>();
+				foreach ((string dialog, int close) in new[] { (" #15027 ", 7084), (" #15054 ", 10570), (" #15189 ", 13152), (" #" + inControl + " ", inControl) })
 				{
-					inRun.Tap(7084);
+					if (screen.Contains(dialog) && screen.Contains(" #" + close + " "))
+					{
+						controls.Add(close);
+					}
 				}
-				if (screen.Contains(" #" + inControl + " "))
+				if (controls.Count > 0)
 				{
-					inRun.Tap(inControl);
+					(float x, float y) = PlayerRun.PointOf(screen, controls[tries % controls.Count]);
+					screen = inRun.Tap(x, y, 50);
 				}
-				inRun.Frames(50);
-				screen = inRun.Dump();
+				else
+				{
+					inRun.Frames(50);
+					screen = inRun.Dump();
+				}
 			}
 			return screen;
 		}
@@ -42,8 +53,7 @@ namespace Game.Tests
 			using (PlayerRun run = new PlayerRun(PlayerRun.NextLaunchFolder()))
 			{
 				run.WaitUntil(s => s.Contains("GIFT_FOR_YOU") && !s.Contains("LOADING ("), 6000, "the gift dialog never showed");
-				run.Tap(10532);
-				run.WaitFor("TUT_WELCOME_TXT", 300);
+				EndStep(run, 10532, "TUT_WELCOME_TXT");
 
 				Assert.DoesNotContain("TUT_WELCOME_TXT", EndStep(run, 7002, "TUT_SOUP_STATION_TXT"));
 				Assert.DoesNotContain("TUT_SOUP_STATION_TXT", EndStep(run, 5265, "TUT_TAKE_ORDER_TXT"));
@@ -117,6 +127,35 @@ namespace Game.Tests
 				screen = run.Tap(5694, 60);
 				Assert.Contains("\"NOT_ENOUGH_COINS\"", screen);
 				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
+			}
+		}
+
+		/// <summary>
+		/// A special decorative of a returning player (a jukebox whose one round of XP is earned, 60
+		/// coins, XP 40/100): a tap collects its XP (+10) into the level's XP; run out, a tap opens
+		/// its renew dialog, whose renew (50 coins) starts it earning again: a tap shows its status.
+		/// </summary>
+		[Fact]
+		public void SpecialDecorativeIsCollectedAndRenewedWhenItRunsOut()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile =>
+			{
+				inProfile["u_score"]["coins"] = 60;
+				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 9, ["entity_id"] = 3006, ["o_position"] = new JsonArray(106, 136), ["spl_dec_gen_stat"] = 3 });
+			}))
+			{
+				screen = RestaurantTests.TapObject(run, screen, 9);
+				Assert.Equal("+10", PlayerRun.TextOf(screen, 92009));
+				run.Tap(92010, 60);
+				screen = run.WaitUntil(s => PlayerRun.TextOf(s, 6006) == "50/100", 600, "the XP never reached the level's XP");
+
+				screen = RestaurantTests.TapObject(run, screen, 9);
+				Assert.Equal("50", PlayerRun.TextOf(screen, 13237));
+				screen = run.Tap(12237, 60);
+				Assert.Equal("10", PlayerRun.TextOf(screen, 6003));
+
+				screen = RestaurantTests.TapObject(run, screen, 9);
+				Assert.Equal("JUKEBOX", PlayerRun.TextOf(screen, 13231));
 			}
 		}
 	}
