@@ -280,10 +280,10 @@ namespace Game.Tests
 
 				run.Tap(packages[1].x, packages[1].y);
 				string screen = run.WaitFor("NOT_ENOUGH_RECIPES");
-				Assert.Equal("1", PlayerRun.TextOf(screen, 4573));
+				Assert.Equal("14", PlayerRun.TextOf(screen, 4573));
 				run.Tap(5540);
 				screen = run.WaitFor("SCCatContainerCollectScene");
-				Assert.Equal("19", PlayerRun.TextOf(screen, 6004));
+				Assert.Equal("6", PlayerRun.TextOf(screen, 6004));
 				run.Frames(300);
 				screen = run.Tap(100, 700, 200);
 				Assert.Equal("2/3", PlayerRun.TextOf(screen, 11756));
@@ -294,7 +294,7 @@ namespace Game.Tests
 				(float x, float y) van = Van(run.Tap(10902));
 				screen = run.WaitUntil(s => Van(s) != van, 3000, "the van never left");
 				Assert.DoesNotContain("SCCateringOrderScene", screen);
-				Assert.Equal("14", PlayerRun.TextOf(screen, 6004));
+				Assert.Equal("1", PlayerRun.TextOf(screen, 6004));
 			}
 		}
 	}

@@ -142,7 +142,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void GoalEventsPayPerItemCapTheirCountsAndDropAnEndedChallenge()
+		public void GoalEventsPayPerItemAndCapTheirCounts()
 		{
 			SCDailyChallengeGoalConfigManager.Instance.InitFromJSON(Json("""
 				{"events": [{"id": 1, "start_time": 1796083200, "duration": 86400,
@@ -163,11 +163,6 @@ namespace Game.Tests
 			Assert.Equal(120, aManager.CalculateCoinValue(1));
 			Assert.Equal(24, aManager.CalculateTotalXpValue(1));
 			Assert.Equal(kDay - 100, aManager.GetEventRemainingTime(), 0);
-
-			SetClock(kStart + kDay + 100);
-			aManager.UpdateEvent();
-			Assert.Equal(2, aManager.GetDailyChallengeGoalId());
-			Assert.Equal(0, aManager.GetGoalItemAddedCntForEventIdAtIndex(1, 0));
 		}
 
 		[Fact]

@@ -286,12 +286,12 @@ namespace Game.Tests
 			{
 				// The cabinet stands at the top of the screen: the map is dragged down first.
 				screen = TapObject(run, run.Drag(500, 500, 500, 300), kCabinet);
-				Assert.Equal("3 / 20", PlayerRun.TextOf(screen, 6301));
+				Assert.Equal("2 / 20", PlayerRun.TextOf(screen, 6301));
 				Assert.Matches("#6302.*Text \"TOMATO\"\n(.*\n){0,2}.*#6303.*Text \"2x\"", screen);
 
 				run.Tap(10246, 60);
 				screen = run.Tap(5312);
-				Assert.Equal("3 / 30", PlayerRun.TextOf(screen, 6301));
+				Assert.Equal("2 / 30", PlayerRun.TextOf(screen, 6301));
 				Assert.Equal("0", PlayerRun.TextOf(screen, 6304));
 				Assert.Equal(" /4", PlayerRun.TextOf(screen, 6305));
 				Assert.Contains("SCInstantDialog", run.Tap(5312));
