@@ -140,6 +140,8 @@ public class Program
 					"terrain/blast_anim",
 					"ui/star_blast_anim",
 					"ui/mystery_gift_unwrap_anim",
+					"ui/mystery_revolve_anim",
+					"ui/magic_particle_anim",
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
 					"appliances/delivery_2x2_anim",

@@ -191,7 +191,8 @@ namespace Game.Tests
 			{
 				int box = GameMadeObjects(Restaurant(run)).First();
 				(float x, float y) = PlayerRun.PointOf(Map(PanTo(run, box)), box);
-				string screen = run.Tap(x, y, 90);
+				run.Tap(x, y, 90);
+				string screen = run.WaitFor(" #11511 ", 600);
 				Assert.Equal("DLY_LGN_DAY 1", PlayerRun.TextOf(screen, 11511));
 				List<(float x, float y)> claims = PointsOf(screen, 9514);
 				Assert.Equal(new[] { "5", "50", "2" }, Regex.Matches(screen, @" #11512 [^\n]*Text ""(\d+)""").Select(m => m.Groups[1].Value));
