@@ -88,5 +88,64 @@ namespace Game.Tests
 				Assert.Equal((coins - 60).ToString(), PlayerRun.TextOf(screen, 6003));
 			}
 		}
+
+		/// <summary>
+		/// The plot beside the restaurant: its for-sale sign bought for the plot's price, built over
+		/// its time, and opened to the map.
+		/// </summary>
+		[Fact]
+		public void APlotBesideTheRestaurantIsBoughtBuiltAndOpened()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen))
+			{
+				int coins = int.Parse(PlayerRun.TextOf(screen, 6003));
+				int sign = ObjectWithChild(screen, 20551);
+				// The plot lies right of the restaurant: the map is dragged to bring its sign out from
+				// under the side buttons.
+				screen = run.Drag(700, 400, 400, 400);
+				screen = RestaurantTests.TapObject(run, screen, sign);
+				Assert.Equal("500", PlayerRun.TextOf(screen, 6285));
+				screen = run.Tap(5281, 60);
+				Assert.Equal((coins - 500).ToString(), PlayerRun.TextOf(screen, 6003));
+
+				screen = RestaurantTests.TapObject(run, screen, sign);
+				Assert.Matches(@"^\d+s$", PlayerRun.TextOf(screen, 6281));
+				screen = run.WaitUntil(s => !s.Contains("SCTerrainConstructingScene"), 60000, "the construction never ended");
+				// Built (a moment after the panel's count ends), a tap cuts the ribbon: the plot opens
+				// and its sign leaves the map.
+				for (int taps = 0; screen.Contains("CControlElement #" + sign + " @") && taps < 40; taps++)
+				{
+					screen = RestaurantTests.TapObject(run, screen, sign);
+				}
+				Assert.DoesNotContain("CControlElement #" + sign + " @", screen);
+			}
+		}
+
+		/// <summary>
+		/// The backyard: a tap on an empty soil plot opens the backyard store; the tomato bought, a
+		/// tap on the plot sows it, its seed paid in water (the goodies, 10 to 4); a second plot, with
+		/// too little water left, gets the out-of-currency dialog.
+		/// </summary>
+		[Fact]
+		public void ASeedIsSownForItsWaterAndWithoutWaterIsRefused()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile =>
+			{
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 6, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(110, 140) });
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 7, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(112, 140) });
+			}))
+			{
+				screen = RestaurantTests.TapObject(run, screen, 6);
+				Assert.Equal("TOMATO", PlayerRun.TextOf(screen, 6605));
+				screen = run.Tap(5609, 90);
+				screen = RestaurantTests.TapObject(run, screen, 6);
+				Assert.Contains(" #50102 @", screen);
+				screen = run.WaitUntil(s => PlayerRun.TextOf(s, 6005) == "4/10", 600, "the seed's water was never paid");
+
+				screen = RestaurantTests.TapObject(run, screen, 7);
+				Assert.Contains("SCOutOfCurrencyDialog", screen);
+				Assert.Equal("4/10", PlayerRun.TextOf(screen, 6005));
+			}
+		}
 	}
 }
