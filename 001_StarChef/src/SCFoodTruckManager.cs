@@ -174,11 +174,11 @@ namespace StarChef
 			jsonOutput= SCUtilities.Deserialize(inItems) as Dictionary<string, object>;
 			if(jsonOutput != null)
 			{
-				Dictionary<string, object>[] items = jsonOutput["items"] as Dictionary<string, object>[];
+				List<object> items = jsonOutput["items"] as List<object>;
 				if(items != null)
 				{
 					mDefaultTruckItemInfos.Clear();
-					for(int obj = 0; obj < items.Length; obj++)
+					for(int obj = 0; obj < items.Count; obj++)
 					{
 						Dictionary<string, object> itemInfo = items[obj] as Dictionary<string, object>;
 						SCFoodTruckItemInfo truckItemInfo = new SCFoodTruckItemInfo();
@@ -500,7 +500,7 @@ namespace StarChef
 		}
 		
 		/// <summary>
-		/// Handles buy, status and item list answers. Status OK and status 302 are handled
+		/// Handles buy, status and item list answers (under their reply types). Status OK and status 302 are handled
 		/// separately; other statuses do nothing.
 		/// </summary>
 		public void FoodTruckRequestDidComplete(object inObject)
@@ -525,7 +525,7 @@ namespace StarChef
 						{
 							switch(message_type)
 							{
-							case( (int)SC_MESSAGE_TYPE.SCM_FOODTRUCK_BUY_ITEM ):
+							case( (int)SC_MESSAGE_TYPE.SCR_FOODTRUCK_BUY_ITEM ):
 							{
 								int seqNum = Convert.ToInt32(result["seq_num"]);
 								if(SCGameVariablesConfigManager.Instance().IsStrictPurchaseFromFoodTruck())									
@@ -573,7 +573,7 @@ namespace StarChef
 								BuyItemAtIndex(seqNum);
 								break;
 							}
-							case( (int)SC_MESSAGE_TYPE.SCM_FOODTRUCK_CHECK_STATUS ):
+							case( (int)SC_MESSAGE_TYPE.SCR_FOODTRUCK_CHECK_STATUS ):
 							{
 								mIsCheckingItemStatus = false;
 								List<object> items = result["items"] as List<object>;
@@ -622,7 +622,7 @@ namespace StarChef
 								}
 							}
 								break;
-							case( (int)SC_MESSAGE_TYPE.SCM_FOODTRUCK_GET_ITEMS ):
+							case( (int)SC_MESSAGE_TYPE.SCR_FOODTRUCK_GET_ITEMS ):
 							{
 								mIsCheckingItemStatus = false;
 								bool isFoodTruckparked = false;
@@ -776,7 +776,7 @@ namespace StarChef
 						
 							switch(message_type)
 							{
-								case( (int)SC_MESSAGE_TYPE.SCM_FOODTRUCK_BUY_ITEM ):
+								case( (int)SC_MESSAGE_TYPE.SCR_FOODTRUCK_BUY_ITEM ):
 								{
 									// Without seq_num the answer is applied to index 0.
 									int seqNum = 0;
@@ -881,7 +881,7 @@ namespace StarChef
 								
 								// A failed list request still sends the truck out, with whatever
 								// items are held, unless fresh items already loaded.
-								case( (int)SC_MESSAGE_TYPE.SCM_FOODTRUCK_GET_ITEMS ):
+								case( (int)SC_MESSAGE_TYPE.SCR_FOODTRUCK_GET_ITEMS ):
 								
 									if(mIsFreshItemLoaded == false)
 									{
@@ -895,7 +895,7 @@ namespace StarChef
 										itemInfo.mIsSentToServer = false;
 									}
 									break;
-								case( (int)SC_MESSAGE_TYPE.SCM_FOODTRUCK_CHECK_STATUS ):
+								case( (int)SC_MESSAGE_TYPE.SCR_FOODTRUCK_CHECK_STATUS ):
 								{
 								
 									mIsCheckingItemStatus = false;

@@ -9,7 +9,8 @@ namespace StarChef
 	/// path, tells its manager it reached the shop position, and stays for the park duration
 	/// (seconds from the park start time); then it drives its path back, and at its start tells its
 	/// manager it is back (the deliver position). One parked at the start of its path drives it
-	/// when its park time is up.
+	/// when its park time is up; one parked at its end before it reached its shop position there
+	/// reaches it then.
 	/// </summary>
 	public class SCVehicle : SCGameObject
 	{
@@ -20,6 +21,7 @@ namespace StarChef
 		private SCVehicleState mState = SCVehicleState.eSCVehicleStateNone;
 		private bool mIsParkOn;
 		private bool mIsLeaving;
+		private bool mIsAtShop;
 		private double mParkDuration;
 		private double mParkStartTime;
 
@@ -86,6 +88,7 @@ namespace StarChef
 				mPathIndex = 0;
 				mStepAccum = 0;
 				mIsLeaving = true;
+				mIsAtShop = false;
 				mState = SCVehicleState.eSCVehicleStateFollowPath;
 			}
 		}
@@ -113,6 +116,7 @@ namespace StarChef
 
 		private void ReachedShopPosition()
 		{
+			mIsAtShop = true;
 			uint entityID = mEntityID;
 			if (entityID == (uint)SCGameEntityId.eSCGameEntityIdFoodTruckOne)
 			{
@@ -152,6 +156,13 @@ namespace StarChef
 						// order): it drives to its shop position, where it parks.
 						mParkStartTime = 0;
 						mState = SCVehicleState.eSCVehicleStateFollowPath;
+					}
+					else if (!mIsAtShop && !mIsLeaving)
+					{
+						// Parked at its path's end, where it came before it was set to park: it
+						// has reached its shop position.
+						mParkStartTime = SCGameTimeManager.Instance().GetCurrentTime();
+						ReachedShopPosition();
 					}
 					else
 					{

@@ -10,12 +10,14 @@
 // each other's friends: a player's friend list holds the other saved games (their restaurant
 // name, level and star), a gift sent to a friend waits in the friend's gift list until the
 // friend has received it, a player's likes are the players who liked the restaurant, and a
-// player's help requests wait for a friend to serve them.
+// player's help requests wait for a friend to serve them. A player's food truck is stocked with
+// five of each good its orders need (or its level's goods), each bought once.
 //   dotnet run --project stubs/GameServer [-- PORT]     (default 8642; the client's URL is
 //   http://127.0.0.1:PORT/, given to it through GAME_SERVER_URL)
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.IO.Compression;
 using System.Net;
 using System.Security.Cryptography;
@@ -59,6 +61,9 @@ namespace GameServer
 		/// so that a test plays on a day of its choosing (within an event's dates).
 		/// </summary>
 		public double ClockOffsetForTest;
+		/// <summary>Each player's food truck stock (m_id, entity_id, slot_id, sale_count, sale_price, sale_status, user_id).</summary>
+		readonly Dictionary<string, JsonArray> mTruckItems = new Dictionary<string, JsonArray>();
+		int mTruckItemCount;
 		readonly Dictionary<string, string> mBundleFiles = new Dictionary<string, string>();
 		readonly string mConfigFolder;
 
@@ -218,6 +223,54 @@ namespace GameServer
 					reply["updated_time"] = now;
 					reply["token"] = data["token"]?.DeepClone();
 					break;
+				case 136: // SCM_FOODTRUCK_GET_ITEMS: a fresh stock, the goods the orders need (req_items, req_garden_items)
+					JsonArray truckItems = new JsonArray();
+					foreach (JsonNode id in ((data["req_items"] as JsonArray) ?? new JsonArray()).Concat((data["req_garden_items"] as JsonArray) ?? new JsonArray()))
+					{
+						AddTruckItem(truckItems, (int)id);
+					}
+					reply["items"] = truckItems.DeepClone();
+					if ((bool?)data["needs_default_items"] == true)
+					{
+						// The default stock: the ingredients and recipes of the player's level.
+						JsonArray defaults = new JsonArray();
+						foreach (JsonNode group in JsonNode.Parse(File.ReadAllText(Path.Combine(mConfigFolder, "virtual_items.json"))).AsArray())
+						{
+							foreach (JsonNode item in ((int)group["type"] == 4 || (int)group["type"] == 7) ? group["items"].AsArray() : new JsonArray())
+							{
+								if (((int?)item["unlock_at_level"] ?? 1) <= ((int?)data["level"] ?? 1))
+								{
+									AddTruckItem(defaults, (int)item["id"]);
+								}
+							}
+						}
+						foreach (JsonNode item in defaults)
+						{
+							truckItems.Add(item.DeepClone());
+						}
+						reply["foodtruck_items"] = defaults;
+					}
+					mTruckItems[gameId] = truckItems;
+					break;
+				case 137: // SCM_FOODTRUCK_BUY_ITEM: an item of the stock bought, once
+					JsonNode bought = TruckItemOf(gameId, data);
+					reply["seq_num"] = data["seq_num"]?.DeepClone();
+					if (bought == null || (int)bought["sale_status"] != 1)
+					{
+						reply["status"] = 302;
+						break;
+					}
+					bought["sale_status"] = 2;
+					break;
+				case 138: // SCM_FOODTRUCK_CHECK_STATUS: the state of each item asked for
+					JsonArray states = new JsonArray();
+					foreach (JsonNode asked in (data["items"] as JsonArray) ?? new JsonArray())
+					{
+						JsonNode held = TruckItemOf(gameId, asked.AsObject());
+						states.Add(new JsonObject { ["seq_num"] = asked["seq_num"]?.DeepClone(), ["sale_status"] = held == null ? 0 : (int)held["sale_status"] });
+					}
+					reply["items"] = states;
+					break;
 				case 166: // SCM_CLEAR_GIFT_LIST: the gifts sent up to the time given are received
 					if (mGifts.TryGetValue(gameId, out JsonArray gifts))
 					{
@@ -347,6 +400,36 @@ namespace GameServer
 		}
 
 		/// <summary>The profile of a saved game, which the client sends gzipped, in base64, URL-escaped.</summary>
+		/// <summary>A bundle of five of the item for sale, at its max sale price each (an item without one is not sold).</summary>
+		void AddTruckItem(JsonArray inItems, int inEntityId)
+		{
+			int price = 0;
+			foreach (JsonNode group in JsonNode.Parse(File.ReadAllText(Path.Combine(mConfigFolder, "virtual_items.json"))).AsArray())
+			{
+				foreach (JsonNode item in group["items"]?.AsArray() ?? new JsonArray())
+				{
+					price = (int)item["id"] == inEntityId ? (int?)item["max_sale_price"] ?? 0 : price;
+				}
+			}
+			if (price > 0)
+			{
+				inItems.Add(new JsonObject { ["m_id"] = "ft" + ++mTruckItemCount, ["entity_id"] = inEntityId, ["slot_id"] = inItems.Count, ["sale_count"] = 5, ["sale_price"] = 5 * price, ["sale_time"] = 0, ["sale_status"] = 1, ["user_id"] = string.Empty, ["seller_name_e"] = string.Empty, ["fb_id"] = string.Empty });
+			}
+		}
+
+		/// <summary>The item of the player's truck stock with the request's m_id, or null.</summary>
+		JsonNode TruckItemOf(string inGameId, JsonObject inData)
+		{
+			foreach (JsonNode item in mTruckItems.TryGetValue(inGameId, out JsonArray stock) ? stock : new JsonArray())
+			{
+				if ((string)item["m_id"] == (string)inData["m_id"])
+				{
+					return item;
+				}
+			}
+			return null;
+		}
+
 		static JsonNode ProfileOf(JsonObject inGame)
 		{
 			string data = Uri.UnescapeDataString((string)inGame["game_data"] ?? string.Empty);

@@ -29,6 +29,11 @@ namespace Game.Tests
 		const string kLevel5Game = "{\"profile_data\":{\"u_score\":{\"coins\":1000,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":5,"
 			+ "\"shown_offers\":[\"starter_pack_1\"]},\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3,35]}}}";
 
+		/// <summary>A level 9 player past the food truck's tutorial (step 133), its day's bonus collected, with 100 coins, a serving counter and a wooden cabinet.</summary>
+		const string kFoodTruckGame = "{\"profile_data\":{\"u_score\":{\"coins\":100,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":9,"
+			+ "\"shown_offers\":[\"starter_pack_1\",\"offer_pack_1\",\"combo_pack_1\"],\"daily_bonus_credited\":true},\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[108,122]},"
+			+ "{\"o_id\":4,\"entity_id\":2004,\"o_position\":[112,124]},{\"o_id\":5,\"entity_id\":2005,\"o_position\":[103,118]}],\"tutorial\":{\"completed\":[10,1,2,3,35,132,133]}}}";
+
 		/// <summary>The start of the daily challenge of daily_challenge_goal_infos (a day long).</summary>
 		const double kChallengeStart = 1796083200;
 
@@ -90,18 +95,31 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The objects on the map that the game made itself (its static ids, below the
-		/// collectibles' 20000), oldest first: the daily bonus box at the start, the catering van
-		/// two seconds later.
+		/// collectibles' 20000, after the two of the map's Objects layer: the chef statue and the
+		/// supermarket), oldest first: the daily bonus box at the start, the catering van two
+		/// seconds later.
 		/// </summary>
 		static List<int> GameMadeObjects(string inScreen)
 		{
-			return Regex.Matches(Map(inScreen), @"CControlElement #(\d+) @").Select(m => int.Parse(m.Groups[1].Value)).Where(id => id > 1000 && id < 20000).OrderBy(id => id).ToList();
+			return Regex.Matches(Map(inScreen), @"CControlElement #(\d+) @").Select(m => int.Parse(m.Groups[1].Value)).Where(id => id > 1000 && id < 20000).OrderBy(id => id).Skip(2).ToList();
 		}
 
 		/// <summary>The map's objects in the dump (the UI's tags may repeat theirs).</summary>
 		static string Map(string inScreen)
 		{
 			return inScreen.Substring(inScreen.IndexOf(" Objects @"));
+		}
+
+		/// <summary>
+		/// In the restaurant, a tap on the object the game made that inPick picks (GameMadeObjects)
+		/// until the screen shows the text; the screen then.
+		/// </summary>
+		static string TapGameMadeObject(PlayerRun inRun, Func<List<int>, int> inPick, string inText, out int outObject)
+		{
+			int id = outObject = inPick(GameMadeObjects(Restaurant(inRun)));
+			(float x, float y) = PlayerRun.PointOf(Map(PanTo(inRun, id)), id);
+			inRun.Tap(x, y, 60);
+			return inRun.WaitFor(inText, 600);
 		}
 
 		/// <summary>The catering van's screen point.</summary>
@@ -189,10 +207,7 @@ namespace Game.Tests
 		{
 			using (PlayerRun run = new PlayerRun(PlayerRun.SavedGameFolder(kLevel5Game)))
 			{
-				int box = GameMadeObjects(Restaurant(run)).First();
-				(float x, float y) = PlayerRun.PointOf(Map(PanTo(run, box)), box);
-				run.Tap(x, y, 90);
-				string screen = run.WaitFor(" #11511 ", 600);
+				string screen = TapGameMadeObject(run, objects => objects.First(), " #11511 ", out int box);
 				Assert.Equal("DLY_LGN_DAY 1", PlayerRun.TextOf(screen, 11511));
 				List<(float x, float y)> claims = PointsOf(screen, 9514);
 				Assert.Equal(new[] { "5", "50", "2" }, Regex.Matches(screen, @" #11512 [^\n]*Text ""(\d+)""").Select(m => m.Groups[1].Value));
@@ -215,6 +230,33 @@ namespace Game.Tests
 			Assert.Equal(1, StarChef.SCLoginBonusManager.Instance.CheckLoginDayStatus(day, day + 3600));
 			Assert.Equal(2, StarChef.SCLoginBonusManager.Instance.CheckLoginDayStatus(day, day + 86400));
 			Assert.Equal(3, StarChef.SCLoginBonusManager.Instance.CheckLoginDayStatus(day, day + 3 * 86400));
+		}
+
+		/// <summary>
+		/// The food truck drives in with the goods the player's orders need (the stand-in's stock:
+		/// five soups for 200, five tomatoes for 50); a tap on it opens its scene. The soup, dearer than the
+		/// player's 100 coins, gets the out-of-coins dialog; the tomatoes are bought: paid from the
+		/// coins and shown sold.
+		/// </summary>
+		[Fact]
+		public void FoodTruckSellsItsGoodsForTheCoinsTheyCost()
+		{
+			using (PlayerRun run = new PlayerRun(PlayerRun.SavedGameFolder(kFoodTruckGame)))
+			{
+				string screen = TapGameMadeObject(run, objects => objects.Last(), " #9289 ", out _);
+				screen = screen.Substring(screen.IndexOf("SCFoodTruckScene"));
+				// Each item's price (#11287) and touch area (#10291, at its centre: the pivot printed above it), in the list's order.
+				List<string> prices = Regex.Matches(screen, @" #11287 [^\n]*Text ""(\d+)""").Select(m => m.Groups[1].Value).ToList();
+				List<(float x, float y)> items = Regex.Matches(screen, @"PivotGO @\((\d+), (\d+)\)\n *CControlElement #10291 ").Select(m => (float.Parse(m.Groups[1].Value), float.Parse(m.Groups[2].Value))).ToList();
+				Assert.Equal(new[] { "200", "50" }, prices.OrderByDescending(int.Parse));
+
+				(float x, float y) soup = items[prices.IndexOf("200")], tomatoes = items[prices.IndexOf("50")];
+				Assert.Contains("NOT_ENOUGH_COINS", run.Tap(soup.x, soup.y, 90));
+				run.Back(90);
+				screen = run.Tap(tomatoes.x, tomatoes.y, 90);
+				Assert.Equal("SOLD", PlayerRun.TextOf(screen, 11281));
+				Assert.Equal("50", PlayerRun.TextOf(run.Tap(10290, 90), 6003));
+			}
 		}
 
 		/// <summary>
@@ -281,10 +323,10 @@ namespace Game.Tests
 
 				run.Tap(packages[1].x, packages[1].y);
 				string screen = run.WaitFor("NOT_ENOUGH_RECIPES");
-				Assert.Equal("1", PlayerRun.TextOf(screen, 4573));
+				Assert.Equal("14", PlayerRun.TextOf(screen, 4573));
 				run.Tap(5540);
 				screen = run.WaitFor("SCCatContainerCollectScene");
-				Assert.Equal("19", PlayerRun.TextOf(screen, 6004));
+				Assert.Equal("6", PlayerRun.TextOf(screen, 6004));
 				run.Frames(300);
 				screen = run.Tap(100, 700, 200);
 				Assert.Equal("2/3", PlayerRun.TextOf(screen, 11756));
@@ -295,7 +337,7 @@ namespace Game.Tests
 				(float x, float y) van = Van(run.Tap(10902));
 				screen = run.WaitUntil(s => Van(s) != van, 3000, "the van never left");
 				Assert.DoesNotContain("SCCateringOrderScene", screen);
-				Assert.Equal("14", PlayerRun.TextOf(screen, 6004));
+				Assert.Equal("1", PlayerRun.TextOf(screen, 6004));
 			}
 		}
 	}

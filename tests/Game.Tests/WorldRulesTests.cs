@@ -228,8 +228,9 @@ namespace Game.Tests
 			CRenderElement element = new GameObject("car").AddComponent<CRenderElement>();
 			SCVehicle car = new SCVehicle(SCGameEntityTypes.eSCGameEntityTypeOutsideTraffic, 13001, element);
 			car.SetPath(new List<CPoint> { CGeometry.CPointMake(0, 0), CGeometry.CPointMake(1, 0) });
-			// Parked at the end of its path (one parked at its start drives the path when its time is up).
+			// Parked at its shop position at the end of its path (one parked at its start drives the path when its time is up).
 			GameLoop.SetField(car, "mPathIndex", 1);
+			GameLoop.SetField(car, "mIsAtShop", true);
 			car.SetParkDuration(60);
 			car.SetParkStartTime(SCGameTimeManager.Instance().GetCurrentTime() - 30);
 			car.SetParkOn();
