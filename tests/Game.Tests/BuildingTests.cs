@@ -131,8 +131,8 @@ namespace Game.Tests
 		{
 			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile =>
 			{
-				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 6, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(110, 140) });
-				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 7, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(112, 140) });
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 6, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(110, 146) });
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 7, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(112, 146) });
 			}))
 			{
 				screen = RestaurantTests.TapObject(run, screen, 6);
