@@ -102,8 +102,10 @@ namespace Game.Tests
 				screen = run.Tap(5014, 90);
 				Assert.Equal("BASIC_TABLE", PlayerRun.TextOf(screen, 6223));
 				run.Tap(5221, 90);
-				screen = run.Tap(13011, 90);
-				Assert.Equal((coins - 100).ToString(), PlayerRun.TextOf(screen, 6003));
+				// The store pans to the dining room before the table stands there with its controls.
+				run.WaitUntil(s => PlayerRun.PointOf(s, 13011).x < 1024, 600, "the table never stood in the dining room");
+				run.Tap(13011, 90);
+				run.WaitUntil(s => PlayerRun.TextOf(s, 6003) == (coins - 100).ToString(), 600, "the table was never paid");
 			}
 		}
 
@@ -116,6 +118,7 @@ namespace Game.Tests
 				run.Tap(5010, 90);
 				run.Tap(5014, 90);
 				run.Tap(5221, 90);
+				run.WaitUntil(s => PlayerRun.PointOf(s, 13011).x < 1024, 600, "the table never stood in the dining room");
 				screen = run.Tap(13011, 90);
 				Assert.Contains("SCOutOfCurrencyDialog", screen);
 				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
@@ -164,8 +167,8 @@ namespace Game.Tests
 		{
 			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile =>
 			{
-				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 6, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(110, 146) });
-				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 7, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(112, 146) });
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 6, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(116, 147) });
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 7, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(118, 147) });
 			}))
 			{
 				screen = RestaurantTests.TapObject(run, screen, 6);
