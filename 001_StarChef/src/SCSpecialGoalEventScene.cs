@@ -283,6 +283,7 @@ namespace StarChef
 		public void CloseDialog()
 		{
 			dialogScene.CloseDialog();
+			SCSpecialEventGoalManager.Instance.CheckAndShowAnySpecialEventGoal();
 
 			if (SCUserInterfaceManager.Instance().GetUserInterfaceScene() != null)
 			{
@@ -317,8 +318,8 @@ namespace StarChef
 
 		/// <summary>
 		/// Returns how many of the item the player holds: cooked dishes for cooked-item goals and
-		/// stored ingredients for produce goals. Any other goal type gives 0. The dictionary
-		/// indexer throws if the item id has no entry.
+		/// stored ingredients for produce goals (0 for an item the player has none of). Any other
+		/// goal type gives 0.
 		/// </summary>
 		public int GetItemInStoreCount(int inGoalItemId, int inGoalType)
 		{
@@ -326,12 +327,12 @@ namespace StarChef
 			if(inGoalType == (int)SpecialEventGoalType.eSpecialEventGoalTypeRecipe)
 			{
 				Dictionary<uint, uint> dictionary  = (Dictionary<uint, uint>)SCGameStateManager.Instance.GetCookedRecipes();
-				itemInStoreCount = (int)dictionary[(uint)inGoalItemId];
+				itemInStoreCount = (int)dictionary.GetValueOrDefault((uint)inGoalItemId);
 			}
 			else if(inGoalType == (int)SpecialEventGoalType.eSpecialEventGoalTypeFarm)
 			{
 				Dictionary<uint, uint> storageDictionary  = (Dictionary<uint, uint>)SCGameStateManager.Instance.GetAvailableIngredients();
-				itemInStoreCount = (int)storageDictionary[(uint)inGoalItemId];
+				itemInStoreCount = (int)storageDictionary.GetValueOrDefault((uint)inGoalItemId);
 			}
 			return itemInStoreCount;
 		}
@@ -920,7 +921,7 @@ namespace StarChef
 
 		public void BlastAnimEnded(System.Object inElement)
 		{
-			CRenderElement animationReceiver = ((CAnimation)inElement).GetAnimationReceiver();
+			CRenderElement animationReceiver = (CRenderElement)inElement;
 			if(animationReceiver != null)
 			{
 				animationReceiver.SetIsVisible(false);

@@ -49,7 +49,7 @@ namespace StarChef
 		public const int CHTY_INFO_DIALOG_TITLE = (int)SCCommunityEventInfoDialogTags.eSCCommunityEventInfoHeaderText;
 		public const int CANCEL_BTN = (int)SCCommunityEventInfoDialogTags.eSCCommunityEventInfoCloseButton;
 		public const int CHTY_ACC_DIALOG_DESC_1 = (int)SCCommunityEventInfoDialogTags.eSCCommunityEventInfoDescriptionText;
-		public const int MESSAGE_ICON = (int)UserInterfaceSceneTags.eSplEventGoalIcon;
+		public const int MESSAGE_ICON = (int)UserInterfaceSceneTags.eSplEventGoalControl;
 		public const int MESSAGE_ICON_SPARKLE = (int)UserInterfaceSceneTags.eSplEventGoalSparkleAnim1;
 		public const int MESSAGE_ICON_TIME_TEXT = (int)UserInterfaceSceneTags.eSplEventGoalTimeText;
 		public const int CHEF_HATS_PANEL = (int)UserInterfaceSceneTags.eSCChefHatsPanel;

@@ -79,8 +79,8 @@ namespace StarChef
 		public const int SPECIAL_OBJECT_SCENE_PREFAB_MAX_ORDER_IPHONE = 30;
 		public const string SPECIAL_OBJECT_SCENE_PREFAB_NAME = "main_ui/special_object_scene";
 		public const int SPECIAL_OBJECT_SCENE_TAG = 4810400;
-		public const string STAR_ANIM_ATLAS_URL = "star_anim_atlas_url";
-		public const string STAR_BLAST_ANIM_URL = "star_blast_anim_url";
+		public const string STAR_ANIM_ATLAS_URL = "assets/images/particles";
+		public const string STAR_BLAST_ANIM_URL = "ui/star_blast_anim";
 		public const int STORAGE_FULL_DIALOG_PREFAB_MAX_ORDER = 75;
 		public const string STORAGE_FULL_DIALOG_PREFAB_NAME = "main_ui/storage_full_dialog";
 		public const int STORAGE_SCENE_PREFAB_MAX_ORDER = 30;

@@ -266,7 +266,10 @@ namespace StarChef
 
 				if(SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserSceneTag.eSCUserSceneSelf){
 					SCDailyChallengeGoalManager.Instance.UpdateEvent();
-					UpdateDailyChallengeGoalControl();
+					if (SCSpecialEventGoalManager.Instance.GetSpecialEventGoalId() != 0)
+						UpdateSpecialEventGoalControl();
+					else
+						UpdateDailyChallengeGoalControl();
 					UpdateDailyCalendarEventControl();
 					UpdateDailyCalendarCmngSoonControl();
 					SCCommunityEventManager.Instance().Update(inVal);

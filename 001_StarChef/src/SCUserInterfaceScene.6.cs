@@ -1920,6 +1920,14 @@ namespace StarChef
 					break;
 			}
 
+			case 12436:{
+					SCSpecialEventCompletionCreditDialog scSpecialEventCompletionCreditDialog = renderElement.ChildWithTag<SCSpecialEventCompletionCreditDialog> (15082, false);
+					if (scSpecialEventCompletionCreditDialog != null) {
+							scSpecialEventCompletionCreditDialog.HandleTouchEndEvent (control);
+					}
+					break;
+			}
+
 			case 12490:{
 					SCSpecialEventFailureDialog scSpecialEventFailureDialog = renderElement.ChildWithTag<SCSpecialEventFailureDialog> (15084, false);
 					if (scSpecialEventFailureDialog != null) {
@@ -2024,6 +2032,10 @@ namespace StarChef
 
 			case 12450:
 				{
+					if (SCSpecialEventGoalManager.Instance.GetSpecialEventGoalId () != 0) {
+						ShowSpecialGoalEventScene (false);
+						break;
+					}
 					ShowDailyChallengeGoalScene (false);
 					break;
 				}

@@ -340,6 +340,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 			CheckForNewItemOnVersionUpgrade();
     	
 			CheckAndShowDailyChallengeEventGoal();
+			renderElement.PerformSelectorAfterDelay(SCSpecialEventGoalManager.Instance.CheckAndShowAnySpecialEventGoal, 1.0f);
 			
 			ShowGMESupportCreditDialog();
 			

@@ -344,7 +344,7 @@ namespace StarChef
         CloseBtn = eSCSpecialGoalEventSceneCloseControl,
         CommunityTag = 14800300,
         CustomTimeTxt = eSCSpecialGoalEventSceneTimeRemTime,
-        EventNameTxt = eSCSpecialGoalEventSceneHeaderText,
+        EventNameTxt = eSCSpecialGoalEventSceneTimeEventText,
         EventTimeTag = eSCSpecialGoalEventSceneTimePanel,
         FeedBackBkTag = 14800400,
         FeedBackMsgTag = 14800500,
@@ -722,7 +722,7 @@ namespace StarChef
         /// The names SCStorageCollectionScene.cs reads these tags under.
         /// </summary>
         AttributeDeductionText = eStorageCollectionSceneAttributeConsumedText,
-        EntityView = 12500100,
+        EntityView = eStorageCollectionSceneAttributeConsumedImage,
         LocalStorageCapacityProgressBar = eStorageCollectionSceneLoaderBase,
         LocalStorageCapacitySliderProgress = eStorageCollectionSceneLoaderFill,
         LocalStorageCapacityText = eStorageCollectionSceneStorageCapacity,

@@ -49,6 +49,8 @@ namespace GameServer
 		/// other is refused.
 		/// </summary>
 		public readonly HashSet<string> ReceiptsForTest = new HashSet<string>();
+		/// <summary>For tests only: seconds added to the stand-in's clock (a time inside an event's window).</summary>
+		public double ClockShiftForTest;
 		readonly Dictionary<string, string> mBundleFiles = new Dictionary<string, string>();
 		readonly string mConfigFolder;
 
@@ -121,7 +123,7 @@ namespace GameServer
 			JsonObject data = inMessage["message_data"] as JsonObject ?? new JsonObject();
 			string gameId = (string)inMessage["game_id"] ?? string.Empty;
 			JsonObject reply = new JsonObject { ["status"] = 301 };
-			double now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0;
+			double now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0 + ClockShiftForTest;
 			switch (type)
 			{
 				case 100: // SCM_SERVR_REACHABLE

@@ -156,6 +156,7 @@ public class Program
 					"ui/like_bounce_anim",
 					"ui/like_anim",
 					"ui/particle_burst_anim",
+					"ui/star_blast_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);

@@ -1,0 +1,81 @@
+using System;
+using System.Text.Json.Nodes;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The events of Events II played from the game start (PlayerRun) by a returning player: the
+	/// special goal event, the community event, the collectibles, the fortune hut and the chef
+	/// challenge.
+	/// </summary>
+	public class EventsIITests
+	{
+		/// <summary>The start of the running special event of spl_evnt_goal_infos (id 4).</summary>
+		const double kSpecialEventStart = 1893456000;
+
+		/// <summary>The server stand-in's clock a day into the running special event.</summary>
+		static void InSpecialEvent(GameServer.Program inServer)
+		{
+			inServer.ClockShiftForTest = kSpecialEventStart + 86400 - DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		/// <summary>
+		/// A special event runs: its intro (#15080) leads to the participate dialog, whose #12440
+		/// joins it and opens its goals; a contribution of three soups cooked (#12432) meets its goal,
+		/// the scene closes and the credit dialog pays the goal's coins and XP (10 and 2 a soup) into
+		/// the top bar.
+		/// </summary>
+		[Fact]
+		public void SpecialEventJoinedItsGoalMetWithCookedSoupsAndItsRewardClaimed()
+		{
+			using (PlayerRun run = RestaurantTests.ReturningPlayer(profile => profile["game_state"] = JsonNode.Parse("{\"recipes\":{\"7001\":20}}"), InSpecialEvent))
+			{
+				run.WaitFor("SCSpecialGoalEventIntroDialog");
+				run.Tap(12403, 100);
+				run.Tap(12440, 200);
+				string screen = run.Tap(12410, 200);
+				Assert.StartsWith("28d", PlayerRun.TextOf(screen, 13450));
+				// The booster pack offer that a returning player gets, once no dialog is open.
+				run.WaitFor(" #15054 ");
+				run.Frames(60);
+				run.Tap(10570);
+				screen = run.Tap(12450, 200);
+				Assert.Equal("0/3", PlayerRun.TextOf(screen, 14801800));
+				Assert.Equal("3", PlayerRun.TextOf(screen, 13431));
+
+				run.Tap(12432, 100);
+				screen = run.WaitFor("SCSpecialEventCompletionCreditDialog", 3000);
+				Assert.DoesNotContain("SCSpecialGoalEventScene", screen);
+				Assert.Equal("30", PlayerRun.TextOf(screen, 96332));
+				Assert.Equal("6", PlayerRun.TextOf(screen, 96333));
+				Assert.Equal("1000", PlayerRun.TextOf(screen, 6003));
+
+				screen = run.Tap(12436, 300);
+				Assert.Equal("1030", PlayerRun.TextOf(screen, 6003));
+				Assert.Equal("46/100", PlayerRun.TextOf(screen, 6006));
+			}
+		}
+
+		/// <summary>
+		/// A special event the player took part in (two of its three soups given) has ended: the next
+		/// start shows its failure with reward, which pays the first stage's share of the event's
+		/// coins and XP (a third of 30 and 6, rounded up).
+		/// </summary>
+		[Fact]
+		public void SpecialEventThatRanOutPaysTheStageItsGoalsReached()
+		{
+			using (PlayerRun run = RestaurantTests.ReturningPlayer(profile => profile["spl_evnt_goal"] = JsonNode.Parse("{\"added\":{\"1\":[2]},\"completed\":[]}")))
+			{
+				string screen = run.WaitFor("SCSpecialEventFailureWithRewardDialog");
+				Assert.Equal("11", PlayerRun.TextOf(screen, 13524));
+				Assert.Equal("3", PlayerRun.TextOf(screen, 13523));
+
+				screen = run.Tap(12520, 300);
+				Assert.DoesNotContain("SCSpecialEventFailureWithRewardDialog", screen);
+				Assert.Equal("1011", PlayerRun.TextOf(screen, 6003));
+				run.WaitUntil(s => PlayerRun.TextOf(s, 6006) == "43/100", 3000, "the XP never rose by the reward");
+			}
+		}
+	}
+}
