@@ -17,7 +17,7 @@ namespace Game.Tests
 		/// <summary>The server stand-in's clock a day into the running special event.</summary>
 		static void InSpecialEvent(GameServer.Program inServer)
 		{
-			inServer.ClockShiftForTest = kSpecialEventStart + 86400 - DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			inServer.ClockOffsetForTest = kSpecialEventStart + 86400 - DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		}
 
 		/// <summary>
