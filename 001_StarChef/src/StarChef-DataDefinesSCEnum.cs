@@ -344,7 +344,7 @@ namespace StarChef
         CloseBtn = eSCSpecialGoalEventSceneCloseControl,
         CommunityTag = 14800300,
         CustomTimeTxt = eSCSpecialGoalEventSceneTimeRemTime,
-        EventNameTxt = eSCSpecialGoalEventSceneHeaderText,
+        EventNameTxt = eSCSpecialGoalEventSceneTimeEventText,
         EventTimeTag = eSCSpecialGoalEventSceneTimePanel,
         FeedBackBkTag = 14800400,
         FeedBackMsgTag = 14800500,
