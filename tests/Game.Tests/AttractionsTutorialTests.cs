@@ -158,5 +158,31 @@ namespace Game.Tests
 				Assert.Equal("JUKEBOX", PlayerRun.TextOf(screen, 13231));
 			}
 		}
+	
+
+		/// <summary>
+		/// A returning player (with a grill and a table, without which the game does not save)
+		/// with a new recipe of a cuisine (7013): the restaurant opens with the cuisine's intro (its
+		/// texts and recipe); its close (#10096) closes it, and the game's next save records the
+		/// intro as shown, so it is not shown again.
+		/// </summary>
+		[Fact]
+		public void CuisineIntroShowsForANewCuisineAndIsRecordedAsShownWhenClosed()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile =>
+			{
+				inProfile["u_score"]["level"] = 2;
+				inProfile["game_state"]["new_recipes"] = new JsonArray(7013);
+				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 3, ["entity_id"] = 3001, ["o_position"] = new JsonArray(112, 140) });
+				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 10, ["entity_id"] = 1010, ["o_position"] = new JsonArray(110, 119) });
+			}))
+			{
+				screen = run.WaitFor("\"CUIS_INTRO_001_DESC1\"", 3000);
+				Assert.Equal("CUIS_INTRO_001_DESC2", PlayerRun.TextOf(screen, 11097));
+				screen = run.Tap(10096, 60);
+				Assert.DoesNotContain("SCCuisineIntroDialog", screen);
+				run.WaitUntil(s => RestaurantTests.SavedProfile(run).ToJsonString().Contains("\"cuisine_intros\":[1]"), 6000, "the saved game never recorded the intro as shown");
+			}
+		}
 	}
 }
