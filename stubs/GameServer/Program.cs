@@ -9,12 +9,15 @@
 // purchase it is told of, but those a test reported itself (ReceiptsForTest). Its players are
 // each other's friends: a player's friend list holds the other saved games (their restaurant
 // name, level and star), a gift sent to a friend waits in the friend's gift list until the
-// friend has received it, and a player's likes are the players who liked the restaurant.
+// friend has received it, a player's likes are the players who liked the restaurant, and a
+// player's help requests wait for a friend to serve them. A player's food truck is stocked with
+// five of each good its orders need (or its level's goods), each bought once.
 //   dotnet run --project stubs/GameServer [-- PORT]     (default 8642; the client's URL is
 //   http://127.0.0.1:PORT/, given to it through GAME_SERVER_URL)
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.IO.Compression;
 using System.Net;
 using System.Security.Cryptography;
@@ -42,6 +45,9 @@ namespace GameServer
 		int mGiftCount;
 		/// <summary>Each restaurant's likers (game ids), in the order they liked it.</summary>
 		readonly Dictionary<string, List<string>> mLikers = new Dictionary<string, List<string>>();
+		/// <summary>Each player's help requests (m_id, obj_id, slot_id, recp_id, req_type, req_state, req_time, helper_id).</summary>
+		readonly Dictionary<string, JsonArray> mHelpRequests = new Dictionary<string, JsonArray>();
+		int mHelpRequestCount;
 
 		/// <summary>
 		/// For tests only: the store receipts of the purchases a test reported itself
@@ -49,6 +55,15 @@ namespace GameServer
 		/// other is refused.
 		/// </summary>
 		public readonly HashSet<string> ReceiptsForTest = new HashSet<string>();
+
+		/// <summary>
+		/// For tests only: seconds the stand-in's clock is set ahead (or back) of the machine's,
+		/// so that a test plays on a day of its choosing (within an event's dates).
+		/// </summary>
+		public double ClockOffsetForTest;
+		/// <summary>Each player's food truck stock (m_id, entity_id, slot_id, sale_count, sale_price, sale_status, user_id).</summary>
+		readonly Dictionary<string, JsonArray> mTruckItems = new Dictionary<string, JsonArray>();
+		int mTruckItemCount;
 		readonly Dictionary<string, string> mBundleFiles = new Dictionary<string, string>();
 		readonly string mConfigFolder;
 
@@ -121,7 +136,7 @@ namespace GameServer
 			JsonObject data = inMessage["message_data"] as JsonObject ?? new JsonObject();
 			string gameId = (string)inMessage["game_id"] ?? string.Empty;
 			JsonObject reply = new JsonObject { ["status"] = 301 };
-			double now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0;
+			double now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0 + ClockOffsetForTest;
 			switch (type)
 			{
 				case 100: // SCM_SERVR_REACHABLE
@@ -208,6 +223,54 @@ namespace GameServer
 					reply["updated_time"] = now;
 					reply["token"] = data["token"]?.DeepClone();
 					break;
+				case 136: // SCM_FOODTRUCK_GET_ITEMS: a fresh stock, the goods the orders need (req_items, req_garden_items)
+					JsonArray truckItems = new JsonArray();
+					foreach (JsonNode id in ((data["req_items"] as JsonArray) ?? new JsonArray()).Concat((data["req_garden_items"] as JsonArray) ?? new JsonArray()))
+					{
+						AddTruckItem(truckItems, (int)id);
+					}
+					reply["items"] = truckItems.DeepClone();
+					if ((bool?)data["needs_default_items"] == true)
+					{
+						// The default stock: the ingredients and recipes of the player's level.
+						JsonArray defaults = new JsonArray();
+						foreach (JsonNode group in JsonNode.Parse(File.ReadAllText(Path.Combine(mConfigFolder, "virtual_items.json"))).AsArray())
+						{
+							foreach (JsonNode item in ((int)group["type"] == 4 || (int)group["type"] == 7) ? group["items"].AsArray() : new JsonArray())
+							{
+								if (((int?)item["unlock_at_level"] ?? 1) <= ((int?)data["level"] ?? 1))
+								{
+									AddTruckItem(defaults, (int)item["id"]);
+								}
+							}
+						}
+						foreach (JsonNode item in defaults)
+						{
+							truckItems.Add(item.DeepClone());
+						}
+						reply["foodtruck_items"] = defaults;
+					}
+					mTruckItems[gameId] = truckItems;
+					break;
+				case 137: // SCM_FOODTRUCK_BUY_ITEM: an item of the stock bought, once
+					JsonNode bought = TruckItemOf(gameId, data);
+					reply["seq_num"] = data["seq_num"]?.DeepClone();
+					if (bought == null || (int)bought["sale_status"] != 1)
+					{
+						reply["status"] = 302;
+						break;
+					}
+					bought["sale_status"] = 2;
+					break;
+				case 138: // SCM_FOODTRUCK_CHECK_STATUS: the state of each item asked for
+					JsonArray states = new JsonArray();
+					foreach (JsonNode asked in (data["items"] as JsonArray) ?? new JsonArray())
+					{
+						JsonNode held = TruckItemOf(gameId, asked.AsObject());
+						states.Add(new JsonObject { ["seq_num"] = asked["seq_num"]?.DeepClone(), ["sale_status"] = held == null ? 0 : (int)held["sale_status"] });
+					}
+					reply["items"] = states;
+					break;
 				case 166: // SCM_CLEAR_GIFT_LIST: the gifts sent up to the time given are received
 					if (mGifts.TryGetValue(gameId, out JsonArray gifts))
 					{
@@ -241,6 +304,39 @@ namespace GameServer
 					reply["likes"] = likers.Count;
 					reply["likers"] = likers;
 					break;
+				case 142: // SCM_HELP_REQ_GET_LIST: the requests of the player named (a friend visited) or of this player
+				case 144: // SCM_HELP_REQ_CHECK_STATUS
+					reply["help_req_lst"] = HelpRequestsOf((string)data["user_id"] ?? gameId).DeepClone();
+					break;
+				case 143: // SCM_HELP_REQ_UPDATE: this player's request asked, shared or (state 0) cleared
+					JsonArray requests = HelpRequestsOf(gameId);
+					JsonNode request = FindHelpRequest(requests, data);
+					if ((int)data["req_state"] == 0)
+					{
+						requests.Remove(request);
+					}
+					else
+					{
+						if (request == null)
+						{
+							request = new JsonObject { ["m_id"] = "help" + ++mHelpRequestCount, ["obj_id"] = data["obj_id"]?.DeepClone(), ["slot_id"] = data["slot_id"]?.DeepClone(), ["recp_id"] = data["recp_id"]?.DeepClone(), ["req_type"] = data["req_type"]?.DeepClone(), ["req_time"] = now };
+							requests.Add(request);
+						}
+						request["req_state"] = data["req_state"]?.DeepClone();
+						request["end_time"] = data["end_time"]?.DeepClone();
+					}
+					break;
+				case 146: // SCM_HELP_REQ_DO_HELP: this player serves the request of the player named
+					JsonNode served = FindHelpRequest(HelpRequestsOf((string)data["game_id"] ?? string.Empty), data);
+					if (served == null)
+					{
+						reply["status"] = 302;
+						break;
+					}
+					JsonObject helper = Chef(gameId);
+					served["req_state"] = data["req_state"]?.DeepClone();
+					served["helper_id"] = new JsonObject { ["u"] = gameId, ["rn"] = helper["name"]?.DeepClone(), ["lvl"] = helper["level"]?.DeepClone(), ["str"] = helper["star"]?.DeepClone() };
+					break;
 				case 163: // SCM_DEVICE_MEM_CHECK
 					reply["is_synched"] = mSavedGames.ContainsKey(gameId);
 					break;
@@ -266,6 +362,30 @@ namespace GameServer
 			return answer;
 		}
 
+		JsonArray HelpRequestsOf(string inGameId)
+		{
+			if (!mHelpRequests.ContainsKey(inGameId))
+			{
+				mHelpRequests[inGameId] = new JsonArray();
+			}
+			return mHelpRequests[inGameId];
+		}
+
+		/// <summary>The request with the message's m_id, or (none given) the one of its object, slot and recipe.</summary>
+		static JsonNode FindHelpRequest(JsonArray inRequests, JsonObject inData)
+		{
+			string id = (string)inData["m_id"] ?? string.Empty;
+			foreach (JsonNode request in inRequests)
+			{
+				if (id != string.Empty ? (string)request["m_id"] == id
+					: (int)request["obj_id"] == (int)inData["obj_id"] && (int)request["slot_id"] == (int)inData["slot_id"] && (int?)request["recp_id"] == (int?)inData["recp_id"])
+				{
+					return request;
+				}
+			}
+			return null;
+		}
+
 		/// <summary>A player as friends see it: the unique id, restaurant name, level and star of the saved game.</summary>
 		JsonObject Chef(string inGameId)
 		{
@@ -280,6 +400,36 @@ namespace GameServer
 		}
 
 		/// <summary>The profile of a saved game, which the client sends gzipped, in base64, URL-escaped.</summary>
+		/// <summary>A bundle of five of the item for sale, at its max sale price each (an item without one is not sold).</summary>
+		void AddTruckItem(JsonArray inItems, int inEntityId)
+		{
+			int price = 0;
+			foreach (JsonNode group in JsonNode.Parse(File.ReadAllText(Path.Combine(mConfigFolder, "virtual_items.json"))).AsArray())
+			{
+				foreach (JsonNode item in group["items"]?.AsArray() ?? new JsonArray())
+				{
+					price = (int)item["id"] == inEntityId ? (int?)item["max_sale_price"] ?? 0 : price;
+				}
+			}
+			if (price > 0)
+			{
+				inItems.Add(new JsonObject { ["m_id"] = "ft" + ++mTruckItemCount, ["entity_id"] = inEntityId, ["slot_id"] = inItems.Count, ["sale_count"] = 5, ["sale_price"] = 5 * price, ["sale_time"] = 0, ["sale_status"] = 1, ["user_id"] = string.Empty, ["seller_name_e"] = string.Empty, ["fb_id"] = string.Empty });
+			}
+		}
+
+		/// <summary>The item of the player's truck stock with the request's m_id, or null.</summary>
+		JsonNode TruckItemOf(string inGameId, JsonObject inData)
+		{
+			foreach (JsonNode item in mTruckItems.TryGetValue(inGameId, out JsonArray stock) ? stock : new JsonArray())
+			{
+				if ((string)item["m_id"] == (string)inData["m_id"])
+				{
+					return item;
+				}
+			}
+			return null;
+		}
+
 		static JsonNode ProfileOf(JsonObject inGame)
 		{
 			string data = Uri.UnescapeDataString((string)inGame["game_data"] ?? string.Empty);

@@ -138,6 +138,10 @@ public class Program
 					"ui/level_display_anim",
 					"terrain/ribbon_blast_anim",
 					"terrain/blast_anim",
+					"ui/star_blast_anim",
+					"ui/mystery_gift_unwrap_anim",
+					"ui/mystery_revolve_anim",
+					"ui/magic_particle_anim",
 					"ui/in_app_empty_wallet_anim",
 					"ui/in_app_empty_wallet_housefly_anim",
 					"appliances/delivery_2x2_anim",
@@ -157,6 +161,7 @@ public class Program
 					"ui/like_bounce_anim",
 					"ui/like_anim",
 					"ui/particle_burst_anim",
+					"ui/tutorial_arrow_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
