@@ -164,6 +164,26 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>
+		/// The decorative XP status: a special decorative (XP_FOUNTAIN, 10 XP an hour) half way
+		/// through its hour of generating; a tap on it shows its name, the time left and the XP
+		/// earned so far (#15100300 "5/10"), which count on as the frames pass.
+		/// </summary>
+		[Fact]
+		public void SpecialDecorativeShowsItsXPStatus()
+		{
+			long halfAnHourAgo = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1800;
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile => profile["objects"].AsArray().Add(JsonNode.Parse(
+				"{\"o_id\":9,\"entity_id\":3006,\"o_position\":[110,140],\"spl_dec_gen_stat\":2,\"spl_dec_ern_strt_tim\":" + halfAnHourAgo + "}"))))
+			{
+				screen = RestaurantTests.TapObject(run, screen, 9);
+				screen = run.WaitUntil(s => s.Contains("SCSplDecorativeStatusScene") && PlayerRun.TextOf(s, 15100300) != "0/10", 300, "no status showed");
+				Assert.Equal("XP_FOUNTAIN", PlayerRun.TextOf(screen, 13231));
+				Assert.Equal("5/10", PlayerRun.TextOf(screen, 15100300));
+				Assert.Matches("^(29|30)m", PlayerRun.TextOf(screen, 13232));
+			}
+		}
+
 		/// <summary>At star 5, the last rating, the star (#5002) opens the five-star status dialog, which #12025 closes.</summary>
 		[Fact]
 		public void StarOfTheLastRatingOpensTheFiveStarStatus()
