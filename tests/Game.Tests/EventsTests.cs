@@ -189,7 +189,7 @@ namespace Game.Tests
 		{
 			using (PlayerRun run = new PlayerRun(PlayerRun.SavedGameFolder(kLevel5Game)))
 			{
-				int box = GameMadeObjects(Restaurant(run)).First();
+				int box = GameMadeObjects(Restaurant(run)).First(id => id != 1001); // 1001: the chef statue that the map places
 				(float x, float y) = PlayerRun.PointOf(Map(PanTo(run, box)), box);
 				string screen = run.Tap(x, y, 90);
 				Assert.Equal("DLY_LGN_DAY 1", PlayerRun.TextOf(screen, 11511));

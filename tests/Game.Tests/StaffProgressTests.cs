@@ -1,4 +1,5 @@
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -167,7 +168,7 @@ namespace Game.Tests
 		/// <summary>
 		/// The decorative XP status: a special decorative (XP_FOUNTAIN, 10 XP an hour) half way
 		/// through its hour of generating; a tap on it shows its name, the time left and the XP
-		/// earned so far (#15100300 "5/10"), which count on as the frames pass.
+		/// earned so far (#15100300: half way, "5/10"), the share of the hour gone by.
 		/// </summary>
 		[Fact]
 		public void SpecialDecorativeShowsItsXPStatus()
@@ -179,8 +180,11 @@ namespace Game.Tests
 				screen = RestaurantTests.TapObject(run, screen, 9);
 				screen = run.WaitUntil(s => s.Contains("SCSplDecorativeStatusScene") && PlayerRun.TextOf(s, 15100300) != "0/10", 300, "no status showed");
 				Assert.Equal("XP_FOUNTAIN", PlayerRun.TextOf(screen, 13231));
-				Assert.Equal("5/10", PlayerRun.TextOf(screen, 15100300));
-				Assert.Matches("^(29|30)m", PlayerRun.TextOf(screen, 13232));
+				// The XP earned so far is the share of the hour gone by (the start may take minutes under load).
+				Match left = Regex.Match(PlayerRun.TextOf(screen, 13232), @"^(\d+)m (\d+)s$");
+				Assert.True(left.Success && int.Parse(left.Groups[1].Value) < 30, "no time left shown\n" + screen);
+				int gone = 3600 - 60 * int.Parse(left.Groups[1].Value) - int.Parse(left.Groups[2].Value);
+				Assert.Equal(gone * 10 / 3600 + "/10", PlayerRun.TextOf(screen, 15100300));
 			}
 		}
 
