@@ -1,10 +1,10 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Steps of a special decorative that earns items, as the tap on it reads them: it starts (0),
-	/// generates for its earn duration (2, the tap shows its status), waits to be collected (3,
-	/// which IsGenerationCompleted tests and the tap collects), and after its last item waits to be
-	/// bought again (1, the tap offers the renewal).
+	/// Steps of a special decorative that earns items, as the tap on it reads them: it starts,
+	/// waits to be bought again after its last item (1, the renew dialog), generates for its earn
+	/// duration (2, the status scene) and waits to be collected (3, which IsGenerationCompleted
+	/// tests).
 	/// </summary>
 	public class SCSpecialDecorativeGenerationState
 	{

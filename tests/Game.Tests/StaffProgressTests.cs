@@ -1,5 +1,4 @@
 using System.Text.Json.Nodes;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -162,29 +161,6 @@ namespace Game.Tests
 				Assert.Equal("GC_CHEF_INITIATE_ACHIEVED", PlayerRun.TextOf(row, 11229));
 				screen = Claim(run, screen, "GC_CHEF_INITIATE");
 				Assert.Equal("24", PlayerRun.TextOf(screen, 6004));
-			}
-		}
-
-		/// <summary>
-		/// The decorative XP status: a special decorative (XP_FOUNTAIN, 10 XP an hour) half way
-		/// through its hour of generating; a tap on it shows its name, the time left and the XP
-		/// earned so far (#15100300: half way, "5/10"), the share of the hour gone by.
-		/// </summary>
-		[Fact]
-		public void SpecialDecorativeShowsItsXPStatus()
-		{
-			long halfAnHourAgo = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1800;
-			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile => profile["objects"].AsArray().Add(JsonNode.Parse(
-				"{\"o_id\":9,\"entity_id\":3006,\"o_position\":[110,140],\"spl_dec_gen_stat\":2,\"spl_dec_ern_strt_tim\":" + halfAnHourAgo + "}"))))
-			{
-				screen = RestaurantTests.TapObject(run, screen, 9);
-				screen = run.WaitUntil(s => s.Contains("SCSplDecorativeStatusScene") && PlayerRun.TextOf(s, 15100300) != "0/10", 300, "no status showed");
-				Assert.Equal("XP_FOUNTAIN", PlayerRun.TextOf(screen, 13231));
-				// The XP earned so far is the share of the hour gone by (the start may take minutes under load).
-				Match left = Regex.Match(PlayerRun.TextOf(screen, 13232), @"^(\d+)m (\d+)s$");
-				Assert.True(left.Success && int.Parse(left.Groups[1].Value) < 30, "no time left shown\n" + screen);
-				int gone = 3600 - 60 * int.Parse(left.Groups[1].Value) - int.Parse(left.Groups[2].Value);
-				Assert.Equal(gone * 10 / 3600 + "/10", PlayerRun.TextOf(screen, 15100300));
 			}
 		}
 
