@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -95,14 +97,17 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The objects on the map that the game made itself (its static ids, below the
-		/// collectibles' 20000, after the two of the map's Objects layer: the chef statue and the
-		/// supermarket), oldest first: the daily bonus box at the start, the catering van two
-		/// seconds later.
+		/// collectibles' 20000, after those of the map's Objects layer), oldest first: the daily
+		/// bonus box at the start, the catering van two seconds later.
 		/// </summary>
 		static List<int> GameMadeObjects(string inScreen)
 		{
-			return Regex.Matches(Map(inScreen), @"CControlElement #(\d+) @").Select(m => int.Parse(m.Groups[1].Value)).Where(id => id > 1000 && id < 20000).OrderBy(id => id).Skip(2).ToList();
+			return Regex.Matches(Map(inScreen), @"CControlElement #(\d+) @").Select(m => int.Parse(m.Groups[1].Value)).Where(id => id > 1000 && id < 20000).OrderBy(id => id).Skip(kMapObjects).ToList();
 		}
+
+		/// <summary>How many objects the map's Objects layer places (they take the first static ids).</summary>
+		static readonly int kMapObjects = JsonNode.Parse(File.ReadAllText(Path.Combine(RestaurantTests.AssetsFolder(), "maps", "final_terrain_level.json")))["layers"].AsArray()
+			.First(layer => (string)layer["name"] == "Objects")["data"].AsArray().Count(tile => (int)tile != 0);
 
 		/// <summary>The map's objects in the dump (the UI's tags may repeat theirs).</summary>
 		static string Map(string inScreen)

@@ -89,7 +89,7 @@ namespace Game.Tests
 			}
 		}
 
-		static string AssetsFolder()
+		internal static string AssetsFolder()
 		{
 			DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
 			while (!Directory.Exists(Path.Combine(dir.FullName, "assets", "game")))
