@@ -54,8 +54,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The objects on the map that the game made itself (its static ids, below the
-		/// collectibles' 20000), oldest first: the daily bonus box at the start, the catering van
-		/// two seconds later.
+		/// collectibles' 20000), oldest first: the map's offer wall, the daily bonus box at the start,
+		/// the catering van two seconds later.
 		/// </summary>
 		static List<int> GameMadeObjects(string inScreen)
 		{
@@ -63,7 +63,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The map's objects in the dump (the UI's tags may repeat theirs).</summary>
-		static string Map(string inScreen)
+		internal static string Map(string inScreen)
 		{
 			return inScreen.Substring(inScreen.IndexOf(" Objects @"));
 		}
@@ -153,7 +153,7 @@ namespace Game.Tests
 		{
 			using (PlayerRun run = new PlayerRun(PlayerRun.SavedGameFolder(kLevel5Game)))
 			{
-				int box = GameMadeObjects(Restaurant(run)).First();
+				int box = GameMadeObjects(Restaurant(run)).Last();
 				(float x, float y) = PlayerRun.PointOf(Map(PanTo(run, box)), box);
 				string screen = run.Tap(x, y, 90);
 				Assert.Equal("DLY_LGN_DAY 1", PlayerRun.TextOf(screen, 11511));

@@ -177,5 +177,36 @@ namespace Game.Tests
 				Assert.Equal("5", PlayerRun.TextOf(screen, 13105));
 			}
 		}
+
+		/// <summary>The offer wall: the map's first object, so the first the game numbers.</summary>
+		const int kOfferWall = 1001;
+
+		/// <summary>
+		/// A player at the offer wall's level (5) finds it on the map; with no offers at the
+		/// offer-wall stand-in, a tap on it brings the game's "no ads" alert, and no reward.
+		/// </summary>
+		[Fact]
+		public void OfferWallWithNoOffersAnswersNoAdsAndGivesNoReward()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile => inProfile["u_score"]["level"] = 5))
+			{
+				(float x, float y) = PlayerRun.PointOf(EventsTests.Map(screen), kOfferWall);
+				int before = run.Log.Length;
+				screen = run.Tap(x + 20, y - 20, 90);
+				Assert.Contains("Alert: NO_ADS: NO_ADS_DESC", run.Log.Substring(before));
+				Assert.Equal("1000", PlayerRun.TextOf(screen, 6003));
+				Assert.Equal("20", PlayerRun.TextOf(screen, 6004));
+			}
+		}
+
+		/// <summary>Below the offer wall's unlock level the map's offer wall is not shown.</summary>
+		[Fact]
+		public void OfferWallIsHiddenBelowItsUnlockLevel()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile => inProfile["u_score"]["level"] = 4))
+			{
+				Assert.DoesNotContain(" #" + kOfferWall + " @", EventsTests.Map(screen));
+			}
+		}
 	}
 }
