@@ -312,8 +312,15 @@ namespace StarChef
 		{
 			if (inCount > 0)
 			{
-				mChefHats[inChefHatsId] = Math.Max(0, GetChefHats(inChefHatsId) - inCount);
+				int spent = Math.Min(GetChefHats(inChefHatsId), inCount);
+				mChefHats[inChefHatsId] = GetChefHats(inChefHatsId) - spent;
 				mIsDataUpdated = true;
+				// The chef hats panel counts the spent hats down, as the top bar does the coins.
+				SCUserInterfaceScene userInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
+				if (userInterfaceScene != null)
+				{
+					userInterfaceScene.ShowChefHatsUpdateAnimation((int)ChefHatsUpdateOperation.eOperationReduce, inChefHatsId, spent);
+				}
 			}
 		}
 

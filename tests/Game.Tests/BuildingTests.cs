@@ -11,7 +11,7 @@ namespace Game.Tests
 	public class BuildingTests
 	{
 		/// <summary>The screen point the dump prints for the first element whose name holds the text.</summary>
-		static (float x, float y) PointOfName(string inScreen, string inName)
+		internal static (float x, float y) PointOfName(string inScreen, string inName)
 		{
 			Match m = Regex.Match(inScreen, inName + @"[^\n]*? @\((-?\d+), (-?\d+)\)");
 			Assert.True(m.Success, "no " + inName + " on the screen\n" + inScreen);

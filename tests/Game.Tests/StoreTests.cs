@@ -1,3 +1,6 @@
+using System.Linq;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Neuron;
 using Prime31;
 using StarChef;
@@ -175,6 +178,45 @@ namespace Game.Tests
 				run.Tap(5530);
 				screen = run.Tap(12053, 60);
 				Assert.Equal("5", PlayerRun.TextOf(screen, 13105));
+			}
+		}
+
+		/// <summary>
+		/// A player at level 5 with 3 chef hats buys the decorative store's hat-priced trophy (2 hats,
+		/// beyond the potted plant on the cover flow): placed, it takes 2 hats, and the next trophy
+		/// comes up to be placed; with 1 hat left it is not placed, and the store opens on its chef
+		/// hats packs.
+		/// </summary>
+		[Fact]
+		public void AHatPricedDecorativeSpendsTheHatsAndTooFewHatsOpenTheHatPacks()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile =>
+			{
+				inProfile["u_score"]["level"] = 5;
+				inProfile["u_score"]["chef_hats"] = new JsonObject { ["1"] = 3 };
+			}))
+			{
+				run.Tap(5010, 90);
+				run.Tap(5016, 90);
+				screen = run.Tap(5202, 60);
+				(float x, float y) = BuildingTests.PointOfName(screen, "potted_plant");
+				screen = run.Tap(x, y, 60);
+				(x, y) = BuildingTests.PointOfName(screen, "chef_hat_trophy");
+				screen = run.Tap(x, y, 60);
+				Assert.Equal("CHEF_HAT_TROPHY", PlayerRun.TextOf(screen, 6080));
+				Assert.Equal("2", PlayerRun.TextOf(screen, 15800300));
+				run.Tap(5085, 90);
+				screen = run.Tap(13011, 90);
+				// The next trophy stands on the first: moved beside it, it is placed again.
+				int next = Regex.Matches(EventsTests.Map(screen), @"CControlElement #(2\d{4}) @").Max(m => int.Parse(m.Groups[1].Value));
+				(x, y) = RestaurantTests.CentreOf(screen, next);
+				run.Drag(x, y, x + 128, y, 30);
+				screen = run.Tap(13011, 90);
+				Assert.Equal("CHF_HATS_PACKS", PlayerRun.TextOf(screen, 4210700));
+				run.Tap(5530, 60);
+				run.Tap(13012, 90);
+				screen = run.Tap(12053, 60);
+				Assert.Equal("1", PlayerRun.TextOf(screen, 13105));
 			}
 		}
 
