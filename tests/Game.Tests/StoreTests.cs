@@ -220,8 +220,8 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>The offer wall: the map's first object, so the first the game numbers.</summary>
-		const int kOfferWall = 1001;
+		/// <summary>The offer wall: the map's second object (after the chef statue), so the second the game numbers.</summary>
+		const int kOfferWall = 1002;
 
 		/// <summary>
 		/// A player at the offer wall's level (5) finds it on the map; with no offers at the
