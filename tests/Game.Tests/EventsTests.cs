@@ -90,7 +90,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The objects on the map that the game made itself (its static ids, below the
-		/// collectibles' 20000), oldest first: the map's offer wall, the daily bonus box at the start,
+		/// collectibles' 20000), oldest first: the map's chef statue and offer wall, the daily bonus box at the start,
 		/// the catering van two seconds later.
 		/// </summary>
 		static List<int> GameMadeObjects(string inScreen)
