@@ -110,7 +110,7 @@ namespace Game.Tests
 			.First(layer => (string)layer["name"] == "Objects")["data"].AsArray().Count(tile => (int)tile != 0);
 
 		/// <summary>The map's objects in the dump (the UI's tags may repeat theirs).</summary>
-		static string Map(string inScreen)
+		internal static string Map(string inScreen)
 		{
 			return inScreen.Substring(inScreen.IndexOf(" Objects @"));
 		}
