@@ -107,7 +107,8 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// Takes the like count ("likes") and the likers ("likers") from the reply's message_data.
+		/// Takes the like count ("likes"), the likers ("likers") and the restaurant's visitor counts
+		/// (today, this week, overall) from the reply's message_data.
 		/// </summary>
 		public void RestaurantLikesRequestDidComplete(System.Object inObject)
 		{
@@ -120,6 +121,9 @@ namespace StarChef
 			if (data != null)
 			{
 				mRestaurantLikes = SCEconomyJSON.GetInt(data, "likes");
+				SCUserDetailsManager.Instance.SetVisitorCountForToday(SCEconomyJSON.GetInt(data, "vistor_cnt_tdy"));
+				SCUserDetailsManager.Instance.SetVisitorCountForWeek(SCEconomyJSON.GetInt(data, "vistor_cnt_wek"));
+				SCUserDetailsManager.Instance.SetVisitorCountOverAll(SCEconomyJSON.GetInt(data, "vistor_cnt_all"));
 				mLikersInfos.Clear();
 				foreach (Dictionary<string, object> entry in SCEconomyJSON.GetList(data, "likers"))
 				{

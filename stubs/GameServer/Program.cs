@@ -9,8 +9,8 @@
 // purchase it is told of, but those a test reported itself (ReceiptsForTest). Its players are
 // each other's friends: a player's friend list holds the other saved games (their restaurant
 // name, level and star), a gift sent to a friend waits in the friend's gift list until the
-// friend has received it, a player's likes are the players who liked the restaurant, and a
-// player's help requests wait for a friend to serve them.
+// friend has received it, a player's likes are the players who liked the restaurant (with the
+// counts of the friends' visits to it), and a player's help requests wait for a friend to serve them.
 //   dotnet run --project stubs/GameServer [-- PORT]     (default 8642; the client's URL is
 //   http://127.0.0.1:PORT/, given to it through GAME_SERVER_URL)
 using System;
@@ -43,6 +43,8 @@ namespace GameServer
 		int mGiftCount;
 		/// <summary>Each restaurant's likers (game ids), in the order they liked it.</summary>
 		readonly Dictionary<string, List<string>> mLikers = new Dictionary<string, List<string>>();
+		/// <summary>Each restaurant's visits: when another player opened it.</summary>
+		readonly Dictionary<string, List<double>> mVisits = new Dictionary<string, List<double>>();
 		/// <summary>Each player's help requests (m_id, obj_id, slot_id, recp_id, req_type, req_state, req_time, helper_id).</summary>
 		readonly Dictionary<string, JsonArray> mHelpRequests = new Dictionary<string, JsonArray>();
 		int mHelpRequestCount;
@@ -176,6 +178,14 @@ namespace GameServer
 					if (mSavedGames.TryGetValue(friendId, out JsonObject friendGame))
 					{
 						reply["game_data"] = friendGame["game_data"]?.DeepClone();
+						if (friendId != gameId)
+						{
+							if (!mVisits.ContainsKey(friendId))
+							{
+								mVisits[friendId] = new List<double>();
+							}
+							mVisits[friendId].Add(now);
+						}
 					}
 					else
 					{
@@ -244,6 +254,11 @@ namespace GameServer
 					}
 					reply["likes"] = likers.Count;
 					reply["likers"] = likers;
+					List<double> visits = mVisits.TryGetValue(gameId, out List<double> times) ? times : new List<double>();
+					double today = Math.Floor(now / 86400) * 86400;
+					reply["vistor_cnt_tdy"] = visits.FindAll(time => time >= today).Count;
+					reply["vistor_cnt_wek"] = visits.FindAll(time => time >= today - 6 * 86400).Count;
+					reply["vistor_cnt_all"] = visits.Count;
 					break;
 				case 142: // SCM_HELP_REQ_GET_LIST: the requests of the player named (a friend visited) or of this player
 				case 144: // SCM_HELP_REQ_CHECK_STATUS

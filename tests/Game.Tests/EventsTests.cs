@@ -53,13 +53,13 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The objects on the map that the game made itself (its static ids, below the
-		/// collectibles' 20000), oldest first: the daily bonus box at the start, the catering van
-		/// two seconds later.
+		/// The objects on the map that the game made itself (its static ids, after the map's like
+		/// trophy #1001 and below the collectibles' 20000), oldest first: the daily bonus box at the
+		/// start, the catering van two seconds later.
 		/// </summary>
 		static List<int> GameMadeObjects(string inScreen)
 		{
-			return Regex.Matches(Map(inScreen), @"CControlElement #(\d+) @").Select(m => int.Parse(m.Groups[1].Value)).Where(id => id > 1000 && id < 20000).OrderBy(id => id).ToList();
+			return Regex.Matches(Map(inScreen), @"CControlElement #(\d+) @").Select(m => int.Parse(m.Groups[1].Value)).Where(id => id > 1001 && id < 20000).OrderBy(id => id).ToList();
 		}
 
 		/// <summary>The map's objects in the dump (the UI's tags may repeat theirs).</summary>

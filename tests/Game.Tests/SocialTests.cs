@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -221,6 +222,35 @@ namespace Game.Tests
 				JsonNode request = Assert.Single(HelpRequestsOf(run, kFriendId));
 				Assert.Equal(3, (int)request["req_state"]);
 				Assert.Equal(RestaurantTests.kDeviceId, (string)request["helper_id"]["u"]);
+			}
+		}
+
+		/// <summary>
+		/// Likers and visitors: Rosa has liked the chef's restaurant and visited it (her game's
+		/// messages to the server stand-in); a tap on the like trophy (terrain 10102, on the map)
+		/// opens the like dialog: one like, Rosa's row (her restaurant, level 7, two stars); its
+		/// stats tab (#12002) lists the visits: one today, this week and overall.
+		/// </summary>
+		[Fact]
+		public void TheLikeTrophyListsTheLikersAndTheVisitors()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, SocialChef, server =>
+			{
+				RosaOnTheServer(server);
+				server.Answer(new JsonObject { ["message_type"] = 151, ["game_id"] = kFriendId, ["message_data"] = new JsonObject { ["game_id"] = RestaurantTests.kDeviceId } });
+				server.Answer(new JsonObject { ["message_type"] = 115, ["game_id"] = kFriendId, ["message_data"] = new JsonObject { ["friend_id"] = RestaurantTests.kDeviceId } });
+			}))
+			{
+				// The trophy is the map's first object (#1001).
+				(float x, float y) = PlayerRun.PointOf(screen.Substring(screen.IndexOf(" Objects @")), 1001);
+				run.Tap(x, y, 60);
+				screen = run.WaitFor(" #11913 @");
+				Assert.Equal("1", PlayerRun.TextOf(screen, 11990));
+				Assert.Equal("Rosa", PlayerRun.TextOf(screen, 11913));
+				Assert.Equal("7", PlayerRun.TextOf(screen, 11963));
+				Assert.Equal("2", PlayerRun.TextOf(screen, 11961));
+				screen = run.Tap(12002, 60);
+				Assert.Equal(new[] { "1", "1", "1" }, Regex.Matches(screen, @"#13004 @[^\n]*Text ""(\d+)""").Select(m => m.Groups[1].Value));
 			}
 		}
 
