@@ -241,8 +241,8 @@ namespace Game.Tests
 				server.Answer(new JsonObject { ["message_type"] = 115, ["game_id"] = kFriendId, ["message_data"] = new JsonObject { ["friend_id"] = RestaurantTests.kDeviceId } });
 			}))
 			{
-				// The trophy is the map's first object (#1001).
-				(float x, float y) = PlayerRun.PointOf(screen.Substring(screen.IndexOf(" Objects @")), 1001);
+				// The trophy is the map's second object (#1002), after the chef statue.
+				(float x, float y) = PlayerRun.PointOf(screen.Substring(screen.IndexOf(" Objects @")), 1002);
 				run.Tap(x, y, 60);
 				screen = run.WaitFor(" #11913 @");
 				Assert.Equal("1", PlayerRun.TextOf(screen, 11990));
