@@ -736,7 +736,7 @@ namespace StarChef {
 			}
 			
 			//Community Event
-			aContent = GET_CONTENT("/assets/config/com_evt_infos.gz");
+			aContent = GET_CONTENT("assets/config/com_evt_infos.gz");
 			
 			if (aContent.Length > 0) {
 				Dictionary<string, object> aJson = (Dictionary<string, object>)SCUtilities.Deserialize(aContent);

@@ -48,6 +48,8 @@ namespace GameServer
 		/// <summary>Each player's help requests (m_id, obj_id, slot_id, recp_id, req_type, req_state, req_time, helper_id).</summary>
 		readonly Dictionary<string, JsonArray> mHelpRequests = new Dictionary<string, JsonArray>();
 		int mHelpRequestCount;
+		/// <summary>Each community event's counts given, by player (game id).</summary>
+		readonly Dictionary<int, Dictionary<string, int>> mCommunityCounts = new Dictionary<int, Dictionary<string, int>>();
 
 		/// <summary>
 		/// For tests only: the store receipts of the purchases a test reported itself
@@ -337,6 +339,47 @@ namespace GameServer
 					served["req_state"] = data["req_state"]?.DeepClone();
 					served["helper_id"] = new JsonObject { ["u"] = gameId, ["rn"] = helper["name"]?.DeepClone(), ["lvl"] = helper["level"]?.DeepClone(), ["str"] = helper["star"]?.DeepClone() };
 					break;
+				case 173: // SCM_COM_EVENT_INFO: the community event named, with this player's and the top contributors' counts
+				case 174: // SCM_COM_EVENT_STATUS
+				case 175: // SCM_COM_EVENT_UPDATE: this player's count given so far, kept
+					JsonNode communityEvent = CommunityEventConfig((int?)data["e_id"] ?? 0);
+					if (communityEvent == null)
+					{
+						reply["status"] = 302;
+						break;
+					}
+					int communityId = (int)communityEvent["id"];
+					if (!mCommunityCounts.ContainsKey(communityId))
+					{
+						mCommunityCounts[communityId] = new Dictionary<string, int>();
+					}
+					Dictionary<string, int> counts = mCommunityCounts[communityId];
+					if (type == 175)
+					{
+						counts[gameId] = Math.Max(counts.GetValueOrDefault(gameId), (int?)data["s_c"] ?? 0);
+					}
+					List<string> ranked = new List<string>(counts.Keys);
+					ranked.Sort((a, b) => counts[b].CompareTo(counts[a]));
+					JsonArray leaders = new JsonArray();
+					foreach (string id in ranked)
+					{
+						leaders.Add(new JsonObject { ["gm_id"] = id, ["lvl"] = 1, ["r"] = leaders.Count + 1, ["s_c"] = counts[id] });
+					}
+					int total = 0;
+					foreach (int count in counts.Values)
+					{
+						total += count;
+					}
+					reply["ei"] = new JsonObject
+					{
+						["id"] = communityId,
+						["s"] = now < (double)communityEvent["end"] ? 1 : 3,
+						["st"] = (double)communityEvent["start"],
+						["s_c"] = total,
+						["pi"] = new JsonObject { ["gm_id"] = gameId, ["lvl"] = 1, ["r"] = ranked.IndexOf(gameId) + 1, ["s_c"] = counts.GetValueOrDefault(gameId) },
+						["lpi"] = leaders
+					};
+					break;
 				case 163: // SCM_DEVICE_MEM_CHECK
 					reply["is_synched"] = mSavedGames.ContainsKey(gameId);
 					break;
@@ -360,6 +403,19 @@ namespace GameServer
 				answer["items"] = mGifts.TryGetValue(gameId, out JsonArray waiting) ? waiting.DeepClone() : new JsonArray();
 			}
 			return answer;
+		}
+
+		/// <summary>The community event of com_evt_infos with the id, or null.</summary>
+		JsonNode CommunityEventConfig(int inId)
+		{
+			foreach (JsonNode communityEvent in JsonNode.Parse(File.ReadAllText(Path.Combine(mConfigFolder, "com_evt_infos.json")))["events"].AsArray())
+			{
+				if ((int)communityEvent["id"] == inId)
+				{
+					return communityEvent;
+				}
+			}
+			return null;
 		}
 
 		JsonArray HelpRequestsOf(string inGameId)
