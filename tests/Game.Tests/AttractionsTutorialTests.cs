@@ -158,13 +158,12 @@ namespace Game.Tests
 				Assert.Equal("JUKEBOX", PlayerRun.TextOf(screen, 13231));
 			}
 		}
-	
 
 		/// <summary>
-		/// A returning player (with a grill and a table, without which the game does not save)
-		/// with a new recipe of a cuisine (7013): the restaurant opens with the cuisine's intro (its
-		/// texts and recipe); its close (#10096) closes it, and the game's next save records the
-		/// intro as shown, so it is not shown again.
+		/// A returning player (a grill for the soup station, and a table: without them the game does
+		/// not save) with a new recipe of a cuisine (7013): the restaurant opens with the cuisine's
+		/// intro (its texts and recipe); its close (#10096) closes it, and the game's next save
+		/// records the intro as shown, so it is not shown again.
 		/// </summary>
 		[Fact]
 		public void CuisineIntroShowsForANewCuisineAndIsRecordedAsShownWhenClosed()
@@ -173,8 +172,8 @@ namespace Game.Tests
 			{
 				inProfile["u_score"]["level"] = 2;
 				inProfile["game_state"]["new_recipes"] = new JsonArray(7013);
-				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 3, ["entity_id"] = 3001, ["o_position"] = new JsonArray(112, 140) });
-				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 10, ["entity_id"] = 1010, ["o_position"] = new JsonArray(110, 119) });
+				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 3, ["entity_id"] = 3001, ["o_position"] = new JsonArray(106, 136) });
+				inProfile["objects"][0]["entity_id"] = 1010;
 			}))
 			{
 				screen = run.WaitFor("\"CUIS_INTRO_001_DESC1\"", 3000);
