@@ -1009,8 +1009,8 @@ namespace StarChef
 					break;
 				}
 			
-			case 7003:
-			case 7004: {
+			case SCDefines.SC_STORAGE_FULL_OK_BUTTON_TAG:
+			case SCDefines.SC_STORAGE_FULL_CANCEL_BUTTON_TAG: {
 					// The storage-full dialog receives these taps even when hidden. Only its
 					// presence is checked.
 					SCStorageFullDialog storageFullDialog = renderElement.ChildWithTag<SCStorageFullDialog> (15025, false);
@@ -1920,6 +1920,14 @@ namespace StarChef
 					break;
 			}
 
+			case 12436:{
+					SCSpecialEventCompletionCreditDialog scSpecialEventCompletionCreditDialog = renderElement.ChildWithTag<SCSpecialEventCompletionCreditDialog> (15082, false);
+					if (scSpecialEventCompletionCreditDialog != null) {
+							scSpecialEventCompletionCreditDialog.HandleTouchEndEvent (control);
+					}
+					break;
+			}
+
 			case 12490:{
 					SCSpecialEventFailureDialog scSpecialEventFailureDialog = renderElement.ChildWithTag<SCSpecialEventFailureDialog> (15084, false);
 					if (scSpecialEventFailureDialog != null) {
@@ -2024,6 +2032,10 @@ namespace StarChef
 
 			case 12450:
 				{
+					if (SCSpecialEventGoalManager.Instance.GetSpecialEventGoalId () != 0) {
+						ShowSpecialGoalEventScene (false);
+						break;
+					}
 					ShowDailyChallengeGoalScene (false);
 					break;
 				}

@@ -88,5 +88,97 @@ namespace Game.Tests
 				Assert.Equal((coins - 60).ToString(), PlayerRun.TextOf(screen, 6003));
 			}
 		}
+
+		/// <summary>
+		/// The table sets: the basic table bought and placed in the dining room for its price.
+		/// </summary>
+		[Fact]
+		public void ATableSetIsBoughtAndPlaced()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen))
+			{
+				int coins = int.Parse(PlayerRun.TextOf(screen, 6003));
+				run.Tap(5010, 90);
+				screen = run.Tap(5014, 90);
+				Assert.Equal("BASIC_TABLE", PlayerRun.TextOf(screen, 6223));
+				run.Tap(5221, 90);
+				screen = run.Tap(13011, 90);
+				Assert.Equal((coins - 100).ToString(), PlayerRun.TextOf(screen, 6003));
+			}
+		}
+
+		/// <summary>A table set placed short of its price gets the out-of-currency dialog, and the coins stay.</summary>
+		[Fact]
+		public void ATableSetWithoutTheCoinsIsRefused()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile => profile["u_score"]["coins"] = 50))
+			{
+				run.Tap(5010, 90);
+				run.Tap(5014, 90);
+				run.Tap(5221, 90);
+				screen = run.Tap(13011, 90);
+				Assert.Contains("SCOutOfCurrencyDialog", screen);
+				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
+			}
+		}
+
+		/// <summary>
+		/// The plot beside the restaurant: its for-sale sign bought for the plot's price, built over
+		/// its time, and opened to the map.
+		/// </summary>
+		[Fact]
+		public void APlotBesideTheRestaurantIsBoughtBuiltAndOpened()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen))
+			{
+				int coins = int.Parse(PlayerRun.TextOf(screen, 6003));
+				int sign = ObjectWithChild(screen, 20551);
+				// The plot lies right of the restaurant: the map is dragged to bring its sign out from
+				// under the side buttons.
+				screen = run.Drag(700, 400, 400, 400);
+				screen = RestaurantTests.TapObject(run, screen, sign);
+				Assert.Equal("500", PlayerRun.TextOf(screen, 6285));
+				screen = run.Tap(5281, 60);
+				Assert.Equal((coins - 500).ToString(), PlayerRun.TextOf(screen, 6003));
+
+				screen = RestaurantTests.TapObject(run, screen, sign);
+				Assert.Matches(@"^\d+s$", PlayerRun.TextOf(screen, 6281));
+				screen = run.WaitUntil(s => !s.Contains("SCTerrainConstructingScene"), 60000, "the construction never ended");
+				// Built (a moment after the panel's count ends), a tap cuts the ribbon: the plot opens
+				// and its sign leaves the map.
+				for (int taps = 0; screen.Contains("CControlElement #" + sign + " @") && taps < 40; taps++)
+				{
+					screen = RestaurantTests.TapObject(run, screen, sign);
+				}
+				Assert.DoesNotContain("CControlElement #" + sign + " @", screen);
+			}
+		}
+
+		/// <summary>
+		/// The backyard: a tap on an empty soil plot opens the backyard store; the tomato bought, a
+		/// tap on the plot sows it, its seed paid in water (the goodies, 10 to 4); a second plot, with
+		/// too little water left, gets the out-of-currency dialog.
+		/// </summary>
+		[Fact]
+		public void ASeedIsSownForItsWaterAndWithoutWaterIsRefused()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile =>
+			{
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 6, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(110, 146) });
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 7, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(112, 146) });
+			}))
+			{
+				screen = RestaurantTests.TapObject(run, screen, 6);
+				Assert.Equal("TOMATO", PlayerRun.TextOf(screen, 6605));
+				screen = run.Tap(5609, 90);
+				screen = RestaurantTests.TapObject(run, screen, 6);
+				Assert.Contains(" #50102 @", screen);
+				screen = run.WaitUntil(s => PlayerRun.TextOf(s, 6005) == "4/10", 600, "the seed's water was never paid");
+
+				screen = RestaurantTests.TapObject(run, screen, 7);
+				Assert.Contains("SCOutOfCurrencyDialog", screen);
+				Assert.Equal("4/10", PlayerRun.TextOf(screen, 6005));
+			}
+		}
 	}
 }

@@ -183,7 +183,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A player at level 5 with 3 chef hats buys the decorative store's hat-priced trophy (2 hats,
-		/// beyond the potted plant on the cover flow): placed, it takes 2 hats, and the next trophy
+		/// the floor tab's last item on the cover flow): placed, it takes 2 hats, and the next trophy
 		/// comes up to be placed; with 1 hat left it is not placed, and the store opens on its chef
 		/// hats packs.
 		/// </summary>
@@ -199,9 +199,13 @@ namespace Game.Tests
 				run.Tap(5010, 90);
 				run.Tap(5016, 90);
 				screen = run.Tap(5202, 60);
-				(float x, float y) = BuildingTests.PointOfName(screen, "potted_plant");
-				screen = run.Tap(x, y, 60);
-				(x, y) = BuildingTests.PointOfName(screen, "chef_hat_trophy");
+				// The cover flow shows the items beside the picked one: the farthest is picked until the trophy shows.
+				for (int step = 0; step < 5 && !screen.Contains("chef_hat_trophy"); step++)
+				{
+					Match farthest = Regex.Matches(screen, @"a_3_\d+_\w+\.png_100 @\((-?\d+), (-?\d+)\)").OrderBy(m => int.Parse(m.Groups[1].Value)).Last();
+					screen = run.Tap(int.Parse(farthest.Groups[1].Value), int.Parse(farthest.Groups[2].Value), 60);
+				}
+				(float x, float y) = BuildingTests.PointOfName(screen, "chef_hat_trophy");
 				screen = run.Tap(x, y, 60);
 				Assert.Equal("CHEF_HAT_TROPHY", PlayerRun.TextOf(screen, 6080));
 				Assert.Equal("2", PlayerRun.TextOf(screen, 15800300));
@@ -220,8 +224,8 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>The offer wall: the map's second object (after the chef statue), so the second the game numbers.</summary>
-		const int kOfferWall = 1002;
+		/// <summary>The offer wall: the map's third object (after the chef statue and the supermarket), so the third the game numbers.</summary>
+		const int kOfferWall = 1003;
 
 		/// <summary>
 		/// A player at the offer wall's level (5) finds it on the map; with no offers at the
