@@ -102,10 +102,10 @@ namespace Game.Tests
 		/// </summary>
 		static List<int> GameMadeObjects(string inScreen)
 		{
-			return Regex.Matches(Map(inScreen), @"CControlElement #(\d+) @").Select(m => int.Parse(m.Groups[1].Value)).Where(id => id > 1000 && id < 20000).OrderBy(id => id).Skip(kMapObjects).ToList();
+			return Regex.Matches(Map(inScreen), @"CControlElement #(\d+) @").Select(m => int.Parse(m.Groups[1].Value)).Where(id => id > 1000 + kMapObjects && id < 20000).OrderBy(id => id).ToList();
 		}
 
-		/// <summary>How many objects the map's Objects layer places (they take the first static ids).</summary>
+		/// <summary>How many objects the map's Objects layer places (they take the first static ids, shown or not).</summary>
 		static readonly int kMapObjects = JsonNode.Parse(File.ReadAllText(Path.Combine(RestaurantTests.AssetsFolder(), "maps", "final_terrain_level.json")))["layers"].AsArray()
 			.First(layer => (string)layer["name"] == "Objects")["data"].AsArray().Count(tile => (int)tile != 0);
 

@@ -183,7 +183,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A player at level 5 with 3 chef hats buys the decorative store's hat-priced trophy (2 hats,
-		/// beyond the potted plant on the cover flow): placed, it takes 2 hats, and the next trophy
+		/// the floor tab's last item on the cover flow): placed, it takes 2 hats, and the next trophy
 		/// comes up to be placed; with 1 hat left it is not placed, and the store opens on its chef
 		/// hats packs.
 		/// </summary>
