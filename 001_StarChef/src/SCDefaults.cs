@@ -527,7 +527,7 @@ namespace StarChef
 		public const uint SC_ORNAMENT_CHRISTMAS_TREE_BAL2_ENTITY_ID = 3903;
 		public const uint SC_PRAWN_ITEM_ID = 5050;
 		public const uint SC_VIDEO_AD_OBJECTIVE_ID = 11050;
-		public const uint SC_OFFER_WALL_OBJECTIVE_ID = 11051;
+		public const uint SC_OFFER_WALL_OBJECTIVE_ID = 10115;
 
 		/// <summary>
 		/// The catering areas (terrain groups 33 and 34, and a third), whose trucks drive the
@@ -596,7 +596,7 @@ namespace StarChef
 			SC_SG_CONG_DLG_HDR_TXT = 96314,
 			SC_SG_CONG_DLG_TXT = 96315,
 			SC_SG_CONG_DLG_TXT_DECOR_NAME = 96316,
-			SC_SG_CRED_DLG_BTN = 96317,
+			SC_SG_CRED_DLG_BTN = 12436,
 			SC_SG_CRED_DLG_DESC_TXT_1 = 96318,
 			SC_SG_CRED_DLG_DESC_TXT_2 = 96319,
 			SC_SG_CRED_DLG_ELEM_COINS_ICON = 96320,
@@ -613,7 +613,7 @@ namespace StarChef
 			SC_SG_CRED_DLG_TXT = 96331,
 			SC_SG_CRED_DLG_TXT_COINS_VALUE = 96332,
 			SC_SG_CRED_DLG_TXT_XP_VALUE = 96333,
-			SC_SG_FAIL_DLG_BTN = 96334,
+			SC_SG_FAIL_DLG_BTN = 12490,
 			SC_SG_FAIL_DLG_DESC_TXT_1 = 96335,
 			SC_SG_FAIL_DLG_DESC_TXT_2 = 96336,
 			SC_SG_FAIL_DLG_ELEM_DECOR = 96337,

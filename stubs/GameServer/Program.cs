@@ -9,9 +9,10 @@
 // purchase it is told of, but those a test reported itself (ReceiptsForTest). Its players are
 // each other's friends: a player's friend list holds the other saved games (their restaurant
 // name, level and star), a gift sent to a friend waits in the friend's gift list until the
-// friend has received it, a player's likes are the players who liked the restaurant, and a
-// player's help requests wait for a friend to serve them. A player's food truck is stocked with
-// five of each good its orders need (or its level's goods), each bought once.
+// friend has received it, a player's likes are the players who liked the restaurant (with the
+// counts of the friends' visits to it), and a player's help requests wait for a friend to serve
+// them. A player's food truck is stocked with five of each good its orders need (or its level's
+// goods), each bought once.
 //   dotnet run --project stubs/GameServer [-- PORT]     (default 8642; the client's URL is
 //   http://127.0.0.1:PORT/, given to it through GAME_SERVER_URL)
 using System;
@@ -45,9 +46,13 @@ namespace GameServer
 		int mGiftCount;
 		/// <summary>Each restaurant's likers (game ids), in the order they liked it.</summary>
 		readonly Dictionary<string, List<string>> mLikers = new Dictionary<string, List<string>>();
+		/// <summary>Each restaurant's visits: when another player opened it.</summary>
+		readonly Dictionary<string, List<double>> mVisits = new Dictionary<string, List<double>>();
 		/// <summary>Each player's help requests (m_id, obj_id, slot_id, recp_id, req_type, req_state, req_time, helper_id).</summary>
 		readonly Dictionary<string, JsonArray> mHelpRequests = new Dictionary<string, JsonArray>();
 		int mHelpRequestCount;
+		/// <summary>Each community event's counts given, by player (game id).</summary>
+		readonly Dictionary<int, Dictionary<string, int>> mCommunityCounts = new Dictionary<int, Dictionary<string, int>>();
 
 		/// <summary>
 		/// For tests only: the store receipts of the purchases a test reported itself
@@ -187,6 +192,14 @@ namespace GameServer
 					if (mSavedGames.TryGetValue(friendId, out JsonObject friendGame))
 					{
 						reply["game_data"] = friendGame["game_data"]?.DeepClone();
+						if (friendId != gameId)
+						{
+							if (!mVisits.ContainsKey(friendId))
+							{
+								mVisits[friendId] = new List<double>();
+							}
+							mVisits[friendId].Add(now);
+						}
 					}
 					else
 					{
@@ -303,6 +316,11 @@ namespace GameServer
 					}
 					reply["likes"] = likers.Count;
 					reply["likers"] = likers;
+					List<double> visits = mVisits.TryGetValue(gameId, out List<double> times) ? times : new List<double>();
+					double today = Math.Floor(now / 86400) * 86400;
+					reply["vistor_cnt_tdy"] = visits.FindAll(time => time >= today).Count;
+					reply["vistor_cnt_wek"] = visits.FindAll(time => time >= today - 6 * 86400).Count;
+					reply["vistor_cnt_all"] = visits.Count;
 					break;
 				case 142: // SCM_HELP_REQ_GET_LIST: the requests of the player named (a friend visited) or of this player
 				case 144: // SCM_HELP_REQ_CHECK_STATUS
@@ -337,6 +355,47 @@ namespace GameServer
 					served["req_state"] = data["req_state"]?.DeepClone();
 					served["helper_id"] = new JsonObject { ["u"] = gameId, ["rn"] = helper["name"]?.DeepClone(), ["lvl"] = helper["level"]?.DeepClone(), ["str"] = helper["star"]?.DeepClone() };
 					break;
+				case 173: // SCM_COM_EVENT_INFO: the community event named, with this player's and the top contributors' counts
+				case 174: // SCM_COM_EVENT_STATUS
+				case 175: // SCM_COM_EVENT_UPDATE: this player's count given so far, kept
+					JsonNode communityEvent = CommunityEventConfig((int?)data["e_id"] ?? 0);
+					if (communityEvent == null)
+					{
+						reply["status"] = 302;
+						break;
+					}
+					int communityId = (int)communityEvent["id"];
+					if (!mCommunityCounts.ContainsKey(communityId))
+					{
+						mCommunityCounts[communityId] = new Dictionary<string, int>();
+					}
+					Dictionary<string, int> counts = mCommunityCounts[communityId];
+					if (type == 175)
+					{
+						counts[gameId] = Math.Max(counts.GetValueOrDefault(gameId), (int?)data["s_c"] ?? 0);
+					}
+					List<string> ranked = new List<string>(counts.Keys);
+					ranked.Sort((a, b) => counts[b].CompareTo(counts[a]));
+					JsonArray leaders = new JsonArray();
+					foreach (string id in ranked)
+					{
+						leaders.Add(new JsonObject { ["gm_id"] = id, ["lvl"] = 1, ["r"] = leaders.Count + 1, ["s_c"] = counts[id] });
+					}
+					int total = 0;
+					foreach (int count in counts.Values)
+					{
+						total += count;
+					}
+					reply["ei"] = new JsonObject
+					{
+						["id"] = communityId,
+						["s"] = now < (double)communityEvent["end"] ? 1 : 3,
+						["st"] = (double)communityEvent["start"],
+						["s_c"] = total,
+						["pi"] = new JsonObject { ["gm_id"] = gameId, ["lvl"] = 1, ["r"] = ranked.IndexOf(gameId) + 1, ["s_c"] = counts.GetValueOrDefault(gameId) },
+						["lpi"] = leaders
+					};
+					break;
 				case 163: // SCM_DEVICE_MEM_CHECK
 					reply["is_synched"] = mSavedGames.ContainsKey(gameId);
 					break;
@@ -360,6 +419,19 @@ namespace GameServer
 				answer["items"] = mGifts.TryGetValue(gameId, out JsonArray waiting) ? waiting.DeepClone() : new JsonArray();
 			}
 			return answer;
+		}
+
+		/// <summary>The community event of com_evt_infos with the id, or null.</summary>
+		JsonNode CommunityEventConfig(int inId)
+		{
+			foreach (JsonNode communityEvent in JsonNode.Parse(File.ReadAllText(Path.Combine(mConfigFolder, "com_evt_infos.json")))["events"].AsArray())
+			{
+				if ((int)communityEvent["id"] == inId)
+				{
+					return communityEvent;
+				}
+			}
+			return null;
 		}
 
 		JsonArray HelpRequestsOf(string inGameId)
