@@ -183,5 +183,32 @@ namespace Game.Tests
 				Assert.Equal("4/10", PlayerRun.TextOf(screen, 6005));
 			}
 		}
+	
+		/// <summary>
+		/// Redesign (#2003): a tap on the serving counter takes it up with its placement controls, a
+		/// drag moves it left on the map, #13011 puts it down there, and done (#2006) brings the
+		/// restaurant back with the counter standing at its new place.
+		/// </summary>
+		[Fact]
+		public void APlacedObjectIsMovedInRedesign()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen))
+			{
+				run.Tap(2003, 60);
+				screen = RestaurantTests.TapObject(run, screen, 4);
+				(float x, float y) = RestaurantTests.CentreOf(screen, 4);
+				float stationX = RestaurantTests.CentreOf(screen, 1).x;
+				screen = run.Drag(x, y, x - 70, y, 60);
+				float movedX = RestaurantTests.CentreOf(screen, 4).x;
+				// The counter moves, not the map under it.
+				Assert.True(movedX < x - 40, "the counter never moved\n" + screen);
+				Assert.Equal(stationX, RestaurantTests.CentreOf(screen, 1).x);
+				screen = run.Tap(13011, 60);
+				Assert.DoesNotContain(" #13011 @", screen);
+				screen = run.Tap(2006, 60);
+				Assert.DoesNotContain(" #13109 @", screen);
+				Assert.Equal(movedX, RestaurantTests.CentreOf(screen, 4).x);
+			}
+		}
 	}
 }
