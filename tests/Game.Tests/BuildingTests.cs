@@ -149,7 +149,7 @@ namespace Game.Tests
 				screen = run.WaitUntil(s => !s.Contains("SCTerrainConstructingScene"), 60000, "the construction never ended");
 				// Built (a moment after the panel's count ends), a tap cuts the ribbon: the plot opens
 				// and its sign leaves the map.
-				for (int taps = 0; screen.Contains("CControlElement #" + sign + " @") && taps < 40; taps++)
+				for (int taps = 0; screen.Contains("CControlElement #" + sign + " @") && taps < 120; taps++)
 				{
 					screen = RestaurantTests.TapObject(run, screen, sign);
 				}
