@@ -116,15 +116,21 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// In the restaurant, a tap on the object the game made that inPick picks (GameMadeObjects)
-		/// until the screen shows the text; the screen then.
+		/// In the restaurant, taps on the object the game made that inPick picks (GameMadeObjects)
+		/// until the screen shows the text (a vehicle takes taps once parked); the screen then.
 		/// </summary>
 		static string TapGameMadeObject(PlayerRun inRun, Func<List<int>, int> inPick, string inText, out int outObject)
 		{
 			int id = outObject = inPick(GameMadeObjects(Restaurant(inRun)));
-			(float x, float y) = PlayerRun.PointOf(Map(PanTo(inRun, id)), id);
-			inRun.Tap(x, y, 60);
-			return inRun.WaitFor(inText, 600);
+			return inRun.WaitUntil(screen =>
+			{
+				if (!screen.Contains(inText))
+				{
+					(float x, float y) = PlayerRun.PointOf(Map(PanTo(inRun, id)), id);
+					inRun.Tap(x, y, 60);
+				}
+				return screen.Contains(inText);
+			}, 1200, "the screen never showed " + inText);
 		}
 
 		/// <summary>The catering van's screen point.</summary>
