@@ -726,7 +726,7 @@ namespace StarChef {
 			}
 			
 			//Daily Calendar Event
-			aContent = GET_CONTENT("/assets/config/cal_evnt_infos.gz");
+			aContent = GET_CONTENT("assets/config/cal_evnt_infos.gz");
 			if (aContent.Length > 0) {
 				Dictionary<string, object> aJson = (Dictionary<string, object>)SCUtilities.Deserialize(aContent);
 				SCDailyCalendarEventConfigManager.Instance.InitFromJSON(aJson);

@@ -77,5 +77,24 @@ namespace Game.Tests
 				run.WaitUntil(s => PlayerRun.TextOf(s, 6006) == "43/100", 3000, "the XP never rose by the reward");
 			}
 		}
+
+		/// <summary>
+		/// The chef challenge's coming soon: two hours before the calendar event of cal_evnt_infos
+		/// (id 1) the main menu shows its coming-soon control (#15197); a tap opens the coming-soon
+		/// dialog with the time left to the event's start (#16175), its OK (#15178) closes it.
+		/// </summary>
+		[Fact]
+		public void ChefChallengeComingSoonShowsTheTimeLeftToTheNextEvent()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, null, server => server.ClockOffsetForTest = 1796083200 - 7200 - DateTimeOffset.UtcNow.ToUnixTimeSeconds()))
+			{
+				screen = run.Tap(15197, 100);
+				Assert.Contains("SCDailyCalendarComingSoonDialog", screen);
+				Assert.StartsWith("01:5", PlayerRun.TextOf(screen, 16175));
+
+				screen = run.Tap(15178, 100);
+				Assert.DoesNotContain("SCDailyCalendarComingSoonDialog", screen);
+			}
+		}
 	}
 }
