@@ -187,12 +187,13 @@ namespace Game.Tests
 		/// <summary>
 		/// Redesign (#2003): a tap on the serving counter takes it up with its placement controls, a
 		/// drag moves it left on the map, #13011 puts it down there, and done (#2006) brings the
-		/// restaurant back with the counter standing at its new place.
+		/// restaurant back with the counter standing at its new place, which the saved game keeps
+		/// (a grill and a table beside it: without them the game does not save).
 		/// </summary>
 		[Fact]
 		public void APlacedObjectIsMovedInRedesign()
 		{
-			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen))
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, RedesignTests.SavingRestaurant))
 			{
 				run.Tap(2003, 60);
 				screen = RestaurantTests.TapObject(run, screen, 4);
@@ -208,6 +209,7 @@ namespace Game.Tests
 				screen = run.Tap(2006, 60);
 				Assert.DoesNotContain(" #13109 @", screen);
 				Assert.Equal(movedX, RestaurantTests.CentreOf(screen, 4).x);
+				run.WaitUntil(s => (int)RedesignTests.SavedObject(run, 4)["o_position"][0] < 112, 6000, "the saved game never moved the counter");
 			}
 		}
 	}
