@@ -204,11 +204,11 @@ namespace Game.Tests
 				screen = TapObject(run, screen, kStation);
 				Assert.Matches("#93009[^\n]*Text \"2\"[\\s\\S]*#93036[^\n]*Text \"/2\"[\\s\\S]*#93009[^\n]*Text \"1\"", screen);
 				screen = run.Tap(5151);
-				Assert.Matches("^[0-9]s$", PlayerRun.TextOf(screen, 6163));
+				Assert.Matches("^[0-9]+s$", PlayerRun.TextOf(screen, 6163));
 
 				// The slot shows READY once its time is up; the station holds the dish a second later
 				// (its whole seconds left below zero).
-				WaitInRealTime(run, "Text \"READY\"", 10);
+				WaitInRealTime(run, "Text \"READY\"", 20);
 				System.Threading.Thread.Sleep(1500);
 				screen = run.Tap(5140);
 				screen = TapObject(run, screen, kStation);
@@ -254,7 +254,7 @@ namespace Game.Tests
 
 				screen = TapObject(run, screen, kStation);
 				run.Tap(5151);
-				WaitInRealTime(run, "Text \"READY\"", 10);
+				WaitInRealTime(run, "Text \"READY\"", 20);
 				System.Threading.Thread.Sleep(1500);
 				screen = run.Tap(5140);
 				screen = TapObject(run, screen, kStation);

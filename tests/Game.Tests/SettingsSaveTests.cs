@@ -265,9 +265,9 @@ namespace Game.Tests
 			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile => profile["game_state"]["cooked_once"] = new JsonArray(7001)))
 			{
 				RestaurantTests.TapObject(run, screen, 1);
-				// The soup cooks for 3 s of the device's clock: the game is left at once.
+				// The soup cooks for 10 s of the device's clock: the game is left at once.
 				run.Tap(5151, 5);
-				run.Tap(5140, 5);
+				run.Back(1);
 				run.Back();
 				Assert.Matches("notification \\d+ held: in \\d+ s, Star Chef: Your ROASTED_TOMATO_SOUP is ready!", HeldSinceLastCancel(run.WaitForEnd()));
 			}

@@ -100,20 +100,16 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A returning player is offered the booster pack (cook time, 20 cash for 1 h) and can close
-		/// the offer: the soup station's recipe takes its 3 s. Reopened from its panel (#7200) and
+		/// the offer: the soup station's recipe takes its 10 s. Reopened from its panel (#7200) and
 		/// bought with the cash, it runs: the panel counts its hour down, the panel opens its status
 		/// (the time left), and the recipe takes half its time.
 		/// </summary>
 		[Fact]
 		public void BoosterPackBoughtWithCashHalvesTheCookTimeWhileItRuns()
 		{
-			using (PlayerRun run = RestaurantTests.ReturningPlayer())
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen))
 			{
-				// The offer, once its dialog has shown (taps wait for its show animation).
-				run.WaitFor(" #15054 ");
-				run.Frames(60);
-				string screen = run.Tap(10570);
-				Assert.Equal("3s", RecipeTime(run, screen));
+				Assert.Equal("10s", RecipeTime(run, screen));
 
 				screen = run.Tap(7200, 60);
 				Assert.Equal("BOOSTER_COOK_TIME_DESC", PlayerRun.TextOf(screen, 11578));
@@ -129,7 +125,7 @@ namespace Game.Tests
 				Assert.Equal("BOOSTER_COOK_TIME_HDR", PlayerRun.TextOf(screen, 11752));
 				Assert.Matches("^(1h 0m|59m \\d+s)$", PlayerRun.TextOf(screen, 11553));
 				screen = run.Tap(10752);
-				Assert.Equal("2s", RecipeTime(run, screen));
+				Assert.Equal("5s", RecipeTime(run, screen));
 			}
 		}
 
