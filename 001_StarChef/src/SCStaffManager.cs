@@ -13,11 +13,11 @@ namespace StarChef
 	{
 		protected List<uint> mStaff = new List<uint>();
 
-		/// <summary>The actor entity with inEntityID, or else the first actor whose sub type is the role.</summary>
+		/// <summary>The actor entity with inEntityID, or for 0 the first actor whose sub type is the role.</summary>
 		protected static SCCharacterEntity GetStaffEntity(uint inEntityID, SCCharacterRole inRole)
 		{
 			SCCharacterEntity entity = (inEntityID > 0) ? SCGameEntityManager.Instance.GetGameEntity(inEntityID) as SCCharacterEntity : null;
-			if (entity == null)
+			if (inEntityID == 0)
 			{
 				foreach (SCGameEntity actor in SCGameEntityManager.Instance.GetGameEntities(SCGameEntityTypes.eSCGameEntityTypeActor, (int)inRole).Values)
 				{

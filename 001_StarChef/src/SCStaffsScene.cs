@@ -18,7 +18,9 @@ namespace StarChef
 			{
 				return GetUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeActor, (int)SCCharacterRole.Chef);
 			}
+			// A waiter works once (SCWaiterManager.SpawnNewWaiter): those at work are not offered.
 			List<SCGameEntity> items = GetUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeActor, (int)SCCharacterRole.Waiter);
+			items.RemoveAll(waiter => SCGameObjectManager.Instance.GetGameObjectsOfEntityId(waiter.GetEntityID()).Count > 0);
 			items.AddRange(GetUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeActor, (int)SCCharacterRole.Cleaner));
 			items.AddRange(GetUnlockedEntities(SCGameEntityTypes.eSCGameEntityTypeActor, (int)SCCharacterRole.Gardener));
 			return items;
@@ -51,7 +53,7 @@ namespace StarChef
 		/// <summary>
 		/// The selected staff member is paid for in coins (in cash when it has no coin price) and
 		/// set to work where the map puts it (a chef at a cooking station of its appliance without
-		/// one); short of the price, the out-of-currency dialog answers and nothing is paid.
+		/// one, the third waiter at its place); short of the price, the out-of-currency dialog answers and nothing is paid.
 		/// </summary>
 		private void HireSelectedItem()
 		{
@@ -77,7 +79,15 @@ namespace StarChef
 				SCUserDetailsManager.Instance.SpendCoins(price);
 			}
 			SCAudioManager.SC_PLAY_SFX("tap");
-			SCUserInterfaceManager.Instance().GetGameScene().AddObjectToTileMap(item.GetEntityType(), item.GetEntityID(), true);
+			if (item.GetEntityID() == (uint)SCGameEntityId.eSCGameEntityIdThirdWaiter)
+			{
+				SCUserDetailsManager.Instance.SetHasHiredThirdWaiter(true);
+				SCGameObjectManager.Instance.CheckAndSpownWaiters();
+			}
+			else
+			{
+				SCUserInterfaceManager.Instance().GetGameScene().AddObjectToTileMap(item.GetEntityType(), item.GetEntityID(), true);
+			}
 			CloseDialog();
 			SCUserDetailsManager.Instance.UpdatedStarUpGoals();
 		}

@@ -1,4 +1,5 @@
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -48,6 +49,28 @@ namespace Game.Tests
 				screen = run.Tap(5185, 60);
 				Assert.Equal("NOT_ENOUGH_COINS", PlayerRun.TextOf(screen, 6541));
 				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
+			}
+		}
+
+		/// <summary>
+		/// The staff tab (#12168) lists the waiters (actors of the waiter role): the third waiter at
+		/// its price; hire (#5185) pays it from the coins and the third waiter joins the default one.
+		/// </summary>
+		[Fact]
+		public void HiredThirdWaiterIsPaidForAndJoinsTheDefaultWaiter()
+		{
+			using (PlayerRun run = Start(out string screen, new JsonObject { ["level"] = 2, ["xp"] = 0, ["coins"] = 350 }))
+			{
+				int staff = Regex.Matches(screen, " #11202 ").Count;
+				run.Tap(5010, 60);
+				run.Tap(5015, 60);
+				screen = run.Tap(12168, 60);
+				Assert.Equal("THIRD_WAITER", PlayerRun.TextOf(screen, 6180));
+				Assert.Equal("300", PlayerRun.TextOf(screen, 6183));
+
+				screen = run.Tap(5185, 60);
+				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
+				Assert.Equal(staff + 1, Regex.Matches(screen, " #11202 ").Count);
 			}
 		}
 
