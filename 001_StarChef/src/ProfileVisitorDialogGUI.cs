@@ -7,7 +7,8 @@ namespace StarChef
 	/// </summary>
 	public enum ProfileVisitorDialogGUI
 	{
-		kProf_Visitor_BtnOky = 2500100,
+		/// <summary>The tag the interface scene hands on to this dialog (its case 12000).</summary>
+		kProf_Visitor_BtnOky = 12000,
 		kProf_Visitor_Day = 2500200,
 		kProf_Visitor_DayVal = 2500300,
 		kProf_Visitor_Error = 2500400,
