@@ -89,8 +89,8 @@ namespace StarChef
 		public const string WATER_REFILL_SCENE_PREFAB_NAME = "main_ui/water_refill_scene";
 		public const int kOrderNowCashBuyButtonTag = 4812200;
 		public const int kOrderNowCashOrderTag = 4812500;
-		public const int kOrderNowOrderNowCashButtonTag = 4813800;
-		public const int kOrderNowOrderNowNoCashButtonTag = 4813900;
+		public const int kOrderNowOrderNowCashButtonTag = (int)SCOrderNowSceneTags.eSCOrderNowSceneFreeService;
+		public const int kOrderNowOrderNowNoCashButtonTag = (int)SCOrderNowSceneTags.eSCOrderNowSceneFindControl;
 		public const int kOrderNowSelectionTag = 4814000;
 		public const int kOrderNowTabHolder2Tag = 4814302;
 		public const int kOrderNowTabHolder3Tag = 4814303;
@@ -104,7 +104,7 @@ namespace StarChef
 		public const int kOrderNowTabHolder11Tag = 4814311;
 		public const int kOrderNowTabHolder12Tag = 4814312;
 		public const int kOrderNowTabHolder13Tag = 4814313;
-		public const int kOrderNowTabHolderTag = 4814500;
+		public const int kOrderNowTabHolderTag = 4814301;
 		public const int kOrderNowTapIconTag = 4814600;
 		public const int SC_RWRD_BLCK_FIRST_TAG = (int)SCDailyCalendarRedeemRewardSceneTags.eSCDlyCalRedeemRedeemAttribute1;
 		public const int SC_CAL_RDM_MYSTRY_BOX_TAG = (int)SCDailyCalendarRedeemRewardSceneTags.eSCDlyCalRedeemMysteryBox;
@@ -146,7 +146,7 @@ namespace StarChef
 		public const int kOrderNowAppetizerTabTag = (int)SCOrderNowSceneTags.eSCOrderNowSceneAppetizerTab;
 		public const int kOrderNowFindLabelTag = (int)SCOrderNowSceneTags.eSCOrderNowSceneFindText;
 		public const int kOrderNowCashNumberTag = (int)SCOrderNowSceneTags.eSCOrderNowSceneCashText;
-		public const int kOrderNowFreeSerTag = (int)SCOrderNowSceneTags.eSCOrderNowSceneFreeService;
+		public const int kOrderNowFreeSerTag = (int)SCOrderNowSceneTags.eSCOrderNowSceneFreeServiceText;
 		public const int kOrderNowListHolderTag = (int)SCOrderNowSceneTags.eSCOrderNowSceneList;
 		public const int kOrderNowAppetizerListElementTag = (int)SCOrderNowSceneTags.eSCOrderNowSceneAppetizerList;
 		public const int kOrderNowDessertListElementTag = (int)SCOrderNowSceneTags.eSCOrderNowSceneDessertList;

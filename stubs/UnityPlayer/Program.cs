@@ -162,6 +162,8 @@ public class Program
 					"ui/like_anim",
 					"ui/particle_burst_anim",
 					"ui/tutorial_arrow_anim",
+					"terrain/telephone_on_anim",
+					"terrain/telephone_off_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
