@@ -162,6 +162,15 @@ public class Program
 					"ui/like_anim",
 					"ui/particle_burst_anim",
 					"ui/tutorial_arrow_anim",
+					"fortuneguy/m_fortuneguy_idle_01",
+					"fortuneguy/m_fortuneguy_idle_02",
+					"fortuneguy/m_fortuneguy_wear_hat_01",
+					"fortuneguy/m_fortuneguy_wear_hat_02",
+					"fortuneguy/m_fortuneguy_shuffle",
+					"fortuneguy/m_fortuneguy_wait",
+					"fortuneguy/m_fortuneguy_hat",
+					"fortuneguy/m_fortuneguy_reveal_01",
+					"fortuneguy/m_fortuneguy_reveal_02",
 				})
 				{
 					GameObject blank = new GameObject(intro);

@@ -140,7 +140,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>Drags the map until the object's point is well inside the screen; the screen then.</summary>
-		static string PanTo(PlayerRun inRun, int inObjectId)
+		internal static string PanTo(PlayerRun inRun, int inObjectId)
 		{
 			string screen = inRun.Dump();
 			for (int i = 0; i < 10; i++)
