@@ -176,12 +176,15 @@ namespace StarChef
 				if (aInfo.mDayNumber < aDay && (aInfo.mGoalStatus == (int)GoalStatus.Locked || aInfo.mGoalStatus == (int)GoalStatus.Unlocked))
 				{
 					aInfo.mGoalStatus = (int)GoalStatus.MissedGoal;
+					aInfo.mChefHatRewardCount = 0;
 				}
 			}
 			mEventDetail.mDayNumber = aDay;
 			SCDailyCalendarDayInfo aToday = GetDayInfo(aDay);
 			aToday.mGoalStatus = (int)GoalStatus.Unlocked;
 			aToday.mGoalStartTime = Now();
+			// The day's chef hats, shown with its goals and paid when they are done.
+			aToday.mChefHatRewardCount = Config().GetDayChefHatCount(mEventDetail.mEventId);
 
 			mEventDetail.mDailyCalendarEventGoalInfoList.Clear();
 			foreach (object aEntry in Config().GetGoalsForDay(mEventDetail.mEventId, aDay))
@@ -359,7 +362,7 @@ namespace StarChef
 
 		/// <summary>
 		/// Closes the day's goal: a reward day is marked for its reward, the day earns a key to
-		/// collect and the chef hats of the day.
+		/// collect.
 		/// </summary>
 		public void SetDayGoalComplete()
 		{
@@ -370,7 +373,6 @@ namespace StarChef
 				return;
 			}
 			aInfo.mGoalStatus = IsDailyCalendarRewardDay(aDay) ? (int)GoalStatus.AlreadyCompletedForReward : (int)GoalStatus.AlreadyCompleted;
-			aInfo.mChefHatRewardCount = Config().GetDayChefHatCount(mEventDetail.mEventId);
 			mEventDetail.mBlockToCollectCount++;
 			mIsDataUpdated = true;
 		}

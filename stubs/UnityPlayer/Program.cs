@@ -162,6 +162,9 @@ public class Program
 					"ui/like_anim",
 					"ui/particle_burst_anim",
 					"ui/tutorial_arrow_anim",
+					"ui/daily_calendar_date_lock_anim",
+					"ui/daily_calendar_date_block_flipping_anim",
+					"ui/daily_calendar_lock_open_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
