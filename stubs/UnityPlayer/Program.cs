@@ -173,6 +173,9 @@ public class Program
 					"fortuneguy/m_fortuneguy_hat",
 					"fortuneguy/m_fortuneguy_reveal_01",
 					"fortuneguy/m_fortuneguy_reveal_02",
+					"ui/daily_calendar_date_lock_anim",
+					"ui/daily_calendar_date_block_flipping_anim",
+					"ui/daily_calendar_lock_open_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
