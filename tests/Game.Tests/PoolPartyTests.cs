@@ -8,9 +8,9 @@ namespace Game.Tests
 	/// <summary>The pool party, as a returning player with a pool plays it from the `game` start.</summary>
 	public class PoolPartyTests
 	{
-		// The map's objects after the four of the restaurant: the party board (10177), the reward
-		// sign (10176) and the maintenance sign (10172); the pool (10171) is the fourth.
-		const int kBoard = 1005, kReward = 1006, kMaintenance = 1007;
+		// The map's objects after the four of the restaurant: the party board (10177) and the
+		// status board (10162); the pool (10171) follows.
+		const int kBoard = 1005, kStatusBoard = 1006;
 
 		/// <summary>
 		/// A returning player (level 2, the party's tutorial steps done) with two soups and one
@@ -49,10 +49,11 @@ namespace Game.Tests
 		/// recipe in the list), confirmed, each course is supplied from storage (its add); the
 		/// beverage, with the one sushi used by the main course, gets the code's answer, the offer
 		/// to supply it for cash, which supplies it and closes the party's dialogs. The board then
-		/// shows the recipes supplied, the early bonus counting down, and the party starts.
+		/// shows the recipes supplied, the early bonus counting down, and the party starts; the
+		/// status board shows its time left until it ends.
 		/// </summary>
 		[Fact]
-		public void PartyRecipesAreSuppliedFromStorageAndThePartyStarts()
+		public void PartyRecipesAreSuppliedFromStorageAndThePartyRunsItsTime()
 		{
 			using (PlayerRun run = StartPool(out string screen))
 			{
@@ -83,6 +84,17 @@ namespace Game.Tests
 				Assert.Empty(Texts(screen, 15701600));
 				screen = run.Tap(12346, 120);
 				Assert.DoesNotContain("SCPoolPartyRecipePickDialog", screen);
+
+				// While the party runs (its 5 s), the status board shows its time left; once over,
+				// the board opens nothing: the party waits for its reward.
+				screen = TapMapObject(run, screen, kStatusBoard);
+				Assert.Matches(@"^[1-5]s$", PlayerRun.TextOf(screen, 15000800));
+				for (int tries = 0; screen.Contains("SCPoolPartyStatusDialog"); tries++)
+				{
+					Assert.True(tries < 100, "the party never ended");
+					run.Tap(12310, 30);
+					screen = TapMapObject(run, run.Dump(), kStatusBoard);
+				}
 			}
 		}
 
