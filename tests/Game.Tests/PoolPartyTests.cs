@@ -80,18 +80,18 @@ namespace Game.Tests
 				Assert.DoesNotContain("SCPoolPartyRecipePickDialog", screen);
 
 				screen = TapMapObject(run, screen, kBoard);
-				Assert.Matches(@"^29m \d+s$", PlayerRun.TextOf(screen, 15700800));
+				Assert.Matches(@"^2\dm \d+s$", PlayerRun.TextOf(screen, 15700800));
 				Assert.Empty(Texts(screen, 15701600));
 				screen = run.Tap(12346, 120);
 				Assert.DoesNotContain("SCPoolPartyRecipePickDialog", screen);
 
-				// While the party runs (its 5 s), the status board shows its time left; once over,
+				// While the party runs (its 30 s), the status board shows its time left; once over,
 				// the board opens nothing: the party waits for its reward.
 				screen = TapMapObject(run, screen, kStatusBoard);
-				Assert.Matches(@"^[1-5]s$", PlayerRun.TextOf(screen, 15000800));
+				Assert.Matches(@"^\d+s$", PlayerRun.TextOf(screen, 15000800));
 				for (int tries = 0; screen.Contains("SCPoolPartyStatusDialog"); tries++)
 				{
-					Assert.True(tries < 100, "the party never ended");
+					Assert.True(tries < 300, "the party never ended");
 					run.Tap(12310, 30);
 					screen = TapMapObject(run, run.Dump(), kStatusBoard);
 				}
