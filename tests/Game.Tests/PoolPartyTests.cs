@@ -29,10 +29,10 @@ namespace Game.Tests
 			});
 		}
 
-		/// <summary>A tap at a map object (the point the dump prints for it under the map's Objects layer); the screen after it.</summary>
-		static string TapMapObject(PlayerRun inRun, string inScreen, int inObjectId)
+		/// <summary>A tap at a map object (the map panned to it; the point the dump prints for it under the map's Objects layer); the screen after it.</summary>
+		static string TapMapObject(PlayerRun inRun, int inObjectId)
 		{
-			(float x, float y) = PlayerRun.PointOf(inScreen.Substring(inScreen.IndexOf(" Objects @")), inObjectId);
+			(float x, float y) = PlayerRun.PointOf(EventsTests.Map(EventsTests.PanTo(inRun, inObjectId)), inObjectId);
 			return inRun.Tap(x, y, 60);
 		}
 
@@ -57,7 +57,7 @@ namespace Game.Tests
 		{
 			using (PlayerRun run = StartPool(out string screen))
 			{
-				TapMapObject(run, screen, kBoard);
+				TapMapObject(run, kBoard);
 				run.WaitFor("\"ROASTED_TOMATO_SOUP\"", 600);
 				foreach (int tab in new[] { 12245, 12246, 12247, 12248 })
 				{
@@ -79,7 +79,7 @@ namespace Game.Tests
 				Assert.Equal("7", PlayerRun.TextOf(screen, 6004));
 				Assert.DoesNotContain("SCPoolPartyRecipePickDialog", screen);
 
-				screen = TapMapObject(run, screen, kBoard);
+				screen = TapMapObject(run, kBoard);
 				Assert.Matches(@"^2\dm \d+s$", PlayerRun.TextOf(screen, 15700800));
 				Assert.Empty(Texts(screen, 15701600));
 				screen = run.Tap(12346, 120);
@@ -87,13 +87,13 @@ namespace Game.Tests
 
 				// While the party runs (its 30 s), the status board shows its time left; once over,
 				// the board opens nothing: the party waits for its reward.
-				screen = TapMapObject(run, screen, kStatusBoard);
+				screen = TapMapObject(run, kStatusBoard);
 				Assert.Matches(@"^\d+s$", PlayerRun.TextOf(screen, 15000800));
 				for (int tries = 0; screen.Contains("SCPoolPartyStatusDialog"); tries++)
 				{
 					Assert.True(tries < 300, "the party never ended");
 					run.Tap(12310, 30);
-					screen = TapMapObject(run, run.Dump(), kStatusBoard);
+					screen = TapMapObject(run, kStatusBoard);
 				}
 			}
 		}
