@@ -162,6 +162,13 @@ public class Program
 					"ui/like_anim",
 					"ui/particle_burst_anim",
 					"ui/tutorial_arrow_anim",
+					"ui/charity_curve_loader_anim",
+					"ui/charity_contribution_begin_anim",
+					"ui/charity_contribution_start_anim",
+					"ui/charity_contribution_stop_anim",
+					"ui/charity_contribution_wait_anim",
+					"ui/charity_contribution_loop_anim",
+					"ui/charity_contribution_end_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
