@@ -214,6 +214,28 @@ namespace Game.Tests
 				Assert.Matches("#6302.*Text \"TOMATO\"\n(.*\n){0,2}.*#6303.*Text \"4x\"", screen);
 			}
 		}
+
+		/// <summary>
+		/// A withered apple tree shows its watering icon; a tap on it opens the watering scene,
+		/// whose first can (#10331) takes the water's price from the goodies (10 to 9), fills
+		/// with its tick (#4336), and sends the gardener to water the tree.
+		/// </summary>
+		[Fact]
+		public void AWitheredTreeIsWateredForItsWater()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile => profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject
+			{
+				["o_id"] = 6, ["entity_id"] = 4010, ["o_position"] = new System.Text.Json.Nodes.JsonArray(117, 147), ["o_state"] = 3, ["o_prod_count"] = 1, ["o_state_start"] = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1000
+			})))
+			{
+				Assert.Contains(" #95455 @", screen);
+				screen = RestaurantTests.TapObject(run, screen, 6);
+				Assert.Contains("SCAddWaterScene", screen);
+				screen = run.Tap(10331, 60);
+				Assert.Equal("9/10", PlayerRun.TextOf(screen, 6005));
+				Assert.Contains(" #4336 @", screen);
+			}
+		}
 	
 		/// <summary>
 		/// Redesign (#2003): a tap on the serving counter takes it up with its placement controls, a
