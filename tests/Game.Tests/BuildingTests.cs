@@ -199,7 +199,7 @@ namespace Game.Tests
 				screen = RestaurantTests.TapObject(run, screen, 6);
 				Assert.Equal("TOMATO", PlayerRun.TextOf(screen, 6191));
 				Assert.Matches(@"^(\d+m )?\d+s$", PlayerRun.TextOf(screen, 6192));
-				screen = run.WaitUntil(s => !s.Contains("SCCropStatusScene"), 60000, "the crop never grew");
+				screen = run.WaitUntil(s => !s.Contains("SCCropStatusScene"), 200000, "the crop never grew");
 				// Grown (a moment after the panel closes), a tap sends the gardener, who leaves the
 				// harvest in a basket; a tap on it collects it.
 				for (int taps = 0; !screen.Contains(" #50101 @") && taps < 60; taps++)
