@@ -164,6 +164,20 @@ public class Program
 					"ui/tutorial_arrow_anim",
 					"backyard/small_crop_complete",
 					"backyard/crop_collection_anim",
+					"terrain/telephone_on_anim",
+					"terrain/telephone_off_anim",
+					"fortuneguy/m_fortuneguy_idle_01",
+					"fortuneguy/m_fortuneguy_idle_02",
+					"fortuneguy/m_fortuneguy_wear_hat_01",
+					"fortuneguy/m_fortuneguy_wear_hat_02",
+					"fortuneguy/m_fortuneguy_shuffle",
+					"fortuneguy/m_fortuneguy_wait",
+					"fortuneguy/m_fortuneguy_hat",
+					"fortuneguy/m_fortuneguy_reveal_01",
+					"fortuneguy/m_fortuneguy_reveal_02",
+					"ui/daily_calendar_date_lock_anim",
+					"ui/daily_calendar_date_block_flipping_anim",
+					"ui/daily_calendar_lock_open_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
