@@ -1724,6 +1724,7 @@ namespace StarChef
 									break;
 								}
 
+							case SCDialogManager.kSCDialogEntityCollection:
 							case 30008:
 								{
 									SCEntityCollectionDialog entityCollectionDialog = parentElement.gameObject.GetComponent<SCEntityCollectionDialog> ();

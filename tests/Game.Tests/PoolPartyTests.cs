@@ -10,7 +10,7 @@ namespace Game.Tests
 	{
 		// The map's objects after the four of the restaurant: the party board (10177) and the
 		// status board (10162); the pool (10171) follows.
-		const int kBoard = 1009, kStatusBoard = 1006;
+		const int kBoard = 1006, kStatusBoard = 1007;
 
 		/// <summary>
 		/// A returning player (level 2, the party's tutorial steps done) with two soups and one
