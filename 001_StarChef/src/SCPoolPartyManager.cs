@@ -72,10 +72,6 @@ namespace StarChef
 			{
 				aInfo.SetMaintenanceStartTime(Now());
 			}
-			else if (inState == (int)SCPoolPartyStates.ePartyStateRecipeFill)
-			{
-				aInfo.SetRecipeFillStartTime(Now());
-			}
 		}
 
 		/// <summary>
