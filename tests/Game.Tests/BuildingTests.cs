@@ -209,7 +209,12 @@ namespace Game.Tests
 				screen = RestaurantTests.TapObject(run, screen, 6);
 				Assert.DoesNotContain(" #50101 @", screen);
 
-				screen = RestaurantTests.TapObject(run, run.Drag(500, 500, 500, 300), 5);
+				// The cabinet, once the dragged map has come to rest.
+				screen = run.Drag(500, 500, 500, 300);
+				for (int taps = 0; !screen.Contains(" #6301 ") && taps < 10; taps++)
+				{
+					screen = RestaurantTests.TapObject(run, run.Dump(), 5);
+				}
 				Assert.Equal("4 / 20", PlayerRun.TextOf(screen, 6301));
 				Assert.Matches("#6302.*Text \"TOMATO\"\n(.*\n){0,2}.*#6303.*Text \"4x\"", screen);
 			}
