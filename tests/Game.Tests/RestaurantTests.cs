@@ -140,7 +140,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>Runs the game until the screen shows the text, letting real time pass (the game's timers read the clock).</summary>
-		static string WaitInRealTime(PlayerRun inRun, string inText, int inSeconds)
+		internal static string WaitInRealTime(PlayerRun inRun, string inText, int inSeconds)
 		{
 			string screen = inRun.Dump();
 			for (int i = 0; i < inSeconds * 4 && !screen.Contains(inText); i++)

@@ -3,9 +3,10 @@ using UnityEngine;
 namespace Neuron
 {
 	/// <summary>
-	/// A page of a book: flipping folds it shut (its x scale goes to 0) and opening or
-	/// restoring unfolds it, each over a short scale animation, with the flip started, flip
-	/// ended and restored selectors called with the page.
+	/// A page of a book: opening turns it over (flip started, it folds shut: its x scale goes
+	/// to 0, flip ended), unless it may not be flipped; flipping lays a page down from the fold
+	/// and restoring unfolds it (restored), each over a short scale animation, the selectors
+	/// called with the page.
 	/// </summary>
 	public class CPaperElement : CRenderElement
 	{
@@ -66,6 +67,12 @@ namespace Neuron
 
 		public void FlipPage()
 		{
+			SetScaleValue(CGeometry.CPointMake(0, 1));
+			Fold(1, mPaperRestored);
+		}
+
+		public void OpenPage()
+		{
 			if (!mCanFlipPage)
 			{
 				return;
@@ -75,11 +82,6 @@ namespace Neuron
 				mPaperFlipStarted(this);
 			}
 			Fold(0, mPaperFlipEnded);
-		}
-
-		public void OpenPage()
-		{
-			Fold(1, null);
 		}
 
 		public void RestorePage()
