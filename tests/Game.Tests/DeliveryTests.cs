@@ -66,6 +66,39 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>
+		/// The free service used (one a session), the guy woken from his break for its cash, the next
+		/// order shows its cash price instead of the free service and pays it.
+		/// </summary>
+		[Fact]
+		public void OnceTheFreeServiceIsUsedTheNextOrderIsPaidInCash()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, Level10))
+			{
+				screen = OrderLettuce(run, screen);
+				(float x, float y) = PlayerRun.PointOf(screen, 11444);
+				run.Tap(x, y, 60);
+				run.Frames(150);
+				screen = RestaurantTests.TapObject(run, run.Dump(), kBooth);
+				int cash = int.Parse(PlayerRun.TextOf(screen, 6004)) - int.Parse(PlayerRun.TextOf(screen, 11440));
+				run.Tap(10440, 60);
+				run.WaitUntil(s => PlayerRun.TextOf(s, 6004) == cash.ToString(), 3000, "the wake-up never took its cash");
+				for (int taps = 0; !screen.Contains("SCOrderNowScene #15048"); taps++)
+				{
+					Assert.True(taps < 60, "the booth never took a second order\n" + screen);
+					screen = RestaurantTests.TapObject(run, run.Dump(), kBooth);
+				}
+				screen = run.Tap(63866, 60);
+				(x, y) = PlayerRun.PointOf(screen, 11432);
+				screen = run.Tap(x, y, 60);
+				Assert.DoesNotContain(" #10494 ", screen);
+				int price = int.Parse(PlayerRun.TextOf(screen, 11431));
+				run.Tap(10430, 60);
+				run.WaitUntil(s => PlayerRun.TextOf(s, 6004) == (cash - price).ToString(), 3000, "the order never paid its cash");
+				Assert.Equal(5, price);
+			}
+		}
+
 		[Fact]
 		public void DeliveryPastTheCabinetsRoomBringsTheStorageFullDialog()
 		{
