@@ -1,3 +1,4 @@
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -34,6 +35,22 @@ namespace Game.Tests
 				Assert.Matches(@"^\( TOMATO", PlayerRun.TextOf(screen, 6381));
 				screen = run.Tap(5255);
 				Assert.DoesNotContain("SCMenuViewScene", screen);
+			}
+		}
+
+		/// <summary>A tap on the menu stand (saved with the restaurant, #9) opens the menu on the appetizers that the counter holds.</summary>
+		[Fact]
+		public void ATapOnTheMenuStandShowsTheCookedRecipes()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile =>
+			{
+				profile["game_state"]["recipes"] = new JsonObject { ["7001"] = 2 };
+				profile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 9, ["entity_id"] = 11001, ["o_position"] = new JsonArray(115, 130) });
+			}))
+			{
+				run.Tap(9, 60);
+				screen = run.WaitUntil(s => Regex.IsMatch(s, "#6272[^\n]*Text \"ROASTED_TOMATO_SOUP\""), 600, "the menu never listed the soup");
+				Assert.Equal("APPETIZERS", PlayerRun.TextOf(screen, 6380));
 			}
 		}
 	}
