@@ -526,7 +526,7 @@ namespace StarChef
 		public const uint SC_ORNAMENT_CHRISTMAS_TREE_BAL1_ENTITY_ID = 3902;
 		public const uint SC_ORNAMENT_CHRISTMAS_TREE_BAL2_ENTITY_ID = 3903;
 		public const uint SC_PRAWN_ITEM_ID = 5050;
-		public const uint SC_VIDEO_AD_OBJECTIVE_ID = 11050;
+		public const uint SC_VIDEO_AD_OBJECTIVE_ID = (uint)SCGameEntityId.eSCGameEntityIdVideoAd;
 		public const uint SC_OFFER_WALL_OBJECTIVE_ID = 10115;
 
 		/// <summary>

@@ -299,7 +299,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The ingredient store on the map (its element's corner: the store stands above its tile) opened by a tap.</summary>
-		static string OpenIngredientStore(PlayerRun inRun, string inScreen)
+		internal static string OpenIngredientStore(PlayerRun inRun, string inScreen)
 		{
 			Match m = Regex.Match(inScreen, @"CControlElement #" + kStore + @" @\((-?\d+), (-?\d+)\)");
 			Assert.True(m.Success, "no ingredient store on the screen\n" + inScreen);

@@ -239,6 +239,26 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>
+		/// Video ads, none loaded at the ad stand-ins: the ingredient store hides its TV button
+		/// (#12252), and its check every 5 s, finding no ad, keeps it hidden; no reward comes.
+		/// </summary>
+		[Fact]
+		public void WithNoVideoAdTheIngredientStoreKeepsItsTVButtonHidden()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen))
+			{
+				screen = RestaurantTests.OpenIngredientStore(run, screen);
+				Assert.DoesNotContain(" #12252 @", screen);
+				run.Frames(200);
+				screen = run.Dump();
+				Assert.Contains("SCIngredientsScene #15017", screen);
+				Assert.DoesNotContain(" #12252 @", screen);
+				Assert.Equal("1000", PlayerRun.TextOf(screen, 6003));
+				Assert.Equal("20", PlayerRun.TextOf(screen, 6004));
+			}
+		}
+
 		/// <summary>Below the offer wall's unlock level the map's offer wall is not shown.</summary>
 		[Fact]
 		public void OfferWallIsHiddenBelowItsUnlockLevel()
