@@ -150,6 +150,8 @@ namespace StarChef
 				aReward.mRewardState = (int)RewardState.Locked;
 				mRewardInfos.Add(aReward);
 			}
+			// The calendar's blocks (keys) to collect: one a reward day, two or four.
+			mEventDetail.mBlockToCollectCount = mRewardInfos.Count;
 			mEventDetail.mDayNumber = 0;
 			CheckForNewDay();
 			mIsDataUpdated = true;
@@ -361,8 +363,8 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// Closes the day's goal: a reward day is marked for its reward, the day earns a key to
-		/// collect.
+		/// Closes the day's goal: a reward day is marked for its reward and unlocks its key, which
+		/// chef hats then buy.
 		/// </summary>
 		public void SetDayGoalComplete()
 		{
@@ -373,7 +375,13 @@ namespace StarChef
 				return;
 			}
 			aInfo.mGoalStatus = IsDailyCalendarRewardDay(aDay) ? (int)GoalStatus.AlreadyCompletedForReward : (int)GoalStatus.AlreadyCompleted;
-			mEventDetail.mBlockToCollectCount++;
+			foreach (SCDailyCalendarDecorOrMystryRewardInfo aReward in mRewardInfos)
+			{
+				if (aReward.mDayNumber == aDay && aReward.mRewardState == (int)RewardState.Locked)
+				{
+					aReward.mRewardState = (int)RewardState.Unlocked;
+				}
+			}
 			mIsDataUpdated = true;
 		}
 
@@ -493,11 +501,14 @@ namespace StarChef
 			return aReward.mChefHatToSpend;
 		}
 
+		/// <summary>
+		/// Every key bought: the mystery box opens.
+		/// </summary>
 		public bool CheckAllDecorOrMystryRewardUnlocked()
 		{
 			foreach (SCDailyCalendarDecorOrMystryRewardInfo aReward in mRewardInfos)
 			{
-				if (aReward.mRewardState == (int)RewardState.Locked)
+				if (aReward.mRewardState != (int)RewardState.RedeemedOrDecorAdded)
 				{
 					return false;
 				}

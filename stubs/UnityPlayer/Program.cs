@@ -176,6 +176,7 @@ public class Program
 					"ui/daily_calendar_date_lock_anim",
 					"ui/daily_calendar_date_block_flipping_anim",
 					"ui/daily_calendar_lock_open_anim",
+					"ui/daily_calendar_mystery_box_open_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);
@@ -196,6 +197,12 @@ public class Program
 						AnimationClip clip = new AnimationClip { name = Path.GetFileName(intro), length = 0.5f };
 						clip.AddEvent(new AnimationEvent { functionName = "AnimationDidEnd", time = 0.5f });
 						animator.runtimeAnimatorController = new RuntimeAnimatorController { name = Path.GetFileName(intro), animationClips = new[] { clip } };
+					}
+					if (intro == "ui/daily_calendar_lock_open_anim")
+					{
+						// The calendar's locks play over the calendar, which stops the map's animations: their
+						// helper comes with the animation, as the ftue's, so the code's AlwaysPlay holds.
+						blank.AddComponent<CAnimatorHelper>();
 					}
 					if (intro == "ui/tutorial_dialog_anim")
 					{

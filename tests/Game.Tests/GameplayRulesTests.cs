@@ -112,6 +112,7 @@ namespace Game.Tests
 
 			aManager.SetDayGoalComplete();
 			Assert.Equal((int)SCDailyCalendarEventManager.GoalStatus.AlreadyCompletedForReward, aManager.GetDailyCalendarGoalStatusForDay(3));
+			Assert.Equal((int)SCDailyCalendarEventManager.RewardState.Unlocked, aManager.GetDailyCalendarDecorOrMystryRewardState(0));
 			Assert.Equal(2, aManager.GetDailyCalendarBlockToCollectCount());
 			Assert.Equal(10, aManager.GetChefHatEarnedCountFromDay(1));
 			Assert.Equal(12, aManager.GetDailyCalendarDecorOrMystryRewardChefHatToSpend(0));
@@ -136,7 +137,7 @@ namespace Game.Tests
 			Assert.Equal(2, aLoaded.GetDailyCalendarGoalItemAddedCountAtIndex(0));
 			Assert.Equal((int)SCDailyCalendarEventManager.GoalStatus.AlreadyCompleted, aLoaded.GetDailyCalendarGoalStatusForDay(1));
 			Assert.Equal(5, aLoaded.GetDailyCalendarChefHatRewardCountForDay(1));
-			Assert.False(aLoaded.IsKeyAvailableToCollect());
+			Assert.Equal(1, aLoaded.GetDailyCalendarBlockCollectedCount());
 			Assert.Equal((int)SCDailyCalendarEventManager.RewardState.Unlocked, aLoaded.GetDailyCalendarDecorOrMystryRewardState(1));
 			Assert.Equal((int)SCDailyCalendarEventManager.RewardState.Locked, aLoaded.GetDailyCalendarDecorOrMystryRewardState(0));
 		}
