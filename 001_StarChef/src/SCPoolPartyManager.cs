@@ -72,6 +72,10 @@ namespace StarChef
 			{
 				aInfo.SetMaintenanceStartTime(Now());
 			}
+			else if (inState == (int)SCPoolPartyStates.ePartyStateRecipeFill)
+			{
+				aInfo.SetRecipeFillStartTime(Now());
+			}
 		}
 
 		/// <summary>
