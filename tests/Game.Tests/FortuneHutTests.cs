@@ -6,7 +6,7 @@ namespace Game.Tests
 	public class FortuneHutTests
 	{
 		/// <summary>
-		/// The fortune hut on the map (entity 10118, #1008: the map's eighth object) opens at a tap with its intro; its play
+		/// The fortune hut on the map (entity 10118, #1006: the map's sixth object) opens at a tap with its intro; its play
 		/// button (#12129) shows the day's gifts and the price of a try in coins (#13088), and the
 		/// price button (#12088) pays it from the top bar's coins. The fortune guy draws the gift
 		/// (ftn_infos: a bundle of 100 coins), whose credit (collectable_2, "+100" in #13125) its button (#101909)
@@ -17,7 +17,7 @@ namespace Game.Tests
 		{
 			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen))
 			{
-				(float x, float y) = PlayerRun.PointOf(EventsTests.Map(EventsTests.PanTo(run, 1008)), 1008);
+				(float x, float y) = PlayerRun.PointOf(EventsTests.Map(EventsTests.PanTo(run, 1006)), 1006);
 				run.Tap(x, y, 60);
 				run.WaitFor(" #12129 @");
 				screen = run.Tap(12129, 200);

@@ -8,9 +8,9 @@ namespace Game.Tests
 	/// <summary>The pool party, as a returning player with a pool plays it from the `game` start.</summary>
 	public class PoolPartyTests
 	{
-		// The map's objects after the four of the restaurant: the party board (10177) and the
-		// status board (10162); the pool (10171) follows.
-		const int kBoard = 1006, kStatusBoard = 1007;
+		// The map's objects after the fortune hut (#1006) and the pool (10171): the party board
+		// (10177) and the status board (10162).
+		const int kBoard = 1008, kStatusBoard = 1009;
 
 		/// <summary>
 		/// A returning player (level 2, the party's tutorial steps done) with two soups and one
