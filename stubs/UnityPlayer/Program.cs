@@ -176,6 +176,13 @@ public class Program
 					"ui/daily_calendar_date_lock_anim",
 					"ui/daily_calendar_date_block_flipping_anim",
 					"ui/daily_calendar_lock_open_anim",
+					"ui/charity_curve_loader_anim",
+					"ui/charity_contribution_begin_anim",
+					"ui/charity_contribution_start_anim",
+					"ui/charity_contribution_stop_anim",
+					"ui/charity_contribution_wait_anim",
+					"ui/charity_contribution_loop_anim",
+					"ui/charity_contribution_end_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);

@@ -119,7 +119,7 @@ namespace Game.Tests
 		/// In the restaurant, taps on the object the game made that inPick picks (GameMadeObjects)
 		/// until the screen shows the text (a vehicle takes taps once parked); the screen then.
 		/// </summary>
-		static string TapGameMadeObject(PlayerRun inRun, Func<List<int>, int> inPick, string inText, out int outObject)
+		internal static string TapGameMadeObject(PlayerRun inRun, Func<List<int>, int> inPick, string inText, out int outObject)
 		{
 			int id = outObject = inPick(GameMadeObjects(Restaurant(inRun)));
 			return inRun.WaitUntil(screen =>
