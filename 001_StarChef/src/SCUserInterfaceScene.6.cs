@@ -1726,6 +1726,7 @@ namespace StarChef
 
 							case SCDialogManager.kSCDialogEntityCollection:
 							case 30008:
+							case 15103: // the community event's goal reward (SCCommunityEventDialog)
 								{
 									SCEntityCollectionDialog entityCollectionDialog = parentElement.gameObject.GetComponent<SCEntityCollectionDialog> ();
 									entityCollectionDialog.HandleButtonAction (control.renderElement.GetTag ());
