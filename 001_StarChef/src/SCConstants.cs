@@ -883,10 +883,11 @@ namespace StarChef
 		eSCTerrainTypePoolWater				= 24,	
 		eSCTerrainTypePoolStage				= 25,	
 		eSCTerrainTypePoolWaterWave			= 26,
-		eSCTerrainAction = 27,
+		/// <summary>The one-time collectibles on the map: the bottle (the foreground plot) and the gift box.</summary>
+		eSCTerrainAction = eSCTerrainTypeCollectibleBottle,
 		/// <summary>The plot for sale that is built and opened (the sale board).</summary>
 		eSCTerrainConstruction = eSCTerrainTypeSaleBoard,
-		eSCTerrainGift = 29,
+		eSCTerrainGift = eSCTerrainTypeCollectibleGiftBox,
 		eSCTerrainSubTypeButchers = 30,
 		eSCTerrainSubTypeChefstore = 31,
 		eSCTerrainSubTypeDairy = 32,

@@ -96,5 +96,55 @@ namespace Game.Tests
 				Assert.DoesNotContain("SCDailyCalendarComingSoonDialog", screen);
 			}
 		}
+
+		/// <summary>
+		/// Collectibles: a level 7 player's start finds the day's collectible (daily_login_infos) in the
+		/// gift box on the map (the dynamic objects' fifth); its fridge stage asks for two hinges and two
+		/// handles, and with 15 hinges (ahead of the player's progress) the box holds a handle. A tap on
+		/// the box shows it (+1), a tap collects it, and the fridge's upgrade then uses the full set.
+		/// </summary>
+		[Fact]
+		public void CollectibleFoundInTheGiftBoxCompletesTheFridgesSetAndItsUpgradeUsesIt()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile =>
+			{
+				profile["u_score"]["level"] = 7;
+				profile["u_score"]["daily_bonus_credited"] = true;
+				profile["u_score"]["collectibles"] = new JsonObject { ["1"] = 15, ["2"] = 1 };
+			}))
+			{
+				const int kGiftBox = 20005;
+				screen = EventsTests.PanTo(run, kGiftBox);
+				for (int i = 0; i < 6; i++)
+				{
+					(float x, float y) = PlayerRun.PointOf(EventsTests.Map(screen), kGiftBox);
+					if (Math.Abs(x - 512) < 200 && Math.Abs(y - 400) < 150)
+					{
+						break;
+					}
+					screen = run.Drag(400, 400, 400 + (512 - x) / 4, 400 + (400 - y) / 4, 200);
+				}
+				// The box's element point is its corner: a tap a little inside it, until it opens.
+				screen = run.WaitUntil(s =>
+				{
+					if (!s.Contains("SCCollectibleCollectedScene"))
+					{
+						(float x, float y) = PlayerRun.PointOf(EventsTests.Map(s), kGiftBox);
+						run.Tap(x + 15, y - 15, 60);
+					}
+					return s.Contains("SCCollectibleCollectedScene");
+				}, 600, "the gift box never opened");
+				Assert.Equal("+1", PlayerRun.TextOf(screen, 92009));
+
+				Assert.DoesNotContain("SCCollectibleCollectedScene", run.Tap(100, 700, 200));
+				RestaurantTests.TapObject(run, run.Dump(), 2);
+				screen = run.Tap(10246, 60);
+				Assert.Equal("2", PlayerRun.TextOf(screen, 6307));
+				Assert.Equal(" /2", PlayerRun.TextOf(screen, 6308));
+				screen = run.Tap(5312);
+				Assert.Equal("1 / 30", PlayerRun.TextOf(screen, 6301));
+				Assert.Equal("0", PlayerRun.TextOf(screen, 6307));
+			}
+		}
 	}
 }
