@@ -65,7 +65,7 @@ namespace StarChef
 
 		public List<int> GetVisibleBaseObjectListForGIDAndLayer(SCGameEntityTypes inEntityType, uint inEntityID)
 		{
-			return GetVisibleBaseObjectList(0, inEntityID);
+			return GetVisibleBaseObjectList(0);
 		}
 
 		public bool ReplaceKitchenFloorObjectInTileMap(SCGameEntityTypes inEntityType, uint inEntityID)
@@ -95,7 +95,7 @@ namespace StarChef
 
 		public List<int> GetVisibleKitchenBaseObjectListForGIDAndLayer(SCGameEntityTypes inEntityType, uint inEntityID)
 		{
-			return GetVisibleBaseObjectList(1, inEntityID);
+			return GetVisibleBaseObjectList(1);
 		}
 
 		public bool ReplaceGardenFloorObjectInTileMap(SCGameEntityTypes inEntityType, uint inEntityID)
@@ -125,7 +125,7 @@ namespace StarChef
 
 		public List<int> GetVisibleGardenBaseObjectListForGIDAndLayer(SCGameEntityTypes inEntityType, uint inEntityID)
 		{
-			return GetVisibleBaseObjectList(2, inEntityID);
+			return GetVisibleBaseObjectList(2);
 		}
 
 		public void CheckAndUpdateModifiedFloors()

@@ -53,11 +53,19 @@ namespace StarChef
 			return IsManagedObject(gameObject) ? (SCReplaceableObject)gameObject : null;
 		}
 
-		/// <summary>The player chose pattern inEntityID for a region: true when the region has a tile to take it.</summary>
+		/// <summary>
+		/// The player chose pattern inEntityID for a region: true when the region has a tile to take
+		/// it, and the map's taps then pick the tile to replace.
+		/// </summary>
 		protected bool ReplaceObjectInTileMap(int inRegion, uint inEntityID)
 		{
 			mPendingPatternID = (int)inEntityID;
-			return GetObjectsInRegion(inRegion).Count > 0;
+			bool hasTile = GetObjectsInRegion(inRegion).Count > 0;
+			if (hasTile)
+			{
+				SCGameObjectManager.Instance.SetCurrentGameState(SCGameObjectManagerStates.NewObject, SCGameObjectManagerNewObjectType.Replace);
+			}
+			return hasTile;
 		}
 
 		protected void ReplaceBasePattern(SCGameObject inObject)
@@ -143,19 +151,6 @@ namespace StarChef
 		protected List<int> GetVisibleBaseObjectList(int inRegion)
 		{
 			return GetObjectsInRegion(inRegion).FindAll(r => r.GetRenderElementRef().IsVisible()).ConvertAll(r => (int)r.GetObjectID());
-		}
-
-		protected List<int> GetVisibleBaseObjectList(int inRegion, uint inEntityID)
-		{
-			List<int> result = new List<int>();
-			foreach (SCReplaceableObject replaceable in GetObjectsInRegion(inRegion))
-			{
-				if (replaceable.GetBasePatternID() == (int)inEntityID && replaceable.GetRenderElementRef().IsVisible())
-				{
-					result.Add((int)replaceable.GetObjectID());
-				}
-			}
-			return result;
 		}
 
 		/// <summary>How many tiles of the region show each base pattern.</summary>

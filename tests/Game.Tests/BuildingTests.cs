@@ -1,3 +1,4 @@
+using System;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -123,6 +124,53 @@ namespace Game.Tests
 				Assert.Contains("SCOutOfCurrencyDialog", screen);
 				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
 			}
+		}
+
+		/// <summary>
+		/// The decorative store's floor tile and wall, each bought in its tab and placed on the map's
+		/// plain floor tile (#1007) or plain wall (#1008) for its price; done ends each placement.
+		/// </summary>
+		[Fact]
+		public void AFloorTileAndAWallAreBoughtAndPlacedOnTheMap()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen))
+			{
+				int coins = int.Parse(PlayerRun.TextOf(screen, 6003));
+				run.Tap(5010, 90);
+				foreach ((int tab, int tile, int price) in new[] { (5202, 1007, 10), (5201, 1008, 20) })
+				{
+					run.Tap(5016, 90);
+					run.Tap(tab, 60);
+					run.Tap(5085, 90);
+					TapTile(run, tile);
+					screen = run.Tap(13011, 90);
+					Assert.Equal((coins -= price).ToString(), PlayerRun.TextOf(screen, 6003));
+					run.Tap(13108, 60);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Drags the map until the tile is well inside the screen and, once the map rests, taps the
+		/// middle of its touch area (between its printed corner and its centre).
+		/// </summary>
+		static void TapTile(PlayerRun inRun, int inTile)
+		{
+			string screen = inRun.Dump();
+			(float x, float y) = RestaurantTests.CentreOf(screen, inTile);
+			for (int i = 0; i < 20 && (x < 100 || x > 924 || y < 200 || y > 600); i++)
+			{
+				screen = inRun.Drag(400, 400, 400 + Math.Clamp((512 - x) / 4, -150, 150), 400 + Math.Clamp((400 - y) / 4, -150, 150), 60);
+				(x, y) = RestaurantTests.CentreOf(screen, inTile);
+			}
+			for (string before = ""; before != (x, y).ToString(); )
+			{
+				before = (x, y).ToString();
+				inRun.Frames(30);
+				(x, y) = RestaurantTests.CentreOf(screen = inRun.Dump(), inTile);
+			}
+			(float cornerX, float cornerY) = PlayerRun.PointOf(screen, inTile);
+			inRun.Tap((x + cornerX) / 2, (y + cornerY) / 2, 60);
 		}
 
 		/// <summary>
