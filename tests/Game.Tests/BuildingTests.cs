@@ -128,7 +128,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The decorative store's floor tile and wall, each bought in its tab and placed on the map's
-		/// plain floor tile (#1007) or plain wall (#1008) for its price; done ends each placement.
+		/// plain floor tile (#1010) or plain wall (#1011) for its price; done ends each placement.
 		/// </summary>
 		[Fact]
 		public void AFloorTileAndAWallAreBoughtAndPlacedOnTheMap()
@@ -137,7 +137,7 @@ namespace Game.Tests
 			{
 				int coins = int.Parse(PlayerRun.TextOf(screen, 6003));
 				run.Tap(5010, 90);
-				foreach ((int tab, int tile, int price) in new[] { (5202, 1007, 10), (5201, 1008, 20) })
+				foreach ((int tab, int tile, int price) in new[] { (5202, 1010, 10), (5201, 1011, 20) })
 				{
 					run.Tap(5016, 90);
 					run.Tap(tab, 60);

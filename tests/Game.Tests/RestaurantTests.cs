@@ -140,7 +140,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>Runs the game until the screen shows the text, letting real time pass (the game's timers read the clock).</summary>
-		static string WaitInRealTime(PlayerRun inRun, string inText, int inSeconds)
+		internal static string WaitInRealTime(PlayerRun inRun, string inText, int inSeconds)
 		{
 			string screen = inRun.Dump();
 			for (int i = 0; i < inSeconds * 4 && !screen.Contains(inText); i++)
@@ -299,7 +299,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The ingredient store on the map (its element's corner: the store stands above its tile) opened by a tap.</summary>
-		static string OpenIngredientStore(PlayerRun inRun, string inScreen)
+		internal static string OpenIngredientStore(PlayerRun inRun, string inScreen)
 		{
 			Match m = Regex.Match(inScreen, @"CControlElement #" + kStore + @" @\((-?\d+), (-?\d+)\)");
 			Assert.True(m.Success, "no ingredient store on the screen\n" + inScreen);
