@@ -234,13 +234,18 @@ namespace Game.Tests
 		/// <summary>
 		/// A tomato sown from the backyard store (the gardener plants it): a tap on its plot shows
 		/// the crop's status (its name, the time left to grow), which closes once it has grown; a
-		/// tap then sends the gardener to harvest it into a basket, and the next collects it into
-		/// the wooden cabinet (2 in it, 2 harvested).
+		/// tap then sends the gardener to harvest it into a basket, which goes into the wooden
+		/// cabinet (2 in it, 2 harvested): the saved game's ingredients hold 4 tomatoes.
 		/// </summary>
 		[Fact]
 		public void ASownCropGrowsOverItsTimeAndIsHarvestedIntoTheCabinet()
 		{
-			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile => profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 6, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(116, 147) })))
+			// A restaurant the game saves, with a plot.
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile =>
+			{
+				RedesignTests.SavingRestaurant(profile);
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 6, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(116, 147) });
+			}))
 			{
 				RestaurantTests.TapObject(run, screen, 6);
 				screen = RestaurantTests.TapObject(run, run.Tap(5609, 90), 6);
@@ -249,22 +254,15 @@ namespace Game.Tests
 				Assert.Matches(@"^(\d+m )?\d+s$", PlayerRun.TextOf(screen, 6192));
 				screen = run.WaitUntil(s => !s.Contains("SCCropStatusScene"), 200000, "the crop never grew");
 				// Grown (a moment after the panel closes), a tap sends the gardener, who leaves the
-				// harvest in a basket; a tap on it collects it.
-				for (int taps = 0; !screen.Contains(" #50101 @") && taps < 60; taps++)
+				// harvest in a basket; it goes into the cabinet at a tap or by itself 2 s (real
+				// time) later, so the plot is tapped until, emptied, it opens the backyard store.
+				for (int taps = 0; !screen.Contains("SCBackyardItemsScene"); taps++)
 				{
+					Assert.True(taps < 60, "the harvest never left the plot\n" + screen);
 					screen = RestaurantTests.TapObject(run, screen, 6);
 				}
-				screen = RestaurantTests.TapObject(run, screen, 6);
-				Assert.DoesNotContain(" #50101 @", screen);
-
-				// The cabinet, once the dragged map has come to rest.
-				screen = run.Drag(500, 500, 500, 300);
-				for (int taps = 0; !screen.Contains(" #6301 ") && taps < 10; taps++)
-				{
-					screen = RestaurantTests.TapObject(run, run.Dump(), 5);
-				}
-				Assert.Equal("4 / 20", PlayerRun.TextOf(screen, 6301));
-				Assert.Matches("#6302.*Text \"TOMATO\"\n(.*\n){0,2}.*#6303.*Text \"4x\"", screen);
+				run.Tap(5066);
+				run.WaitUntil(s => (int?)RestaurantTests.SavedProfile(run)["game_state"]["ingredients"]["4003"] == 4, 6000, "the saved game never held the harvested tomatoes");
 			}
 		}
 
