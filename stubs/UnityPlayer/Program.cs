@@ -162,6 +162,8 @@ public class Program
 					"ui/like_anim",
 					"ui/particle_burst_anim",
 					"ui/tutorial_arrow_anim",
+					"backyard/small_crop_complete",
+					"backyard/crop_collection_anim",
 					"terrain/telephone_on_anim",
 					"terrain/telephone_off_anim",
 					"fortuneguy/m_fortuneguy_idle_01",

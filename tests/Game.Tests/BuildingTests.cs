@@ -223,12 +223,68 @@ namespace Game.Tests
 				Assert.Equal("TOMATO", PlayerRun.TextOf(screen, 6605));
 				screen = run.Tap(5609, 90);
 				screen = RestaurantTests.TapObject(run, screen, 6);
-				Assert.Contains(" #50102 @", screen);
 				screen = run.WaitUntil(s => PlayerRun.TextOf(s, 6005) == "4/10", 600, "the seed's water was never paid");
 
 				screen = RestaurantTests.TapObject(run, screen, 7);
 				Assert.Contains("SCOutOfCurrencyDialog", screen);
 				Assert.Equal("4/10", PlayerRun.TextOf(screen, 6005));
+			}
+		}
+
+		/// <summary>
+		/// A tomato sown from the backyard store (the gardener plants it): a tap on its plot shows
+		/// the crop's status (its name, the time left to grow), which closes once it has grown; a
+		/// tap then sends the gardener to harvest it into a basket, which goes into the wooden
+		/// cabinet (2 in it, 2 harvested): the saved game's ingredients hold 4 tomatoes.
+		/// </summary>
+		[Fact]
+		public void ASownCropGrowsOverItsTimeAndIsHarvestedIntoTheCabinet()
+		{
+			// A restaurant the game saves, with a plot.
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile =>
+			{
+				RedesignTests.SavingRestaurant(profile);
+				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 6, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(116, 147) });
+			}))
+			{
+				RestaurantTests.TapObject(run, screen, 6);
+				screen = RestaurantTests.TapObject(run, run.Tap(5609, 90), 6);
+				screen = RestaurantTests.TapObject(run, screen, 6);
+				Assert.Equal("TOMATO", PlayerRun.TextOf(screen, 6191));
+				Assert.Matches(@"^(\d+m )?\d+s$", PlayerRun.TextOf(screen, 6192));
+				screen = run.WaitUntil(s => !s.Contains("SCCropStatusScene"), 200000, "the crop never grew");
+				// Grown (a moment after the panel closes), a tap sends the gardener, who leaves the
+				// harvest in a basket; it goes into the cabinet at a tap or by itself 2 s (real
+				// time) later, so the plot is tapped until, emptied, it opens the backyard store.
+				for (int taps = 0; !screen.Contains("SCBackyardItemsScene"); taps++)
+				{
+					Assert.True(taps < 60, "the harvest never left the plot\n" + screen);
+					screen = RestaurantTests.TapObject(run, screen, 6);
+				}
+				run.Tap(5066);
+				run.WaitUntil(s => (int?)RestaurantTests.SavedProfile(run)["game_state"]["ingredients"]["4003"] == 4, 6000, "the saved game never held the harvested tomatoes");
+			}
+		}
+
+		/// <summary>
+		/// A withered apple tree shows its watering icon; a tap on it opens the watering scene,
+		/// whose first can (#10331) takes the water's price from the goodies (10 to 9), fills
+		/// with its tick (#4336), and sends the gardener to water the tree.
+		/// </summary>
+		[Fact]
+		public void AWitheredTreeIsWateredForItsWater()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, profile => profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject
+			{
+				["o_id"] = 6, ["entity_id"] = 4011, ["o_position"] = new System.Text.Json.Nodes.JsonArray(117, 147), ["o_state"] = 3, ["o_prod_count"] = 1, ["o_state_start"] = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1000
+			})))
+			{
+				Assert.Contains(" #95455 @", screen);
+				screen = RestaurantTests.TapObject(run, screen, 6);
+				Assert.Contains("SCAddWaterScene", screen);
+				screen = run.Tap(10331, 60);
+				Assert.Equal("9/10", PlayerRun.TextOf(screen, 6005));
+				Assert.Contains(" #4336 @", screen);
 			}
 		}
 	

@@ -99,7 +99,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// Collectibles: a level 7 player's start finds the day's collectible (daily_login_infos) in the
-		/// gift box on the map (the dynamic objects' sixth, after the kitchen's and the menu stand); its
+		/// gift box on the map (the dynamic objects' eighth); its
 		/// fridge stage asks for two hinges and two handles, and with 15 hinges (ahead of the player's
 		/// progress) the box holds a handle. A tap on the box shows it (+1), a tap collects it, and the
 		/// fridge's upgrade then uses the full set.
@@ -114,7 +114,7 @@ namespace Game.Tests
 				profile["u_score"]["collectibles"] = new JsonObject { ["1"] = 15, ["2"] = 1 };
 			}))
 			{
-				const int kGiftBox = 20006;
+				const int kGiftBox = 20008;
 				screen = EventsTests.PanTo(run, kGiftBox);
 				for (int i = 0; i < 6; i++)
 				{
