@@ -15,6 +15,9 @@ namespace StarChef
 	{
 		const int kPoolEntityId = 10171;
 		const int kStatusBoardEntityId = 10162;
+		const uint kMaintenanceBoardEntityId = 10172;
+		const uint kRewardCalloutEntityId = 10176;
+		static readonly CPoint kStateBoardTile = CGeometry.CPointMake(148.0f, 133.0f);
 
 		private static SCPoolPartyManager _instance;
 
@@ -75,6 +78,34 @@ namespace StarChef
 			else if (inState == (int)SCPoolPartyStates.ePartyStateRecipeFill)
 			{
 				aInfo.SetRecipeFillStartTime(Now());
+			}
+			ShowStateBoard(kRewardCalloutEntityId, inState == (int)SCPoolPartyStates.Reward);
+			ShowStateBoard(kMaintenanceBoardEntityId, inState == (int)SCPoolPartyStates.Faulty);
+		}
+
+		/// <summary>
+		/// The reward callout stands beside the pool while the party waits for its reward, the
+		/// maintenance board while the pool is under maintenance: a tap on either opens its dialog.
+		/// </summary>
+		void ShowStateBoard(uint inEntityId, bool inShow)
+		{
+			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityId);
+			if (aEntity == null)
+			{
+				return;
+			}
+			List<SCGameObject> aBoards = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(inEntityId);
+			if (inShow && aBoards.Count == 0)
+			{
+				SCGameObject aBoard = SCGameObjectManager.Instance.GetNewTiledGameObject(kStateBoardTile, aEntity.GetEntityType(), inEntityId);
+				if (aBoard != null)
+				{
+					aBoard.Release();
+				}
+			}
+			else if (!inShow && aBoards.Count > 0)
+			{
+				SCGameObjectManager.Instance.TerminateGameObject(aBoards[0]);
 			}
 		}
 

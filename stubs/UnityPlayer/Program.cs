@@ -186,6 +186,9 @@ public class Program
 					"ui/charity_contribution_loop_anim",
 					"ui/charity_contribution_end_anim",
 					"ui/daily_calendar_mystery_box_open_anim",
+					"terrain/party_reward_particals",
+					"terrain/ballon_fly_anim",
+					"terrain/ballon_idol_anim",
 				})
 				{
 					GameObject blank = new GameObject(intro);

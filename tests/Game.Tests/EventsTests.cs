@@ -100,7 +100,7 @@ namespace Game.Tests
 		/// collectibles' 20000, after those of the map's Objects layer), oldest first: the daily
 		/// bonus box at the start, the catering van two seconds later.
 		/// </summary>
-		static List<int> GameMadeObjects(string inScreen)
+		internal static List<int> GameMadeObjects(string inScreen)
 		{
 			return Regex.Matches(Map(inScreen), @"CControlElement #(\d+) @").Select(m => int.Parse(m.Groups[1].Value)).Where(id => id > 1000 + kMapObjects && id < 20000).OrderBy(id => id).ToList();
 		}

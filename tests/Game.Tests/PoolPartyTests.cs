@@ -44,6 +44,73 @@ namespace Game.Tests
 			return inRun.Tap(int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value), inFramesAfter);
 		}
 
+		/// <summary>The recipes supplied, the party runs its time (PlayPartyToItsEnd).</summary>
+		[Fact]
+		public void PartyRecipesAreSuppliedFromStorageAndThePartyRunsItsTime()
+		{
+			using (PlayerRun run = StartPool(out _))
+			{
+				PlayPartyToItsEnd(run);
+			}
+		}
+
+		/// <summary>
+		/// The party over, the reward callout the game places beside the pool opens the reward
+		/// dialog (one star, the party's and the early bonus XP); its collect, then the collection
+		/// dialog's, adds the XP to the top bar.
+		/// </summary>
+		[Fact]
+		public void PartyRewardIsCollectedFromItsCallout()
+		{
+			using (PlayerRun run = StartPool(out _))
+			{
+				PlayPartyToItsEnd(run);
+				int xp = Xp(run.Dump());
+				CollectReward(run);
+				run.WaitUntil(s => Xp(s) == xp + 120, 600, "the party's XP never reached the top bar");
+			}
+		}
+
+		/// <summary>
+		/// The reward collected, the pool goes under maintenance: the maintenance board the game
+		/// places beside the pool shows its time left ("29m") and its cash price ("6"), which ends it for
+		/// cash; the pool is then ready for the next party, which the party board opens.
+		/// </summary>
+		[Fact]
+		public void PoolMaintenanceIsEndedForCash()
+		{
+			using (PlayerRun run = StartPool(out _))
+			{
+				PlayPartyToItsEnd(run);
+				CollectReward(run);
+				string screen = TapMapObject(run, EventsTests.GameMadeObjects(run.Dump()).Last());
+				Assert.StartsWith("29m", PlayerRun.TextOf(screen, 13386));
+				Assert.Equal("6", PlayerRun.TextOf(screen, 13387));
+				screen = run.Tap(12387, 60);
+				Assert.Equal("1", PlayerRun.TextOf(screen, 6004));
+				Assert.DoesNotContain("SCPoolPartyMaintenanceDialog", screen);
+				TapMapObject(run, kBoard);
+				run.WaitFor("\"ROASTED_TOMATO_SOUP\"", 600);
+			}
+		}
+
+		/// <summary>The reward callout opens the reward dialog; its collect, once shown, then the collection dialog's.</summary>
+		static void CollectReward(PlayerRun inRun)
+		{
+			TapMapObject(inRun, EventsTests.GameMadeObjects(inRun.Dump()).Last());
+			inRun.WaitFor(" #12340 ", 1200);
+			inRun.Tap(12340, 60);
+			string screen = inRun.WaitFor("SCEntityCollectionDialog", 1200);
+			(float x, float y) = PlayerRun.PointOf(screen.Substring(screen.IndexOf("SCEntityCollectionDialog")), 101909);
+			inRun.Tap(x, y, 60);
+			inRun.WaitUntil(s => !s.Contains("SCEntityCollectionDialog"), 1200, "the collection dialog never closed");
+		}
+
+		static int Xp(string inScreen)
+		{
+			return int.Parse(PlayerRun.TextOf(inScreen, 6006).Split('/')[0]);
+		}
+
 		/// <summary>
 		/// The party board opens the recipe pick: a recipe picked for each course (its tab then its
 		/// recipe in the list), confirmed, each course is supplied from storage (its add); the
@@ -52,49 +119,45 @@ namespace Game.Tests
 		/// shows the recipes supplied, the early bonus counting down, and the party starts; the
 		/// status board shows its time left until it ends.
 		/// </summary>
-		[Fact]
-		public void PartyRecipesAreSuppliedFromStorageAndThePartyRunsItsTime()
+		static void PlayPartyToItsEnd(PlayerRun run)
 		{
-			using (PlayerRun run = StartPool(out string screen))
+			string screen = TapMapObject(run, kBoard);
+			run.WaitFor("\"ROASTED_TOMATO_SOUP\"", 600);
+			foreach (int tab in new[] { 12245, 12246, 12247, 12248 })
 			{
-				TapMapObject(run, kBoard);
-				run.WaitFor("\"ROASTED_TOMATO_SOUP\"", 600);
-				foreach (int tab in new[] { 12245, 12246, 12247, 12248 })
-				{
-					TapCentre(run, tab, 30);
-					screen = run.Tap(15703000, 60);
-				}
-				Assert.Equal(new[] { "x1", "x1", "x1", "x1" }, Texts(screen, 15701500));
+				TapCentre(run, tab, 30);
+				screen = run.Tap(15703000, 60);
+			}
+			Assert.Equal(new[] { "x1", "x1", "x1", "x1" }, Texts(screen, 15701500));
 
-				screen = run.Tap(11242, 120);
-				Assert.Equal(new[] { "2", "1", "2", "1" }, Texts(screen, 15701600));
-				foreach (Match add in Regex.Matches(screen, @"#12265 @\((\d+), (\d+)\)"))
-				{
-					screen = run.Tap(int.Parse(add.Groups[1].Value), int.Parse(add.Groups[2].Value), 90);
-				}
-				Assert.Contains("\"NOT_ENOUGH_COUNTER_ITEMS\"", screen);
-				Assert.Equal(new[] { "0" }, Texts(screen, 15701600));
+			screen = run.Tap(11242, 120);
+			Assert.Equal(new[] { "2", "1", "2", "1" }, Texts(screen, 15701600));
+			foreach (Match add in Regex.Matches(screen, @"#12265 @\((\d+), (\d+)\)"))
+			{
+				screen = run.Tap(int.Parse(add.Groups[1].Value), int.Parse(add.Groups[2].Value), 90);
+			}
+			Assert.Contains("\"NOT_ENOUGH_COUNTER_ITEMS\"", screen);
+			Assert.Equal(new[] { "0" }, Texts(screen, 15701600));
 
-				screen = run.Tap(5540, 120);
-				Assert.Equal("7", PlayerRun.TextOf(screen, 6004));
-				Assert.DoesNotContain("SCPoolPartyRecipePickDialog", screen);
+			screen = run.Tap(5540, 120);
+			Assert.Equal("7", PlayerRun.TextOf(screen, 6004));
+			Assert.DoesNotContain("SCPoolPartyRecipePickDialog", screen);
 
-				screen = TapMapObject(run, kBoard);
-				Assert.Matches(@"^2\dm \d+s$", PlayerRun.TextOf(screen, 15700800));
-				Assert.Empty(Texts(screen, 15701600));
-				screen = run.Tap(12346, 120);
-				Assert.DoesNotContain("SCPoolPartyRecipePickDialog", screen);
+			screen = TapMapObject(run, kBoard);
+			Assert.Matches(@"^2\dm \d+s$", PlayerRun.TextOf(screen, 15700800));
+			Assert.Empty(Texts(screen, 15701600));
+			screen = run.Tap(12346, 120);
+			Assert.DoesNotContain("SCPoolPartyRecipePickDialog", screen);
 
-				// While the party runs (its 30 s), the status board shows its time left; once over,
-				// the board opens nothing: the party waits for its reward.
+			// While the party runs (its 30 s), the status board shows its time left; once over,
+			// the board opens nothing: the party waits for its reward.
+			screen = TapMapObject(run, kStatusBoard);
+			Assert.Matches(@"^\d+s$", PlayerRun.TextOf(screen, 15000800));
+			for (int tries = 0; screen.Contains("SCPoolPartyStatusDialog"); tries++)
+			{
+				Assert.True(tries < 300, "the party never ended");
+				run.Tap(12310, 30);
 				screen = TapMapObject(run, kStatusBoard);
-				Assert.Matches(@"^\d+s$", PlayerRun.TextOf(screen, 15000800));
-				for (int tries = 0; screen.Contains("SCPoolPartyStatusDialog"); tries++)
-				{
-					Assert.True(tries < 300, "the party never ended");
-					run.Tap(12310, 30);
-					screen = TapMapObject(run, kStatusBoard);
-				}
 			}
 		}
 
