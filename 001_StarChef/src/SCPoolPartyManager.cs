@@ -84,13 +84,14 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// The reward callout stands beside the pool while the party waits for its reward, the
-		/// maintenance board while the pool is under maintenance: a tap on either opens its dialog.
+		/// The reward callout stands beside the pool (on the map, where there is one) while the party
+		/// waits for its reward, the maintenance board while the pool is under maintenance: a tap on either
+		/// opens its dialog.
 		/// </summary>
 		void ShowStateBoard(uint inEntityId, bool inShow)
 		{
 			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityId);
-			if (aEntity == null)
+			if (aEntity == null || SCGameObjectManager.Instance.GetTileMapScene() == null)
 			{
 				return;
 			}
