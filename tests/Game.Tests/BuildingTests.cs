@@ -208,7 +208,7 @@ namespace Game.Tests
 		/// <summary>
 		/// The backyard: a tap on an empty soil plot opens the backyard store; the tomato bought, a
 		/// tap on the plot sows it, its seed paid in water (the goodies, 10 to 4); a second plot, with
-		/// too little water left, gets the out-of-currency dialog.
+		/// too little water left, gets the out-of-currency dialog: nothing is sown and the water stays.
 		/// </summary>
 		[Fact]
 		public void ASeedIsSownForItsWaterAndWithoutWaterIsRefused()
@@ -225,9 +225,12 @@ namespace Game.Tests
 				screen = RestaurantTests.TapObject(run, screen, 6);
 				screen = run.WaitUntil(s => PlayerRun.TextOf(s, 6005) == "4/10", 600, "the seed's water was never paid");
 
+				int objects = Regex.Matches(screen, @" #20\d{3} @").Count;
 				screen = RestaurantTests.TapObject(run, screen, 7);
 				Assert.Contains("SCOutOfCurrencyDialog", screen);
 				Assert.Equal("4/10", PlayerRun.TextOf(screen, 6005));
+				// Nothing sown: no crop joins the game-made objects (the first plot's is one of them).
+				Assert.Equal(objects, Regex.Matches(screen, @" #20\d{3} @").Count);
 			}
 		}
 
