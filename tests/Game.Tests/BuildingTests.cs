@@ -207,8 +207,9 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The backyard: a tap on an empty soil plot opens the backyard store; the tomato bought, a
-		/// tap on the plot sows it, its seed paid in water (the goodies, 10 to 4); a second plot, with
-		/// too little water left, gets the out-of-currency dialog: nothing is sown and the water stays.
+		/// tap on the plot sows it, its seed paid in water (the goodies, 10 to 4), and the gardener
+		/// walks there and plants it (its crop joins the game-made objects); a second plot, with too
+		/// little water left, gets the out-of-currency dialog: nothing is sown and the water stays.
 		/// </summary>
 		[Fact]
 		public void ASeedIsSownForItsWaterAndWithoutWaterIsRefused()
@@ -219,26 +220,28 @@ namespace Game.Tests
 				profile["objects"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["o_id"] = 7, ["entity_id"] = 4001, ["o_position"] = new System.Text.Json.Nodes.JsonArray(118, 147) });
 			}))
 			{
+				Func<string, int> objectsOf = s => Regex.Matches(s, @" #20\d{3} @").Count;
+				int objects = objectsOf(screen);
 				screen = RestaurantTests.TapObject(run, screen, 6);
 				Assert.Equal("TOMATO", PlayerRun.TextOf(screen, 6605));
 				screen = run.Tap(5609, 90);
 				screen = RestaurantTests.TapObject(run, screen, 6);
 				screen = run.WaitUntil(s => PlayerRun.TextOf(s, 6005) == "4/10", 600, "the seed's water was never paid");
+				Assert.Equal(objects, objectsOf(screen));
+				screen = run.WaitUntil(s => objectsOf(s) == objects + 1, 6000, "the gardener never planted the tomato");
 
-				int objects = Regex.Matches(screen, @" #20\d{3} @").Count;
 				screen = RestaurantTests.TapObject(run, screen, 7);
 				Assert.Contains("SCOutOfCurrencyDialog", screen);
 				Assert.Equal("4/10", PlayerRun.TextOf(screen, 6005));
-				// Nothing sown: no crop joins the game-made objects (the first plot's is one of them).
-				Assert.Equal(objects, Regex.Matches(screen, @" #20\d{3} @").Count);
+				Assert.Equal(objects + 1, objectsOf(screen));
 			}
 		}
 
 		/// <summary>
-		/// A tomato sown from the backyard store (the gardener plants it): a tap on its plot shows
-		/// the crop's status (its name, the time left to grow), which closes once it has grown; a
-		/// tap then sends the gardener to harvest it into a basket, which goes into the wooden
-		/// cabinet (2 in it, 2 harvested): the saved game's ingredients hold 4 tomatoes.
+		/// A tomato sown from the backyard store (the gardener walks there to plant it): a tap on its
+		/// plot shows the crop's status (its name, the time left to grow), which closes once it has
+		/// grown; a tap then sends the gardener to harvest it into a basket, which goes into the
+		/// wooden cabinet (2 in it, 2 harvested): the saved game's ingredients hold 4 tomatoes.
 		/// </summary>
 		[Fact]
 		public void ASownCropGrowsOverItsTimeAndIsHarvestedIntoTheCabinet()
@@ -252,7 +255,12 @@ namespace Game.Tests
 			{
 				RestaurantTests.TapObject(run, screen, 6);
 				screen = RestaurantTests.TapObject(run, run.Tap(5609, 90), 6);
-				screen = RestaurantTests.TapObject(run, screen, 6);
+				// Planted once the gardener is there: the plot is tapped until it shows the crop.
+				for (int taps = 0; !screen.Contains("SCCropStatusScene"); taps++)
+				{
+					Assert.True(taps < 60, "the tomato was never planted\n" + screen);
+					screen = RestaurantTests.TapObject(run, screen, 6);
+				}
 				Assert.Equal("TOMATO", PlayerRun.TextOf(screen, 6191));
 				Assert.Matches(@"^(\d+m )?\d+s$", PlayerRun.TextOf(screen, 6192));
 				screen = run.WaitUntil(s => !s.Contains("SCCropStatusScene"), 200000, "the crop never grew");
