@@ -259,6 +259,27 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>
+		/// Native ads on (from level 5, `is_native_ad_enabled`), none loaded at the Facebook stand-in:
+		/// the store closed with no pack tapped asks for its interstitial (native ad 13) and, with no
+		/// ad, shows none (no native ad dialog, #15069); no reward comes.
+		/// </summary>
+		[Fact]
+		public void StoreClosedWithNoNativeAdLoadedShowsNoInterstitial()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile => inProfile["u_score"]["level"] = 5))
+			{
+				Assert.Contains("SCInAppPurchaseScene", run.Tap(5004, 60));
+				run.Tap(5530, 30);
+				screen = run.WaitUntil(s => !s.Contains("SCInAppPurchaseScene"), 600, "the store stayed");
+				run.Frames(60);
+				screen = run.Dump();
+				Assert.DoesNotContain("#15069", screen);
+				Assert.Equal("1000", PlayerRun.TextOf(screen, 6003));
+				Assert.Equal("20", PlayerRun.TextOf(screen, 6004));
+			}
+		}
+
 		/// <summary>Below the offer wall's unlock level the map's offer wall is not shown.</summary>
 		[Fact]
 		public void OfferWallIsHiddenBelowItsUnlockLevel()
