@@ -74,8 +74,15 @@ namespace Game.Tests
 					HttpListenerContext context = listener.GetContext();
 					string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
 					byte[] reply = Encoding.UTF8.GetBytes(server.Answer(JsonNode.Parse(body).AsObject()).ToJsonString());
-					context.Response.OutputStream.Write(reply, 0, reply.Length);
-					context.Response.Close();
+					// A client that gave up under load has closed its connection: its reply is dropped.
+					try
+					{
+						context.Response.OutputStream.Write(reply, 0, reply.Length);
+						context.Response.Close();
+					}
+					catch (HttpListenerException)
+					{
+					}
 				}
 			});
 			loop.IsBackground = true;
