@@ -50,6 +50,10 @@ namespace StarChef
 			{
 				LoadParty();
 			}
+			if (UserInfo().GetState() == (int)SCPoolPartyStates.Ongoing)
+			{
+				SpawnGuests();
+			}
 			Update(0);
 		}
 
@@ -97,6 +101,23 @@ namespace StarChef
 		{
 			UserInfo().SetPartyStartTime(Now());
 			SetPartyState((int)SCPoolPartyStates.Ongoing);
+			SpawnGuests();
+		}
+
+		/// <summary>
+		/// The party's guests (pp_infos' "c_infs") come to the pool; guests are not saved, so a
+		/// party still running when the restaurant opens gets them again.
+		/// </summary>
+		void SpawnGuests()
+		{
+			foreach (SCPoolPartyGuestInfo aGuest in SCPoolPartyConfigManager.Instance.GetGuestInfos())
+			{
+				foreach (SCGameObject aPool in SCGameObjectManager.Instance.GetGameObjectsOfEntityId(kPoolEntityId))
+				{
+					SCCharacterEntity aEntity = (SCCharacterEntity)SCGameEntityManager.Instance.GetGameEntity(aGuest.GetEntityId());
+					SCPoolPartyGuestManager.Instance.SpawnGuest(aEntity, aPool.GetTilePosition(), 0, 0);
+				}
+			}
 		}
 
 		/// <summary>

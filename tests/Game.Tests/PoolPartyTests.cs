@@ -10,7 +10,7 @@ namespace Game.Tests
 	{
 		// The map's objects after the fortune hut (#1006) and the pool (10171): the party board
 		// (10177) and the status board (10162).
-		const int kBoard = 1008, kStatusBoard = 1009;
+		const int kPool = 1007, kBoard = 1008, kStatusBoard = 1009;
 
 		/// <summary>
 		/// A returning player (level 2, the party's tutorial steps done) with two soups and one
@@ -49,8 +49,8 @@ namespace Game.Tests
 		/// recipe in the list), confirmed, each course is supplied from storage (its add); the
 		/// beverage, with the one sushi used by the main course, gets the code's answer, the offer
 		/// to supply it for cash, which supplies it and closes the party's dialogs. The board then
-		/// shows the recipes supplied, the early bonus counting down, and the party starts; the
-		/// status board shows its time left until it ends.
+		/// shows the recipes supplied, the early bonus counting down, and the party starts: its
+		/// guest comes to the pool, and the status board shows its time left until it ends.
 		/// </summary>
 		[Fact]
 		public void PartyRecipesAreSuppliedFromStorageAndThePartyRunsItsTime()
@@ -82,8 +82,12 @@ namespace Game.Tests
 				screen = TapMapObject(run, kBoard);
 				Assert.Matches(@"^2\dm \d+s$", PlayerRun.TextOf(screen, 15700800));
 				Assert.Empty(Texts(screen, 15701600));
+				Assert.DoesNotContain(" #94002 ", screen);
 				screen = run.Tap(12346, 120);
 				Assert.DoesNotContain("SCPoolPartyRecipePickDialog", screen);
+
+				// The party's guest (pp_infos' c_infs) comes to the pool: its character (#94002) stands on the pool's tile.
+				Assert.Equal(PlayerRun.PointOf(EventsTests.Map(screen), kPool).x, PlayerRun.PointOf(EventsTests.Map(screen), 94002).x);
 
 				// While the party runs (its 30 s), the status board shows its time left; once over,
 				// the board opens nothing: the party waits for its reward.
