@@ -100,6 +100,43 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// The wine counter's recipe slot, locked below level 5, opens early for its unlock cash
+		/// (15): with 20 cash the unlock pays it and the slot opens on its next recipe (two soups);
+		/// with 10 the unlock opens the store's cash packs instead and changes nothing.
+		/// </summary>
+		[Fact]
+		public void WineCounterLockedSlotOpensForItsCashOrOpensTheStore()
+		{
+			foreach (int cash in new[] { 20, 10 })
+			{
+				using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile =>
+				{
+					inProfile["u_score"]["level"] = 2;
+					inProfile["u_score"]["cash"] = cash;
+					inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 6, ["entity_id"] = 11003, ["o_position"] = new JsonArray(106, 136), ["o_state"] = 1 });
+				}))
+				{
+					screen = run.Tap(6, 60);
+					Assert.Equal("15", PlayerRun.TextOf(screen, 15603500));
+
+					screen = run.Tap(10985, 60);
+					if (cash == 20)
+					{
+						Assert.Equal("5", PlayerRun.TextOf(screen, 6004));
+						Assert.DoesNotContain(" #10985 ", screen);
+						Assert.Contains("\"ROASTED_TOMATO_SOUP\"", screen);
+						Assert.Contains("\"/2\"", screen);
+					}
+					else
+					{
+						Assert.Equal("CASH_PACKS", PlayerRun.TextOf(screen, 4210700));
+						Assert.Equal("10", PlayerRun.TextOf(screen, 6004));
+					}
+				}
+			}
+		}
+
+		/// <summary>
 		/// The singer stage of a returning player (150 coins): a tap on it opens it; its XP runs up
 		/// over its time to the cap ("10/10") and is collected into the level's XP; a supply (a
 		/// stage, 100 coins) is bought; the next one, short of coins, gets the out-of-coins dialog.
