@@ -137,6 +137,30 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// A returning player's wine counter saved with an upgrade (slot level 1): opened, it fills
+		/// its slots and shows the upgrade's credit (50 coins, the slot level's 50 with no coin
+		/// item to price it); the credit's collect (#5631) adds the coins and closes it.
+		/// </summary>
+		[Fact]
+		public void WineCounterSavedWithAnUpgradeCreditsItsCoins()
+		{
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile =>
+			{
+				inProfile["u_score"]["level"] = 2;
+				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 6, ["entity_id"] = 11003, ["o_position"] = new JsonArray(106, 136), ["o_state"] = 1, ["cur_slot_level"] = 1 });
+			}))
+			{
+				run.Tap(6, 5);
+				screen = run.WaitFor("\"WINE_CTR_CREDIT_NOTE1\"", 300);
+				Assert.Equal("50", PlayerRun.TextOf(screen, 6632));
+
+				screen = run.Tap(5631, 60);
+				Assert.Equal("1050", PlayerRun.TextOf(screen, 6003));
+				Assert.DoesNotContain("WINE_CTR_CREDIT_NOTE1", screen);
+			}
+		}
+
+		/// <summary>
 		/// The singer stage of a returning player (150 coins): a tap on it opens it; its XP runs up
 		/// over its time to the cap ("10/10") and is collected into the level's XP; a supply (a
 		/// stage, 100 coins) is bought; the next one, short of coins, gets the out-of-coins dialog.
