@@ -64,6 +64,57 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// A new player whose restaurant the game saves (a grill for the soup station, and a table)
+		/// plays the tutorial's first steps, each ended by its OK; the saved game records them as
+		/// completed. At the next launch, with that saved game, the main screen opens with no
+		/// tutorial step once its dialogs are closed.
+		/// </summary>
+		[Fact]
+		public void CompletedTutorialStepsAreSavedAndNotShownAgainAtTheNextLaunch()
+		{
+			JsonNode tutorial;
+			using (PlayerRun run = RestaurantTests.ReturningPlayer(inProfile => NewPlayersRestaurant(inProfile, new JsonArray())))
+			{
+				run.WaitUntil(s => s.Contains("GIFT_FOR_YOU") && !s.Contains("LOADING ("), 6000, "the gift dialog never showed");
+				EndStep(run, 10532, "TUT_WELCOME_TXT");
+				EndStep(run, 7002, "TUT_SOUP_STATION_TXT");
+				EndStep(run, 5265, "TUT_TAKE_ORDER_TXT");
+				EndStep(run, 2005, "TUT_WAITER_TXT");
+				run.WaitUntil(s => RestaurantTests.SavedProfile(run)["tutorial"]?.ToJsonString() == "{\"completed\":[10,1,2]}", 6000, "the saved game never recorded the steps");
+				tutorial = RestaurantTests.SavedProfile(run)["tutorial"]["completed"].DeepClone();
+			}
+			using (PlayerRun run = RestaurantTests.ReturningPlayer(inProfile => NewPlayersRestaurant(inProfile, tutorial)))
+			{
+				string screen = run.WaitUntil(s => s.Contains("GIFT_FOR_YOU") && !s.Contains("LOADING ("), 6000, "the gift dialog never showed");
+				// The dialogs the start opens are closed as they show, until none has shown for 600 frames.
+				for (int frames = 0; frames < 600; frames += 50)
+				{
+					foreach ((string dialog, int close) in new[] { (" #28017 ", 10532), (" #15027 ", 7084), (" #15054 ", 10570), (" #15189 ", 13152) })
+					{
+						if (screen.Contains(dialog) && screen.Contains(" #" + close + " "))
+						{
+							(float x, float y) = PlayerRun.PointOf(screen, close);
+							run.Tap(x, y, 0);
+							frames = 0;
+						}
+					}
+					run.Frames(50);
+					screen = run.Dump();
+				}
+				Assert.DoesNotContain("TUT_", screen);
+				Assert.DoesNotContain("SCTutorial", screen);
+			}
+		}
+
+		/// <summary>The starter profile with a grill for the soup station and a table, its tutorial as given.</summary>
+		static void NewPlayersRestaurant(JsonNode inProfile, JsonNode inTutorial)
+		{
+			inProfile["tutorial"] = new JsonObject { ["completed"] = inTutorial };
+			inProfile["objects"][0]["entity_id"] = 1010;
+			inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 3, ["entity_id"] = 3001, ["o_position"] = new JsonArray(106, 136) });
+		}
+
+		/// <summary>
 		/// The wine counter of a returning player (level 2, five tomatoes): a tap on it opens its
 		/// slots; adding the fruit slot's supply (three tomatoes) starts the wine, which runs over
 		/// its time (the slot's 3 s, half again per the level's fill info) and is then collected for
