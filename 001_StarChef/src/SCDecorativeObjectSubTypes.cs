@@ -40,7 +40,7 @@ namespace StarChef
 		eSCDecorativeSubTypeSheavesheHair = 33,
 		eSCDecorativeSubTypeStandingMenu = 34,
 		eSCDecorativeSubTypeSuperSupinaJr = 35,
-		eSCDecorativeSubTypeTable1 = 36,
+		eSCDecorativeSubTypeTable1 = SCDecorativeSubTypes.eSCDecorativeTypeTable,
 		eSCDecorativeSubTypeWallPattern = 37,
 		eSCDecorativeSubTypeWorkTable = 38
 	}

@@ -85,7 +85,7 @@ namespace StarChef
                     {   // Soup station
                         this.mSoupStationID = objIDs[i];
                     }
-                    else if (entity.GetEntitySubType() == 2)
+                    else if (entity.GetEntitySubType() == (uint)SCApplianceSubTypes.eSCApplianceOrderWheel)
                     {   // Order wheel
                         this.mOrderWheelID = objIDs[i];
                     }

@@ -137,6 +137,12 @@ namespace StarChef
 				if (SendToTable(waiterID, tableID))
 				{
 					GetState(waiterID).QueueTask(new SCStaffActionTask(() => TakeOrderOfTable(tableID)));
+					// The order is taken to the order wheel.
+					List<SCGameObject> orderWheels = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeAppliance, (uint)SCApplianceSubTypes.eSCApplianceOrderWheel, false);
+					if (orderWheels.Count > 0 && SendToTile(waiterID, orderWheels[0].GetTilePosition()))
+					{
+						GetState(waiterID).QueueTask(new SCStaffActionTask(SCTutorialManager.Instance().GetTutorialHandler().WaiterReachedOrderWheelCallback));
+					}
 				}
 			}
 			else if (mTablesToClean.Count > 0)

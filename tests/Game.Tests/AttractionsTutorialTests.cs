@@ -64,9 +64,10 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// A new player whose restaurant the game saves (a grill for the soup station, and a table)
-		/// plays the tutorial's first steps, each ended by its OK; the saved game records them as
-		/// completed. At the next launch, with that saved game, the main screen opens with no
+		/// A new player whose restaurant the game saves (a grill for the soup station, a table, the
+		/// order wheel) plays the tutorial's steps, each ended by its action (the OKs, the waiter
+		/// reaching the order wheel, the taps on the wheel and on the order's ticket) up to the serve;
+		/// the saved game records them as completed. At the next launch, with that saved game, the main screen opens with no
 		/// tutorial step once its dialogs are closed.
 		/// </summary>
 		[Fact]
@@ -80,7 +81,17 @@ namespace Game.Tests
 				EndStep(run, 7002, "TUT_SOUP_STATION_TXT");
 				EndStep(run, 5265, "TUT_TAKE_ORDER_TXT");
 				EndStep(run, 2005, "TUT_WAITER_TXT");
-				run.WaitUntil(s => RestaurantTests.SavedProfile(run)["tutorial"]?.ToJsonString() == "{\"completed\":[10,1,2]}", 6000, "the saved game never recorded the steps");
+				// The waiter takes the order to the order wheel; a tap on the wheel shows the orders,
+				// a tap on the ticket the tutorial's order (XP 110% of the level's goal).
+				string screen = run.WaitFor("TUT_ORDER_WHEEL_TXT", 3000);
+				for (int tries = 0; !screen.Contains("TUT_ORDER_TICKET_TXT"); tries++)
+				{
+					Assert.True(tries < 20, "the order wheel's tap never ended its step\n" + screen);
+					screen = RestaurantTests.TapObject(run, screen, 8);
+				}
+				screen = EndStep(run, 5040, "TUT_SERVE_TXT");
+				Assert.Equal("110", PlayerRun.TextOf(screen, 6050));
+				run.WaitUntil(s => RestaurantTests.SavedProfile(run)["tutorial"]?.ToJsonString() == "{\"completed\":[10,1,2,3,4,5]}", 6000, "the saved game never recorded the steps");
 				tutorial = RestaurantTests.SavedProfile(run)["tutorial"]["completed"].DeepClone();
 			}
 			using (PlayerRun run = RestaurantTests.ReturningPlayer(inProfile => NewPlayersRestaurant(inProfile, tutorial)))
@@ -106,12 +117,13 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>The starter profile with a grill for the soup station and a table, its tutorial as given.</summary>
+		/// <summary>The starter profile with a grill for the soup station, a table and the order wheel, its tutorial as given.</summary>
 		static void NewPlayersRestaurant(JsonNode inProfile, JsonNode inTutorial)
 		{
 			inProfile["tutorial"] = new JsonObject { ["completed"] = inTutorial };
 			inProfile["objects"][0]["entity_id"] = 1010;
 			inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 3, ["entity_id"] = 3001, ["o_position"] = new JsonArray(106, 136) });
+			inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 8, ["entity_id"] = 1040, ["o_position"] = new JsonArray(106, 126) });
 		}
 
 		/// <summary>
@@ -224,6 +236,7 @@ namespace Game.Tests
 				inProfile["u_score"]["level"] = 2;
 				inProfile["game_state"]["new_recipes"] = new JsonArray(7013);
 				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 3, ["entity_id"] = 3001, ["o_position"] = new JsonArray(106, 136) });
+			inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 8, ["entity_id"] = 1040, ["o_position"] = new JsonArray(106, 126) });
 				inProfile["objects"][0]["entity_id"] = 1010;
 			}))
 			{
