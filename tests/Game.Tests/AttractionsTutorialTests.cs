@@ -64,6 +64,69 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// A new player whose restaurant the game saves (a grill for the soup station, a table, the
+		/// order wheel) plays the tutorial's steps, each ended by its action (the OKs, the waiter
+		/// reaching the order wheel, the taps on the wheel and on the order's ticket) up to the serve;
+		/// the saved game records them as completed. At the next launch, with that saved game, the main screen opens with no
+		/// tutorial step once its dialogs are closed.
+		/// </summary>
+		[Fact]
+		public void CompletedTutorialStepsAreSavedAndNotShownAgainAtTheNextLaunch()
+		{
+			JsonNode tutorial;
+			using (PlayerRun run = RestaurantTests.ReturningPlayer(inProfile => NewPlayersRestaurant(inProfile, new JsonArray())))
+			{
+				run.WaitUntil(s => s.Contains("GIFT_FOR_YOU") && !s.Contains("LOADING ("), 6000, "the gift dialog never showed");
+				EndStep(run, 10532, "TUT_WELCOME_TXT");
+				EndStep(run, 7002, "TUT_SOUP_STATION_TXT");
+				EndStep(run, 5265, "TUT_TAKE_ORDER_TXT");
+				EndStep(run, 2005, "TUT_WAITER_TXT");
+				// The waiter takes the order to the order wheel; a tap on the wheel shows the orders,
+				// a tap on the ticket the tutorial's order (XP 110% of the level's goal).
+				string screen = run.WaitFor("TUT_ORDER_WHEEL_TXT", 3000);
+				for (int tries = 0; !screen.Contains("TUT_ORDER_TICKET_TXT"); tries++)
+				{
+					Assert.True(tries < 20, "the order wheel's tap never ended its step\n" + screen);
+					screen = RestaurantTests.TapObject(run, screen, 8);
+				}
+				screen = EndStep(run, 5040, "TUT_SERVE_TXT");
+				Assert.Equal("110", PlayerRun.TextOf(screen, 6050));
+				run.WaitUntil(s => RestaurantTests.SavedProfile(run)["tutorial"]?.ToJsonString() == "{\"completed\":[10,1,2,3,4,5]}", 6000, "the saved game never recorded the steps");
+				tutorial = RestaurantTests.SavedProfile(run)["tutorial"]["completed"].DeepClone();
+			}
+			using (PlayerRun run = RestaurantTests.ReturningPlayer(inProfile => NewPlayersRestaurant(inProfile, tutorial)))
+			{
+				string screen = run.WaitUntil(s => s.Contains("GIFT_FOR_YOU") && !s.Contains("LOADING ("), 6000, "the gift dialog never showed");
+				// The dialogs the start opens are closed as they show, until none has shown for 600 frames.
+				for (int frames = 0; frames < 600; frames += 50)
+				{
+					foreach ((string dialog, int close) in new[] { (" #28017 ", 10532), (" #15027 ", 7084), (" #15054 ", 10570), (" #15189 ", 13152) })
+					{
+						if (screen.Contains(dialog) && screen.Contains(" #" + close + " "))
+						{
+							(float x, float y) = PlayerRun.PointOf(screen, close);
+							run.Tap(x, y, 0);
+							frames = 0;
+						}
+					}
+					run.Frames(50);
+					screen = run.Dump();
+				}
+				Assert.DoesNotContain("TUT_", screen);
+				Assert.DoesNotContain("SCTutorial", screen);
+			}
+		}
+
+		/// <summary>The starter profile with a grill for the soup station, a table and the order wheel, its tutorial as given.</summary>
+		static void NewPlayersRestaurant(JsonNode inProfile, JsonNode inTutorial)
+		{
+			inProfile["tutorial"] = new JsonObject { ["completed"] = inTutorial };
+			inProfile["objects"][0]["entity_id"] = 1010;
+			inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 3, ["entity_id"] = 3001, ["o_position"] = new JsonArray(106, 136) });
+			inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 8, ["entity_id"] = 1040, ["o_position"] = new JsonArray(106, 126) });
+		}
+
+		/// <summary>
 		/// The wine counter of a returning player (level 2, five tomatoes): a tap on it opens its
 		/// slots; adding the fruit slot's supply (three tomatoes) starts the wine, which runs over
 		/// its time (the slot's 3 s, half again per the level's fill info) and is then collected for
@@ -234,6 +297,7 @@ namespace Game.Tests
 				inProfile["u_score"]["level"] = 2;
 				inProfile["game_state"]["new_recipes"] = new JsonArray(7013);
 				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 3, ["entity_id"] = 3001, ["o_position"] = new JsonArray(106, 136) });
+			inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 8, ["entity_id"] = 1040, ["o_position"] = new JsonArray(106, 126) });
 				inProfile["objects"][0]["entity_id"] = 1010;
 			}))
 			{
