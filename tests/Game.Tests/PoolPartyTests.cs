@@ -44,17 +44,8 @@ namespace Game.Tests
 			return inRun.Tap(int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value), inFramesAfter);
 		}
 
-		/// <summary>The recipes supplied, the party runs its time (PlayPartyToItsEnd).</summary>
-		[Fact]
-		public void PartyRecipesAreSuppliedFromStorageAndThePartyRunsItsTime()
-		{
-			using (PlayerRun run = StartPool(out _))
-			{
-				PlayPartyToItsEnd(run);
-			}
-		}
-
 		/// <summary>
+		/// The recipes supplied, the party runs its time (PlayPartyToItsEnd).
 		/// The party over, the reward callout the game places beside the pool opens the reward
 		/// dialog (one star, the party's and the early bonus XP); its collect, then the collection
 		/// dialog's, adds the XP to the top bar.
