@@ -121,16 +121,20 @@ namespace Game.Tests
 		/// </summary>
 		internal static string TapGameMadeObject(PlayerRun inRun, Func<List<int>, int> inPick, string inText, out int outObject)
 		{
-			int id = outObject = inPick(GameMadeObjects(Restaurant(inRun)));
-			return inRun.WaitUntil(screen =>
+			int id = inPick(GameMadeObjects(Restaurant(inRun)));
+			string shown = inRun.WaitUntil(screen =>
 			{
 				if (!screen.Contains(inText))
 				{
+					// Picked again each time: under load a vehicle may join the map's objects later.
+					id = inPick(GameMadeObjects(screen));
 					(float x, float y) = PlayerRun.PointOf(Map(PanTo(inRun, id)), id);
 					inRun.Tap(x, y, 60);
 				}
 				return screen.Contains(inText);
 			}, 1200, "the screen never showed " + inText);
+			outObject = id;
+			return shown;
 		}
 
 		/// <summary>The catering van's screen point.</summary>
