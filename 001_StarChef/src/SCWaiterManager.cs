@@ -134,7 +134,8 @@ namespace StarChef
 			else if (mTablesToAttend.Count > 0)
 			{
 				uint tableID = TakeFirst(mTablesToAttend);
-				if (SendToTable(waiterID, tableID))
+				// A table queued again whose order is already taken needs no waiter.
+				if (!SCOrderManager.Instance.GetPendingOrders(SCApplianceSubTypes.eSCApplianceOrderWheel).Exists(inOrder => inOrder.GetAreaID() == tableID) && SendToTable(waiterID, tableID))
 				{
 					GetState(waiterID).QueueTask(new SCStaffActionTask(() => TakeOrderOfTable(tableID)));
 					// The order is taken to the order wheel.

@@ -93,6 +93,16 @@ namespace Game.Tests
 				Assert.Equal("110", PlayerRun.TextOf(screen, 6050));
 				run.WaitUntil(s => RestaurantTests.SavedProfile(run)["tutorial"]?.ToJsonString() == "{\"completed\":[10,1,2,3,4,5]}", 6000, "the saved game never recorded the steps");
 				tutorial = RestaurantTests.SavedProfile(run)["tutorial"]["completed"].DeepClone();
+				// The serve (the dish the order asks for is the starter's cooked soup), the coins' OK and
+				// the table's tap end the tutorial: its coins and XP (a level-up) reach the top bar.
+				EndStep(run, 5059, "TUT_COLLECT_COINS_TXT");
+				screen = EndStep(run, 5265, "TUT_TAP_TABLE_TXT");
+				for (int tries = 0; screen.Contains("TUT_TAP_TABLE_TXT"); tries++)
+				{
+					Assert.True(tries < 20, "the table's tap never ended its step\n" + screen);
+					screen = RestaurantTests.TapObject(run, screen, 3);
+				}
+				run.WaitUntil(s => PlayerRun.TextOf(s, 6003) == "1002" && PlayerRun.TextOf(s, 6006) == "2/300", 600, "the tutorial's reward never reached the top bar");
 			}
 			using (PlayerRun run = RestaurantTests.ReturningPlayer(inProfile => NewPlayersRestaurant(inProfile, tutorial)))
 			{

@@ -263,7 +263,7 @@ namespace Game.Tests
 				// Each item's price (#11287) and touch area (#10291, at its centre: the pivot printed above it), in the list's order.
 				List<string> prices = Regex.Matches(screen, @" #11287 [^\n]*Text ""(\d+)""").Select(m => m.Groups[1].Value).ToList();
 				List<(float x, float y)> items = Regex.Matches(screen, @"PivotGO @\((\d+), (\d+)\)\n *CControlElement #10291 ").Select(m => (float.Parse(m.Groups[1].Value), float.Parse(m.Groups[2].Value))).ToList();
-				Assert.Equal(new[] { "200", "50" }, prices.OrderByDescending(int.Parse));
+				Assert.Equal(new[] { "200", "200", "50" }, prices.OrderByDescending(int.Parse));
 
 				(float x, float y) soup = items[prices.IndexOf("200")], tomatoes = items[prices.IndexOf("50")];
 				Assert.Contains("NOT_ENOUGH_COINS", run.Tap(soup.x, soup.y, 90));
