@@ -248,8 +248,8 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The food truck drives in with the goods the player's orders need (the stand-in's stock:
-		/// five soups for 200, five tomatoes for 50); a tap on it opens its scene. The soup, dearer than the
+		/// The food truck drives in with the goods the player's orders need and those of the level (the
+		/// stand-in's stock: five of each soup for 200, five tomatoes for 50); a tap on it opens its scene. The soup, dearer than the
 		/// player's 100 coins, gets the out-of-coins dialog; the tomatoes are bought: paid from the
 		/// coins and shown sold.
 		/// </summary>
