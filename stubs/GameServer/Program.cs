@@ -471,7 +471,6 @@ namespace GameServer
 			};
 		}
 
-		/// <summary>The profile of a saved game, which the client sends gzipped, in base64, URL-escaped.</summary>
 		/// <summary>A bundle of five of the item for sale, at its max sale price each (an item without one is not sold).</summary>
 		void AddTruckItem(JsonArray inItems, int inEntityId)
 		{
@@ -502,6 +501,7 @@ namespace GameServer
 			return null;
 		}
 
+		/// <summary>The profile of a saved game, which the client sends gzipped, in base64, URL-escaped.</summary>
 		static JsonNode ProfileOf(JsonObject inGame)
 		{
 			string data = Uri.UnescapeDataString((string)inGame["game_data"] ?? string.Empty);
