@@ -67,8 +67,9 @@ namespace Game.Tests
 		/// A new player whose restaurant the game saves (a grill for the soup station, a table, the
 		/// order wheel) plays the tutorial's steps, each ended by its action (the OKs, the waiter
 		/// reaching the order wheel, the taps on the wheel and on the order's ticket) up to the serve;
-		/// the saved game records them as completed. At the next launch, with that saved game, the main screen opens with no
-		/// tutorial step once its dialogs are closed.
+		/// the saved game records them as completed. The serve, the coins' OK and the table's tap pay
+		/// the order into the top bar. At the next launch, with that saved game, the main screen opens
+		/// with no tutorial step once its dialogs are closed.
 		/// </summary>
 		[Fact]
 		public void CompletedTutorialStepsAreSavedAndNotShownAgainAtTheNextLaunch()
@@ -307,7 +308,7 @@ namespace Game.Tests
 				inProfile["u_score"]["level"] = 2;
 				inProfile["game_state"]["new_recipes"] = new JsonArray(7013);
 				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 3, ["entity_id"] = 3001, ["o_position"] = new JsonArray(106, 136) });
-			inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 8, ["entity_id"] = 1040, ["o_position"] = new JsonArray(106, 126) });
+				inProfile["objects"].AsArray().Add(new JsonObject { ["o_id"] = 8, ["entity_id"] = 1040, ["o_position"] = new JsonArray(106, 126) });
 				inProfile["objects"][0]["entity_id"] = 1010;
 			}))
 			{
