@@ -1,10 +1,12 @@
 // The start: stands in for the host part of the Unity player on the device. It builds the scene of the
 // start named on the command line, runs frames through the engine stand-in's PlayerLoop, turns
 // `tap X Y` into touches, `back` into Android's back key and `type TEXT` into the on-screen keyboard,
-// runs more with `frames N`, and prints what the screen shows on `dump` and at the end of the run.
+// runs more with `frames N` (as fast as the machine runs them) or `wait S` (S seconds of frames at a
+// device's pace, 30 a second of real time: the game times some things by the device's clock), and
+// prints what the screen shows on `dump` and at the end of the run.
 //
 //   UnityPlayer START [FRAMES] [--data DIR] [COMMAND ...]
-//   commands: tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | type TEXT | frames N | dump
+//   commands: tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | type TEXT | frames N | wait S | dump
 //
 // The commands come from the arguments, then from standard input (one a line) when it is redirected.
 // Tap coordinates are screen pixels with the origin at the bottom left, as Unity's touches have them;
@@ -15,6 +17,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Threading;
 using Neuron;
 using StarChef;
 using UnityEngine;
@@ -32,7 +35,7 @@ public class Program
 		List<string> words = new List<string>(args);
 		if (words.Count == 0)
 		{
-			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | type TEXT | frames N | dump]...   starts: " + string.Join(", ", kStarts));
+			Console.Error.WriteLine("usage: UnityPlayer START [FRAMES] [--data DIR] [tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | type TEXT | frames N | wait S | dump]...   starts: " + string.Join(", ", kStarts));
 			return 2;
 		}
 		string start = words[0];
@@ -282,6 +285,23 @@ public class Program
 				PlayerLoop.RunFrames(count);
 				i++;
 			}
+			else if (w[i] == "wait" && Numbers(w, i, 1, out float[] seconds))
+			{
+				// S seconds of frames at a device's pace: each frame takes at least its game time
+				// (1/30 s) of real time, which the game's clock (the machine's) reads.
+				int paced = (int)Math.Round(seconds[0] / PlayerLoop.FrameDeltaTime);
+				for (int f = 0; f < paced && !PlayerLoop.QuitRequested; f++)
+				{
+					long started = System.Diagnostics.Stopwatch.GetTimestamp();
+					PlayerLoop.RunFrame();
+					TimeSpan left = TimeSpan.FromSeconds(PlayerLoop.FrameDeltaTime) - System.Diagnostics.Stopwatch.GetElapsedTime(started);
+					if (left > TimeSpan.Zero)
+					{
+						Thread.Sleep(left);
+					}
+				}
+				i++;
+			}
 			else if (w[i] == "tap" && i + 2 < w.Length
 				&& float.TryParse(w[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
 				&& float.TryParse(w[i + 2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
@@ -324,7 +344,7 @@ public class Program
 			}
 			else
 			{
-				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | type TEXT | frames N | dump");
+				Console.Error.WriteLine("unknown command at '" + w[i] + "': tap X Y | drag X1 Y1 X2 Y2 | pinch X Y SCALE | back | type TEXT | frames N | wait S | dump");
 				return false;
 			}
 		}

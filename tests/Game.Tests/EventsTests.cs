@@ -248,16 +248,19 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The food truck drives in with the goods the player's orders need and those of the level (the
-		/// stand-in's stock: five of each soup for 200, five tomatoes for 50); a tap on it opens its scene. The soup, dearer than the
-		/// player's 100 coins, gets the out-of-coins dialog; the tomatoes are bought: paid from the
-		/// coins and shown sold.
+		/// The food truck drives in (at a device's pace) with the goods the player's orders need and those of
+		/// the level (the stand-in's stock: five of each soup for 200, five tomatoes for 50) and parks; a tap
+		/// on it opens its scene. The soup, dearer than the player's 100 coins, gets the out-of-coins dialog;
+		/// the tomatoes are bought: paid from the coins and shown sold.
 		/// </summary>
 		[Fact]
 		public void FoodTruckSellsItsGoodsForTheCoinsTheyCost()
 		{
 			using (PlayerRun run = new PlayerRun(PlayerRun.SavedGameFolder(kFoodTruckGame)))
 			{
+				// The stock loads and the truck drives in within the first seconds of frames; it stays only
+				// if its drive took a whole second of the device's clock (at the machine's pace it drives off).
+				run.Wait(10);
 				string screen = TapGameMadeObject(run, objects => objects.Last(), " #9289 ", out _);
 				screen = screen.Substring(screen.IndexOf("SCFoodTruckScene"));
 				// Each item's price (#11287) and touch area (#10291, at its centre: the pivot printed above it), in the list's order.

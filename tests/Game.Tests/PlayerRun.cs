@@ -100,6 +100,12 @@ namespace Game.Tests
 			Send("frames " + inCount);
 		}
 
+		/// <summary>Seconds of frames at a device's pace (the player's `wait`), for what the game times by the device's clock.</summary>
+		public void Wait(float inSeconds)
+		{
+			Send(string.Format(CultureInfo.InvariantCulture, "wait {0}", inSeconds));
+		}
+
 		/// <summary>Runs frames until the screen shows the text; the screen then, or a failed assert.</summary>
 		public string WaitFor(string inText, int inMaxFrames = 6000)
 		{
