@@ -130,10 +130,11 @@ namespace Game.Tests
 		/// Settings (#2004): music off stops the restaurant's music; the language list (#10333)
 		/// switches the texts to French; both are kept over a restart. About (#5906) opens from
 		/// settings and its privacy button opens the policy page; the help button (#10174) opens
-		/// the first help dialog.
+		/// the first help dialog; a tap on the mailbox (map object #1012) opens the news, with none
+		/// from the server.
 		/// </summary>
 		[Fact]
-		public void SettingsSwitchMusicAndLanguageKeptOverARestartAboutAndHelpOpen()
+		public void SettingsSwitchMusicAndLanguageKeptOverARestartAboutHelpAndTheNewsOpen()
 		{
 			string data = SavedGameFolder();
 			using (PlayerRun run = new PlayerRun(data))
@@ -157,6 +158,10 @@ namespace Game.Tests
 				screen = run.Tap(10174);
 				Assert.Contains("SCHelpDialog", screen);
 				Assert.Equal("HELP_DESCRIPTION_1", PlayerRun.TextOf(screen, 11176));
+				(x, y) = PlayerRun.PointOf(EventsTests.Map(CloseDialogs(run)), 1012);
+				screen = run.Tap(x, y, 60);
+				Assert.Contains("SCNewsDisplayScene", screen);
+				Assert.Equal("NS_NO_NEWS", PlayerRun.TextOf(screen, 11819));
 				Leave(run);
 			}
 			using (PlayerRun run = new PlayerRun(SavedGameFolder(data)))

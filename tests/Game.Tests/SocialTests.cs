@@ -77,12 +77,13 @@ namespace Game.Tests
 		/// player the server holds (Rosa, level 7); its Facebook login (#10048) for the circle's
 		/// bonus is cancelled: no cash. Visit (#10043 in her row) opens her restaurant
 		/// under the neighbour HUD (her name and level), whose home button (#2077) brings the chef
-		/// back to the own restaurant.
+		/// back to the own restaurant; there, for a chef of level 7, the game reminder shows (more
+		/// tables), which its close (#10066) closes.
 		/// </summary>
 		[Fact]
 		public void TheChefCircleListsTheServersOtherPlayerWhoseRestaurantIsVisitedAndLeft()
 		{
-			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, SocialChef, RosaOnTheServer))
+			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, inProfile => { SocialChef(inProfile); inProfile["u_score"]["level"] = 7; inProfile["u_score"]["xp"] = 2200; }, RosaOnTheServer))
 			{
 				screen = run.Tap(5649, 120);
 				Assert.Equal("Matt", PlayerRun.TextOf(screen, 11045));
@@ -98,7 +99,10 @@ namespace Game.Tests
 
 				run.Tap(2077);
 				screen = run.WaitUntil(s => !s.Contains(" #4000 @") && Regex.IsMatch(s, " #6001 [^\n]*Text \""), 3000, "the chef never came home");
-				Assert.Equal("5", PlayerRun.TextOf(screen, 6001));
+				Assert.Equal("7", PlayerRun.TextOf(screen, 6001));
+				screen = run.WaitFor("SCGameReminderDialog", 3000);
+				Assert.Equal("REM_HEAD_INSTALL_MORE_TABLES", PlayerRun.TextOf(screen, 11066));
+				Assert.DoesNotContain("SCGameReminderDialog", run.Tap(10066));
 			}
 		}
 
