@@ -237,18 +237,27 @@ namespace StarChef
 			}
 		}
 
-		/// <summary>A chef (entity id) is put to work at an appliance, where it stands; inIsNew marks a change the profile must save.</summary>
+		/// <summary>
+		/// A chef (entity id) is put to work at an appliance, where it stands; inIsNew marks a change the
+		/// profile must save. A loaded one stands there once the whole game is loaded (LoadSavedTablesInfo).
+		/// </summary>
 		public void AssociateChefForAppliance(uint inChefEntityID, uint inApplianceID, bool inIsNew)
 		{
 			mChefAssociations[inApplianceID] = (int)inChefEntityID;
-			SCCookingStationObject appliance = mAppliances.Contains(inApplianceID) ? GetAppliance(inApplianceID) : null;
-			if (appliance != null && appliance.GetAssociatedChef() == null)
-			{
-				SCChefManager.Instance.SpawnNewChefForAppliance((int)inChefEntityID, appliance);
-			}
 			if (inIsNew)
 			{
+				SpawnChefAt(inApplianceID);
 				mIsDataUpdated = true;
+			}
+		}
+
+		/// <summary>The chef associated with a registered appliance that has none standing there comes to it.</summary>
+		private void SpawnChefAt(uint inApplianceID)
+		{
+			SCCookingStationObject appliance = mAppliances.Contains(inApplianceID) ? GetAppliance(inApplianceID) : null;
+			if (appliance != null && appliance.GetAssociatedChef() == null && GetChefAssociationFor(inApplianceID) > 0)
+			{
+				SCChefManager.Instance.SpawnNewChefForAppliance(GetChefAssociationFor(inApplianceID), appliance);
 			}
 		}
 
@@ -323,17 +332,20 @@ namespace StarChef
 		public void LoadSavedTablesInfo(Dictionary<string, object> inJson)
 		{
 			object value;
-			if (inJson == null || !inJson.TryGetValue("tables_info", out value) || !(value is Dictionary<string, object>))
-			{
-				return;
-			}
 			object chefs;
-			if (((Dictionary<string, object>)value).TryGetValue("chefs", out chefs) && chefs is Dictionary<string, object>)
+			if (inJson != null && inJson.TryGetValue("tables_info", out value) && value is Dictionary<string, object>
+				&& ((Dictionary<string, object>)value).TryGetValue("chefs", out chefs) && chefs is Dictionary<string, object>)
 			{
 				foreach (KeyValuePair<string, object> association in (Dictionary<string, object>)chefs)
 				{
 					mChefAssociations[uint.Parse(association.Key)] = Convert.ToInt32(association.Value);
 				}
+			}
+			// The chefs come after the objects: one made while they load would take the id of a
+			// saved object loaded after it, which then takes its place.
+			foreach (uint applianceID in mAppliances)
+			{
+				SpawnChefAt(applianceID);
 			}
 		}
 	}

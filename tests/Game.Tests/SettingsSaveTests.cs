@@ -17,9 +17,9 @@ namespace Game.Tests
 		/// <summary>The soup station of the starter profile, off the map's tiles.</summary>
 		const string kSoupStation = "{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}";
 
-		/// <summary>A restaurant the game saves: a grill, a table and its chair.</summary>
-		const string kRestaurant = "{\"o_id\":1,\"entity_id\":1010,\"o_position\":[108,122]},{\"o_id\":2,\"entity_id\":3001,\"o_position\":[104,118]},"
-			+ "{\"o_id\":3,\"entity_id\":3002,\"o_position\":[104,117]}";
+		/// <summary>A restaurant the game saves: the soup station, a grill, a table and its chair.</summary>
+		const string kRestaurant = "{\"o_id\":1,\"entity_id\":1003,\"o_position\":[108,122],\"o_state\":2},{\"o_id\":4,\"entity_id\":1010,\"o_position\":[106,126]},"
+			+ "{\"o_id\":2,\"entity_id\":3001,\"o_position\":[104,118]},{\"o_id\":3,\"entity_id\":3002,\"o_position\":[104,117]}";
 
 		/// <summary>The game id the server keeps the device's game under: its Android id.</summary>
 		const string kGameId = "5c1d0e7a93b24f68";
@@ -219,10 +219,11 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Saving and loading: renamed (#2004, #5905, type, #5919), the game saves itself to the
-		/// server stand-in in its own form (gzipped, base64, URL-encoded JSON: its name, balances
-		/// and objects); a next launch with the same data folder loads the game saved on the
-		/// device with them, and so does one without the server.
+		/// Saving and loading: a chef hired (#5010, #5015, #5185) and the game renamed (#2004, #5905,
+		/// type, #5919), the game saves itself to the server stand-in in its own form (gzipped,
+		/// base64, URL-encoded JSON: its name, balances and objects); a next launch with the same
+		/// data folder loads the game saved on the device with them (the soup station, #1, and its
+		/// chef), and so does one without the server.
 		/// </summary>
 		[Fact]
 		public void RenamedGameIsSavedToTheServerAndLoadsOnTheNextLaunches()
@@ -231,6 +232,9 @@ namespace Game.Tests
 			using (PlayerRun run = new PlayerRun(data))
 			{
 				MainScreen(run);
+				run.Tap(5010, 60);
+				run.Tap(5015, 60);
+				run.Tap(5185, 60);
 				run.Tap(2004);
 				run.Tap(5905, 60);
 				run.Type("Chez Test");
@@ -240,15 +244,18 @@ namespace Game.Tests
 				StarChef.SCUtilities.GzipInflate(Convert.FromBase64String(StarChef.SCUtilities.GetURLDecode((string)run.Server.GetSavedGame(kGameId)["game_data"])), out saved);
 				JsonNode profile = JsonNode.Parse(saved)["profile_data"];
 				Assert.Equal("Chez Test", (string)profile["u_score"]["rest_name"]);
-				Assert.Equal(1234, (int)profile["u_score"]["coins"]);
-				Assert.Contains(profile["objects"].AsArray(), o => (int)o["entity_id"] == 3001);
+				Assert.Equal(1034, (int)profile["u_score"]["coins"]);
+				Assert.Contains(profile["objects"].AsArray(), o => (int)o["entity_id"] == 1003 && (int?)o["associated_chef_e_id"] == 6018);
 				Leave(run);
 			}
 			foreach (bool withServer in new[] { true, false })
 			{
 				using (PlayerRun run = new PlayerRun(data, withServer))
 				{
-					Assert.Equal("1234", PlayerRun.TextOf(MainScreen(run), 6003));
+					string screen = MainScreen(run);
+					Assert.Equal("1034", PlayerRun.TextOf(screen, 6003));
+					Assert.Contains(" #1 @", screen);
+					Assert.Contains("chefElement", screen);
 					run.Tap(2004);
 					Assert.Equal("Chez Test", PlayerRun.TextOf(run.Tap(5905, 60), 6917));
 				}
