@@ -158,9 +158,10 @@ namespace Game.Tests
 		/// Help requests: in the cooking station's scene the request (#10521) is sent ("(1/4)" of the
 		/// day's) and waits on the server; the first one brings the Facebook login alert, whose
 		/// cancelled login (#10916) leaves it open for its close (#10915). Tapped again, the request
-		/// would be shared on Facebook: with nobody logged in it stays asked. Rosa serves it (her
-		/// game's message to the server stand-in); the chef's next check of the requests, five
-		/// minutes on, puts her name over the station.
+		/// is shared on Facebook (the config's share link), with no exception: the share is
+		/// cancelled and the request stays asked. Rosa serves it (her game's message to the server
+		/// stand-in); the chef's next check of the requests, five minutes on, puts her name over
+		/// the station.
 		/// </summary>
 		[Fact]
 		public void AHelpRequestSentFromTheCookingStationIsServedByAFriend()
@@ -176,7 +177,9 @@ namespace Game.Tests
 				Assert.Contains("SCFacebookLoginAlertDialog", screen);
 				screen = run.Tap(10915, 60);
 				Assert.DoesNotContain("SCFacebookLoginAlertDialog", screen);
+				int before = run.Log.Length;
 				run.Tap(10521);
+				Assert.DoesNotContain("Exception:", run.Log.Substring(before));
 
 				JsonNode request = Assert.Single(HelpRequestsOf(run, RestaurantTests.kDeviceId));
 				Assert.Equal(1, (int)request["req_state"]);
@@ -194,31 +197,27 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// A friend's help request: Rosa's grill (#7) asks for help; visited from the chef circle it
-		/// shows the help callout, and a tap on it serves the request: the help's XP falls from the
-		/// grill ("+5") and the server stand-in lists the chef as the request's helper.
+		/// A friend's help request: Rosa's soup station (#1) asks for help; visited from the chef
+		/// circle it shows the help callout, and a tap on it serves the request: the help's XP falls
+		/// from the station ("+5") and the server stand-in lists the chef as the request's helper.
 		/// </summary>
 		[Fact]
 		public void AFriendsHelpRequestIsServedOnAVisitForXP()
 		{
 			using (PlayerRun run = RestaurantTests.StartRestaurant(out string screen, SocialChef, server =>
 			{
-				RestaurantTests.SaveGame(server, kFriendId, profile =>
-				{
-					profile["u_score"]["rest_name"] = "Rosa";
-					((JsonArray)profile["objects"]).Add(new JsonObject { ["o_id"] = 7, ["entity_id"] = 1010, ["o_position"] = new JsonArray(102, 125) });
-				});
+				RestaurantTests.SaveGame(server, kFriendId, profile => profile["u_score"]["rest_name"] = "Rosa");
 				server.Answer(new JsonObject
 				{
 					["message_type"] = 143,
 					["game_id"] = kFriendId,
-					["message_data"] = new JsonObject { ["m_id"] = "", ["obj_id"] = 7, ["slot_id"] = 0, ["recp_id"] = 0, ["req_state"] = 1, ["req_type"] = 2 }
+					["message_data"] = new JsonObject { ["m_id"] = "", ["obj_id"] = 1, ["slot_id"] = 0, ["recp_id"] = 0, ["req_state"] = 1, ["req_type"] = 2 }
 				});
 			}))
 			{
 				VisitRosa(run, run.Tap(5649, 120));
 				screen = run.WaitFor(" #95456 @");
-				Assert.Contains("Text \"+5\"", RestaurantTests.TapObject(run, screen, 7));
+				Assert.Contains("Text \"+5\"", RestaurantTests.TapObject(run, screen, 1));
 				JsonNode request = Assert.Single(HelpRequestsOf(run, kFriendId));
 				Assert.Equal(3, (int)request["req_state"]);
 				Assert.Equal(RestaurantTests.kDeviceId, (string)request["helper_id"]["u"]);
