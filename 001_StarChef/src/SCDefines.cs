@@ -5,10 +5,11 @@ namespace StarChef
 	/// </summary>
 	public class SCDefines
 	{
-		// Storage sub types (SCStorageSubTypes values): hold is the pantry.
-		public const int SC_PROP_SUB_TYPE_HOLD = (int)SCStorageSubTypes.eSCStorageTypePantry;
+		// Storage sub types (SCStorageSubTypes values): hold is the wooden cabinet (farm items), the
+		// steam table (SST) the recipes' storage, the pantry that the serving counter is.
+		public const int SC_PROP_SUB_TYPE_HOLD = (int)SCStorageSubTypes.eSCStorageTypeWoodenCabinet;
 		public const int SC_PROP_SUB_TYPE_REFRIGERATOR = (int)SCStorageSubTypes.eSCStorageTypeRefrigerator;
-		public const int SC_PROP_SUB_TYPE_SST = (int)SCStorageSubTypes.eSCStorageTypeSpiceRack;
+		public const int SC_PROP_SUB_TYPE_SST = (int)SCStorageSubTypes.eSCStorageTypePantry;
 
 		// Which video ad network a video ad dialog offers.
 		public const int SC_VIDEO_AD_TOUCH_TYPE_NONE = 0;

@@ -275,6 +275,28 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// The food truck with both storages full: each soup brings the storage-full dialog of the
+		/// recipes' storage, the tomatoes that of the wooden cabinet; nothing is bought.
+		/// </summary>
+		[Fact]
+		public void FoodTruckPastFullStoragesNamesEachStorageInItsFullDialog()
+		{
+			string game = kFoodTruckGame.Replace("\"objects\"", "\"game_state\":{\"recipes\":{\"7001\":10},\"ingredients\":{\"4003\":20}},\"objects\"");
+			using (PlayerRun run = new PlayerRun(PlayerRun.SavedGameFolder(game)))
+			{
+				string screen = TapGameMadeObject(run, objects => objects.Last(), " #9289 ", out _);
+				List<string> headers = new List<string>();
+				foreach (Match item in Regex.Matches(screen.Substring(screen.IndexOf("SCFoodTruckScene")), @"PivotGO @\((\d+), (\d+)\)\n *CControlElement #10291 "))
+				{
+					headers.Add(PlayerRun.TextOf(run.Tap(float.Parse(item.Groups[1].Value), float.Parse(item.Groups[2].Value), 90), 91025));
+					run.Back(90);
+				}
+				Assert.Equal(new[] { "STORAGE_DIALOG_HEADER_RECIPE", "STORAGE_DIALOG_HEADER_RECIPE", "STORAGE_DIALOG_HEADER_WOODEN" }, headers.OrderBy(h => h));
+				Assert.Equal("100", PlayerRun.TextOf(run.Tap(10290, 90), 6003));
+			}
+		}
+
+		/// <summary>
 		/// A day's challenge, joined from its intro (#13919) and its participate dialog (#13900),
 		/// asks for two soups and two tomatoes; each goal's add (#13912) meets it from storage, and
 		/// the challenge met gets its credit dialog, whose collect (#13906) pays the goals' coins and
