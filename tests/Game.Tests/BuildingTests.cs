@@ -37,7 +37,8 @@ namespace Game.Tests
 		/// <summary>
 		/// The store's appliance, a grill: bought and placed in the kitchen, its price taken from the
 		/// coins; it arrives in a delivery box whose panel counts down its time, and once delivered
-		/// and unboxed a tap on it opens its recipes.
+		/// and unboxed a tap on it opens its recipe, which its first slot cooks; its second slot,
+		/// above the player's level, shows locked with its level and its unlock's cash.
 		/// </summary>
 		[Fact]
 		public void AnApplianceBoughtInTheStoreIsPlacedPaidAndDelivered()
@@ -65,6 +66,11 @@ namespace Game.Tests
 					screen = run.Tap(x, y, 60);
 				}
 				Assert.Contains("SCRecipeCookScene #15018", screen);
+				Assert.Equal("TOMATO_SOUP", PlayerRun.TextOf(screen, 6150));
+				Assert.Matches("^[0-9]+s$", PlayerRun.TextOf(run.Tap(5151), 6163));
+				screen = run.Tap(5142);
+				Assert.Equal("UNLOCKS_AT_LEVEL", PlayerRun.TextOf(screen, 6150));
+				Assert.Equal("10", PlayerRun.TextOf(screen, 6401));
 			}
 		}
 
