@@ -20,7 +20,7 @@ namespace Game.Tests
 	{
 		// The id the engine stand-in's device reports; the device check keeps it as the game id.
 		internal const string kDeviceId = "5c1d0e7a93b24f68";
-		const int kStation = 1, kFridge = 2, kTable = 3, kCabinet = 5, kOrderWheel = 8, kStore = 1002;
+		const int kStation = 1, kFridge = 2, kTable = 3, kCounter = 4, kCabinet = 5, kOrderWheel = 8, kStore = 1002;
 
 		/// <summary>
 		/// Starts the game of a returning player (the level tutorial's first steps done, the profile
@@ -75,10 +75,9 @@ namespace Game.Tests
 			});
 		}
 
-		/// <summary>A player who has cooked the soup, with a table and its two chairs in the dining room and the order wheel in the kitchen.</summary>
+		/// <summary>A table and its two chairs in the dining room and the order wheel in the kitchen.</summary>
 		static void AddDiningRoom(JsonNode inProfile)
 		{
-			inProfile["game_state"]["cooked_once"] = new JsonArray(7001);
 			foreach (string item in new[] {
 				"{\"o_id\":3,\"entity_id\":3001,\"o_position\":[112,140],\"sub_objects\":[6,7]}",
 				"{\"o_id\":6,\"entity_id\":3002,\"o_position\":[111,140],\"index_of_so\":0}",
@@ -222,16 +221,30 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>The order wheel's view, once the waiter has taken an order (a tap on the wheel opens it while orders wait).</summary>
-		static string OpenOrderWheel(PlayerRun inRun, string inScreen)
+		/// <summary>The order wheel's view, once the waiter has taken an order of the recipe (a tap on the wheel opens it while orders wait).</summary>
+		static string OpenOrderWheel(PlayerRun inRun, string inScreen, string inRecipe = "ROASTED_TOMATO_SOUP")
 		{
 			for (int i = 0; i < 40 && !inScreen.Contains("SCOrderViewScene"); i++)
 			{
 				inRun.Frames(50);
 				inScreen = TapObject(inRun, inRun.Dump(), kOrderWheel);
 			}
-			Assert.Equal("ROASTED_TOMATO_SOUP", PlayerRun.TextOf(inScreen, 6049));
+			Assert.Equal(inRecipe, PlayerRun.TextOf(inScreen, 6049));
 			return inScreen;
+		}
+
+		/// <summary>
+		/// A player who has cooked nothing (the starter profile): the customers at the table order the
+		/// soup the starter holds cooked, which the order wheel shows ready.
+		/// </summary>
+		[Fact]
+		public void TheCustomersOfAPlayerWhoHasCookedNothingOrderTheStartersSoup()
+		{
+			using (PlayerRun run = StartRestaurant(out string screen, AddDiningRoom))
+			{
+				screen = OpenOrderWheel(run, screen, "TOMATO_SOUP");
+				Assert.Equal("1", PlayerRun.TextOf(screen, 6054));
+			}
 		}
 
 		/// <summary>
@@ -244,7 +257,11 @@ namespace Game.Tests
 		[Fact]
 		public void TheWaiterServesTheCustomersOrderAndTheTablePaysItsCoinsAndXP()
 		{
-			using (PlayerRun run = StartRestaurant(out string screen, AddDiningRoom))
+			using (PlayerRun run = StartRestaurant(out string screen, profile =>
+			{
+				AddDiningRoom(profile);
+				profile["game_state"]["cooked_once"] = new JsonArray(7001);
+			}))
 			{
 				screen = OpenOrderWheel(run, screen);
 				Assert.Equal("0", PlayerRun.TextOf(screen, 6054));
@@ -277,7 +294,8 @@ namespace Game.Tests
 		/// <summary>
 		/// Storage: the wooden cabinet's scene lists what it holds and how full it is; with the
 		/// collectibles of its next stage, the upgrade raises its room and uses them; the stage
-		/// after, without them, is offered for cash (the instant dialog).
+		/// after, without them, is offered for cash (the instant dialog). The serving counter's
+		/// scene lists the dishes it holds, the starter's soup, and how full it is.
 		/// </summary>
 		[Fact]
 		public void TheCabinetShowsWhatItHoldsAndItsUpgradeUsesTheCollectibles()
@@ -295,6 +313,11 @@ namespace Game.Tests
 				Assert.Equal("0", PlayerRun.TextOf(screen, 6304));
 				Assert.Equal(" /4", PlayerRun.TextOf(screen, 6305));
 				Assert.Contains("SCInstantDialog", run.Tap(5312));
+
+				run.Back();
+				screen = TapObject(run, run.Tap(5300), kCounter);
+				Assert.Equal("1 / 10", PlayerRun.TextOf(screen, 6301));
+				Assert.Matches("#6302.*Text \"TOMATO_SOUP\"\n(.*\n){0,2}.*#6303.*Text \"1x\"", screen);
 			}
 		}
 
