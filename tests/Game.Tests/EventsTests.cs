@@ -287,6 +287,7 @@ namespace Game.Tests
 			string game = kFoodTruckGame.Replace("\"objects\"", "\"game_state\":{\"recipes\":{\"7001\":10},\"ingredients\":{\"4003\":20}},\"objects\"");
 			using (PlayerRun run = new PlayerRun(PlayerRun.SavedGameFolder(game)))
 			{
+				run.Wait(10);
 				string screen = TapGameMadeObject(run, objects => objects.Last(), " #9289 ", out _);
 				List<string> headers = new List<string>();
 				foreach (Match item in Regex.Matches(screen.Substring(screen.IndexOf("SCFoodTruckScene")), @"PivotGO @\((\d+), (\d+)\)\n *CControlElement #10291 "))
