@@ -135,16 +135,24 @@ namespace StarChef
 			return -1;
 		}
 
+		/// <summary>The first object of any region on the tile of that layer, or -1.</summary>
+		private int GetObjectIdForTile(CPoint inTileCoord, SCGameObjectLayer inLayer)
+		{
+			List<int> tileObjects;
+			return mTileObjects.TryGetValue(MakeCell(inTileCoord, inLayer, 0), out tileObjects) && tileObjects.Count > 0 ? tileObjects[0] : -1;
+		}
+
 		/// <summary>
-		/// A tile is free when no object holds it on that layer and region; with inShouldCheckSpecial
-		/// the special layer must be free too. outBlockingObjectId gets the object in the way.
+		/// A tile is free when no object holds it on that layer, whatever the placement region of
+		/// either; with inShouldCheckSpecial the special layer must be free too. outBlockingObjectId
+		/// gets the object in the way.
 		/// </summary>
 		public bool CanPlaceObjectAtLocation(CPoint inTileCoord, SCGameObjectLayer inLayer, uint inRegion, ref int outBlockingObjectId, bool inShouldCheckSpecial)
 		{
-			int objectID = GetObjectIdForRegion(inTileCoord, inLayer, inRegion);
+			int objectID = GetObjectIdForTile(inTileCoord, inLayer);
 			if (objectID < 0 && inShouldCheckSpecial)
 			{
-				objectID = GetObjectIdForRegion(inTileCoord, SCGameObjectLayer.eGameObjectLayerSpecial, inRegion);
+				objectID = GetObjectIdForTile(inTileCoord, SCGameObjectLayer.eGameObjectLayerSpecial);
 			}
 			if (objectID >= 0)
 			{

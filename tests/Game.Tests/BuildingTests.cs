@@ -300,9 +300,10 @@ namespace Game.Tests
 		}
 	
 		/// <summary>
-		/// Redesign (#2003): a tap on the serving counter takes it up with its placement controls, a
-		/// drag moves it left on the map, #13011 puts it down there, and done (#2006) brings the
-		/// restaurant back with the counter standing at its new place, which the saved game keeps
+		/// Redesign (#2003): a tap on the serving counter takes it up with its placement controls; a
+		/// drag onto the grill's tile (another kind's region) is refused at #13011, the controls
+		/// stay; a drag moves it left on the map, #13011 puts it down there, and done (#2006) brings
+		/// the restaurant back with the counter standing at its new place, which the saved game keeps
 		/// (a grill and a table beside it: without them the game does not save).
 		/// </summary>
 		[Fact]
@@ -313,8 +314,12 @@ namespace Game.Tests
 				run.Tap(2003, 60);
 				screen = RestaurantTests.TapObject(run, screen, 4);
 				(float x, float y) = RestaurantTests.CentreOf(screen, 4);
-				float stationX = RestaurantTests.CentreOf(screen, 1).x;
-				screen = run.Drag(x, y, x - 70, y, 60);
+				(float stationX, float stationY) = RestaurantTests.CentreOf(screen, 1);
+				run.Drag(x, y, stationX, stationY, 60);
+				screen = run.Tap(13011, 60);
+				Assert.Contains(" #13011 @", screen);
+				Assert.Equal((stationX, stationY), RestaurantTests.CentreOf(screen, 4));
+				screen = run.Drag(stationX, stationY, x - 70, y, 60);
 				float movedX = RestaurantTests.CentreOf(screen, 4).x;
 				// The counter moves, not the map under it.
 				Assert.True(movedX < x - 40, "the counter never moved\n" + screen);

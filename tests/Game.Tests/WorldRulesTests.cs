@@ -181,7 +181,9 @@ namespace Game.Tests
 			Assert.False(layers.CanPlaceObjectAtLocation(CGeometry.CPointMake(5, 5), objects, 5, ref blocking, true));
 			Assert.True(layers.CanPlaceObjectAtLocation(CGeometry.CPointMake(6, 5), objects, 5, ref blocking, true));
 			Assert.True(layers.CanPlaceObjectAtLocation(CGeometry.CPointMake(5, 4), objects, 5, ref blocking, true));
-			Assert.True(layers.CanPlaceObjectAtLocation(CGeometry.CPointMake(5, 5), objects, 1, ref blocking, true));
+			blocking = -1;
+			Assert.False(layers.CanPlaceObjectAtLocation(CGeometry.CPointMake(5, 5), objects, 1, ref blocking, true));
+			Assert.Equal(1001, blocking);
 			Assert.True(layers.CanReplaceObjectAtLocation(CGeometry.CPointMake(4, 5), objects, 5));
 			Assert.Equal(new List<int> { 1001 }, layers.GetObjectIDListAtLocation(CGeometry.CPointMake(6, 6), CGeometry.CSizeMake(2, 2)));
 
