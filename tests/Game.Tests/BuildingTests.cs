@@ -35,7 +35,8 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The store's appliance, a grill: bought and placed in the kitchen, its price taken from the
+		/// The store's appliance, a grill (picked on the cover flow beside the soup station, the
+		/// cooking appliances' first): bought and placed in the kitchen, its price taken from the
 		/// coins; it arrives in a delivery box whose panel counts down its time, and once delivered
 		/// and unboxed a tap on it opens its recipe, which its first slot cooks; its second slot,
 		/// above the player's level, shows locked with its level and its unlock's cash.
@@ -48,13 +49,16 @@ namespace Game.Tests
 				int coins = int.Parse(PlayerRun.TextOf(screen, 6003));
 				run.Tap(5010, 90);
 				screen = run.Tap(5012, 90);
+				Assert.Equal("SOUP_STATION", PlayerRun.TextOf(screen, 6020));
+				(float x, float y) = PointOfName(screen, "bbq_grill");
+				screen = run.Tap(x, y, 60);
 				Assert.Equal("BBQ_GRILL", PlayerRun.TextOf(screen, 6020));
 				run.Tap(5025, 90);
 				screen = run.Tap(13011, 90);
 				Assert.Equal((coins - 400).ToString(), PlayerRun.TextOf(screen, 6003));
 
 				int grill = ObjectWithChild(screen, 11204);
-				(float x, float y) = RestaurantTests.CentreOf(screen, grill);
+				(x, y) = RestaurantTests.CentreOf(screen, grill);
 				screen = run.Tap(x, y, 30);
 				Assert.Equal("BBQ_GRILL", PlayerRun.TextOf(screen, 5000400));
 				Assert.Matches(@"^\d+s$", PlayerRun.TextOf(screen, 5000300));
