@@ -584,7 +584,16 @@ namespace StarChef
 		#endregion
 
 		#region Daily bonus and rewards
-		public bool CanShowDailyLoginBonus() { return !mIsDailyBonusCredited; }
+		/// <summary>
+		/// A bonus is there to show while the day's is not collected, or once a new local day has
+		/// come since the last login day (the day check then rearms it).
+		/// </summary>
+		public bool CanShowDailyLoginBonus()
+		{
+			double now = SCUtilities.GetLocalTime(SCGameTimeManager.Instance().GetCurrentTime());
+			return !mIsDailyBonusCredited || SCLoginBonusManager.Instance.CheckLoginDayStatus(mDailyBonusLoginTime, now) != 1;
+		}
+
 		public void SetDailyBonusCredited(bool inCredited) { mIsDailyBonusCredited = inCredited; mIsDataUpdated = true; }
 		public void SetDailyBonusLoginTime(double inTime) { mDailyBonusLoginTime = inTime; mIsDataUpdated = true; }
 		public void SetDailyBonusConsecutiveLoginCount(int inCount) { mConsecutiveLoginCount = inCount; mIsDataUpdated = true; }

@@ -27,9 +27,10 @@ namespace Game.Tests
 		/// <summary>The catering game with one soup cooked, short of the order's three.</summary>
 		static readonly string kCateringGameShortOfSoup = kCateringGame.Replace("\"7001\":3", "\"7001\":1");
 
-		/// <summary>A level 5 player past the first level's tutorial whose daily bonus was never collected.</summary>
-		const string kLevel5Game = "{\"profile_data\":{\"u_score\":{\"coins\":1000,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":5,"
-			+ "\"shown_offers\":[\"starter_pack_1\"]},\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3,35]}}}";
+		/// <summary>A level 5 player past the first level's tutorial who collected the first day's bonus yesterday (its local time a day back).</summary>
+		static readonly string kLevel5Game = "{\"profile_data\":{\"u_score\":{\"coins\":1000,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":5,"
+			+ "\"shown_offers\":[\"starter_pack_1\"],\"daily_bonus_credited\":true,\"login_count\":1,\"daily_bonus_time\":"
+			+ (DateTimeOffset.Now.ToUnixTimeSeconds() + DateTimeOffset.Now.Offset.TotalSeconds - 86400) + "},\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3,35]}}}";
 
 		/// <summary>A level 9 player past the food truck's tutorial (step 133), its day's bonus collected, with 100 coins, a serving counter and a wooden cabinet.</summary>
 		const string kFoodTruckGame = "{\"profile_data\":{\"u_score\":{\"coins\":100,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":9,"
@@ -213,9 +214,9 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The day's bonus box stands on the map of a player who has not collected it; a tap on it
-		/// shows the day's bonus (day 1: XP, coins, goodies, a mystery gift), and the coins taken
-		/// reach the top bar; the box then leaves the map.
+		/// The next day, the day's bonus box stands on the map of a player who collected yesterday's;
+		/// a tap on it shows the day's bonus (day 2 of the run: XP, coins, goodies, each raised by its
+		/// step, and a mystery gift), and the coins taken reach the top bar; the box then leaves the map.
 		/// </summary>
 		[Fact]
 		public void DailyBonusBoxShowsTheDaysBonusWhoseCoinsAreCollectedOnce()
@@ -223,13 +224,13 @@ namespace Game.Tests
 			using (PlayerRun run = new PlayerRun(PlayerRun.SavedGameFolder(kLevel5Game)))
 			{
 				string screen = TapGameMadeObject(run, objects => objects.First(), " #11511 ", out int box);
-				Assert.Equal("DLY_LGN_DAY 1", PlayerRun.TextOf(screen, 11511));
+				Assert.Equal("DLY_LGN_DAY 2", PlayerRun.TextOf(screen, 11511));
 				List<(float x, float y)> claims = PointsOf(screen, 9514);
-				Assert.Equal(new[] { "5", "50", "2" }, Regex.Matches(screen, @" #11512 [^\n]*Text ""(\d+)""").Select(m => m.Groups[1].Value));
+				Assert.Equal(new[] { "10", "75", "3" }, Regex.Matches(screen, @" #11512 [^\n]*Text ""(\d+)""").Select(m => m.Groups[1].Value));
 
 				screen = run.Tap(claims[1].x, claims[1].y, 200);
 				Assert.DoesNotContain("SCDailyLoginBonusScene", screen);
-				Assert.Equal("1050", PlayerRun.TextOf(screen, 6003));
+				Assert.Equal("1075", PlayerRun.TextOf(screen, 6003));
 				Assert.DoesNotContain("#" + box + " @", Map(screen));
 			}
 		}
