@@ -131,30 +131,30 @@ namespace Game.Tests
 
 		/// <summary>
 		/// XP past the level's mark: the star-born reward claimed in the achievements (the statue,
-		/// #10225) takes level 2's 290 XP past 300; once the list is closed the level-up scene
-		/// shows level 3 (#6200), its title (#6202), the refrigerator it unlocks (level_data; its
-		/// icon, #4209) and its reward (300 coins, 1 cash), which OK (#5199) adds to the balance.
+		/// #10225) takes level 7's 2790 XP past 2800; once the list is closed the level-up scene
+		/// shows level 8 (#6200), its title (#6202) and its reward (level_data: 800 coins, 1 cash),
+		/// which OK (#5199) adds to the balance; the top bar shows the XP left against level 8's mark.
 		/// </summary>
 		[Fact]
 		public void XPPastTheMarkRaisesTheLevelAndTheLevelUpRewardReachesTheBalance()
 		{
-			using (PlayerRun run = Start(out string screen, NearNextLevel(2, 290)))
+			using (PlayerRun run = Start(out string screen, NearNextLevel(7, 2790)))
 			{
-				Assert.Equal("290/300", PlayerRun.TextOf(screen, 6006));
+				Assert.Equal("2790/2800", PlayerRun.TextOf(screen, 6006));
 				screen = Claim(run, OpenAchievements(run, screen), "GC_STAR_BORN");
-				Assert.Equal("3", PlayerRun.TextOf(screen, 6001));
+				Assert.Equal("8", PlayerRun.TextOf(screen, 6001));
 				Assert.Equal("21", PlayerRun.TextOf(screen, 6004));
 
 				run.Back(60);
 				screen = run.WaitFor("SCLevelUpScene");
-				Assert.Equal("3", PlayerRun.TextOf(screen, 6200));
-				Assert.Equal("CHEF_LEVEL_3", PlayerRun.TextOf(screen, 6202));
-				Assert.Contains(" #4209 ", screen);
-				Assert.Matches("#8031[^\n]*Text \"300\"[\\s\\S]*#8031[^\n]*Text \"1\"", screen);
+				Assert.Equal("8", PlayerRun.TextOf(screen, 6200));
+				Assert.Equal("CHEF_LEVEL_8", PlayerRun.TextOf(screen, 6202));
+				Assert.Matches("#8031[^\n]*Text \"800\"[\\s\\S]*#8031[^\n]*Text \"1\"", screen);
 
 				screen = run.Tap(5199, 60);
-				Assert.Equal("550", PlayerRun.TextOf(screen, 6003));
+				Assert.Equal("1050", PlayerRun.TextOf(screen, 6003));
 				Assert.Equal("22", PlayerRun.TextOf(screen, 6004));
+				Assert.Equal("20/3600", PlayerRun.TextOf(screen, 6006));
 			}
 		}
 
