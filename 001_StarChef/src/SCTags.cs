@@ -18,7 +18,7 @@ namespace StarChef
 		public const int DE_CAL_BTTN_DAY_LBL_STRK = 4206900;
 		public const int DE_CAL_BTTN_TIME_LBL_STRK = 4207600;
 		public const int DE_CAL_CMMNG_SOON_LBL_STRK = 4207800;
-		public const int GAMEPLAY_UI_COMMUNITY_EVENT = 4208400;
+		public const int GAMEPLAY_UI_COMMUNITY_EVENT = (int)UserInterfaceSceneTags.eCommunityEventDialog;
 		public const int GP_SCENE_UI_SHOW_HIDE_ANIM = 4208600;
 		// The store's alerts: the tags SCMainScene.OnAlertFinish answers.
 		public const int INAPP_CHEF_PURCHASE_SUCCESS = 167;
@@ -35,9 +35,10 @@ namespace StarChef
 		public const int IN_APP_PCKG_REWARD = 4211600;
 		public const int IN_APP_TXT_ASK_FRIEND = 4212000;
 		public const int PLACEHOLDER = 4213000;
-		public const int SC_TAG_ACHIEVEMENT_LEVEL_UP_UNLOCK_DIALOG = 4213300;
-		public const int SC_TAG_BOOSTER_PACK_SCENE = 4213800;
-		public const int SC_TAG_SPECIAL_OBJECT_UI_SCENE = 4217000;
+		// The other pop-up that slides in and out by the achievement pop-up's handlers: the helper's.
+		public const int SC_TAG_ACHIEVEMENT_LEVEL_UP_UNLOCK_DIALOG = (int)UserInterfaceSceneTags.eHelperPopUp;
+		public const int SC_TAG_BOOSTER_PACK_SCENE = (int)UserInterfaceSceneTags.eBoosterPackPanel;
+		public const int SC_TAG_SPECIAL_OBJECT_UI_SCENE = SCUIConstants.SPECIAL_OBJECT_SCENE_TAG;
 		public const int SC_TAG_STAR_RATING_CTRL = (int)TopMenuTags.eSCTopMenuStarUpGoalBtn;
 		public const int kSCCookContainer = 4218000;
 		public const int kSCIngredientServingLockImage = 4218100;

@@ -236,8 +236,9 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The singer stage of a returning player (150 coins): a tap on it opens it; its XP runs up
-		/// over its time to the cap ("10/10") and is collected into the level's XP; a supply (a
-		/// stage, 100 coins) is bought; the next one, short of coins, gets the out-of-coins dialog.
+		/// over its time to the cap ("10/10") and is collected into the level's XP, and the stage
+		/// kept open counts up again from "0/10"; a supply (a stage, 100 coins) is bought; the next
+		/// one, short of coins, gets the out-of-coins dialog.
 		/// </summary>
 		[Fact]
 		public void SingerStageRunsOverItsTimeIsCollectedAndSupplied()
@@ -255,6 +256,8 @@ namespace Game.Tests
 
 				screen = run.Tap(5686, 60);
 				Assert.Equal("50/300", PlayerRun.TextOf(screen, 6006));
+				Assert.Equal("0/10", PlayerRun.TextOf(screen, 6695));
+				run.WaitUntil(s => PlayerRun.TextOf(s, 6695) != "0/10", 3000, "the open stage never counted its XP up");
 
 				screen = run.Tap(5694, 60);
 				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
