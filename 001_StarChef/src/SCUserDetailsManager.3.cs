@@ -959,18 +959,20 @@ namespace StarChef
 			mStarUpState.mInstalledTableCount = tables.Count;
 			mStarUpState.mAddedFriendCount = mFacebookFriendCount;
 			mIsDataUpdated = true;
+			UpdatedStarUpGoals();
 		}
 
 		/// <summary>
-		/// Counts the goals of the star rating and those reached. When all are reached and the
-		/// config has a next rating, the rating goes up and the star-up scene shows it; the goals
-		/// of the new rating count from when that scene closes.
+		/// Counts the goals of the star rating and those reached, which the top bar shows. When all
+		/// are reached and the config has a next rating, the rating goes up and the star-up scene
+		/// shows it; the goals of the new rating count from when that scene closes.
 		/// </summary>
 		public void UpdatedStarUpGoals()
 		{
 			List<SCStarGoalInfo> goals = SCStarUpGoalDialog.GetGoalsFor((int)mStarRating);
 			mStarUpGoalCount = goals.Count;
 			mStarUpCompletedGoalCount = goals.FindAll(goal => goal.mIsGoalComplete).Count;
+			SCUserInterfaceManager.Instance().GetUserInterfaceScene().UpdateTopMenuDecorValues();
 			if (mStarUpGoalCount > 0 && mStarUpCompletedGoalCount == mStarUpGoalCount
 				&& SCStarRatingConfigManager.Instance().GetStarRatingDetails(mStarRating + 1) != null
 				&& !SCDialogManager.Instance.DoesDialogExists(SCTags.SC_TAG_STAR_UP_SCENE))

@@ -77,7 +77,7 @@ namespace Game.Tests
 		/// <summary>
 		/// At star 1 the star-up goal (star_ratings_data: a hired chef) is met by the hire (#5010,
 		/// #5015, #5185): the rating rises to 2 and the star-up scene shows it with what it unlocks;
-		/// a tap closes it and the top bar shows the new rating (#6002).
+		/// a tap closes it and the top bar shows the new rating (#6002) and its own goal, none met.
 		/// </summary>
 		[Fact]
 		public void MetStarUpGoalRaisesTheStarRatingWithItsUnlock()
@@ -96,6 +96,7 @@ namespace Game.Tests
 				screen = run.Tap(101909, 90);
 				Assert.DoesNotContain("SCStarUpScene", screen);
 				Assert.Equal("2", PlayerRun.TextOf(screen, 6002));
+				Assert.Equal("0/1", PlayerRun.TextOf(screen, 6582));
 			}
 		}
 
