@@ -1097,6 +1097,8 @@ namespace StarChef
 			data["can_rate"] = mCanRateThisApp;
 			data["chef_hats"] = ToStringKeys(mChefHats);
 			data["collectibles"] = ToStringKeys(mCollectibleMap);
+			data["collectible_login_time"] = SCCollectiblesConfigManager.Instance().GetCollectibibleTime(SCCollectibleTasks.eSCCollectibleDailyLogin);
+			data["collectible_visit_time"] = SCCollectiblesConfigManager.Instance().GetCollectibibleTime(SCCollectibleTasks.eSCCollectibleFriendVisiting);
 			data["cuisine_intros"] = new List<uint>(mShownCuisineIntroIds);
 			data["claimed_rewards"] = new List<int>(mClaimedSpecialRewardIds);
 			data["offer_start_times"] = new Dictionary<string, double>(mOfferPackStartTimes);
@@ -1172,6 +1174,8 @@ namespace StarChef
 			{
 				mCollectibleMap[Convert.ToUInt32(pair.Key)] = pair.Value;
 			}
+			SCCollectiblesConfigManager.Instance().UpdateCollectibleTime(SCCollectibleTasks.eSCCollectibleDailyLogin, ReadDouble(data, "collectible_login_time", 0));
+			SCCollectiblesConfigManager.Instance().UpdateCollectibleTime(SCCollectibleTasks.eSCCollectibleFriendVisiting, ReadDouble(data, "collectible_visit_time", 0));
 			foreach (object id in ReadList(data, "cuisine_intros"))
 			{
 				CuisineIntroDialogClosedFor(Convert.ToUInt32(id));

@@ -259,9 +259,12 @@ namespace Game.Tests
 			user.SpendChefHats(1, 1);
 			user.AddChefHats(2, 5);
 			user.SpendChefHats(2, 8);
+			SCCollectiblesConfigManager collectibles = SCCollectiblesConfigManager.Instance();
+			collectibles.UpdateCollectibleTime(SCCollectibleTasks.eSCCollectibleDailyLogin, 5000.0);
 
 			Dictionary<string, object> profile = new Dictionary<string, object>();
 			user.SaveScoreInfoToJSONWriter(profile, false, 1000.0);
+			collectibles.UpdateCollectibleTime(SCCollectibleTasks.eSCCollectibleDailyLogin, 1.0);
 			string saved = SCUtilities.Serialize(new Dictionary<string, object> { { "profile_data", profile } });
 			user.DeleteInstance();
 			SCUserDetailsManager loaded = SCUserDetailsManager.Instance;
@@ -273,6 +276,7 @@ namespace Game.Tests
 			Assert.Equal(7u, loaded.GetCurrentUserLevelNumber());
 			Assert.Equal(3, loaded.GetChefHats(1));
 			Assert.Equal(0, loaded.GetChefHats(2));
+			Assert.Equal(5000.0, collectibles.GetCollectibibleTime(SCCollectibleTasks.eSCCollectibleDailyLogin));
 
 			SCGameVariablesConfigManager.Instance().InitFromJSON((Dictionary<string, object>)Bundle("config_variables"));
 			loaded.SetUseGardenRestGoodiesMaxLimit(true);
