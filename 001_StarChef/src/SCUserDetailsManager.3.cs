@@ -584,7 +584,16 @@ namespace StarChef
 		#endregion
 
 		#region Daily bonus and rewards
-		public bool CanShowDailyLoginBonus() { return !mIsDailyBonusCredited; }
+		/// <summary>
+		/// A bonus is there to show while the day's is not collected, or once a new local day has
+		/// come since the last login day (the day check then rearms it).
+		/// </summary>
+		public bool CanShowDailyLoginBonus()
+		{
+			double now = SCUtilities.GetLocalTime(SCGameTimeManager.Instance().GetCurrentTime());
+			return !mIsDailyBonusCredited || SCLoginBonusManager.Instance.CheckLoginDayStatus(mDailyBonusLoginTime, now) != 1;
+		}
+
 		public void SetDailyBonusCredited(bool inCredited) { mIsDailyBonusCredited = inCredited; mIsDataUpdated = true; }
 		public void SetDailyBonusLoginTime(double inTime) { mDailyBonusLoginTime = inTime; mIsDataUpdated = true; }
 		public void SetDailyBonusConsecutiveLoginCount(int inCount) { mConsecutiveLoginCount = inCount; mIsDataUpdated = true; }
@@ -950,18 +959,20 @@ namespace StarChef
 			mStarUpState.mInstalledTableCount = tables.Count;
 			mStarUpState.mAddedFriendCount = mFacebookFriendCount;
 			mIsDataUpdated = true;
+			UpdatedStarUpGoals();
 		}
 
 		/// <summary>
-		/// Counts the goals of the star rating and those reached. When all are reached and the
-		/// config has a next rating, the rating goes up and the star-up scene shows it; the goals
-		/// of the new rating count from when that scene closes.
+		/// Counts the goals of the star rating and those reached, which the top bar shows. When all
+		/// are reached and the config has a next rating, the rating goes up and the star-up scene
+		/// shows it; the goals of the new rating count from when that scene closes.
 		/// </summary>
 		public void UpdatedStarUpGoals()
 		{
 			List<SCStarGoalInfo> goals = SCStarUpGoalDialog.GetGoalsFor((int)mStarRating);
 			mStarUpGoalCount = goals.Count;
 			mStarUpCompletedGoalCount = goals.FindAll(goal => goal.mIsGoalComplete).Count;
+			SCUserInterfaceManager.Instance().GetUserInterfaceScene().UpdateTopMenuDecorValues();
 			if (mStarUpGoalCount > 0 && mStarUpCompletedGoalCount == mStarUpGoalCount
 				&& SCStarRatingConfigManager.Instance().GetStarRatingDetails(mStarRating + 1) != null
 				&& !SCDialogManager.Instance.DoesDialogExists(SCTags.SC_TAG_STAR_UP_SCENE))
@@ -1086,6 +1097,8 @@ namespace StarChef
 			data["can_rate"] = mCanRateThisApp;
 			data["chef_hats"] = ToStringKeys(mChefHats);
 			data["collectibles"] = ToStringKeys(mCollectibleMap);
+			data["collectible_login_time"] = SCCollectiblesConfigManager.Instance().GetCollectibibleTime(SCCollectibleTasks.eSCCollectibleDailyLogin);
+			data["collectible_visit_time"] = SCCollectiblesConfigManager.Instance().GetCollectibibleTime(SCCollectibleTasks.eSCCollectibleFriendVisiting);
 			data["cuisine_intros"] = new List<uint>(mShownCuisineIntroIds);
 			data["claimed_rewards"] = new List<int>(mClaimedSpecialRewardIds);
 			data["offer_start_times"] = new Dictionary<string, double>(mOfferPackStartTimes);
@@ -1161,6 +1174,8 @@ namespace StarChef
 			{
 				mCollectibleMap[Convert.ToUInt32(pair.Key)] = pair.Value;
 			}
+			SCCollectiblesConfigManager.Instance().UpdateCollectibleTime(SCCollectibleTasks.eSCCollectibleDailyLogin, ReadDouble(data, "collectible_login_time", 0));
+			SCCollectiblesConfigManager.Instance().UpdateCollectibleTime(SCCollectibleTasks.eSCCollectibleFriendVisiting, ReadDouble(data, "collectible_visit_time", 0));
 			foreach (object id in ReadList(data, "cuisine_intros"))
 			{
 				CuisineIntroDialogClosedFor(Convert.ToUInt32(id));
