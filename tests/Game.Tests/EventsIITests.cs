@@ -22,14 +22,15 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A special event runs: its intro (#15080) leads to the participate dialog, whose #12440
-		/// joins it and opens its goals; a contribution of three soups cooked (#12432) meets its goal,
-		/// the scene closes and the credit dialog pays the goal's coins and XP (10 and 2 a soup) into
-		/// the top bar.
+		/// joins it and opens its two goals, one under the other in the list; a contribution of
+		/// the soups cooked (#12432) meets each goal (two of the second soup, then three of the
+		/// first), the scene closes and the credit dialog pays the goals' coins and XP (10 and 2 a
+		/// soup of the first, 5 and 1 of the second) into the top bar.
 		/// </summary>
 		[Fact]
 		public void SpecialEventJoinedItsGoalMetWithCookedSoupsAndItsRewardClaimed()
 		{
-			using (PlayerRun run = RestaurantTests.ReturningPlayer(profile => profile["game_state"] = JsonNode.Parse("{\"recipes\":{\"7001\":20}}"), InSpecialEvent))
+			using (PlayerRun run = RestaurantTests.ReturningPlayer(profile => profile["game_state"] = JsonNode.Parse("{\"recipes\":{\"7001\":20,\"7002\":5}}"), InSpecialEvent))
 			{
 				run.WaitFor("SCSpecialGoalEventIntroDialog");
 				run.Tap(12403, 100);
@@ -43,17 +44,24 @@ namespace Game.Tests
 				screen = run.Tap(12450, 200);
 				Assert.Equal("0/3", PlayerRun.TextOf(screen, 14801800));
 				Assert.Equal("3", PlayerRun.TextOf(screen, 13431));
+				// The second goal's row: its count and contribute, the last shown, on the screen.
+				string second = screen.Substring(screen.LastIndexOf(" #14801800 "));
+				Assert.Equal("0/2", PlayerRun.TextOf(second, 14801800));
+				(float x, float y) = PlayerRun.PointOnScreen(second, 12432);
+				screen = run.Tap(x, y, 150);
+				Assert.Equal("2/2", PlayerRun.TextOf(screen.Substring(screen.LastIndexOf(" #14801800 ")), 14801800));
+				Assert.Equal("0/3", PlayerRun.TextOf(screen, 14801800));
 
 				run.Tap(12432, 100);
 				screen = run.WaitFor("SCSpecialEventCompletionCreditDialog", 3000);
 				Assert.DoesNotContain("SCSpecialGoalEventScene", screen);
-				Assert.Equal("30", PlayerRun.TextOf(screen, 96332));
-				Assert.Equal("6", PlayerRun.TextOf(screen, 96333));
+				Assert.Equal("40", PlayerRun.TextOf(screen, 96332));
+				Assert.Equal("8", PlayerRun.TextOf(screen, 96333));
 				Assert.Equal("1000", PlayerRun.TextOf(screen, 6003));
 
 				screen = run.Tap(12436, 300);
-				Assert.Equal("1030", PlayerRun.TextOf(screen, 6003));
-				Assert.Equal("46/100", PlayerRun.TextOf(screen, 6006));
+				Assert.Equal("1040", PlayerRun.TextOf(screen, 6003));
+				Assert.Equal("48/100", PlayerRun.TextOf(screen, 6006));
 			}
 		}
 

@@ -153,6 +153,14 @@ namespace Game.Tests
 			return (float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture));
 		}
 
+		/// <summary>The point of the first shown element with this tag, asserted on the 1024x768 screen.</summary>
+		public static (float x, float y) PointOnScreen(string inScreen, int inTag)
+		{
+			(float x, float y) = PointOf(inScreen, inTag);
+			Assert.True(x >= 0 && x <= 1024 && y >= 0 && y <= 768, "#" + inTag + " stands off the screen at (" + x + ", " + y + ")\n" + inScreen);
+			return (x, y);
+		}
+
 		/// <summary>A tap at the point the screen shows the element with this tag; the screen after it.</summary>
 		public string Tap(int inTag, int inFramesAfter = 30)
 		{

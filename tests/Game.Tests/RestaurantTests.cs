@@ -205,6 +205,11 @@ namespace Game.Tests
 				Assert.Matches("#93009[^\n]*Text \"2\"[\\s\\S]*#93036[^\n]*Text \"/2\"[\\s\\S]*#93009[^\n]*Text \"1\"", screen);
 				screen = run.Tap(5151);
 				Assert.Matches("^[0-9]+s$", PlayerRun.TextOf(screen, 6163));
+				// The selected slot's countdown stands on the screen, beside the recipe's name, and counts down.
+				PlayerRun.PointOnScreen(screen, 6150);
+				PlayerRun.PointOnScreen(screen, 6452);
+				string later = int.Parse(PlayerRun.TextOf(screen, 6452).TrimEnd('s')) - 2 + "s";
+				Assert.Equal(later, PlayerRun.TextOf(WaitInRealTime(run, "Text \"" + later + "\"", 10), 6452));
 
 				// The slot shows READY once its time is up; the station holds the dish a second later
 				// (its whole seconds left below zero).
@@ -310,8 +315,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// Ingredients: a tap on the store opens the ingredient scene on its first item (cream, 2
-		/// of it for 2 goodies); Buy takes the goodies and puts the cream in the fridge, whose
-		/// scene then lists it.
+		/// of it for 2 goodies); a press on the counter's minus lowers it to 1 (for 1 goodie); Buy
+		/// takes the goodie and puts the cream in the fridge, whose scene then lists it.
 		/// </summary>
 		[Fact]
 		public void TheIngredientStoreBuysCreamWithGoodiesIntoTheFridge()
@@ -321,12 +326,16 @@ namespace Game.Tests
 				screen = OpenIngredientStore(run, screen);
 				Assert.Equal("CREAM", PlayerRun.TextOf(screen, 6101));
 				Assert.Equal("2", PlayerRun.TextOf(screen, 6106));
+				(float x, float y) = PlayerRun.PointOnScreen(screen, 5105);
+				screen = run.Drag(x, y, x, y);
+				Assert.Equal("1", PlayerRun.TextOf(screen, 6105));
+				Assert.Equal("1", PlayerRun.TextOf(screen, 6106));
 				screen = run.Tap(5102, 60);
-				Assert.Equal("8/10", PlayerRun.TextOf(screen, 6005));
+				Assert.Equal("9/10", PlayerRun.TextOf(screen, 6005));
 
 				screen = TapObject(run, run.Tap(5101, 60), kFridge);
-				Assert.Equal("3 / 20", PlayerRun.TextOf(screen, 6301));
-				Assert.Matches("#6302.*Text \"CREAM\"\n(.*\n){0,2}.*#6303.*Text \"3x\"", screen);
+				Assert.Equal("2 / 20", PlayerRun.TextOf(screen, 6301));
+				Assert.Matches("#6302.*Text \"CREAM\"\n(.*\n){0,2}.*#6303.*Text \"2x\"", screen);
 			}
 		}
 

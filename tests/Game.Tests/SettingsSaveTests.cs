@@ -169,9 +169,9 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Renaming the restaurant (#2004, #5905): the name typed into the keyboard is the
-		/// restaurant's once Done (#5919) is tapped, and the dialog shows it when opened again; an
-		/// empty name keeps the one it had.
+		/// Renaming the restaurant (#2004, #5905): a tap on the name field leaves the dialog open;
+		/// the name typed into the keyboard is the restaurant's once Done (#5919) is tapped, and the
+		/// dialog shows it when opened again; an empty name keeps the one it had.
 		/// </summary>
 		[Fact]
 		public void RestaurantTakesTheTypedNameAndKeepsItForAnEmptyOne()
@@ -180,7 +180,8 @@ namespace Game.Tests
 			{
 				MainScreen(run);
 				run.Tap(2004);
-				run.Tap(5905, 60);
+				(float x, float y) = PlayerRun.PointOnScreen(run.Tap(5905, 60), 6917);
+				Assert.Contains("SCChangeRestaurantNameDialog", run.Tap(x, y));
 				run.Type("Chez Test");
 				Assert.DoesNotContain("SCChangeRestaurantNameDialog", run.Tap(5919, 60));
 				run.Tap(2004);
