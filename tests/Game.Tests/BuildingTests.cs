@@ -39,7 +39,8 @@ namespace Game.Tests
 		/// cooking appliances' first): bought and placed in the kitchen, its price taken from the
 		/// coins; it arrives in a delivery box whose panel counts down its time, and once delivered
 		/// and unboxed a tap on it opens its recipe, which its first slot cooks; its second slot,
-		/// above the player's level, shows locked with its level and its unlock's cash.
+		/// above the player's level, shows locked with its level and its unlock's cash, which its
+		/// unlock (on the screen) pays to open it on the recipe.
 		/// </summary>
 		[Fact]
 		public void AnApplianceBoughtInTheStoreIsPlacedPaidAndDelivered()
@@ -75,6 +76,11 @@ namespace Game.Tests
 				screen = run.Tap(5142);
 				Assert.Equal("UNLOCKS_AT_LEVEL", PlayerRun.TextOf(screen, 6150));
 				Assert.Equal("10", PlayerRun.TextOf(screen, 6401));
+				int cash = int.Parse(PlayerRun.TextOf(screen, 6004));
+				(x, y) = PlayerRun.PointOnScreen(screen, 5401);
+				screen = run.Tap(x, y, 90);
+				Assert.Equal((cash - 10).ToString(), PlayerRun.TextOf(screen, 6004));
+				Assert.Equal("TOMATO_SOUP", PlayerRun.TextOf(screen, 6150));
 			}
 		}
 
