@@ -33,8 +33,9 @@ namespace Game.Tests
 			+ (DateTimeOffset.Now.ToUnixTimeSeconds() + DateTimeOffset.Now.Offset.TotalSeconds - 86400) + "},\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[10,10]}],\"tutorial\":{\"completed\":[10,1,2,3,35]}}}";
 
 		/// <summary>A level 9 player past the food truck's tutorial (step 133), its day's bonus collected, with 100 coins, a serving counter and a wooden cabinet.</summary>
-		const string kFoodTruckGame = "{\"profile_data\":{\"u_score\":{\"coins\":100,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":9,"
-			+ "\"shown_offers\":[\"starter_pack_1\",\"offer_pack_1\",\"combo_pack_1\"],\"daily_bonus_credited\":true},\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[108,122]},"
+		static readonly string kFoodTruckGame = "{\"profile_data\":{\"u_score\":{\"coins\":100,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":9,"
+			+ "\"shown_offers\":[\"starter_pack_1\",\"offer_pack_1\",\"combo_pack_1\"],\"daily_bonus_credited\":true,\"daily_bonus_time\":"
+			+ (DateTimeOffset.Now.ToUnixTimeSeconds() + DateTimeOffset.Now.Offset.TotalSeconds) + "},\"objects\":[{\"o_id\":1,\"entity_id\":1003,\"o_position\":[108,122]},"
 			+ "{\"o_id\":4,\"entity_id\":2004,\"o_position\":[112,124]},{\"o_id\":5,\"entity_id\":2005,\"o_position\":[103,118]}],\"tutorial\":{\"completed\":[10,1,2,3,35,132,133]}}}";
 
 		/// <summary>The start of the daily challenge of daily_challenge_goal_infos (a day long).</summary>
