@@ -42,9 +42,9 @@ namespace Game.Tests
 		const double kChallengeStart = 1796083200;
 
 		/// <summary>
-		/// A level 5 player (its day's bonus collected) with two soups cooked and two tomatoes, the
-		/// daily challenge's goals, its challenges as given ("added": the counts of those taken
-		/// part in).
+		/// A level 5 player (a bonus collected at no time it recorded: the day check gives it the
+		/// day's box) with two soups cooked and two tomatoes, the daily challenge's goals, its
+		/// challenges as given ("added": the counts of those taken part in).
 		/// </summary>
 		static string ChallengeGame(string inChallenges)
 		{
