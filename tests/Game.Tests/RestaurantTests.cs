@@ -141,14 +141,20 @@ namespace Game.Tests
 		/// <summary>Runs the game until the screen shows the text, letting real time pass (the game's timers read the clock).</summary>
 		internal static string WaitInRealTime(PlayerRun inRun, string inText, int inSeconds)
 		{
+			return WaitInRealTime(inRun, screen => screen.Contains(inText), inText, inSeconds);
+		}
+
+		/// <summary>Runs the game until the screen meets the condition (inWhat says it), letting real time pass.</summary>
+		internal static string WaitInRealTime(PlayerRun inRun, Func<string, bool> inCondition, string inWhat, int inSeconds)
+		{
 			string screen = inRun.Dump();
-			for (int i = 0; i < inSeconds * 4 && !screen.Contains(inText); i++)
+			for (int i = 0; i < inSeconds * 4 && !inCondition(screen); i++)
 			{
 				System.Threading.Thread.Sleep(250);
 				inRun.Frames(10);
 				screen = inRun.Dump();
 			}
-			Assert.True(screen.Contains(inText), "the screen never showed " + inText + "\n" + screen);
+			Assert.True(inCondition(screen), "the screen never showed " + inWhat + "\n" + screen);
 			return screen;
 		}
 
@@ -204,11 +210,14 @@ namespace Game.Tests
 				Assert.Matches("#93009[^\n]*Text \"2\"[\\s\\S]*#93036[^\n]*Text \"/2\"[\\s\\S]*#93009[^\n]*Text \"1\"", screen);
 				screen = run.Tap(5151);
 				Assert.Matches("^[0-9]+s$", PlayerRun.TextOf(screen, 6163));
-				// The selected slot's countdown stands on the screen, beside the recipe's name, and counts down.
+				// The selected slot's countdown stands on the screen, beside the recipe's name, and counts down:
+				// a later look finds it lower, still in whole seconds (however far apart a busy machine's looks are).
 				PlayerRun.PointOnScreen(screen, 6150);
 				PlayerRun.PointOnScreen(screen, 6452);
-				string later = int.Parse(PlayerRun.TextOf(screen, 6452).TrimEnd('s')) - 2 + "s";
-				Assert.Equal(later, PlayerRun.TextOf(WaitInRealTime(run, "Text \"" + later + "\"", 10), 6452));
+				Assert.Matches("^[0-9]+s$", PlayerRun.TextOf(screen, 6452));
+				int first = int.Parse(PlayerRun.TextOf(screen, 6452).TrimEnd('s'));
+				WaitInRealTime(run, s => Regex.Match(s, @" #6452\b[^\n]*? Text ""([0-9]+)s""") is { Success: true } m && int.Parse(m.Groups[1].Value) < first,
+					"the countdown #6452 below " + first + "s", 10);
 
 				// The slot shows READY once its time is up; the station holds the dish a second later
 				// (its whole seconds left below zero).
