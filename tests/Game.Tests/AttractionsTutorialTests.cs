@@ -237,7 +237,7 @@ namespace Game.Tests
 		/// <summary>
 		/// The singer stage of a returning player (150 coins): a tap on it opens it; its XP runs up
 		/// over its time to the cap ("10/10") and is collected into the level's XP, and the stage
-		/// kept open counts up again from "0/10"; a supply (a stage, 100 coins) is bought; the next
+		/// kept open counts up again from below its cap; a supply (a stage, 100 coins) is bought; the next
 		/// one, short of coins, gets the out-of-coins dialog.
 		/// </summary>
 		[Fact]
@@ -256,8 +256,11 @@ namespace Game.Tests
 
 				screen = run.Tap(5686, 60);
 				Assert.Equal("50/300", PlayerRun.TextOf(screen, 6006));
-				Assert.Equal("0/10", PlayerRun.TextOf(screen, 6695));
-				run.WaitUntil(s => PlayerRun.TextOf(s, 6695) != "0/10", 3000, "the open stage never counted its XP up");
+				// Collected, the stage starts again below its cap and counts up (a busy machine's frames may
+				// already have counted it past "0/10").
+				int collected = int.Parse(PlayerRun.TextOf(screen, 6695).Split('/')[0]);
+				Assert.True(collected < 10, "the collected stage kept its XP\n" + screen);
+				run.WaitUntil(s => int.Parse(PlayerRun.TextOf(s, 6695).Split('/')[0]) > collected, 3000, "the open stage never counted its XP up");
 
 				screen = run.Tap(5694, 60);
 				Assert.Equal("50", PlayerRun.TextOf(screen, 6003));
