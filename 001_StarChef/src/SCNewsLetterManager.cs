@@ -120,7 +120,7 @@ namespace StarChef
 					int lStatus = System.Convert.ToInt32(lMessageData["status"]);
 					if (lStatus == (int)SC_MESSAGE_STATUS.SC_STATUS_SUCCESS) {
 						switch ((SC_MESSAGE_TYPE)lMessageType) {
-						case SC_MESSAGE_TYPE.SCM_GET_NOTES_FROM_SERVER:
+						case SC_MESSAGE_TYPE.SCR_GET_NOTES_FROM_SERVER:
 							{
 								if (lMessageData.ContainsKey ("notes")) {
 									// The note list is replaced completely on every successful

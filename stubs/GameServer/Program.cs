@@ -12,9 +12,11 @@
 // friend has received it, a player's likes are the players who liked the restaurant (with the
 // counts of the friends' visits to it), and a player's help requests wait for a friend to serve
 // them. A player's food truck is stocked with five of each good its orders need (or its level's
-// goods), each bought once.
-//   dotnet run --project stubs/GameServer [-- PORT]     (default 8642; the client's URL is
-//   http://127.0.0.1:PORT/, given to it through GAME_SERVER_URL)
+// goods), each bought once. It hands out the news' notes of the file its start names, none
+// without one.
+//   dotnet run --project stubs/GameServer [-- PORT [NOTES]]     (default 8642; the client's URL is
+//   http://127.0.0.1:PORT/, given to it through GAME_SERVER_URL; NOTES, a JSON file of the news'
+//   notes, a list in the form the client reads: n_id, n_hdr, n_desc, n_act, n_icon, n_act_vals)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -66,6 +68,9 @@ namespace GameServer
 		/// so that a test plays on a day of its choosing (within an event's dates).
 		/// </summary>
 		public double ClockOffsetForTest;
+
+		/// <summary>The JSON file of the notes the server hands out (its start's second argument), or null: none.</summary>
+		public string NotesFile;
 		/// <summary>Each player's food truck stock (m_id, entity_id, slot_id, sale_count, sale_price, sale_status, user_id).</summary>
 		readonly Dictionary<string, JsonArray> mTruckItems = new Dictionary<string, JsonArray>();
 		int mTruckItemCount;
@@ -86,6 +91,7 @@ namespace GameServer
 		{
 			int port = args.Length > 0 ? int.Parse(args[0]) : 8642;
 			Program server = new Program(FindConfigFolder());
+			server.NotesFile = args.Length > 1 ? args[1] : null;
 			HttpListener listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			listener.Start();
@@ -299,6 +305,12 @@ namespace GameServer
 					if (!mLikers[liked].Contains(gameId))
 					{
 						mLikers[liked].Add(gameId);
+					}
+					break;
+				case 154: // SCM_GET_NOTES_FROM_SERVER: the notes of the file named at the start, none without one
+					if (NotesFile != null)
+					{
+						reply["notes"] = JsonNode.Parse(File.ReadAllText(NotesFile));
 					}
 					break;
 				case 162: // SCM_RESTAURANT_LIKES: the players who liked this player's restaurant
