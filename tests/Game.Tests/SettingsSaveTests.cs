@@ -27,9 +27,9 @@ namespace Game.Tests
 		/// <summary>
 		/// A data folder of a device with a game saved on it (in a new folder, or again in the one
 		/// given), past the first-play intro and the first tutorials (up to the help button's):
-		/// the objects given, 1234 coins.
+		/// the objects given, 1234 coins, at the level given.
 		/// </summary>
-		static string SavedGameFolder(string inData = null, string inObjects = kSoupStation)
+		static string SavedGameFolder(string inData = null, string inObjects = kSoupStation, int inLevel = 1)
 		{
 			string data = inData ?? Path.Combine(Path.GetTempPath(), "player-run-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Path.Combine(data, "files", "assets", "game"));
@@ -37,7 +37,7 @@ namespace Game.Tests
 			{
 				File.WriteAllText(Path.Combine(data, "playerprefs.json"), "{\"is_played_ftue\":\"i:1\"}");
 			}
-			string game = "{\"profile_data\":{\"u_score\":{\"coins\":1234,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":1},"
+			string game = "{\"profile_data\":{\"u_score\":{\"coins\":1234,\"cash\":20,\"goodies\":10,\"max_limit_of_goodies\":10,\"xp\":40,\"level\":" + inLevel + "},"
 				+ "\"objects\":[" + inObjects + "],\"tutorial\":{\"completed\":[10,1,2,3,35]}}}";
 			File.WriteAllBytes(Path.Combine(data, "files", "assets", "game", "mygame_1.json"), StarChef.D3Encoding.Encrypt(Encoding.UTF8.GetBytes(game)));
 			return data;
@@ -170,6 +170,36 @@ namespace Game.Tests
 				string screen = run.Tap(2004);
 				Assert.Equal("Réglages", PlayerRun.TextOf(screen, 6900));
 				Assert.Equal("OFF", PlayerRun.TextOf(screen, 6901));
+			}
+		}
+
+		/// <summary>
+		/// The news of a level 7 chef whose server stand-in has two notes (one to a link, one
+		/// without): the mailbox (map object #1012) opens them listed, their descriptions in their
+		/// rows, "NS_NO_NEWS" hidden; Go (#10804) on the link's row opens its link, the Facebook
+		/// like (#10802) the game's page; closed (#10801), the newest note is saved as read.
+		/// </summary>
+		[Fact]
+		public void TheNewsListsTheServersNotesAndGoOpensTheLink()
+		{
+			string notes = Path.Combine(Path.GetTempPath(), "notes-" + Guid.NewGuid().ToString("N") + ".json");
+			File.WriteAllText(notes, "[{\"n_id\":1,\"n_hdr\":\"Open Sunday\",\"n_desc\":\"Open on Sunday\",\"n_act\":\"none\",\"n_icon\":\"\",\"n_act_vals\":[]},"
+				+ "{\"n_id\":2,\"n_hdr\":\"New recipes\",\"n_desc\":\"See the new recipes\",\"n_act\":\"link\",\"n_icon\":\"\",\"n_act_vals\":[\"https://links.example/recipes\"]}]");
+			using (PlayerRun run = new PlayerRun(SavedGameFolder(null, kRestaurant, 7)))
+			{
+				run.Server.NotesFile = notes;
+				(float x, float y) = PlayerRun.PointOf(EventsTests.Map(MainScreen(run)), 1012);
+				string news = run.Tap(x, y, 60);
+				Assert.Contains("Text \"Open on Sunday\"", news);
+				Assert.Contains("Text \"See the new recipes\"", news);
+				Assert.DoesNotContain("NS_NO_NEWS", news);
+				run.Tap(10804);
+				Assert.Contains("OpenURL: https://links.example/recipes", run.Log);
+				run.Tap(10802);
+				Assert.Contains("OpenURL: " + StarChef.SCDefaults.SC_FB_LIKE_LINK, run.Log);
+				run.Tap(10801);
+				run.WaitUntil(screen => run.Server.GetSavedGame(kGameId) != null && (int?)RestaurantTests.SavedProfile(run)["ns_v_info"]?["ns_last_v_id"] == 2, 3000, "the note was never saved as read");
+				Assert.DoesNotContain("Exception:", run.Log);
 			}
 		}
 
