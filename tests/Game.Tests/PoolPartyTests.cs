@@ -64,8 +64,9 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The reward collected, the pool goes under maintenance: the maintenance board the game
-		/// places beside the pool shows its time left ("29m") and its cash price ("6"), which ends it for
-		/// cash; the pool is then ready for the next party, which the party board opens.
+		/// places beside the pool shows its time left (its full 30 minutes, "30m 0s", when read within
+		/// its first second, else "29m ...") and its cash price ("6"), which ends it for cash; the pool
+		/// is then ready for the next party, which the party board opens.
 		/// </summary>
 		[Fact]
 		public void PoolMaintenanceIsEndedForCash()
@@ -75,7 +76,7 @@ namespace Game.Tests
 				PlayPartyToItsEnd(run);
 				CollectReward(run);
 				string screen = TapMapObject(run, EventsTests.GameMadeObjects(run.Dump()).Last());
-				Assert.StartsWith("29m", PlayerRun.TextOf(screen, 13386));
+				Assert.Matches(@"^(30m 0s|29m \d+s)$", PlayerRun.TextOf(screen, 13386));
 				Assert.Equal("6", PlayerRun.TextOf(screen, 13387));
 				screen = run.Tap(12387, 60);
 				Assert.Equal("1", PlayerRun.TextOf(screen, 6004));
