@@ -216,7 +216,7 @@ namespace Game.Tests
 				PlayerRun.PointOnScreen(screen, 6452);
 				Assert.Matches("^[0-9]+s$", PlayerRun.TextOf(screen, 6452));
 				int first = int.Parse(PlayerRun.TextOf(screen, 6452).TrimEnd('s'));
-				WaitInRealTime(run, s => Regex.Match(s, @" #6452\b[^\n]*? Text ""([0-9]+)s""") is { Success: true } m && int.Parse(m.Groups[1].Value) < first,
+				WaitInRealTime(run, s => Regex.Match(PlayerRun.TextOf(s, 6452), "^([0-9]+)s$") is { Success: true } m && int.Parse(m.Groups[1].Value) < first,
 					"the countdown #6452 below " + first + "s", 10);
 
 				// The slot shows READY once its time is up; the station holds the dish a second later
