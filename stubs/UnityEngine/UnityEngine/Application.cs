@@ -23,7 +23,8 @@ namespace UnityEngine
 
 		/// <summary>
 		/// The data shipped with the game (its "assets/..." files): the project's folder, found
-		/// upward from the running program by its Game.csproj, unless the host sets another.
+		/// upward from the running program by its Game.csproj, unless the host sets another. Only the
+		/// folder found is stored, so that threads that look at once never clear another's find.
 		/// </summary>
 		public static string streamingAssetsPath
 		{
@@ -31,7 +32,10 @@ namespace UnityEngine
 			{
 				for (DirectoryInfo dir = new DirectoryInfo(System.AppContext.BaseDirectory); sStreamingAssetsPath == null && dir != null; dir = dir.Parent)
 				{
-					sStreamingAssetsPath = File.Exists(Path.Combine(dir.FullName, "Game.csproj")) ? dir.FullName : null;
+					if (File.Exists(Path.Combine(dir.FullName, "Game.csproj")))
+					{
+						sStreamingAssetsPath = dir.FullName;
+					}
 				}
 				return sStreamingAssetsPath ?? Directory.GetCurrentDirectory();
 			}
