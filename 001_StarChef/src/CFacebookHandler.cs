@@ -312,10 +312,11 @@ namespace StarChef
 		public bool HasDeclinedPermission(string inPermission)
 		{
 			// Starts as declined and stays so unless the permission appears in the current token's
-			// list. Unlike HasGrantedPermission, it does not check for a null token or permission
-			// list.
+			// list. Like HasGrantedPermission, it skips the search when the token or permission
+			// list is null.
 			bool lIsDeclined	= true;
 			
+			if (AccessToken.CurrentAccessToken != null && AccessToken.CurrentAccessToken.Permissions != null) 
 			foreach (string lPermission in AccessToken.CurrentAccessToken.Permissions) 
 			{
 				if (inPermission == lPermission) 
