@@ -172,8 +172,13 @@ namespace StarChef
 
                 // One pending slot per copied friend. With 8 friends, the batch is reported after
                 // 8 resolutions, whether a picture was downloaded, taken from Game Center or
-                // skipped. An empty list leaves this at 0, and the loop never reports.
+                // skipped. An empty list leaves this at 0 and is reported here.
                 mFriendImageIndex = mFriendInfoCopy.Count;
+                if (mFriendImageIndex == 0)
+                {
+                    SCFriendInfoManager.Instance.CreatedFriendImages(mImageRefMap);
+                    mIsLoadingImages = false;
+                }
 
                 foreach (SCFriendInfo friendInfo in mFriendInfoCopy)
                 {
@@ -363,17 +368,16 @@ namespace StarChef
                     }
                 }
 
-                // Here the counter runs down from inUpperLimit and the batch counts as finished
-                // when it reaches inLowerLimit, not zero. CreateImageRefs and the fetch routine
-                // use zero instead.
-                mFriendImageIndex = inUpperLimit;
+                // One pending slot per copied friend. The batch counts as finished when the
+                // counter reaches zero, as in CreateImageRefs and the fetch routine.
+                mFriendImageIndex = mFriendInfoCopy.Count;
 
                 int index = inLowerLimit;
                 foreach (SCFriendInfo friendInfo in mFriendInfoCopy)
                 {
                     Texture2D userTexture = null;
                     // A friend already cached is not downloaded again. It goes to the else branch,
-                    // which binds the texture and calls back right away.
+                    // which counts it down, binds the texture and calls back.
                     if(mImageRefMap != null && mImageRefMap.ContainsKey(friendInfo.mFriendUniqueID))
                     {
                         userTexture = mImageRefMap[friendInfo.mFriendUniqueID];
@@ -425,7 +429,7 @@ namespace StarChef
                                 mImageRefMap[friendInfo.mFriendUniqueID] = userTextureUG;
 
                                 mFriendImageIndex -= 1;
-                                if (mFriendImageIndex == inLowerLimit)
+                                if (mFriendImageIndex == 0)
                                 {
                                     SCFriendInfoManager.Instance.CreatedFriendImages(mImageRefMap);
                                     mIsLoadingImages = false;
@@ -436,7 +440,7 @@ namespace StarChef
                         {
                             mFriendImageIndex -= 1;
 
-                            if (mFriendImageIndex == inLowerLimit)
+                            if (mFriendImageIndex == 0)
                             {
                                 SCFriendInfoManager.Instance.CreatedFriendImages(mImageRefMap);
                                 mIsLoadingImages = false;
@@ -445,6 +449,12 @@ namespace StarChef
                     }
                     else
                     {
+                        mFriendImageIndex -= 1;
+                        if (mFriendImageIndex == 0)
+                        {
+                            SCFriendInfoManager.Instance.CreatedFriendImages(mImageRefMap);
+                            mIsLoadingImages = false;
+                        }
                         if (callBk != null)
                         {
                             if (index < inFriendInfo.Count && mImageRefMap.ContainsKey(inFriendInfo[index].mFriendUniqueID))
@@ -632,7 +642,10 @@ namespace StarChef
 
         public void CreateFoodTruckImageRefs(List<string> inFBIdList)
         {
-            mFoodTruckFBIdList.Clear();
+            if (mFoodTruckFBIdList != inFBIdList)
+            {
+                mFoodTruckFBIdList.Clear();
+            }
             ReleaseFoodTruckFBImageRefMap();
             // Keeps the caller's list object itself. The Clear above empties the list passed by
             // the previous call, which belongs to that caller.
@@ -688,11 +701,11 @@ namespace StarChef
                 {
                     mFoodTruckFBImageRefMap.Add(key, fbProfilePic);
                 }
-
-                // Only successful downloads count down here. Skipped IDs are counted in
-                // CreateFoodTruckImageRefs.
-                mFoodTruckImageIndex -= 1;
             }
+
+            // Every finished request counts down here, whether or not a texture arrived.
+            // Skipped IDs are counted in CreateFoodTruckImageRefs.
+            mFoodTruckImageIndex -= 1;
 
             if (mFoodTruckImageIndex == 0)
             {
@@ -703,7 +716,10 @@ namespace StarChef
         //Chef store manager
         public void CreateChefStoreImageRefs(List<string> inFBIdList)
         {
-            mChefStoreFBIdList.Clear();
+            if (mChefStoreFBIdList != inFBIdList)
+            {
+                mChefStoreFBIdList.Clear();
+            }
             ReleaseChefStoreFBImageRefMap();
             // Same ownership as the food truck list: the caller's list is stored and cleared on
             // the next call.
@@ -740,6 +756,7 @@ namespace StarChef
             mProfilePictureRequests.Remove(key);
             if (!string.IsNullOrEmpty(imageFetcher.error))
             {
+                DebugLog.Log("FBProfilePicTextureCache: Download Error " + imageFetcher.error);
             }
             else
             {
@@ -756,11 +773,10 @@ namespace StarChef
                 {
                     mChefStoreFBImageRefMap.Add(key, fbProfilePic);
                 }
-
-                // Only a texture that arrived counts down. A failed request leaves its slot
-                // pending.
-                mChefStoreImageIndex -= 1;
             }
+
+            // Every finished request counts down, whether or not a texture arrived.
+            mChefStoreImageIndex -= 1;
 
             if (mChefStoreImageIndex == 0)
             {
@@ -771,7 +787,10 @@ namespace StarChef
         //Order Now manager
         public void CreateOrderNowImageRefs(List<string> inFBIdList)
         {
-            mOrderNowFBIdList.Clear();
+            if (mOrderNowFBIdList != inFBIdList)
+            {
+                mOrderNowFBIdList.Clear();
+            }
             ReleaseOrderNowFBImageRefMap();
             // Same ownership as the food truck list: the caller's list is stored and cleared on
             // the next call.
@@ -826,11 +845,10 @@ namespace StarChef
                 {
                     mOrderNowFBImageRefMap.Add(key, fbProfilePic);
                 }
-
-                // Only a texture that arrived counts down. A failed request leaves its slot
-                // pending.
-                mOrderNowImageIndex -= 1;
             }
+
+            // Every finished request counts down, whether or not a texture arrived.
+            mOrderNowImageIndex -= 1;
 
             if (mOrderNowImageIndex == 0)
             {
