@@ -188,6 +188,10 @@ public class CTapjoyManager : MonoBehaviour
     public void HandlePlacementContentShow(TJPlacement placement) 
 	{
 		Debug.Log("CTapjoyManager HandlePlacementContentShow");
+		if(placement.GetName().Equals(mPlacementName))
+		{
+			mAdType = TapjoyAd.eTapjoyAdVideo;
+		}
 	}
 
     public void HandlePlacementContentDismiss(TJPlacement placement) 
@@ -246,7 +250,7 @@ public class CTapjoyManager : MonoBehaviour
 
     public void HandleVideoComplete()
 	{
-		// Only counts when mAdType is video, which no method here sets.
+		// Only counts when mAdType is video, set when the video placement is shown.
 		if(mAdType == TapjoyAd.eTapjoyAdVideo)
 		{
 			Debug.Log("CTapjoyManager HandleVideoComplete");
@@ -257,6 +261,7 @@ public class CTapjoyManager : MonoBehaviour
 			SetVideoAdRewardAmount(GetVideoAdRewardAmount() + lTempInt);
 			ClaimReward();
 			StarChef.SCUtilities.mDelayedBackSwitch = false;
+			mAdType = TapjoyAd.eTapjoyAdNone;
 		}
 	}
 #endregion
