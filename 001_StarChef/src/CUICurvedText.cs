@@ -67,9 +67,8 @@ public class CUICurvedText : Text
 
         float circ = circumference;
 
-        // The y shift is added to the radius on every mesh rebuild, so a non-zero shift keeps
-        // changing the radius.
-        _radius += _textShift.y;
+        // The y shift is added to the radius used for this mesh rebuild only.
+        float curveRadius = _radius + _textShift.y;
 
         for (int j = 0; j < normalCache.Count; j++)
         {
@@ -82,16 +81,17 @@ public class CUICurvedText : Text
             // one full turn.
             var r = Quaternion.Euler(0, 0, -xPos * 360);
             Vector3 pos = r * Vector3.up;
-            v.position = pos * (_radius) + pos * v.position.y;
+            v.position = pos * (curveRadius) + pos * v.position.y;
 
             // The circle is lowered by its radius so the top of the arc stays at the original
             // baseline.
-            v.position += Vector3.down * (_radius);
+            v.position += Vector3.down * (curveRadius);
             v.position.x += _textShift.x;
 
             debugCache.Add(v);
         }
 
+        vh.Clear();
         vh.AddUIVertexTriangleStream(debugCache); 
 
     }

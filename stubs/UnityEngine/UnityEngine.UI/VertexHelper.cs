@@ -13,6 +13,8 @@ namespace UnityEngine.UI
 			stream.AddRange(mVertices);
 		}
 
+		public void Clear() { mVertices.Clear(); }
+
 		public void AddUIVertexTriangleStream(List<UIVertex> verts) { mVertices.AddRange(verts); }
 	}
 }
