@@ -14,6 +14,7 @@ namespace StarChef
 		private int mTextFieldHeight;
 		private float mTopCoord;
 		private TouchScreenKeyboard keyboard;
+		private bool mKeyboardDoneHandled;
 
 		/// <summary>
 		/// Limit counted in text elements, so a combined character or emoji counts as one.
@@ -73,6 +74,7 @@ namespace StarChef
 			
 			this.mEditFieldStyle.font = SCFontManager.getFontByName (fontName);
 			// Opens the keyboard at once with the current name.
+			mKeyboardDoneHandled = false;
 			keyboard = TouchScreenKeyboard.Open(mRestaurantName, TouchScreenKeyboardType.Default, false, false, false, false, mRestaurantName);
 		}
 
@@ -86,10 +88,11 @@ namespace StarChef
 
 		private void OnGUI()
 		{
-			// Runs on every GUI event while the keyboard stays done, so the callback can fire many
-			// times.
-			if (keyboard.done)
+			// Runs once per opened keyboard after it is done, so the callback fires a single
+			// time.
+			if (keyboard.done && !mKeyboardDoneHandled)
 			{
+				mKeyboardDoneHandled = true;
 				string textFixedLength = string.Empty;
 				StringInfo restaurantNameStringInfo = new StringInfo();
 				restaurantNameStringInfo.String = keyboard.text;
@@ -119,6 +122,7 @@ namespace StarChef
 			               string.Empty, 
 			               GUIStyle.none))
 			{
+				mKeyboardDoneHandled = false;
 				keyboard = TouchScreenKeyboard.Open(mRestaurantName, TouchScreenKeyboardType.Default, false, false, false, false, mRestaurantName);
 				Debug.Log("Clicked the button with an image");
 			}
