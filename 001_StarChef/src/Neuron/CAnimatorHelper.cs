@@ -98,7 +98,7 @@ namespace Neuron
 					
 					if (currentRate > 0)
 					{
-						m_AnimatorComponent.speed = (float)(inRate/currentRate);
+						m_AnimatorComponent.speed = (float)inRate/currentRate;
 					}
 				}
 			}
@@ -154,6 +154,7 @@ namespace Neuron
                     }
                     else if (m_HasChanges)
                     {
+                        m_AnimatorComponent.enabled = true;
                         m_AnimatorComponent.cullingMode = AnimatorCullingMode.AlwaysAnimate;
                         m_AnimatorComponent.updateMode = AnimatorUpdateMode.Normal;
                         m_HasChanges = false;
