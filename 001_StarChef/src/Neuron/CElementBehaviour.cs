@@ -110,7 +110,8 @@ namespace Neuron
 					if( mBaseElement.m_Color.size.height <= 0.00f && mBaseElement.m_IsVisible)
 					{
 						textureApplied = true;
-						activeRenderer.enabled =false;
+						if (activeRenderer != null)
+							activeRenderer.enabled =false;
 						mBaseElement.SetSubElementsOffset(false);
 					}
 					// Heights between 0 and 0.01 change nothing, so the renderer keeps its current
