@@ -100,7 +100,8 @@ namespace Neuron
 					Vector3 touchPoint = ScreenToWorldPoint(inputTouch.position);
 					
 					touch.currentPoint = CGeometry.CPointMake(touchPoint.x, touchPoint.y);
-					touch.previousPoint = CGeometry.CPointMake(touchPoint.x + inputTouch.deltaPosition.x, touchPoint.y + inputTouch.deltaPosition.y);
+					Vector3 previousTouchPoint = ScreenToWorldPoint(inputTouch.position - inputTouch.deltaPosition);
+					touch.previousPoint = CGeometry.CPointMake(previousTouchPoint.x, previousTouchPoint.y);
 					
 					touchSet.Add(touch);
 				}
