@@ -2127,6 +2127,7 @@ Each CRenderElement has its own touch area to process touch inputs.
 				{	
 					if(mIsSprite)
 					{
+						mSprites.Clear();
 						for (int cnt = 0; cnt < m_Graphics.Count; cnt++) 
 						{
 							Sprite tmpSprite = null;
@@ -2137,6 +2138,7 @@ Each CRenderElement has its own touch area to process touch inputs.
 							}
 						}
 					}else{
+						mTextures.Clear();
 						mCanBatch = false;
 						if(m_SortingLayer.Equals("Ground") || m_SortingLayer.Equals("ObjectBase")){
 							mCanBatch = true;
