@@ -72,9 +72,9 @@ namespace StarChef
 
 			CControlElement resetGameButton = new GameObject().AddComponent<CControlElement>();
 			resetGameButton.renderElement.SetTag((int)TagType.TAG_ABOUT_SCENE_RESET_GAME_BUTTON);
-			// The centre is screen/2 multiplied by the ratio again, so the button sits at the true
-			// centre only when the screen is 1024x768.
-			CRect buttonFrame = CGeometry.CRectMake(screenSize.width / 2.0f * ratio.x, screenSize.height / 2.0f * ratio.y, 90.0f * ratio.x, 30.0f * ratio.y);
+			// The centre is screen/2, which is already in real screen space, so no ratio is applied
+			// to it.
+			CRect buttonFrame = CGeometry.CRectMake(screenSize.width / 2.0f, screenSize.height / 2.0f, 90.0f * ratio.x, 30.0f * ratio.y);
 			// The frame origin is its top-left corner, so half the size is taken off to centre the
 			// 90x30 button on that point.
 			buttonFrame.origin.x -= buttonFrame.size.width / 2.0f;
