@@ -380,7 +380,6 @@ namespace StarChef
 				animationHelper.AlwaysPlay = true;
 				inEle.UpdateChildList();
 				List<CRenderElement> subElementList = inEle.GetSubElements();
-				int j=0;
 				for(int i=0; i<subElementList.Count; ++i)
 				{
 					CRenderElement ele = subElementList[i];
@@ -430,7 +429,7 @@ namespace StarChef
 							ele.SetColor(SCDefaults.SC_CLEAR_COLOR);
 							ele.RemoveAllChilds(false);
 							
-							SCGameEntity sCGameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)inEntityIds[j]);
+							SCGameEntity sCGameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)inEntityIds[1]);
 							if(sCGameEntity != null)
 							{
 								SCGameObjectManager.Instance.FillItemForElement(ele, sCGameEntity.GetEntityType(), (int)sCGameEntity.GetEntityID(), true, true);
@@ -452,10 +451,6 @@ namespace StarChef
 									}
 								}					
 							}
-						
-							// j only advances for *_02 slots that passed the count check, so slots
-							// hidden by the check do not use up ids.
-							++j;
 						}
 					}
 				}
