@@ -21,8 +21,8 @@ public class SCBackKeyController : MonoBehaviour
 
 	void Update()
 	{
-		// Both Escape, the Android back key, and A trigger this.
-		if(Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.A))
+		// Escape, the Android back key, triggers this.
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			if(SCDialogManager.mDialogList.Count>0){
 				// The top dialog is the last one in the list.
