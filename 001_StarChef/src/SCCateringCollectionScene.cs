@@ -143,10 +143,9 @@ using UnityEngine;
             int bonusXpFator = SCGameVariablesConfigManager.Instance().GetCatBonusXpFactor();
             int bonusCoinFator = SCGameVariablesConfigManager.Instance().GetCatBonusCoinFactor();
             
-            double remTime = eventDuration - (cTime - eventStartTime);
+            double remTime = Math.Max(0.0, eventDuration - (cTime - eventStartTime));
             // Math.Ceiling rounds toward positive infinity. If the event has run past its
-            // duration, remTime is negative, so the bonus is 0 for up to one factor's worth of
-            // overrun (-50 / 100 gives 0) and negative beyond that (-250 / 100 gives -2). The
+            // duration, remTime is held at 0, so the bonus is 0 however long the overrun. The
             // factor must be nonzero: dividing by zero yields an infinite double, and the decimal
             // cast then throws OverflowException.
             mBonusXpVal = (int)Math.Ceiling((decimal)(remTime / bonusXpFator));
