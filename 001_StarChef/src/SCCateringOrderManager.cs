@@ -327,7 +327,7 @@ namespace StarChef
 				SCCateringOrderTruckInfo truckInfo = item.Value;
 				
 				Dictionary<int, SCCateringOrderRecipeInfo>  recipeInfo =  truckInfo.mRecipeInfo;
-				foreach( KeyValuePair<int, SCCateringOrderRecipeInfo> recipeItem in recipeInfo )
+				foreach( KeyValuePair<int, SCCateringOrderRecipeInfo> recipeItem in new List<KeyValuePair<int, SCCateringOrderRecipeInfo>>( recipeInfo ) )
 				{
 					for( int IDIDX = 0; IDIDX < SCCateringOrderManager.NUMBER_OF_CONTAINERS;  ++IDIDX )
 					{
@@ -1167,9 +1167,9 @@ namespace StarChef
 			Dictionary<string, List<int> >  eventRecipeList = eventInfo.mEventRecipeList ;
 			if( eventRecipeList.Count > 0 && eventRecipeList[inEventCategory].Count > 0 )
 			{
-				// This aliases the config list itself, so the Clear and AddRange below overwrite
-				// the stored event data with its unlocked subset.
-				recipeArray = eventRecipeList[inEventCategory];
+				// This copies the config list, so the Clear and AddRange below leave the stored
+				// event data untouched.
+				recipeArray = new List<int>( eventRecipeList[inEventCategory] );
 				eventRecipeArray = RemoveLockedRecipes( recipeArray );
 				recipeArray.Clear();
 				recipeArray.AddRange(eventRecipeArray);
@@ -1705,6 +1705,12 @@ namespace StarChef
 				}
 				
 				SCGameEntity _recipeEntity = SCGameEntityManager.Instance.GetGameEntity( (uint)_recipeId ) ;
+				
+				if( _recipeEntity == null )
+				{
+					_recipeId = GetRecipeIdForEventAndId( eventTruckInfo.mEventName , _categoryName, eventInfo.mRecipeList ) ;
+					_recipeEntity = SCGameEntityManager.Instance.GetGameEntity( (uint)_recipeId ) ;
+				}
 				
 				// A missing recipe entity keeps a build time of 0, but the associated-items lookup
 				// below still dereferences it.
