@@ -1908,6 +1908,10 @@ namespace StarChef
 			CListElement recipeList = renderElement.ChildWithTag(TAG_RECIPE_LIST).GetComponent<CListElement>();
 			// The list is a single row, so y is always 0.
 			CRenderElement objectAtIndex = recipeList.GetObjectAtIndex(mSelectedRecipeListIndex, 0);
+			if (objectAtIndex == null)
+			{
+				return;
+			}
 			CRect objectAtIndexFrame = objectAtIndex.GetFrame();
 			FillListItem(objectAtIndex, mSelectedRecipeListIndex, true);
 			// The frame is saved before the schema reload and restored after it, so the item keeps
