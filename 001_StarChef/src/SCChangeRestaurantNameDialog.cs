@@ -329,9 +329,9 @@ namespace StarChef
                 dialogScene.CloseDialog();
             }
 
-            // Runs even when the tutorial blocked the close, so the field is emptied and unhooked
-            // while the dialog stays open.
-            if(textEdit != null)
+            // Runs only when the dialog actually closes, so the field is emptied and unhooked
+            // after the close.
+            if(!isTutorialRelated && textEdit != null)
             {
                 textEdit.SetRestaurantName(string.Empty);
                 textEdit.onDoneWithKeyboard  -=  onDoneWithKeyboard;
