@@ -68,6 +68,8 @@ namespace StarChef
 				animRenderEle.RemoveAllAnimations();
 			}
 
+			SCUnityCharacterLoader.Instance.mAnimEnd -= this.CurrentExpressionDidEnd;
+
 			SCGameCharacterLoader.Instance.UnloadCharacter( (int)GetObjectID() );
 
 			if (mStateMachine != null)
@@ -554,7 +556,7 @@ namespace StarChef
 									SCMessageDispatcher.Instance().DispatchMessage(SCMessagesID.eSCMessageChefMoveToPlace, mObjectID, mObjectID, 0.001f, messageContent);
 								}
 							}
-	                        else if (chefState.GetPresentState() == SCChefStateTypes.eSCChefStateIdle)
+	                        else if (chefState != null && chefState.GetPresentState() == SCChefStateTypes.eSCChefStateIdle)
 							{
 								mLastSpecialAnim = randInt;
 	                            PlayNextExpression("idle0", false);
@@ -999,6 +1001,7 @@ namespace StarChef
 			if (mAskedExpressions.Count == 0)
 			{
 				SCUnityCharacterLoader.Instance.SetLoop((int)GetObjectID(), false);
+				SCUnityCharacterLoader.Instance.mAnimEnd -= this.CurrentExpressionDidEnd;
 				SCUnityCharacterLoader.Instance.mAnimEnd += this.CurrentExpressionDidEnd;
 			}
 
@@ -1107,9 +1110,9 @@ namespace StarChef
 
 			var animRenderEle = curRenderEle.ChildWithTag(11202);
 
-			// Alpha and visibility are applied only when the tagged animation child sits directly
-			// under this object's render element.
-			if(animRenderEle.GetParentElement() == curRenderEle)
+			// Alpha and visibility are applied when the tagged animation child is absent or sits
+			// directly under this object's render element.
+			if(null == animRenderEle || animRenderEle.GetParentElement() == curRenderEle)
 			{
 				curRenderEle.SetAlpha(inAlphaValue);
 				curRenderEle.SetIsVisible(inIsVisible);
