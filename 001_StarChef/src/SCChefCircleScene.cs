@@ -840,23 +840,24 @@ namespace StarChef
 					else 
 					{
 						SCFriendInfo curFriendInfo = new SCFriendInfo();
-						CRenderElement currentListElement_ = currentListElement.GetObjectAtIndex(j,0);
+						int tRowIndex = lowerlimit + j;
+						CRenderElement currentListElement_ = currentListElement.GetObjectAtIndex(tRowIndex,0);
 
 						if(mCurrentTab == SCChefCircleTabNames.eChefCircleSceneTabTypeFriend)
 						{
-							curFriendInfo = mFriendInfo[j];
+							curFriendInfo = mFriendInfo[tRowIndex];
 						}
 						else if(mCurrentTab == SCChefCircleTabNames.eChefCircleSceneTabTypeGift)
 						{
-							curFriendInfo = SCFriendInfoManager.Instance.GetFriendInfoWithUniqueId(mFriendRequestAndGiftInfo[j].mFriendUniqueID);
+							curFriendInfo = SCFriendInfoManager.Instance.GetFriendInfoWithUniqueId(mFriendRequestAndGiftInfo[tRowIndex].mFriendUniqueID);
 						}
 						else if(mCurrentTab == SCChefCircleTabNames.eChefCircleSceneTabTypeHelp)
 						{
-							curFriendInfo = mFriendHelpReqInfo[j];
+							curFriendInfo = mFriendHelpReqInfo[tRowIndex];
 						}
 						else if(mCurrentTab == SCChefCircleTabNames.eChefCircleSceneTabTypeHelper)
 						{
-							curFriendInfo = mHelperInfo[j];
+							curFriendInfo = mHelperInfo[tRowIndex];
 						}
 
 						Texture2D imageRef = null;
@@ -2209,11 +2210,10 @@ namespace StarChef
 			{
 				int tObjIndex = (int)tCurrentIndex.x + (int)tCurrentIndex.y;
 				SCFriendRequestAndGiftInfo tFriendInfo = mFriendRequestAndGiftInfo[tObjIndex];
-				// Only an uncollected gift (state 2) is moved to state 4, with a server notice,
-				// before the common collect-or-clear path below runs.
+				// tFriendInfo is a copy of the struct, so this state 4 stays local; the common
+				// collect-or-clear path below sends the one server notice.
 				if(tFriendInfo.mPostState == 2)
 				{
-					SendRequestToCollectOrClearGift();
 					tFriendInfo.mPostState = 4;
 				}
 			}
