@@ -110,10 +110,10 @@ public class SCChefHatsPanel : MonoBehaviour {
 		}
 
 		// Create animation
-		CScaleAnimation	showAnimation	= (CScaleAnimation)SCUtilities.AnimationWithTag(renderElement.Animations(), 80001);
+		CScaleAnimation	showAnimation	= (CScaleAnimation)SCUtilities.AnimationWithTag(getChefHatsButton.renderElement.Animations(), 80001);
 		
 		if (showAnimation != null) {
-			renderElement.RemoveAnimation(showAnimation);
+			getChefHatsButton.renderElement.RemoveAnimation(showAnimation);
 			showAnimation	= null;
 		}
 			
