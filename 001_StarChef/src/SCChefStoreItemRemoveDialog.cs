@@ -107,14 +107,17 @@ namespace StarChef
                 case (int)SCDefines.Tags.kRemoveItem_BackButton:
                     {
                         SCChefStoreScene chefStore              =   SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCChefStoreScene>((uint)SCDefines.Tags.kChefStore_Scene, true);
-                        // chefStore is null-checked here but used without a check on the next
-                        // line.
+                        // chefStore is null-checked here and again before the list is
+                        // re-enabled.
                         if(chefStore != null && chefStore.renderElement.IsVisible() == true)
                         {
                             chefStore.UpdateItemAtIndex(mSlotId);    
                         }
-                        CListElement itemList               =  chefStore.renderElement.ChildWithTag<CListElement>((uint)SCDefines.Tags.kChefStore_SalePointView, true);
-                        itemList.SetListEnable(true);
+                        if(chefStore != null)
+                        {
+                            CListElement itemList           =  chefStore.renderElement.ChildWithTag<CListElement>((uint)SCDefines.Tags.kChefStore_SalePointView, true);
+                            itemList.SetListEnable(true);
+                        }
                         dialogScene.CloseDialog();
                     }
                     break;
