@@ -648,7 +648,7 @@ public class SCChefStoreManager
 								if (dictionary2.ContainsKey("m_id")) {
 									sCChefStoreSlotInfo.mMongoId = (dictionary2["m_id"] as string);
 								}
-								SCChefStoreUpdateTarget sCChefStoreUpdateTarget = this.mUpdateTagets[slot_id];
+								SCChefStoreUpdateTarget sCChefStoreUpdateTarget = this.mUpdateTagets.ContainsKey(slot_id) ? this.mUpdateTagets[slot_id] : new SCChefStoreUpdateTarget();
 								if (sCChefStoreUpdateTarget.mSelector != null) {
 									SCChefStoreUpdateTarget target = sCChefStoreUpdateTarget;
 									if (target.mSelector != null) {
@@ -677,7 +677,7 @@ public class SCChefStoreManager
 								sCChefStoreSlotInfo2.mPurchasedUserName = string.Empty;
 								sCChefStoreSlotInfo2.mPurchasedFBId = string.Empty;
 								sCChefStoreSlotInfo2.mPurchasedFBImageRef = null;
-								SCChefStoreUpdateTarget sCChefStoreUpdateTarget2 = this.mUpdateTagets[slot_id];
+								SCChefStoreUpdateTarget sCChefStoreUpdateTarget2 = this.mUpdateTagets.ContainsKey(slot_id) ? this.mUpdateTagets[slot_id] : new SCChefStoreUpdateTarget();
 								if (sCChefStoreUpdateTarget2.mSelector != null) {
 									SCChefStoreUpdateTarget target = sCChefStoreUpdateTarget2;
 									if (target.mSelector != null) {
@@ -736,7 +736,7 @@ public class SCChefStoreManager
 									sCChefStoreSlotInfo3.mPurchasedUserName = string.Empty;
 									sCChefStoreSlotInfo3.mPurchasedFBId = string.Empty;
 									sCChefStoreSlotInfo3.mPurchasedFBImageRef = null;
-									SCChefStoreUpdateTarget sCChefStoreUpdateTarget3 = this.mUpdateTagets[slot_id];
+									SCChefStoreUpdateTarget sCChefStoreUpdateTarget3 = this.mUpdateTagets.ContainsKey(slot_id) ? this.mUpdateTagets[slot_id] : new SCChefStoreUpdateTarget();
 									if (sCChefStoreUpdateTarget3.mSelector != null) {
 										SCChefStoreUpdateTarget target = sCChefStoreUpdateTarget3;
 										if (target.mSelector != null) {
@@ -769,7 +769,7 @@ public class SCChefStoreManager
 								sCChefStoreSlotInfo4.mPurchasedUserName = string.Empty;
 								sCChefStoreSlotInfo4.mPurchasedFBId = string.Empty;
 								sCChefStoreSlotInfo4.mPurchasedFBImageRef = null;
-								SCChefStoreUpdateTarget sCChefStoreUpdateTarget4 = this.mUpdateTagets[slot_id];
+								SCChefStoreUpdateTarget sCChefStoreUpdateTarget4 = this.mUpdateTagets.ContainsKey(slot_id) ? this.mUpdateTagets[slot_id] : new SCChefStoreUpdateTarget();
 								if (sCChefStoreUpdateTarget4.mSelector != null) {
 									SCChefStoreUpdateTarget target = sCChefStoreUpdateTarget4;
 									if (target.mSelector != null) {
@@ -782,7 +782,7 @@ public class SCChefStoreManager
 						}
 						case 231:
 						{
-							SCChefStoreUpdateTarget sCChefStoreUpdateTarget5 = this.mUpdateTagets[this.mUnlockedSlotCount];
+							SCChefStoreUpdateTarget sCChefStoreUpdateTarget5 = this.mUpdateTagets.ContainsKey(this.mUnlockedSlotCount) ? this.mUpdateTagets[this.mUnlockedSlotCount] : new SCChefStoreUpdateTarget();
 							if (sCChefStoreUpdateTarget5.mSelector != null) {
 								SCChefStoreUpdateTarget target = sCChefStoreUpdateTarget5;
 								if (target.mSelector != null) {
