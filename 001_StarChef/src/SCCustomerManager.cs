@@ -453,7 +453,7 @@ namespace StarChef
                         else
                         {
                             // With two children, the female adult takes seat 0, the children seats
-                            // 1 and 2, and the male adult seat 2, the value of femaleChildCount.
+                            // 1 and 2, and the male adult seat 3, one past the last child.
                             SCMessageDispatcher.Instance().DispatchMessage(SCMessagesID.eSCMessageMoveToChair, group, femAdult.GetObjectID(), 0.0, null);
                             for (int c = 0; c < femaleChildCount; c++)
                             {
@@ -461,7 +461,7 @@ namespace StarChef
                                 SCMessageDispatcher.Instance().DispatchMessage(SCMessagesID.eSCMessageMoveToChair, group, femaleChild1.GetObjectID(), 1 * (c + 1), null);
                                 femaleChild1.Release();
                             }
-                            SCMessageDispatcher.Instance().DispatchMessage(SCMessagesID.eSCMessageMoveToChair, group, maleAdult.GetObjectID(), femaleChildCount, null);
+                            SCMessageDispatcher.Instance().DispatchMessage(SCMessagesID.eSCMessageMoveToChair, group, maleAdult.GetObjectID(), femaleChildCount + 1, null);
                         }
 
                         femAdult.Release();
@@ -496,11 +496,11 @@ namespace StarChef
                                     mb++;
                                     break;
                                 case 4:
-                                    subType = SCCustomerSubTypes.eSCCustomerTypeFemaleBlack;
+                                    subType = SCCustomerSubTypes.eSCCustomerTypeFemaleChinees;
                                     fc++;
                                     break;
                                 case 5:
-                                    subType = SCCustomerSubTypes.eSCCustomerTypeMaleBlack;
+                                    subType = SCCustomerSubTypes.eSCCustomerTypeMaleChinees;
                                     mc++;
                                     break;
                                 default:
