@@ -95,6 +95,7 @@ namespace StarChef
             }else{
             
                 // if entity id is 0 set default .
+                mEntityId = 4003;
                 gamEntity = SCGameEntityManager.Instance.GetGameEntity(SCGameEntityTypes.eSCGameEntityTypeFarmItems, 4003);
             }
 
