@@ -921,12 +921,15 @@ namespace StarChef {
                     // shows 1 in red, and more than needed shows the remaining amount.
                     if (itemInStoreCount == 0) {
                         itemInStoreCount = 1;
+                        counter.SetCount(itemInStoreCount);
                         counterCountText.SetText("" + itemInStoreCount);
                         counterCountText.SetFgColor(SCDefaults.SC_UI_RED_TEXT_FONT_COLOR);
                     } else if (itemInStoreCount > goalCount - goalAddedCount) {
+                        counter.SetCount(goalCount - goalAddedCount);
                         counterCountText.SetText("" + (goalCount - goalAddedCount));
                         counterCountText.SetFgColor(SCDefaults.SC_UI_WHITE_TEXT_FONT_COLOR);
                     } else {
+                        counter.SetCount(itemInStoreCount);
                         counterCountText.SetText("" + itemInStoreCount);
                         counterCountText.SetFgColor(SCDefaults.SC_UI_WHITE_TEXT_FONT_COLOR);
                     }
