@@ -86,8 +86,8 @@ namespace StarChef
         }
 
         /// <summary>
-        /// mIsCollecting is set only in GiftBought, which runs after an unwrap animation ends, so
-        /// taps before that can credit the reward again.
+        /// mIsCollecting is set only in GiftBought, which runs after an unwrap animation ends or
+        /// when no gift is unwrapped, so taps before that can credit the reward again.
         /// </summary>
         public void HandleTouchEndEvent(CControlElement target)
         {
@@ -247,7 +247,7 @@ namespace StarChef
 		/// <summary>
 		/// A booster kit won while another booster is shown or active turns into coins. Only the
 		/// three handled types start an unwrap animation and post the achievements; any other type
-		/// leaves the dialog open with nothing happening.
+		/// goes straight to GiftBought with no unwrap.
 		/// </summary>
 		public void GiftRandom()
         {
@@ -321,6 +321,7 @@ namespace StarChef
 			}
 
 			default :
+				GiftBought();
 				break;
 			}
 
@@ -343,8 +344,8 @@ namespace StarChef
 
         /// <summary>
         /// Coins equal the amount times the whole tens of the level, capped at 15. For example,
-        /// amount 3 at level 27 gives 3*2=6, and below level 10 it gives 0. With 0 coins,
-        /// GiftBought is never called, so the dialog stays open.
+        /// amount 3 at level 27 gives 3*2=6, and below level 10 it gives 0. With 0 coins, no
+        /// coins are given but GiftBought still closes the dialog.
         /// </summary>
         public void CoinsUnWrapAnimationDidEnd(object inObject)
         {
@@ -372,8 +373,8 @@ namespace StarChef
                         renderScene.ShowDailyLoginRewardCollectDialog(coinEntity.GetEntityID(), coinAmount);
                     }
                 }
-                GiftBought();
             }
+            GiftBought();
         }
 
         public void ChefHatUnWrapAnimationDidEnd(object inObject)
