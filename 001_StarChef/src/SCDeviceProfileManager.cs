@@ -79,10 +79,11 @@ namespace StarChef
 
 		public void SetCanRegisterPushNotification (bool inState)
 		{
+			bool wasEnabled = GetCanRegisterPushNotification ();
 			mCanRegisterPushNotification = inState;
 			PlayerPrefs.SetInt (gCanRegisterPushNotification, inState == true ? 1 : 0);
 
-			if (inState && !GetCanRegisterPushNotification ()) {
+			if (inState && !wasEnabled) {
 				NotificationInterface.SharedInstance ();
 				LocalNotifications.SharedInstance ();
 				LocalNotifications.clearAllNotification ();
