@@ -192,7 +192,6 @@ namespace StarChef
 		
 		public void 	LoginDidComplete( object inObject)
 		{
-			OnLoginComplete(inObject);
 			if( CFacebookHandler.SharedManager().HasGrantedPermission( CFacebookHandler.kFBPermissionUserFriends))
 			{
 				OnLoginComplete(inObject);
