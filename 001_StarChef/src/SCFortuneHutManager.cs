@@ -87,8 +87,8 @@ namespace StarChef
 
 		/// <summary>
 		/// Draws one entity of the given type and removes it from the pool list, so repeated calls
-		/// never return the same id twice from that list. Throws if the type has no key in the
-		/// dictionary.
+		/// never return the same id twice from that list. Returns null if the type has no key in
+		/// the dictionary.
 		/// </summary>
 		SCRewardItemInfo GetRandomRewardItemInfo(SCFortuneHutRewardInfo inFortuneHutRewardInfo,Dictionary<int,List<int>> inTypeEntityIds,int inType)
 		{
@@ -98,8 +98,8 @@ namespace StarChef
 				SCFortuneHutRewardItemInfo rewardItemInfoWithType = inFortuneHutRewardInfo.GetRewardItemInfoWithType(inType);
 				if(rewardItemInfoWithType != null) 
 				{
-					List<int> entityIds = inTypeEntityIds[inType];
-					if(entityIds.Count > 0) 
+					List<int> entityIds;
+					if(inTypeEntityIds.TryGetValue(inType, out entityIds) && entityIds.Count > 0) 
 					{
 							int index = Random.Range (0, entityIds.Count);
 							int entityId = entityIds[index];
@@ -232,7 +232,7 @@ namespace StarChef
 												rewardItemInfos.Add(rewardItemInfo);
 												itemCount--;
 											}
-											if(copyOfItemTypes[itemType].Count == 0 ) 
+											if(!copyOfItemTypes.ContainsKey(itemType) || copyOfItemTypes[itemType].Count == 0 ) 
 											{
 												copyOfItemTypes.Remove(itemType);
 												itemTypesCopy.RemoveAt(index);
@@ -266,7 +266,7 @@ namespace StarChef
 									// already has a entity with unique entity id
 								}
 							}
-							if(typeEntityIds[itemType].Count == 0 ) 
+							if(!typeEntityIds.ContainsKey(itemType) || typeEntityIds[itemType].Count == 0 ) 
 							{
 								typeEntityIds.Remove(itemType);
 								rewardItemTypes.RemoveAt(index);
