@@ -147,12 +147,11 @@ namespace StarChef
                             {
                                 if (lachievement != null)
                                 {
-                                    // Any loaded achievement at or above the given percent is
-                                    // cached by its own ID; the Contains test uses the ID being
-                                    // submitted, not that one.
-                                    if (lachievement.completed == true || lachievement.percentCompleted >= inPercent)
+                                    // Any loaded achievement that is completed is cached by its
+                                    // own ID.
+                                    if (lachievement.completed == true)
                                     {
-                                        if (mCompletedAcheivementIds != null && !mCompletedAcheivementIds.Contains(lIdForSubmission))
+                                        if (mCompletedAcheivementIds != null && !mCompletedAcheivementIds.Contains(lachievement.id))
                                         {
                                             mCompletedAcheivementIds.Add(lachievement.id);
                                         }
