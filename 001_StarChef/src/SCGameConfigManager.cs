@@ -338,13 +338,13 @@ namespace StarChef {
 		}
 
 		/// <summary>
-		/// Returns the inflated text of a gzip bundle. The result starts as "{}", so a missing file
-		/// yields that placeholder rather than an empty string. When useBundleData is set, the path
+		/// Returns the inflated text of a gzip bundle. The result starts empty, so a missing file
+		/// yields an empty string. When useBundleData is set, the path
 		/// resolves to the shipped copy instead of the effective path.
 		/// </summary>
 		private string GET_CONTENT(string path, bool useBundleData = false)
 		{
-			string str = "{}";
+			string str = "";
 			string effectivePath = CPathUtilities.GetEffectivePathForPath(path);
 			if (useBundleData) {
 				// Only this branch resolves to the full bundled path; callers in this class never
