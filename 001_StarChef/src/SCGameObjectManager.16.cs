@@ -23,7 +23,7 @@ namespace StarChef {
 
 			// With a wall attached, inElement is a clear container made 64 taller than the cell,
 			// holding three wall segments and then the item on top of them.
-			if (inShouldAttachWall) {
+			if (inShouldAttachWall && wallEntity != null) {
 				inElement = SCUnityAnimationController.Instance().GetClonedRenderElement();
 				inElement.SetName("ItemElement");
 				inElement.SetFrame(
@@ -145,9 +145,9 @@ namespace StarChef {
 				inElement.SetName("ItemElement");
 				inElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 
-				// Only on a tablet are the wall segments drawn behind the decor; on a phone just
-				// the item is placed in its own cell frame at 0,0.
-				if (SCUtilities.IsDeviceIPad()) {
+				// Only on a tablet, with a wall entity, are the wall segments drawn behind the
+				// decor; otherwise just the item is placed in its own cell frame at 0,0.
+				if (SCUtilities.IsDeviceIPad() && wallEntity != null) {
 					inElement.SetFrame(
 						CGeometry.CRectMake(cellRect.origin.x, (float)(cellRect.origin.y),
 							cellRect.size.width, cellRect.size.height + 64));
