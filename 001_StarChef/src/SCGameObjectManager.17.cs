@@ -198,8 +198,8 @@ namespace StarChef
 										uint gameObjsubtype = gameObj.GetGameEntityRef ().GetEntitySubType ();
 										
 										// Every object except other decals, terrain, store,
-										// customers, actors, pool guests and parking parts is
-										// re-enabled. Floor- and wall-group items and service keep
+										// customers, actors and parking parts is re-enabled,
+										// pool guests included. Floor- and wall-group items and service keep
 										// their current visibility.
 										if (gameObjtype != SCGameEntityTypes.eSCGameEntityTypeDecorative || gameObjsubtype != (int)SCDecorativeObjectSubTypes.eSCDecorativeSubTypeDecal ) {
 											
@@ -231,6 +231,10 @@ namespace StarChef
 												{
 													gameObj.EnabledObjectWithAlpha (true, true, 1f);
 												}
+											}
+											else if (gameObjtype == SCGameEntityTypes.eSCGameEntityTypePoolPartyGuest)
+											{
+												gameObj.EnabledObjectWithAlpha (true, true, 1f);
 											}
 										}
 									}
