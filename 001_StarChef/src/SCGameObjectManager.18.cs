@@ -356,8 +356,9 @@ namespace StarChef
 						int decoToCache = (decoreType.Value - decoCount - storedDecoCount);
 						if ( decoToCache > 0)
 						{
-							// decoIndex is shared across all entities and never reset, so once it
-							// reaches 1, later entities whose target is 1 build nothing.
+							// decoIndex counts the builds for this entity only and starts again at
+							// zero for each one.
+							decoIndex = 0;
 							while (decoIndex < decoToCache)
 							{
 								if (mGameObjectsList.Count > 0)
