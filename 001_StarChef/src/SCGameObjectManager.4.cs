@@ -808,6 +808,7 @@ namespace StarChef
                 else
                 {
                     CRenderElement lStoredElement = null;
+                    bool lAddedAsChild = false;
                     string lTileMapLayerNameToUse = "Objects";
                     // Decorative subtype 24 sits on ObjectBase, and every other object here sits
                     // on Objects.
@@ -1061,6 +1062,8 @@ namespace StarChef
                         if (lParentElement != null && lAddAsChild)
                         {
                             lParentElement.AddChild(lStoredElement);
+                            lStoredElement.Release();
+                            lAddedAsChild = true;
                         }
                     }
                     else
@@ -1206,7 +1209,7 @@ namespace StarChef
 
                     // In this branch AddChild also runs for reused elements, unlike the reuse
                     // paths of earlier branches.
-                    if (lParentElement != null && lAddAsChild)
+                    if (lParentElement != null && lAddAsChild && !lAddedAsChild)
                     {
                         lParentElement.AddChild(lStoredElement);
                         lStoredElement.Release();
