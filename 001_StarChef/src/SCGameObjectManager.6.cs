@@ -1216,9 +1216,9 @@ namespace StarChef {
                 }
             }
             else {
-                // This explicit cast throws for any non-null entity that is not a character. The
-                // null check after it only covers a null entity.
-                SCCharacterEntity characterEntity = (SCCharacterEntity)inEntity;
+                // An entity that is not a character gives null here, so the null check after it
+                // skips both a null entity and a non-character one.
+                SCCharacterEntity characterEntity = inEntity as SCCharacterEntity;
                 if (inElement != null && characterEntity != null) {
                     SCGameEntityTypes entityType = inEntity.GetEntityType();
                     if (entityType == SCGameEntityTypes.eSCGameEntityTypeActor) {
