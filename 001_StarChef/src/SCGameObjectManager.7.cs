@@ -152,11 +152,12 @@ namespace StarChef
 												// and the last dot. For example, "leg_0001.png"
 												// gives "0001".
 												string shortNameSuffix = shortName.Substring(suffixIndex + 1, prefixIndex - suffixIndex - 1);
-												// Convert.ToInt32 throws a FormatException when
-												// suffix is empty or not numeric. That happens when
-												// the entity image name had no underscore or a
-												// non-numeric tail.
-												int entitySuffix = Convert.ToInt32(suffix);
+												// A suffix that is empty or not numeric gives 0, so
+												// no swap happens. That is the case when the entity
+												// image name had no underscore or a non-numeric
+												// tail.
+												int entitySuffix;
+												int.TryParse(suffix, out entitySuffix);
 												int shortNameVersion = -1;
 												if(SCUtilities.IsValidNumber(shortNameSuffix))
 												{
