@@ -871,14 +871,13 @@ namespace StarChef {
                                                 // frame.
                                                 pageElement.SetSubElementsClipped(true);
 
+                                                string animImagePath = imagePath;
                                                 if (animationName == "appliances/smoke_anim") {
                                                     // Smoke uses the appliance folder with subtype 1.
-                                                    // The change to imagePath also applies to every
-                                                    // later tag and animation in this loop.
-                                                    imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeAppliance, 1);
+                                                    animImagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeAppliance, 1);
                                                 }
                                                 if (pageElement.m_Container == null) {
-                                                    SCSchemaManager.Instance.LoadAnimationForElement(pageElement, mTilemapScene.renderScene, animationName, string.Empty, imagePath, true, 1);
+                                                    SCSchemaManager.Instance.LoadAnimationForElement(pageElement, mTilemapScene.renderScene, animationName, string.Empty, animImagePath, true, 1);
                                                 }
                                                 List<CRenderElement> animationElements = pageElement.GetSubElements();
                                                 for (int elemInd = 0; elemInd < animationElements.Count; ++elemInd) {

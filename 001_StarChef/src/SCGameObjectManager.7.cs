@@ -1129,15 +1129,15 @@ namespace StarChef
 											// place's bounds.
 											child.SetSubElementsClipped(true);
 
+											string animImagePath = imagePath;
 											if(animationName == "appliances/smoke_anim")
 											{
 												// The smoke animation's frames live in the folder of
-												// appliance subtype 1. imagePath stays changed for
-												// every later place in this loop.
-												imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeAppliance, 1);
+												// appliance subtype 1.
+												animImagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeAppliance, 1);
 											}
 
-											SCSchemaManager.Instance.LoadAnimationForElement(child, mTilemapScene.renderScene, animationName, string.Empty, imagePath, true, 1, null);
+											SCSchemaManager.Instance.LoadAnimationForElement(child, mTilemapScene.renderScene, animationName, string.Empty, animImagePath, true, 1, null);
 
 											List<CRenderElement> smokeSubElements = child.GetSubElements();
 											for(int index = 0; index < smokeSubElements.Count; index++)

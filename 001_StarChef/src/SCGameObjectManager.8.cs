@@ -199,11 +199,11 @@ namespace StarChef
             }
             // One qualifying appliance is enough for the first line cook, while the second needs
             // at least two.
-            if (minLineCookPlacedCount >= 1 && FemaleLineCookCount == 0)
+            if (minLineCookPlacedCount >= 1 && maleLineCookCount == 0)
             {
                 SCLineCookManager.Instance.SpawnNewLineCook(SCActorSubTypes.eSCActorTypeMaleLineCook);
             }
-            if (minLineCookPlacedCount > 1 && maleLineCookCount == 0)
+            if (minLineCookPlacedCount > 1 && FemaleLineCookCount == 0)
             {
                 SCLineCookManager.Instance.SpawnNewLineCook(SCActorSubTypes.eSCActorTypeFemaleLineCook);
             }
@@ -386,11 +386,12 @@ namespace StarChef
                                         animEle.SetSubElementsClipped(true);
                                         // Only the smoke animation takes its images from the oven
                                         // appliance folder.
+                                        string animImagePath = imagePath;
                                         if (animPath == "appliances/smoke_anim")
                                         {
-                                            imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeAppliance, (int)SCActorSubTypes.eSCApplianceTypeOven);
+                                            animImagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeAppliance, (int)SCActorSubTypes.eSCApplianceTypeOven);
                                         }
-                                        SCSchemaManager.Instance.LoadAnimationForElement(animEle, mTilemapScene.renderScene, animPath, string.Empty, imagePath, true, 1, null);
+                                        SCSchemaManager.Instance.LoadAnimationForElement(animEle, mTilemapScene.renderScene, animPath, string.Empty, animImagePath, true, 1, null);
                                         List<CRenderElement> subEles = animEle.GetSubElements();
                                         for (int subCounter = 0; subCounter < subEles.Count; subCounter++)
                                         {
