@@ -432,8 +432,11 @@ namespace StarChef
                                 SCCharacterEntity sCCharacterEntity2 = sCCharacterEntity;
                                 SCCharacterObject sCCharacterObject2 = SCCustomerManager.Instance.SpawnCustomer(sCCharacterEntity2, sCCharacterObject.GetTilePosition(), sCCharacterObject.GetOutfitSetID(), 0u);
                                 // sCGameObject3 stays null when the customer has no chair or no
-                                // matching sub-item exists. In that case GetObjectID throws here.
-                                sCCharacterObject2.SetChairID(sCGameObject3.GetObjectID());
+                                // matching sub-item exists. In that case no chair is assigned.
+                                if (sCGameObject3 != null)
+                                {
+                                    sCCharacterObject2.SetChairID(sCGameObject3.GetObjectID());
+                                }
                                 sCCharacterObject2.SetTableID(sCGameObject.GetObjectID());
                                 if (sCCharacterObject2.GetStateMachine() != null)
                                 {
