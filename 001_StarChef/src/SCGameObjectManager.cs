@@ -237,15 +237,16 @@ namespace StarChef
         {
             SCGameEntityTypes entityType = (SCGameEntityTypes)inEntity.GetEntityType();
             uint entitySubType = inEntity.GetEntitySubType();
-            // This static test differs from the one in GetUniqueObjectId: decorative sub-types 36
-            // to 40 and parking lot parts are absent here, so a loaded id for those kinds advances
-            // the dynamic counter even though new ones are issued from the static counter.
+            // This static test matches the one in GetUniqueObjectId, so a loaded id advances the
+            // same counter that new ids of that kind are issued from.
             if ((entityType == SCGameEntityTypes.eSCGameEntityTypeDecorative && (entitySubType == 2 || entitySubType == 16 || entitySubType == 27 /*floor*/
                 || entitySubType == 3 || entitySubType == 14 || entitySubType == 25 /*wall*/ || entitySubType == 5 || entitySubType == 15 || entitySubType == 26 /*cieling*/
-                || entitySubType == 4 || entitySubType == 17 || entitySubType == 28 /*lights*/ || entitySubType == 13 /*interactive*/))
+                || entitySubType == 4 || entitySubType == 17 || entitySubType == 28 /*lights*/ || entitySubType == 13 /*interactive*/
+                || entitySubType == 36 || entitySubType == 39 || entitySubType == 38 || entitySubType == 40 || entitySubType == 37))
                 || (entityType == SCGameEntityTypes.eSCGameEntityTypeTerrain && entitySubType != 14 && entitySubType != 17 && entitySubType != 8 && entitySubType != 11
                 && entitySubType != 12 && entitySubType != 13)
                 || (entityType == SCGameEntityTypes.eSCGameEntityTypeStore || entityType == SCGameEntityTypes.eSCGameEntityTypeAppliance && (entitySubType == 2 || entitySubType == 6)
+                || entityType == SCGameEntityTypes.eSCGameEntityTypeParkingLotPart
                 ))
             {
                 // The counter only ever moves forward: loading id 1500 while
@@ -320,8 +321,8 @@ namespace StarChef
                     SCObjectLayerManager.Instance.DetachObjectFomLayer(previousObject.GetGameEntityRef().GetEntityID());
                     previousObject.Release();
                     mGameObjectsMap.Remove(inGameObject.GetObjectID());
-                    mGameObjectsList.Remove(inGameObject);
-                    mGameObjectsUpdateList.Remove(inGameObject);
+                    mGameObjectsList.Remove(previousObject);
+                    mGameObjectsUpdateList.Remove(previousObject);
                 }
             }
 
