@@ -713,7 +713,7 @@ namespace StarChef
 			// only show in home scene here! not anywhere else
 			if (SCUserSceneManager.Instance().GetCurrentUserScene() ==SCUserSceneTag.eSCUserSceneSelf)
 			{					
-				Dictionary <int, int> objectToClear = new Dictionary<int, int>();
+				List <KeyValuePair<int, int>> objectToClear = new List<KeyValuePair<int, int>>();
 				
 				foreach(SCHelpRequest helpRequest in mHelpRequests)
 				{	
@@ -782,9 +782,9 @@ namespace StarChef
 					}
 					else if(helpRequest.mRecipeId == 0)
 					{
-						// Add throws when two requests with no object share an object id; the keys
-						// are collected so the clearing happens after the foreach.
-						objectToClear.Add((int)helpRequest.mGameObjectId, helpRequest.mSlotId);
+						// Each request with no object is collected with its slot, so the clearing
+						// happens after the foreach.
+						objectToClear.Add(new KeyValuePair<int, int>((int)helpRequest.mGameObjectId, helpRequest.mSlotId));
 					}
 				}
 				
