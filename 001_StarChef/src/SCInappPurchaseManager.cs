@@ -748,7 +748,7 @@ namespace StarChef {
 				mCollectCoinCount = (int)coinsCount;
 				mCollectGoodyCount = (int)goodiesCount;
 				
-				if(cashCount == 0)
+				if(cashCount > 0)
 				{
 					SCEventManager.Instance.SendCashSourcesByLevel(12, (int)cashCount);	// send event to cash
 				}
