@@ -1903,7 +1903,10 @@ namespace StarChef
                     isSelectedItemIndexChanged = true;
                 }
                 
-                mSelectedItemIndex = ctr;
+                if(ctr < mCoverFlowItems.Count)
+                {
+                    mSelectedItemIndex = ctr;
+                }
                 
                 ReloadIngredientPanel();
                 RefreshIngredientList();
