@@ -68,11 +68,12 @@ namespace StarChef
 			if (lFilteredGameObjects.Count > 0) {
 				bool lFound = false;
 				List<SCGameObject> lActorObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntityType(SCGameEntityTypes.eSCGameEntityTypeActor);
-				// The loop only ends once a free tile is found. If every candidate tile is taken
-				// or blocked, it never exits.
+				// The loop ends once a free tile is found, or once every candidate has been tried,
+				// in which case the default waiter position is returned.
 				do {
 					int lRandomIndex = UnityEngine.Random.Range(0, lFilteredGameObjects.Count);
 					SCGameObject lChoppingBoard = lFilteredGameObjects[lRandomIndex];
+					lFilteredGameObjects.RemoveAt(lRandomIndex);
 					lPosition = lChoppingBoard.GetTilePosition();
 					SCUtilityItem lChoppingBoardItemRef = (SCUtilityItem)lChoppingBoard.GetGameEntityRef();
 					CSize lSize = lChoppingBoardItemRef.GetDimension();
@@ -98,7 +99,10 @@ namespace StarChef
 						lFound = false;
 					}
 					
-				} while (!lFound); 
+				} while ((!lFound) && (lFilteredGameObjects.Count > 0)); 
+				if (!lFound) {
+					lPosition = SCDefaults.SC_WAITER_DEFAULT_POS;
+				}
 			}			
 			
 			
@@ -245,9 +249,8 @@ namespace StarChef
 				uint lWaiterID = mLineCooks[lIndex];
 				SCCharacterObject lLineCook = (SCCharacterObject)SCGameObjectManager.Instance.GetGameObjectFromId(lWaiterID);
 				
-				// Unlike Hide and Show, this has no null check. Every id in mLineCooks is expected
-				// to resolve to an object.
-				if (!lLineCook.CanItemBePlacedAtCurrentPosition())
+				// As in Hide and Show, ids that no longer resolve to an object are skipped.
+				if ((lLineCook != null) && (!lLineCook.CanItemBePlacedAtCurrentPosition()))
 				{
 					CPoint lPosition = GetLineCookPosition(lLineCook.GetGameEntityRef());
 					
