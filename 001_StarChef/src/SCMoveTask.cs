@@ -362,6 +362,7 @@ namespace StarChef
 				}else
 				{
 					mPathToFollow.Clear();
+					mStillMoving = false;
 					FindPathAndStartMoving();
 				}
 			}else
