@@ -244,7 +244,7 @@ namespace StarChef
 				CRenderElement listItem = returnTableViewCell.ChildWithTag( (int)SCNewsDisplaySceneTags.News_Image );
 
 				// An item with no icon path falls back to the general news icon.
-				if( item.mNsIconImage.Length > 0 )
+				if( !string.IsNullOrEmpty( item.mNsIconImage ) )
 				{
 					// Set the logo icon...
 					List<string> listIconImage = listItem.GetGraphics();

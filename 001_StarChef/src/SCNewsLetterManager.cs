@@ -130,19 +130,19 @@ namespace StarChef
 									for (int lIndex = 0; lIndex < lNewsLetters.Count; lIndex++) {
 										Dictionary<string,object> lLetterJson = lNewsLetters [lIndex] as Dictionary<string,object>;
 										SCNewsLetter lLetter = new SCNewsLetter ();
-										if (lLetterJson ["n_id"] != null) {
+										if (lLetterJson.ContainsKey("n_id") && lLetterJson ["n_id"] != null) {
 											lLetter.mNsId = System.Convert.ToDouble (lLetterJson ["n_id"]);
 										}
-										if (lLetterJson ["n_hdr"] != null) {
+										if (lLetterJson.ContainsKey("n_hdr") && lLetterJson ["n_hdr"] != null) {
 											lLetter.mNsHeader = lLetterJson ["n_hdr"] as string;
 										}
-										if (lLetterJson ["n_desc"] != null) {
+										if (lLetterJson.ContainsKey("n_desc") && lLetterJson ["n_desc"] != null) {
 											lLetter.mNsDesc = lLetterJson ["n_desc"] as string;
 										}
-										if (lLetterJson ["n_act"] != null) {
+										if (lLetterJson.ContainsKey("n_act") && lLetterJson ["n_act"] != null) {
 											lLetter.mNsAction = lLetterJson ["n_act"] as string;
 										}
-										if (lLetterJson ["n_icon"] != null) {
+										if (lLetterJson.ContainsKey("n_icon") && lLetterJson ["n_icon"] != null) {
 											lLetter.mNsIconImage = lLetterJson ["n_icon"] as string;
 										}
 										if (lLetterJson.ContainsKey("n_act_vals")) {
