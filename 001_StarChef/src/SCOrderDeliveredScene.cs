@@ -408,6 +408,7 @@ namespace StarChef
 						}
 
 						itemInfo.mSellerFBId = item.mSellerFBId;	
+						itemInfo.mSellerFBImageRef = item.mSellerFBImageRef;
 						itemInfo.mSellerId = item.mSellerId;	
 						itemInfo.mSellerName = item.mSellerName;	
 					}
