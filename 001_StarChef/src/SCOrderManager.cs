@@ -333,7 +333,7 @@ namespace StarChef
 
                             // Only the first class that has recipes and yields a positive limit
                             // sets the time budget. Lower classes visited afterwards keep it.
-                            if (!canFoundTimeLimitClass && recipies.Count > 0)
+                            if (!canFoundTimeLimitClass && recipies.Count > 0 && selectedClassIndex < orderClassIndexValues.Count)
                             {
                                 classTimeLimit = orderClassIndexValues[selectedClassIndex];
 
@@ -953,7 +953,7 @@ namespace StarChef
                         selectedClassIndex--;
                         recipies = GetRecipesInClass(selectedClassIndex);
 
-                        if (!canFoundTimeLimitClass && recipies.Count > 0)
+                        if (!canFoundTimeLimitClass && recipies.Count > 0 && selectedClassIndex < orderClassIndexValues.Count)
                         {
                             classTimeLimit = orderClassIndexValues[selectedClassIndex];
 
@@ -1335,7 +1335,7 @@ namespace StarChef
             }
             else
             {
-                if (orderedDeliverableItem == 0 && inRecentRecipes.Count == 0)
+                if (orderedDeliverableItem == 0 && inRecentRecipes.Count == 0 && recipes.Count > 0)
                 {
                     orderedDeliverableItem = recipes[UnityEngine.Random.Range(0, recipes.Count)];
                 }
@@ -1642,7 +1642,7 @@ namespace StarChef
             }
             else
             {
-                if (orderedDeliverableItem == 0 && inRecentRecipes.Count == 0)
+                if (orderedDeliverableItem == 0 && inRecentRecipes.Count == 0 && recipes.Count > 0)
                 {
                     orderedDeliverableItem = recipes[UnityEngine.Random.Range(0, recipes.Count)];
                 }
@@ -2298,7 +2298,7 @@ namespace StarChef
                 for (int k = 0; k < orderList.Count; k++)
                 {
                     int recipeID = (int)orderList[k].mRecipeID;
-                    if (recipeList.Contains(recipeID))
+                    if (recipeList.Contains(recipeID) == false)
                     {
                         recipeList.Add(recipeID);
                     }
