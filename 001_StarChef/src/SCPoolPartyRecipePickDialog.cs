@@ -782,8 +782,6 @@ namespace StarChef
 			scaleSeq.Init(new List<CAnimation>{scaleIn, scaleOut});
 			foodEle.AddAnimation(scaleSeq);
 			scaleSeq.Release();
-			scaleSeq.Release();
-			scaleSeq.Release();
 			
 			CMoveAnimation moveUp = new CMoveAnimation();
 			// The rise distance is scaled to the screen, so it looks the same on every device.
