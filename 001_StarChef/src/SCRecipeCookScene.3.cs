@@ -627,9 +627,9 @@ namespace StarChef {
 
 							fromCartText.renderElement.SetIsVisible (true);
 							SCTextConfigManager.Instance().ApplyConfigToTextElement (fromCartText, "rec_scene_ingr_need");
-							// The "need" text uses 1 times the cook count, not the ingredient's
-							// per-unit count that the stock check at the enough test uses.
-							fromCartText.SetText (CUtilities.CStringWithFormat ("/%d", new object [] {1 * mRecipeCookCount[mSelectedSlotIndex]}));
+							// The "need" text uses the ingredient's per-unit count times the cook
+							// count, matching the stock check at the enough test.
+							fromCartText.SetText (CUtilities.CStringWithFormat ("/%d", new object [] {associatedItems[currentCount].mCount * mRecipeCookCount[mSelectedSlotIndex]}));
 
 							if (IsLiteUI) {
 								myInvText.SetFgColor (CGeometry.CRectMake (255, 255, 255, 255));
