@@ -460,7 +460,11 @@ namespace StarChef
             }
             else
             {
-                UpgradeStorageMoveUp();
+                CRenderElement tUpToggleButton = (slotUpgradeStatusView != null) ? slotUpgradeStatusView.ChildWithTag((int)SCUIConstants.TagID.SCUIRecipeStoreToggleViewUpButtonTag) : null;
+                if (!SCUtilities.IsDeviceIPad() || (tUpToggleButton != null && tUpToggleButton.IsVisible()))
+                {
+                    UpgradeStorageMoveUp();
+                }
             }
 
             // Two values are read: the storage object's capacity and the sum of stored recipe
@@ -1027,10 +1031,10 @@ namespace StarChef
             {
                 EnableList(true);
             }
-            // The instant path consumes whatever the player holds of each collectible. The cash
-            // paid in the dialog covers the remainder up to the requirement.
-            SCUserDetailsManager.Instance.UseCollectibleItem(GetCollectible1ItemType(), GetCountOfCollectible1UserHave());
-            SCUserDetailsManager.Instance.UseCollectibleItem(GetCollectible2ItemType(), GetCountOfCollectible2UserHave());
+            // The instant path consumes what the player holds of each collectible, up to the
+            // requirement. The cash paid in the dialog covers the remainder up to the requirement.
+            SCUserDetailsManager.Instance.UseCollectibleItem(GetCollectible1ItemType(), Mathf.Min(GetCountOfCollectible1UserHave(), GetCountOfCollectible1UserNeed()));
+            SCUserDetailsManager.Instance.UseCollectibleItem(GetCollectible2ItemType(), Mathf.Min(GetCountOfCollectible2UserHave(), GetCountOfCollectible2UserNeed()));
             SCStorageObject tStorageObject = (SCStorageObject)SCGameObjectManager.Instance.GetGameObjectFromId(mRecipeStorageGameObjectID);
             // The cash total is read after the collectibles are used, so the logged amount comes
             // from the counts at that moment rather than from the amount shown in the dialog.
