@@ -483,9 +483,11 @@ namespace StarChef {
 					} else {
 						lInImage.Add("assets/images/ui_graphics/social_scene/default_photo.png");
 					}
-					// This overwrites the photo's graphics with a fixed image chosen only by the
-					// restaurant name, after the texture above was applied.
-					lPhoto.SetGraphics(lInImage);
+					// The fixed image replaces the photo for "Alex", or when no texture was resolved
+					// above.
+					if (lFriendIconImg == null || inPlayerInfo.GetRestaurantName() == "Alex") {
+						lPhoto.SetGraphics(lInImage);
+					}
 
 					// The restaurant name is written last, so it is what the row shows even when a
 					// friend name was set above.
