@@ -448,10 +448,10 @@ namespace StarChef
 					bool isUIAnimation = inName.Contains("ui/");
 					CSegmentedAnimation a = new CSegmentedAnimation();
 					a.Init(data, isUIAnimation, isTutorialAnimation);
-					// On the first load the same instance is stored in the cache and returned, so
-					// this caller shares it with the cache; only later callers receive clones.
+					// On the first load the new instance is stored in the cache and this caller,
+					// like later ones, receives a clone of it.
 					mCachedAnims.Add(inName, a);
-					anim = a;
+					anim = a.Clone();
 				}
 			}
 			mIsCloningAnim = false;
