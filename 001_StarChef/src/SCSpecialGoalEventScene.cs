@@ -477,7 +477,8 @@ namespace StarChef
 					}
 					else if(itemInStore > goalItemReq - goalItemAdded)
 					{
-						nodeTotalTextElement.SetText((goalItemReq - goalItemAdded).ToString());
+						itemInStore = goalItemReq - goalItemAdded;
+						nodeTotalTextElement.SetText(itemInStore.ToString());
 						nodeTotalTextElement.SetFgColor(SCDefaults.SC_UI_WHITE_TEXT_FONT_COLOR);
 					}
 					else
@@ -1227,7 +1228,8 @@ namespace StarChef
 				}
 				else if(itemInStore > goalItemReq - goalItemAdded)
 				{
-					nodeAmountTextElement.SetText((goalItemReq - goalItemAdded).ToString());
+					itemInStore = goalItemReq - goalItemAdded;
+					nodeAmountTextElement.SetText(itemInStore.ToString());
 					nodeAmountTextElement.SetFgColor(SCDefaults.SC_UI_WHITE_TEXT_FONT_COLOR);
 				}
 				else
