@@ -1864,9 +1864,8 @@ namespace StarChef
                 List<SCSlotInfo> slotInfos = utilityItem.GetSlotInfos();
                 int currentCount = (int)SCGameStateManager.Instance.GetAvailableIngredients()[(uint)item.mItemID];
                 int requiredCount = (int)slotInfos[currentSlotLevel].mUnlockCash;
-                // This is negative or zero when the player has enough. The goodies term ignores
-                // that case, but the time term is still computed from it.
-                int requiredIngredientCount = requiredCount - currentCount;
+                // This is zero when the player has enough, so neither term adds a cost for it.
+                int requiredIngredientCount = Math.Max(0, requiredCount - currentCount);
 
                 if(requiredIngredientCount > 0)
                 {
