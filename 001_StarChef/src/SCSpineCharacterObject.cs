@@ -221,6 +221,8 @@ public class SCSpineCharacterObject : MonoBehaviour
 	
 	public void PauseAnimation()
 	{		
+		if (null == mSkeletonAnim || mSkeletonAnim.state == null)
+			return;
 		mSkeletonAnim.state.ClearTrack(0);
 		mSkeletonAnim.Skeleton.SetToSetupPose();
 	}
@@ -667,7 +669,8 @@ public class SCSpineCharacterObject : MonoBehaviour
 	
 	void ResetGOPostion()
 	{			
-		mSkeletonAnim.state.ClearTrack(0);
+		if (null != mSkeletonAnim && mSkeletonAnim.state != null)
+			mSkeletonAnim.state.ClearTrack(0);
 		this.gameObject.transform.localPosition = Vector3.zero;
 	}
 }
