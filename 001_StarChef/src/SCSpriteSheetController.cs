@@ -101,7 +101,7 @@ namespace StarChef
                 bool resourceTexture = false;
                 for (int i = 0; i < SKU.Length; i++)
                 {
-                    if (path.Contains(SKU[i]))
+                    if (path != null && path.Contains(SKU[i]))
                     {
                         resourceTexture = true;
                     }
