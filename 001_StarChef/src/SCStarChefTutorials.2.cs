@@ -34,7 +34,7 @@ namespace StarChef
             if (element != null)
             {
                 element2 = element.ChildWithTag(inTag, false);
-                if (inChildTag > 0)
+                if ((inChildTag > 0) && (element2 != null))
                 {
                     // These tags belong to list elements, whose children are reached by index
                     // rather than by tag. For them inChildTag is a 1-based slot number.
