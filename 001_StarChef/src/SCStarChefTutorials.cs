@@ -176,10 +176,11 @@ namespace StarChef
                 touchBase.SetTouchRectCanBeOffset();
                 
                 Neuron.CRenderElement objectArrow = touchBase.ChildWithTag(SC_OBJECT_ITEM_ARROW_TAG);
-                if(entity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeActor)
+                if(entity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeActor
+                   || entity.GetEntityID() == 10095)
                 {
-                    // Actors keep their arrow on the root render element, matching where it is
-                    // attached when created below.
+                    // Actors, and entity ID 10095, keep their arrow on the root render element,
+                    // matching where it is attached when created below.
                     objectArrow = renderElement.ChildWithTag(SC_OBJECT_ITEM_ARROW_TAG);
                 }
                 
