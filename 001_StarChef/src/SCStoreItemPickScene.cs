@@ -603,8 +603,8 @@ namespace StarChef
 			int maximumSalePrice = gameEntity.GetMaximumSalePrice();
 			int maxSaleCount = gameEntity.GetMaxSaleCount();
 			CRenderElement cRenderElement6 = renderElement.ChildWithTag(9281u);
-			CControlElement cControlElement6 = cRenderElement6.ChildWithTag<CControlElement>(10273u);
-			CControlElement cControlElement7 = cRenderElement6.ChildWithTag<CControlElement>(10275u);
+			CControlElement cControlElement6 = cRenderElement6.ChildWithTag<CControlElement>(10275u);
+			CControlElement cControlElement7 = cRenderElement6.ChildWithTag<CControlElement>(10273u);
 			CControlElement cControlElement8 = cRenderElement6.ChildWithTag<CControlElement>(10274u);
 			CControlElement cControlElement9 = cRenderElement6.ChildWithTag<CControlElement>(10276u);
 			CControlElement cControlElement10 = cRenderElement6.ChildWithTag<CControlElement>(10278u);
@@ -1245,9 +1245,9 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// Single taps step by one, and the value is then clamped by UpdateAddItemScene with tab
-		/// state 0. A unit tap therefore resets the units to half the stock, and the price is then
-		/// only re-clamped.
+		/// Single taps step by one, and the value is then clamped by UpdateAddItemScene with the
+		/// same tab states as a held repeat. A unit tap therefore keeps the edited units and resets
+		/// the price, and a price tap only re-clamps.
 		/// </summary>
 		public void HandleButtonAction(int inButtonTag)
 		{
@@ -1350,7 +1350,7 @@ namespace StarChef
 		public void UnitIncrementerTapped()
 		{
 			mUnitCount++;
-			UpdateAddItemScene();
+			UpdateAddItemScene(2u);
 		}
 
 		public void UnitDecrementerTapped()
@@ -1359,13 +1359,13 @@ namespace StarChef
 			{
 				mUnitCount--;
 			}
-			UpdateAddItemScene();
+			UpdateAddItemScene(1u);
 		}
 
 		public void PriceIncrementerTapped()
 		{
 			mPriceCount++;
-			UpdateAddItemScene();
+			UpdateAddItemScene(4u);
 		}
 
 		public void PriceDecrementerTapped()
@@ -1374,7 +1374,7 @@ namespace StarChef
 			{
 				mPriceCount--;
 			}
-			UpdateAddItemScene();
+			UpdateAddItemScene(3u);
 		}
 
 		public void SellButtonTapped()
