@@ -480,9 +480,13 @@ namespace StarChef
 			}
 			else
 			{
-				// At the top tier the panel is closed. On devices other than iPad this also
-				// re-enables the lists and hides the update button.
-				UpgradeStorageMoveUp();
+				// At the top tier the panel is closed. On iPad it only moves when it is open. On
+				// devices other than iPad this also re-enables the lists and hides the update button.
+				CRenderElement slotUpgradeCrossElement = slotUpgradeElement != null ? slotUpgradeElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagRefrigeratorSlotUpgradeDownArrow) : null;
+				if (!SCUtilities.IsDeviceIPad() || (slotUpgradeCrossElement != null && slotUpgradeCrossElement.IsVisible()))
+				{
+					UpgradeStorageMoveUp();
+				}
 			}
 			
 			// Despite the local names, count is the capacity and capacity is the used amount. The
@@ -1005,11 +1009,11 @@ namespace StarChef
 				EnableList(true);
 			}
 
-			// This path consumes the counts the player holds, not the full need, because the
+			// This path consumes the counts the player holds, up to the need, because the
 			// shortfall is paid for through the instant dialog. This must run before
 			// SetStorageCapacity for the same tier reason as in UpgradeStorage.
-			SCUserDetailsManager.Instance.UseCollectibleItem(GetCollectible1ItemType(), GetCountOfCollectible1UserHave());
-			SCUserDetailsManager.Instance.UseCollectibleItem(GetCollectible2ItemType(), GetCountOfCollectible2UserHave());
+			SCUserDetailsManager.Instance.UseCollectibleItem(GetCollectible1ItemType(), Mathf.Min(GetCountOfCollectible1UserHave(), GetCountOfCollectible1UserNeed()));
+			SCUserDetailsManager.Instance.UseCollectibleItem(GetCollectible2ItemType(), Mathf.Min(GetCountOfCollectible2UserHave(), GetCountOfCollectible2UserNeed()));
 			
 			SCStorageObject storageObject = (SCStorageObject)SCGameObjectManager.Instance.GetGameObjectFromId(mRefrigiratorStorageGameObjectID);
 

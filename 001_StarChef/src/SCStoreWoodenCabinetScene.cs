@@ -553,8 +553,12 @@ namespace StarChef
 			}
 			else
 			{
-				//We shouldn't be able to see the upgrade storage at all
-				UpgradeStorageMoveUp();
+				//We shouldn't be able to see the upgrade storage at all; on iPad it only moves when it is open
+				CRenderElement dontUpgradeSwipeButtonElement = storageScene2 != null ? storageScene2.ChildWithTag(SC_STORAGE_SLOT_UPGRADE_STATUS_DONT_UPGRADE_SWIPE_BUTTON) : null;
+				if(SCUtilities.IsDeviceIPad() == false || (dontUpgradeSwipeButtonElement != null && dontUpgradeSwipeButtonElement.IsVisible()))
+				{
+					UpgradeStorageMoveUp();
+				}
 			}
 			
 			//Update the main count
