@@ -1040,8 +1040,8 @@ namespace StarChef
 				EnableList( true );
 			}
 			// Collectible
-			SCUserDetailsManager.Instance.UseCollectibleItem(GetCollectible1ItemType(), GetCountOfCollectible1UserHave());
-			SCUserDetailsManager.Instance.UseCollectibleItem(GetCollectible2ItemType(), GetCountOfCollectible2UserHave());
+			SCUserDetailsManager.Instance.UseCollectibleItem(GetCollectible1ItemType(), Mathf.Min(GetCountOfCollectible1UserHave(), GetCountOfCollectible1UserNeed()));
+			SCUserDetailsManager.Instance.UseCollectibleItem(GetCollectible2ItemType(), Mathf.Min(GetCountOfCollectible2UserHave(), GetCountOfCollectible2UserNeed()));
 			
 			SCStorageObject storageGameobjectRef = (SCStorageObject)SCGameObjectManager.Instance.GetGameObjectFromId(mWoodenCabinetGameObjectID);
 			
