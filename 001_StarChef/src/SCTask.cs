@@ -118,9 +118,9 @@ namespace StarChef
 		{
 			if (mSubTasks != null)
 			{
-				// Only a completed head subtask is terminated. Every other subtask is dropped
+				// Only a completed or running head subtask is terminated. Every other subtask is dropped
 				// without Terminate.
-				if (mSubTasks.Count > 0 && mSubTasks[0].HasCompleted())
+				if (mSubTasks.Count > 0 && (mSubTasks[0].HasCompleted() || mSubTasks[0].IsActive()))
 				{
 					mSubTasks[0].Terminate();
 				}
@@ -146,9 +146,9 @@ namespace StarChef
 			if (mSubTasks.Count > 0)
 			{
 				SCTaskStatus lStatus = mSubTasks[0].Execute(inDelta);
-				// A head that finished during this call still reports Active while others remain,
+				// A head that completed during this call still reports Active while others remain,
 				// so the parent does not treat the sequence as done. The next call removes it.
-				if (!mSubTasks[0].IsActive() && mSubTasks.Count > 1)
+				if (mSubTasks[0].HasCompleted() && mSubTasks.Count > 1)
 				{
 					return SCTaskStatus.eTaskActive;
 				}
