@@ -151,7 +151,7 @@ namespace StarChef
 				{	//FALL THROUGH CONDITION, if the patch is not purchased and dialog not shown then this condition will be true for this plot
 					SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowTerrainLockedDialog(lReqLevelNumber, lTileCoord, 0);
 				}
-				else if (lTerrainID == 35 && IsTerrainGroupUnlocked(35))
+				else if (lTerrainID == 35 && !IsTerrainGroupUnlocked(35))
 				{	//FALL THROUGH CONDITION, if the patch is not purchased and dialog not shown then this condition will be true for this plot
 					SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowTerrainLockedDialog(lReqLevelNumber, lTileCoord, 0);
 				}
