@@ -128,6 +128,7 @@ namespace StarChef
 									float lScreenDist = Mathf.Sqrt( mDistance.x * mDistance.x + mDistance.y * mDistance.y );
 									mPrevVelocity = ( lScreenDist / ( float )lTimeDiff );
 									mInitialTouchPt = mPrevTouchPt;
+									mPreviousTouchTime = lCurrentTime;
 								}
 								mInitialDistance = 0.0f;
 							}
@@ -610,8 +611,9 @@ namespace StarChef
 				mDistance.x = 0;
 				if ( mPanEndSelector != null )
 				{
-					mPanEndSelector.Invoke( this );
+					CSelectorWithParam lPanEndSelector = mPanEndSelector;
 					mPanEndSelector = null;
+					lPanEndSelector.Invoke( this );
 				}
 			}
 		}
