@@ -374,8 +374,11 @@ namespace StarChef
 			// The goal intro is marked as seen before the top menu refreshes, so the refresh and
 			// star animation see the new state.
 			SCUserDetailsManager.Instance.SetIsStarZeroGoalIntroduced(true);
-			SCUserInterfaceManager.Instance().GetUserInterfaceScene().UpdateTopMenu();
-			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowTopMenuInitialStarAnimation();
+			if(SCUserInterfaceManager.Instance().GetUserInterfaceScene() != null)
+			{
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().UpdateTopMenu();
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowTopMenuInitialStarAnimation();
+			}
 		}
 		
 		public void HandleTouchEndEvent(object target)
