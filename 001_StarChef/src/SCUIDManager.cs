@@ -111,12 +111,12 @@ namespace StarChef
                         using (AndroidJavaObject file = jo.Call<AndroidJavaObject>("getFilesDir"))
                             lCanonicalIntPath = file.Call<String>("getCanonicalPath");
                         using (AndroidJavaObject file = jo.Call<AndroidJavaObject>("getExternalFilesDir", null))
-                            lCanonicalExtPath = file.Call<String>("getCanonicalPath");
+                            lCanonicalExtPath = file != null ? file.Call<String>("getCanonicalPath") : null;
                     }
                     lPersistentFolderList.Add(lCanonicalIntPath);
                     // Internal and external app folders can resolve to the same canonical path, so
                     // a duplicate is only added once.
-                    if ( ! lPersistentFolderList.Contains(lCanonicalExtPath) )
+                    if ( lCanonicalExtPath != null && ! lPersistentFolderList.Contains(lCanonicalExtPath) )
                         lPersistentFolderList.Add(lCanonicalExtPath);
                 }
 
@@ -221,10 +221,10 @@ namespace StarChef
                             try
                             {
                                 //Trying external memory storage
-                                string lCanonicalExtPath = file2.Call<String>("getCanonicalPath");
+                                string lCanonicalExtPath = file2 != null ? file2.Call<String>("getCanonicalPath") : null;
                                 lUIDFile = lCanonicalExtPath + kUIDSavePath + kUIDSaveFile;
 
-                                if (File.Exists(lUIDFile))
+                                if (lCanonicalExtPath != null && File.Exists(lUIDFile))
                                 {
                                     lPersistentFolderList.Add(lUIDFile);
                                 }
@@ -267,7 +267,7 @@ namespace StarChef
 
                     // Takes the first file with a non-empty id that is not "0". If none qualifies,
                     // the value read from the last file is returned, and a file with no lines
-                    // returns null, which would throw at the Length check.
+                    // returns null.
                     for (int lIndex = 0; lIndex < lPersistentFolderList.Count; lIndex ++)
                     {
                         string lParentStrChefPath = lPersistentFolderList[lIndex];
@@ -276,7 +276,7 @@ namespace StarChef
                         retVal = lSRdr.ReadLine();
                         lSRdr.Close();
                         lFs.Close();
-                        if (retVal.Length > 0 && retVal.Equals("0") == false)
+                        if (!string.IsNullOrEmpty(retVal) && retVal.Equals("0") == false)
                         {
                             break;
                         }
