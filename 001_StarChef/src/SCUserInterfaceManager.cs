@@ -287,7 +287,7 @@ namespace StarChef
                         string format = CLocalizationManager.Instance().GetLocalizedStringForKey("UNLOCKS_AT_LEVEL");
                         dialogText = CUtilities.CStringWithFormat(format, unlockLvl);
                     }
-                    else
+                    else if (string.IsNullOrEmpty(dialogText))
                     {
                         dialogText = CLocalizationManager.Instance().GetLocalizedStringForKey("COMING_SOON");
                     }
