@@ -625,10 +625,9 @@ namespace StarChef
             List<string> graphics = new List<string>();
             graphics.Add("assets/images/ui_graphics/gameplay_scene/cash_icon.png");
             ele.SetGraphics(graphics);
-            // The cash element is framed with the caller's full rect, not the resized cashRect.
-            // The coin path below frames with its resized rect instead, so the two icons start at
-            // different sizes.
-            ele.SetFrame(inCashFrame);
+            // The cash element is framed with the resized cashRect, like the coin path below, so
+            // the two icons start at the same size.
+            ele.SetFrame(cashRect);
             ele.SetZOrder((uint)ZOrderEmumTypes.COLLECTION_ANIM_ORDER);
 
             renderElement.AddChild(ele);
