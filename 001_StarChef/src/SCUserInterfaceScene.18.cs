@@ -42,6 +42,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 			// is y = 568.
 			moveAnimation.Init( 1.0f, CGeometry.CPointMake( textFrame.origin.x, screenSize.height*568/768 ) );
 			moveAnimation.SetHandlerTarget( this );
+			moveAnimation.SetAnimationDidEndSelector( inAnimation => DailyLoginBonusTextEntered() );
 			imageElement.renderElement.AddAnimation( moveAnimation );
 
 			imageElement.renderElement.UpdateSortingLayer("CollectionAnim", true);
@@ -117,7 +118,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Called through the entry animation's handler target; the hide is scheduled 2 seconds after
+	/// Called when the entry animation ends; the hide is scheduled 2 seconds after
 	/// the text has slid in.
 	/// </summary>
 	public void DailyLoginBonusTextEntered()
@@ -153,9 +154,9 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 		imageElement.renderElement.SetTag( 16001 );
 		imageElement.renderElement.SetFrame( CGeometry.CRectMake(330*ratios.x, 50*ratios.y, 400*ratios.x, 100*ratios.y), false );
 		imageElement.SetFgColor( SCDefaults.SC_UI_BROWN_TEXT_FONT_COLOR );
-		// ratios.y is cast to uint before the multiply, so the fraction is dropped: 1.5 becomes 1
-		// and any ratio below 1 gives a font size of 0.
-		imageElement.SetFontWithSize( SCDefaults.SC_UI_ITEM_DESC_FONT_NAME, SCDefaults.SC_UI_FONT_SIZE_30*(uint)ratios.y, true );
+		// The font size is scaled by ratios.y and then cast to uint, so only the final size is
+		// truncated.
+		imageElement.SetFontWithSize( SCDefaults.SC_UI_ITEM_DESC_FONT_NAME, (uint)(SCDefaults.SC_UI_FONT_SIZE_30*ratios.y), true );
 		// Placeholder text. RemoveGeneralTextElement resets to this same string.
 		imageElement.SetText("Hai!!!");
 		imageElement.renderElement.SetIsVisible( false );
