@@ -298,6 +298,7 @@ namespace StarChef
 						shoppingBasketButton.renderElement.SetFrame(shoppingBasketButtonFrame, false);
 						helpButton.renderElement.SetFrame(helpButtonFrame, false);
 						shareFacebookButton.renderElement.SetFrame(shareFacebookButtonFrame, false);
+						caterTruckButton.renderElement.SetFrame(caterTruckFrame, false);
 						recipeAccessButton.renderElement.SetFrame(recipeAccessButtonFrame, false);
 						caterTruckEventButton.renderElement.SetFrame(caterTruckEventFrame, false);
 						oldSchoolButton.renderElement.SetFrame(oldSchoolButtonFrame, false);
