@@ -693,10 +693,9 @@ namespace StarChef
 				dailyCalendarMenu.UpdateChildList( null, HandleTouchEndEvent );
 				dailyCalendarMenu.SetColor(SCDefaults.SC_CLEAR_COLOR);
 				dailyCalendarMenu.SetIsVisible( false );
-				// The scale is taken from the thanksgiving icon's frame, so this needs that icon
-				// to exist and be already resized.
-				dailyCalendarMenu.SetScaleValue(CGeometry.CPointMake((frame.size.width / thanksgivingMenuElement.GetFrame().size.width), 
-				                                                           (frame.size.height / thanksgivingMenuElement.GetFrame().size.height)));
+				// Scale is old size over the newly loaded icon's size.
+				dailyCalendarMenu.SetScaleValue(CGeometry.CPointMake((frame.size.width / dailyCalendarMenu.GetFrame().size.width), 
+				                                                           (frame.size.height / dailyCalendarMenu.GetFrame().size.height)));
 				dailyCalendarMenu.SetFrame(frame, false);
 			}
 			//daily_calendar_coming_soon_icon
@@ -707,10 +706,9 @@ namespace StarChef
 				SCSchemaManager.Instance.LoadSceneSchemaForElement( cmngSoonElement, renderScene, "main_ui/daily_calendar_coming_soon_icon");
 				cmngSoonElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 				cmngSoonElement.SetIsVisible( false );
-				// Also scaled by the thanksgiving icon's frame, with the same dependence on that
-				// element.
-				cmngSoonElement.SetScaleValue(CGeometry.CPointMake((frame.size.width / thanksgivingMenuElement.GetFrame().size.width), 
-				                                                           (frame.size.height / thanksgivingMenuElement.GetFrame().size.height)));
+				// Scale is old size over the newly loaded icon's size.
+				cmngSoonElement.SetScaleValue(CGeometry.CPointMake((frame.size.width / cmngSoonElement.GetFrame().size.width), 
+				                                                           (frame.size.height / cmngSoonElement.GetFrame().size.height)));
 				cmngSoonElement.SetFrame(frame, false);
 			}
 			
