@@ -456,7 +456,8 @@ namespace StarChef
 					}
 
 					foreach (SCGameObject gameobject in indexlist) {
-						gameobject.RemoveFromUpgrade ();
+						if (gameobject != null)
+							gameobject.RemoveFromUpgrade ();
 					}
 
 					// After the upgrade markers are cleared, the screen always goes back to
