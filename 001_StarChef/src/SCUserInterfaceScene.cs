@@ -468,7 +468,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 		
 		// Below the social-unlock level the cook-off button is hidden, so the remaining bottom
 		// buttons are shifted right by a shared offset to keep the row balanced. From that level
-		// up, frames are left where they already are and only the cook-off button is shown again.
+		// up, x positions return to the original frames and the cook-off button and its border are shown again.
 		if(currentLevelNumber < SCDefaults.SC_LEVEL_TO_UNLOCK_SOCIAL)
 		{
 			float centerAdjd = 80;
@@ -511,7 +511,16 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 		}
 		else
 		{
+			btmUIFriendsGift.SetFrame(CGeometry.CRectMake(btmUIFriendsGift.GetOriginalFrame().origin.x, friendsFrame.origin.y, friendsFrame.size.width, friendsFrame.size.height), false);
+			btmMenuCaterBtn.SetFrame(CGeometry.CRectMake(btmMenuCaterBtn.GetOriginalFrame().origin.x, menuCaterFrame.origin.y, menuCaterFrame.size.width, menuCaterFrame.size.height), false);
+			btmMenuCookOffBtn.SetFrame(CGeometry.CRectMake(btmMenuCookOffBtn.GetOriginalFrame().origin.x, menuCookOffFrame.origin.y, menuCookOffFrame.size.width, menuCookOffFrame.size.height), false);
+			btmMenuOffersBtn.SetFrame(CGeometry.CRectMake(btmMenuOffersBtn.GetOriginalFrame().origin.x, menuOffersFrame.origin.y, menuOffersFrame.size.width, menuOffersFrame.size.height), false);
 			btmMenuCookOffBtn.SetIsVisible(true);
+			CRenderElement cookOffBorder = renderElement.ChildWithTag(SCUITagManager.SC_UI_COOKOFF_BORDER_TAG);
+			if(cookOffBorder != null)
+			{
+				cookOffBorder.SetIsVisible(true);
+			}
 		}
 
 		btmUIFriendsGift.SetIsVisible(true);
