@@ -74,6 +74,8 @@ namespace StarChef
 		protected int mVisitSourceSubValue;
 		protected int mNumTries = 0;
 		protected bool mIsParallelLoadingStarted;
+		private IEnumerator mParallelLoadRoutine;
+		private IEnumerator mDelayedLoadRoutine;
 		#endregion
 
 		public SCUserStateManager ()
@@ -712,10 +714,19 @@ namespace StarChef
 		
 		public void StopLoading()
 		{
-			// StopCoroutine gets new iterator instances here, so coroutines started from earlier
-			// instances are not matched by these calls.
-			CCoroutineCreator.Instance().StopCoroutine(SetupGameObjectsFromGameState_Parallel());
-			CCoroutineCreator.Instance().StopCoroutine(SCGameObjectManager.Instance.DelayedLoadDetails());
+			// StopCoroutine gets the iterator instances that were started, so the running
+			// coroutines are matched by these calls.
+			if(mParallelLoadRoutine != null)
+			{
+				CCoroutineCreator.Instance().StopCoroutine(mParallelLoadRoutine);
+				mParallelLoadRoutine = null;
+			}
+			if(mDelayedLoadRoutine != null)
+			{
+				CCoroutineCreator.Instance().StopCoroutine(mDelayedLoadRoutine);
+				mDelayedLoadRoutine = null;
+			}
+			mIsParallelLoadingStarted = false;
 		}
 		
 		public void SetupGameObjectsFromGameState()
@@ -724,7 +735,8 @@ namespace StarChef
 			// path of the coroutine is meant to clear it.
 			if(!mIsParallelLoadingStarted)
 			{
-				CCoroutineCreator.Instance().MakeCoroutine(SetupGameObjectsFromGameState_Parallel());
+				mParallelLoadRoutine = SetupGameObjectsFromGameState_Parallel();
+				CCoroutineCreator.Instance().MakeCoroutine(mParallelLoadRoutine);
 			}
 			else
 			{
@@ -1452,10 +1464,12 @@ namespace StarChef
 				mIsParallelLoadingStarted = false;
 				mIsUserStateLoaded = true;
 			}
+			mIsParallelLoadingStarted = false;
 			yield return new WaitForSeconds(0.0001f);
 			if(!mHasLoadIssue)
 			{
-				CCoroutineCreator.Instance().MakeCoroutine(SCGameObjectManager.Instance.DelayedLoadDetails());
+				mDelayedLoadRoutine = SCGameObjectManager.Instance.DelayedLoadDetails();
+				CCoroutineCreator.Instance().MakeCoroutine(mDelayedLoadRoutine);
 			}
 
 			// Fresh-game defaults are applied only after a clean load, so a failed first load does
@@ -1707,7 +1721,7 @@ namespace StarChef
 			Dictionary<string, object> userDetails = new Dictionary<string, object>();
 			userDetails.Add("gc_id", mRequestUserID);
 			SCNetworkInterface.Instance().PostRequest(userDetails, SC_MESSAGE_TYPE.SCM_COMPRESSED_GET_GAME, 
-			                                          this, UserStateRequestDidStart, UserStateRequestDidComplete, UserStateRequestDidFail, true);	
+			                                          this, UserStateRequestDidStart, UserStateRequestDidComplete, UserStateRequestForGCDidFail, true);	
 		}
 
 		public string GetGameId()
@@ -2306,7 +2320,9 @@ namespace StarChef
 				
 				if(!CPathUtilities.IsFileExistsAtPath(gameProfilePath) && uniqueUID.Length > 1)
 				{
-					
+					if (CheckAndShowAlert()) {
+						CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(new CSelectorWithParam(RequestForUserState), this, 0.5f);
+					}
 				}
 				else
 				{
