@@ -335,6 +335,24 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>
+		/// The cabinet's instant upgrade, with more hinges than its stage needs and no handles, buys
+		/// the handles for cash and uses of the hinges only the stage's two: the other three stay.
+		/// </summary>
+		[Fact]
+		public void TheCabinetsInstantUpgradeUsesOnlyTheCollectiblesItsStageNeeds()
+		{
+			using (PlayerRun run = StartRestaurant(out string screen, profile => profile["u_score"]["collectibles"] = new JsonObject { ["1"] = 5, ["2"] = 0 }))
+			{
+				screen = TapObject(run, run.Drag(500, 500, 500, 300), kCabinet);
+				run.Tap(10246, 60);
+				Assert.Contains("SCInstantDialog", run.Tap(5312));
+				screen = run.Tap(5540, 60);
+				Assert.Equal("2 / 30", PlayerRun.TextOf(screen, 6301));
+				Assert.Equal("3", PlayerRun.TextOf(screen, 6304));
+			}
+		}
+
 		/// <summary>The ingredient store on the map (its element's corner: the store stands above its tile) opened by a tap.</summary>
 		internal static string OpenIngredientStore(PlayerRun inRun, string inScreen)
 		{
