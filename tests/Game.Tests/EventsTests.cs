@@ -306,7 +306,7 @@ namespace Game.Tests
 		/// A day's challenge, joined from its intro (#13919) and its participate dialog (#13900),
 		/// asks for two soups and two tomatoes; each goal's add (#13912) meets it from storage, and
 		/// the challenge met gets its credit dialog, whose collect (#13906) pays the goals' coins and
-		/// XP into the top bar.
+		/// XP into the top bar; the dialog then closes, also when its gift of coins is none (level 5).
 		/// </summary>
 		[Fact]
 		public void DailyChallengeJoinedAndMetInPlayPaysItsRewardOnCollect()
@@ -331,6 +331,7 @@ namespace Game.Tests
 				screen = run.Tap(13906, 300);
 				Assert.Equal("1030", PlayerRun.TextOf(screen, 6003));
 				Assert.Equal("46/1500", PlayerRun.TextOf(screen, 6006));
+				run.WaitUntil(s => !s.Contains("SCDailyChallengeCompletionCreditDialog"), 600, "the credit dialog stayed open after its gift");
 			}
 		}
 
