@@ -175,15 +175,16 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The news of a level 7 chef whose server stand-in has two notes (one to a link, one
-		/// without): the mailbox (map object #1012) opens them listed, their descriptions in their
-		/// rows, "NS_NO_NEWS" hidden; Go (#10804) on the link's row opens its link, the Facebook
-		/// like (#10802) the game's page; closed (#10801), the newest note is saved as read.
+		/// without, which omits its icon): the mailbox (map object #1012) opens them listed, their
+		/// descriptions in their rows, "NS_NO_NEWS" hidden; Go (#10804) on the link's row opens its
+		/// link, the Facebook like (#10802) the game's page; closed (#10801), the newest note is
+		/// saved as read.
 		/// </summary>
 		[Fact]
 		public void TheNewsListsTheServersNotesAndGoOpensTheLink()
 		{
 			string notes = Path.Combine(Path.GetTempPath(), "notes-" + Guid.NewGuid().ToString("N") + ".json");
-			File.WriteAllText(notes, "[{\"n_id\":1,\"n_hdr\":\"Open Sunday\",\"n_desc\":\"Open on Sunday\",\"n_act\":\"none\",\"n_icon\":\"\",\"n_act_vals\":[]},"
+			File.WriteAllText(notes, "[{\"n_id\":1,\"n_hdr\":\"Open Sunday\",\"n_desc\":\"Open on Sunday\",\"n_act\":\"none\",\"n_act_vals\":[]},"
 				+ "{\"n_id\":2,\"n_hdr\":\"New recipes\",\"n_desc\":\"See the new recipes\",\"n_act\":\"link\",\"n_icon\":\"\",\"n_act_vals\":[\"https://links.example/recipes\"]}]");
 			using (PlayerRun run = new PlayerRun(SavedGameFolder(null, kRestaurant, 7)))
 			{
