@@ -152,11 +152,12 @@ namespace StarChef
 												// and the last dot. For example, "leg_0001.png"
 												// gives "0001".
 												string shortNameSuffix = shortName.Substring(suffixIndex + 1, prefixIndex - suffixIndex - 1);
-												// Convert.ToInt32 throws a FormatException when
-												// suffix is empty or not numeric. That happens when
-												// the entity image name had no underscore or a
-												// non-numeric tail.
-												int entitySuffix = Convert.ToInt32(suffix);
+												// A suffix that is empty or not numeric gives 0, so
+												// no swap happens. That is the case when the entity
+												// image name had no underscore or a non-numeric
+												// tail.
+												int entitySuffix;
+												int.TryParse(suffix, out entitySuffix);
 												int shortNameVersion = -1;
 												if(SCUtilities.IsValidNumber(shortNameSuffix))
 												{
@@ -1128,15 +1129,15 @@ namespace StarChef
 											// place's bounds.
 											child.SetSubElementsClipped(true);
 
+											string animImagePath = imagePath;
 											if(animationName == "appliances/smoke_anim")
 											{
 												// The smoke animation's frames live in the folder of
-												// appliance subtype 1. imagePath stays changed for
-												// every later place in this loop.
-												imagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeAppliance, 1);
+												// appliance subtype 1.
+												animImagePath = SCGameEntityManager.Instance.GetImagePath(SCGameEntityTypes.eSCGameEntityTypeAppliance, 1);
 											}
 
-											SCSchemaManager.Instance.LoadAnimationForElement(child, mTilemapScene.renderScene, animationName, string.Empty, imagePath, true, 1, null);
+											SCSchemaManager.Instance.LoadAnimationForElement(child, mTilemapScene.renderScene, animationName, string.Empty, animImagePath, true, 1, null);
 
 											List<CRenderElement> smokeSubElements = child.GetSubElements();
 											for(int index = 0; index < smokeSubElements.Count; index++)
