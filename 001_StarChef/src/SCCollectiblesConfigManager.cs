@@ -486,7 +486,6 @@ namespace StarChef
 				collectibleId = GetItemToCollect((uint)inType);
 				if(collectibleId > 0)
 				{
-					//Issue: 5566
 					SCEventManager.Instance.SendCollectableReceivedEvent((int)collectibleId, (int)inType);
 				}
 				break;
@@ -519,7 +518,6 @@ namespace StarChef
 				
 				if(collectibleId > 0)
 				{
-					//Issue: 5566
 					SCEventManager.Instance.SendCollectableReceivedEvent((int)collectibleId, (int)inType);
 				}
 				break;
@@ -551,7 +549,6 @@ namespace StarChef
 
 				if(collectibleId > 0)
 				{
-					//Issue: 5566
 					SCEventManager.Instance.SendCollectableReceivedEvent((int)collectibleId, (int)inType);
 				}
 				break;
@@ -585,7 +582,6 @@ namespace StarChef
 				
 				if(collectibleId > 0)
 				{
-					//Issue: 5566
 					SCEventManager.Instance.SendCollectableReceivedEvent((int)collectibleId, (int)inType);
 				}
 				break;	
@@ -622,7 +618,6 @@ namespace StarChef
 				
 				if(collectibleId > 0)
 				{
-					//Issue: 5566
 					SCEventManager.Instance.SendCollectableReceivedEvent((int)collectibleId, (int)inType);
 				}
 				break;

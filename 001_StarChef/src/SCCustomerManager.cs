@@ -263,7 +263,6 @@ namespace StarChef
             return charObj;
         }
 
-        #region SC-4555
         /// <summary>
         /// Spawns a whole party for one table and sends each member to a seat. A table id of 0
         /// spawns nothing.
@@ -684,7 +683,6 @@ namespace StarChef
                 }
             }
         }
-        #endregion
 
         /// <summary>
         /// Spawns one wine-counter customer from all six subtypes with equal odds. The level,

@@ -1157,7 +1157,7 @@ namespace StarChef
 				
 			}
 			else if (inGroupID == 33 || inGroupID == 34 || inGroupID == 35)
-			{	//TNG-28 - On selecting catering plot for construct, remove the patches
+			{	//On selecting catering plot for construct, remove the patches
 				List<SCGameObject> lGameObjList = new List<SCGameObject>();
 
 				//Catering plot's patch are of terraincatalogtypeid = 8, and gameobjects is present in GameObjects Array in SCGameObjectManager class
@@ -1174,7 +1174,7 @@ namespace StarChef
 				}
 			}
 			else if (inGroupID == 21)
-			{	//TNG-475 - On selecting MASSIVE plot for construct, remove the patches
+			{	//On selecting MASSIVE plot for construct, remove the patches
 				List<SCGameObject> lGameObjList = new List<SCGameObject>();
 				
 				//Catering plot's patch are of terraincatalogtypeid = 8, and gameobjects is present in GameObjects Array in SCGameObjectManager class

@@ -99,7 +99,7 @@ namespace StarChef
 						}
 
 						//we are in the first level, continue the tutorial from the previous saved state
-						else if (SCDialogManager.Instance.IsShowingOrQueuedAnyDialog()==false && // BUG FIX: S-41443: Cannot Swipe to Farm
+						else if (SCDialogManager.Instance.IsShowingOrQueuedAnyDialog()==false &&
 							
 							SCTutorialManager.Instance ().IsTutorialStepCompleted (135u)==true)
 						{

@@ -23,7 +23,7 @@ namespace StarChef
 			CRenderElement lRightBottomMenuBarElement = renderElement.ChildWithTag((int)SCUserInterfaceMenuTags.kBottomRightMenu, false);
 			lRightBottomMenuBarElement.SetIsVisible(false);
 
-			//Fix for bug 47015 - [XCode7-notOnILL] Player is able to tap on the diff overlay under certain conditions
+			//Keeps the player from tapping on the diff overlay under certain conditions
 			lTopMenuBarElement.UpdateSortingLayer("BottomMenu", true);
 			lLeftBottomMenuBarElement.UpdateSortingLayer("BottomMenu", true);
 			lAccountMenuBarElement.UpdateSortingLayer("BottomMenu", true);
