@@ -409,7 +409,7 @@ namespace StarChef
 				}
 				
 				Apsalar.SendEvent("Goodies.Sink.New", item_name, goodiesRange);
-				SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_GOODIES_CONSUMED, 0, 0);
+				SendFunNuggetsEvent((int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_GOODIES_CONSUMED, 0, 0);
 
 			}
 		}
@@ -710,7 +710,7 @@ namespace StarChef
 		{
 			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Social_Helped_request");
-			SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_RESTAURENTS_HELPED);
+			SendFunNuggetsEvent((int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_RESTAURENTS_HELPED);
 
 			switch (helpType)
 			{
@@ -2128,13 +2128,13 @@ namespace StarChef
 		{
 			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("IngrediantStoreTapped", StoreName, Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevelNumber));
-			SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_INGREDIENTS_STORE_VISITS);
+			SendFunNuggetsEvent((int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_INGREDIENTS_STORE_VISITS);
 		}
 		
 		public void SendLevelvsDishesEvent( string dishName, int dishCount)
 		{
 			int currentLevelNumber = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
-			SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_DISHES_SERVED, dishCount);
+			SendFunNuggetsEvent((int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_DISHES_SERVED, dishCount);
 			Apsalar.SendEvent("LevelvsDishes", Neuron.CUtilities.CStringWithFormat("%s_%d", dishName, dishCount), Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevelNumber));
 		}
 		
@@ -2142,7 +2142,7 @@ namespace StarChef
 		public void SendFoodTruckVisitEvent()
 		{
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Visited_foodtruck");
-			SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_FOOD_TRUCK_DELIVERIES);//Food Truck
+			SendFunNuggetsEvent((int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_FOOD_TRUCK_DELIVERIES);//Food Truck
 		}
 
 		public void SendLikeUsImpressions(string inShareMediaType)
@@ -2541,7 +2541,7 @@ namespace StarChef
 				name = Neuron.CUtilities.CStringWithFormat("%s_%d", name, inCount);
 				Apsalar.SendEvent("Gifts_Random_Friend", name, Neuron.CUtilities.CStringWithFormat("level_%03d", inLevel));
 			}
-			SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_GIFT_SENT);
+			SendFunNuggetsEvent((int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_GIFT_SENT);
 		}
 		
 		
@@ -2564,7 +2564,7 @@ namespace StarChef
 		public void SendLikeRestaurantEvent( int inLevel)
 		{
 			Apsalar.SendEvent("Like_Restaurant_Tapped", "Likes", Neuron.CUtilities.CStringWithFormat("level_%03d", inLevel));
-			SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_RESTAURENTS_LIKED);
+			SendFunNuggetsEvent((int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_RESTAURENTS_LIKED);
 		}
 		
 		public void SendLikeRestaurantStatus( int inLikeLevel, int inLevel)
@@ -2611,7 +2611,7 @@ namespace StarChef
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Order_Now_purchase");
 			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Order_Now_Purchase", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel), Neuron.CUtilities.CStringWithFormat("%s_%d", itemName, itemQty));
-			SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_ORDER_NOW_COMPLETED);
+			SendFunNuggetsEvent((int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_ORDER_NOW_COMPLETED);
 		}
 		
 		public void SendCollectSourceEvent( int inCollectSource, int inAmount, int inLevel)
@@ -2955,7 +2955,7 @@ namespace StarChef
 			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("SuperSonice_VideoConversions", "Completed_Views", Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel));
 			//ADS INTERACTION -> Video Ads
-			SendAdInteractionsEvent((int)Neuron.CEvviDor.AdAttribute.TYPE_NAV_TO_VIDEOS_ADD, 1);
+			SendAdInteractionsEvent((int)Neuron.CAnalyticsAttributes.AdAttribute.TYPE_NAV_TO_VIDEOS_ADD, 1);
 		}
 
 		public void SendTapjoyVideoConversionEvent()
@@ -3478,85 +3478,85 @@ namespace StarChef
 		{
 			switch (attributeType)
 			{
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_APPLIANCES:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_APPLIANCES:
 				Apsalar.SendEvent("Fun_Nuggets", "Virtual_Item_Purchased", "Appliances");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_TERRAIN_PLOTS:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_TERRAIN_PLOTS:
 				Apsalar.SendEvent("Fun_Nuggets", "Virtual_Item_Purchased", "Terrain_Plots");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_STAFF:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_STAFF:
 				Apsalar.SendEvent("Fun_Nuggets", "Virtual_Item_Purchased", "Staff");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_TABLES:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_TABLES:
 				Apsalar.SendEvent("Fun_Nuggets", "Virtual_Item_Purchased", "Tables");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_BACKYARD_DECOR:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_BACKYARD_DECOR:
 				Apsalar.SendEvent("Fun_Nuggets", "Virtual_Item_Purchased", "Backyard_decor");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_KITCHEN_DECOR:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_KITCHEN_DECOR:
 				Apsalar.SendEvent("Fun_Nuggets", "Virtual_Item_Purchased", "Kithen_decor");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_RESTAURENT_DECOR:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_RESTAURENT_DECOR:
 				Apsalar.SendEvent("Fun_Nuggets", "Virtual_Item_Purchased", "Restaurent_decor");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_GARDEN_DECOR:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_VIRTUAL_ITEM_PURCHASED_GARDEN_DECOR:
 				Apsalar.SendEvent("Fun_Nuggets", "Virtual_Item_Purchased", "Garden_decor");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_CUSTOMERS_SERVED:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_CUSTOMERS_SERVED:
 			{
 				string cutTomerCount = Neuron.CUtilities.CStringWithFormat("%d", customerServed);
 				Apsalar.SendEvent("Fun_Nuggets", "Customers_Served", cutTomerCount);
 				break;
 			}
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_ORDERS_SERVED:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_ORDERS_SERVED:
 				Apsalar.SendEvent("Fun_Nuggets", "Orders_Served", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_DISHES_SERVED:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_DISHES_SERVED:
 			{
 				string dishCountString = Neuron.CUtilities.CStringWithFormat("%d", dishCount);
 				Apsalar.SendEvent("Fun_Nuggets", "Dishes_Served", dishCountString);
 				break;
 			}
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_VEGGIES_HARVESTED:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_VEGGIES_HARVESTED:
 				Apsalar.SendEvent("Fun_Nuggets", "Veggies_harvested", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_FT_DISHES_SOLD:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_FT_DISHES_SOLD:
 				Apsalar.SendEvent("Fun_Nuggets", "Dishes_Sold_in_FooTruck", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_FT_VEGGIES_SOLD:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_FT_VEGGIES_SOLD:
 				Apsalar.SendEvent("Fun_Nuggets", "Veggies_Sold_in_FoodTruck", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_GOODIES_CONSUMED:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_GOODIES_CONSUMED:
 				Apsalar.SendEvent("Fun_Nuggets", "Goodies_Consumed", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_INGREDIENTS_STORE_VISITS:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_INGREDIENTS_STORE_VISITS:
 				Apsalar.SendEvent("Fun_Nuggets", "Store_Visits", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_GIFT_SENT:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_GIFT_SENT:
 				Apsalar.SendEvent("Fun_Nuggets", "Gift_Sent", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_RESTAURENTS_VISITED:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_RESTAURENTS_VISITED:
 				Apsalar.SendEvent("Fun_Nuggets", "Restaurent_Visited", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_RESTAURENTS_LIKED:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_RESTAURENTS_LIKED:
 				Apsalar.SendEvent("Fun_Nuggets", "Restaurent_Liked", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_RESTAURENTS_HELPED:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_RESTAURENTS_HELPED:
 				Apsalar.SendEvent("Fun_Nuggets", "Restaurents_Helped", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_CATERING_ORDERS_COMPLETED:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_CATERING_ORDERS_COMPLETED:
 				Apsalar.SendEvent("Fun_Nuggets", "Catering_Order_completed", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_ORDER_NOW_COMPLETED:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_ORDER_NOW_COMPLETED:
 				Apsalar.SendEvent("Fun_Nuggets", "Order_Now_Completed", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_FOOD_TRUCK_DELIVERIES:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_FOOD_TRUCK_DELIVERIES:
 				Apsalar.SendEvent("Fun_Nuggets", "Food_Truck_Deliveries", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_UTIL_BUILT:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_UTIL_BUILT:
 				Apsalar.SendEvent("Fun_Nuggets", "Utility_Built", "Value");
 				break;
-			case (int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_REDESIGN_TAPPED:
+			case (int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_REDESIGN_TAPPED:
 				Apsalar.SendEvent("Fun_Nuggets", "Redesign_Button_Taps", "Value");
 				break;
 			default:
@@ -4388,7 +4388,7 @@ namespace StarChef
 			SCUserDetailsManager.Instance.SetLastEventTriggered("Catering_Completed");
 			int currentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			Apsalar.SendEvent("Catering_Completed", CateringEventName, Neuron.CUtilities.CStringWithFormat("level_%03d", currentLevel));
-			SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_CATERING_ORDERS_COMPLETED);
+			SendFunNuggetsEvent((int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_CATERING_ORDERS_COMPLETED);
 		}
 		
 		public void SendCateringDishCompleteEvent(string dishName, int dishQty)
@@ -4427,11 +4427,11 @@ namespace StarChef
 			
 			if (entityType == 4) // SCGameEntity::TYPE_PROCUCT
 			{
-				SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_FT_VEGGIES_SOLD);
+				SendFunNuggetsEvent((int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_FT_VEGGIES_SOLD);
 			}
 			else if (entityType == 7) // SCGameEntity::TYPE_FINISHED_RECIPE
 			{
-				SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_FT_DISHES_SOLD);
+				SendFunNuggetsEvent((int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_FT_DISHES_SOLD);
 			}
 		}
 		

@@ -1112,7 +1112,7 @@ namespace StarChef {
 
             List<uint> customers = GetCustomersInArea();
             // The food-served event is sent on both show and clear calls.
-            SCEventManager.Instance.SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_CUSTOMERS_SERVED, 0, customers.Count);
+            SCEventManager.Instance.SendFunNuggetsEvent((int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_CUSTOMERS_SERVED, 0, customers.Count);
 
             List<uint> snackOrders = new List<uint>();
             List<uint> buffetOrders = new List<uint>();

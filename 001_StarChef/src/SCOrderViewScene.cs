@@ -627,7 +627,7 @@ namespace StarChef {
 					}
 
 					// EVENT : Funnugget
-					SCEventManager.Instance.SendFunNuggetsEvent((int)Neuron.CEvviDor.FunNuggetsAttribute.ATTRIB_CUSTOMERS_SERVED, 0, 0);
+					SCEventManager.Instance.SendFunNuggetsEvent((int)Neuron.CAnalyticsAttributes.FunNuggetsAttribute.ATTRIB_CUSTOMERS_SERVED, 0, 0);
 
 				} else {
 					// Fill up details in dialog

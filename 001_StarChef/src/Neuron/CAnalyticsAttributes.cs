@@ -4,7 +4,7 @@ namespace Neuron
 	/// Attribute numbers of the analytics events. The fun-nugget numbers are those that
 	/// SCEventManager also sends as plain numbers (1 appliances ... 24 utility built).
 	/// </summary>
-	public class CEvviDor
+	public class CAnalyticsAttributes
 	{
 		public enum FunNuggetsAttribute
 		{
