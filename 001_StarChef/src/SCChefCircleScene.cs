@@ -3638,10 +3638,10 @@ namespace StarChef
 				// copies by prefixing the first path with the language folder.
 				if(kSelectedLanguage.Contains("zh-"))
 				{
-					int[] rixi = {11400,11401,11425,11424,11405,11418,11281,11276,11280,11402,11417};
-					for (int i = 0; i < rixi.Length; i++) 
+					int[] localizedGraphicTags = {11400,11401,11425,11424,11405,11418,11281,11276,11280,11402,11417};
+					for (int i = 0; i < localizedGraphicTags.Length; i++) 
 					{
-						CRenderElement rUpdateTextLan = mInitialLoadingElement.renderElement.ChildWithTag (rixi[i], false);
+						CRenderElement rUpdateTextLan = mInitialLoadingElement.renderElement.ChildWithTag (localizedGraphicTags[i], false);
 						if (rUpdateTextLan != null) 
 						{
 							List<string> rUpdateTexturelan = rUpdateTextLan.GetGraphics ();
@@ -3655,10 +3655,10 @@ namespace StarChef
 				}
 				else if(kSelectedLanguage.Contains("ja"))
 				{
-					int[] rik = {11400,11401,11404,11418,11281,11276,11280,11402,11417};
-					for (int i = 0; i < rik.Length; i++) 
+					int[] localizedGraphicTags = {11400,11401,11404,11418,11281,11276,11280,11402,11417};
+					for (int i = 0; i < localizedGraphicTags.Length; i++) 
 					{
-						CRenderElement rUpdateTextLan = mInitialLoadingElement.renderElement.ChildWithTag (rik[i], false);
+						CRenderElement rUpdateTextLan = mInitialLoadingElement.renderElement.ChildWithTag (localizedGraphicTags[i], false);
 						if (rUpdateTextLan != null) 
 						{
 							List<string> rUpdateTexturelan = rUpdateTextLan.GetGraphics ();

@@ -143,11 +143,11 @@ public class SCLanguageSelectionDialog : MonoBehaviour, CListElementDelegate
     public CRenderElement ListElementItemAtIndex(CListElement inListElement, int inX, int inY)
     {
         CRenderElement listItem = null;
-        SCUserInterfaceScene icineInterface = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
+        SCUserInterfaceScene userInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 		// Each item is a new GameObject filled from the language_list schema, with touch handlers
 		// taken from the dialog scene.
 		listItem = (new GameObject()).AddComponent<CRenderElement>();
-        SCSchemaManager.Instance.LoadSceneSchemaForElement(listItem,icineInterface.renderScene,"main_ui/language_list");
+        SCSchemaManager.Instance.LoadSceneSchemaForElement(listItem,userInterfaceScene.renderScene,"main_ui/language_list");
         listItem.UpdateChildList(dialogScene.m_TouchBeginHandler,dialogScene.m_TouchEndHandler);        
         listItem.SetIsVisible(true);
         listItem.SetColor(SCDefaults.SC_CLEAR_COLOR);

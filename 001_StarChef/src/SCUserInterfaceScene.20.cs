@@ -25,7 +25,7 @@ namespace StarChef
         /// <summary>
         /// Achievements are shown only when success is true.
         /// </summary>
-        private static void arp(bool success)
+        private static void ShowAchievementsOnSuccess(bool success)
         {
             if (success == true)
             {
