@@ -26,7 +26,7 @@ namespace Neuron
 					// direct child.
 					for (int i = 0; i < lookupElement.mSubElements.Count; i++)
 					{
-						CRenderElement currentChild = (CRenderElement)lookupElement.mSubElements[i];
+						CRenderElement currentChild = lookupElement.mSubElements[i];
 						
 						if (currentChild.GetTag() == inTag)
 						{
@@ -54,7 +54,7 @@ namespace Neuron
 				{
 					for (int i = 0; i < inEle.mSubElements.Count; i++)
 					{
-						CRenderElement currentChild = (CRenderElement)inEle.mSubElements[i];
+						CRenderElement currentChild = inEle.mSubElements[i];
 						
 						if (currentChild.GetTag() == inTag)
 						{
@@ -78,7 +78,7 @@ namespace Neuron
 				
 				if (foundChild != null)
 			    {
-					returnValue = ((GameObject)foundChild.gameObject).GetComponent<T>();
+					returnValue = foundChild.gameObject.GetComponent<T>();
 			    }
 			}
 		
@@ -99,7 +99,7 @@ namespace Neuron
 		
 			if (inEle != null)
 			{
-				hasComponent = (((GameObject)inEle.gameObject).GetComponent<T>() != null);
+				hasComponent = (inEle.gameObject.GetComponent<T>() != null);
 			}
 		
 			return hasComponent;

@@ -148,7 +148,7 @@ namespace Neuron
 			GameObject lReturnedObject = null;
 			if (m_PrefabNameMap.ContainsKey(inAnimName))
 			{
-				lReturnedObject = (GameObject)Instantiate(m_PrefabNameMap[inAnimName]);
+				lReturnedObject = Instantiate(m_PrefabNameMap[inAnimName]);
 			}
 			return lReturnedObject;
 		}
@@ -158,7 +158,7 @@ namespace Neuron
 			RuntimeAnimatorController lReturnedObject = null;
 			if (m_AnimatorControllerNameMap.ContainsKey(inName))
 			{
-				lReturnedObject = (RuntimeAnimatorController)Instantiate(m_AnimatorControllerNameMap[inName]);
+				lReturnedObject = Instantiate(m_AnimatorControllerNameMap[inName]);
 			}
 			return lReturnedObject;
 		}
@@ -179,7 +179,7 @@ namespace Neuron
 				// during one call.
 				if (StarChef.SCSchemaManager.GetSchemaType() == StarChef.SCSchemaType.eSCSchemaTypeIPhon5 && m_SchemaiPhone5UIPrefabNameMap.ContainsKey(inSchemaName))
 				{
-					lReturnedObject = (GameObject)Instantiate(m_SchemaiPhone5UIPrefabNameMap[inSchemaName]);
+					lReturnedObject = Instantiate(m_SchemaiPhone5UIPrefabNameMap[inSchemaName]);
 					lIsSet = true;
 				}
 				if (!lIsSet)
@@ -188,7 +188,7 @@ namespace Neuron
 					{
 						if (m_SchemaiPhoneUIPrefabNameMap.ContainsKey(inSchemaName))
 						{
-							lReturnedObject = (GameObject)Instantiate(m_SchemaiPhoneUIPrefabNameMap[inSchemaName]);
+							lReturnedObject = Instantiate(m_SchemaiPhoneUIPrefabNameMap[inSchemaName]);
 							lIsSet = true;
 						}
 					}
@@ -197,7 +197,7 @@ namespace Neuron
 				{
 					if (m_SchemaiPadUIPrefabNameMap.ContainsKey(inSchemaName))
 					{
-						lReturnedObject = (GameObject)Instantiate(m_SchemaiPadUIPrefabNameMap[inSchemaName]);
+						lReturnedObject = Instantiate(m_SchemaiPadUIPrefabNameMap[inSchemaName]);
 					}
 				}
 			}
@@ -205,7 +205,7 @@ namespace Neuron
 			{
 				if (m_SchemaPrefabNameMap.ContainsKey(inSchemaName))
 				{
-					lReturnedObject = (GameObject)Instantiate(m_SchemaPrefabNameMap[inSchemaName]);
+					lReturnedObject = Instantiate(m_SchemaPrefabNameMap[inSchemaName]);
 				}
 			}
 			return lReturnedObject;
@@ -301,7 +301,7 @@ namespace Neuron
 			}
 			else if (mHasStoredRenderElement)
 			{
-				GameObject lObj = (GameObject)Instantiate(m_StoredRenderElement);
+				GameObject lObj = Instantiate(m_StoredRenderElement);
 				lReturnedElement = lObj.transform.GetChild(0).GetComponent<CRenderElement>();
 				// Marks every change kind on a fresh clone so its first update pushes all
 				// properties.
@@ -336,7 +336,7 @@ namespace Neuron
 			}
 			else if (mHasStoredControlElement)
 			{
-				GameObject lObj = (GameObject)Instantiate(m_StoredControlElement);
+				GameObject lObj = Instantiate(m_StoredControlElement);
 				lReturnedElement = lObj.transform.GetChild(0).GetComponent<CControlElement>();
 				if (inGenerateForPool)
 				{

@@ -22,7 +22,7 @@ namespace Testing {
             base.BuildUIFromSchema("main_ui/about");
             // Tag 2010 is how CloseTapped finds this bar again.
             CProgressElement progressBar = new GameObject("CProgressElement").AddComponent<CProgressElement>();
-            progressBar.SetFrame(CGeometry.CRectMake((float)40, (float)40, (float)900, (float)12), false);
+            progressBar.SetFrame(CGeometry.CRectMake(40, 40, 900, 12), false);
             progressBar.SetColor(CGeometry.CRectMake(1, 1, 1, 1));
             progressBar.SetTag(2010);
             progressBar.SetAnimatedFill(true);
@@ -49,7 +49,7 @@ namespace Testing {
             CListElement list2 = new GameObject("CListElement").AddComponent<CListElement>();
             list2.ListDirection = LISTDIR.eLIST_HORIZONTAL;
             list2.SetFrame(CGeometry.CRectMake(220, 80, 160, 80), false);
-            list2.SetColor(CGeometry.CRectMake((float)1, 0.6f, 0, 0.9f));
+            list2.SetColor(CGeometry.CRectMake(1, 0.6f, 0, 0.9f));
             list2.SetHorizontalPadding(5);
             list2.SetDelegate(this);
             list2.SetTag(108);
@@ -65,7 +65,7 @@ namespace Testing {
             DebugLog.Log(formatStr);
 
 		    CRenderElement parElement = new GameObject("CRenderElement").AddComponent<CRenderElement>();
-            parElement.SetFrame(CGeometry.CRectMake((float)250, (float)200, (float)300, (float)100), false);
+            parElement.SetFrame(CGeometry.CRectMake(250, 200, 300, 100), false);
             parElement.SetColor(CGeometry.CRectMake(1, 1, 1, 1));
             parElement.SetZOrder(-10);
             AddChild(parElement, false);
@@ -73,10 +73,10 @@ namespace Testing {
 
 
             CTextImageElement textImg = new GameObject("CTextImageElement").AddComponent<CTextImageElement>();
-            textImg.SetFrame(CGeometry.CRectMake((float)-100, (float)-30, (float)200, (float)60), false);
+            textImg.SetFrame(CGeometry.CRectMake(-100, -30, 200, 60), false);
             // Colour parts here are on a 0 to 255 scale, unlike the 0 to 1 values passed to
             // SetColor.
-            textImg.SetFgColor(CGeometry.CRectMake((float)255, (float)221, (float)77, (float)255));
+            textImg.SetFgColor(CGeometry.CRectMake(255, 221, 77, 255));
             textImg.SetText("Refrigerator");
             textImg.SetTextAlignment(TextAlignment.Center);
             textImg.SetZOrder(1);
@@ -86,7 +86,7 @@ namespace Testing {
             textImg.SetShouldDisplay3DText(true);
             textImg.SetDepthColor(CGeometry.CRectMake(170,119, 56, 50));
             textImg.SetShadowColor(CGeometry.CRectMake(45, 40, 44, 125));
-            textImg.SetOutlineColor(CGeometry.CRectMake((float)0, (float)0, (float)0, (float)50));
+            textImg.SetOutlineColor(CGeometry.CRectMake(0, 0, 0, 50));
 
             textImg.Set3DTextRadius(800);
             textImg.Set3DTextDepth(3);
@@ -210,7 +210,7 @@ namespace Testing {
 			else
 			{
 				returnEle = new GameObject("CControlElement").AddComponent<CControlElement>().renderElement;
-                returnEle.SetFrame(CGeometry.CRectMake((float)0, (float)0, (float)30, (float)20), false);
+                returnEle.SetFrame(CGeometry.CRectMake(0, 0, 30, 20), false);
 				List<string> list = new List<string>();
 				// Images cycle through 1 to 5; (inX 1, inY 2) gives (4+1)%5+1 = 1.
 				list.Add(string.Format("Images/Misc/Num/blue_{0}.png",(inY*2+inX)%5+1));
