@@ -82,7 +82,7 @@ namespace StarChef
         {
             foreach (KeyValuePair<string, Texture2D> entry in mImageRefMap)
             {
-                Object.Destroy((Object)entry.Value);
+                Object.Destroy(entry.Value);
             }
             mImageRefMap.Clear();
         }
@@ -91,7 +91,7 @@ namespace StarChef
         {
             foreach (KeyValuePair<string, Texture2D> entry in mFoodTruckFBImageRefMap)
             {
-                Object.Destroy((Object)entry.Value);
+                Object.Destroy(entry.Value);
             }
             mFoodTruckFBImageRefMap.Clear();
         }
@@ -100,7 +100,7 @@ namespace StarChef
         {
             foreach (KeyValuePair<string, Texture2D> entry in mChefStoreFBImageRefMap)
             {
-                Object.Destroy((Object)entry.Value);
+                Object.Destroy(entry.Value);
             }
             mChefStoreFBImageRefMap.Clear();
         }
@@ -109,7 +109,7 @@ namespace StarChef
         {
             foreach (KeyValuePair<string, Texture2D> entry in mOrderNowFBImageRefMap)
             {
-                Object.Destroy((Object)entry.Value);
+                Object.Destroy(entry.Value);
             }
             mOrderNowFBImageRefMap.Clear();
         }
@@ -134,7 +134,7 @@ namespace StarChef
                 Texture2D obj = mImageRefMap[inFriendUniqueId];
                 if (obj != null)
                 {
-                    Object.Destroy((Object)obj);
+                    Object.Destroy(obj);
                     mImageRefMap.Remove(inFriendUniqueId);
                 }
             }
@@ -491,7 +491,7 @@ namespace StarChef
                 
                 if (friendInfo != null)
                 {
-                    friendInfo.mImageRef = (Texture2D)(mImageRefMap[inFriendUniqueId]);
+                    friendInfo.mImageRef = mImageRefMap[inFriendUniqueId];
                     if (callBk != null)
                     {
                         callBk(inFriendUniqueId);
@@ -515,7 +515,7 @@ namespace StarChef
                     {
                         if (mImageRefMap.ContainsKey(inFriendUniqueId))
                         {
-                            Texture2D objRef = (Texture2D)(mImageRefMap[inFriendUniqueId]);
+                            Texture2D objRef = mImageRefMap[inFriendUniqueId];
                             if (objRef != null)
                             {
                                 SCFriendInfo friendInfo = SCFriendInfoManager.Instance.GetFriendInfoWithUniqueId(inFriendUniqueId);
@@ -566,7 +566,7 @@ namespace StarChef
             SCFriendInfo friendInfo = SCFriendInfoManager.Instance.GetFriendInfoWithUniqueId(key);
             if (null != fbProfilePic)
             {
-                friendInfo.mImageRef = (Texture2D)fbProfilePic;
+                friendInfo.mImageRef = fbProfilePic;
             }
             else
             {

@@ -256,7 +256,7 @@ public class CTapjoyManager : MonoBehaviour
 			Debug.Log("CTapjoyManager HandleVideoComplete");
 			// Example: a stored total of 0 and a config of 25 coins becomes 25, and the dialog
 			// shows since the total is above zero.
-			int lTempInt = (int)StarChef.SCFestiveRewardConfigManager.Instance.GetVideoRewardCoinsCount();
+			int lTempInt = StarChef.SCFestiveRewardConfigManager.Instance.GetVideoRewardCoinsCount();
 			
 			SetVideoAdRewardAmount(GetVideoAdRewardAmount() + lTempInt);
 			ClaimReward();

@@ -262,17 +262,17 @@ public class IAPInterface : MonoBehaviour
 		Dictionary<string, object> resposeDictionary = inObject as Dictionary<string, object>;
 		int responseType = 0;
 
-		if( ( resposeDictionary as Dictionary<string, object>).ContainsKey("message_type") )
+		if(  resposeDictionary.ContainsKey("message_type") )
 		{
-			responseType = Convert.ToInt32(  (resposeDictionary as Dictionary<string, object>)["message_type"]);
+			responseType = Convert.ToInt32(  resposeDictionary["message_type"]);
 		}
 
-		Dictionary<string, object> DictionaryVal = (resposeDictionary as Dictionary<string, object>)["message_data"] as Dictionary<string, object>;
+		Dictionary<string, object> DictionaryVal = resposeDictionary["message_data"] as Dictionary<string, object>;
 
 		if(DictionaryVal.ContainsKey("status"))
 		{
 			int statusID = 0;
-			statusID = Convert.ToInt32( (DictionaryVal as Dictionary<string, object>)["status"] );
+			statusID = Convert.ToInt32( DictionaryVal["status"] );
 			if(statusID != 301)
 				successStatus = false;
 		}

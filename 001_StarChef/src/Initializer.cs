@@ -247,15 +247,15 @@ public class Initializer : MonoBehaviour
 		Dictionary<string, object> resposeDictionary = inObject as Dictionary<string, object>;
 		if(resposeDictionary.ContainsKey("message_data"))
 		{
-			int responseType = Convert.ToInt32( (resposeDictionary as Dictionary<string, object>)["message_type"]);;
-			if((resposeDictionary as Dictionary<string, object>).ContainsKey("message_data"))
+			int responseType = Convert.ToInt32( resposeDictionary["message_type"]);;
+			if(resposeDictionary.ContainsKey("message_data"))
 			{
-				Dictionary<string, object> DictionaryVal = (resposeDictionary as Dictionary<string, object>)["message_data"] as Dictionary<string, object>;
+				Dictionary<string, object> DictionaryVal = resposeDictionary["message_data"] as Dictionary<string, object>;
 				
 				if(DictionaryVal.ContainsKey("status"))
 				{
 					int statusID = 0;
-					statusID = Convert.ToInt32( (DictionaryVal as Dictionary<string, object>)["status"] );
+					statusID = Convert.ToInt32( DictionaryVal["status"] );
 					// Statuses 301 and 302 read is_synched the same way and only log differently.
 					if(statusID == 301)
 					{

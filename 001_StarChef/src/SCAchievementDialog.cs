@@ -608,7 +608,7 @@ namespace StarChef
     public void HandleClaimButtonTouchEndEvent( CControlElement inObject )
     {
       // Grab the event
-      CControlElement touchObject = (CControlElement)inObject;
+      CControlElement touchObject = inObject;
 
       int tag = touchObject.renderElement.GetTag( );
       switch ( tag )

@@ -78,7 +78,7 @@ namespace StarChef
 			SCGameObject gameObject = SCGameObjectManager.Instance.GetGameObjectFromId(mObjectId);
 			if(gameObject != null)
 			{
-				wateringCount = (int)gameObject.GetWateringCount();
+				wateringCount = gameObject.GetWateringCount();
 			}
 			
 			SCUserInterfaceScene userInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
@@ -139,7 +139,7 @@ namespace StarChef
 			SCGameEntity entity = gameObject.GetGameEntityRef();
 			if(gameObject != null)
 			{
-				wateringCount = (int)gameObject.GetWateringCount();
+				wateringCount = gameObject.GetWateringCount();
 			}
 			
 			SCUserInterfaceScene userInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
@@ -431,7 +431,7 @@ namespace StarChef
 							textImageElement.SetText(price.ToString());
 						}
 
-						CRenderElement iconMagic = (CRenderElement)addWaterButton.ChildWithTag(9785);
+						CRenderElement iconMagic = addWaterButton.ChildWithTag(9785);
 						if(iconMagic != null)
 						{
 							SCAnimationManager.Instance.LoadBoosterMagicAnimation(iconMagic);
@@ -520,7 +520,7 @@ namespace StarChef
 			SCGameObject gameObject = SCGameObjectManager.Instance.GetGameObjectFromId(mObjectId);
 			if(gameObject != null)
 			{
-				int wateringCount = (int)gameObject.GetWateringCount();
+				int wateringCount = gameObject.GetWateringCount();
 				// Taps on any can other than the next unfilled one are ignored, so cans always
 				// fill in order.
 				if(inCanNumber == wateringCount + 1)
@@ -550,7 +550,7 @@ namespace StarChef
 				
 				if(availableGoties >= price)
 				{
-					int wateringCount = (int)gameObject.GetWateringCount();
+					int wateringCount = gameObject.GetWateringCount();
 					// With four waterings already done, an affordable tap neither charges nor
 					// changes anything.
 					if(wateringCount < 4)
@@ -891,7 +891,7 @@ namespace StarChef
 			SCGameObject gameObject = SCGameObjectManager.Instance.GetGameObjectFromId(mObjectId);
 			if(gameObject != null)
 			{
-				wateringCount = (int)gameObject.GetWateringCount();
+				wateringCount = gameObject.GetWateringCount();
 			}
 			
 			for(int i=0; i<4; i++)
@@ -971,7 +971,7 @@ namespace StarChef
 			
 			if(gameObject != null)
 			{
-				wateringCount = (int)gameObject.GetWateringCount();
+				wateringCount = gameObject.GetWateringCount();
 				if(wateringCount == 4)
 				{
 					// The count goes back to 0 so the next growth cycle starts with empty cans.

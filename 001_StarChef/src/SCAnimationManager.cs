@@ -892,7 +892,7 @@ namespace StarChef
 						}
 					}
 				}
-				else if(inListElement.GetListDirection() == (LISTDIR)0)
+				else if(inListElement.GetListDirection() == 0)
 				{
 					for(int i=0; i<itemOrder.x; ++i)
 					{

@@ -582,7 +582,7 @@ namespace StarChef
 			// Lower Goodies
 			uint coinsToRemove = (uint)SCGameEntityManager.Instance.GetGameEntity(inSeedID).GetGoodiesRequired();
 			SCUserBoosterPackInfo boosterPackInfo = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo();
-			if(boosterPackInfo.IsOfType((int)SCBoosterPackTypes.SC_BOOSTER_PACK_REDUCE_SEED) == true)
+			if(boosterPackInfo.IsOfType(SCBoosterPackTypes.SC_BOOSTER_PACK_REDUCE_SEED) == true)
 			{
 				coinsToRemove = (uint)boosterPackInfo.GetReducedValue((int)coinsToRemove);
 			}
@@ -659,7 +659,7 @@ namespace StarChef
 					// what was charged.
 					uint coinsToRemove = (uint)SCGameEntityManager.Instance.GetGameEntity(mSoilSeedMap[(uint)inObjectID]).GetGoodiesRequired();
 					SCUserBoosterPackInfo boosterPackInfo = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo();
-					if(boosterPackInfo.IsOfType((int)SCBoosterPackTypes.SC_BOOSTER_PACK_REDUCE_SEED) == true)
+					if(boosterPackInfo.IsOfType(SCBoosterPackTypes.SC_BOOSTER_PACK_REDUCE_SEED) == true)
 					{
 						coinsToRemove = (uint)boosterPackInfo.GetReducedValue((int)coinsToRemove);
 					}
@@ -1076,7 +1076,7 @@ namespace StarChef
 						int coinsAvailable = SCUserDetailsManager.Instance.GetGoodiesCount();
 						
 						SCUserBoosterPackInfo boosterPackInfo = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo();
-						if(boosterPackInfo.IsOfType((int)SCBoosterPackTypes.SC_BOOSTER_PACK_REDUCE_SEED) == true)
+						if(boosterPackInfo.IsOfType(SCBoosterPackTypes.SC_BOOSTER_PACK_REDUCE_SEED) == true)
 						{
 							coinsRequired = boosterPackInfo.GetReducedValue(coinsRequired);
 						}
@@ -1912,7 +1912,7 @@ namespace StarChef
 				}
 				
 				SCUserBoosterPackInfo currentBoosterPack = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo();
-				if(currentBoosterPack.IsActive() == true && currentBoosterPack.IsOfType((int)SCBoosterPackTypes.SC_BOOSTER_PACK_LEMON) == true)
+				if(currentBoosterPack.IsActive() == true && currentBoosterPack.IsOfType(SCBoosterPackTypes.SC_BOOSTER_PACK_LEMON) == true)
 				{
 					// A lemon booster cuts the time by its multiplier as a percentage. Example:
 					// 600 s at 25 gives an offset of -150, so the total becomes 450 s.
@@ -1930,7 +1930,7 @@ namespace StarChef
 			if(inGameObject != null)
 			{
 				SCUserBoosterPackInfo currentBoosterPack = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo();
-				if(currentBoosterPack.IsActive() == true && currentBoosterPack.IsOfType((int)SCBoosterPackTypes.SC_BOOSTER_PACK_YIELD) == true)
+				if(currentBoosterPack.IsActive() == true && currentBoosterPack.IsOfType(SCBoosterPackTypes.SC_BOOSTER_PACK_YIELD) == true)
 				{
 					// The yield booster's multiplier replaces the yield factor outright. Without
 					// the booster the factor is always reset to 1.
@@ -1947,7 +1947,7 @@ namespace StarChef
 		public void UpdateObject(SCGameObject inGameObject)
 		{
 			SCUserBoosterPackInfo currentBoosterPack = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo();
-			if(currentBoosterPack.IsActive() == true && currentBoosterPack.IsOfType((int)SCBoosterPackTypes.SC_BOOSTER_PACK_LEMON) == true)
+			if(currentBoosterPack.IsActive() == true && currentBoosterPack.IsOfType(SCBoosterPackTypes.SC_BOOSTER_PACK_LEMON) == true)
 			{
 				if(inGameObject.GetObjectStateStartTime() > 0)
 				{
@@ -1964,7 +1964,7 @@ namespace StarChef
 				}
 			}
 
-			if(currentBoosterPack.IsActive() == true && currentBoosterPack.IsOfType((int)SCBoosterPackTypes.SC_BOOSTER_PACK_YIELD) == true)
+			if(currentBoosterPack.IsActive() == true && currentBoosterPack.IsOfType(SCBoosterPackTypes.SC_BOOSTER_PACK_YIELD) == true)
 			{
 				// This stacks on the current factor, which UpdateYield does not do. Calling it
 				// twice multiplies the yield twice.

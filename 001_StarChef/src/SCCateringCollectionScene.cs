@@ -89,21 +89,21 @@ using UnityEngine;
 			
 			CTextImageElement textImageElement = null;
 			
-			textImageElement = renderElement.ChildWithTag<CTextImageElement> ((int)CConstant.TAG_CATERING_COLLECTION_COIN_TEXT, true);
+			textImageElement = renderElement.ChildWithTag<CTextImageElement> (CConstant.TAG_CATERING_COLLECTION_COIN_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement,"cat_collec_coin");
             string coinValue = mCoinVal.ToString();
             textImageElement.SetText (coinValue);
             
-            textImageElement = renderElement.ChildWithTag<CTextImageElement> ((int)CConstant.TAG_CATERING_COLLECTION_XP_TEXT, true);
+            textImageElement = renderElement.ChildWithTag<CTextImageElement> (CConstant.TAG_CATERING_COLLECTION_XP_TEXT, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement,"cat_collec_xp");
             string xpValue = mXpVal.ToString();
             textImageElement.SetText (xpValue);
             
-            textImageElement = renderElement.ChildWithTag<CTextImageElement> ((int)CConstant.TAG_CATERING_COLLECTION_CHEF_HATS_TEXT, true);
+            textImageElement = renderElement.ChildWithTag<CTextImageElement> (CConstant.TAG_CATERING_COLLECTION_CHEF_HATS_TEXT, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement,"cat_collec_chf_hats");
             textImageElement.SetText (mChefHatsVal.ToString());
 
-            textImageElement = renderElement.ChildWithTag<CTextImageElement> ((int)CConstant.TAG_CATERING_COLLECTION_BONUS_TEXT, true);
+            textImageElement = renderElement.ChildWithTag<CTextImageElement> (CConstant.TAG_CATERING_COLLECTION_BONUS_TEXT, true);
             SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement,"cat_collec_bons");
             string bonusText = CLocalizationManager.Instance().GetLocalizedStringForKey("CAT_COLL_BONS");
             textImageElement.SetText (bonusText);
@@ -171,17 +171,17 @@ using UnityEngine;
                 anim.AlwaysPlay = true;
             }
             
-			textImageElement = renderElement.ChildWithTag<CTextImageElement> ((int)CConstant.TAG_CATERING_COLLECTION_TIME_BONUS_COIN_TEXT, true);
+			textImageElement = renderElement.ChildWithTag<CTextImageElement> (CConstant.TAG_CATERING_COLLECTION_TIME_BONUS_COIN_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement,"cat_collec_coin");
             string bonusCoinValue = mBonusCoinVal.ToString();
 			textImageElement.SetText (bonusCoinValue);
 			
-			textImageElement = renderElement.ChildWithTag<CTextImageElement> ((int)CConstant.TAG_CATERING_COLLECTION_TIME_BONUS_XP_TEXT, true);
+			textImageElement = renderElement.ChildWithTag<CTextImageElement> (CConstant.TAG_CATERING_COLLECTION_TIME_BONUS_XP_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement,"cat_collec_xp");
             string bonusXpValue = mBonusXpVal.ToString();
 			textImageElement.SetText (bonusXpValue);
 			
-			textImageElement = renderElement.ChildWithTag<CTextImageElement> ((int)CConstant.TAG_CATERING_COLLECTION_TIME_BONUS_TEXT, true);
+			textImageElement = renderElement.ChildWithTag<CTextImageElement> (CConstant.TAG_CATERING_COLLECTION_TIME_BONUS_TEXT, true);
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(textImageElement,"cat_collec_bons");
 			string timeBonusText = CLocalizationManager.Instance().GetLocalizedStringForKey("CAT_COLL_TIM_BONS");
 			textImageElement.SetText (timeBonusText);

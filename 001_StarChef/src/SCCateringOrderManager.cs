@@ -208,7 +208,7 @@ namespace StarChef
 		//--------------------------------------------------------------------
 		public void CateringOrderCompleteUpdate()
 		{
-			int completedOrderCount = (int)SCUserDetailsManager.Instance.GetCompletedCateringOrderCount();
+			int completedOrderCount = SCUserDetailsManager.Instance.GetCompletedCateringOrderCount();
 			
 			int catCountToUnlockExtendedArea = SCGameVariablesConfigManager.Instance().GetCateringCountToUnlockExtendedArea() ;
 			if( completedOrderCount >= catCountToUnlockExtendedArea )
@@ -216,7 +216,7 @@ namespace StarChef
 				SCUserInterfaceManager.Instance().GetGameScene().ShowAllLockedTerrainForSale() ;
 			}
 			
-			if( (int)SCUserSceneManager.Instance().GetCurrentUserScene() == (int)SCUserSceneTag.eSCUserSceneSelf )
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == (int)SCUserSceneTag.eSCUserSceneSelf )
 			{
 				SCUserAchievementInfo achievementInfo = null ;
 				achievementInfo = SCUserDetailsManager.Instance.GetUserAchievementInfoWithId( SCGameCenterHeader.kGCCateringEnthusiast_I ) ;
@@ -347,7 +347,7 @@ namespace StarChef
 									SetFillRecipeCountForTruckIdAndRecipeId( item.Key, recipeItem.Key ) ;
 									SetFilledRecipeIndexForTruckIdAndRecipeId( item.Key, recipeItem.Key, IDIDX ) ;
 									
-									if( (int)SCUserSceneManager.Instance().GetCurrentUserScene() == (int)SCUserSceneTag.eSCUserSceneSelf )
+									if(SCUserSceneManager.Instance().GetCurrentUserScene() == (int)SCUserSceneTag.eSCUserSceneSelf )
 									{
 										SCGameCenterAcheivementTracker.Instance.PostAchievementWithIdentifier( SCGameCenterHeader.kGCEverybodyLovesMe_I, 1 ) ;
 										SCGameCenterAcheivementTracker.Instance.PostAchievementWithIdentifier( SCGameCenterHeader.kGCEverybodyLovesMe_II, 1 ) ;
@@ -1602,7 +1602,7 @@ namespace StarChef
 				// Recipes per container is the configured cook time divided by the full build
 				// time, rounded up, then capped. Example: 600 / 120 = 5 per container, which makes
 				// 15 required across the 3 containers.
-				int _cateringCount = (int)System.Math.Ceiling( (decimal)_minCookTime / (decimal)_buildTime ) ;
+				int _cateringCount = (int)System.Math.Ceiling(_minCookTime / (decimal)_buildTime ) ;
 				
 				int _maxCateringResolutionCount = SCGameVariablesConfigManager.Instance().GetCateringMaxRecipeCntPerContainer() ;
 				if( _cateringCount > _maxCateringResolutionCount )
@@ -1731,7 +1731,7 @@ namespace StarChef
 				}
 				
 				int _minCookTime = SCCateringOrderConfigManager.Instance.GetMaxCooktime() ;
-				int _cateringCount = (int)System.Math.Ceiling( (decimal)_minCookTime / (decimal)_buildTime ) ;
+				int _cateringCount = (int)System.Math.Ceiling(_minCookTime / (decimal)_buildTime ) ;
 				
 				int _maxCateringResolutionCount = SCGameVariablesConfigManager.Instance().GetCateringMaxRecipeCntPerContainer() ;
 				if( _cateringCount > _maxCateringResolutionCount )

@@ -1436,7 +1436,7 @@ namespace StarChef
 			CRenderElement collectedCurrency = (new GameObject()).AddComponent<CRenderElement>();
 			collectedCurrency.SetColor(SCDefaults.SC_CLEAR_COLOR);
 			collectedCurrency.ClearGraphics();
-			collectedCurrency.SetZOrder((float)120);
+			collectedCurrency.SetZOrder(120);
 			collectedCurrency.SetFrame(inRect, false);
 			renderElement.AddChild(collectedCurrency, false);
 			collectedCurrency.Release();
@@ -1615,7 +1615,7 @@ namespace StarChef
 					{
 						SCAudioManager.SC_PLAY_SFX("tap");
 
-						CListElement recipeList = ((Component)control).gameObject.GetComponent<CListElement>();
+						CListElement recipeList = control.gameObject.GetComponent<CListElement>();
 						CPoint currentIndex = recipeList.GetCurrentIndex();
 						if (currentIndex.x != -1 && currentIndex.y != -1)
 						{
@@ -1641,7 +1641,7 @@ namespace StarChef
 				{
 					SCAudioManager.SC_PLAY_SFX("tap");
 
-					CRenderElement parentElement = control.renderElement.GetParentElement() as CRenderElement;
+					CRenderElement parentElement = control.renderElement.GetParentElement();
 					if (parentElement != null && mCanSelectRecipeOrContainer)
 					{
 						int containerTag = parentElement.GetTag();
@@ -1656,7 +1656,7 @@ namespace StarChef
 				} break;
 				case TAG_HELP_BUTTON:
 				{
-					CRenderElement parentElement = control.renderElement.GetParentElement() as CRenderElement;
+					CRenderElement parentElement = control.renderElement.GetParentElement();
 					if (parentElement != null)
 					{
 						HelpButtonTapped(parentElement.GetTag());
@@ -1698,7 +1698,7 @@ namespace StarChef
 			{
 				if(mTruckId == LEASED_TRUCK_ID)
 				{
-					List<SCGameObject> mobileCateringTruck = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)MOBILE_CATERING_ENTITY_ID); if (mobileCateringTruck.Count > 0) {
+					List<SCGameObject> mobileCateringTruck = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(MOBILE_CATERING_ENTITY_ID); if (mobileCateringTruck.Count > 0) {
 						SCVehicle truck = (SCVehicle)mobileCateringTruck[0]; if (truck != null) {
 							truck.SetParkOn();
 						}
@@ -1706,7 +1706,7 @@ namespace StarChef
 				}
 				else if(mTruckId == SCHOOL_BUS_TRUCK_ID)
 				{
-					List<SCGameObject> schoolBusTruck = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)KID_BUS_ENTITY_ID); if (schoolBusTruck.Count > 0) {
+					List<SCGameObject> schoolBusTruck = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(KID_BUS_ENTITY_ID); if (schoolBusTruck.Count > 0) {
 						SCVehicle truck = (SCVehicle)schoolBusTruck[0]; if (truck != null) {
 							truck.SetParkOn();
 						}
@@ -1714,7 +1714,7 @@ namespace StarChef
 				}
 				else if(mTruckId == SCHOOL_BUS_TRUCK_ID_2)
 				{
-					List<SCGameObject> schoolBusTruck = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)KID_BUS_03_ENTITY_ID); if (schoolBusTruck.Count > 0) {
+					List<SCGameObject> schoolBusTruck = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(KID_BUS_03_ENTITY_ID); if (schoolBusTruck.Count > 0) {
 						SCVehicle truck = (SCVehicle)schoolBusTruck[0]; if (truck != null) {
 							truck.SetParkOn();
 						}
@@ -1881,7 +1881,7 @@ namespace StarChef
 			SCTextConfigManager.Instance().ApplyConfigToTextElement(requiredContainerCount, "cat_fill_cnt");
 			int filledRecipeCount = SCCateringOrderManager.Instance.GetFilledContainerCountForTruckIdAndRecipeId(mTruckId, recipeId);
 			requiredContainerCount.SetText(string.Format("{0}/{1}", filledRecipeCount, CONTAINER_COUNT_PER_RECIPE));
-			if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() != (int)SCUserSceneTag.eSCUserSceneSelf)
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() != (int)SCUserSceneTag.eSCUserSceneSelf)
 			{
 				requiredContainerCount.renderElement.SetIsVisible(false);
 			}

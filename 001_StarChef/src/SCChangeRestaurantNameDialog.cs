@@ -78,7 +78,7 @@ namespace StarChef
             // Reuses an existing CUITextField so reopening the dialog does not stack a second one
             // on the same object.
             if(textImageElement.renderElement.gameObject.GetComponent<CUITextField>() == null)
-                textEdit    =   textImageElement.renderElement.gameObject.AddComponent<CUITextField>() as CUITextField;
+                textEdit    =   textImageElement.renderElement.gameObject.AddComponent<CUITextField>();
             else
                 textEdit    =   textImageElement.renderElement.gameObject.GetComponent<CUITextField>();
 

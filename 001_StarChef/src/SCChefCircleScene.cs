@@ -2156,7 +2156,7 @@ namespace StarChef
 			if(tCurrentIndex.x >= 0)
 			{
 				int tObjIndex = (int)tCurrentIndex.x + (int)tCurrentIndex.y;
-				SCFriendInfoManager.Instance.RemoveRandomFriendAtIndex((int)tObjIndex);
+				SCFriendInfoManager.Instance.RemoveRandomFriendAtIndex(tObjIndex);
 				//Disable the friend list element scrolling if it is scrollable
 				tFriendListElement.controlElement.SetIsActive(false);
 
@@ -3625,7 +3625,7 @@ namespace StarChef
 				
 				//			Setting title text
 				CTextImageElement tTitleTextElement 		= CRenderElement_Ext.ChildWithTag<CTextImageElement>(mInitialLoadingElement.renderElement, 6957);
-				tTitleTextElement.SetFontWithSize("Helvetica-Bold", SCUtilities.IsDeviceIPad() ? (uint)20 : (uint)12, true); 
+				tTitleTextElement.SetFontWithSize("Helvetica-Bold", SCUtilities.IsDeviceIPad() ? 20 : (uint)12, true); 
 				tTitleTextElement.SetFgColor(CGeometry.CRectMake(255, 192, 0, 255));
 
 				string kSelectedLanguage = SCUtilities.GetSelectedLanguage();
@@ -3676,7 +3676,7 @@ namespace StarChef
 				//			Setting subtitle text
 				CTextImageElement tSubTitleTextElement 		= CRenderElement_Ext.ChildWithTag<CTextImageElement>(mInitialLoadingElement.renderElement, 6958);
 				tSubTitleTextElement.SetText(string.Empty);
-				tSubTitleTextElement.SetFontWithSize("ArialRounded", SCUtilities.IsDeviceIPad() ? (uint)20 : (uint)12, true);         
+				tSubTitleTextElement.SetFontWithSize("ArialRounded", SCUtilities.IsDeviceIPad() ? 20 : (uint)12, true);         
 				tSubTitleTextElement.SetFgColor(CGeometry.CRectMake(255, 255, 255, 255));
 				
 				// Setting progress bar to 50%
@@ -4366,7 +4366,7 @@ namespace StarChef
 		/// </summary>
 		public void GiftSentToFriend() 
 		{
-			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowNotificationPopupUI("gft_frd", (uint)0, (float)0);
+			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowNotificationPopupUI("gft_frd", 0, 0);
 			CListElement tFriendListElement = null;
 
 			if(mCurrentTab == SCChefCircleTabNames.eChefCircleSceneTabTypeFriend) 
@@ -4457,7 +4457,7 @@ namespace StarChef
 		/// </summary>
 		public void GiftSentToHelper() 
 		{
-			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowNotificationPopupUI("gft_frd", (uint)0, (float)0);
+			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowNotificationPopupUI("gft_frd", 0, 0);
 			CListElement tFriendListElement = CRenderElement_Ext.ChildWithTag<CListElement> (renderElement, 60405);
 			CPoint tCurrentIndex = tFriendListElement.GetCurrentIndex();
 

@@ -72,7 +72,7 @@ namespace StarChef
                 itemContainer.RemoveAllChilds(false);
                 itemContainer.SetColor(SCDefaults.SC_CLEAR_COLOR);
                 
-                SCGameObjectManager.Instance.FillItemForElement(itemContainer, itemEntity.GetEntityType(), (int)slotInfo.mItermID, true, true);               // Image element
+                SCGameObjectManager.Instance.FillItemForElement(itemContainer, itemEntity.GetEntityType(), slotInfo.mItermID, true, true);               // Image element
                 
                 CTextImageElement countText     = renderElement.ChildWithTag<CTextImageElement>((uint)SCDefines.Tags.kRemoveItem_ItemCountText, true);     // Item count
                 countText.SetText(CUtilities.CStringWithFormat("%d", slotInfo.mSaleCount));

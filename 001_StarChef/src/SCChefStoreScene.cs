@@ -63,10 +63,10 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 		dialogScene.m_DialogShowComplete	+= DialogShowComplete;
 		dialogScene.m_DialogHideComplete 	+= DialogHideComplete;
 		dialogScene.CanCloseDialogForOutsideTap	= true;
-		dialogScene.m_BGTapHandle 				= (DialogBGTapHandleOverrride)CloseDialog;
-		dialogScene.m_SetupScene 				= (SetupSceneOverride)SetupScene;
-		dialogScene.m_CanCloseDialog			= (CanCloseDialogOverride)CanCloseDialog;
-		dialogScene.m_CloseDialog				= (CloseDialogOverride)CloseDialog;
+		dialogScene.m_BGTapHandle 				= CloseDialog;
+		dialogScene.m_SetupScene 				= SetupScene;
+		dialogScene.m_CanCloseDialog			= CanCloseDialog;
+		dialogScene.m_CloseDialog				= CloseDialog;
 
 		// -1 marks the cell as absent. Real selected indices are checked with >= 0, so -1 can
 		// never match a tap.
@@ -1297,7 +1297,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 					
 					CControlElement				nameBoardControl						= profileDummy.ChildWithTag<CControlElement>(9268, false);
 					// The name board opens the buyer's restaurant through NameBoardTapEnded.
-					nameBoardControl.AddTarget((CControlElement.TouchHandler)NameBoardTapEnded, CTouchEventType.CTouchEnd, null);
+					nameBoardControl.AddTarget(NameBoardTapEnded, CTouchEventType.CTouchEnd, null);
 				}
 				else
 				{
@@ -1440,7 +1440,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 					SCTextConfigManager.Instance().ApplyConfigToTextElement(nameTextElement, "cs_buy_name");
 					
 					CControlElement					nameBoardControl						= profileDummy.ChildWithTag<CControlElement>(9268, false);
-					nameBoardControl.AddTarget((CControlElement.TouchHandler)NameBoardTapEnded, CTouchEventType.CTouchEnd, null);
+					nameBoardControl.AddTarget(NameBoardTapEnded, CTouchEventType.CTouchEnd, null);
 				}
 				else
 				{
@@ -1494,7 +1494,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 					SCTextConfigManager.Instance().ApplyConfigToTextElement(nameTextElement, "cs_buy_name");
 					
 					CControlElement				nameBoardControl							= profileDummy.ChildWithTag<CControlElement>(9268, false);
-					nameBoardControl.AddTarget((CControlElement.TouchHandler)NameBoardTapEnded, CTouchEventType.CTouchEnd, null);
+					nameBoardControl.AddTarget(NameBoardTapEnded, CTouchEventType.CTouchEnd, null);
 				}
 				else
 				{
@@ -1856,7 +1856,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 	public bool CanCloseDialog()
 	{
 		bool	tutorialFlag							= true;
-		tutorialFlag 									= SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback((uint)10248);
+		tutorialFlag 									= SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback(10248);
 		
 		return (!tutorialFlag);
 	}
@@ -1866,7 +1866,7 @@ public class SCChefStoreScene : MonoBehaviour, CListElementDelegate
 	/// </summary>
 	public void CloseDialog()
 	{
-		bool	tutorialFlag							= SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback((uint)10248);
+		bool	tutorialFlag							= SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback(10248);
 		if(tutorialFlag == false && dialogScene.mIsDialogLoading == false)
 		{
 			dialogScene.CloseDialog();

@@ -115,30 +115,30 @@ namespace StarChef
                 // The collection animation starts from the centre of the item container, for
                 // example origin (100,200) with size 80x40 gives (140,220).
                 CPoint tapLocation                                          =       CGeometry.CPointMake(itemTouchRect.origin.x + itemTouchRect.size.width / 2, itemTouchRect.origin.y + itemTouchRect.size.height / 2);
-                SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageCollectionUI(gameEntity, tapLocation, (int)mCollectedCount);
+                SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageCollectionUI(gameEntity, tapLocation, mCollectedCount);
                 // Stock is added only when the popup is hidden; a popup closed some other way adds
                 // nothing.
-                SCGameStateManager.Instance.AddCookedRecipe((uint)gameEntity.GetEntityID(), (int)mCollectedCount);
+                SCGameStateManager.Instance.AddCookedRecipe(gameEntity.GetEntityID(), mCollectedCount);
                 SCUserInterfaceManager.Instance().GetGameScene().UpdateOrderWheelOnTerrain();
             }
             else if(gameEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeFarmItems)
             {
                 CPoint tapLocation                                          =       CGeometry.CPointMake(itemTouchRect.origin.x + itemTouchRect.size.width / 2, itemTouchRect.origin.y + itemTouchRect.size.height / 2);
-                SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageCollectionUI(gameEntity, tapLocation, (int)mCollectedCount);
-                SCGameStateManager.Instance.AddAvailableIngredient((uint)gameEntity.GetEntityID(), (int)mCollectedCount);
+                SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageCollectionUI(gameEntity, tapLocation, mCollectedCount);
+                SCGameStateManager.Instance.AddAvailableIngredient(gameEntity.GetEntityID(), mCollectedCount);
             }
             else if(gameEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeIngredients)
             {
                 CPoint tapLocation                                          =       CGeometry.CPointMake(itemTouchRect.origin.x + itemTouchRect.size.width / 2, itemTouchRect.origin.y + itemTouchRect.size.height / 2);
-                SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageCollectionUI(gameEntity, tapLocation, (int)mCollectedCount);
-                SCGameStateManager.Instance.AddAvailableIngredient((uint)gameEntity.GetEntityID(), (int)mCollectedCount);
+                SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageCollectionUI(gameEntity, tapLocation, mCollectedCount);
+                SCGameStateManager.Instance.AddAvailableIngredient(gameEntity.GetEntityID(), mCollectedCount);
             }
             else
             {
                 // Other types only play the collecting animation and refresh the wine counter;
                 // nothing is added to stock here.
                 CRect touchRectFrame                                        =       SCUserInterfaceManager.Instance().GetUIRect(renderElement.ChildWithTag((uint) SCDefines.Tags.kCompleted_ItemContainer).GetTouchRect());
-                userInterfaceScene.ShowCollectiblesCollectingAnimation(touchRectFrame, mCollectedItemId, (int)mCollectedCount);
+                userInterfaceScene.ShowCollectiblesCollectingAnimation(touchRectFrame, mCollectedItemId, mCollectedCount);
                 
                 SCWineCounterUIScene wineCounterUIScene                     =       userInterfaceScene.renderElement.ChildWithTag<SCWineCounterUIScene>((uint) SCDefines.Tags.kScreenCounterWineCounterUIScene_Tag, false);
                 if(wineCounterUIScene != null)

@@ -107,7 +107,7 @@ namespace StarChef
 					List<System.Object> recordsSlice = (List<System.Object>)inJsonValue["serving_infos"];
 					for (int index = 0; index < recordsSlice.Count; index++)
 					{
-						Dictionary<string, System.Object> currentRecord = (Dictionary<string, System.Object>)recordsSlice[(int)index];
+						Dictionary<string, System.Object> currentRecord = (Dictionary<string, System.Object>)recordsSlice[index];
 						
 						SCCollectibleServing setting = new SCCollectibleServing();
 						setting.mLevelNum = 0;
@@ -154,7 +154,7 @@ namespace StarChef
 					List<System.Object> recordsSlice = (List<System.Object>)inJsonValue["harvesting_infos"];
 					for (int index = 0; index < recordsSlice.Count; index++)
 					{
-						Dictionary<string, System.Object> currentRecord = (Dictionary<string, System.Object>)recordsSlice[(int)index];
+						Dictionary<string, System.Object> currentRecord = (Dictionary<string, System.Object>)recordsSlice[index];
 						
 						SCCollectibleHarvesting setting = new SCCollectibleHarvesting();
 						setting.mLevelNum = 0;
@@ -201,7 +201,7 @@ namespace StarChef
 					List<System.Object> recordsSlice = (List<System.Object>)inJsonValue["terrain_unvieled_infos"];
 					for (int index = 0; index < recordsSlice.Count; index++)
 					{
-						Dictionary<string, System.Object> currentRecord = (Dictionary<string, System.Object>)recordsSlice[(int)index];
+						Dictionary<string, System.Object> currentRecord = (Dictionary<string, System.Object>)recordsSlice[index];
 						
 						SCCollectibleTerrainUnveiling setting = new SCCollectibleTerrainUnveiling();
 						setting.mLevelNum = 0;
@@ -248,7 +248,7 @@ namespace StarChef
 					List<System.Object> recordsSlice = (List<System.Object>)inJsonValue["daily_login_infos"];
 					for (int index = 0; index < recordsSlice.Count; index++)
 					{
-						Dictionary<string, System.Object> currentRecord = (Dictionary<string, System.Object>)recordsSlice[(int)index];
+						Dictionary<string, System.Object> currentRecord = (Dictionary<string, System.Object>)recordsSlice[index];
 						
 						SCCollectibleDailyLogin setting = new SCCollectibleDailyLogin();
 						setting.mLevelNum = 0;
@@ -295,7 +295,7 @@ namespace StarChef
 					List<System.Object> recordsSlice = (List<System.Object>)inJsonValue["friend_visit_infos"];
 					for (int index = 0; index < recordsSlice.Count; index++)
 					{
-						Dictionary<string, System.Object> currentRecord = (Dictionary<string, System.Object>)recordsSlice[(int)index];
+						Dictionary<string, System.Object> currentRecord = (Dictionary<string, System.Object>)recordsSlice[index];
 						
 						SCCollectibleFriendVisiting setting = new SCCollectibleFriendVisiting();
 						setting.mLevelNum = 0;
@@ -511,7 +511,7 @@ namespace StarChef
 				// probability 30 passes on 30 of 100 values. The reward stops once this level's
 				// counter reaches maxCount.
 				if(maxCount > 0 && maxCount > mCollectibleHarvestingCount 
-				   && probablityPercent > 0 && UnityEngine.Random.Range(0, (int)PROBABILITYPOINTAGE) < (long)probablityPercent)
+				   && probablityPercent > 0 && UnityEngine.Random.Range(0, (int)PROBABILITYPOINTAGE) < probablityPercent)
 				{
 					collectibleId = GetItemToCollect((uint)inType);
 				}
@@ -542,7 +542,7 @@ namespace StarChef
 				// Same gate as harvesting: below the level's max count and a successful percentage
 				// roll.
 				if(maxCount > 0 && maxCount > mCollectibleTerrainUnveilingCount 
-				   && probablityPercent > 0 && UnityEngine.Random.Range(0, (int)PROBABILITYPOINTAGE) < (long)probablityPercent)
+				   && probablityPercent > 0 && UnityEngine.Random.Range(0, (int)PROBABILITYPOINTAGE) < probablityPercent)
 				{
 					collectibleId = GetItemToCollect((uint)inType);
 				}

@@ -606,7 +606,7 @@ namespace StarChef
         public void UpdatePersonalRewardPanel()
         {
             bool isPlayerEligibleForGlobalEvent = mEventInfo.IsPlayerEligibleForGlobalEvent();
-            int eligibleSinkCount = mEventConfig.GetEligibilitySinkCountForLevel((int)mPlayerInfo.GetLevel());
+            int eligibleSinkCount = mEventConfig.GetEligibilitySinkCountForLevel(mPlayerInfo.GetLevel());
             CRenderElement centerScene = renderElement.ChildWithTag(14056, false);
             CRenderElement leftScene = centerScene.ChildWithTag(14102, false);
             
@@ -841,7 +841,7 @@ namespace StarChef
             CTextImageElement countEle;
             SCCommunityEventRewardConfig defaultRewardConfig = mEventConfig.GetRewardConfigForLevel(mPlayerInfo.GetLevel());
             countEle = rightScene.ChildWithTag<CTextImageElement>(16115, false);
-            countEle.SetText(CUtilities.CStringWithFormat("+%s", new object[] { SCUtilities.GetThousandsSeparatedStringFromInt((int)defaultRewardConfig.GetRewardItemCount()) }));
+            countEle.SetText(CUtilities.CStringWithFormat("+%s", new object[] { SCUtilities.GetThousandsSeparatedStringFromInt(defaultRewardConfig.GetRewardItemCount()) }));
             
             CRenderElement sinkIconEle = rightScene.ChildWithTag(14090, false);
             mEventInfo.LoadSinkItemIcon(sinkIconEle);
@@ -963,7 +963,7 @@ namespace StarChef
             mEventInfo.LoadCompletionRewardIcon(rewardIconEle);
             
             textEle = lockedScene.ChildWithTag<CTextImageElement>(16238, false);
-            textEle.SetText(CUtilities.CStringWithFormat("+%s", new object[] { SCUtilities.GetThousandsSeparatedStringFromInt((int)defaultRewardConfig.GetRewardItemCount()) }));
+            textEle.SetText(CUtilities.CStringWithFormat("+%s", new object[] { SCUtilities.GetThousandsSeparatedStringFromInt(defaultRewardConfig.GetRewardItemCount()) }));
         
             textEle = lockedScene.ChildWithTag<CTextImageElement>(16236, false);
             textEle.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("CMNTY_LCK_DESC"));
@@ -1759,7 +1759,7 @@ namespace StarChef
                 if( SCTutorialManager.Instance().IsTutorialStepCompleted(325) == false )
                 {
                     CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(new CSelector(SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowCommunityEventPersonalGoalCompleteTutorial), SCUserInterfaceManager.Instance().GetUserInterfaceScene(), 1.0f);
-                    SCEventManager.Instance.SendCommunityEventPersonalGoal((int)mEventInfo.GetId(), (int)mPlayerInfo.GetSinkCount());
+                    SCEventManager.Instance.SendCommunityEventPersonalGoal(mEventInfo.GetId(), mPlayerInfo.GetSinkCount());
                     SCEventManager.Instance.SetCommunityEventEligibleForGlobalEventCustomDimension();
                 }
                 else
@@ -2159,7 +2159,7 @@ namespace StarChef
                     // contribution may be the one that crosses the eligibility threshold.
                     bool wasPlayerEligibleForGlobalEvent = mEventInfo.IsPlayerEligibleForGlobalEvent();
                     
-                    mPlayerInfo.SetSinkCount((int)(mPlayerInfo.GetSinkCount() + sinkCount));
+                    mPlayerInfo.SetSinkCount(mPlayerInfo.GetSinkCount() + sinkCount);
                     if( mEventInfo.IsPlayerEligibleForGlobalEvent() )
                     {
                         if( wasPlayerEligibleForGlobalEvent )
@@ -2179,12 +2179,12 @@ namespace StarChef
                             mEventInfo.SetSinkCount(mEventInfo.GetSinkCount() + mPlayerInfo.GetSinkCount());
                         }
                         mEventInfo.UpdateRanks();
-                        SCEventManager.Instance.SendCommunityEventGlobalContribution((int)mEventInfo.GetId(), (int)sinkCount);
+                        SCEventManager.Instance.SendCommunityEventGlobalContribution(mEventInfo.GetId(), sinkCount);
                     }
                     else 
                     {
                         SCEventManager.Instance.SetCommunityEventContributedFirstItemCustomDimension();
-                        SCEventManager.Instance.SendCommunityEventPersonalContribution((int)mEventInfo.GetId(), (int)sinkCount);
+                        SCEventManager.Instance.SendCommunityEventPersonalContribution(mEventInfo.GetId(), sinkCount);
                     }
                     
                     // Only contributions made before completion mark the event info for a server
@@ -2335,10 +2335,10 @@ namespace StarChef
                     mEventInfo.LoadSinkItemIcon(flag);
                     
                     vipText = inListItem.ChildWithTag<CTextImageElement>(16019, false);
-                    vipText.SetText(SCUtilities.GetThousandsSeparatedStringFromInt((int)inPlayerInfo.GetSinkCount()));
+                    vipText.SetText(SCUtilities.GetThousandsSeparatedStringFromInt(inPlayerInfo.GetSinkCount()));
                     SCUtilities.AlignHorizontalCenter(flag, vipText);
                     
-                    int rank = (int)inPlayerInfo.GetRank();
+                    int rank = inPlayerInfo.GetRank();
                     // A rank of 0 or below is shown as 1.
                     if( rank <= 0 )
                     {
@@ -2410,7 +2410,7 @@ namespace StarChef
             // count and the list's row count.
             for( int iter = 0; iter < friendPlayers.Count && iter < friendList.GetItemOrder().y; ++iter )
             {
-                UpdateListElement(friendList.GetObjectAtIndex((int)iter, 0), friendPlayers[iter]);
+                UpdateListElement(friendList.GetObjectAtIndex(iter, 0), friendPlayers[iter]);
             }
         }
         
@@ -2422,7 +2422,7 @@ namespace StarChef
             
             for( int iter = 0; iter < leaderboardPlayers.Count && iter < leaderboardList.GetItemOrder().y; ++iter )
             {
-                UpdateListElement(leaderboardList.GetObjectAtIndex((int)iter, 0), leaderboardPlayers[iter]);
+                UpdateListElement(leaderboardList.GetObjectAtIndex(iter, 0), leaderboardPlayers[iter]);
             }
         }
         
@@ -2521,7 +2521,7 @@ namespace StarChef
             double currentTime = SCGameTimeManager.Instance().GetCurrentTime();
             double endTime = mEventConfig.GetEndTime();
             double timeDif = endTime - currentTime;
-            SCEventManager.Instance.SendCommunityEventCompleted((int)mEventInfo.GetId(), timeDif);
+            SCEventManager.Instance.SendCommunityEventCompleted(mEventInfo.GetId(), timeDif);
             SCEventManager.Instance.SetCommunityEventGlobalCompletedCustomDimension();
             mEventInfo.SetClaimedSuccessfulReward(true);
             
@@ -2736,15 +2736,15 @@ namespace StarChef
             // Goal IDs 1 to 3 map to separate analytics events. Other IDs send nothing.
             if( inGoalConfig.GetId() == 1 )
             {
-                SCEventManager.Instance.SendCommunityEventAcheivedReward1((int)mEventInfo.GetId(), (int)inGoalConfig.GetCount(), diff);
+                SCEventManager.Instance.SendCommunityEventAcheivedReward1(mEventInfo.GetId(), inGoalConfig.GetCount(), diff);
             }
             else if( inGoalConfig.GetId() == 2 )
             {
-                SCEventManager.Instance.SendCommunityEventAcheivedReward2((int)mEventInfo.GetId(), (int)inGoalConfig.GetCount(), diff);
+                SCEventManager.Instance.SendCommunityEventAcheivedReward2(mEventInfo.GetId(), inGoalConfig.GetCount(), diff);
             }
             else if( inGoalConfig.GetId() == 3 )
             {
-                SCEventManager.Instance.SendCommunityEventAcheivedReward3((int)mEventInfo.GetId(), (int)inGoalConfig.GetCount(), diff);
+                SCEventManager.Instance.SendCommunityEventAcheivedReward3(mEventInfo.GetId(), inGoalConfig.GetCount(), diff);
             }
         }
         

@@ -640,7 +640,7 @@ namespace StarChef
 
 			int aEntityID = KCommunityEntityId;
 
-			List<SCGameObject> aLoadedTrucks = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)KCommunityEntityId);
+			List<SCGameObject> aLoadedTrucks = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(KCommunityEntityId);
 			// Only one community truck is created; if one is already loaded, a stopped truck is
 			// parked instead.
 			if (aLoadedTrucks.Count == 0)

@@ -95,7 +95,7 @@ namespace StarChef
 
 				// Shows the reward-collection dialog; RewardCollectionDidFinish runs once the
 				// player has collected.
-				SCEntityCollectionDialog entityCollectionDialog = SCDialogManager.Instance.ShowEntityCollectionDialog(rewardItems, null, SCSceneManager.UI_SCENE_ID, (int)SCTags.GAMEPLAY_UI_HELP_DIALOG, CGeometry.CPointMake(-1f, -1f));
+				SCEntityCollectionDialog entityCollectionDialog = SCDialogManager.Instance.ShowEntityCollectionDialog(rewardItems, null, SCSceneManager.UI_SCENE_ID, SCTags.GAMEPLAY_UI_HELP_DIALOG, CGeometry.CPointMake(-1f, -1f));
 				entityCollectionDialog.SetCollectionDidFinishSelector(new CSelectorWithParam(this.RewardCollectionDidFinish));
 
 				// Disables the button right away so a second tap cannot open another collection

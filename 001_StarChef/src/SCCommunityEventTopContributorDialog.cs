@@ -114,7 +114,7 @@ namespace StarChef
 				List<KeyValuePair<int, int>> rewardItems = new List<KeyValuePair<int, int>>();
 				rewardItems.Add(new KeyValuePair<int, int>(rewardConfig.GetRewardItemId(), rewardConfig.GetRewardItemCount()));
 
-				SCEntityCollectionDialog entityCollectionDialog = SCDialogManager.Instance.ShowEntityCollectionDialog(rewardItems, null, SCSceneManager.UI_SCENE_ID, (int)SCTags.GAMEPLAY_UI_HELP_DIALOG, CGeometry.CPointMake(-1f, -1f));
+				SCEntityCollectionDialog entityCollectionDialog = SCDialogManager.Instance.ShowEntityCollectionDialog(rewardItems, null, SCSceneManager.UI_SCENE_ID, SCTags.GAMEPLAY_UI_HELP_DIALOG, CGeometry.CPointMake(-1f, -1f));
 				entityCollectionDialog.SetCollectionDidFinishSelector(new CSelectorWithParam(this.RewardCollectionDidFinish));
 
 				// Disables the button so the reward cannot be claimed twice.

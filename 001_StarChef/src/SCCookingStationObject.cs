@@ -860,22 +860,22 @@ namespace StarChef
                     // triggers.
                     if (SCGameConfigManager.Instance().GetConfigId() == SCGameConfigs.kSCChefFactoryId)
                     {
-                        if (inSlotInfo.mSelectedRecipeID == (int)SCRecipeHeader.kSCChoppedSaladEntityId ||
-                            inSlotInfo.mSelectedRecipeID == (int)SCRecipeHeader.kSCMargheritaPizzaEntityId ||
-                            inSlotInfo.mSelectedRecipeID == (int)SCRecipeHeader.kSCMyoFilledBunEntityId)
+                        if (inSlotInfo.mSelectedRecipeID == SCRecipeHeader.kSCChoppedSaladEntityId ||
+                            inSlotInfo.mSelectedRecipeID == SCRecipeHeader.kSCMargheritaPizzaEntityId ||
+                            inSlotInfo.mSelectedRecipeID == SCRecipeHeader.kSCMyoFilledBunEntityId)
                         {
                             SCUserDetailsManager.Instance.UpdatedStarUpGoals();
                         }
                     }
-                    else if (inSlotInfo.mSelectedRecipeID == (int)SCRecipeHeader.kSCChoppedSaladEntityId
-                        || inSlotInfo.mSelectedRecipeID == (int)SCRecipeHeader.kSCMargheritaPizzaEntityId)
+                    else if (inSlotInfo.mSelectedRecipeID == SCRecipeHeader.kSCChoppedSaladEntityId
+                        || inSlotInfo.mSelectedRecipeID == SCRecipeHeader.kSCMargheritaPizzaEntityId)
                     {
                         SCUserDetailsManager.Instance.UpdatedStarUpGoals();
                     }
 
                     SCOrderManager.Instance.UpdateOrdersWithNew((int)inSlotInfo.mSelectedRecipeID);
 
-                    if (inSlotInfo.mSelectedRecipeID == (int)SCRecipeHeader.kSCChoppedSaladEntityId &&
+                    if (inSlotInfo.mSelectedRecipeID == SCRecipeHeader.kSCChoppedSaladEntityId &&
                         userInterfaceScene != null)
                     {
                         SCRecipeCookScene recipeCookScene = userInterfaceScene.renderElement.ChildWithTag<SCRecipeCookScene>((uint)SCUITagConstants.kSCRecipeCookDialogTagConstant, false);

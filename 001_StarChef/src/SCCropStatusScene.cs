@@ -188,7 +188,7 @@ namespace StarChef
 			
 			// Super Saturday controls the small multiplier icon and label but the big magic
 			// animation.
-			if(boosterPackInfo != null && boosterPackInfo.IsActive() == true && boosterPackInfo.IsOfType((int)SCBoosterItemTypes.BOOSTER_TYPE_SUPER_SATURDAY) == true){
+			if(boosterPackInfo != null && boosterPackInfo.IsActive() == true && boosterPackInfo.IsOfType(SCBoosterItemTypes.BOOSTER_TYPE_SUPER_SATURDAY) == true){
 				//Show multiplier symbol with number
 				boosterImgSmall.SetIsVisible(true);
 				boosterLabel.renderElement.SetIsVisible(true);
@@ -213,7 +213,7 @@ namespace StarChef
 
 
 			// Mega Monday controls the big hourglass icon but the small magic animation.
-			if(boosterPackInfo != null && boosterPackInfo.IsActive() == true && boosterPackInfo.IsOfType((int)SCBoosterItemTypes.BOOSTER_TYPE_MEGA_MONDAY) == true){
+			if(boosterPackInfo != null && boosterPackInfo.IsActive() == true && boosterPackInfo.IsOfType(SCBoosterItemTypes.BOOSTER_TYPE_MEGA_MONDAY) == true){
 				//Show hourglass symbol
 				boosterImg.SetIsVisible(true);
 				
