@@ -237,7 +237,7 @@ namespace StarChef
 				SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialNumbers.INFINITY_TAP_FOR_REWARDS_BRIEF);
 				renderElement.ChildWithTag((int)SCDailyCalendarBriefSceneTags.EVENT_REMAINING_TIMER_UI_BODY).SetIsVisible(false);
 				CRenderElement mysteryBoxHighlight;
-				mysteryBoxHighlight = renderElement.ChildWithTag((int)SCDefaults.FIRST_TIME_USER_EXPERIANCE_HIGHLIGHT_TAG);
+				mysteryBoxHighlight = renderElement.ChildWithTag(SCDefaults.FIRST_TIME_USER_EXPERIANCE_HIGHLIGHT_TAG);
 				
 				if(mysteryBoxHighlight != null)
 				{

@@ -169,7 +169,7 @@ namespace StarChef
                                                                               DailyCalendarLockOpenAnimEnded);
                     animHelper.AlwaysPlay = true;
                     
-                    GameObject mysteryGO = (lockRE.m_Container as MonoBehaviour).gameObject;
+                    GameObject mysteryGO = lockRE.m_Container.gameObject;
                     Animator animator = mysteryGO.GetComponent<Animator>();
                     if (animator != null)
                     {
@@ -247,7 +247,7 @@ namespace StarChef
                     continue;
                 }
                 CRenderElement lockRE = mysteryBox.ChildWithTag(tag);
-                GameObject mysteryGO = (lockRE.m_Container as MonoBehaviour).gameObject;
+                GameObject mysteryGO = lockRE.m_Container.gameObject;
                 Animator animator = mysteryGO.GetComponent<Animator>();
                 if (animator != null)
                 {
@@ -260,14 +260,14 @@ namespace StarChef
                     {
                         // State names are the controller name plus a suffix. The controller's
                         // states must follow that naming for StringToHash to match.
-                        openState = Animator.StringToHash((re.BaseController as RuntimeAnimatorController).name + "_end");
+                        openState = Animator.StringToHash(re.BaseController.name + "_end");
                         // The third argument is Unity's normalized time. The _end state therefore
                         // starts at 0.971831 of its length instead of from the beginning.
                         animator.Play(openState, 0, 0.971831f);
                     }
                     else
                     {
-                        openState = Animator.StringToHash((re.BaseController as RuntimeAnimatorController).name + "_start");
+                        openState = Animator.StringToHash(re.BaseController.name + "_start");
                         animator.Play(openState, 0);
                     }
                     
@@ -879,14 +879,14 @@ namespace StarChef
                 keyRE.RemoveFromParent();
             }
 
-            GameObject mysteryGO = (lockRE.m_Container as MonoBehaviour).gameObject;
+            GameObject mysteryGO = lockRE.m_Container.gameObject;
             Animator animator = mysteryGO.GetComponent<Animator>();
             if (animator != null)
             {
                 CRenderElement re = mysteryGO.GetComponent<CRenderElement>();
                 animator.enabled = true;
                 animator.speed = 1f;
-                int unlockState = Animator.StringToHash((re.BaseController as RuntimeAnimatorController).name + "_stop");
+                int unlockState = Animator.StringToHash(re.BaseController.name + "_stop");
                 animator.Play(unlockState, 0);
             }
 
@@ -1113,7 +1113,7 @@ namespace StarChef
 
         public void ShowFlyingTextForLockedItemEnded(CAnimation inAnimation)
         {
-            CAnimation animObject = (CAnimation)inAnimation;
+            CAnimation animObject = inAnimation;
             System.Object infoObject = animObject.GetAnimationReceiver();
             CRenderElement textImageElement = (CRenderElement)infoObject;
             if (textImageElement != null)

@@ -315,7 +315,7 @@ namespace StarChef
 			MoveToDest(mysteryBoxButton, offset, shouldAnimate);
             for (int i = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY1_BTN_TAG; i <= (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY4_BTN_TAG; i++)
             {
-                CRenderElement key = renderElement.ChildWithTag((int)i);				
+                CRenderElement key = renderElement.ChildWithTag(i);				
 				MoveToDest(key, offset, shouldAnimate);
 			}
 		}
@@ -422,7 +422,7 @@ namespace StarChef
 			
 				for(int i = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_1_IMG_TAG; i <= (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_LOCK_4_IMG_TAG; i++)
 				{
-					CRenderElement lockImg = mysteryBoxContainer.ChildWithTag((int)i);	
+					CRenderElement lockImg = mysteryBoxContainer.ChildWithTag(i);	
 					lockImg.ClearGraphics();
 					lockImg.SetColor(SCDefaults.SC_CLEAR_COLOR);
 					
@@ -531,7 +531,7 @@ namespace StarChef
 			SCUserInterfaceScene uiScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
             for (int i = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY1_BTN_TAG; i <= (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY4_BTN_TAG; i++)
             {
-                CRenderElement keyButtonContainer = renderElement.ChildWithTag((int)i);				
+                CRenderElement keyButtonContainer = renderElement.ChildWithTag(i);				
 				if(keyButtonContainer)
 				{
 					SCSchemaManager.Instance.LoadSceneSchemaForElement(keyButtonContainer, uiScene.renderScene, "main_ui/daily_calendar_scene_key_button", true);
@@ -1397,7 +1397,7 @@ namespace StarChef
 			
 			for(int i = (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY1_BTN_TAG; i <= (int)SCDailyCalendarSceneTags.CALENDAR_SCENE_KEY4_BTN_TAG; i++)
 			{
-				CControlElement key = renderElement.ChildWithTag<CControlElement>((int)i, true);
+				CControlElement key = renderElement.ChildWithTag<CControlElement>(i, true);
 				moveAnim = null;
 				moveAnim = (CMoveAnimation)SCUtilities.AnimationWithTag(key.renderElement.Animations(), (int)SCDefaults.SCAnimationTags.DLY_CAL_MYS_BOX_TUT_MOVE_TAG);
 				if(moveAnim != null)
@@ -2085,7 +2085,7 @@ namespace StarChef
 		public void PlayUnlockAnimation(CAnimation inAnimation)
 		{
 			// The flying key copy is removed. The lock then plays its "<controller>_stop" state.
-			CRenderElement curLock = inAnimation.GetInfo() as CRenderElement;
+			CRenderElement curLock = inAnimation.GetInfo();
 			CRenderElement keyImage = inAnimation.GetAnimationReceiver();
 			if(keyImage != null)
 			{

@@ -507,7 +507,7 @@ namespace StarChef {
                             // priced as one time span. It is added to the total right away, so
                             // overwriting this variable on the next pass loses nothing.
                             intermediateCashRequired = (int)SCGameVariablesConfigManager.Instance().GetEquivalentCashForTime((uint)(itemEntityOfAssociatedItem.GetBuildTime() * countRequired), SCTimeLinearType.eSCPurposeRecipeCook);
-                            totalCashRequired += (int)intermediateCashRequired;
+                            totalCashRequired += intermediateCashRequired;
                         }else {
                             totalGoodiesRequired += associatedItem.GetGoodiesRequired() * countRequired;
                         }
@@ -518,7 +518,7 @@ namespace StarChef {
                     totalCashRequired += (int)SCGameVariablesConfigManager.Instance().GetEquivalentCashForGoodies((uint)totalGoodiesRequired);
                     // The top recipe's own cook time for all requested dishes is added last.
                     intermediateCashRequired = (int)SCGameVariablesConfigManager.Instance().GetEquivalentCashForTime((uint)(itemEntity.GetBuildTime() * inRequiredCount), SCTimeLinearType.eSCPurposeRecipeCook);
-                    totalCashRequired += (int)(intermediateCashRequired );
+                    totalCashRequired += intermediateCashRequired;
                     bypassCashCount += totalCashRequired;
                 }
             }else if(itemEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeFarmItems) {
@@ -591,9 +591,9 @@ namespace StarChef {
                 goalRequiredCountText.renderElement.SetIsVisible(false);
                 itemCalloutContainer.SetIsVisible(false);
 
-                counter.SetPlusButtonTag((uint)eDailyCalendarGoalItemCounterPlusButtonTag);
-                counter.SetMinusButtonTag((uint)eDailyCalendarGoalItemCounterMinusButtonTag);
-                counter.SetCountTextTag((uint)eDailyCalendarGoalItemCounterTextTag);
+                counter.SetPlusButtonTag(eDailyCalendarGoalItemCounterPlusButtonTag);
+                counter.SetMinusButtonTag(eDailyCalendarGoalItemCounterMinusButtonTag);
+                counter.SetCountTextTag(eDailyCalendarGoalItemCounterTextTag);
                 // The counter range is 1 to the amount still needed. For example, required 10 with
                 // 4 added allows 1 to 6.
                 counter.SetMaxCount(goalItemRequiredCount - goalItemAddedCount);
@@ -1269,8 +1269,8 @@ namespace StarChef {
             int coinsToDisplay = SCDailyCalendarEventManager.Instance.CalculateCoinValueForEventWithIndexAndCount(mSelectedIndex, mSelectedItemAddedCount);
             
             List<KeyValuePair<int, int>> rewardDetails = new List<KeyValuePair<int, int>>();
-            rewardDetails.Add(new KeyValuePair<int, int>((int)eCoinsImageTag, (int)coinsToDisplay));
-            rewardDetails.Add(new KeyValuePair<int, int>((int)eXPImageTag, (int)xpToDisplay));
+            rewardDetails.Add(new KeyValuePair<int, int>(eCoinsImageTag, coinsToDisplay));
+            rewardDetails.Add(new KeyValuePair<int, int>(eXPImageTag, xpToDisplay));
             int zorder = renderElement.ChildWithTag(eDailyCalendarGoalCloseButtonTag, false).GetZorder() - 1;
             if (!SCUtilities.IsDeviceIPad()) {
                 zorder -= (int)SCUserInterfaceManager.Instance().GetUITopMenuZOrder();

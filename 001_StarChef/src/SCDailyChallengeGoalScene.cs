@@ -314,7 +314,7 @@ namespace StarChef
 						SCGameEntity lAssociatedItemEntity = SCGameEntityManager.Instance.GetGameEntity((uint)lAssociatedItems[i].mItemID);
 						// Sub-items scale with the outer count. For example, 2 per recipe times 3
 						// recipes means 6 needed.
-						int lItemsNeeded = (int)(lAssociatedItems[i].mCount * inRequiredCount);
+						int lItemsNeeded = lAssociatedItems[i].mCount * inRequiredCount;
 						
 						// A sub-item that is itself a recipe is priced as its ingredients' goodies
 						// plus its own cook time. Any other sub-item is priced by its goodies
@@ -331,7 +331,7 @@ namespace StarChef
 								SCGameEntity lIngredientEntity = SCGameEntityManager.Instance.GetGameEntity((uint)lIngredients[j].mItemID);
 								// The goodies for one batch of the sub-recipe, summed over its
 								// ingredients times their counts.
-								lGoodiesCountFromBatch += (int)(lIngredientEntity.GetGoodiesRequired() * lIngredients[j].mCount);
+								lGoodiesCountFromBatch += lIngredientEntity.GetGoodiesRequired() * lIngredients[j].mCount;
 							}
 							
 							// The goodies of all ingredient batches are added together, so they

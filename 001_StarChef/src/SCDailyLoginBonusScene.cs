@@ -873,7 +873,7 @@ namespace StarChef
 			List<SCGameObject> dailyBonusChefGoList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(kDailyBonusChefEntityId);
 			if(dailyBonusChefGoList.Count > 0)
 			{
-				SCGameObject dailyChefGo = (SCGameObject)dailyBonusChefGoList[0];
+				SCGameObject dailyChefGo = dailyBonusChefGoList[0];
 				SCGameObjectManager.Instance.TerminateGameObject(dailyChefGo);
 			}
                    

@@ -88,8 +88,8 @@ namespace StarChef
 									rSourcePosition = SCDefaults.SC_DELIVERY_GUY_TEMP_SRC_POSITION;
 								}
 
-                                rControlElement.AddTarget((CControlElement.TouchHandler)rTileMapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
-                                rControlElement.AddTarget((CControlElement.TouchHandler)rTileMapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
+                                rControlElement.AddTarget(rTileMapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
+                                rControlElement.AddTarget(rTileMapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
 
 								rControlElement.SetIsActive (true);
 

@@ -450,7 +450,7 @@ namespace StarChef
 				}
 				if ( entity.GetEntityType( ) != SCGameEntityTypes.eSCGameEntityTypeRecipe )
 				{
-					string textureName =  CUtilities.CStringWithFormat( "a_%d_%d_%s.texture", entity.GetEntityType( ), entity.GetEntityID( ), entity.GetImageName( ( int )0 ) );
+					string textureName =  CUtilities.CStringWithFormat( "a_%d_%d_%s.texture", entity.GetEntityType( ), entity.GetEntityID( ), entity.GetImageName(0) );
 					Texture2D texObj = CTextureManager.Instance( ).LoadTextureWithFile( textureName, TextureAlpha.TextureAlphaHigh );
 					if ( texObj == null )
 					{

@@ -273,7 +273,7 @@ namespace StarChef
                     // When the daily calendar goal scene is open, the dialog stays up with its
                     // contents hidden and crediting turned off. The next close then dismisses it
                     // without crediting twice.
-                    SCDailyCalenderGoalScene goalScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCDailyCalenderGoalScene>((int)15096, true);
+                    SCDailyCalenderGoalScene goalScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCDailyCalenderGoalScene>(15096, true);
                     if (goalScene == null)
                     {
                         dialogScene.CloseDialog();

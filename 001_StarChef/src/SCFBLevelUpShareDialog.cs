@@ -90,7 +90,7 @@ namespace StarChef
 			dialogScene.CloseDialog();
 			if (!SCTutorialManager.Instance().IsTutorialStepCompleted(135))
 			{
-				if ((long)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() == SCGameVariablesConfigManager.Instance().GetRestaurantVoteLevel())
+				if (SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() == SCGameVariablesConfigManager.Instance().GetRestaurantVoteLevel())
 				{
 					SCTutorialManager.Instance().ShowTutorialStep(135);
 				}
@@ -163,7 +163,7 @@ namespace StarChef
 						storyObject.Add(SCFacebookHandler.kSCFBOGShareSource, 3);
 						storyObject.Add(CFacebookHandler.kFBGraphStoryActionGraphPath, storyReference.GetActionGraphPath());
 						storyObject.Add(SCFacebookHandler.kSCFBOGShareStoryID, storyReference.GetID());
-						SCFacebookHandler.Instance.PublishOpenGraphStory(storyObject, (object)null, (CSelectorWithParam)null, (CSelectorWithParam)null);
+						SCFacebookHandler.Instance.PublishOpenGraphStory(storyObject, null, null, null);
 					}
 					
 					// The share button is turned off before closing, so a repeated tap cannot

@@ -344,7 +344,7 @@ namespace StarChef
 	        {
 	            spark.ClearGraphics();
 	            spark.SetIsVisible(true);
-	            CAnimatorHelper anim = SCSchemaManager.Instance.LoadAnimationForElement(spark, ((GameObject)renderElement.GetParentElement().gameObject).GetComponent<CRenderScene>(), "ui/sparkle_anim", string.Empty, "assets/images/ui_graphics/level_up", false, 1, UpdateSparkAnimation);
+	            CAnimatorHelper anim = SCSchemaManager.Instance.LoadAnimationForElement(spark, renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>(), "ui/sparkle_anim", string.Empty, "assets/images/ui_graphics/level_up", false, 1, UpdateSparkAnimation);
 	            anim.AlwaysPlay = true;
 	        }
 	    }

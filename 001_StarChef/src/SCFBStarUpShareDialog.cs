@@ -91,7 +91,7 @@ namespace StarChef
 							dict.Add(CFacebookHandler.kFBGraphStoryActionProperty,fbStoryInfo.GetActionProperty());
 							dict.Add(SCFacebookHandler.kSCFBOGShareRewardAmount, SCShareConfigManager.Instance.GetStarUpShareCash((int)SCUserDetailsManager.Instance.GetStarRating()));
 							dict.Add(SCFacebookHandler.kSCFBOGShareRewardType, (int)SCFBRewardType.eSCRewardTypeCash);
-							dict.Add(CFacebookHandler.kFBShareLink, (string)SCGameVariablesConfigManager.Instance().GetFBShareLink());
+							dict.Add(CFacebookHandler.kFBShareLink, SCGameVariablesConfigManager.Instance().GetFBShareLink());
 							dict.Add(SCFacebookHandler.kSCFBOGShareSource, (int)SCFBOGShareSource.eSCFBOGShareSourceStarUp);
 							dict.Add(CFacebookHandler.kFBGraphStoryActionGraphPath, fbStoryInfo.GetActionGraphPath());
 							dict.Add(SCFacebookHandler.kSCFBOGShareStoryID, fbStoryInfo.GetID());

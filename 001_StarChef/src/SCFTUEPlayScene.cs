@@ -199,7 +199,7 @@ namespace StarChef
 
                     if (lCurFrames.Count > 0)
                     {
-                        string lCurFrame3 = lCurFrames[0] as string;
+                        string lCurFrame3 = lCurFrames[0];
                         // Example: "a/b/text_intro.png" gives the file name "text_intro.png" and
                         // the prefix "text"; a name with no "_" leaves lText empty and is treated
                         // as an image.

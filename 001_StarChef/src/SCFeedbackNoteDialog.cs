@@ -58,7 +58,7 @@ namespace StarChef {
 			mXpCount = inXpCount;
 
 			SCGameEntity entity = SCGameEntityManager.Instance.GetGameEntity(mSelectedRecipeId);
-			string description = (string)CLocalizationManager.Instance().GetLocalizedStringForKey(entity.GetDescription());
+			string description = CLocalizationManager.Instance().GetLocalizedStringForKey(entity.GetDescription());
 			string splitString = "|";
 			List<string> splitList = SCUtilities.GetStringListFrom(description, splitString);
 

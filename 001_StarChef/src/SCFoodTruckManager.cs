@@ -961,7 +961,7 @@ namespace StarChef
 			if(foodTruckList.Count == 0)
 			{
 				mCurrentFoodTruckType = (int)SCGameEntityId.eSCGameEntityIdFoodTruckOne;
-				SCTrafficRegion terrainDrivingDetails = SCTrafficDetailsConfigManager.Instance.GetTrafficRegionDetails((uint)inTerrainGroupId);
+				SCTrafficRegion terrainDrivingDetails = SCTrafficDetailsConfigManager.Instance.GetTrafficRegionDetails(inTerrainGroupId);
 				
 				if(terrainDrivingDetails != null)
 				{
@@ -996,7 +996,7 @@ namespace StarChef
 								foodTruck.SetFollowPathOn();
 							}
 							
-							(foodTruck as SCGameObject).Release();
+							foodTruck.Release();
 						}
 					}
 				}
@@ -1006,7 +1006,7 @@ namespace StarChef
 			
 			if(foodTruckList.Count == 0)
 			{
-				SCTrafficRegion terrainDrivingDetails = SCTrafficDetailsConfigManager.Instance.GetTrafficRegionDetails((uint)inTerrainGroupId);
+				SCTrafficRegion terrainDrivingDetails = SCTrafficDetailsConfigManager.Instance.GetTrafficRegionDetails(inTerrainGroupId);
 				
 				if(terrainDrivingDetails != null)
 				{
@@ -1033,7 +1033,7 @@ namespace StarChef
 							foodTruck.SetIndexOfSubItem(HARD_CODED_TEMP_GROUp_INDEX);
 							foodTruck.SetPath(pathToTravel);
 							foodTruck.SetParkOff();
-							(foodTruck as SCGameObject).Release();
+							foodTruck.Release();
 						}
 					}
 				}

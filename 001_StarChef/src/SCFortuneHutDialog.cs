@@ -747,7 +747,7 @@ namespace StarChef
 				}
 			}
 
-			SCEntityCollectionDialog collectionDialog = SCDialogManager.Instance.ShowEntityCollectionDialog(collectionItemList, renderElement, (int) SCDialogManager.kSCDialogEntityCollection, 90, eleOrigin);
+			SCEntityCollectionDialog collectionDialog = SCDialogManager.Instance.ShowEntityCollectionDialog(collectionItemList, renderElement, SCDialogManager.kSCDialogEntityCollection, 90, eleOrigin);
 			
 			if (collectionDialog != null)
 			{
@@ -1393,7 +1393,7 @@ namespace StarChef
 		
 		public void CloseDialog()
 		{
-			SCEntityCollectionDialog collectionDialog = renderElement.ChildWithTag<SCEntityCollectionDialog>((int) SCDialogManager.kSCDialogEntityCollection, false);
+			SCEntityCollectionDialog collectionDialog = renderElement.ChildWithTag<SCEntityCollectionDialog>(SCDialogManager.kSCDialogEntityCollection, false);
 			
             SCAudioManager.SC_STOP_MUSIC();
 			SCAudioManager.SC_PLAY_MUSIC("main-street");
@@ -1433,7 +1433,7 @@ namespace StarChef
 						showTopMenu = true;
 					}
 					
-					int count = (int) itemList.Count;
+					int count = itemList.Count;
                     SCEventManager.Instance.SendFortuneHutEvent(itemInfoTemp.GetRewardType(), count, itemInfoTemp.GetAmount());
 
 					switch (itemInfoTemp.GetRewardType())

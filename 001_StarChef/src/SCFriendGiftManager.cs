@@ -59,7 +59,7 @@ namespace StarChef
                 int levelNum = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 // Outside the main user scene the gift is scaled to the user level number instead
                 // of the current level number.
-                if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() != (int)SCUserTypes.eSCMainUserScene)
+                if (SCUserSceneManager.Instance().GetCurrentUserScene() != (int)SCUserTypes.eSCMainUserScene)
                 {
                     levelNum = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
                 }

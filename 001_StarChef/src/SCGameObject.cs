@@ -766,7 +766,7 @@ namespace StarChef {
                     var outObjs = outPair.Value;
                     for (int outIndex = 0; outIndex < outObjs.Count; outIndex++) {
                         CRenderElement outRE = mRenderElementRef.ChildWithTag(outObjs[outIndex]);
-                        if (outRE != (CRenderElement)null) {
+                        if (outRE != null) {
                             outRE.SetIsVisible(false);
 
                             outRE.RemoveAllAnimations();
@@ -788,7 +788,7 @@ namespace StarChef {
                     var outObjs = outPair.Value;
                     for (int outIndex = 0; outIndex < outObjs.Count; outIndex++) {
                         CRenderElement outRE = mRenderElementRef.ChildWithTag(outObjs[outIndex]);
-                        if (outRE != (CRenderElement)null) {
+                        if (outRE != null) {
                             outRE.SetIsVisible(false);
                         }
                     }
@@ -835,7 +835,7 @@ namespace StarChef {
                             SCUserDetailsManager.Instance.SetCashCreditAsGiftTime(SCGameTimeManager.Instance().GetCurrentTime());
                             break;
                         case 8:
-                            rewardValue = (int)SCCollectiblesConfigManager.Instance().GetCoinsToCredit();
+                            rewardValue = SCCollectiblesConfigManager.Instance().GetCoinsToCredit();
                             break;
                         case 9:
                             rewardValue = (int)SCCollectiblesConfigManager.Instance().GetGoodiesToCredit();
@@ -1614,7 +1614,7 @@ namespace StarChef {
                                     GameObject containerObject = outputRE.m_Container.gameObject;
                                     Animator animator = containerObject.GetComponent<Animator>();
                                     if (animator != null) {
-                                        CRenderElement containerRE = (CRenderElement)containerObject.GetComponent<CRenderElement>();
+                                        CRenderElement containerRE = containerObject.GetComponent<CRenderElement>();
                                         animator.runtimeAnimatorController = containerRE.BaseController;
                                         animator.enabled = true;
                                         int stateNameHash = Animator.StringToHash(containerRE.BaseController.name + "_" + "begin");
@@ -1756,7 +1756,7 @@ namespace StarChef {
                                 GameObject containerObject = outputRE.m_Container.gameObject;
                                 Animator animator = containerObject.GetComponent<Animator>();
                                 if (animator != null) {
-                                    CRenderElement containerRE = (CRenderElement)containerObject.GetComponent<CRenderElement>();
+                                    CRenderElement containerRE = containerObject.GetComponent<CRenderElement>();
                                     if (containerRE.BaseController != null) {
                                         animator.runtimeAnimatorController = containerRE.BaseController;
                                         animator.enabled = true;

@@ -261,7 +261,7 @@ namespace StarChef{
 						// Scratch cards open only when their terrain group is unlocked and the
 						// first object of that group is past state Zero.
 						if (SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked (SCTerrainUnlockManager.SCSpecialTerrainGroups.eSCScratchCards)) {
-							List<SCGameObject> objectList = GetGameObjectsOfEntityTypeWithTerrainGroupId (SCGameEntityTypes.eSCGameEntityTypeSpecial, (uint)SCTerrainUnlockManager.SCSpecialTerrainGroups.eSCScratchCards);
+							List<SCGameObject> objectList = GetGameObjectsOfEntityTypeWithTerrainGroupId (SCGameEntityTypes.eSCGameEntityTypeSpecial, SCTerrainUnlockManager.SCSpecialTerrainGroups.eSCScratchCards);
 							if (objectList.Count > 0 && objectList[0].GetObjectState () > SCGameObjectStates.eSCGameObjectStateZero) {
 								SCAudioManager.SC_PLAY_SFX("tap");
 								SCUserInterfaceManager.Instance ().ShowSpecialObjectOfType (entitySubType, objectList[0].GetObjectID ());
@@ -434,7 +434,7 @@ namespace StarChef{
 						{
 								SCAudioManager.SC_PLAY_SFX("sfx_store_tap");
 								// 20 is the unlock level only when the entity cannot be found.
-								int unlockLevel = (int)20; 
+								int unlockLevel = 20; 
 								SCGameEntity entityFortune =SCGameEntityManager.Instance.GetGameEntity(10118);
 								if( entityFortune != null){
 									unlockLevel = entityFortune.GetUnlockLevel();
@@ -537,11 +537,11 @@ namespace StarChef{
 					else {
 						// Pool party handling applies only to objects in the unlocked pool party
 						// terrain group; any other tap checks for a locked area.
-						if (mCurrentObject.GetTerrainGroupID () == (int)SCTerrainUnlockManager.SCSpecialTerrainGroups.eSCSpecialTerrainPoolParty && SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked (SCTerrainUnlockManager.SCSpecialTerrainGroups.eSCSpecialTerrainPoolParty)) {
+						if (mCurrentObject.GetTerrainGroupID () == SCTerrainUnlockManager.SCSpecialTerrainGroups.eSCSpecialTerrainPoolParty && SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked (SCTerrainUnlockManager.SCSpecialTerrainGroups.eSCSpecialTerrainPoolParty)) {
 							int terrainGroupID = SCTerrainUnlockManager.Instance.GetTerrainGroupIDForTouchPoint (inTouchPoint);
 							//Pool Tiles  =21
 							//The last condition after "|| (" is for leaky valve as to when party is active and player taps on valve chance to move to pool state...it doesn't
-							if (terrainGroupID == (int)SCTerrainUnlockManager.SCSpecialTerrainGroups.eSCSpecialTerrainPoolParty || (entity != null && ((entity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeDecorative && entity.GetEntitySubType() == 37) || 
+							if (terrainGroupID == SCTerrainUnlockManager.SCSpecialTerrainGroups.eSCSpecialTerrainPoolParty || (entity != null && ((entity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeDecorative && entity.GetEntitySubType() == 37) || 
 				(entity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypePoolPartyGuest || entity.GetEntityID() == 10156)))) {
 								SCUserPoolPartyInfo poolPartyInfo = SCUserDetailsManager.Instance.GetPoolPartyInfo();
 									switch(poolPartyInfo.GetState()) {

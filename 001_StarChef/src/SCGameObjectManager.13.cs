@@ -30,7 +30,7 @@ namespace StarChef
 
 				// Collectibles can be picked up only while the manager is idle. The store, help
 				// and vehicle branches below do not check the state.
-				if( (int)mGameObjectManagerState == (int)SCGameObjectManagerStates.Idle )
+				if(mGameObjectManagerState == (int)SCGameObjectManagerStates.Idle )
 				{
 					if( lEntityType == SCGameEntityTypes.eSCGameEntityTypeTerrain )
 					{

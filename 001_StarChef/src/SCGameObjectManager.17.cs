@@ -572,9 +572,9 @@ namespace StarChef
 			
 			// A single locked tile, or an unlocked tile outside the entity's allowed region,
 			// rejects the whole placement. Only a footprint where every tile passes returns true.
-			for (int i = (int)0 - gap; i < (int)objSize.width + gap; ++i)
+			for (int i = 0 - gap; i < (int)objSize.width + gap; ++i)
 			{
-				for (int j = (int)0 - gap; j < (int)objSize.height + gap; ++j)
+				for (int j = 0 - gap; j < (int)objSize.height + gap; ++j)
 				{
 					CPoint point = CGeometry.CPointMake (inTileCoord.x - i, inTileCoord.y - j);
 					
@@ -651,7 +651,7 @@ namespace StarChef
 
             // Having the item in stock is enough on its own. Coins are only checked as the
             // alternative, so a stocked item is placed even when the player cannot afford it.
-            if (SCUserDetailsManager.Instance.GetCoinsCount() >= (int)gameEntity.GetPriceCoins() || numberOfGameObjInStock > 0)
+            if (SCUserDetailsManager.Instance.GetCoinsCount() >= gameEntity.GetPriceCoins() || numberOfGameObjInStock > 0)
             {
 				SCWallObject wallObj = mCurrentObject as SCWallObject;
 				
@@ -693,7 +693,7 @@ namespace StarChef
 						viewFrame.origin.y = viewFrame.origin.y + (viewFrame.size.height /2);
 						// Decor points are credited before the coins are spent, and both happen
 						// only on the coin path.
-						SCUserDetailsManager.Instance.AddToDecorPoints((int)gameEntity.GetDecorPoint());
+						SCUserDetailsManager.Instance.AddToDecorPoints(gameEntity.GetDecorPoint());
 						SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowDecorPointsCollectingAnimation(viewFrame.origin, gameEntity.GetDecorPoint());
 						SCUserDetailsManager.Instance.SpendCoins(coinsNeededForPlace);
 					}
@@ -732,7 +732,7 @@ namespace StarChef
 						CRect viewFrame = SCUserInterfaceManager.Instance().GetUIRect(floorObj.GetRenderElementRef().GetTouchRect());
 						viewFrame.origin.x = viewFrame.origin.x + (viewFrame.size.width /2);
 						viewFrame.origin.y = viewFrame.origin.y + (viewFrame.size.height /2);
-						SCUserDetailsManager.Instance.AddToDecorPoints((int)gameEntity.GetDecorPoint());
+						SCUserDetailsManager.Instance.AddToDecorPoints(gameEntity.GetDecorPoint());
 						SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowDecorPointsCollectingAnimation(viewFrame.origin, gameEntity.GetDecorPoint());
 						SCUserDetailsManager.Instance.SpendCoins(coinsNeededForPlace);
 					}
@@ -1193,7 +1193,7 @@ namespace StarChef
 		public int GetObjectCountOfEntity(SCGameEntity inEntity)
 		{
 			int count = 0;
-			List <SCGameObject> gameObjectsList = GetGameObjectsOfEntitySubType((SCGameEntityTypes)inEntity.GetEntityType(),
+			List <SCGameObject> gameObjectsList = GetGameObjectsOfEntitySubType(inEntity.GetEntityType(),
 			                                                       inEntity.GetEntitySubType(),false);
 			for (int j = 0 ; j < gameObjectsList.Count; j++)
 			{

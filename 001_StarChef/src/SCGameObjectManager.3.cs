@@ -53,7 +53,7 @@ namespace StarChef
 					continue;
 				}
 				// We do not need the production lane table to be saved!
-				if(lGameEntityType == SCGameEntityTypes.eSCGameEntityTypeAppliance && ( lSubType == (uint)SCApplianceTypes.eSCApplianceTypeProductionLaneTable2x2 
+				if(lGameEntityType == SCGameEntityTypes.eSCGameEntityTypeAppliance && ( lSubType == SCApplianceTypes.eSCApplianceTypeProductionLaneTable2x2
 			      || lSubType == (uint)SCApplianceTypes.eSCApplianceTypeProductionLaneTable2x3))
 				{
 					continue;
@@ -187,7 +187,7 @@ namespace StarChef
 					
 					// Zero or negative values of optional fields are left out of the save, so the
 					// loader must treat a missing key as the default.
-					if( (int)lObject.GetObjectState() != 0)
+					if(lObject.GetObjectState() != 0)
 					{
 						lObjectDict.Add("o_state", (int)lObject.GetObjectState());
 					}
@@ -233,8 +233,8 @@ namespace StarChef
 					if(lReplaceableObject != null)
 					{
 						lObjectDict.Add("object_placement_group_id", lReplaceableObject.GetObjectGroupID());
-						lObjectDict.Add("base_pattern_id", (int)lReplaceableObject.GetBasePatternID());
-						lObjectDict.Add("special_pattern_id", (int)lReplaceableObject.GetSpecialPatternID());
+						lObjectDict.Add("base_pattern_id", lReplaceableObject.GetBasePatternID());
+						lObjectDict.Add("special_pattern_id", lReplaceableObject.GetSpecialPatternID());
 					}
 					
 					// StorageObject properties
@@ -252,11 +252,11 @@ namespace StarChef
                 	{
                 		// Only microwaves count toward appl_cnt. Grill and oven still have their
                 		// cooking data saved.
-                		if(lSubType == ((uint)SCApplianceTypes.eSCApplianceTypeStandardMicroWave) || 
-                            lSubType == ((uint)SCApplianceTypes.eSCApplianceTypeStandardGrill) || 
-                            lSubType == ((uint)SCApplianceTypes.eSCApplianceTypeStandardOven))
+                		if(lSubType == SCApplianceTypes.eSCApplianceTypeStandardMicroWave || 
+                            lSubType == SCApplianceTypes.eSCApplianceTypeStandardGrill || 
+                            lSubType == SCApplianceTypes.eSCApplianceTypeStandardOven)
                 		{
-							if(lSubType == ((uint)SCApplianceTypes.eSCApplianceTypeStandardMicroWave) )
+							if(lSubType == SCApplianceTypes.eSCApplianceTypeStandardMicroWave)
 								lApplianceCount++;
 							
                 			// This is a hard cast, so an appliance of these subtypes that is not

@@ -113,8 +113,8 @@ namespace StarChef
 
                             // Touch begin and touch end both go to the tile map scene, which
                             // decides what the touch means.
-                            lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
-                            lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
+                            lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
+                            lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
 
                             lPropModelControlElement.SetIsActive(true);
                         }
@@ -189,8 +189,8 @@ namespace StarChef
                             lControl = lStoredElement.gameObject.AddComponent<CControlElement>();
                         }
 
-                        lControl.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
-                        lControl.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
+                        lControl.AddTarget(mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
+                        lControl.AddTarget(mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
 
                         lControl.SetIsActive(true);
 
@@ -466,8 +466,8 @@ namespace StarChef
                         // never made touchable stays untouchable.
                         if (lControl != null)
                         {
-                            lControl.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
-                            lControl.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
+                            lControl.AddTarget(mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
+                            lControl.AddTarget(mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
 
                             lControl.SetIsActive(true);
                         }
@@ -580,8 +580,8 @@ namespace StarChef
                         {
                             lPropModelControlElement = lStoredElement.gameObject.AddComponent<CControlElement>();
                         }
-                        lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
-                        lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
+                        lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
+                        lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
 
                         lPropModelControlElement.SetIsActive(true);
 
@@ -628,8 +628,8 @@ namespace StarChef
                         {
                             lPropModelControlElement = lStoredElement.gameObject.AddComponent<CControlElement>();
                         }
-                        lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
-                        lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
+                        lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
+                        lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
 
                         lPropModelControlElement.SetIsActive(true);
 
@@ -706,8 +706,8 @@ namespace StarChef
                         {
                             lPropModelControlElement = lStoredElement.gameObject.AddComponent<CControlElement>();
                         }
-                        lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
-                        lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
+                        lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
+                        lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
 
                         lPropModelControlElement.SetIsActive(true);
 
@@ -759,8 +759,8 @@ namespace StarChef
                         {
                             lPropModelControlElement = lStoredElement.gameObject.AddComponent<CControlElement>();
                         }
-                        lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
-                        lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
+                        lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
+                        lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
 
                         lPropModelControlElement.SetIsActive(true);
 
@@ -865,9 +865,9 @@ namespace StarChef
                                     }
 
 
-                                    lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchBeginEvent,
+                                    lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchBeginEvent,
                                             CTouchEventType.CTouchBegin);
-                                    lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchEndEvent,
+                                    lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchEndEvent,
                                             CTouchEventType.CTouchEnd);
 
                                     lPropModelControlElement.SetIsActive(true);
@@ -1075,9 +1075,9 @@ namespace StarChef
 
                         if (lPropModelControlElement != null)
                         {
-                            lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchBeginEvent,
+                            lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchBeginEvent,
                                     CTouchEventType.CTouchBegin);
-                            lPropModelControlElement.AddTarget((CControlElement.TouchHandler)mTilemapScene.HandleTouchEndEvent,
+                            lPropModelControlElement.AddTarget(mTilemapScene.HandleTouchEndEvent,
                                     CTouchEventType.CTouchEnd);
 
                             lPropModelControlElement.SetIsActive(true);

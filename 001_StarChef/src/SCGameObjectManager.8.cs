@@ -369,7 +369,7 @@ namespace StarChef
                         List<CRenderElement> subRenders = textEle.GetSubElements();
                         for (int i = 0; i < subRenders.Count; i++)
                         {
-                            CRenderElement subRender = subRenders[i] as CRenderElement;
+                            CRenderElement subRender = subRenders[i];
                             subRender.SetIsVisible(true);
                         }
                         for (int animOpPlaceCounter = 0; animOpPlaceCounter < animationInfos.Count; animOpPlaceCounter++)

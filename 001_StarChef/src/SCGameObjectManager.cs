@@ -202,7 +202,7 @@ namespace StarChef
         public uint GetUniqueObjectId(SCGameEntity inEntity)
         {
             uint uniqueId = 0;
-            SCGameEntityTypes entityType = (SCGameEntityTypes)inEntity.GetEntityType();
+            SCGameEntityTypes entityType = inEntity.GetEntityType();
             uint entitySubType = inEntity.GetEntitySubType();
 
             // Objects matching this test draw ids from the static counter, which starts at 1000,
@@ -235,7 +235,7 @@ namespace StarChef
 
         public void CheckAndUpdatedUniqueObjectId(SCGameEntity inEntity, uint inObjectID)
         {
-            SCGameEntityTypes entityType = (SCGameEntityTypes)inEntity.GetEntityType();
+            SCGameEntityTypes entityType = inEntity.GetEntityType();
             uint entitySubType = inEntity.GetEntitySubType();
             // This static test matches the one in GetUniqueObjectId, so a loaded id advances the
             // same counter that new ids of that kind are issued from.
@@ -402,7 +402,7 @@ namespace StarChef
                 {
                     foreach (var gameObject in gameEntity.Value)
                     {
-                        SCGameObject var_gameObject = gameObject as SCGameObject;
+                        SCGameObject var_gameObject = gameObject;
                         if (var_gameObject != null)
                         {
                             retGameObjects.Add(var_gameObject);
@@ -427,12 +427,12 @@ namespace StarChef
 				Dictionary<SCGameEntity, List<SCGameObject>> gameEntityList = mGameObjectTypeMap[(uint)inGameEntity];
                 foreach (var gameEntity in gameEntityList)
                 {
-					SCGameEntity var_gameEntity = gameEntity.Key as SCGameEntity;
+					SCGameEntity var_gameEntity = gameEntity.Key;
 					if(var_gameEntity.GetEntitySubType() == inEntitySubType)
                     {
                         foreach (var gameObject in gameEntity.Value)
                         {
-                            SCGameObject var_gameObject = gameObject as SCGameObject;
+                            SCGameObject var_gameObject = gameObject;
                             if (var_gameObject != null)
                             {
                                 if(!onlyPurchased || (onlyPurchased && var_gameObject.IsPurchased()))
@@ -457,12 +457,12 @@ namespace StarChef
                 Dictionary<SCGameEntity, List<SCGameObject>> gameEntityList = mGameObjectTypeMap[(uint)inGameEntity];
                 foreach (var gameEntity in gameEntityList)
                 {
-                    SCGameEntity var_gameEntity = gameEntity.Key as SCGameEntity;
+                    SCGameEntity var_gameEntity = gameEntity.Key;
                     if (var_gameEntity.GetEntitySubType() == inEntitySubType && var_gameEntity.GetEntityID() == inEntityId)
                     {
                         foreach (var gameObject in gameEntity.Value)
                         {
-                            SCGameObject var_gameObject = gameObject as SCGameObject;
+                            SCGameObject var_gameObject = gameObject;
                             if (var_gameObject != null)
                             {
                                 retGameObjects.Add(var_gameObject);
@@ -515,7 +515,7 @@ namespace StarChef
                 {
                     foreach (var gameObject in gameEntityList[gameEntity])
                     {
-                        SCGameObject var_gameObject = gameObject as SCGameObject;
+                        SCGameObject var_gameObject = gameObject;
                         if (var_gameObject != null)
                         {
                             retObjectList.Add(var_gameObject);
@@ -540,7 +540,7 @@ namespace StarChef
 	                {
 	                    foreach (var gameObject in gameEntity.Value)
 	                    {
-	                        SCGameObject var_gameObject = gameObject as SCGameObject;
+	                        SCGameObject var_gameObject = gameObject;
 	                        if (var_gameObject != null && var_gameObject.GetTerrainGroupID() == inTerrainGroupId)
 	                        {
 	                            retGameObjects.Add(var_gameObject);
@@ -564,12 +564,12 @@ namespace StarChef
 				{
 					foreach (var gameEntity in gameEntityList)
 	                {
-						SCGameEntity var_gameEntity = gameEntity.Key as SCGameEntity;
+						SCGameEntity var_gameEntity = gameEntity.Key;
 						if(var_gameEntity.GetEntitySubType() == inEntitySubType)
 	                    {
 	                        foreach (var gameObject in gameEntity.Value)
 	                        {
-	                            SCGameObject var_gameObject = gameObject as SCGameObject;
+	                            SCGameObject var_gameObject = gameObject;
 	                            if (var_gameObject != null && var_gameObject.GetTerrainGroupID() == inTerrainGroupId && var_gameObject.GetRetainCount() >= 0)
 	                            {
 	                                retGameObjects.Add(var_gameObject);

@@ -166,11 +166,11 @@ namespace StarChef
 		/// turn without end. The first call, with index 0, shows line 1 rather than line 0.
 		/// </summary>
 		public void UpdateSparkleAnimation(object inObject) {
-			renderElement.ChildWithTag((uint)((int)SCInAppGeneralOfferSceneTags.ID_OFFER_IAP_LINE1_SPRKL + mSparkleIndex)).SetIsVisible(false);
+			renderElement.ChildWithTag((int)SCInAppGeneralOfferSceneTags.ID_OFFER_IAP_LINE1_SPRKL + mSparkleIndex).SetIsVisible(false);
 			mSparkleIndex = (mSparkleIndex+1)%5;
-		    CRenderElement sp = renderElement.ChildWithTag((uint)((int)SCInAppGeneralOfferSceneTags.ID_OFFER_IAP_LINE1_SPRKL + mSparkleIndex));
+		    CRenderElement sp = renderElement.ChildWithTag((int)SCInAppGeneralOfferSceneTags.ID_OFFER_IAP_LINE1_SPRKL + mSparkleIndex);
 			sp.ClearGraphics();
-            CAnimatorHelper star_anim = SCSchemaManager.Instance.LoadAnimationForElement(sp, ((MonoBehaviour)renderElement.GetParentElement()).gameObject.GetComponent<CRenderScene>(), "ui/sparkle_anim", string.Empty, @"assets/images/ui_graphics/level_up", false, 1, new Neuron.AniamtionSelector(UpdateSparkleAnimation));
+            CAnimatorHelper star_anim = SCSchemaManager.Instance.LoadAnimationForElement(sp, renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>(), "ui/sparkle_anim", string.Empty, @"assets/images/ui_graphics/level_up", false, 1, new Neuron.AniamtionSelector(UpdateSparkleAnimation));
 			star_anim.AlwaysPlay = true;
 		}
 		

@@ -879,7 +879,7 @@ namespace StarChef
 
                 if (chefHatCnt > 0)
                 {
-                    uint discount = (uint)chefHatsStore.GetChefHatsDiscount();
+                    uint discount = chefHatsStore.GetChefHatsDiscount();
                     // Same bonus rule as goodies. For example, 10 hats with a 50% discount gives
                     // 15.
                     uint finalChefHatCnt = (uint)(chefHatCnt * (1.0 + discount / 100.0));
@@ -893,7 +893,7 @@ namespace StarChef
 
 						SCUserDetailsManager.Instance.AddChefHats(chefHatsStore.GetChefHatsID(), (int)finalChefHatCnt);
                         SCEventManager.Instance.SendChefHatSourceEvent((int)SCEventNames.CHEF_HAT_SOURCE.BOUGHT, (int)finalChefHatCnt, chefHatsStore.GetChefHatsID());
-                        SCUserDetailsManager.Instance.SpendCash((int)chefHatsStore.GetChefHatsCost(), true);
+                        SCUserDetailsManager.Instance.SpendCash(chefHatsStore.GetChefHatsCost(), true);
 
                         mChefHatsId = chefHatsStore.GetChefHatsID();
                         mChefHatsValue = (int)finalChefHatCnt;
@@ -913,9 +913,9 @@ namespace StarChef
                         SCUserStateManager.Instance.SaveUserStateForPlayer(false, false);
 
                         string productID = chefHatsStore.GetChefHatsStoreID();
-                        SCEventManager.Instance.SendVirtualItemPurchaseEvent(productID, SCEventNames.VIRTUAL_CURRENCY_CASH, (int)chefHatsStore.GetChefHatsCost(), 1);
+                        SCEventManager.Instance.SendVirtualItemPurchaseEvent(productID, SCEventNames.VIRTUAL_CURRENCY_CASH, chefHatsStore.GetChefHatsCost(), 1);
                         SCEventManager.Instance.SendSimplePurchaseEvent((int)SCEventNames.IAP_PURCHASE_TYPE.CHEF_HATS, productID, -1);
-                        SCEventManager.Instance.SendCashSinksByLevelEvent((int)SCEventNames.CASH_SINK_REASON.BOUGHT_CHEF_HATS, (int)chefHatsStore.GetChefHatsCost());
+                        SCEventManager.Instance.SendCashSinksByLevelEvent((int)SCEventNames.CASH_SINK_REASON.BOUGHT_CHEF_HATS, chefHatsStore.GetChefHatsCost());
                     }
                     else {
                         SelectTab(SCInAppTabNames.eSCInAppTabCash);

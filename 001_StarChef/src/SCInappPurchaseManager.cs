@@ -895,7 +895,7 @@ namespace StarChef {
 					int packID				= Convert.ToInt32(strPackID);
 					SCEventManager.Instance.SendIndividualInAppEvents(2, packID, SCUserDetailsManager.Instance.GetCoinsCount(), 0);
 								
-					uint coinDiscount		= (uint)coinStore.GetDiscountPercent();
+					uint coinDiscount		= coinStore.GetDiscountPercent();
 					uint userLvl			= SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 					uint coin				= (uint)(coinStore.GetCoinCount(userLvl) * (1.0 + coinDiscount / 100.0));
 

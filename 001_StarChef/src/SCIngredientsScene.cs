@@ -1169,7 +1169,7 @@ namespace StarChef
                     if(!isCoverFlowAnimating)
                     {
                         SCAudioManager.SC_PLAY_SFX("tap");
-                        CListElement listElement = controlElement.gameObject.GetComponent <CListElement>() as CListElement;      
+                        CListElement listElement = controlElement.gameObject.GetComponent <CListElement>();      
                         CPoint selectedIndex = listElement.GetCurrentIndex();
                         ShowIngredientsForRecipeAtIndex(selectedIndex);
                         RefreshRecipeList();
@@ -1182,7 +1182,7 @@ namespace StarChef
                     if(!isCoverFlowAnimating)
                     {
                         SCAudioManager.SC_PLAY_SFX("tap");
-                        CListElement listElement = controlElement.gameObject.GetComponent <CListElement>() as CListElement;      
+                        CListElement listElement = controlElement.gameObject.GetComponent <CListElement>();      
                         CPoint selectedIndex = listElement.GetCurrentIndex();
                         ShowSelectedIngredientInCoverFlow(selectedIndex);
                     }
@@ -1192,7 +1192,7 @@ namespace StarChef
                 {
                     SCAudioManager.SC_PLAY_SFX("tap");
                     // Show info panel
-                    COnOffControl infoControl = controlElement.gameObject.GetComponent<COnOffControl>() as COnOffControl;      
+                    COnOffControl infoControl = controlElement.gameObject.GetComponent<COnOffControl>();      
                     SetInfoTabState(!infoControl.GetState(),true);
                 }
                     break;

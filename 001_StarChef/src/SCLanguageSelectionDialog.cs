@@ -188,7 +188,7 @@ public class SCLanguageSelectionDialog : MonoBehaviour, CListElementDelegate
         CSize itemSize = CGeometry.CSizeZero;
         // Item size comes from the same schema used to build each item, so layout and content stay
         // in step.
-        itemSize = (CSize)SCSchemaManager.Instance.GetSizeForSceneSchema("main_ui/language_list");
+        itemSize = SCSchemaManager.Instance.GetSizeForSceneSchema("main_ui/language_list");
         return itemSize;
     }
 	

@@ -174,7 +174,7 @@ namespace StarChef
 
             //set up unlocked items list
             mUnlockedItems = SCGameLevelConfigManager.Instance().GetDetailsOfLevel(level).GetLevelUnlockedEntities();
-            SCGameEntity Prawn=SCGameEntityManager.Instance.GetGameEntity((uint)SCDefaults.SC_PRAWN_ITEM_ID); // Prawn
+            SCGameEntity Prawn=SCGameEntityManager.Instance.GetGameEntity(SCDefaults.SC_PRAWN_ITEM_ID); // Prawn
             List<uint> removeList=new List<uint>(); 
             List<uint> removeList1=new List<uint>();  
             for(int j=0;j<mUnlockedItems.Count;j++)
@@ -415,11 +415,11 @@ namespace StarChef
             CRenderElement itemElement = null; 
             if(maxItemIsOdd)
             {
-                itemElement = renderElement.ChildWithTag((uint)(1051 + mItemCount));
+                itemElement = renderElement.ChildWithTag(1051 + mItemCount);
             }
             else
             {
-                itemElement = renderElement.ChildWithTag((uint)(1041 + mItemCount));
+                itemElement = renderElement.ChildWithTag(1041 + mItemCount);
             }
             itemElement.SetIsVisible(true);
             CRenderElement unlockedItemElement = itemElement.ChildWithTag(4208);
@@ -464,11 +464,11 @@ namespace StarChef
             CRenderElement itemElement = null; 
             if(maxItemIsOdd)
             {
-                itemElement = renderElement.ChildWithTag((uint)(1051 + mItemCount));
+                itemElement = renderElement.ChildWithTag(1051 + mItemCount);
             }
             else
             {
-                itemElement = renderElement.ChildWithTag((uint)(1041 + mItemCount));
+                itemElement = renderElement.ChildWithTag(1041 + mItemCount);
             }
             itemElement.SetIsVisible(true);
             CRenderElement unlockedItemElement = itemElement.ChildWithTag(4208);
@@ -506,11 +506,11 @@ namespace StarChef
             CRenderElement itemElement = null; 
             if(maxItemIsOdd)
             {
-                itemElement = renderElement.ChildWithTag((uint)(1051 + mItemCount));
+                itemElement = renderElement.ChildWithTag(1051 + mItemCount);
             }
             else
             {
-                itemElement = renderElement.ChildWithTag((uint)(1041 + mItemCount));
+                itemElement = renderElement.ChildWithTag(1041 + mItemCount);
             }
             itemElement.SetIsVisible(true);
             CRenderElement unlockedItemElement = itemElement.ChildWithTag(4208);

@@ -55,7 +55,7 @@ namespace StarChef
 					mPresentState = SCLineCookStateTypes.eSCLineCookStateWalking;
 					
 					SCCharacterObject character = (SCCharacterObject)SCGameObjectManager.Instance.GetGameObjectFromId (inMsg.GetReceiverId ());
-					SCGameEntity charEntity = (SCGameEntity)character.GetGameEntityRef ();
+					SCGameEntity charEntity = character.GetGameEntityRef();
 					
 					int charSpeed = charEntity.GetMoveSpeed ();
 					
@@ -84,7 +84,7 @@ namespace StarChef
 					mPresentState = SCLineCookStateTypes.eSCLineCookStateWalking;
 					
 					SCCharacterObject character = (SCCharacterObject)SCGameObjectManager.Instance.GetGameObjectFromId (inMsg.GetReceiverId ());
-					SCGameEntity charEntity = (SCGameEntity)character.GetGameEntityRef ();
+					SCGameEntity charEntity = character.GetGameEntityRef();
 					
 					int charSpeed = charEntity.GetMoveSpeed ();
 					
@@ -116,7 +116,7 @@ namespace StarChef
 				
 				if (inMsg.GetId () == SCMessagesID.eSCMessageLineCookDoWork) {
 					SCCharacterObject character = (SCCharacterObject)SCGameObjectManager.Instance.GetGameObjectFromId (inMsg.GetReceiverId ());
-					SCGameEntity charEntity = (SCGameEntity)character.GetGameEntityRef ();
+					SCGameEntity charEntity = character.GetGameEntityRef();
 					
 					// The chop cook reports cutting done after one full play of the current
 					// expression, so the chop animation runs exactly once before leaving the
@@ -146,7 +146,7 @@ namespace StarChef
 				
 				if (inMsg.GetId () == SCMessagesID.eSCMessageLineCookMoveToAppliance) {
 					SCCharacterObject character = (SCCharacterObject)SCGameObjectManager.Instance.GetGameObjectFromId (inMsg.GetReceiverId ());
-					SCGameEntity charEntity = (SCGameEntity)character.GetGameEntityRef ();
+					SCGameEntity charEntity = character.GetGameEntityRef();
 					
 					int charSpeed = charEntity.GetMoveSpeed ();
 					
@@ -207,7 +207,7 @@ namespace StarChef
 		public void LineCookReachedStorage (object inObj)
 		{
 			SCCharacterObject lineCook = (SCCharacterObject)SCGameObjectManager.Instance.GetGameObjectFromId (mLineCookID);
-			SCGameEntity lineCookEntity = (SCGameEntity)lineCook.GetGameEntityRef ();
+			SCGameEntity lineCookEntity = lineCook.GetGameEntityRef();
 						
 			SCCookingStationObject destStorage = (SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectFromId (lineCook.GetTableID ());
 			
@@ -297,7 +297,7 @@ namespace StarChef
 						// graphics leave only the cook's skin visible in each slot.
 						CRenderElement animObject = tableItemElement.ChildWithTag (animTags [j], false);
 						
-						if (animObject != (CRenderElement)null) {
+						if (animObject != null) {
 							animObject.SetIsVisible (true);
 							animObject.SetColor (SCDefaults.SC_CLEAR_COLOR);
 							animObject.ClearGraphics ();
@@ -359,7 +359,7 @@ namespace StarChef
 					for (int j = 0; j < animTags.Count; j++) {
 						CRenderElement animObject = tableItemElement.ChildWithTag (animTags [j]);
 						
-						if (animObject != (CRenderElement)null) {
+						if (animObject != null) {
 							CRenderElement characterSkin = animObject.ChildWithTag (SCDefaults.SC_OBJECT_ITEM_ELE_TAG);
 							
 							// The skin is fetched before the slot's children are removed, so it
@@ -387,7 +387,7 @@ namespace StarChef
 						for (int i = 0; i < value.Count; i++) {
 							CRenderElement objectPlace = tableItemElement.ChildWithTag (value [i], false);
 							
-							if (objectPlace != (CRenderElement)null) {
+							if (objectPlace != null) {
 								objectPlace.SetIsVisible (true);
 							}
 						}
@@ -397,12 +397,12 @@ namespace StarChef
 				// The cook walks back to the same offset tile used when it approached the table.
 				CPoint choppingTilePos = table.GetTilePosition ();
 				
-				SCUtilityItem entity = (SCUtilityItem)tableObject;
+				SCUtilityItem entity = tableObject;
 				CSize choppingTableDimension = entity.GetDimension ();
 				choppingTilePos.x -= choppingTableDimension.width;
 				choppingTilePos.y -= choppingTableDimension.height;
 				
-				SCGameEntity charEntity = (SCGameEntity)character.GetGameEntityRef ();
+				SCGameEntity charEntity = character.GetGameEntityRef();
 
 				int charSpeed = charEntity.GetMoveSpeed ();
 				

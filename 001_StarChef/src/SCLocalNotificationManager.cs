@@ -143,7 +143,7 @@ namespace StarChef
 			bool retVal = true;
 			if(mNotificationEnableList.ContainsKey(inId))
 			{
-				retVal = (bool)mNotificationEnableList[inId];
+				retVal = mNotificationEnableList[inId];
 			}
 			return retVal;
 		}

@@ -204,7 +204,7 @@ public int CheckLoginDayStatus(double inPreviousTime, double inCurrentTime)
 					SCGameEntity lGameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)lRecipeId);
 					if (lGameEntity != null) {
 						int lUnlocklevel = lGameEntity.GetUnlockLevel();
-						if ((lUnlocklevel > (lEntityLevel - 30)) && (lUnlocklevel <= (int)lEntityLevel)) {
+						if ((lUnlocklevel > (lEntityLevel - 30)) && (lUnlocklevel <= lEntityLevel)) {
 							lRewardRecipeIds.Add((int)lGameEntity.GetEntityID());	
 						}
 					}
@@ -215,7 +215,7 @@ public int CheckLoginDayStatus(double inPreviousTime, double inCurrentTime)
 					// Ignore Void
 					if (lKeyValuePair.Value != null && lKeyValuePair.Value.GetEntitySubType() != SCUtilityTypes.eSCUtilityTypeVoid) {
 						uint lUnlocklevel = (uint) lKeyValuePair.Value.GetUnlockLevel();
-						if ((lUnlocklevel > (lEntityLevel - 30)) && (lUnlocklevel <= (int)lEntityLevel)) {
+						if ((lUnlocklevel > (lEntityLevel - 30)) && (lUnlocklevel <= lEntityLevel)) {
 							lRewardRecipeIds.Add((int)lKeyValuePair.Value.GetEntityID());	
 						}
 					}
@@ -239,7 +239,7 @@ public int CheckLoginDayStatus(double inPreviousTime, double inCurrentTime)
 		{
 			int lRewardType = 0;
 			 
-			int lConsecutiveDays = (int)SCUserDetailsManager.Instance.GetDailyBonusConsecutiveLoginCount();
+			int lConsecutiveDays = SCUserDetailsManager.Instance.GetDailyBonusConsecutiveLoginCount();
 			int lSelectedRewardID = 0;
 			int lCurrentLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 

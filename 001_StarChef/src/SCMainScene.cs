@@ -783,7 +783,7 @@ namespace StarChef
 		public void LoaderDidFaded (CAnimation inAimation)
 		{
 			if (null != inAimation) {
-				CAnimation mCurAnim = (CAnimation)(inAimation);
+				CAnimation mCurAnim = inAimation;
 				CRenderElement mDelegate = mCurAnim.GetAnimationReceiver ();
 				// Only the loader's own fade releases it and resets the stage and percent to zero.
 				if (mInitialLoadingElelment.renderElement == mDelegate) {
@@ -918,7 +918,7 @@ namespace StarChef
 				SCGameTimeManager.Instance ().CheckAndShowHasTimeDiffAlert ();
 			} 
 			else if ( mTag == 121 ) {
-				SCMainScene mMainScene =  (( CRenderScene )(CSceneManager.Instance().CurrentScene())).gameObject.GetComponent <SCMainScene> ();
+				SCMainScene mMainScene = CSceneManager.Instance().CurrentScene().gameObject.GetComponent <SCMainScene> ();
 				if ( null != mMainScene ) {
 					mMainScene.SyncToServerTime ( true );					
 				} 
@@ -988,7 +988,7 @@ namespace StarChef
 				break;
 			case 123:
 				if ( mCancelStatus == 0 ) {
-					SCMainScene mMainScene =  (( CRenderScene )(CSceneManager.Instance().CurrentScene())).gameObject.GetComponent <SCMainScene> ();
+					SCMainScene mMainScene = CSceneManager.Instance().CurrentScene().gameObject.GetComponent <SCMainScene> ();
 					if ( null != mMainScene ) {
 						mMainScene.SyncToServerTime ( true );					
 					} 
@@ -1013,7 +1013,7 @@ namespace StarChef
 					if (!SCNetworkInterface.Instance().IsConnectedToNetwork()) {
 						SCGameTimeManager.Instance ().CheckForInet (true);
 					} else {
-						SCMainScene mMainScene =  (( CRenderScene )(CSceneManager.Instance().CurrentScene())).gameObject.GetComponent <SCMainScene> ();
+						SCMainScene mMainScene = CSceneManager.Instance().CurrentScene().gameObject.GetComponent <SCMainScene> ();
 						if ( null != mMainScene ) {
 							mMainScene.SyncToServerTime ( false );					
 						} 
@@ -1034,7 +1034,7 @@ namespace StarChef
 			{
 				if ( mCancelStatus == 0 ) {
 					if ( mCancelStatus == 0 ) {					
-						SCMainScene mMainScene =  (( CRenderScene )(CSceneManager.Instance().CurrentScene())).gameObject.GetComponent <SCMainScene> ();
+						SCMainScene mMainScene = CSceneManager.Instance().CurrentScene().gameObject.GetComponent <SCMainScene> ();
 						if ( null != mMainScene ) {
 							mMainScene.SyncToServerTime ( false );					
 						} 
@@ -1045,7 +1045,7 @@ namespace StarChef
 			case 128: 
 			{
 				if ( mCancelStatus == 0 ) {
-					SCMainScene mMainScene =  (( CRenderScene )(CSceneManager.Instance().CurrentScene())).gameObject.GetComponent <SCMainScene> ();
+					SCMainScene mMainScene = CSceneManager.Instance().CurrentScene().gameObject.GetComponent <SCMainScene> ();
 					if ( null != mMainScene ) {
 						mMainScene.SyncToServerTime ( true );					 
 					} 
@@ -1056,7 +1056,7 @@ namespace StarChef
 			case 129:
 			{
 				if ( mCancelStatus == 0 ) {
-					SCMainScene mMainScene =  (( CRenderScene )(CSceneManager.Instance().CurrentScene())).gameObject.GetComponent <SCMainScene> ();
+					SCMainScene mMainScene = CSceneManager.Instance().CurrentScene().gameObject.GetComponent <SCMainScene> ();
 					if ( null != mMainScene ) {
 						mMainScene.SyncToServerTime ( false );					
 					} 
@@ -1065,7 +1065,7 @@ namespace StarChef
 				break;
 			}
 			case 131:
-				SCMainScene mCurrentMainScene = (( CRenderScene )(CSceneManager.Instance().CurrentScene())).gameObject.GetComponent <SCMainScene> ();
+				SCMainScene mCurrentMainScene = CSceneManager.Instance().CurrentScene().gameObject.GetComponent <SCMainScene> ();
 				if ( null != mCurrentMainScene ) {
 					SCUserInterfaceManager.Instance().GetUserInterfaceScene().UpdateUserProfileWithServerCredit( );
 				}
@@ -1101,7 +1101,7 @@ namespace StarChef
 			case 133:
 				if(mCancelStatus == 0)
 				{
-					SCMainScene mScene = (( CRenderScene )(CSceneManager.Instance().CurrentScene())).gameObject.GetComponent <SCMainScene> ();
+					SCMainScene mScene = CSceneManager.Instance().CurrentScene().gameObject.GetComponent <SCMainScene> ();
 					if ( null != mScene ) {
 						SCUserInterfaceManager.Instance().GetUserInterfaceScene().UpdateUserProfileGMECredit(
 							SCStarChefDelegate.Instance().getSTECashValue(),

@@ -1171,7 +1171,7 @@ namespace StarChef
                     //Starting in 0 + 5
                     int currentRecipe = arrayOffset + i;
 
-                    CRenderElement recipeItem = page.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemFirstListElement + ( uint )kSCMenuSceneLeftPageMaxItems + 1 + ( uint )i );
+                    CRenderElement recipeItem = page.ChildWithTag( ( uint )SCMenuViewSceneTags.eLink_MenuSceneItemFirstListElement + kSCMenuSceneLeftPageMaxItems + 1 + ( uint )i );
 
                     //If we have a recipe!
                     if( currentRecipe < currentRecipes.Count )
@@ -1427,25 +1427,25 @@ namespace StarChef
             {
                 case ( uint )SCMenuViewSceneTags.eLink_MenuSceneAppetizerTab:
                     
-                    COnOffControl onOffControl = renderElement.ChildWithTag< COnOffControl >( ( uint )mPreviousTab );
+                    COnOffControl onOffControl = renderElement.ChildWithTag< COnOffControl >(mPreviousTab);
                     onOffControl.SetState( false );
                     break;
 
                 case ( uint )SCMenuViewSceneTags.eLink_MenuSceneMainCourseTab:
                     
-                    COnOffControl onOffControl1 = renderElement.ChildWithTag< COnOffControl >( ( uint )mPreviousTab );
+                    COnOffControl onOffControl1 = renderElement.ChildWithTag< COnOffControl >(mPreviousTab);
                     onOffControl1.SetState( false );
                     break;
 
                 case ( uint )SCMenuViewSceneTags.eLink_MenuSceneDessertsTab:
 
-                    COnOffControl onOffControl2 = renderElement.ChildWithTag< COnOffControl >( ( uint )mPreviousTab );
+                    COnOffControl onOffControl2 = renderElement.ChildWithTag< COnOffControl >(mPreviousTab);
                     onOffControl2.SetState( false );
                     break;
 
                 case ( uint )SCMenuViewSceneTags.eLink_MenuSceneBeveragesTab:
 
-                    COnOffControl onOffControl3 = renderElement.ChildWithTag< COnOffControl >( ( uint )mPreviousTab );
+                    COnOffControl onOffControl3 = renderElement.ChildWithTag< COnOffControl >(mPreviousTab);
                     onOffControl3.SetState( false );
                     break;
             }

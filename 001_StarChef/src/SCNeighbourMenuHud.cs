@@ -450,7 +450,7 @@ namespace StarChef
 	
 			// Removes whichever element the fade ran on, which is the alert label created in
 			// ShowAlertText.
-			CRenderElement renderElement = animation.GetAnimationReceiver() as CRenderElement;
+			CRenderElement renderElement = animation.GetAnimationReceiver();
 			
 			renderElement.RemoveFromParent();
 		}

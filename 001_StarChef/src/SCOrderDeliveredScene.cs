@@ -68,7 +68,7 @@ namespace StarChef
 			if( !SCUtilities.IsDeviceIPad() && textElement != null )
 			{
 				// Outside iPad the header font is made 8 points smaller and moved down 20 units.
-				textElement.SetFontWithSize( textElement.GetFontName() , (uint)(textElement.GetFontSize() - 8) , true );
+				textElement.SetFontWithSize( textElement.GetFontName() , textElement.GetFontSize() - 8, true );
 				frame.origin.y += 20;
 			}
 			

@@ -269,7 +269,7 @@ namespace StarChef
                     newOrder = new SCOrder(tableSeatID);
                     
                     // Get the new Recipes
-                    int inRequiredRecipeCount = (int)tableObj.GetCustomersInArea().Count;
+                    int inRequiredRecipeCount = tableObj.GetCustomersInArea().Count;
 
                     List<int> newRecipes = SCGameStateManager.Instance.GetNewRecipes();
                     Dictionary<uint, uint> allCookedRecipes = SCGameStateManager.Instance.GetCookedRecipes();
@@ -646,7 +646,7 @@ namespace StarChef
                         // floor is 12 and the spread is 13.
                         if (orderGoalXP <= currentMinGoalXP)
                         {
-                            currentMinGoalXP = (int)(orderGoalXP / 2);
+                            currentMinGoalXP = orderGoalXP / 2;
                         }
 
                         int extraXP = orderGoalXP - currentMinGoalXP;
@@ -658,7 +658,7 @@ namespace StarChef
 
                         if (orderCoinsGoal <= currentMinGoalCoins)
                         {
-                            currentMinGoalCoins = (int)(orderCoinsGoal / 2);
+                            currentMinGoalCoins = orderCoinsGoal / 2;
                         }
 
                         int extraCoins = orderCoinsGoal - currentMinGoalCoins;
@@ -769,7 +769,7 @@ namespace StarChef
                         }
                         else
                         {
-                            int recipeID = GetRecipeToOrder(itemsInNewOrder, recentRecipes, (int)selectedClassIndex, classTimeLimit);
+                            int recipeID = GetRecipeToOrder(itemsInNewOrder, recentRecipes, selectedClassIndex, classTimeLimit);
                             deliverableRecipe.mRecipeID = 0;
                             if (recipeID > 0)
                             {
@@ -857,7 +857,7 @@ namespace StarChef
             {
                 uint tableId = tableObj.GetObjectID();
 
-                int inRequiredRecipeCount = (int)tableObj.GetCustomersInArea().Count;
+                int inRequiredRecipeCount = tableObj.GetCustomersInArea().Count;
 
                 List<int> newRecipes = SCGameStateManager.Instance.GetNewRecipes();
                 int curLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
@@ -1036,7 +1036,7 @@ namespace StarChef
                     }
                     else
                     {
-                        int recipeID = GetRecipeToOrderForGraden(itemsInNewOrder, recentRecipes, (int)selectedClassIndex, classTimeLimit);
+                        int recipeID = GetRecipeToOrderForGraden(itemsInNewOrder, recentRecipes, selectedClassIndex, classTimeLimit);
 
                         deliverableRecipe.mRecipeID = 0;
                         if (recipeID > 0)
@@ -1203,7 +1203,7 @@ namespace StarChef
 
                             ranks[i] = ranks[i] + 2;
 
-                            if (associatedGameItem.GetEntitySubType() == (uint)SCFarmItemTypes.eSCRareCrop || associatedGameItem.GetEntitySubType() == (uint)SCFarmItemTypes.eSCPremiumCrop)
+                            if (associatedGameItem.GetEntitySubType() == SCFarmItemTypes.eSCRareCrop || associatedGameItem.GetEntitySubType() == SCFarmItemTypes.eSCPremiumCrop)
                             {
                                 int otherOrTotalCount = 0;
                                 int curRecipeCount = 0;
@@ -1264,7 +1264,7 @@ namespace StarChef
                     // one.
                     if (!isCriteriaFound && curRecipeCookCount == 0 && curRecipeAlreadyOrdered == 0)
                     {
-                        ranks[i] = ranks[i] + (int)cookedRecipe.GetUnlockLevel();
+                        ranks[i] = ranks[i] + cookedRecipe.GetUnlockLevel();
                     }
                     else if (!isCriteriaFound)
                     {
@@ -1502,7 +1502,7 @@ namespace StarChef
 
                             ranks[i] = ranks[i] + 2;
 
-                            if (associatedGameItem.GetEntitySubType() == (uint)SCFarmItemTypes.eSCRareCrop || associatedGameItem.GetEntitySubType() == (uint)SCFarmItemTypes.eSCPremiumCrop)
+                            if (associatedGameItem.GetEntitySubType() == SCFarmItemTypes.eSCRareCrop || associatedGameItem.GetEntitySubType() == SCFarmItemTypes.eSCPremiumCrop)
                             {
                                 int otherOrTotalCount = 0;
                                 int curRecipeCount = 0;

@@ -182,7 +182,7 @@ namespace StarChef
 
             // Prices use the maximum sale price of the ordered item, so that entity must exist
             // when any slot is padded.
-            int orderedItem = (int)SCUserDetailsManager.Instance.GetOrderedItem();
+            int orderedItem = SCUserDetailsManager.Instance.GetOrderedItem();
 			SCGameEntity gameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)orderedItem);
 			// Random draws run for all three slots even when the slot is already filled.
 			for (int i = 0; i < 3; i++)

@@ -77,8 +77,8 @@ namespace StarChef {
             // current item.
             mListItemTapped = true ;
             // A tap outside the dialog uses the same tutorial-gated close as the close button.
-            dialogScene.m_BGTapHandle = ( DialogBGTapHandleOverrride )CloseDialog ;
-            dialogScene.m_CanCloseDialog = ( CanCloseDialogOverride )CanCloseDialog;
+            dialogScene.m_BGTapHandle = CloseDialog;
+            dialogScene.m_CanCloseDialog = CanCloseDialog;
         }
         
         /// <summary>

@@ -545,7 +545,7 @@ namespace StarChef {
 					if(aFreeBoosterPackMagicAnim != null) {
 						// Booster animations run only while this view is visible, and each plays
 						// only for its own active pack type.
-						if(renderElement.IsVisible() && anInfo.IsActive() && anInfo.IsOfType( (uint)SCBoosterPackTypes.eSCBoosterPackTypeFree )) {
+						if(renderElement.IsVisible() && anInfo.IsActive() && anInfo.IsOfType(SCBoosterPackTypes.eSCBoosterPackTypeFree)) {
 							aFreeBoosterPackMagicAnim.SetIsVisible( true );
 							aFreeBoosterPackMagicAnim.ResumeAnimations();
 						} else {
@@ -555,7 +555,7 @@ namespace StarChef {
 					}
 
 					if(aPurchasableBoosterPackMagicAnim != null) {
-						if(renderElement.IsVisible() && anInfo.IsActive() && anInfo.IsOfType( (uint)SCBoosterPackTypes.eSCBoosterPackTypePurchasable )) {
+						if(renderElement.IsVisible() && anInfo.IsActive() && anInfo.IsOfType(SCBoosterPackTypes.eSCBoosterPackTypePurchasable)) {
 							aPurchasableBoosterPackMagicAnim.SetIsVisible( true );
 							aPurchasableBoosterPackMagicAnim.ResumeAnimations();
 						} else {

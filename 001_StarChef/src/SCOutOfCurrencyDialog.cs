@@ -171,7 +171,7 @@ public class SCOutOfCurrencyDialog : MonoBehaviour
 	{
 		// The cash count is compared as long, so a large uint requirement is not turned negative
 		// by the int cast.
-		if (SCUserDetailsManager.Instance.GetCashCount() >= (long)mCashRequired)
+		if (SCUserDetailsManager.Instance.GetCashCount() >= mCashRequired)
 		{
 			SCAudioManager.SC_PLAY_SFX("sfx_instant_complete");
             SCEventManager.Instance.SendBypassWithCashEvents((int)mCashRequired);
