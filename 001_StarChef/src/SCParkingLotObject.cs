@@ -238,7 +238,7 @@ namespace StarChef
 
 					// The bubble shows only once the collected count has reached the maximum for
 					// the current slot level.
-					if( GetMaxCollectedValueCount(GetCurrentSlotLevel() ) <= (int) GetCollectedValueCount() )
+					if( GetMaxCollectedValueCount(GetCurrentSlotLevel() ) <= GetCollectedValueCount())
 					{
 						// instantiate the guide object if it is not yet available
 						if( null == parkingLotBubble )

@@ -69,7 +69,7 @@ namespace StarChef
 			terrainOffset.x = drawOffset.x - (tileSize.width / 2f);
 			terrainOffset.y = drawOffset.y - (tileSize.height / 2f);
 			terrainElement.SetFrame(CGeometry.CRectMake(terrainOffset.x, terrainOffset.y, tileSize.width, tileSize.height / 2f));
-			terrainElement.SetTag((int)SCConstants.GAME_SCENE_SC_TERRAIN);
+			terrainElement.SetTag(SCConstants.GAME_SCENE_SC_TERRAIN);
 			playerControlElement.renderElement.AddChild(terrainElement);
 			// Kept behind the character and hidden; it only marks the occupied ground.
 			terrainElement.SendToBack();
@@ -80,7 +80,7 @@ namespace StarChef
 			
 			CRenderElement charElement = new GameObject().AddComponent<CRenderElement>();
 			charElement.SetFrame(CGeometry.CRectMake(0, 0, charSize.width, charSize.height));
-			charElement.SetTag((int)SCConstants.GAME_SCENE_SC_CHARACTER);
+			charElement.SetTag(SCConstants.GAME_SCENE_SC_CHARACTER);
 			playerControlElement.renderElement.AddChild(charElement);
 			charElement.Release();
 			

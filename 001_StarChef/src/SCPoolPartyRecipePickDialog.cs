@@ -583,8 +583,8 @@ namespace StarChef
 			Dictionary<uint, uint> cookedRecipeDict = SCGameStateManager.Instance.GetCookedRecipes();
 			// A recipe that is missing from cooked stock counts as 0 on hand.
 			int cookedRecipeCount = (int)(cookedRecipeDict.ContainsKey((uint)inRecipeInfo.GetId()) ? cookedRecipeDict[(uint)inRecipeInfo.GetId()] : 0);
-			int fillRecipeCount   = (int)inRecipeInfo.GetFillCount();
-			int neededRecipeCount = (int)inRecipeInfo.GetNeedCount();
+			int fillRecipeCount   = inRecipeInfo.GetFillCount();
+			int neededRecipeCount = inRecipeInfo.GetNeedCount();
 	
 			// Once a course is fully filled, its supply plate is hidden for good.
 			if (fillRecipeCount != neededRecipeCount)
@@ -643,7 +643,7 @@ namespace StarChef
 			{
 				Dictionary<uint, uint> cookedRecipeDict = SCGameStateManager.Instance.GetCookedRecipes();
 				int cookedRecipeCount = (int)(cookedRecipeDict.ContainsKey((uint)selectedInfo.GetId()) ? cookedRecipeDict[(uint)selectedInfo.GetId()] : 0);
-				int neededRecipeCount = (int)selectedInfo.GetNeedCount();
+				int neededRecipeCount = selectedInfo.GetNeedCount();
 		
 				// The course is stored here because both the pay dialog callback and the end of
 				// the fade animation need to know which course is being filled.
@@ -837,7 +837,7 @@ namespace StarChef
 				// Only the dishes still missing from cooked stock are priced. For example, needing
 				// 10 with 4 cooked prices 6. If cooked stock covers the need, the result is zero
 				// or less, and the cost below stays 0.
-				recipeCount = (int)(inNeededCount - (int)cookedRecipeDict[(uint)inRecipeId]); 
+				recipeCount = inNeededCount - (int)cookedRecipeDict[(uint)inRecipeId]; 
 			}
 			
 			// No cost is added when the entity is unknown or nothing is missing.
@@ -959,8 +959,8 @@ namespace StarChef
 			SCUserPoolPartyRecipeInfo selectedInfo = poolPartyInfo.GetSelectedRecipeInfoWithType(inType);
 			if (selectedInfo != null) 
 			{
-				int currentCount = (int)selectedInfo.GetFillCount(); 
-				int neededCount  = (int)selectedInfo.GetNeedCount();
+				int currentCount = selectedInfo.GetFillCount(); 
+				int neededCount  = selectedInfo.GetNeedCount();
 				// Only an exact match counts as filled. A fill count above the need would not
 				// count.
 				if (currentCount == neededCount) 
@@ -1032,8 +1032,8 @@ namespace StarChef
 				Dictionary<uint, uint> cookedRecipeDict = SCGameStateManager.Instance.GetCookedRecipes();
 				int cookedRecipeCount = (int)(cookedRecipeDict.ContainsKey((uint)inRecipeInfo.GetId()) ? cookedRecipeDict[(uint)inRecipeInfo.GetId()] : 0);
 		
-				int neededRecipeCount = (int)inRecipeInfo.GetNeedCount();
-				int fillRecipeCount = (int)inRecipeInfo.GetFillCount();
+				int neededRecipeCount = inRecipeInfo.GetNeedCount();
+				int fillRecipeCount = inRecipeInfo.GetFillCount();
 		
 				CRenderElement botIcon  = inTab.ChildWithTag((int)PoolPartyRecipePickDialogTags.PP_BOTTOM_ICON);
 		
@@ -1486,7 +1486,7 @@ namespace StarChef
 				// Cooked Recipe Info
 				Dictionary<uint, uint> cookedRecipeDict = SCGameStateManager.Instance.GetCookedRecipes();
 				int cookedRecipeCount = (int)(cookedRecipeDict.ContainsKey((uint)recipeInfo.GetId()) ? cookedRecipeDict[(uint)recipeInfo.GetId()] : 0);
-				int neededRecipeCount = (int)recipeInfo.GetNeedCount();
+				int neededRecipeCount = recipeInfo.GetNeedCount();
 				
 				// Food Image
 				CRenderElement foodEle = obj.ChildWithTag((int)PoolPartyRecipePickDialogTags.RECENT_RCP_IMG);

@@ -250,7 +250,7 @@ namespace StarChef {
         /// still closes.
         /// </summary>
         public void HandleTouchEndEvent(CControlElement target) {
-            CControlElement tTriggerControl = (CControlElement)target;
+            CControlElement tTriggerControl = target;
             int				tTag = tTriggerControl.renderElement.GetTag();
             switch ( tTag) {
                 case (int)eSCPoolPartyTag.CLLCT_BTN:

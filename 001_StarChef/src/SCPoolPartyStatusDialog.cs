@@ -85,7 +85,7 @@ namespace StarChef {
             }
         }
         public void HandleTouchEndEvent(CControlElement target) {
-            CControlElement		tTriggerControl = (CControlElement)target;
+            CControlElement		tTriggerControl = target;
 		    int				tTag = tTriggerControl.renderElement.GetTag();
 		    switch( tTag) {
                 case (int)PoolPartyStatusDialogTags.OK_BTN:

@@ -145,7 +145,7 @@ namespace StarChef
                         string key = CLocalizationManager.Instance().GetLocalizedStringForKey( "SERVINGS_COUNT" );
 						// The localized string is used as the format, so it has to contain one
 						// integer placeholder for the servings.
-						recipeServingsTextElement.SetText( CUtilities.CStringWithFormat( key, (int)mRecipeCookCount[mSelectedSlotIndex] ) );
+						recipeServingsTextElement.SetText( CUtilities.CStringWithFormat( key, mRecipeCookCount[mSelectedSlotIndex]) );
 					}
 					else {
 						CRenderElement cookContainer = renderElement.ChildWithTag( SCTags.kSCCookContainer );
@@ -157,7 +157,7 @@ namespace StarChef
 						if (mHaveEnoughIngredients) {
 							// The serving image turns green only when every ingredient is
 							// sufficient.
-							mServings.SetColor( CGeometry.CRectMake((float)0.4, (float)0.9, (float)0.2, (float)1)) ;
+							mServings.SetColor( CGeometry.CRectMake((float)0.4, (float)0.9, (float)0.2, 1)) ;
 						} else {
 							mServings.SetColor( SCDefaults.SC_WHITE_COLOR);
 						}
@@ -335,7 +335,7 @@ namespace StarChef
 			// current 3, initial 1 gives 100 * 1.1^2 = 121.
 			price = (int)Math.Ceiling( price*Math.Pow(1+percIncr, exp) );
 
-			float rt =  (float)(100 - currentCookingStationSlotInfos[mSelectedSlotIndex].mCookTimeReduction);
+			float rt = 100 - currentCookingStationSlotInfos[mSelectedSlotIndex].mCookTimeReduction;
 			float rtPer = currentCookingStationSlotInfos[mSelectedSlotIndex].mCookTimeReductionPercent / 100f;
 			float rtExp = (float)(cookInfo.mCurrentCapacity + 1 - currentCookingStationSlotInfos[mSelectedSlotIndex].mInitialCapacity);
 			// The cook time reduction shown is for the capacity after the upgrade, hence the +1 in
@@ -598,7 +598,7 @@ namespace StarChef
 					List<SCSlotCookInfo> slotCookInfos = cookingStation.GetSlotCookInfos();
 					SCSlotCookInfo slotCookInfo = slotCookInfos[mSelectedSlotIndex];
 
-					SCHelpRequestManager.Instance.DoHelpRequestFor( (uint)mSelectedApplianceObjectID, mSelectedSlotIndex, SCHelpRequestState.eSCHelpRequestStateRequested, (int)slotCookInfo.mSelectedCountToCook, SCHelpRequestType.eSCHelpRequestTypeCooking, 0, (double)0 );
+					SCHelpRequestManager.Instance.DoHelpRequestFor( (uint)mSelectedApplianceObjectID, mSelectedSlotIndex, SCHelpRequestState.eSCHelpRequestStateRequested, (int)slotCookInfo.mSelectedCountToCook, SCHelpRequestType.eSCHelpRequestTypeCooking, 0, 0);
 
 					helpReqTextElement.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey( "HELP_REQ_SENT" ) );
 					animation.SetAnimationDidEndSelector( new AniamtionHandler( HelpRequestSent ) );
@@ -683,7 +683,7 @@ namespace StarChef
 				helpReqTextElement.renderElement.AddAnimation(animation);
 
 				// The request is marked shared with a count of 0.
-				SCHelpRequestManager.Instance.DoHelpRequestFor( (uint)mSelectedApplianceObjectID, mSelectedSlotIndex, SCHelpRequestState.eSCHelpRequestStateShared, 0, SCHelpRequestType.eSCHelpRequestTypeCooking, 0, (double)0 );
+				SCHelpRequestManager.Instance.DoHelpRequestFor( (uint)mSelectedApplianceObjectID, mSelectedSlotIndex, SCHelpRequestState.eSCHelpRequestStateShared, 0, SCHelpRequestType.eSCHelpRequestTypeCooking, 0, 0);
 				
 				helpReqTextElement.SetText( CLocalizationManager.Instance().GetLocalizedStringForKey( "HELP_REQ_SHARED" ) );
 				animation.SetAnimationDidEndSelector( new AniamtionHandler( HelpRequestShared ) );
@@ -741,7 +741,7 @@ namespace StarChef
 
 					CTextImageElement helpReqMessage = helpReqContainer.ChildWithTag<CTextImageElement>( SCConfigBindingManager.kSCHelpReqMessage, true );
 					// Shows the used and allowed daily requests, for example "(2/5)".
-					helpReqMessage.SetText( CUtilities.CStringWithFormat("(%d/%d)", (int)totalReqSent, (int)maxHelpReqPerDay ) );
+					helpReqMessage.SetText( CUtilities.CStringWithFormat("(%d/%d)", totalReqSent, maxHelpReqPerDay) );
 
 					CControlElement helpReqButton = helpReqContainer.ChildWithTag<CControlElement>( SCConfigBindingManager.kSCHelpReqSendButtonTag, true );
 					// The send button and the disabled button get opposite states according to the

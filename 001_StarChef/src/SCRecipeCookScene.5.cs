@@ -818,7 +818,7 @@ namespace StarChef
                 {
                     // A slot counts as cooking only when its index is inside the list, its state
                     // isn't empty, and it is unlocked.
-                    isCookingInSelectedSlot = (theObject.GetSlotCookInfos().Count > (int) mSelectedSlotIndex && theObject.GetSlotCookInfos()[mSelectedSlotIndex].mCookState != SCCookStates.eSCCookStateIdle && theObject.GetSlotCookInfos()[mSelectedSlotIndex].mIsUnlocked);
+                    isCookingInSelectedSlot = (theObject.GetSlotCookInfos().Count > mSelectedSlotIndex && theObject.GetSlotCookInfos()[mSelectedSlotIndex].mCookState != SCCookStates.eSCCookStateIdle && theObject.GetSlotCookInfos()[mSelectedSlotIndex].mIsUnlocked);
                 }
             }
             catch (ArgumentOutOfRangeException) {

@@ -1542,24 +1542,24 @@ namespace StarChef
         {
             // Every list shows at least this many cells. Cells past the end of a short list fall
             // through to the default-name path in GetItemAtIndex and render as empty slots.
-            uint tCount = (uint)SC_STORAGE_RECIPE_LIST_DEFAULT_ITEMS;
+            uint tCount = SC_STORAGE_RECIPE_LIST_DEFAULT_ITEMS;
             int tagId = inListElement.renderElement.GetTag();
             switch (tagId)
             {
                 case (int)SCUIConstants.TagID.SCUIRecipeStoreAppetizerListTag:
-                    tCount = (uint)(((uint)mRecipeAppetizerIDList.Count > SC_STORAGE_RECIPE_LIST_DEFAULT_ITEMS) ? (uint)mRecipeAppetizerIDList.Count : tCount);
+                    tCount = ((uint)mRecipeAppetizerIDList.Count > SC_STORAGE_RECIPE_LIST_DEFAULT_ITEMS) ? (uint)mRecipeAppetizerIDList.Count : tCount;
                     break;
                 case (int)SCUIConstants.TagID.SCUIRecipeStoreMainCourceListTag:
-                    tCount = (uint)(((uint)mRecipeMainCourceIDList.Count > SC_STORAGE_RECIPE_LIST_DEFAULT_ITEMS) ? (uint)mRecipeMainCourceIDList.Count : tCount);
+                    tCount = ((uint)mRecipeMainCourceIDList.Count > SC_STORAGE_RECIPE_LIST_DEFAULT_ITEMS) ? (uint)mRecipeMainCourceIDList.Count : tCount;
                     break;
                 case (int)SCUIConstants.TagID.SCUIRecipeStoreBeverageListTag:
-                    tCount = (uint)(((uint)mRecipeBeverageIDList.Count > SC_STORAGE_RECIPE_LIST_DEFAULT_ITEMS) ? (uint)mRecipeBeverageIDList.Count : tCount);
+                    tCount = ((uint)mRecipeBeverageIDList.Count > SC_STORAGE_RECIPE_LIST_DEFAULT_ITEMS) ? (uint)mRecipeBeverageIDList.Count : tCount;
                     break;
                 case (int)SCUIConstants.TagID.SCUIRecipeStoreDesertListTag:
-                    tCount = (uint)(((uint)mRecipeDessertIDList.Count > SC_STORAGE_RECIPE_LIST_DEFAULT_ITEMS) ? (uint)mRecipeDessertIDList.Count : tCount);
+                    tCount = ((uint)mRecipeDessertIDList.Count > SC_STORAGE_RECIPE_LIST_DEFAULT_ITEMS) ? (uint)mRecipeDessertIDList.Count : tCount;
                     break;
                 case (int)SCUIConstants.TagID.SCUIRecipeStorePartialProductListTag:
-                    tCount = (uint)(((uint)mRecipePartialProductIDList.Count > SC_STORAGE_RECIPE_LIST_DEFAULT_ITEMS) ? (uint)mRecipePartialProductIDList.Count : tCount);
+                    tCount = ((uint)mRecipePartialProductIDList.Count > SC_STORAGE_RECIPE_LIST_DEFAULT_ITEMS) ? (uint)mRecipePartialProductIDList.Count : tCount;
                     break;
                 default:
                     break;

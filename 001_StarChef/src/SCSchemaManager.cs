@@ -846,7 +846,7 @@ namespace StarChef
 			
 			int count = inElementGameObject.transform.childCount;
 			CAnimatorHelper animatorHelperBack = null;
-			for (int i = ((int)count) - 1; i >= 0; --i)
+			for (int i = count - 1; i >= 0; --i)
 			{
 				GameObject goChild = inElementGameObject.transform.GetChild(i).gameObject;
 				animatorHelperBack = goChild.GetComponent<CAnimatorHelper>();
@@ -879,7 +879,7 @@ namespace StarChef
 			GameObject inElementGameObject = inElement.gameObject;
 			
 			int count = inElementGameObject.transform.childCount;
-			for (int i = ((int)count) - 1; i >= 0; --i)
+			for (int i = count - 1; i >= 0; --i)
 			{
 				GameObject goChild = inElementGameObject.transform.GetChild(i).gameObject;
 				if (goChild != null && goChild != inElement.mSpriteGameObject)
@@ -958,7 +958,7 @@ namespace StarChef
 				element.m_ParentElement = inElement;
 				element.mParGONeeded = true;
 				element.SetupPivotObject();
-				element.UpdateLayerMask(element.gameObject.transform, (int)inElementGameObject.layer);
+				element.UpdateLayerMask(element.gameObject.transform, inElementGameObject.layer);
 				CPoint scaleValue = CGeometry.CPointMake(1.0f,1.0f);
 				
 				if((inLoadParam & 1) == 1) {
@@ -970,8 +970,8 @@ namespace StarChef
 					
 					CPoint adjustment = CGeometry.CPointMake(0,0);
 					
-					adjustment.x = (float)(0.0f);
-					adjustment.y = (float)(0.0f);
+					adjustment.x = 0.0f;
+					adjustment.y = 0.0f;
 					
 					inElement.m_SegAnimPivot = adjustment;
 					inElement.mIsSegAnimPivotSet = true;

@@ -75,7 +75,7 @@ namespace StarChef
         public void HandleTouchEndEvent(object target)
         {
             CControlElement elem = (CControlElement)target;
-            int elemTag = (int)elem.renderElement.GetTag();
+            int elemTag = elem.renderElement.GetTag();
             
             switch( elemTag )
             {

@@ -84,7 +84,7 @@ namespace StarChef
 
                 int eventDuration = SCSpecialEventGoalConfigManager.Instance.GetGoalDurationForEvent(mEventId);
 
-                string timeString = SCUtilities.GetShortStringForTime((int)eventDuration);
+                string timeString = SCUtilities.GetShortStringForTime(eventDuration);
 
                 textElement = remainingTimeRollover.ChildWithTag<CTextImageElement>(13575);
                 SCTextConfigManager.Instance().ApplyConfigToTextElement(textElement, "sg_par_dlg_evnt_tit");

@@ -326,12 +326,12 @@ namespace StarChef
 			int itemInStoreCount = 0;
 			if(inGoalType == (int)SpecialEventGoalType.eSpecialEventGoalTypeRecipe)
 			{
-				Dictionary<uint, uint> dictionary  = (Dictionary<uint, uint>)SCGameStateManager.Instance.GetCookedRecipes();
+				Dictionary<uint, uint> dictionary  = SCGameStateManager.Instance.GetCookedRecipes();
 				itemInStoreCount = (int)dictionary.GetValueOrDefault((uint)inGoalItemId);
 			}
 			else if(inGoalType == (int)SpecialEventGoalType.eSpecialEventGoalTypeFarm)
 			{
-				Dictionary<uint, uint> storageDictionary  = (Dictionary<uint, uint>)SCGameStateManager.Instance.GetAvailableIngredients();
+				Dictionary<uint, uint> storageDictionary  = SCGameStateManager.Instance.GetAvailableIngredients();
 				itemInStoreCount = (int)storageDictionary.GetValueOrDefault((uint)inGoalItemId);
 			}
 			return itemInStoreCount;
@@ -901,7 +901,7 @@ namespace StarChef
 
 			starImageElement.SetIsVisible(true);
 			// The burst's end calls BlastAnimEnded, which unlocks closing and contributing.
-			CAnimatorHelper animationHelper = SCSchemaManager.Instance.LoadAnimationForElement(starImageElement, ((MonoBehaviour)renderElement.GetParentElement()).gameObject.GetComponent<CRenderScene>(), "ui/star_blast_anim", string.Empty, "assets/images/particles", false, 0, BlastAnimEnded);
+			CAnimatorHelper animationHelper = SCSchemaManager.Instance.LoadAnimationForElement(starImageElement, renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>(), "ui/star_blast_anim", string.Empty, "assets/images/particles", false, 0, BlastAnimEnded);
 			animationHelper.AlwaysPlay = true;
 
 			int xpEarningValue = SCSpecialEventGoalManager.Instance.CalculateXpValue(mEventId);
@@ -1061,7 +1061,7 @@ namespace StarChef
 			{
 				sparkElement.ClearGraphics();
 				sparkElement.SetIsVisible(true);
-				CAnimatorHelper animationHelper = SCSchemaManager.Instance.LoadAnimationForElement(sparkElement, ((MonoBehaviour)renderElement.GetParentElement()).gameObject.GetComponent<CRenderScene>(), "ui/sparkle_anim", string.Empty, "assets/images/ui_graphics/level_up", false, 1, UpdateSparkAnimation);
+				CAnimatorHelper animationHelper = SCSchemaManager.Instance.LoadAnimationForElement(sparkElement, renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>(), "ui/sparkle_anim", string.Empty, "assets/images/ui_graphics/level_up", false, 1, UpdateSparkAnimation);
 				animationHelper.AlwaysPlay = true;
 			}
 		}

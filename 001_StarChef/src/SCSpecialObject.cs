@@ -436,7 +436,7 @@ namespace StarChef
                                         // afterwards. Otherwise the alpha is set at once.
                                         if (inCanAnimate)
                                         {
-                                            SCTileMapScene lTileMapScene = (SCTileMapScene)CSceneManager.Instance().CurrentScene().gameObject.GetComponent<SCMainScene>().GetTileMapScene().gameObject.GetComponent<SCTileMapScene>();
+                                            SCTileMapScene lTileMapScene = CSceneManager.Instance().CurrentScene().gameObject.GetComponent<SCMainScene>().GetTileMapScene().gameObject.GetComponent<SCTileMapScene>();
 
                                             CFadeAnimation lAnimation = new CFadeAnimation();
                                             lAnimation.Init(0.5f, lAlpha);

@@ -107,7 +107,7 @@ namespace StarChef
                 case 21:
                     SCIngredientsScene ingscene =((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCIngredientsScene>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_UI,true);
                     if(ingscene!=null){
-                        CCoverFlowElement cover = ((CRenderElement)ingscene.renderElement).ChildWithTag<CCoverFlowElement>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_QUANTITY,true);
+                        CCoverFlowElement cover = ingscene.renderElement.ChildWithTag<CCoverFlowElement>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_QUANTITY,true);
                         cover.renderElement.SetIsVisible(true);
                     }
                     List<SCGameObject> storeObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStore, (uint)SCStoreSubTypes.eSCStoreTypeSoupIngredientStore, false);
@@ -163,7 +163,7 @@ namespace StarChef
                 case 9212:
                     SCUserInterfaceManager.Instance().GetUserInterfaceScene().HighlightRecipeSceneIngredients(false);
                     SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowRecipeSceneClose(true);
-                    SCRecipeCookScene scene = ((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCRecipeCookScene>((uint)SCSceneElementIDs.SC_ELEM_ID_RECIPE_COOK_UI,true); 
+                    SCRecipeCookScene scene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCRecipeCookScene>((uint)SCSceneElementIDs.SC_ELEM_ID_RECIPE_COOK_UI,true); 
                     if(scene != null && scene.renderElement.IsVisible()) {
                         SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowTutorialButton(true,false);
                         scene.dialogScene.SetAnimateShowHide(true);
@@ -345,10 +345,10 @@ namespace StarChef
                     break;
                 case 122:
                     {
-                        SCRecipeCookScene cookScene = ((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCRecipeCookScene>((uint)SCSceneElementIDs.SC_ELEM_ID_RECIPE_COOK_UI, true);
+                        SCRecipeCookScene cookScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCRecipeCookScene>((uint)SCSceneElementIDs.SC_ELEM_ID_RECIPE_COOK_UI, true);
                         if (cookScene != null)
                         {
-                            CRenderElement coverFLow = ((CRenderElement)cookScene.renderElement).ChildWithTag((uint)SCSceneElementIDs.SC_ELEM_ID_SCENE_COVER_FLOW).ChildWithTag((uint)SCSceneElementIDs.SC_ELEM_ID_IMAGE_VIEWER_ELEMENT);
+                            CRenderElement coverFLow = cookScene.renderElement.ChildWithTag((uint)SCSceneElementIDs.SC_ELEM_ID_SCENE_COVER_FLOW).ChildWithTag((uint)SCSceneElementIDs.SC_ELEM_ID_IMAGE_VIEWER_ELEMENT);
                             if (coverFLow != null)
                             {                                
                                 cookScene.SetCoverFlowStateForTutorial(false);
@@ -359,7 +359,7 @@ namespace StarChef
                     break;
                 case 123:
                     {
-                        SCRecipeCookScene cookScene = ((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCRecipeCookScene>((uint)SCSceneElementIDs.SC_ELEM_ID_RECIPE_COOK_UI, true);
+                        SCRecipeCookScene cookScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCRecipeCookScene>((uint)SCSceneElementIDs.SC_ELEM_ID_RECIPE_COOK_UI, true);
                         if (cookScene != null && cookScene.renderElement.IsVisible())
                         {
                             cookScene.SetCoverFlowStateForTutorial(false);
@@ -442,7 +442,7 @@ namespace StarChef
                     break;
                 case 144:
                     {
-                        SCOrderNowScene orderNowScene = ((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCOrderNowScene>((uint)SCSceneElementIDs.SC_ELEM_ID_ORDERNOW_UI, true);
+                        SCOrderNowScene orderNowScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCOrderNowScene>((uint)SCSceneElementIDs.SC_ELEM_ID_ORDERNOW_UI, true);
                         if (orderNowScene != null)
                         {
                             orderNowScene.SetCashToZero();
@@ -477,7 +477,7 @@ namespace StarChef
                     }
                     break;
                 case 147:
-                    SCOrderNowScene orderNowScene1 = ((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCOrderNowScene>((uint)SCSceneElementIDs.SC_ELEM_ID_ORDERNOW_UI, true);
+                    SCOrderNowScene orderNowScene1 = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCOrderNowScene>((uint)SCSceneElementIDs.SC_ELEM_ID_ORDERNOW_UI, true);
                     if (orderNowScene1 != null)
                     {
                         orderNowScene1.HideCloseButtonForTutorial();
@@ -527,12 +527,12 @@ namespace StarChef
                     break;
                 case SCTutorialMessageIDs.POOL_PARTY_PICK_DISLAY_SELECT_TUTORIAL:                    
                 case SCTutorialMessageIDs.POOL_PARTY_RECIPE_SELECT_TUTORIAL:
-                    SCPoolPartyRecipePickDialog poolScene = ((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCPoolPartyRecipePickDialog>((uint)SCSceneElementIDs.SC_ELEM_ID_POOL_PARTY_RECIPE_PICK_UI, true);
+                    SCPoolPartyRecipePickDialog poolScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCPoolPartyRecipePickDialog>((uint)SCSceneElementIDs.SC_ELEM_ID_POOL_PARTY_RECIPE_PICK_UI, true);
                     if (poolScene != null && poolScene.renderElement.IsVisible())
                         poolScene.EnableCloseControl(false);
                     break;
                 case SCTutorialMessageIDs.POOL_PARTY_RECIPE_PICK_SELECT_SCREEN:
-                    SCPoolPartyRecipePickDialog poolScene1 = ((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCPoolPartyRecipePickDialog>((uint)SCSceneElementIDs.SC_ELEM_ID_POOL_PARTY_RECIPE_PICK_UI, true);
+                    SCPoolPartyRecipePickDialog poolScene1 = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCPoolPartyRecipePickDialog>((uint)SCSceneElementIDs.SC_ELEM_ID_POOL_PARTY_RECIPE_PICK_UI, true);
                     if (poolScene1 != null && poolScene1.renderElement.IsVisible())
                         poolScene1.EnableCloseControl(false);
                     HighlightUIElement((uint)SCSceneElementIDs.SC_ELEM_ID_POOL_PARTY_RECIPE_PICK_UI, (uint)SCSceneElementIDs.SC_ELEM_ID_POOL_PARTY_RECIPE_PICK_UI_CAROUSEL, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, true, (uint)SCSceneElementIDs.SC_ELEM_ID_POOL_PARTY_RECIPE_PICK_ITEMS_LEFT, 0);
@@ -542,17 +542,17 @@ namespace StarChef
                     RestoreActiveState(false);
                     break;
                 case 313:
-                    SCDailyCalendarScene redeemGiftScene = ((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCDailyCalendarScene>((uint)SCSceneElementIDs.SC_ELEM_ID_DAILY_CALENDER_UI, true);
+                    SCDailyCalendarScene redeemGiftScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCDailyCalendarScene>((uint)SCSceneElementIDs.SC_ELEM_ID_DAILY_CALENDER_UI, true);
                     if (redeemGiftScene != null && redeemGiftScene.renderElement.IsVisible())
                         redeemGiftScene.ShowTutorialArrow();
                     break;
                 case 315:
-                    SCDailyCalenderGoalScene contributeCalenderGoalTutorial = ((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCDailyCalenderGoalScene>((uint)SCSceneElementIDs.SC_ELEM_ID_DAILY_CALENDER_GOAL_UI, true);
+                    SCDailyCalenderGoalScene contributeCalenderGoalTutorial = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCDailyCalenderGoalScene>((uint)SCSceneElementIDs.SC_ELEM_ID_DAILY_CALENDER_GOAL_UI, true);
                     if (contributeCalenderGoalTutorial != null && contributeCalenderGoalTutorial.renderElement.IsVisible())
                         contributeCalenderGoalTutorial.CreditAndShowFreeContributionAndAnimation();
                     break;
                 case 316:
-                    SCDailyCalenderGoalScene contributeCalenderGoalTutorial1 = ((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCDailyCalenderGoalScene>((uint)SCSceneElementIDs.SC_ELEM_ID_DAILY_CALENDER_GOAL_UI, true);
+                    SCDailyCalenderGoalScene contributeCalenderGoalTutorial1 = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCDailyCalenderGoalScene>((uint)SCSceneElementIDs.SC_ELEM_ID_DAILY_CALENDER_GOAL_UI, true);
                     if (contributeCalenderGoalTutorial1 != null && contributeCalenderGoalTutorial1.renderElement.IsVisible())
                         contributeCalenderGoalTutorial1.HighlightContributebutton();
                     break;

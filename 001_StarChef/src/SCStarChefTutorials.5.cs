@@ -740,7 +740,7 @@ namespace StarChef
 					RestoreActiveState(true);
 					SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowBottomRightButtonsForTutorials(true);
 					//Highlight Chef
-					List<SCGameObject> lChefs = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeActor, (uint) 10, false);
+					List<SCGameObject> lChefs = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeActor, 10, false);
 					if (lChefs.Count > 0){
 						SCGameObject lChef = lChefs[0];
 						HighlightObject(lChef.GetObjectID(), false);

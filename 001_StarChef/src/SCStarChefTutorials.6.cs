@@ -245,7 +245,7 @@ namespace StarChef
                     // when dialog 45 is confirmed.
                     SCRecipeCookScene recipeCookScene = CRenderElement_Ext.ChildWithTag<SCRecipeCookScene>(SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement, 15018, true);
 
-                    recipeCookScene.ShowSubBgAnimation((int)1);
+                    recipeCookScene.ShowSubBgAnimation(1);
 
                     SCTutorialManager.Instance().TutorialStepCompleted();
                 }

@@ -279,8 +279,8 @@ namespace StarChef
 				switch (lStepNum) 
 				{
 				case (uint)SCTutorialNumbers.eSCTutTableSetScene:
-					HighlightUIElement ((uint) SCUITags.eUITagSceneTopBar, (uint) SCUITags.eUITagSceneTopBarGui, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, true, (uint) SCUISubTags.eUISubTagSceneTopBarGuiCook, 0);
-					HighlightUIElement ((uint) SCUITags.eUITagSceneTopBar, (uint) SCUITags.eUITagSceneTopBarGui, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, true, (uint) SCUISubTags.eUISubTagSceneTopBarGuiBackyard, 0);
+					HighlightUIElement (SCUITags.eUITagSceneTopBar, SCUITags.eUITagSceneTopBarGui, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, true, (uint) SCUISubTags.eUISubTagSceneTopBarGuiCook, 0);
+					HighlightUIElement (SCUITags.eUITagSceneTopBar, SCUITags.eUITagSceneTopBarGui, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, true, (uint) SCUISubTags.eUISubTagSceneTopBarGuiBackyard, 0);
 					break;
 				default:
 					break;
@@ -1042,8 +1042,8 @@ namespace StarChef
 				{
 				case (uint)SCTutorialNumbers.eSCTutTableSetScene:
 					{
-						HighlightUIElement ((uint) SCUITags.eUITagSceneTopBar, (uint) SCUITags.eUITagSceneTopBarGui, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, false, (uint) SCUISubTags.eUISubTagSceneTopBarGuiCook, 0);
-						HighlightUIElement ((uint) SCUITags.eUITagSceneTopBar, (uint) SCUITags.eUITagSceneTopBarGui, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, false, (uint) SCUISubTags.eUISubTagSceneTopBarGuiBackyard, 0);
+						HighlightUIElement (SCUITags.eUITagSceneTopBar, SCUITags.eUITagSceneTopBarGui, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, false, (uint) SCUISubTags.eUISubTagSceneTopBarGuiCook, 0);
+						HighlightUIElement (SCUITags.eUITagSceneTopBar, SCUITags.eUITagSceneTopBarGui, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight, false, (uint) SCUISubTags.eUISubTagSceneTopBarGuiBackyard, 0);
 						SCTutorialManager.Instance().TutorialStepCompleted();
 						// The step is completed before the ribbon animation is started, so the
 						// animation plays for a step that has already advanced.

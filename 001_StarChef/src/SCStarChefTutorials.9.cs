@@ -177,7 +177,7 @@ namespace StarChef
 		{
 			// Step 130 is offered only in scene 0, at exactly level 9, with live server access and
 			// no local save, and never while 130 is already the current step.
-			if((int)SCUserSceneManager.Instance().GetCurrentUserScene() == 0 &&
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == 0 &&
 				SCTutorialManager.Instance().IsTutorialStepCompleted(130u) == false &&
 				SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() == 9 && !SCGameTimeManager.Instance().IsInLocalSave() && 
                 SCNetworkInterface.Instance().IsServerReachable() &&

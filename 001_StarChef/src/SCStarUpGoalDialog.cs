@@ -583,13 +583,13 @@ namespace StarChef
 								Dictionary<int, int> plotRestDeco = SCWallManager.Instance.GetBasePatterenList(0);
 								foreach (KeyValuePair<int, int> entry in plotRestDeco)
 								{
-									currentCount += (int)entry.Value;
+									currentCount += entry.Value;
 								}	
 
 								Dictionary<int, int> floorRestDeco = SCFloorManager.Instance.GetBasePatterenList(0);
 								foreach (KeyValuePair<int, int> entry in floorRestDeco)
 								{
-									currentCount += (int)entry.Value;
+									currentCount += entry.Value;
 								}
 
                                 // Counts placed items, stock of every unlocked item in these
@@ -621,7 +621,7 @@ namespace StarChef
 									SCGameEntity tempRef = SCGameEntityManager.Instance.GetGameEntity((uint)entry.Key);
 									if (tempRef != null)
 									{
-										currentPoint += (int)(entry.Value * tempRef.GetDecorPoint());
+										currentPoint += entry.Value * tempRef.GetDecorPoint();
 									}
 								}
 
@@ -631,7 +631,7 @@ namespace StarChef
 									SCGameEntity tempRef = SCGameEntityManager.Instance.GetGameEntity((uint)entry.Key);
 									if (tempRef != null)
 									{
-										currentPoint += (int)(entry.Value * tempRef.GetDecorPoint());
+										currentPoint += entry.Value * tempRef.GetDecorPoint();
 									}
 								}
 
@@ -732,13 +732,13 @@ namespace StarChef
 								Dictionary<int, int> plotRestDeco = SCWallManager.Instance.GetBasePatterenList(1);
 								foreach (KeyValuePair<int, int> entry in plotRestDeco)
 								{
-									currentCount += (int)entry.Value;
+									currentCount += entry.Value;
 								}	
 
 								Dictionary<int, int> floorRestDeco = SCFloorManager.Instance.GetBasePatterenList(1);
 								foreach (KeyValuePair<int, int> entry in floorRestDeco)
 								{
-									currentCount += (int)entry.Value;
+									currentCount += entry.Value;
 								}
 
                                 placeKitchenDecorGoal.mGoalAchieved = currentCount - starUpState.mInstalledKitcDecoCount;
@@ -767,7 +767,7 @@ namespace StarChef
 									SCGameEntity tempRef = SCGameEntityManager.Instance.GetGameEntity((uint)entry.Key);
 									if (tempRef != null)
 									{
-										currentPoint += (int)(entry.Value * tempRef.GetDecorPoint());
+										currentPoint += entry.Value * tempRef.GetDecorPoint();
 									}
 								}
 
@@ -777,7 +777,7 @@ namespace StarChef
 									SCGameEntity tempRef = SCGameEntityManager.Instance.GetGameEntity((uint)entry.Key);
 									if (tempRef != null)
 									{
-										currentPoint += (int)(entry.Value * tempRef.GetDecorPoint());
+										currentPoint += entry.Value * tempRef.GetDecorPoint();
 									}
 								}
 
@@ -974,13 +974,13 @@ namespace StarChef
 								Dictionary<int, int> plotRestDeco = SCWallManager.Instance.GetBasePatterenList(2);
 								foreach (KeyValuePair<int, int> entry in plotRestDeco)
 								{
-									currentCount += (int)entry.Value;
+									currentCount += entry.Value;
 								}	
 
 								Dictionary<int, int> floorRestDeco = SCFloorManager.Instance.GetBasePatterenList(2);
 								foreach (KeyValuePair<int, int> entry in floorRestDeco)
 								{
-									currentCount += (int)entry.Value;
+									currentCount += entry.Value;
 								}
 
                                 placeGardenDecorGoal.mGoalAchieved = currentCount - starUpState.mInstalledGardenDecoCount;
@@ -1009,7 +1009,7 @@ namespace StarChef
 									SCGameEntity tempRef = SCGameEntityManager.Instance.GetGameEntity((uint)entry.Key);
 									if (tempRef != null)
 									{
-										currentPoint += (int)(entry.Value * tempRef.GetDecorPoint());
+										currentPoint += entry.Value * tempRef.GetDecorPoint();
 									}
 								}
 
@@ -1019,7 +1019,7 @@ namespace StarChef
 									SCGameEntity tempRef = SCGameEntityManager.Instance.GetGameEntity((uint)entry.Key);
 									if (tempRef != null)
 									{
-										currentPoint += (int)(entry.Value * tempRef.GetDecorPoint());
+										currentPoint += entry.Value * tempRef.GetDecorPoint();
 									}
 								}
 

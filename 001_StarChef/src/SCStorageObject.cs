@@ -127,7 +127,7 @@ public class SCStorageObject : SCGameObject
 				{
 					if(kvp.Key == "stages"){
 						
-						List<int> parts = (List<int>)kvp.Value;
+						List<int> parts = kvp.Value;
 						
 						for(int i=0;i< parts.Count; i++)
 						{
@@ -160,7 +160,7 @@ public class SCStorageObject : SCGameObject
 				{
 					if(kvp.Key == "stages")
 					{						
-						List<int> parts = (List<int>)kvp.Value;
+						List<int> parts = kvp.Value;
 
 						for(int i=0;i< parts.Count; i++)
 						{

@@ -70,7 +70,7 @@ namespace StarChef
 			}
 			
 
-			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene) as CRenderElement;
+			CRenderElement storageTopSceneElement = renderElement.ChildWithTag((int)SCStoreRefrigeratorSceneTags.kTagStorageTopScene);
 			if (storageTopSceneElement != null)
 			{
 				SCSchemaManager.Instance.LoadSceneSchemaForElement(storageTopSceneElement, dialogScene.mParentScene, "main_ui/storage_top_scene", true);

@@ -1510,13 +1510,13 @@ namespace StarChef
 			Dictionary<uint, uint> woodenCabinetList = SCGameStateManager.Instance.GetAvailableWoodenCabinetIngredients();
 			foreach(int key in mWoodenCabinetCropItemIDList)
 			{
-				int tempKey = (int)key;
+				int tempKey = key;
 				tempInt += woodenCabinetList[(uint)tempKey];
 			}
 			
 			foreach(int key in mWoodenCabinetTreeItemIDList)
 			{
-				int tempKey = (int)key;
+				int tempKey = key;
 				tempInt += woodenCabinetList[(uint)tempKey];
 			}
 			

@@ -818,51 +818,51 @@ namespace StarChef
 			{
 				uint lEntityType = ( uint )inGameEntity.GetEntityType();
 				uint lEntitySubType = inGameEntity.GetEntitySubType();
-				if ( lEntityType == ( uint )SCTileMap.kLayerTypeDecorative && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Wall4 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Fence4 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_HRoyal ) )
+				if ( lEntityType == SCTileMap.kLayerTypeDecorative && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Wall4 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Fence4 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_HRoyal ) )
 				{
 					mRearrangeType = SCTMModeRearrangeType.eTMRearrangeSpecialWall;
 				}
-				else if ( lEntityType == ( uint )SCTileMap.kLayerTypeDecorative && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Floor5 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Tile5 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_VRoyal ) )
+				else if ( lEntityType == SCTileMap.kLayerTypeDecorative && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Floor5 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Tile5 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_VRoyal ) )
 				{
 					mRearrangeType = SCTMModeRearrangeType.eTMRearrangeSpecialFloor;
 				}
-				else if ( lEntityType == ( uint )SCTileMap.kLayerTypeDecorative && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Wall9 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Fence9 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_HGrass ) )
+				else if ( lEntityType == SCTileMap.kLayerTypeDecorative && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Wall9 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Fence9 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_HGrass ) )
 				{
 					mRearrangeType = SCTMModeRearrangeType.eTMRearrangeWallDecorative;
 				}
-				else if ( lEntityType == ( uint )SCTileMap.kLayerTypeDecorative && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Wall12F2 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Fence12 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_VGrass ) )
+				else if ( lEntityType == SCTileMap.kLayerTypeDecorative && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Wall12F2 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Fence12 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_VGrass ) )
 				{
 					mRearrangeType = SCTMModeRearrangeType.eTMRearrangeWallDecorative;
 				}
-				else if ( lEntityType == ( uint )SCTileMap.kLayerTypeDecorative && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_FenceF ||  lEntitySubType == ( uint )SCDecoType.eTM_Dec_FenceH || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Fence3 ) )
+				else if ( lEntityType == SCTileMap.kLayerTypeDecorative && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_FenceF ||  lEntitySubType == ( uint )SCDecoType.eTM_Dec_FenceH || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Fence3 ) )
 				{
 					mRearrangeType = SCTMModeRearrangeType.eTMRearrangeWallDecorative;
 				}
-				else if ( lEntityType == ( uint )SCTileMap.kLayerTypeDecorative && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Wall10 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Fence8 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_VWall ) )
+				else if ( lEntityType == SCTileMap.kLayerTypeDecorative && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Wall10 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Fence8 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_VWall ) )
 				{
 					mRearrangeType = SCTMModeRearrangeType.eTMRearrangePillar;
 				}
-				else if ( lEntityType == ( uint )SCTileMap.kLayerTypeFarm && lEntitySubType == ( uint )SCDecoType.eTM_Dec_Soil2 )
+				else if ( lEntityType == SCTileMap.kLayerTypeFarm && lEntitySubType == ( uint )SCDecoType.eTM_Dec_Soil2 )
 				{
 					mRearrangeType = SCTMModeRearrangeType.eTMRearrangeSoil;
 				}
-				else if ( lEntityType == ( uint )SCTileMap.kLayerTypeFarm && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Carrot || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Apple ) )
+				else if ( lEntityType == SCTileMap.kLayerTypeFarm && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Carrot || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Apple ) )
 				{
 					mRearrangeType = SCTMModeRearrangeType.eTMRearrangeTree;
 				}
-				else if ( lEntityType == ( uint )SCTileMap.kLayerTypeFarm && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Seed1 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Seed5 ) )
+				else if ( lEntityType == SCTileMap.kLayerTypeFarm && ( lEntitySubType == ( uint )SCDecoType.eTM_Dec_Seed1 || lEntitySubType == ( uint )SCDecoType.eTM_Dec_Seed5 ) )
 				{
 					mRearrangeType = SCTMModeRearrangeType.eTMRearrangeSeed;
 				}
-				else if ( lEntityType == ( uint )SCTileMap.kLayerTypeStation )
+				else if ( lEntityType == SCTileMap.kLayerTypeStation)
 				{
 					mRearrangeType = SCTMModeRearrangeType.eTMRearrangeStation;
 				}
-				else if ( lEntityType == ( uint )SCTileMap.kLayerTypeDecorative )
+				else if ( lEntityType == SCTileMap.kLayerTypeDecorative)
 				{
 					mRearrangeType = SCTMModeRearrangeType.eTMRearrangeDecorative;
 				}
-				else if ( lEntityType == ( uint )SCTileMap.kLayerTypeStore )
+				else if ( lEntityType == SCTileMap.kLayerTypeStore)
 				{
 					mRearrangeType = SCTMModeRearrangeType.eTMRearrangeStorage;
 				}

@@ -925,7 +925,7 @@ namespace StarChef
 						// The base pattern being replaced goes back into stock as one unit before
 						// the new one is confirmed, so swapping patterns does not lose the old
 						// item.
-						SCGameStateManager.Instance.AddToStock((int)wallObj.GetPreviousBasePatternID(), 1);
+						SCGameStateManager.Instance.AddToStock(wallObj.GetPreviousBasePatternID(), 1);
 					}
 
 					SCWallManager.Instance.ConfirmPlacementOfBasePattern();

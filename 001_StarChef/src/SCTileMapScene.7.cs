@@ -51,7 +51,7 @@ namespace StarChef
 							// The base pattern being replaced goes back into stock as one unit
 							// before the new pattern is committed. This happens on both the stock
 							// and the coin path.
-							SCGameStateManager.Instance.AddToStock((int)floorObject.GetPreviousBasePatternID(), 1);
+							SCGameStateManager.Instance.AddToStock(floorObject.GetPreviousBasePatternID(), 1);
 						}
 						
 						SCFloorManager.Instance.ConfirmPlacementOfBasePattern();
@@ -512,7 +512,7 @@ namespace StarChef
 		{
 			bool hasNewItem = false;
 
-            if ((int)SCUserSceneManager.Instance().GetCurrentUserScene() == 0)
+            if (SCUserSceneManager.Instance().GetCurrentUserScene() == 0)
             {
                 hasNewItem = SCChefStoreManager.Instance.AnyNewSoldItems();
             }
@@ -741,7 +741,7 @@ namespace StarChef
 		public void XpFallAnimationDidComplete(System.Object inAnimation)
 		{
 			CAnimation animation = (CAnimation)inAnimation;
-			System.Object element = (System.Object)animation.GetAnimationReceiver();
+			System.Object element = animation.GetAnimationReceiver();
 			CRenderElement ele = (CRenderElement)element;
 			
 			if(ele != null)

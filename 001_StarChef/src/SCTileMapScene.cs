@@ -835,7 +835,7 @@ public partial class SCTileMapScene : MonoBehaviour
 		uint userLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 		// The delayed claim is scheduled only once per finished video, because the flag is cleared
 		// right here.
-		if ((long)userLevel >= gvm.GetVideoAdShowLevel() && CSuperSonicManager.Instance().mDidVideoAdEnd)
+		if (userLevel >= gvm.GetVideoAdShowLevel() && CSuperSonicManager.Instance().mDidVideoAdEnd)
 		{
 			CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(new CSelector(ClaimOnSceenRewardVideoIfAny), this, 3.0f);
 			CSuperSonicManager.Instance().mDidVideoAdEnd = false;
@@ -866,13 +866,13 @@ public partial class SCTileMapScene : MonoBehaviour
 	private void AuthenticateGameCenter()
 	{
 		int currentLevel = (int) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
-		if((int) SCUserSceneManager.Instance().GetCurrentUserScene() == (int) SCUserSceneTag.eSCUserSceneSelf )
+		if(SCUserSceneManager.Instance().GetCurrentUserScene() == (int) SCUserSceneTag.eSCUserSceneSelf )
 		{
 			if(SCGameCenterManager.Instance.CanAskForLogin())
 			{
 				 SCGameCenterManager.Instance.LogInToGameCenter();
 			}
-			else if(SCGameCenterManager.Instance.Authenticated && (long)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCDefaults.SC_GAME_CENTER_LOGIN_LEVEL)
+			else if(SCGameCenterManager.Instance.Authenticated && SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= SCDefaults.SC_GAME_CENTER_LOGIN_LEVEL)
 			{
 				SCGameCenterManager.Instance.SyncGameCenterProfiles();
 			}

@@ -226,7 +226,7 @@ namespace StarChef
         /// </summary>
         public void UpdateWithValues()
         {
-            SetXPValue((int)SCUserDetailsManager.Instance.GetXpCount());
+            SetXPValue(SCUserDetailsManager.Instance.GetXpCount());
             SetStarIndicatorProgressPercent(1);
             SetGameLevel((int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber());
             SetGameStar((int)SCUserDetailsManager.Instance.GetStarRating());

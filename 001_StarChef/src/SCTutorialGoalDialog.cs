@@ -397,7 +397,7 @@ namespace StarChef
 			if(inObject != null)
 			{
 				CAnimation genCAnimation = (CAnimation)inObject;
-				CRenderElement displayElement = ((Component)(genCAnimation.GetAnimationReceiver())).gameObject.GetComponent<CRenderElement>();
+				CRenderElement displayElement = genCAnimation.GetAnimationReceiver().gameObject.GetComponent<CRenderElement>();
 				displayElement.SetIsVisible(true);
 			}
 		}

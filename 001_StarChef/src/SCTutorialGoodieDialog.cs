@@ -100,7 +100,7 @@ namespace StarChef
 			CRenderElement starGlowRenderElement = this.renderElement.ChildWithTag(6086);
 			if(starGlowRenderElement != null)
 			{
-				CRenderScene parentScene = ((Component)this.renderElement.GetParentElement()).gameObject.GetComponent<CRenderScene>();
+				CRenderScene parentScene = this.renderElement.GetParentElement().gameObject.GetComponent<CRenderScene>();
 				Neuron.CAnimatorHelper starGlowAnimator = SCSchemaManager.Instance.LoadAnimationForElement(starGlowRenderElement, parentScene, "ui/star_glow_anim", string.Empty, "assets/images/ui_graphics/level_up", true, 1, null);
 				starGlowAnimator.AlwaysPlay = true;
 				starGlowRenderElement.SetIsVisible(true);
@@ -113,7 +113,7 @@ namespace StarChef
 			
 			this.renderElement.ChildWithTag(6080).SetIsVisible(true);
 			
-			CRenderElement ingredientStrip = (CRenderElement) this.renderElement.ChildWithTag(101909, false);
+			CRenderElement ingredientStrip = this.renderElement.ChildWithTag(101909, false);
 			if(ingredientStrip != null)
 			{
 				ingredientStrip.SetIsVisible(true);
