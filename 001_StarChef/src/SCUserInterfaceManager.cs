@@ -783,7 +783,7 @@ namespace StarChef
         {
             // Checks for the existing tagged overlay first, so calling this twice adds only one
             // background.
-            CControlElement uiElement = inElement.ChildWithTag<CControlElement>((int)SCUITags.eSCUIScreenSwallow);
+            CControlElement uiElement = inElement.ChildWithTag<CControlElement>(SCUITags.eSCUIScreenSwallow);
             if (uiElement == null)
             {
                 CSize uiSceneSize = SCUserInterfaceManager.Instance().GetUIScreenSize();
@@ -797,7 +797,7 @@ namespace StarChef
                 // Z order 1 with the swallow tag keeps this overlay identifiable, and touch ends
                 // on it go to the interface scene handler.
                 uiElement.renderElement.SetZOrder(1);
-                uiElement.renderElement.SetTag((int)SCUITags.eSCUIScreenSwallow);
+                uiElement.renderElement.SetTag(SCUITags.eSCUIScreenSwallow);
                 uiElement.renderElement.SetColor(SCDefaults.SC_TRANS_BLACK_COLOR);
                 uiElement.SetIsActive(true);
                 inElement.AddChild(uiElement.renderElement);

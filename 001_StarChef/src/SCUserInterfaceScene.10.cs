@@ -574,8 +574,8 @@ namespace StarChef
 	    {
 		    bool showReminderForGPGSorFacebook = false;
 		    int uiUserLevelNumber = (int) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
-		    int reminderBeginLevel = (int) SCGameVariablesConfigManager.Instance().GetLevelForFBorGPGSloginReminderBegin();
-		    int repeatInterval = (int) SCGameVariablesConfigManager.Instance().GetRepeatIntervalForGPGSorFBloginReminder();
+		    int reminderBeginLevel = SCGameVariablesConfigManager.Instance().GetLevelForFBorGPGSloginReminderBegin();
+		    int repeatInterval = SCGameVariablesConfigManager.Instance().GetRepeatIntervalForGPGSorFBloginReminder();
 		    
 		    if(uiUserLevelNumber >= reminderBeginLevel)
 		    {
@@ -614,7 +614,7 @@ namespace StarChef
 			// at or above the begin level, and only when neither login ID is saved.
 			int iapTime = SCUserDetailsManager.Instance.GetInAppPurchaseNumber();
 			int uiUserLevelNumber = (int) SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
-			int reminderBeginLevel = (int) SCGameVariablesConfigManager.Instance().GetLevelForFBorGPGSloginReminderBegin();
+			int reminderBeginLevel = SCGameVariablesConfigManager.Instance().GetLevelForFBorGPGSloginReminderBegin();
 			bool showReminderForGPGSorFacebook = false;	
 			
 			if(iapTime <= 2)

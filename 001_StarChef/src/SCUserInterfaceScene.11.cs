@@ -304,9 +304,9 @@ namespace StarChef
 					{
 						// The share button is made visible between two MoveAnimBtn calls. Keep
 						// that order so the second call animates a button that is already visible.
-						MoveAnimBtn(false, false, (uint)13100);
+						MoveAnimBtn(false, false, 13100);
 						fbShareBtn.renderElement.SetIsVisible(true);
-						MoveAnimBtn(true, true, (uint)13100);
+						MoveAnimBtn(true, true, 13100);
 					}
 				}
 			}

@@ -639,7 +639,7 @@ namespace StarChef
             SCTextConfigManager.Instance().ApplyConfigToTextElement(dollarTextImageElement, "top_menu_cash");
             // The cash label is drawn two points larger than its configured size. The coin label
             // keeps its configured size.
-            dollarTextImageElement.SetFontWithSize("Helvetica-Bold", (uint)(dollarTextImageElement.GetFontSize() + 2), true);
+            dollarTextImageElement.SetFontWithSize("Helvetica-Bold", dollarTextImageElement.GetFontSize() + 2, true);
             dollarTextImageElement.SetText(string.Format("+{0}", inCashVal));
             dollarTextImageElement.renderElement.SetIsVisible(true);
             dollarTextImageElement.renderElement.SetZOrder(2);
@@ -722,7 +722,7 @@ namespace StarChef
             CTextImageElement coinTextImageElement = elementInstance.AddComponent<CTextImageElement>();
             coinTextImageElement.renderElement.SetFrame(CGeometry.CRectMake(0.00f, (coinRect.size.height * 0.25f), (coinRect.size.width * 0.5f), (coinRect.size.height * 0.5f)));
             SCTextConfigManager.Instance().ApplyConfigToTextElement(coinTextImageElement, "top_menu_coin");
-            coinTextImageElement.SetFontWithSize("Helvetica-Bold", (uint)(coinTextImageElement.GetFontSize()), true);
+            coinTextImageElement.SetFontWithSize("Helvetica-Bold", coinTextImageElement.GetFontSize(), true);
             coinTextImageElement.SetText(string.Format("+{0}", inCoinVal));
             coinTextImageElement.renderElement.SetIsVisible(true);
             coinTextImageElement.renderElement.SetZOrder(2);

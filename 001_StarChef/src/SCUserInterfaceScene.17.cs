@@ -55,7 +55,7 @@ namespace StarChef
 			int xpValue=0;
 			xpValue =  inXpVal;
 			// The XP amount is stored boxed on the element so it stays with the animated icon.
-			xpRenderElement.SetInfo( (object)xpValue );
+			xpRenderElement.SetInfo(xpValue);
 			
 			CRect xpIconClbkRect = SCUserInterfaceManager.Instance( ).GetUIRect( renderElement.ChildWithTag(1001, false).ChildWithTag(19050).GetTouchRect( ) );			
 			// The target sits 40% of the icon size up and to the left of the 19050 element's
@@ -178,7 +178,7 @@ namespace StarChef
 				KeyValuePair<int,int> chefsInfo = new KeyValuePair<int, int>(inChefHatsId , inVal);
 				// The hat id and amount travel with the icon and are read back when the flight
 				// ends.
-				chefIconElement.SetInfo((object)chefsInfo);
+				chefIconElement.SetInfo(chefsInfo);
 				
 				CRect chefIconClbkRect = SCUserInterfaceManager.Instance( ).GetUIRect( renderElement.ChildWithTag(12053).GetTouchRect( ) );			
 				CPoint destIconPos = CGeometry.CPointMake(chefIconClbkRect.origin.x , chefIconClbkRect.origin.y );
@@ -427,7 +427,7 @@ namespace StarChef
 			// A 900-unit flight at 300 takes 3 seconds. Currency, goodies and chef hat branches
 			// replace it with GetCollectAnimDuration().
 			uint animDuration = 300;
-			if( (int)(SCUserSceneManager.Instance( ).GetCurrentUserScene( )) == (int)SCUserSceneTag.eSCUserSceneSelf )
+			if(SCUserSceneManager.Instance().GetCurrentUserScene() == (int)SCUserSceneTag.eSCUserSceneSelf )
 			{
 				switch (collectible.GetEntitySubType( ))
 				{
@@ -630,7 +630,7 @@ namespace StarChef
 				
 				int starVal = 0;
 				starVal =  inDecorVal;
-				starIconElement.SetInfo( (object)starVal );
+				starIconElement.SetInfo(starVal);
 				
 				// Variable to represent Star Icon 
 				CRect starIconClbkRect = SCUserInterfaceManager.Instance( ).GetUIRect( renderElement.ChildWithTag(1001, false).ChildWithTag(5002).GetTouchRect( ) );			

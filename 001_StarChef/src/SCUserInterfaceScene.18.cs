@@ -286,7 +286,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 					// number only when first created; a reused instance keeps its earlier number.
 					bottomSmallDialog.SetTutorialNumber(inTutorialNumber);
 					
-					SCDialogManager.Instance.SetupAndShowDialog(bottomSmallDialog.dialogScene, renderScene, renderElement, (uint)25002, (uint)80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0 );
+					SCDialogManager.Instance.SetupAndShowDialog(bottomSmallDialog.dialogScene, renderScene, renderElement, 25002, 80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0 );
 					dialogElement = bottomSmallDialog.renderElement;
 					bottomSmallDialog.renderElement.Release();
 				}
@@ -301,7 +301,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 					
 					topSmallDialog.SetTutorialNumber(inTutorialNumber);
 					
-					SCDialogManager.Instance.SetupAndShowDialog(topSmallDialog.dialogScene, renderScene, renderElement, (uint)25001, (uint)80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0 );
+					SCDialogManager.Instance.SetupAndShowDialog(topSmallDialog.dialogScene, renderScene, renderElement, 25001, 80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0 );
 					dialogElement = topSmallDialog.renderElement;
 					topSmallDialog.renderElement.Release();
 				}
@@ -314,7 +314,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 				{
 					SCTutorialSmallMiddleDialog tutorialBigDialog = SCDialogManager.Instance.LoadDialogFor<SCTutorialSmallMiddleDialog>("main_ui/tutorial_dialog_0004",80,null, HandleTouchEndEvent );
 					
-					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, (uint)25003, (uint)80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 1, 0 );
+					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, 25003, 80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 1, 0 );
 					tutorialBigDialog.InitializeSmallMiddleTutorialDialog();
 					dialogElement = tutorialBigDialog.renderElement;
 					tutorialBigDialog.renderElement.Release();
@@ -331,7 +331,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 				{
 					SCTutorialIngredientStoreDialog tutorialIngredientStoreDialog = SCDialogManager.Instance.LoadDialogFor<SCTutorialIngredientStoreDialog>("main_ui/tutorial_dialog_0005",80,null, HandleTouchEndEvent );
 					
-					SCDialogManager.Instance.SetupAndShowDialog(tutorialIngredientStoreDialog.dialogScene, renderScene, renderElement, (uint)25004, (uint)80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0 );
+					SCDialogManager.Instance.SetupAndShowDialog(tutorialIngredientStoreDialog.dialogScene, renderScene, renderElement, 25004, 80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0 );
 					tutorialIngredientStoreDialog.InitializeIngStoreTutorialDialog();
 					dialogElement = tutorialIngredientStoreDialog.renderElement;
 					tutorialIngredientStoreDialog.renderElement.Release();
@@ -348,7 +348,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 				{
 					SCTutorialIntroScene tutorialBigDialog = SCDialogManager.Instance.LoadDialogFor<SCTutorialIntroScene>("main_ui/mascot_dialog_0001",80,null, HandleTouchEndEvent );
 					
-					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, (uint)25005, (uint)80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 1, 0 );
+					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, 25005, 80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 1, 0 );
 					dialogElement = tutorialBigDialog.renderElement;
 					tutorialBigDialog.renderElement.Release();
 				}
@@ -365,7 +365,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 				if( dialogElement == null )
 				{
 					SCTutorialGoodieDialog tutorialBigDialog = SCDialogManager.Instance.LoadDialogFor<SCTutorialGoodieDialog>("main_ui/tutorial_dialog_0006",80,null, HandleTouchEndEvent );
-					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, (uint)25000, (uint)80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 1, 0 );
+					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, 25000, 80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 1, 0 );
 					dialogElement = tutorialBigDialog.renderElement;
 					tutorialBigDialog.InitializeGoodieTutorialDialog();
 					tutorialBigDialog.renderElement.Release();
@@ -383,7 +383,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 				{
 					SCTutorialCalloutDialog tutorialBigDialog = SCDialogManager.Instance.LoadDialogFor<SCTutorialCalloutDialog>("main_ui/tutorial_dialog_0007",80,null, HandleTouchEndEvent );
 					tutorialBigDialog.SetTutorialNumber((int)inTutorialNumber); 
-					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, (uint)25006, (uint)80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0 );
+					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, 25006, 80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0 );
 					dialogElement = tutorialBigDialog.renderElement;
 					tutorialBigDialog.renderElement.Release();
 				}
@@ -395,7 +395,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 				if( dialogElement == null )
 				{
 					SCTutorialNewBigDialog tutorialBigDialog = SCDialogManager.Instance.LoadDialogFor<SCTutorialNewBigDialog>("main_ui/tutorial_dialog_0008",80,null, HandleTouchEndEvent );
-					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, (uint)25007, (uint)80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 1, 0 );
+					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, 25007, 80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 1, 0 );
 					dialogElement = tutorialBigDialog.renderElement;
 					tutorialBigDialog.InitializeBigTutorialDialog();
 					tutorialBigDialog.renderElement.Release();
@@ -413,7 +413,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 				{
 					SCTutorialGoalDialog tutorialBigDialog = SCDialogManager.Instance.LoadDialogFor<SCTutorialGoalDialog>("main_ui/tutorial_dialog_0009",80,null, HandleTouchEndEvent );
 					tutorialBigDialog.SetTutorialNumber( (int)inTutorialNumber );
-					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, (uint)25008, (uint)80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 1, 0 );
+					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, 25008, 80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 1, 0 );
 					dialogElement = tutorialBigDialog.renderElement;
 					tutorialBigDialog.renderElement.Release();
 				}
@@ -427,7 +427,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 				{
 					SCTutorialChefHatDialog tutorialBigDialog = SCDialogManager.Instance.LoadDialogFor<SCTutorialChefHatDialog>("main_ui/chef_hat_intro_dialog",80,null, HandleTouchEndEvent );
 					tutorialBigDialog.SetTutorialNumber( (int)inTutorialNumber );
-					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, (uint)25009, (uint)80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 1, 0 );
+					SCDialogManager.Instance.SetupAndShowDialog(tutorialBigDialog.dialogScene, renderScene, renderElement, 25009, 80, SCDialogScene.SC_DIALOG_DEFAULT_PT, 1, 0 );
 					dialogElement = tutorialBigDialog.renderElement;
 					tutorialBigDialog.renderElement.Release();
 				}

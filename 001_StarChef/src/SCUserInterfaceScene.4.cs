@@ -381,7 +381,7 @@ namespace StarChef
 				
 				// Unlike CheckAndShowOfferWall, this assumes the render element and its control
 				// exist.
-				CControlElement offerWallComp = ((MonoBehaviour)offerWallObj.GetRenderElementRef()).gameObject.GetComponent<CControlElement>();
+				CControlElement offerWallComp = offerWallObj.GetRenderElementRef().gameObject.GetComponent<CControlElement>();
 				offerWallComp.renderElement.SetIsVisible(false);
 				offerWallObj.GotoEndState();
 			}
@@ -549,7 +549,7 @@ namespace StarChef
 				SCSchemaManager.Instance.LoadSceneSchemaForElement( topMenuElement, renderScene, "main_ui/top_menu", true );
 				topMenuElement.UpdateChildList( null, HandleTouchEndEvent );
 				topMenuElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
-				
+
 				((MonoBehaviour)topMenuElement).gameObject.GetComponent<SCTopMenu>().InitializeTopMenu();
 				
 				topMenuElement.SetZOrder(40.0f);

@@ -71,7 +71,7 @@ namespace StarChef
 					// placed gives 4.
 					int lButtonTagCount = SCGameStateManager.Instance.GetCountOfUnlockedTerrainEntities();
 					uint lCurrLevelNumber = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
-					int lMaxLvlVal = (int)SCGameEntityManager.Instance.GetMaxQuantityOfEntity(SCGameEntityTypes.eSCGameEntityTypeDecorative, 1, (int)lCurrLevelNumber);
+					int lMaxLvlVal = SCGameEntityManager.Instance.GetMaxQuantityOfEntity(SCGameEntityTypes.eSCGameEntityTypeDecorative, 1, (int)lCurrLevelNumber);
 					List<SCGameObject> lDecorsOfCurrLvl = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeDecorative, 1, false);
 					int lCurrLvlDecorsCount = lDecorsOfCurrLvl.Count;
 

@@ -29,7 +29,7 @@ namespace StarChef
                 // The cabinet id is set before SetupAndShowDialog, so it is already in place when
                 // the dialog shows. SetupScene then runs with it afterwards.
                 cabinetScene.WoodenCabinetGameObjectID = inGameObjectID;
-                SCDialogManager.Instance.SetupAndShowDialog(cabinetScene.dialogScene, renderScene, renderElement, (uint)SCUIConstants.STORE_WOODEN_CABINET_SCENE_TAG, 
+                SCDialogManager.Instance.SetupAndShowDialog(cabinetScene.dialogScene, renderScene, renderElement, SCUIConstants.STORE_WOODEN_CABINET_SCENE_TAG, 
                     SCUIConstants.STORAGE_SCENE_PREFAB_MAX_ORDER, inScreenPoint, 0, 0);
 
                 cabinetScene.SetupScene(inShouldAutomaticallyShowAllViews);
@@ -76,7 +76,7 @@ namespace StarChef
             {
                 itemPickDialogScene = SCDialogManager.Instance.LoadDialogFor<SCStoreItemPickScene>(SCUIConstants.ADD_ITEM_SCENE_PREFAB_NAME,
                     SCUIConstants.ADD_ITEM_SCENE_PREFAB_MAX_ORDER, null, new CControlElement.TouchHandler(HandleTouchEndEvent));
-                SCDialogManager.Instance.SetupAndShowDialog(itemPickDialogScene.dialogScene, renderScene, renderElement, (uint)SCUIConstants.STORE_ITEMPICK_SCENE_TAG,
+                SCDialogManager.Instance.SetupAndShowDialog(itemPickDialogScene.dialogScene, renderScene, renderElement, SCUIConstants.STORE_ITEMPICK_SCENE_TAG,
                     SCUIConstants.ADD_ITEM_SCENE_PREFAB_MAX_ORDER, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0);
 
                 itemPickDialogScene.SetupScene(inSlotId);
@@ -106,7 +106,7 @@ namespace StarChef
                 CPoint screenPoint = SCUserInterfaceManager.Instance().GetUIPoint(renderElement.ChildWithTag(SCUIConstants.CHEF_CIRCLE_BTN_TAG).GetTouchRect().origin);
 
                 chefCircleScene = SCDialogManager.Instance.LoadDialogFor<SCChefCircleScene>(SCUIConstants.CHEF_CIRCLE_SCENE_PREFAB_NAME, SCUIConstants.CHEF_CIRCLE_SCENE_PREFAB_MAX_ORDER, null, new CControlElement.TouchHandler(HandleTouchEndEvent));
-                SCDialogManager.Instance.SetupAndShowDialog(chefCircleScene.dialogScene, renderScene, renderElement, (uint)SCUIConstants.CHEF_CIRCLE_SCENE_TAG,
+                SCDialogManager.Instance.SetupAndShowDialog(chefCircleScene.dialogScene, renderScene, renderElement, SCUIConstants.CHEF_CIRCLE_SCENE_TAG,
                     SCUIConstants.CHEF_CIRCLE_SCENE_PREFAB_MAX_ORDER, screenPoint, 1, inPriority);
 
                 chefCircleScene.SetupScene(inTab);
@@ -137,7 +137,7 @@ namespace StarChef
                 }
 
                 chefStoreScene = SCDialogManager.Instance.LoadDialogFor<SCChefStoreScene>(SCUIConstants.CHEFS_STORE_SCENE_PREFAB_NAME, SCUIConstants.CHEFS_STORE_SCENE_PREFAB_MAX_ORDER, null, new CControlElement.TouchHandler(HandleTouchEndEvent));
-                SCDialogManager.Instance.SetupAndShowDialog(chefStoreScene.dialogScene, renderScene, renderElement, (uint)SCUIConstants.CHEF_STORE_SCENE_TAG,
+                SCDialogManager.Instance.SetupAndShowDialog(chefStoreScene.dialogScene, renderScene, renderElement, SCUIConstants.CHEF_STORE_SCENE_TAG,
                     SCUIConstants.CHEFS_STORE_SCENE_PREFAB_MAX_ORDER, inScreenPoint, 0, showAnimationStyle);
 
                 chefStoreScene.renderElement.Release();
@@ -250,7 +250,7 @@ namespace StarChef
                 }
 
                 foodTruckScene = SCDialogManager.Instance.LoadDialogFor<SCFoodTruckScene>(SCUIConstants.FOOD_TRUCK_SCENE_PREFAB_NAME, SCUIConstants.FOOD_TRUCK_SCENE_PREFAB_MAX_ORDER, null, new CControlElement.TouchHandler(HandleTouchEndEvent));
-                SCDialogManager.Instance.SetupAndShowDialog(foodTruckScene.dialogScene, renderScene, renderElement, (uint)SCUIConstants.FOOD_TRUCK_SCENE_TAG,
+                SCDialogManager.Instance.SetupAndShowDialog(foodTruckScene.dialogScene, renderScene, renderElement, SCUIConstants.FOOD_TRUCK_SCENE_TAG,
                     SCUIConstants.FOOD_TRUCK_SCENE_PREFAB_MAX_ORDER, inScreenPoint, 0, showAnimationStyle);
 
                 foodTruckScene.renderElement.Release();
@@ -272,7 +272,7 @@ namespace StarChef
             {
                 inviteFriendScene = SCDialogManager.Instance.LoadDialogFor<SCInviteFriendScene>(SCUIConstants.INVITE_FRIENDS_PREFAB_NAME,
                     SCUIConstants.INVITE_FRIENDS_PREFAB_MAX_ORDER, null, new CControlElement.TouchHandler(HandleTouchEndEvent));
-                SCDialogManager.Instance.SetupAndShowDialog(inviteFriendScene.dialogScene, renderScene, renderElement, (uint)SCUIConstants.INVITE_FRIEND_SCENE_TAG,
+                SCDialogManager.Instance.SetupAndShowDialog(inviteFriendScene.dialogScene, renderScene, renderElement, SCUIConstants.INVITE_FRIEND_SCENE_TAG,
                     SCUIConstants.INVITE_FRIENDS_PREFAB_MAX_ORDER, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0);
 
                 inviteFriendScene.renderElement.Release();
@@ -416,7 +416,7 @@ namespace StarChef
             {                
                 gcLoginAlertDialog = SCDialogManager.Instance.LoadDialogFor<SCGameCenterLoginAlertDialog>(SCUIConstants.GC_LOGIN_ALERT_SCENE_PREFAB_NAME,
                     SCUIConstants.GC_LOGIN_ALERT_SCENE_PREFAB_MAX_ORDER, null, new CControlElement.TouchHandler(HandleTouchEndEvent));
-                SCDialogManager.Instance.SetupAndShowDialog(gcLoginAlertDialog.dialogScene, renderScene, renderElement, (uint)SCUIConstants.GC_LOGIN_ALERT_SCENE_TAG,
+                SCDialogManager.Instance.SetupAndShowDialog(gcLoginAlertDialog.dialogScene, renderScene, renderElement, SCUIConstants.GC_LOGIN_ALERT_SCENE_TAG,
                     SCUIConstants.GC_LOGIN_ALERT_SCENE_PREFAB_MAX_ORDER, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 4);
 
                 gcLoginAlertDialog.InitializeGameCenterLoginAlertDialog(inGameSyncType, inUserName, inUserLevelNumber);
@@ -449,7 +449,7 @@ namespace StarChef
                 // The sync info is set before the dialog is shown so its contents are ready when
                 // it appears. The same order is used for the level alert and the goodies dialog.
                 gcSyncAlertDialog.SetGameSyncInfo(inGameSyncType, inLevelNumber);                
-                SCDialogManager.Instance.SetupAndShowDialog(gcSyncAlertDialog.dialogScene, renderScene, renderElement, (uint)SCUIConstants.GC_ALERT_SCENE_TAG,
+                SCDialogManager.Instance.SetupAndShowDialog(gcSyncAlertDialog.dialogScene, renderScene, renderElement, SCUIConstants.GC_ALERT_SCENE_TAG,
                     SCUIConstants.GC_ALERT_SCENE_PREFAB_MAX_ORDER, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0);
 
               
@@ -472,7 +472,7 @@ namespace StarChef
                 // component, so the two can exist side by side.
                 gclevelAlert = SCDialogManager.Instance.LoadDialogFor<SCGCPlayCurrentAlertDialog>(SCUIConstants.GC_ALERT_SCENE_PREFAB_NAME, SCUIConstants.GC_ALERT_LEVEL_PREFAB_MAX_ORDER, null, new CControlElement.TouchHandler(HandleTouchEndEvent));
                 gclevelAlert.SetGCLevelNumber(inGCLevelNumber);
-                SCDialogManager.Instance.SetupAndShowDialog(gclevelAlert.dialogScene, renderScene, renderElement, (uint)SCUIConstants.GC_ALERT_LEVEL_TAG,
+                SCDialogManager.Instance.SetupAndShowDialog(gclevelAlert.dialogScene, renderScene, renderElement, SCUIConstants.GC_ALERT_LEVEL_TAG,
                     SCUIConstants.GC_ALERT_LEVEL_PREFAB_MAX_ORDER, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0);
 
                 gclevelAlert.renderElement.Release();
@@ -495,7 +495,7 @@ namespace StarChef
                 increasedGoodiesMaxCount = SCDialogManager.Instance.LoadDialogFor<SCIncreasedGoodiesMaxCount>(SCUIConstants.DECORATIVES_SCENE_PREFAB_NAME,
                     SCUIConstants.DECORATIVES_SCENE_PREFAB_MAX_ORDER, null, new CControlElement.TouchHandler(HandleTouchEndEvent));
                 increasedGoodiesMaxCount.SetUnlockAreaId(inAreaId);
-                SCDialogManager.Instance.SetupAndShowDialog(increasedGoodiesMaxCount.dialogScene, renderScene, renderElement, (uint)SCUIConstants.DECORATIVES_MAX_TAG,
+                SCDialogManager.Instance.SetupAndShowDialog(increasedGoodiesMaxCount.dialogScene, renderScene, renderElement, SCUIConstants.DECORATIVES_MAX_TAG,
                     SCUIConstants.DECORATIVES_SCENE_PREFAB_MAX_ORDER, SCDialogScene.SC_DIALOG_DEFAULT_PT, 1, 1);
 
                 increasedGoodiesMaxCount.renderElement.Release();
@@ -517,7 +517,7 @@ namespace StarChef
             {
                 storageFullDialog = SCDialogManager.Instance.LoadDialogFor<SCStorageFullDialog>(SCUIConstants.STORAGE_FULL_DIALOG_PREFAB_NAME,
                     SCUIConstants.STORAGE_FULL_DIALOG_PREFAB_MAX_ORDER, null, new CControlElement.TouchHandler(HandleTouchEndEvent));
-                SCDialogManager.Instance.SetupAndShowDialog(storageFullDialog.dialogScene, renderScene, renderElement, (uint)SCUIConstants.STORAGE_FULL_DIALOG_TAG,
+                SCDialogManager.Instance.SetupAndShowDialog(storageFullDialog.dialogScene, renderScene, renderElement, SCUIConstants.STORAGE_FULL_DIALOG_TAG,
                     SCUIConstants.STORAGE_FULL_DIALOG_PREFAB_MAX_ORDER, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0);
 
                 storageFullDialog.SetupStorageFullDialog(inStorageSubType, inShouldShowUpgrade);
@@ -569,7 +569,7 @@ namespace StarChef
                     (int)fZOrder, null, new CControlElement.TouchHandler(HandleTouchEndEvent));
 
                 SCDialogManager.Instance.SetupAndShowDialog(gameUIScene.dialogScene, renderScene, renderElement,
-                    (uint)SCUIConstants.SPECIAL_OBJECT_SCENE_TAG, (uint)fZOrder, uiScreenPoint, 0, 0);
+                    SCUIConstants.SPECIAL_OBJECT_SCENE_TAG, (uint)fZOrder, uiScreenPoint, 0, 0);
 
                 gameUIScene.LoadObjectDetailsFor(inSpecialObjectID);
 
@@ -614,7 +614,7 @@ namespace StarChef
                     (int)fZOrder, null, new CControlElement.TouchHandler(HandleTouchEndEvent));
 
                 SCDialogManager.Instance.SetupAndShowDialog(wineCounterScene.dialogScene, renderScene, renderElement,
-                    (uint)SCUIConstants.CHEF_WINE_COUNTER_TAG, (uint)fZOrder, uiScreenPoint, 0, 0);
+                    SCUIConstants.CHEF_WINE_COUNTER_TAG, (uint)fZOrder, uiScreenPoint, 0, 0);
 
                 wineCounterScene.LoadObjectDetailsFor((int)inObjectId);
 
@@ -663,7 +663,7 @@ namespace StarChef
             {
                 aboutScene = SCDialogManager.Instance.LoadDialogFor<SCAboutScene>(SCUIConstants.ABOUT_SCENE_PREFAB_NAME,
                     SCUIConstants.ABOUT_SCENE_PREFAB_MAX_ORDER, null, new CControlElement.TouchHandler(HandleTouchEndEvent));
-                SCDialogManager.Instance.SetupAndShowDialog(aboutScene.dialogScene, renderScene, renderElement, (uint)SCUIConstants.ABOUT_SCENE_TAG,
+                SCDialogManager.Instance.SetupAndShowDialog(aboutScene.dialogScene, renderScene, renderElement, SCUIConstants.ABOUT_SCENE_TAG,
                     SCUIConstants.ABOUT_SCENE_PREFAB_MAX_ORDER, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0);
                 aboutScene.renderElement.Release();
             }
@@ -683,7 +683,7 @@ namespace StarChef
             else if(inOfferPackId != string.Empty)
             {
                     inappOffersScene = SCDialogManager.Instance.LoadDialogFor<SCInAppOfferScene> (SCUIConstants.OFFER_SCENE_STARTER_CHEFS_PREFAB_NAME, SCUIConstants.OFFER_SCENE_STARTER_CHEFS_PREFAB_MAX_ORDER, null, new CControlElement.TouchHandler (HandleTouchEndEvent));
-                    SCDialogManager.Instance.SetupAndShowDialog (inappOffersScene.dialogScene, renderScene, renderElement, (uint)SCUIConstants.OFFER_SCENE_STARTER_CHEFS_TAG,
+                    SCDialogManager.Instance.SetupAndShowDialog (inappOffersScene.dialogScene, renderScene, renderElement, SCUIConstants.OFFER_SCENE_STARTER_CHEFS_TAG,
                         SCUIConstants.OFFER_SCENE_STARTER_CHEFS_PREFAB_MAX_ORDER, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0);
 
                     inappOffersScene.SetupSceneWithPackId (inOfferPackId);
@@ -713,7 +713,7 @@ namespace StarChef
             {
                 inappOffersScene = SCDialogManager.Instance.LoadDialogFor<SCInAppGeneralOfferScene>(SCUIConstants.OFFER_SCENE_PREMIUM_CHEFS_PREFAB_NAME,
                     SCUIConstants.OFFER_SCENE_PREMIUM_CHEFS_PREFAB_MAX_ORDER, null, new CControlElement.TouchHandler(HandleTouchEndEvent));
-                SCDialogManager.Instance.SetupAndShowDialog(inappOffersScene.dialogScene, renderScene, renderElement, (uint)SCUIConstants.OFFER_SCENE_PREMIUM_CHEFS_TAG,
+                SCDialogManager.Instance.SetupAndShowDialog(inappOffersScene.dialogScene, renderScene, renderElement, SCUIConstants.OFFER_SCENE_PREMIUM_CHEFS_TAG,
                     SCUIConstants.OFFER_SCENE_PREMIUM_CHEFS_PREFAB_MAX_ORDER, SCDialogScene.SC_DIALOG_DEFAULT_PT, 0, 0);
                 
                 inappOffersScene.SetupSceneWithPackId(inOfferPackId);

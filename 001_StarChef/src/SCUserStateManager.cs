@@ -306,7 +306,7 @@ namespace StarChef
 				mIsFreshGamePlay = true;
 				// Writes the key even when it reads as 0, so the key exists in PlayerPrefs from
 				// the first fresh launch on.
-				if ((int)PlayerPrefs.GetInt("is_played_ftue", 0) == 0)
+				if (PlayerPrefs.GetInt("is_played_ftue", 0) == 0)
 				{
 					PlayerPrefs.SetInt("is_played_ftue", 0);
 				}

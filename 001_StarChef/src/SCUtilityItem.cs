@@ -426,7 +426,7 @@ namespace StarChef
 			List<SCSlotInfo> defaultSlotInfos = new List<SCSlotInfo>();
 			foreach (SCSlotInfo slotInfo in mSlotInfos)
 			{
-				SCSlotInfo info = slotInfo as SCSlotInfo;
+				SCSlotInfo info = slotInfo;
 				if (info != null && info.mInitialCapacity == 0)
 				{
 					defaultSlotInfos.Add(info);

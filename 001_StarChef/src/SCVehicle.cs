@@ -122,7 +122,7 @@ namespace StarChef
 			{
 				SCFoodTruckManager.Instance.FoodTruckInShopPosition();
 			}
-			else if (entityID == (uint)SCCommunityEventManager.KCommunityEntityId)
+			else if (entityID == SCCommunityEventManager.KCommunityEntityId)
 			{
 				SCCommunityEventManager.Instance().CommunityTruckInShopPosition((int)entityID);
 			}

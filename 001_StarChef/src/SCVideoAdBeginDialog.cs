@@ -68,7 +68,7 @@ namespace StarChef
 			{
 				// cash pack 
 				_coinList.Add("assets/images/ui_graphics/in_app_scene/cash_pack_0004.png");
-				_coinsCount = (int)SCFestiveRewardConfigManager.Instance.GetVideoRewardCashCount();
+				_coinsCount = SCFestiveRewardConfigManager.Instance.GetVideoRewardCashCount();
 				// When a reward is offered the close button is hidden, leaving the play and cancel
 				// buttons.
 				renderElement.ChildWithTag(SCDefines.DIALOG_CLOSE_BUTTON).SetIsVisible(false);

@@ -110,7 +110,7 @@ namespace StarChef
 				&& isAdsShownLessThanMax) 
 			{
 				pathList.Add("assets/images/ui_graphics/in_app_scene/cash_pack_0004.png");
-				rewCount = (int)(SCFestiveRewardConfigManager.Instance.GetVideoRewardCashCount());
+				rewCount = SCFestiveRewardConfigManager.Instance.GetVideoRewardCashCount();
 			}
 			else
 			{
@@ -260,7 +260,7 @@ namespace StarChef
 					// cash icon SetupScene chose when the counter was still 0.
 					if (SCUserDetailsManager.Instance.GetSuperSonicAddCountPerDay() == 1)
 					{
-						int rewCount = (int)(SCFestiveRewardConfigManager.Instance.GetVideoRewardCashCount());
+						int rewCount = SCFestiveRewardConfigManager.Instance.GetVideoRewardCashCount();
 						SCUserInterfaceScene userInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 						
 						List<SCGameEntity> gameEntityList = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, 7);
@@ -304,7 +304,7 @@ namespace StarChef
 			
 			if(mRandomRwdtype == SCTreasureChestController.TREASURE_CHEST_REWARD_TYPE_COINS)
 			{
-				mRandomRwdCount = (int)(SCFestiveRewardConfigManager.Instance.GetVideoRewardCoinsCount());
+				mRandomRwdCount = SCFestiveRewardConfigManager.Instance.GetVideoRewardCoinsCount();
 				if(mVideoAdType == SCTapjoyHandler.TAPJOY_VIDEO_AD_REWARD_SCENE)
 				{
 					mRandomRwdCount = SCTapjoyHandler.Instance.GetVideoAdRewardAmount();
@@ -312,7 +312,7 @@ namespace StarChef
 			}
 			else if(mRandomRwdtype == SCTreasureChestController.TREASURE_CHEST_REWARD_TYPE_GOODY)
 			{
-				mRandomRwdCount = (int)(SCFestiveRewardConfigManager.Instance.GetVideoRewardGoodiesCount());
+				mRandomRwdCount = SCFestiveRewardConfigManager.Instance.GetVideoRewardGoodiesCount();
 			}
 			else if(mRandomRwdtype == SCTreasureChestController.TREASURE_CHEST_REWARD_TYPE_CHEFHAT)
 			{
@@ -331,7 +331,7 @@ namespace StarChef
 					// No chef hat could be picked, so the reward falls back to coins. The Tapjoy
 					// amount replaces the configured coin count for Tapjoy ads.
 					mRandomRwdtype = SCTreasureChestController.TREASURE_CHEST_REWARD_TYPE_COINS;
-					mRandomRwdCount = (int)(SCFestiveRewardConfigManager.Instance.GetVideoRewardCoinsCount());
+					mRandomRwdCount = SCFestiveRewardConfigManager.Instance.GetVideoRewardCoinsCount();
 					if(mVideoAdType == SCTapjoyHandler.TAPJOY_VIDEO_AD_REWARD_SCENE)
 					{
 						mRandomRwdCount = SCTapjoyHandler.Instance.GetVideoAdRewardAmount();
@@ -437,7 +437,7 @@ namespace StarChef
 			if(!useParentReward)
 			{
 				mRandomRwdtype = SCTreasureChestController.TREASURE_CHEST_REWARD_TYPE_COINS;
-				mRandomRwdCount = (int)(SCFestiveRewardConfigManager.Instance.GetVideoRewardCoinsCount());
+				mRandomRwdCount = SCFestiveRewardConfigManager.Instance.GetVideoRewardCoinsCount();
 				if(mVideoAdType == SCTapjoyHandler.TAPJOY_VIDEO_AD_REWARD_SCENE)
 				{
 					mRandomRwdCount = SCTapjoyHandler.Instance.GetVideoAdRewardAmount();

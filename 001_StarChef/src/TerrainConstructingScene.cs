@@ -197,7 +197,7 @@ namespace StarChef {
 				// collectible type 7.
 				if (SCVIPManager.Instance.IsBenefitAvailable(SCVIPBenefit.mSpeedUpTimeMoneyBack) && mCashRequired > 0)
 				{
-					int moneyBack = (int)SCVIPManager.Instance.GetMoneyBackValue( 
+					int moneyBack = SCVIPManager.Instance.GetMoneyBackValue(
 					                                                  SCVIPManager.Instance.GetCurrentVIPBenefit(SCVIPBenefit.mSpeedUpTimeMoneyBack), (int)mCashRequired );
 
 					SCUserInterfaceScene tempScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
