@@ -316,8 +316,7 @@ namespace StarChef {
 		/// <param name="inProductId">In product identifier.</param>
 		public string GetProductCostString(string inProductId)
 		{
-			string return_string = IAPInterface.SharedInstance ().GetPriceForProductInProductList (GetCompletePackId(inProductId));
-			return return_string;
+			return IAPInterface.SharedInstance ().GetPriceForProductInProductList (GetCompletePackId(inProductId));
 		}
 
 		/// <summary>
@@ -339,8 +338,7 @@ namespace StarChef {
 		/// <param name="inProductId">In product identifier.</param>
 		public string GetProductPackName(string inProductId)
 		{
-			string return_string = IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(inProductId));
-			return return_string;
+			return IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(inProductId));
 		}
 		
 		/// <summary>

@@ -1856,8 +1856,7 @@ namespace StarChef
 
         public CRenderElement ListElementItemAtIndex(CListElement inListElement, int inX, int inY)
         {
-            CRenderElement tItem = GetItemAtIndex(inListElement, inX, inY);
-            return tItem;
+            return GetItemAtIndex(inListElement, inX, inY);
         }
 
         public CSize ListElementItemSize(CListElement inListElement)

@@ -329,8 +329,7 @@ namespace StarChef
 
 		public static byte[] ReadSObjBytes(string file)
 		{
-			byte[] retObj = CFileManager.GetFileContentAsByteArray(file);
-			return retObj;
+			return CFileManager.GetFileContentAsByteArray(file);
 		}
 
 		/// <summary>
@@ -425,8 +424,7 @@ namespace StarChef
 		}
 		private static byte[] ReadSAnim(string file)
 		{
-			byte[] retObj = CFileManager.GetFileContentAsByteArray(file);
-			return retObj;
+			return CFileManager.GetFileContentAsByteArray(file);
 		}
 
 		public CSegmentedAnimation GetSegmentedAnimation(string inName, string inSchemaPath)

@@ -504,8 +504,7 @@ public class SCSpineCharacterObject : MonoBehaviour
 	Skin GetReverseSkinByName(string skinName, List<Skin> Skins)
 	{
 		skinName = "r_"+ skinName;
-		Skin skin = Skins.Find(item => item.name == skinName);		
-		return skin;
+		return Skins.Find(item => item.name == skinName);
 	}
 	
 	/// <summary>

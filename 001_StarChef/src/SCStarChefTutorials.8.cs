@@ -1241,8 +1241,7 @@ namespace StarChef
 		
 		private bool CanShowStarUpGoalDlgBgAnim()
 		{
-			bool result = SCTutorialManager.Instance().IsTutorialStepCompleted((uint) SCTutorialNumbers.eSCTutStarUpThreeTryAddCommisForStar);
-			return result;
+			return SCTutorialManager.Instance().IsTutorialStepCompleted((uint) SCTutorialNumbers.eSCTutStarUpThreeTryAddCommisForStar);
 		}
 		
 		public void SpecialObjectUICallback(object inScene)

@@ -585,8 +585,7 @@ namespace StarChef
 		/// </summary>
 		public bool CanSpawnCaterer()
 		{
-			bool retVal = SCTutorialManager.Instance().IsTutorialStepCompleted(152u);
-			return retVal;
+			return SCTutorialManager.Instance().IsTutorialStepCompleted(152u);
 		}
 
 		public bool HasShownPoolPartyTutorial()

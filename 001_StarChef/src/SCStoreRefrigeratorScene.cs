@@ -1848,8 +1848,7 @@ namespace StarChef
 
 		public CRenderElement ListElementItemAtIndex(CListElement inListElement,int inX, int inY)
 		{
-			CRenderElement inElement = GetItemAtIndex(inListElement,inX, inY);
-			return inElement;
+			return GetItemAtIndex(inListElement,inX, inY);
 		}
 
 		public CSize ListElementItemSize(CListElement inListElement)

@@ -1797,8 +1797,7 @@ namespace StarChef
 		
 		public CRenderElement ListElementItemAtIndex(CListElement inListElement, int inX, int inY)
 		{
-			CRenderElement item = GetItemAtIndex(inListElement, inX, inY);
-			return item;
+			return GetItemAtIndex(inListElement, inX, inY);
 		}
 		
 		public CSize ListElementItemSize(CListElement inListElement)

@@ -688,8 +688,7 @@ namespace StarChef
             {
                 // The value is cast with as, so a non-dictionary entry yields null just like a
                 // missing name.
-                Dictionary<string, object> state = mUILastStates[inUIName] as Dictionary<string, object>;
-                return state;
+                return mUILastStates[inUIName] as Dictionary<string, object>;
             }
 
             return null;

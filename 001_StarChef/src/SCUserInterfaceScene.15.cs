@@ -55,8 +55,7 @@ namespace StarChef
 			// result is just inAssetName. Example: "assets/images/a/old.png" with "new.png" gives
 			// "assets/images/a/new.png".
 			string assetPath = inPath.Substring(0, nLastIndexOfPath + 1);
-			string strAssetPath = assetPath + inAssetName;
-			return strAssetPath;
+			return assetPath + inAssetName;
 		}
 
 		//---------------------------------------------------------------------

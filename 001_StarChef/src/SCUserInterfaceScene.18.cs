@@ -697,8 +697,7 @@ public partial class SCUserInterfaceScene : MonoBehaviour
 
 	public SCChefStoreScene GetChefStoreControl()
 	{
-		SCChefStoreScene chefStoreScene = renderElement.ChildWithTag<SCChefStoreScene>( SCUITags.SC_CHEF_STORE_SCENE_TAG, false );
-		return chefStoreScene;
+		return renderElement.ChildWithTag<SCChefStoreScene>( SCUITags.SC_CHEF_STORE_SCENE_TAG, false );
 	}
 
 	public CRect GetTopMenuXpIconTouchRect()
