@@ -97,7 +97,7 @@ namespace StarChef
 
             // Tags 9822 and 9821 are the character and backdrop the show animation moves.
             SCCharacterDialogAnimator pCharAnimator = new SCCharacterDialogAnimator();
-            pCharAnimator.SetCharacterTag (9822);
+            pCharAnimator.SetCharacterTag (KCateringCompDlgCharacter);
             pCharAnimator.SetDialogBGTag (9821);
 
             dialogScene.SetShowAnimator (pCharAnimator);

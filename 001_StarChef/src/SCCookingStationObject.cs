@@ -736,13 +736,13 @@ namespace StarChef
 						}
 						break;
 						
-					case 7009:
-					case 7013:
-					case 7023:
-					case 7024:
-					case 7025:
-					case 7059:
-					case 7061:
+					case (uint)SCGameEntityId.eSCGameEntityIdItalianEggSandwich:
+					case (uint)SCGameEntityId.eSCGameEntityIdPepperoniPizza:
+					case (uint)SCGameEntityId.eSCGameEntityIdItalianSausageStew:
+					case (uint)SCGameEntityId.eSCGameEntityIdItalianWeddingSoup:
+					case (uint)SCGameEntityId.eSCGameEntityIdMarinaraPizza:
+					case (uint)SCGameEntityId.eSCGameEntityIdSpaghettiAndMeatballs:
+					case (uint)SCGameEntityId.eSCGameEntityIdPumpkinRisotto:
 						{
 							SCGameCenterAcheivementTracker.Instance.PostAchievementWithIdentifier(SCGameCenterHeader.kGCCucinaItalia_I, inSlotInfo.mSelectedCountToCook);
 							SCGameCenterAcheivementTracker.Instance.PostAchievementWithIdentifier(SCGameCenterHeader.kGCCucinaItalia_II, inSlotInfo.mSelectedCountToCook);
@@ -750,13 +750,13 @@ namespace StarChef
 						}
 						break;
 
-					case 7015:
-					case 7016:
-					case 7017:
-					case 7041:
-					case 7042:
-					case 7043:
-					case 7063:
+					case (uint)SCGameEntityId.eSCGameEntityIdChickenSatay:
+					case (uint)SCGameEntityId.eSCGameEntityIdHotAndSourSoup:
+					case (uint)SCGameEntityId.eSCGameEntityIdThaiPizza:
+					case (uint)SCGameEntityId.eSCGameEntityIdChinesesNoodleSalad:
+					case (uint)SCGameEntityId.eSCGameEntityIdGingerChickenNoodleSoup:
+					case (uint)SCGameEntityId.eSCGameEntityIdPadThaiNoodleSalad:
+					case (uint)SCGameEntityId.eSCGameEntityIdVegetableChowmein:
 						{
 							SCGameCenterAcheivementTracker.Instance.PostAchievementWithIdentifier(SCGameCenterHeader.kGCAsianDelight_I, inSlotInfo.mSelectedCountToCook);
 							SCGameCenterAcheivementTracker.Instance.PostAchievementWithIdentifier(SCGameCenterHeader.kGCAsianDelight_II, inSlotInfo.mSelectedCountToCook);
@@ -1401,7 +1401,7 @@ namespace StarChef
 						localForKey = "LOC_NOTI_JUICE_COOKED";
 					}
 					break;
-				case 1024:
+				case (uint)SCGameEntityId.eSCGameEntityIdCandyPress:
 					{
 						localForKey = "LOC_NOTI_CANDY_COOKED";
 					}
@@ -1411,12 +1411,12 @@ namespace StarChef
 						localForKey = "LOC_NOTI_TORTILLAS_COOKED";
 					}
 					break;
-				case 1020:
+				case (uint)SCGameEntityId.eSCGameEntityIdDesertCombiStation:
 					{
 						localForKey = "LOC_NOTI_DESSERT_COOKED";
 					}
 					break;
-				case 1015:
+				case (uint)SCGameEntityId.eSCGameEntityIdBeverageStation:
 					{
 						localForKey = "LOC_NOTI_BEVERAGE_COOKED";
 					}
