@@ -496,43 +496,43 @@ namespace StarChef
 			
 			switch (mDisplayScene)
 			{
-			case 50003:
+			case (int)UserInterfaceSceneTags.eAcademyUISCeneTag:
 				mFeatureType = "Academy_Slot";		
 				break;
 				
-			case 15018:
+			case (int)UserInterfaceSceneTags.eApplianceCookScene:
 				mFeatureType = "CookingTime_Help_Requests";		
 				break;
 				
-			case 15051:
+			case (int)UserInterfaceSceneTags.eDailyLoginBonusScene:
 				mFeatureType = "DailyBonus_4X_Winnings";		
 				break;
 				
-			case 15048:
+			case (int)UserInterfaceSceneTags.eOrderNowScene:
 				mFeatureType = "4Free_JoeService";
 				break;			
 				
-			case 28000:
+			case (int)UserInterfaceSceneTags.eInAppBigUIScene:
 				mFeatureType = "Goodie_Limit";		
 				break;
 
-			case 15012:
+			case (int)UserInterfaceSceneTags.eStoreAppliancesScene:
 				mFeatureType = "Appliances";
 				break;
 				
-			case 15015:
+			case (int)UserInterfaceSceneTags.eStoreStaffsScene:
 				mFeatureType = "Waiters_Speedy_Service";		
 				break;
 				
-			case 22011:
+			case (int)UserInterfaceSceneTags.eTerrainConstructSceneTag:
 				mFeatureType = "Plot_Expansion";		
 				break;
 				
-			case 5202:
+			case (int)UserInterfaceSceneTags.eOrderView:
 				mFeatureType = "OrderWheel";		
 				break;
 				
-			case 50005:
+			case (int)UserInterfaceSceneTags.eWorkshopUISceneTag:
 				mFeatureType = "Workshop_Slot";		
 				break;
 			}

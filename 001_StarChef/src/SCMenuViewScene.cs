@@ -235,7 +235,7 @@ namespace StarChef
             renderElement.RemoveChild( menuItem );
 
             //Cook book text
-            CTextImageElement cookBookText = refMenuItem.ChildWithTag< CTextImageElement >( 13021, true );
+            CTextImageElement cookBookText = refMenuItem.ChildWithTag< CTextImageElement >( (int)SCMenuViewSceneTags.eSCMenuSceneMenuText, true );
             SCTextConfigManager.Instance().ApplyConfigToTextElement( cookBookText , "mnu_scne_mnu_txt" );
 
             CRenderElement.UpdateElement( refMenuItem );
@@ -343,10 +343,10 @@ namespace StarChef
                         currentRecipeItem.UpdateChildList( dialogScene.m_TouchBeginHandler , dialogScene.m_TouchEndHandler );
                         currentRecipeItem.SetColor( SCDefaults.SC_CLEAR_COLOR );
 
-                        CTextImageElement recipeName = currentRecipeItem.ChildWithTag< CTextImageElement >( 6272, true );
+                        CTextImageElement recipeName = currentRecipeItem.ChildWithTag< CTextImageElement >( (int)SCMenuViewSceneTags.eSCMenuSceneRecipeNameText, true );
                         SCTextConfigManager.Instance().ApplyConfigToTextElement( recipeName , "menu_scene_recipe_name" );
 
-                        CTextImageElement recipeCost = currentRecipeItem.ChildWithTag< CTextImageElement >( 6273, true );
+                        CTextImageElement recipeCost = currentRecipeItem.ChildWithTag< CTextImageElement >( (int)SCMenuViewSceneTags.eSCMenuSceneRecipeCostText, true );
                         if( recipeCost != null )
                         {
                             SCTextConfigManager.Instance().ApplyConfigToTextElement( recipeCost , "menu_scene_recipe_cost" );
@@ -406,10 +406,10 @@ namespace StarChef
                         currentRecipeItem.UpdateChildList( dialogScene.m_TouchBeginHandler , dialogScene.m_TouchEndHandler );
                         currentRecipeItem.SetColor( SCDefaults.SC_CLEAR_COLOR );
 
-                        CTextImageElement recipeName = currentRecipeItem.ChildWithTag< CTextImageElement >( 6272 , true );
+                        CTextImageElement recipeName = currentRecipeItem.ChildWithTag< CTextImageElement >( (int)SCMenuViewSceneTags.eSCMenuSceneRecipeNameText , true );
                         SCTextConfigManager.Instance().ApplyConfigToTextElement( recipeName , "menu_scene_recipe_name" );
 
-                        CTextImageElement recipeCost = currentRecipeItem.ChildWithTag< CTextImageElement >( 6273, true );
+                        CTextImageElement recipeCost = currentRecipeItem.ChildWithTag< CTextImageElement >( (int)SCMenuViewSceneTags.eSCMenuSceneRecipeCostText, true );
                         if( recipeCost != null )
                         {
                             SCTextConfigManager.Instance().ApplyConfigToTextElement( recipeCost , "menu_scene_recipe_cost" );
@@ -1572,7 +1572,7 @@ namespace StarChef
             {
                 // Search is limited to direct children. The blast element is added directly to the
                 // highlighted row.
-                CRenderElement animationElement = mMenuItemToHighlight.ChildWithTag( 43347 , false);
+                CRenderElement animationElement = mMenuItemToHighlight.ChildWithTag( (int)SCMenuViewSceneTags.eSCMenuSceneRibbonAnimTag , false);
                 if( animationElement != null )
                 {
                     animationElement.RemoveFromParent();

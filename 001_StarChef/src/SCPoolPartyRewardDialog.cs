@@ -61,12 +61,12 @@ namespace StarChef {
 
             // Balloons 1 and 2 are mirrored by negating the x scale. Each SetupScene call flips
             // the sign again, so running it twice restores the original facing.
-            tElement = renderElement.ChildWithTag( 11515);	// ballon 1
+            tElement = renderElement.ChildWithTag( (int)eSCPoolPartyTag.BALLN_1);	// ballon 1
             tElement.SetRotationAngle( 0);
             CPoint	tVal = tElement.GetScaleValue();
             tElement.SetScaleValue( CGeometry.CPointMake( -tVal.x, tVal.y));
 
-            tElement = renderElement.ChildWithTag( 11516);	// ballon 2
+            tElement = renderElement.ChildWithTag( (int)eSCPoolPartyTag.BALLN_2);	// ballon 2
             tElement.SetRotationAngle( 0);
             tVal = tElement.GetScaleValue();
             tElement.SetScaleValue( CGeometry.CPointMake( -tVal.x, tVal.y));
