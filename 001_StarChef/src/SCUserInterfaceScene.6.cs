@@ -515,17 +515,17 @@ namespace StarChef
 			case 114401: {
 					// These tags are shared by three store scenes. Each visible one receives the
 					// tap, so if more than one is visible, the same tap acts in each.
-					SCRecipeStoreScene recipeStoreScene = renderElement.ChildWithTag<SCRecipeStoreScene> (17301, false);
+					SCRecipeStoreScene recipeStoreScene = renderElement.ChildWithTag<SCRecipeStoreScene> ((int)UserInterfaceSceneTags.eRecipeStoreSceneTag, false);
 					if (recipeStoreScene != null && recipeStoreScene.renderElement.IsVisible ()) {
 						recipeStoreScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
 
-					SCStoreRefrigeratorScene storeRefrigeratorScene = renderElement.ChildWithTag<SCStoreRefrigeratorScene> (17302, false);
+					SCStoreRefrigeratorScene storeRefrigeratorScene = renderElement.ChildWithTag<SCStoreRefrigeratorScene> ((int)UserInterfaceSceneTags.eStoreRefrigeratorSceneTag, false);
 					if (storeRefrigeratorScene != null && storeRefrigeratorScene.renderElement.IsVisible ()) {
 						storeRefrigeratorScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
 					
-					SCStoreWoodenCabinetScene storeWoodenCabinetScene = renderElement.ChildWithTag<SCStoreWoodenCabinetScene> (17303, false);
+					SCStoreWoodenCabinetScene storeWoodenCabinetScene = renderElement.ChildWithTag<SCStoreWoodenCabinetScene> ((int)UserInterfaceSceneTags.eStoreWoodenCabinetSceneTag, false);
 					if (storeWoodenCabinetScene != null && storeWoodenCabinetScene.renderElement.IsVisible ()) {
 						storeWoodenCabinetScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -624,7 +624,7 @@ namespace StarChef
 				}
 				
 			case 5191: {
-					SCCropStatusScene cropStatusScene = renderElement.ChildWithTag<SCCropStatusScene> (15019, false);
+					SCCropStatusScene cropStatusScene = renderElement.ChildWithTag<SCCropStatusScene> ((int)UserInterfaceSceneTags.eCropStatusScene, false);
 					if (cropStatusScene != null && cropStatusScene.renderElement.IsVisible ()) {
 						cropStatusScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -632,7 +632,7 @@ namespace StarChef
 				}
 			
 			case 5281: {
-					SCTerrainConstructScene terrainConstructScene = renderElement.ChildWithTag<SCTerrainConstructScene> (22011, false);
+					SCTerrainConstructScene terrainConstructScene = renderElement.ChildWithTag<SCTerrainConstructScene> ((int)UserInterfaceSceneTags.eTerrainConstructSceneTag, false);
 					if (terrainConstructScene != null && terrainConstructScene.renderElement.IsVisible ()) {
 						terrainConstructScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -640,7 +640,7 @@ namespace StarChef
 				}
 			
 			case 5212: {
-					SCApplianceDeliveryStatusScene applianceDeliveryStatusScene = renderElement.ChildWithTag<SCApplianceDeliveryStatusScene> (15020, false);
+					SCApplianceDeliveryStatusScene applianceDeliveryStatusScene = renderElement.ChildWithTag<SCApplianceDeliveryStatusScene> ((int)UserInterfaceSceneTags.eApplianceDeliveryStatusScene, false);
 					if (applianceDeliveryStatusScene != null && applianceDeliveryStatusScene.renderElement.IsVisible ()) {
 						applianceDeliveryStatusScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -685,7 +685,7 @@ namespace StarChef
 			case 10275:
 			case 10276:
 			case 10278: {
-					SCStoreItemPickScene storeItemPickScene = renderElement.ChildWithTag<SCStoreItemPickScene> (15042, false);
+					SCStoreItemPickScene storeItemPickScene = renderElement.ChildWithTag<SCStoreItemPickScene> ((int)UserInterfaceSceneTags.eStoreItemPickScene, false);
 					if (storeItemPickScene != null && storeItemPickScene.renderElement.IsVisible ()) {
 						storeItemPickScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -775,7 +775,7 @@ namespace StarChef
 						inAppPurchaseScene.HandleButtonTapped ((uint)control.renderElement.GetTag ());
 					}
 
-					SCFBNativeAdDialog nativeAdDialog = renderElement.ChildWithTag<SCFBNativeAdDialog> (15069, false);
+					SCFBNativeAdDialog nativeAdDialog = renderElement.ChildWithTag<SCFBNativeAdDialog> ((int)UserInterfaceSceneTags.eFBNativeAdDialog, false);
 					if (nativeAdDialog != null && nativeAdDialog.renderElement.IsVisible ()) {
 						nativeAdDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -791,7 +791,7 @@ namespace StarChef
 
 			case 12176:
 			{
-					SCFBNativeAdDialog nativeAdDialog = renderElement.ChildWithTag<SCFBNativeAdDialog> (15069, false);
+					SCFBNativeAdDialog nativeAdDialog = renderElement.ChildWithTag<SCFBNativeAdDialog> ((int)UserInterfaceSceneTags.eFBNativeAdDialog, false);
 					if (nativeAdDialog != null && nativeAdDialog.renderElement.IsVisible ()) {
 						nativeAdDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -815,7 +815,7 @@ namespace StarChef
 			case 10108:
 			case 60404:
 			{
-					SCChefCircleScene chefCircleScene = renderElement.ChildWithTag<SCChefCircleScene> (15029, false);
+					SCChefCircleScene chefCircleScene = renderElement.ChildWithTag<SCChefCircleScene> ((int)UserInterfaceSceneTags.eChefCircleScene, false);
 					if (chefCircleScene != null && chefCircleScene.renderElement.IsVisible ()) {
 						chefCircleScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -824,7 +824,7 @@ namespace StarChef
 
 			case 10248:
 			{
-					SCChefStoreScene chefStoreScene = renderElement.ChildWithTag<SCChefStoreScene> (15040, false);
+					SCChefStoreScene chefStoreScene = renderElement.ChildWithTag<SCChefStoreScene> ((int)UserInterfaceSceneTags.eChefStoreScene, false);
 					if (chefStoreScene != null && chefStoreScene.renderElement.IsVisible ()) {
 						chefStoreScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -835,7 +835,7 @@ namespace StarChef
 			case 9289:
 			case 10290:
 			{
-					SCFoodTruckScene foodTruckScene = renderElement.ChildWithTag<SCFoodTruckScene> (15041, false);
+					SCFoodTruckScene foodTruckScene = renderElement.ChildWithTag<SCFoodTruckScene> ((int)UserInterfaceSceneTags.eFoodTruckScene, false);
 					if (foodTruckScene != null && foodTruckScene.renderElement.IsVisible ()) {
 						foodTruckScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -853,7 +853,7 @@ namespace StarChef
 			case 10433:
 			case 10494:
 			{
-					SCOrderNowScene orderNowScene = renderElement.ChildWithTag<SCOrderNowScene> (15048, false);
+					SCOrderNowScene orderNowScene = renderElement.ChildWithTag<SCOrderNowScene> ((int)UserInterfaceSceneTags.eOrderNowScene, false);
 					if (orderNowScene != null && orderNowScene.renderElement.IsVisible ()) {
 						orderNowScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -863,7 +863,7 @@ namespace StarChef
 			case 10441:
 			case 10450:
 			{
-					SCOrderDeliveredScene orderDeliveredScene = renderElement.ChildWithTag<SCOrderDeliveredScene> (15049, false);
+					SCOrderDeliveredScene orderDeliveredScene = renderElement.ChildWithTag<SCOrderDeliveredScene> ((int)UserInterfaceSceneTags.eOrderDeliveredScene, false);
 					if (orderDeliveredScene != null && orderDeliveredScene.renderElement.IsVisible ()) {
 						orderDeliveredScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -879,7 +879,7 @@ namespace StarChef
 			case 10772:
 			case 10773:
 			{
-					SCCateringOrderScene cateringOrderScene = renderElement.ChildWithTag<SCCateringOrderScene> (15056, false);
+					SCCateringOrderScene cateringOrderScene = renderElement.ChildWithTag<SCCateringOrderScene> ((int)UserInterfaceSceneTags.eCateringOrderScene, false);
 					if (cateringOrderScene != null && cateringOrderScene.renderElement.IsVisible ()) {
 						cateringOrderScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -889,7 +889,7 @@ namespace StarChef
 			case 10859:
 			case 10864:
 			{
-					SCCateringCoolDownScene cateringCoolDownScene = renderElement.ChildWithTag<SCCateringCoolDownScene> (15059, false);
+					SCCateringCoolDownScene cateringCoolDownScene = renderElement.ChildWithTag<SCCateringCoolDownScene> ((int)UserInterfaceSceneTags.eCateringCoolDownScene, false);
 					if (cateringCoolDownScene != null && cateringCoolDownScene.renderElement.IsVisible ()) {
 						cateringCoolDownScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -898,7 +898,7 @@ namespace StarChef
 
 			case 10821:
 			{
-					SCCateringOrderCompletionDialog cateringOrderCompletionDialog = renderElement.ChildWithTag<SCCateringOrderCompletionDialog> (15060, false);
+					SCCateringOrderCompletionDialog cateringOrderCompletionDialog = renderElement.ChildWithTag<SCCateringOrderCompletionDialog> ((int)UserInterfaceSceneTags.eCateringOrderCompletionDialog, false);
 					if (cateringOrderCompletionDialog != null && cateringOrderCompletionDialog.renderElement.IsVisible ()) {
 						cateringOrderCompletionDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -907,7 +907,7 @@ namespace StarChef
 
 			case 10852:
 			{
-					SCCateringHelpAlertDialog cateringHelpAlertDialog = renderElement.ChildWithTag<SCCateringHelpAlertDialog> (15061, false);
+					SCCateringHelpAlertDialog cateringHelpAlertDialog = renderElement.ChildWithTag<SCCateringHelpAlertDialog> ((int)UserInterfaceSceneTags.eCateringHelpAlertDialog, false);
 					if (cateringHelpAlertDialog != null && cateringHelpAlertDialog.renderElement.IsVisible ()) {
 						cateringHelpAlertDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -917,7 +917,7 @@ namespace StarChef
 			case 10898:
 			case 10900:
 			{
-					SCCateringExtendTimeDialog cateringExtendTimeDialog = renderElement.ChildWithTag<SCCateringExtendTimeDialog> (15063, false);
+					SCCateringExtendTimeDialog cateringExtendTimeDialog = renderElement.ChildWithTag<SCCateringExtendTimeDialog> ((int)UserInterfaceSceneTags.eCateringExtendTimeDialog, false);
 					if (cateringExtendTimeDialog != null && cateringExtendTimeDialog.renderElement.IsVisible ()) {
 						cateringExtendTimeDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -927,7 +927,7 @@ namespace StarChef
 			case 10901:
 			case 10902:
 			{
-					SCCateringCancelEventDialog cateringCancelEventDialog = renderElement.ChildWithTag<SCCateringCancelEventDialog> (15064, false);
+					SCCateringCancelEventDialog cateringCancelEventDialog = renderElement.ChildWithTag<SCCateringCancelEventDialog> ((int)UserInterfaceSceneTags.eCateringCancelEventDialog, false);
 					if (cateringCancelEventDialog != null && cateringCancelEventDialog.renderElement.IsVisible ()) {
 						cateringCancelEventDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -936,7 +936,7 @@ namespace StarChef
 
 			case 10440:
 			{
-					SCOrderDeliveryBreakScene orderDeliveryBreakScene = renderElement.ChildWithTag<SCOrderDeliveryBreakScene> (15050, false);
+					SCOrderDeliveryBreakScene orderDeliveryBreakScene = renderElement.ChildWithTag<SCOrderDeliveryBreakScene> ((int)UserInterfaceSceneTags.eOrderDeliveryBreakScene, false);
 					if (orderDeliveryBreakScene != null && orderDeliveryBreakScene.renderElement.IsVisible ()) {
 						orderDeliveryBreakScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -945,7 +945,7 @@ namespace StarChef
 
 			case 10325:
 			{
-					SCAddWaterScene addWaterScene = renderElement.ChildWithTag<SCAddWaterScene> (15044, false);
+					SCAddWaterScene addWaterScene = renderElement.ChildWithTag<SCAddWaterScene> ((int)UserInterfaceSceneTags.eAddWaterScene, false);
 					if (addWaterScene != null && addWaterScene.renderElement.IsVisible ()) {
 						addWaterScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -955,7 +955,7 @@ namespace StarChef
 			case 10521:
 			case 10492:
 			{
-					SCAddWaterScene addWaterScene = renderElement.ChildWithTag<SCAddWaterScene> (15044, false);
+					SCAddWaterScene addWaterScene = renderElement.ChildWithTag<SCAddWaterScene> ((int)UserInterfaceSceneTags.eAddWaterScene, false);
 					if (addWaterScene != null && addWaterScene.renderElement.IsVisible ()) {
 						addWaterScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -970,7 +970,7 @@ namespace StarChef
 			case 10030:
 			case 10031:
 			case 10032:	{
-					SCInviteFriendScene inviteFriendScene = renderElement.ChildWithTag<SCInviteFriendScene> (15030, false);
+					SCInviteFriendScene inviteFriendScene = renderElement.ChildWithTag<SCInviteFriendScene> ((int)UserInterfaceSceneTags.eInviteFriendScene, false);
 					if (inviteFriendScene != null && inviteFriendScene.renderElement.IsVisible ()) {
 						inviteFriendScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -981,7 +981,7 @@ namespace StarChef
 			case 5915:
 			case 5916:
 				{
-					SCGameCenterLoginAlertDialog gameCenterLoginAlertDialog = renderElement.ChildWithTag<SCGameCenterLoginAlertDialog> (15024, false);
+					SCGameCenterLoginAlertDialog gameCenterLoginAlertDialog = renderElement.ChildWithTag<SCGameCenterLoginAlertDialog> ((int)UserInterfaceSceneTags.eGameCenterLoginAlertScene, false);
 					if (gameCenterLoginAlertDialog != null && gameCenterLoginAlertDialog.renderElement.IsVisible ()) {
 						gameCenterLoginAlertDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1014,7 +1014,7 @@ namespace StarChef
 			case SCDefines.SC_STORAGE_FULL_CANCEL_BUTTON_TAG: {
 					// The storage-full dialog receives these taps even when hidden. Only its
 					// presence is checked.
-					SCStorageFullDialog storageFullDialog = renderElement.ChildWithTag<SCStorageFullDialog> (15025, false);
+					SCStorageFullDialog storageFullDialog = renderElement.ChildWithTag<SCStorageFullDialog> ((int)UserInterfaceSceneTags.eStorageFullDialogScene, false);
 					
 					if (storageFullDialog != null) {
 						storageFullDialog.HandleButtonAction (control.renderElement.GetTag ());
@@ -1026,7 +1026,7 @@ namespace StarChef
 			// Closing first would drop the purchase context that the buy step reads. If both the
 			// out-of-currency and instant dialogs exist, both react.
 			case 5540: {
-					SCOutOfCurrencyDialog outOfCurrencyDialog = renderElement.ChildWithTag<SCOutOfCurrencyDialog> (28001, false);
+					SCOutOfCurrencyDialog outOfCurrencyDialog = renderElement.ChildWithTag<SCOutOfCurrencyDialog> ((int)UserInterfaceSceneTags.eOutOfCurrencyDialog, false);
 					if (outOfCurrencyDialog != null) {
 						outOfCurrencyDialog.BuyButtonTapped ();
 						/* Close the out of currency dialog upon purchasing the currency */
@@ -1035,7 +1035,7 @@ namespace StarChef
 						HideActiveUIDialogs ();
 					}
 					
-					SCInstantDialog instantDialog = renderElement.ChildWithTag<SCInstantDialog> (28002, false);
+					SCInstantDialog instantDialog = renderElement.ChildWithTag<SCInstantDialog> ((int)UserInterfaceSceneTags.eInstantDialog, false);
 					if (instantDialog != null) {
 						instantDialog.InstantButtonTapped ();
 						
@@ -1049,12 +1049,12 @@ namespace StarChef
 			// Cancel closes whichever currency dialogs exist and always clears the bypass globals,
 			// even if neither dialog was found.
 			case 5541: {
-					SCOutOfCurrencyDialog outOfCurrencyDialog = renderElement.ChildWithTag<SCOutOfCurrencyDialog> (28001, false);
+					SCOutOfCurrencyDialog outOfCurrencyDialog = renderElement.ChildWithTag<SCOutOfCurrencyDialog> ((int)UserInterfaceSceneTags.eOutOfCurrencyDialog, false);
 					if (outOfCurrencyDialog != null) {
 						outOfCurrencyDialog.CloseDialog ();
 					}
 					
-					SCInstantDialog instantDialog = renderElement.ChildWithTag<SCInstantDialog> (28002, false);
+					SCInstantDialog instantDialog = renderElement.ChildWithTag<SCInstantDialog> ((int)UserInterfaceSceneTags.eInstantDialog, false);
 					if (instantDialog != null) {
 						instantDialog.InstantDialogClosed ();
 						
@@ -1089,7 +1089,7 @@ namespace StarChef
 						HideActiveUIDialogs ();
 					}
 					
-					SCWineCounterUIScene wineCounterScene = renderElement.ChildWithTag<SCWineCounterUIScene> (17004, false);
+					SCWineCounterUIScene wineCounterScene = renderElement.ChildWithTag<SCWineCounterUIScene> ((int)UserInterfaceSceneTags.eWineCounterUISceneTag, false);
 					if (wineCounterScene != null) {
 						wineCounterScene.HandleButtonAction (control.renderElement.GetTag ());
 						
@@ -1102,7 +1102,7 @@ namespace StarChef
 
 			case 5574:
 			{
-					SCOutOfCurrencyDialog outOfCurrencyDialog = renderElement.ChildWithTag<SCOutOfCurrencyDialog> (28001, false);
+					SCOutOfCurrencyDialog outOfCurrencyDialog = renderElement.ChildWithTag<SCOutOfCurrencyDialog> ((int)UserInterfaceSceneTags.eOutOfCurrencyDialog, false);
 					if (outOfCurrencyDialog != null) {
 						outOfCurrencyDialog.CloseDialog ();
 					}
@@ -1118,7 +1118,7 @@ namespace StarChef
 				}
 			
 			case 12000: {
-					SCProfileVisitorDialog profileVisitorDialog = renderElement.ChildWithTag<SCProfileVisitorDialog> (28014, false);
+					SCProfileVisitorDialog profileVisitorDialog = renderElement.ChildWithTag<SCProfileVisitorDialog> ((int)UserInterfaceSceneTags.eProfileVisitorDialog, false);
 					if (profileVisitorDialog != null && profileVisitorDialog.renderElement.IsVisible ()) {
 						profileVisitorDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1130,7 +1130,7 @@ namespace StarChef
 			case 10512:
 			case 10513:
 			case 10515:{
-					SCDailyLoginBonusScene dailyLoginBonus = renderElement.ChildWithTag<SCDailyLoginBonusScene> (15051, false);
+					SCDailyLoginBonusScene dailyLoginBonus = renderElement.ChildWithTag<SCDailyLoginBonusScene> ((int)UserInterfaceSceneTags.eDailyLoginBonusScene, false);
 					if(dailyLoginBonus != null && dailyLoginBonus.renderElement.IsVisible()){
 						dailyLoginBonus.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1139,7 +1139,7 @@ namespace StarChef
 
 			case 15138:
 			{
-					SCCommunityEventIntroDialog communityEventIntroDialog = renderElement.ChildWithTag<SCCommunityEventIntroDialog> (15097, false);
+					SCCommunityEventIntroDialog communityEventIntroDialog = renderElement.ChildWithTag<SCCommunityEventIntroDialog> ((int)UserInterfaceSceneTags.eCommunityEventIntroDialog, false);
 					if (communityEventIntroDialog != null && communityEventIntroDialog.renderElement.IsVisible()) {
 							communityEventIntroDialog.HandleTouchEndEvent (control);
 					}
@@ -1148,7 +1148,7 @@ namespace StarChef
 
 			case 15232: 
 			{
-					SCCommunityEventStatusDialog communityEventStatusDialog = renderElement.ChildWithTag<SCCommunityEventStatusDialog> (15102, false);
+					SCCommunityEventStatusDialog communityEventStatusDialog = renderElement.ChildWithTag<SCCommunityEventStatusDialog> ((int)UserInterfaceSceneTags.eCommunityEventStatusDialog, false);
 					if (communityEventStatusDialog != null && communityEventStatusDialog.renderElement.IsVisible()) {
 						communityEventStatusDialog.HandleTouchEndEvent (control);
 					}
@@ -1167,7 +1167,7 @@ namespace StarChef
 		case 15171:
 		case 15246:
 			{
-					SCCommunityEventDialog communityEventDialog = renderElement.ChildWithTag<SCCommunityEventDialog> (15098, false);
+					SCCommunityEventDialog communityEventDialog = renderElement.ChildWithTag<SCCommunityEventDialog> ((int)UserInterfaceSceneTags.eCommunityEventDialog, false);
 					if (communityEventDialog != null && communityEventDialog.renderElement.IsVisible()) {
 							communityEventDialog.HandleTouchEndEvent (control);
 					} //end if
@@ -1214,7 +1214,7 @@ namespace StarChef
 
 			case 15129:
 			{
-					SCCommunityEventFailureDialog communityEventFailureDialog = renderElement.ChildWithTag<SCCommunityEventFailureDialog> (15100, false);
+					SCCommunityEventFailureDialog communityEventFailureDialog = renderElement.ChildWithTag<SCCommunityEventFailureDialog> ((int)UserInterfaceSceneTags.eCommunityEventFailureDialog, false);
 					if (communityEventFailureDialog != null && communityEventFailureDialog.renderElement.IsVisible()) {
 							communityEventFailureDialog.HandleTouchEndEvent (control);
 					}
@@ -1224,7 +1224,7 @@ namespace StarChef
 
 			case 15153:
 			{
-					SCCommunityEventInfoDialog communityEventInfoDialog = renderElement.ChildWithTag<SCCommunityEventInfoDialog> (15103, false);
+					SCCommunityEventInfoDialog communityEventInfoDialog = renderElement.ChildWithTag<SCCommunityEventInfoDialog> ((int)UserInterfaceSceneTags.eCommunityEventInfoDialog, false);
 					if (communityEventInfoDialog != null && communityEventInfoDialog.renderElement.IsVisible()) {
 							communityEventInfoDialog.HandleTouchEndEvent (control);
 					}
@@ -1244,7 +1244,7 @@ namespace StarChef
 			case 12510:
 			case 10333:
 				{
-					SCSettingsScene settingsScene = renderElement.ChildWithTag<SCSettingsScene> (28006, false);
+					SCSettingsScene settingsScene = renderElement.ChildWithTag<SCSettingsScene> ((int)UserInterfaceSceneTags.eSettingsScene, false);
 					if (settingsScene != null && settingsScene.renderElement.IsVisible ()) {
 						settingsScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1254,17 +1254,17 @@ namespace StarChef
 			case 10545:
 			case 10546:
 				{
-					SCVideoAdBeginDialog videoAdBeginDialog = renderElement.ChildWithTag<SCVideoAdBeginDialog> (15052, false);
+					SCVideoAdBeginDialog videoAdBeginDialog = renderElement.ChildWithTag<SCVideoAdBeginDialog> ((int)UserInterfaceSceneTags.eVideoAdBeginDialog, false);
 					if (videoAdBeginDialog != null) {
 						videoAdBeginDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
 
-					SCOfferWallRewardDialog offerWallRewardDialog = renderElement.ChildWithTag<SCOfferWallRewardDialog> (15058, false);
+					SCOfferWallRewardDialog offerWallRewardDialog = renderElement.ChildWithTag<SCOfferWallRewardDialog> ((int)UserInterfaceSceneTags.eOfferWallRewardDialog, false);
 					if (offerWallRewardDialog != null) {
 						offerWallRewardDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
 
-					SCVideoAdEndDialog videoAdEndDialog = renderElement.ChildWithTag<SCVideoAdEndDialog> (15053, false);
+					SCVideoAdEndDialog videoAdEndDialog = renderElement.ChildWithTag<SCVideoAdEndDialog> ((int)UserInterfaceSceneTags.eVideoAdEndDialog, false);
 					if (videoAdEndDialog != null) {
 						videoAdEndDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1293,7 +1293,7 @@ namespace StarChef
 			case 5919:
 			case 6917:
 				{
-					SCChangeRestaurantNameDialog changeRestaurantNameDialog = renderElement.ChildWithTag<SCChangeRestaurantNameDialog> (28007, false);
+					SCChangeRestaurantNameDialog changeRestaurantNameDialog = renderElement.ChildWithTag<SCChangeRestaurantNameDialog> ((int)UserInterfaceSceneTags.eChangeRestaurantNameDialog, false);
 					if (changeRestaurantNameDialog != null && changeRestaurantNameDialog.renderElement.IsVisible ()) {
 						changeRestaurantNameDialog.HandleButtonTapped ((uint)control.renderElement.GetTag ());
 					}
@@ -1303,7 +1303,7 @@ namespace StarChef
 			case 10903:
 			case 10904:
 				{
-					SCServingsUpgradeDialog servingsUpgradeDialog = renderElement.ChildWithTag<SCServingsUpgradeDialog> (15065, false);
+					SCServingsUpgradeDialog servingsUpgradeDialog = renderElement.ChildWithTag<SCServingsUpgradeDialog> ((int)UserInterfaceSceneTags.eServingsUpgradeDialog, false);
 					if (servingsUpgradeDialog != null && servingsUpgradeDialog.renderElement.IsVisible ()) {
 						servingsUpgradeDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1406,7 +1406,7 @@ namespace StarChef
 			case 10484:
 			case 10469: {
 					// The neighbour HUD gets these taps whenever it exists, visible or not.
-					SCNeighbourMenuHud neighbourHud = renderElement.ChildWithTag<SCNeighbourMenuHud> (1003, false);
+					SCNeighbourMenuHud neighbourHud = renderElement.ChildWithTag<SCNeighbourMenuHud> ((int)UserInterfaceSceneTags.eNeighbourMenuHud, false);
 					if (neighbourHud != null) {
 						neighbourHud.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1415,7 +1415,7 @@ namespace StarChef
 			
 			case 7010:
 			case 7011: {
-					SCAboutScene aboutScene = renderElement.ChildWithTag<SCAboutScene> (15026, false);
+					SCAboutScene aboutScene = renderElement.ChildWithTag<SCAboutScene> ((int)UserInterfaceSceneTags.eAboutScene, false);
 					if (aboutScene != null && aboutScene.renderElement.IsVisible ()) {
 						aboutScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1459,7 +1459,7 @@ namespace StarChef
 				}
 			
 			case 10096: {
-					SCCuisineIntroDialog cuisineIntroDialog = renderElement.ChildWithTag<SCCuisineIntroDialog> (17309, false);
+					SCCuisineIntroDialog cuisineIntroDialog = renderElement.ChildWithTag<SCCuisineIntroDialog> ((int)UserInterfaceSceneTags.eCuisineIntroDialogSceneTag, false);
 					if (cuisineIntroDialog != null && cuisineIntroDialog.renderElement.IsVisible ()) {
 						cuisineIntroDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1575,7 +1575,7 @@ namespace StarChef
 			
 			case 10570:
 			case 10571:	{
-					SCBoosterPackDialog boosterPackDialog = renderElement.ChildWithTag<SCBoosterPackDialog> (15054, false);
+					SCBoosterPackDialog boosterPackDialog = renderElement.ChildWithTag<SCBoosterPackDialog> ((int)UserInterfaceSceneTags.eBoosterPackDialog, false);
 					if (boosterPackDialog != null) {
 						boosterPackDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1583,7 +1583,7 @@ namespace StarChef
 				}
 			
 			case 10752: {
-					SCBoosterPackStatusDialog boosterPackStatusDialog = renderElement.ChildWithTag<SCBoosterPackStatusDialog> (15055, false);
+					SCBoosterPackStatusDialog boosterPackStatusDialog = renderElement.ChildWithTag<SCBoosterPackStatusDialog> ((int)UserInterfaceSceneTags.eBoosterPackStatusDialog, false);
 					if (boosterPackStatusDialog != null) {
 						boosterPackStatusDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1593,7 +1593,7 @@ namespace StarChef
 			case 10010:
 			case 10011:
 			case 10012: {
-					SCRateNowScene rateNowScene = renderElement.ChildWithTag<SCRateNowScene> (15028, false);
+					SCRateNowScene rateNowScene = renderElement.ChildWithTag<SCRateNowScene> ((int)UserInterfaceSceneTags.eRateNowScene, false);
 					if (rateNowScene != null && rateNowScene.renderElement.IsVisible ()) {
 						rateNowScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1602,7 +1602,7 @@ namespace StarChef
 			
 			case 10021:
 			case 10022: {
-					SCPlayWithFriendDialog playWithFriendDialog = renderElement.ChildWithTag<SCPlayWithFriendDialog> (15031, false);
+					SCPlayWithFriendDialog playWithFriendDialog = renderElement.ChildWithTag<SCPlayWithFriendDialog> ((int)UserInterfaceSceneTags.ePlayWithFriendScene, false);
 					if (playWithFriendDialog != null && playWithFriendDialog.renderElement.IsVisible ()) {
 						playWithFriendDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1611,7 +1611,7 @@ namespace StarChef
 			
 			case 10027:
 			case 10028: {
-					SCYouHaveAGiftDialog youHaveAGiftDialog = renderElement.ChildWithTag<SCYouHaveAGiftDialog> (15032, false);
+					SCYouHaveAGiftDialog youHaveAGiftDialog = renderElement.ChildWithTag<SCYouHaveAGiftDialog> ((int)UserInterfaceSceneTags.eYouHaveAGiftScene, false);
 					if (youHaveAGiftDialog != null && youHaveAGiftDialog.renderElement.IsVisible ()) {
 						youHaveAGiftDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1620,12 +1620,12 @@ namespace StarChef
 			
 			case 5631:
 			case 5632: {
-					SCServerDownCreditDialog serverDownCreditDialog = renderElement.ChildWithTag<SCServerDownCreditDialog> (15039, false);
+					SCServerDownCreditDialog serverDownCreditDialog = renderElement.ChildWithTag<SCServerDownCreditDialog> ((int)UserInterfaceSceneTags.eServerDownCreditDialog, false);
 					if (serverDownCreditDialog != null && serverDownCreditDialog.renderElement.IsVisible ()) {
 						serverDownCreditDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
 					
-					SCPlacementDefectDialog placementDefectDialog = renderElement.ChildWithTag<SCPlacementDefectDialog> (15033, false);
+					SCPlacementDefectDialog placementDefectDialog = renderElement.ChildWithTag<SCPlacementDefectDialog> ((int)UserInterfaceSceneTags.ePlacementDefectDialog, false);
 					if (placementDefectDialog != null && placementDefectDialog.renderElement.IsVisible ()) {
 						placementDefectDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1639,7 +1639,7 @@ namespace StarChef
 			
 			case 10071:
 			case 10072: {
-					SCPushNotificationDialog pushNotificationDialog = renderElement.ChildWithTag<SCPushNotificationDialog> (15034, false);
+					SCPushNotificationDialog pushNotificationDialog = renderElement.ChildWithTag<SCPushNotificationDialog> ((int)UserInterfaceSceneTags.ePushNotificationDialog, false);
 					if (pushNotificationDialog != null && pushNotificationDialog.renderElement.IsVisible ()) {
 						pushNotificationDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1655,7 +1655,7 @@ namespace StarChef
 				}
 			
 			case 10186: {
-					SCHelpDialogTwo helpDialogTwo = renderElement.ChildWithTag<SCHelpDialogTwo> (15036, false);
+					SCHelpDialogTwo helpDialogTwo = renderElement.ChildWithTag<SCHelpDialogTwo> ((int)UserInterfaceSceneTags.eHelpDialogTwo, false);
 					if (helpDialogTwo != null && helpDialogTwo.renderElement.IsVisible ()) {
 						helpDialogTwo.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1669,7 +1669,7 @@ namespace StarChef
 			case 10805:
 			case 10806:
 			case 9804: {
-					SCNewsDisplayScene newsDisplayScene = renderElement.ChildWithTag<SCNewsDisplayScene> (15057, false);
+					SCNewsDisplayScene newsDisplayScene = renderElement.ChildWithTag<SCNewsDisplayScene> ((int)UserInterfaceSceneTags.eNewsDisplayScene, false);
 					if (newsDisplayScene != null && newsDisplayScene.renderElement.IsVisible ()) {
 						newsDisplayScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1677,7 +1677,7 @@ namespace StarChef
 				}
 			
 			case 12233: {
-					SCInAppCollectDialog inAppCollectDialog = renderElement.ChildWithTag<SCInAppCollectDialog> (15071, false);
+					SCInAppCollectDialog inAppCollectDialog = renderElement.ChildWithTag<SCInAppCollectDialog> ((int)UserInterfaceSceneTags.eInAppCollectDialog, false);
 					if (inAppCollectDialog != null && inAppCollectDialog.renderElement.IsVisible ()) {
 						inAppCollectDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1686,7 +1686,7 @@ namespace StarChef
 			
 			case 10915:
 			case 10916: {
-					SCFacebookLoginAlertDialog facebookLoginAlertScene = renderElement.ChildWithTag<SCFacebookLoginAlertDialog> (15066, false);
+					SCFacebookLoginAlertDialog facebookLoginAlertScene = renderElement.ChildWithTag<SCFacebookLoginAlertDialog> ((int)UserInterfaceSceneTags.eFacebookLoginAlertDialog, false);
 					if (facebookLoginAlertScene != null && facebookLoginAlertScene.renderElement.IsVisible ()) {
 						facebookLoginAlertScene.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -1777,7 +1777,7 @@ namespace StarChef
 			case 10912:
 			case 12001:
 			case 12002: {
-					SCRestaurantLikeDialog scRestaurantLikeDialog = renderElement.ChildWithTag<SCRestaurantLikeDialog> (30006, false);
+					SCRestaurantLikeDialog scRestaurantLikeDialog = renderElement.ChildWithTag<SCRestaurantLikeDialog> ((int)UserInterfaceSceneTags.eRestaurantLikeDialog, false);
 					if (scRestaurantLikeDialog != null) {
 						scRestaurantLikeDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}//end if
@@ -1788,7 +1788,7 @@ namespace StarChef
 			case 12080:
 			case 12129:
 			{
-					SCFortuneHutDialog scFortuneHutDialog = renderElement.ChildWithTag<SCFortuneHutDialog> (30007, false);
+					SCFortuneHutDialog scFortuneHutDialog = renderElement.ChildWithTag<SCFortuneHutDialog> ((int)UserInterfaceSceneTags.eFortuneHutDialog, false);
 					if (scFortuneHutDialog != null) {
 							scFortuneHutDialog.HandleTouchEndEvent (control);
 					}
@@ -1804,7 +1804,7 @@ namespace StarChef
 			case 12265:
 			case 11242:
 			case 12346:{
-					SCPoolPartyRecipePickDialog scPoolPartyRecipePickDialog = renderElement.ChildWithTag<SCPoolPartyRecipePickDialog> (15075, false);
+					SCPoolPartyRecipePickDialog scPoolPartyRecipePickDialog = renderElement.ChildWithTag<SCPoolPartyRecipePickDialog> ((int)UserInterfaceSceneTags.ePoolPartyRecipePickDialog, false);
 					if (scPoolPartyRecipePickDialog != null) {
 							scPoolPartyRecipePickDialog.HandleTouchEndEvent (control);
 					}
@@ -1812,7 +1812,7 @@ namespace StarChef
 			}
 
 			case 12340:{
-					SCPoolPartyRewardDialog scPoolPartyRewardDialog = renderElement.ChildWithTag<SCPoolPartyRewardDialog> (15077, false);
+					SCPoolPartyRewardDialog scPoolPartyRewardDialog = renderElement.ChildWithTag<SCPoolPartyRewardDialog> ((int)UserInterfaceSceneTags.ePoolPartyRewardDialog, false);
 					if (scPoolPartyRewardDialog != null) {
 							scPoolPartyRewardDialog.HandleTouchEndEvent (control);
 					}
@@ -1820,7 +1820,7 @@ namespace StarChef
 			}
 
 			case 12320: {
-					SCPoolPartyInfoDialog scPoolPartyInfoDialog = renderElement.ChildWithTag<SCPoolPartyInfoDialog> (15078, false);
+					SCPoolPartyInfoDialog scPoolPartyInfoDialog = renderElement.ChildWithTag<SCPoolPartyInfoDialog> ((int)UserInterfaceSceneTags.ePoolPartyInfoDialog, false);
 					if (scPoolPartyInfoDialog != null) {
 							scPoolPartyInfoDialog.HandleTouchEndEvent (control);
 					}
@@ -1828,7 +1828,7 @@ namespace StarChef
 			}
 
 			case 12509:{
-					SCPoolPartyIntroDialog scPoolPartyIntroDialog = renderElement.ChildWithTag<SCPoolPartyIntroDialog> (15079, false);
+					SCPoolPartyIntroDialog scPoolPartyIntroDialog = renderElement.ChildWithTag<SCPoolPartyIntroDialog> ((int)UserInterfaceSceneTags.ePoolPartyIntroDialog, false);
 					if (scPoolPartyIntroDialog != null) {
 							scPoolPartyIntroDialog.HandleTouchEndEvent (control);
 					}
@@ -1836,7 +1836,7 @@ namespace StarChef
 			}
 
 			case 12310:{
-					SCPoolPartyStatusDialog scPoolPartyStatusDialog = renderElement.ChildWithTag<SCPoolPartyStatusDialog> (15076, false);
+					SCPoolPartyStatusDialog scPoolPartyStatusDialog = renderElement.ChildWithTag<SCPoolPartyStatusDialog> ((int)UserInterfaceSceneTags.ePoolPartyStatusDialog, false);
 					if (scPoolPartyStatusDialog != null) {
 							scPoolPartyStatusDialog.HandleTouchEndEvent (control);
 					}
@@ -1844,7 +1844,7 @@ namespace StarChef
 			}
 
 			case 12237:{
-					SCPoolPartyDirtyDialog scPoolPartyDirtyDialog = renderElement.ChildWithTag<SCPoolPartyDirtyDialog> (15085, false);
+					SCPoolPartyDirtyDialog scPoolPartyDirtyDialog = renderElement.ChildWithTag<SCPoolPartyDirtyDialog> ((int)UserInterfaceSceneTags.ePoolPartyDirtyDialog, false);
 					if (scPoolPartyDirtyDialog != null) {
 							scPoolPartyDirtyDialog.HandleTouchEndEvent (control);
 					}
@@ -1852,7 +1852,7 @@ namespace StarChef
 			}
 
 			case 12387:{
-					SCPoolPartyMaintenanceDialog scPoolPartyMaintenanceDialog = renderElement.ChildWithTag<SCPoolPartyMaintenanceDialog> (15086, false);
+					SCPoolPartyMaintenanceDialog scPoolPartyMaintenanceDialog = renderElement.ChildWithTag<SCPoolPartyMaintenanceDialog> ((int)UserInterfaceSceneTags.ePoolPartyMaintenanceDialog, false);
 					if (scPoolPartyMaintenanceDialog != null) {
 							scPoolPartyMaintenanceDialog.HandleTouchEndEvent (control);
 					}
@@ -1900,7 +1900,7 @@ namespace StarChef
 			}
 
 			case 13917: {
-				SCDailyChallengeGoalScene scDailyChallengeGoalScene = renderElement.ChildWithTag<SCDailyChallengeGoalScene> (15181, false);
+				SCDailyChallengeGoalScene scDailyChallengeGoalScene = renderElement.ChildWithTag<SCDailyChallengeGoalScene> ((int)UserInterfaceSceneTags.eDailyChallengeGoalScene, false);
 				if (scDailyChallengeGoalScene != null) {
 					scDailyChallengeGoalScene.HandleTouchEndEvent (control);
 				}
@@ -1908,7 +1908,7 @@ namespace StarChef
 			}
 
 			case 13926:{
-					SCDailyChallengeFailureDialog scDailyChallengeFailureDialog = renderElement.ChildWithTag<SCDailyChallengeFailureDialog> (15184, false);
+					SCDailyChallengeFailureDialog scDailyChallengeFailureDialog = renderElement.ChildWithTag<SCDailyChallengeFailureDialog> ((int)UserInterfaceSceneTags.eDailyChallengeFailureScene, false);
 					if (scDailyChallengeFailureDialog != null) {
 						scDailyChallengeFailureDialog.HandleTouchEndEvent (control);
 					}
@@ -1916,7 +1916,7 @@ namespace StarChef
 			}
 
 			case 13930:{
-					SCDailyChallengeFailureWithRewardDialog scDailyChallengeFailureWithRewardDialog = renderElement.ChildWithTag<SCDailyChallengeFailureWithRewardDialog> (15188, false);
+					SCDailyChallengeFailureWithRewardDialog scDailyChallengeFailureWithRewardDialog = renderElement.ChildWithTag<SCDailyChallengeFailureWithRewardDialog> ((int)UserInterfaceSceneTags.eDailyChallengeFailureWithRewardScene, false);
 					if (scDailyChallengeFailureWithRewardDialog != null) {
 							scDailyChallengeFailureWithRewardDialog.HandleTouchEndEvent (control);
 					}
@@ -1932,7 +1932,7 @@ namespace StarChef
 			}
 
 			case 12490:{
-					SCSpecialEventFailureDialog scSpecialEventFailureDialog = renderElement.ChildWithTag<SCSpecialEventFailureDialog> (15084, false);
+					SCSpecialEventFailureDialog scSpecialEventFailureDialog = renderElement.ChildWithTag<SCSpecialEventFailureDialog> ((int)UserInterfaceSceneTags.eSpecialEventFailureScene, false);
 					if (scSpecialEventFailureDialog != null) {
 							scSpecialEventFailureDialog.HandleTouchEndEvent (control);
 					}
@@ -1940,7 +1940,7 @@ namespace StarChef
 			}
 
 			case 12520:{
-					SCSpecialEventFailureWithRewardDialog scSpecialEventFailureWithRewardDialog = renderElement.ChildWithTag<SCSpecialEventFailureWithRewardDialog> (15088, false);
+					SCSpecialEventFailureWithRewardDialog scSpecialEventFailureWithRewardDialog = renderElement.ChildWithTag<SCSpecialEventFailureWithRewardDialog> ((int)UserInterfaceSceneTags.eSpecialEventFailureWithRewardScene, false);
 					if (scSpecialEventFailureWithRewardDialog != null) {
 							scSpecialEventFailureWithRewardDialog.HandleTouchEndEvent (control);
 					}
@@ -1966,7 +1966,7 @@ namespace StarChef
 			}
 
 			case 10221:{
-					SCAchievementDialog scAchievementDialog = renderElement.ChildWithTag<SCAchievementDialog> (28009, false);
+					SCAchievementDialog scAchievementDialog = renderElement.ChildWithTag<SCAchievementDialog> ((int)UserInterfaceSceneTags.eAchievementDialog, false);
 					if (scAchievementDialog != null) {
 							scAchievementDialog.dialogScene.CloseDialog ();
 					}
@@ -1992,7 +1992,7 @@ namespace StarChef
 
 			case 10360:
 			case 10361: {
-					SCFBLikeDialog scfbLikeDialog = renderElement.ChildWithTag<SCFBLikeDialog> (30002, false);
+					SCFBLikeDialog scfbLikeDialog = renderElement.ChildWithTag<SCFBLikeDialog> ((int)UserInterfaceSceneTags.eFBLikeDialog, false);
 					if (scfbLikeDialog != null) {
 							scfbLikeDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
@@ -2003,13 +2003,13 @@ namespace StarChef
 			case 10400: 
 				{
 					// Both the star-up and level-up share dialogs receive these tags when present.
-					SCFBStarUpShareDialog scfbStarupCreditFBShareDialog = renderElement.ChildWithTag<SCFBStarUpShareDialog> (30004, false);
+					SCFBStarUpShareDialog scfbStarupCreditFBShareDialog = renderElement.ChildWithTag<SCFBStarUpShareDialog> ((int)UserInterfaceSceneTags.eFBStarUpShareDialog, false);
 					if (scfbStarupCreditFBShareDialog != null)
 					{
 							scfbStarupCreditFBShareDialog.HandleButtonAction (control.renderElement.GetTag ());
 					}
 
-					SCFBLevelUpShareDialog scfbLevelupCreditFBShareDialog = renderElement.ChildWithTag<SCFBLevelUpShareDialog> (30003, false);
+					SCFBLevelUpShareDialog scfbLevelupCreditFBShareDialog = renderElement.ChildWithTag<SCFBLevelUpShareDialog> ((int)UserInterfaceSceneTags.eFBLevelUpShareDialog, false);
 					if (scfbLevelupCreditFBShareDialog != null)
 					{
 							scfbLevelupCreditFBShareDialog.HandleButtonAction (control.renderElement.GetTag ());
@@ -2025,7 +2025,7 @@ namespace StarChef
 					if (scSpecialRewardClaimDialog != null && scSpecialRewardClaimDialog.renderElement.IsVisible ()) {
 							scSpecialRewardClaimDialog.HandleButtonAction (control.renderElement.GetTag ());
 					} else {
-							SCAndroidGiftDialog scAndroidGiftDialog = renderElement.ChildWithTag<SCAndroidGiftDialog> (28017, false);
+							SCAndroidGiftDialog scAndroidGiftDialog = renderElement.ChildWithTag<SCAndroidGiftDialog> ((int)UserInterfaceSceneTags.eAndroidGiftDialog, false);
 							if (scAndroidGiftDialog != null && scAndroidGiftDialog.renderElement.IsVisible ()) {
 									scAndroidGiftDialog.HandleButtonAction (control.renderElement.GetTag ());
 							} //end if
@@ -2073,7 +2073,7 @@ namespace StarChef
 		case 13203:
 		case 13388:
 			{
-				SCDailyCalendarScene scDailyCalendarScene = renderElement.ChildWithTag<SCDailyCalendarScene> (15089, false);
+				SCDailyCalendarScene scDailyCalendarScene = renderElement.ChildWithTag<SCDailyCalendarScene> ((int)UserInterfaceSceneTags.eDailyCalendarScene, false);
 				if (scDailyCalendarScene != null && scDailyCalendarScene.renderElement.IsVisible ()) {
 					scDailyCalendarScene.HandleButtonAction (control.renderElement.GetTag ());
 				}
@@ -2115,7 +2115,7 @@ namespace StarChef
 		case 13298:
 		case 13304:
 			{
-				SCDailyCalendarEventCompletedDialog scDailyCalendarEventCompletedDialog = renderElement.ChildWithTag<SCDailyCalendarEventCompletedDialog> (15092, false);
+				SCDailyCalendarEventCompletedDialog scDailyCalendarEventCompletedDialog = renderElement.ChildWithTag<SCDailyCalendarEventCompletedDialog> ((int)UserInterfaceSceneTags.eDailyCalendarEventCompletedDialog, false);
 				if (scDailyCalendarEventCompletedDialog != null && scDailyCalendarEventCompletedDialog.renderElement.IsVisible ()) {
 					scDailyCalendarEventCompletedDialog.HandleButtonAction (control.renderElement.GetTag ());
 				}
@@ -2125,7 +2125,7 @@ namespace StarChef
 		case 13325:
 		case 13329:
 			{
-				SCDailyCalendarEventFailureDialog scDailyCalendarEventFailureDialog = renderElement.ChildWithTag<SCDailyCalendarEventFailureDialog> (15094, false);
+				SCDailyCalendarEventFailureDialog scDailyCalendarEventFailureDialog = renderElement.ChildWithTag<SCDailyCalendarEventFailureDialog> ((int)UserInterfaceSceneTags.eDailyCalendarEventFailureDialog, false);
 				if (scDailyCalendarEventFailureDialog != null && scDailyCalendarEventFailureDialog.renderElement.IsVisible ()) {
 					scDailyCalendarEventFailureDialog.HandleButtonAction (control.renderElement.GetTag ());
 				}
@@ -2156,7 +2156,7 @@ namespace StarChef
 		case 13316:
 		case 13326:
 			{
-				SCDailyCalendarShareYourSuccessDialog dailyCalendarShareYourSuccessDialog = renderElement.ChildWithTag<SCDailyCalendarShareYourSuccessDialog> (30019, false);
+				SCDailyCalendarShareYourSuccessDialog dailyCalendarShareYourSuccessDialog = renderElement.ChildWithTag<SCDailyCalendarShareYourSuccessDialog> ((int)UserInterfaceSceneTags.eDailyCalendarShareYourSuccessDialog, false);
 				// The share-success dialog receives its taps whenever it exists.
 				if (dailyCalendarShareYourSuccessDialog != null) {
 						dailyCalendarShareYourSuccessDialog.HandleButtonAction (control.renderElement.GetTag ());
@@ -2165,7 +2165,7 @@ namespace StarChef
 			}
 			
 			case 15178: {  
-				SCDailyCalendarComingSoonDialog dailyCalendarComingSoonDialog = renderElement.ChildWithTag<SCDailyCalendarComingSoonDialog> (30020, false);  
+				SCDailyCalendarComingSoonDialog dailyCalendarComingSoonDialog = renderElement.ChildWithTag<SCDailyCalendarComingSoonDialog> ((int)UserInterfaceSceneTags.eDailyCalendarComingSoonDialog, false);  
 				dailyCalendarComingSoonDialog.HandleButtonAction (control.renderElement.GetTag ());  
 				break;  
       }  
