@@ -46,7 +46,7 @@ public class SCBackKeyController : MonoBehaviour
 				// Without a UI scene the order view stays null and the exit prompt is used.
 				if( uiScene != null )
 				{
-					orderView = uiScene.renderElement.ChildWithTag<SCOrderViewScene>(5202,false);
+					orderView = uiScene.renderElement.ChildWithTag<SCOrderViewScene>((int)UserInterfaceSceneTags.eOrderView,false);
 				}				
 				if (orderView != null && orderView.renderElement.IsVisible())
 				{

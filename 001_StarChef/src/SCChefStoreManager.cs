@@ -552,7 +552,7 @@ public class SCChefStoreManager
 				tileMapScene.ChefStoreItemsUpdated(null);
 			}
 			this.CreateChefStorePurchaserFBImages();
-			SCChefStoreScene sCChefStoreScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCChefStoreScene>(15040, false);
+			SCChefStoreScene sCChefStoreScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCChefStoreScene>((int)UserInterfaceSceneTags.eChefStoreScene, false);
 			if (sCChefStoreScene != null && sCChefStoreScene.renderElement.IsVisible()) {
 				sCChefStoreScene.UpdateItemAllItems(null);
 			}

@@ -1923,7 +1923,7 @@ namespace StarChef
                 closeBtn.SetIsActive(false);
                 // Any open instant-purchase dialog is closed with this one, so it cannot call back
                 // into a closed dialog.
-                SCInstantDialog instantDialog = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCInstantDialog>(28002, false);
+                SCInstantDialog instantDialog = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCInstantDialog>((int)UserInterfaceSceneTags.eInstantDialog, false);
                 if( instantDialog != null )
                 {
                     instantDialog.dialogScene.CloseDialog();

@@ -798,7 +798,7 @@ namespace StarChef
 				}
 				SCUserInterfaceScene mUIScene = SCUserInterfaceManager.Instance ().GetUserInterfaceScene ();
 				if (null != mUIScene) {
-					SCNeighbourMenuHud mNeighbourHud = mUIScene.renderElement.ChildWithTag<SCNeighbourMenuHud> (1003, false);
+					SCNeighbourMenuHud mNeighbourHud = mUIScene.renderElement.ChildWithTag<SCNeighbourMenuHud> ((int)UserInterfaceSceneTags.eNeighbourMenuHud, false);
 					if (null != mNeighbourHud) {
 						mNeighbourHud.GameLoadingCompleted();
 					}
@@ -995,7 +995,7 @@ namespace StarChef
 				}				
 				break;
 			case 124:	
-				SCChefCircleScene mChefCircleHud = SCUserInterfaceManager.Instance().GetUserInterfaceScene ().renderElement.ChildWithTag<SCChefCircleScene> (15029,
+				SCChefCircleScene mChefCircleHud = SCUserInterfaceManager.Instance().GetUserInterfaceScene ().renderElement.ChildWithTag<SCChefCircleScene> ((int)UserInterfaceSceneTags.eChefCircleScene,
 					true);
 
 				if (mCancelStatus == 1) {
@@ -1123,7 +1123,7 @@ namespace StarChef
 			case 162:
 				SCUserInterfaceScene mUIScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 				if ( null != mUIScene ) {
-					SCChefStoreScene mChefScene = mUIScene.renderElement.ChildWithTag <SCChefStoreScene> ( 15040 , false );
+					SCChefStoreScene mChefScene = mUIScene.renderElement.ChildWithTag <SCChefStoreScene> ( (int)UserInterfaceSceneTags.eChefStoreScene , false );
 					if ( null != mChefScene ) {
 						mChefScene.UnlockFBSlots();
 					}

@@ -589,7 +589,7 @@ namespace StarChef
                     if (((num5 == 0x5b) || (num5 == 90)) || (num5 == 0x5c))
                     {
                         SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowChefCircleScene(1, 0);
-                        SCChefCircleScene scene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCChefCircleScene>(15029, true);
+                        SCChefCircleScene scene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCChefCircleScene>((int)UserInterfaceSceneTags.eChefCircleScene, true);
                         if (scene != null)
                         {
                             scene.SelectCurrentTabForTutorial(2);

@@ -73,7 +73,7 @@ namespace StarChef
 				// The order view is looked up only after its close button is shown again. A
 				// missing or hidden view is skipped, so this step is harmless when the view was
 				// never opened.
-				SCOrderViewScene ordersScene  = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCOrderViewScene>(5202, true);
+				SCOrderViewScene ordersScene  = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCOrderViewScene>((int)UserInterfaceSceneTags.eOrderView, true);
 				if (ordersScene != null && ordersScene.renderElement.IsVisible())
 				{
 					//If we have a save data user, we still need to show the tutorial
@@ -98,7 +98,7 @@ namespace StarChef
 			{
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowOrderViewClose(true);
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().HighlightOrderViewOrders(false);
-				SCOrderViewScene oldOrdersScene  = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCOrderViewScene>(5202, true);
+				SCOrderViewScene oldOrdersScene  = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCOrderViewScene>((int)UserInterfaceSceneTags.eOrderView, true);
 				if (oldOrdersScene != null && oldOrdersScene.renderElement.IsVisible())
 				{
 					//If we have a save data user, we still need to show the tutorial
@@ -334,7 +334,7 @@ namespace StarChef
 					// offset is (20, 6).
 					SCUserInterfaceManager.Instance().GetGameScene().SetFollowObjectWithID(farmList[0].GetObjectID());
 
-					SCCropStatusScene cropStatusScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCCropStatusScene>(15019, false);
+					SCCropStatusScene cropStatusScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCCropStatusScene>((int)UserInterfaceSceneTags.eCropStatusScene, false);
 					if(cropStatusScene != null)
 					{
 						SCGameEntity gameEntity =  farmList[0].GetGameEntityRef();
@@ -453,7 +453,7 @@ namespace StarChef
 
 			case 9202: // Tut 1 - 35
 			{
-				SCChefCircleScene chefCircleScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCChefCircleScene>(15029, true);
+				SCChefCircleScene chefCircleScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCChefCircleScene>((int)UserInterfaceSceneTags.eChefCircleScene, true);
 				if(chefCircleScene != null)
 				{
 					chefCircleScene.ShowSubBgAnimation(false);

@@ -180,7 +180,7 @@ namespace StarChef
 		 */
 		public void ShowOrderDeliveryBreakScene( )
 		{
-			SCOrderDeliveryBreakScene orderBreakNotificationScene = renderElement.ChildWithTag< SCOrderDeliveryBreakScene >( 15050 , false );
+			SCOrderDeliveryBreakScene orderBreakNotificationScene = renderElement.ChildWithTag< SCOrderDeliveryBreakScene >( (int)UserInterfaceSceneTags.eOrderDeliveryBreakScene , false );
 			if( orderBreakNotificationScene == null ) {
 				CRenderElement workInProgressElement =  SCSchemaManager.Instance.LoadScenePrefab ( "main_ui/delivery_wake_up" , "StoreScenes" , null, HandleTouchEndEvent );
 				orderBreakNotificationScene = workInProgressElement.gameObject.AddComponent< SCOrderDeliveryBreakScene >();
@@ -230,7 +230,7 @@ namespace StarChef
 		 */
 		public void ShowCateringCoolDownScene( int inTerrainGroupId )
 		{			 
-			SCCateringCoolDownScene cateringCooldownScene = renderElement.ChildWithTag< SCCateringCoolDownScene >( 15059 , false );
+			SCCateringCoolDownScene cateringCooldownScene = renderElement.ChildWithTag< SCCateringCoolDownScene >( (int)UserInterfaceSceneTags.eCateringCoolDownScene , false );
 			if ( cateringCooldownScene == null ) {
 				cateringCooldownScene =     SCDialogManager.Instance.LoadDialogFor< SCCateringCoolDownScene >( "main_ui/catering_van_status" ,  75 , null, HandleTouchEndEvent);
 				cateringCooldownScene.SetTerrainGroupId ( inTerrainGroupId );
@@ -342,7 +342,7 @@ namespace StarChef
 			SCOrder generatedOrder = SCOrderManager.Instance.GenerateOrderForTable( inTableObjectID );
 			SCOrderManager.Instance.AddOrderToPendingList( generatedOrder );
 			if( renderElement.ChildWithTag( 5202 , false ).IsVisible () ) {
-				SCOrderViewScene orderViewScene = renderElement.ChildWithTag< SCOrderViewScene >( 5202 , false );
+				SCOrderViewScene orderViewScene = renderElement.ChildWithTag< SCOrderViewScene >( (int)UserInterfaceSceneTags.eOrderView , false );
 				orderViewScene.UpdateOrders();
 			}
 			SCTileMapScene gameScene = SCUserInterfaceManager.Instance ().GetGameScene ();
@@ -356,7 +356,7 @@ namespace StarChef
 		 */
 		public void ShowOrderView( SCApplianceSubTypes inOrderWheelType )
 		{
-			SCOrderViewScene orderViewScene = renderElement.ChildWithTag< SCOrderViewScene >( 5202 , false );
+			SCOrderViewScene orderViewScene = renderElement.ChildWithTag< SCOrderViewScene >( (int)UserInterfaceSceneTags.eOrderView , false );
 			if( orderViewScene != null && !orderViewScene.renderElement.IsVisible() ) {
 				SCTutorialManager.Instance().GetTutorialHandler ().OrderWheelTappedCallback();
 				orderViewScene.SetOrderWheelType( inOrderWheelType );

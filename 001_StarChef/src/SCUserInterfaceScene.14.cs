@@ -15,7 +15,7 @@ namespace StarChef
             CSize uiScreenSize = SCUserInterfaceManager.Instance().GetUIScreenSize();
             // Tag 28004 marks the single collection banner, so repeated collections reuse it
             // instead of stacking copies.
-            SCStorageCollectionScene storageColloectionScene = renderElement.ChildWithTag<SCStorageCollectionScene>(28004);
+            SCStorageCollectionScene storageColloectionScene = renderElement.ChildWithTag<SCStorageCollectionScene>((int)UserInterfaceSceneTags.eStorageCollectionDialog);
 
             if (storageColloectionScene == null)
             {
@@ -289,7 +289,7 @@ namespace StarChef
             itemElement.RemoveFromParent();
             
             // Remove from call count of Storage collection
-            SCStorageCollectionScene storageColloectionScene = renderElement.ChildWithTag<SCStorageCollectionScene>(28004);
+            SCStorageCollectionScene storageColloectionScene = renderElement.ChildWithTag<SCStorageCollectionScene>((int)UserInterfaceSceneTags.eStorageCollectionDialog);
             // The banner may already have been removed, in which case only the item is cleaned up.
             if(storageColloectionScene != null)
             {
@@ -601,7 +601,7 @@ namespace StarChef
 
         public void ShowFBLeveUpShareDialog()
         {
-            SCFBLevelUpShareDialog facebookShareScene = renderElement.ChildWithTag<SCFBLevelUpShareDialog>(30003);
+            SCFBLevelUpShareDialog facebookShareScene = renderElement.ChildWithTag<SCFBLevelUpShareDialog>((int)UserInterfaceSceneTags.eFBLevelUpShareDialog);
             if (facebookShareScene == null)
             {
                 facebookShareScene = SCDialogManager.Instance.LoadDialogFor<SCFBLevelUpShareDialog>("main_ui/fb_share_dialog", 30, null, HandleTouchEndEvent);
@@ -624,7 +624,7 @@ namespace StarChef
 
         public void ShowFBStarUpShareDialog()
         {
-            SCFBStarUpShareDialog facebookShareScene = renderElement.ChildWithTag<SCFBStarUpShareDialog>(30004);
+            SCFBStarUpShareDialog facebookShareScene = renderElement.ChildWithTag<SCFBStarUpShareDialog>((int)UserInterfaceSceneTags.eFBStarUpShareDialog);
             if (facebookShareScene == null)
             {
                 facebookShareScene = SCDialogManager.Instance.LoadDialogFor<SCFBStarUpShareDialog>("main_ui/fb_share_dialog", 30, null, HandleTouchEndEvent);
@@ -637,7 +637,7 @@ namespace StarChef
         
         public void ShowRestaurantLikeDialog()
         {
-            SCRestaurantLikeDialog facebookShareScene = renderElement.ChildWithTag<SCRestaurantLikeDialog>(30006);
+            SCRestaurantLikeDialog facebookShareScene = renderElement.ChildWithTag<SCRestaurantLikeDialog>((int)UserInterfaceSceneTags.eRestaurantLikeDialog);
             if (facebookShareScene == null)
             {
                 facebookShareScene = SCDialogManager.Instance.LoadDialogFor<SCRestaurantLikeDialog>("main_ui/like_dialog", 30, null, HandleTouchEndEvent);
@@ -648,7 +648,7 @@ namespace StarChef
 
         public void ShowAchievementDialog(int inObjectID)
         {
-            SCAchievementDialog achievementScene = renderElement.ChildWithTag<SCAchievementDialog>(28009);
+            SCAchievementDialog achievementScene = renderElement.ChildWithTag<SCAchievementDialog>((int)UserInterfaceSceneTags.eAchievementDialog);
             if (achievementScene == null)
             {
                 SCGameObject gameObject = SCGameObjectManager.Instance.GetGameObjectFromId((uint)inObjectID);

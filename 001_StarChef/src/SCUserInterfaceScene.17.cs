@@ -320,7 +320,7 @@ namespace StarChef
 		{
 			// This uses tag 28005, separate from the 28013 dialog used by the daily login and
 			// video ad methods.
-			SCCollectibleCollectedScene dialogScene = renderElement.ChildWithTag<SCCollectibleCollectedScene>(28005, false);
+			SCCollectibleCollectedScene dialogScene = renderElement.ChildWithTag<SCCollectibleCollectedScene>((int)UserInterfaceSceneTags.eCollectibleCollectedDialog, false);
 			if (dialogScene == null)
 			{
 				dialogScene = SCDialogManager.Instance.LoadDialogFor<SCCollectibleCollectedScene>("main_ui/collectable", 90, null, HandleTouchEndEvent);
@@ -598,7 +598,7 @@ namespace StarChef
 			// iPad waits 1.5 s, other devices 0.5 s.
 			if( dailyGiftDialogElement != null || dailyGiftCompletedDialogElement != null)
 			{
-				SCEntityCollectionDialog entityCollectionDialog = renderElement.ChildWithTag<SCEntityCollectionDialog>(30008, true);
+				SCEntityCollectionDialog entityCollectionDialog = renderElement.ChildWithTag<SCEntityCollectionDialog>((int)UserInterfaceSceneTags.eEntityCollectionDialog, true);
 				if (entityCollectionDialog != null && collectibleEntity.GetEntitySubType( ) == (uint)GameEntitySubType.eGameEntitySubXPToken)
 				{
 					if (SCUtilities.IsDeviceIPad())
@@ -712,7 +712,7 @@ namespace StarChef
 		// Upgrade cash for servings 
 		public void ShowServingsUpgradeDialog(int inSelectedSlot, int inCash, int inServingsCount, int inReductionPercent)
 		{
-			SCServingsUpgradeDialog upgradeDialog = renderElement.ChildWithTag<SCServingsUpgradeDialog>(15065, false);
+			SCServingsUpgradeDialog upgradeDialog = renderElement.ChildWithTag<SCServingsUpgradeDialog>((int)UserInterfaceSceneTags.eServingsUpgradeDialog, false);
 			// An already open dialog is only made visible again. The new slot, cash, count and
 			// reduction values are applied only when the dialog is first created.
 			if (upgradeDialog != null)

@@ -11,7 +11,7 @@ namespace StarChef
         {
             // Calendar screen is found by tag 15089 among this screen's children; if it is not
             // open, the purchase is not passed on.
-            SCDailyCalendarScene areaScene = renderElement.ChildWithTag<SCDailyCalendarScene>(15089, false);
+            SCDailyCalendarScene areaScene = renderElement.ChildWithTag<SCDailyCalendarScene>((int)UserInterfaceSceneTags.eDailyCalendarScene, false);
             if (areaScene != null)
             {
                 // Only a visible calendar is told to unlock.
