@@ -4304,7 +4304,7 @@ namespace StarChef
 				SCUserInterfaceScene mSCUserInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 				mSCUserInterfaceScene.ShowFBLoginBonusText(true);
 				mIsLoggedInForFBFirstTime = true;
-				mSCUserInterfaceScene.ShowCollectibleCollectedDialog((uint)tBadgeId, (int)SCFestiveRewardConfigManager.Instance.GetFBLoginCashRewardCount(),false,false,3);
+				mSCUserInterfaceScene.ShowCollectibleCollectedDialog((uint)tBadgeId, SCFestiveRewardConfigManager.Instance.GetFBLoginCashRewardCount(),false,false,3);
 				SCEventManager.Instance.SendFacebookLoginEvents(1);
 			}
 			Invoke ("GetFriendsInfo", 0.3f);

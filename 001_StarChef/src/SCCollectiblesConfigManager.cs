@@ -677,7 +677,7 @@ namespace StarChef
 			int count = lBonusRewardList.Count;
 			if(count>0)
 			{
-				int rand = UnityEngine.Random.Range(0,(int)count);
+				int rand = UnityEngine.Random.Range(0,count);
 				
 				collectibleId = (uint)lBonusRewardList[rand];
 			}

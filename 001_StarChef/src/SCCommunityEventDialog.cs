@@ -989,7 +989,7 @@ namespace StarChef
                 descText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("CMNTY_EVNT_TOP_CONT_TEXT"));
                 
                 descText = bottomScene.ChildWithTag<CTextImageElement>(16064);
-                descText.SetText(CUtilities.CStringWithFormat("+%s", new object[] {SCUtilities.GetThousandsSeparatedStringFromInt((int)leaderboardRewardConfig.GetRewardItemCount())}));
+                descText.SetText(CUtilities.CStringWithFormat("+%s", new object[] {SCUtilities.GetThousandsSeparatedStringFromInt(leaderboardRewardConfig.GetRewardItemCount())}));
                 descText.renderElement.SetIsVisible(false);
                 
                 List<SCCommunityPlayerInfo> leaderboardPlayers = mEventInfo.GetLeaderboardPlayerInfos();

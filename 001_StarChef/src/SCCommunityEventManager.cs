@@ -755,7 +755,7 @@ namespace StarChef
 		
 		public void ReturnCommunityTruck()
 		{
-			uint aEntityID = (uint)SCCommunityEventManager.KCommunityEntityId;
+			uint aEntityID = SCCommunityEventManager.KCommunityEntityId;
 			List<SCGameObject> aTrucksForPath = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(aEntityID);
 			if (aTrucksForPath.Count > 0)
 			{
@@ -771,7 +771,7 @@ namespace StarChef
 		{
 			bool aIsMoving = false;
 
-			uint aEntityID = (uint)SCCommunityEventManager.KCommunityEntityId;
+			uint aEntityID = SCCommunityEventManager.KCommunityEntityId;
 			List<SCGameObject> aTrucksForPath = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(aEntityID);
 			if (aTrucksForPath.Count > 0)
 			{

@@ -54,7 +54,7 @@ namespace StarChef
 				}
 				// We do not need the production lane table to be saved!
 				if(lGameEntityType == SCGameEntityTypes.eSCGameEntityTypeAppliance && ( lSubType == SCApplianceTypes.eSCApplianceTypeProductionLaneTable2x2
-			      || lSubType == (uint)SCApplianceTypes.eSCApplianceTypeProductionLaneTable2x3))
+			      || lSubType == SCApplianceTypes.eSCApplianceTypeProductionLaneTable2x3))
 				{
 					continue;
 				}

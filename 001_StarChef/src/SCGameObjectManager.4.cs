@@ -302,9 +302,9 @@ namespace StarChef
                                     {
                                         lPropModelControlElement = lStoredElement.gameObject.AddComponent<CControlElement>();
                                     }
-                                    lPropModelControlElement.AddTarget((CControlElement.TouchHandler)this.mTilemapScene.HandleTouchBeginEvent,
+                                    lPropModelControlElement.AddTarget(this.mTilemapScene.HandleTouchBeginEvent,
                                                                 CTouchEventType.CTouchBegin);
-                                    lPropModelControlElement.AddTarget((CControlElement.TouchHandler)this.mTilemapScene.HandleTouchEndEvent,
+                                    lPropModelControlElement.AddTarget(this.mTilemapScene.HandleTouchEndEvent,
                                                                 CTouchEventType.CTouchEnd);
                                     lPropModelControlElement.SetIsActive(true);
                                 }
@@ -324,8 +324,8 @@ namespace StarChef
                                     {
                                         CControlElement lPropModelControlElement = lStoredElement.gameObject.AddComponent<CControlElement>();
 
-                                        lPropModelControlElement.AddTarget((CControlElement.TouchHandler)this.mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
-                                        lPropModelControlElement.AddTarget((CControlElement.TouchHandler)this.mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
+                                        lPropModelControlElement.AddTarget(this.mTilemapScene.HandleTouchBeginEvent, CTouchEventType.CTouchBegin);
+                                        lPropModelControlElement.AddTarget(this.mTilemapScene.HandleTouchEndEvent, CTouchEventType.CTouchEnd);
 
                                         lPropModelControlElement.SetIsActive(true);
                                     }

@@ -34,7 +34,7 @@ public class SCGeneralLocalNotification
 			
 			string description = CLocalizationManager.Instance().GetLocalizedStringForKey(notifInfo.GetDescriptionKey());
 			SCLocalNotificationManager.Instance.GenerateLocalNotification(description, notifInfo.GetDuration(), 
-			                                                       (int)notifInfo.GetRepeatInterval());
+			                                                       notifInfo.GetRepeatInterval());
 		}
 		
 		comeBackNotifs = SCLocalNotifConfigManager.Instance.GetLocalNotifInfos((int)SC_LOCAL_NOTIF_INFO_TYPES.NOTIF_UNLIMITED_POTS, 

@@ -508,7 +508,7 @@ namespace StarChef
 			inWriter.Add("m_id",mongoId);
 			inWriter.Add("obj_id",(int)inGameObjectId);
 			// State 0 is sent as the clear state.
-			inWriter.Add("req_state",(int)0);
+			inWriter.Add("req_state",0);
 			inWriter.Add("slot_id",inSlotId);		
 			inWriter.Add("recp_id",inRecipeId);		
 			

@@ -1842,7 +1842,7 @@ namespace StarChef
 					imageName = offer.GetOfferPackImage();
 					// Inventory offers show no reward text. Other offers show only the first
 					// non-zero of coins, cash or goodies.
-					if(offer.GetOfferType() != (uint)SCOfferConstants.SC_OFFER_STORE_INVENTORY_OFFER){
+					if(offer.GetOfferType() != SCOfferConstants.SC_OFFER_STORE_INVENTORY_OFFER){
 						if (offer.GetOfferCoinsCount() > 0) {
 							descText = offer.GetOfferCoinsCount ().ToString () + " " +CLocalizationManager.Instance().GetLocalizedStringForKey("INAPP_COINS");
 						}

@@ -973,7 +973,7 @@ namespace StarChef
 			case 101: 
 			{		
 				// Passes 1 for OK and 2 for the other button.
-				SCUserStateManager.Instance.RequestForUserState ((System.Object)(mCancelStatus+1));
+				SCUserStateManager.Instance.RequestForUserState (mCancelStatus+1);
 				break;
 			}
 			case 121:

@@ -112,7 +112,7 @@ namespace StarChef
 			if(!SCUserDetailsManager.Instance.GetIsLoggedInToFB())
 			{
 				SCUserDetailsManager.Instance.SetIsLoggedInToFB(true);
-				SCUserDetailsManager.Instance.AddToCashCount((int)SCFestiveRewardConfigManager.Instance.GetFBLoginCashRewardCount(),true);
+				SCUserDetailsManager.Instance.AddToCashCount(SCFestiveRewardConfigManager.Instance.GetFBLoginCashRewardCount(),true);
 				
 				SCEventManager.Instance.SendFacebookLoginEvents((int)SCEvents.EvtFacebookLoginSource.eSCFacebookLoginSourceLoginPage);
 			}

@@ -105,7 +105,7 @@ namespace StarChef
                     HighlightUIElement((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_UI, (uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_QUANTITY, SCTutHighlightTypes.eSCTutUIElementAnimationHighlight);
                     break;
                 case 21:
-                    SCIngredientsScene ingscene =((CRenderElement)SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement).ChildWithTag<SCIngredientsScene>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_UI,true);
+                    SCIngredientsScene ingscene =SCUserInterfaceManager.Instance().GetUserInterfaceScene().renderElement.ChildWithTag<SCIngredientsScene>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_UI,true);
                     if(ingscene!=null){
                         CCoverFlowElement cover = ingscene.renderElement.ChildWithTag<CCoverFlowElement>((uint)SCSceneElementIDs.SC_ELEM_ID_INGREDIENT_QUANTITY,true);
                         cover.renderElement.SetIsVisible(true);

@@ -245,7 +245,7 @@ namespace StarChef
                 scaleAniamtion2.SetEase(new CEaseCubicOut());
 
                 CAnimationSequence aniSequence = new CAnimationSequence();
-                aniSequence.Init(new List<CAnimation>{(CAnimation)scaleAniamtion1, (CAnimation)moveAnimation , (CAnimation)scaleAniamtion2});
+                aniSequence.Init(new List<CAnimation>{scaleAniamtion1, moveAnimation , scaleAniamtion2});
                 aniSequence.SetHandlerTarget(this);
                 aniSequence.SetAnimationDidEndSelector(StorageMoveAnimationDidComplete);
                 itemImageElem.AddAnimation(aniSequence);
@@ -262,7 +262,7 @@ namespace StarChef
                     fadeAni2.SetEase(new CEaseCubicOut());
 
                     CAnimationSequence aniSequence2 = new CAnimationSequence();
-                    aniSequence2.Init(new List<CAnimation>{(CAnimation)fadeAni1, (CAnimation)fadeAni2});
+                    aniSequence2.Init(new List<CAnimation>{fadeAni1, fadeAni2});
                     aniSequence2.SetDelay(0.4f);
                     text.renderElement.AddAnimation(aniSequence2);
                 }

@@ -550,7 +550,7 @@ namespace StarChef
 				topMenuElement.UpdateChildList( null, HandleTouchEndEvent );
 				topMenuElement.SetColor(SCDefaults.SC_CLEAR_COLOR);
 
-				((MonoBehaviour)topMenuElement).gameObject.GetComponent<SCTopMenu>().InitializeTopMenu();
+				topMenuElement.gameObject.GetComponent<SCTopMenu>().InitializeTopMenu();
 				
 				topMenuElement.SetZOrder(40.0f);
 				topMenuElement.UpdateSortingLayer(SC_RENDER_LAYERS.eSC_RENDER_LAYER_TOP_MENU, true);
