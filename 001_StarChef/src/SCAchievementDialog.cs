@@ -88,7 +88,7 @@ namespace StarChef
           // dividing by zero.
           if ( ( 0 < inInfo.GetMaxCount( ) ) && ( false == userAchievementInfo.IsCompleted( ) ) )
           {
-            progressPercent = ( ( float )cappedValue * 100.0f ) / ( float )inInfo.GetMaxCount( );
+            progressPercent = (cappedValue * 100.0f ) / inInfo.GetMaxCount();
           }
 
           // Get the thumbanil icon
@@ -411,7 +411,7 @@ namespace StarChef
       // example, 10 cells of 80 with 5 padding give 11 * 5 + 10 * 80 = 855.
       maxContentHeight = ( ( float )numOfCells + 1.0f ) * verticalPadding + ( ( float )numOfCells * cellHeight );
       // This is the top edge of the target cell; index 3 gives 4 * 5 + 3 * 80 = 260.
-      maxContentOffset = ( ( float )( inIndex + 1 ) ) * verticalPadding + ( ( float )inIndex * cellHeight );
+      maxContentOffset = (inIndex + 1) * verticalPadding + (inIndex * cellHeight );
 
       // Play Animation
       if ( shouldAnimate )

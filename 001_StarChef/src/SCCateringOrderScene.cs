@@ -2360,7 +2360,7 @@ namespace StarChef
 			int eventCategoryCount = 0;
 			eventCategoryCount = SCCateringOrderConfigManager.Instance.GetEventCategoryCountForEvent(mEventName);
 			// One row holding one column per recipe of the event.
-			inPoint = CGeometry.CPointMake((float)eventCategoryCount, 1);
+			inPoint = CGeometry.CPointMake(eventCategoryCount, 1);
 
 			return inPoint;
 		}

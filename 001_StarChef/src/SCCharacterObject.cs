@@ -1137,7 +1137,7 @@ namespace StarChef
 						// Duration is frame count divided by frame rate, for example 48 frames at
 						// 24 fps is 2 seconds. The longest segmented animation wins, and 0 is
 						// returned when there are none.
-						float totalTimeForCurAnim = (float)curAnim.GetFrameCount() / (float)curAnim.GetFrameRate();
+						float totalTimeForCurAnim = curAnim.GetFrameCount() / (float)curAnim.GetFrameRate();
 				        if (totalTimeForCurAnim > totalTime)
 				        {
 				            totalTime = totalTimeForCurAnim;

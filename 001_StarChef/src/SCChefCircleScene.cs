@@ -3218,7 +3218,7 @@ namespace StarChef
 			pItem.SetInfo(mFriendInfo[tObjIndex]);
 			SCSchemaManager.Instance.LoadSceneSchemaForElement(pItem,mUIScene.renderScene,"main_ui/friend_list");
 			
-			float tDelay										= ((float)tObjIndex) * 0.1f;
+			float tDelay										= tObjIndex * 0.1f;
 			//Animate List items with faded animation
 			pItem.SetAlpha(0.0f);
 

@@ -152,7 +152,7 @@ public class SCChefStoreManager
 		this.mDeltaAccum += inVal;
 		if (!SCGameVariablesConfigManager.Instance().IsChefStoreDisabled()) {
 			int chefStoreStatusCheckDuration = SCGameVariablesConfigManager.Instance().GetChefStoreStatusCheckDuration();
-			if (this.mDeltaAccum > (float)chefStoreStatusCheckDuration) {
+			if (this.mDeltaAccum > chefStoreStatusCheckDuration) {
 				this.FetchAllItemsKeptForSale(null);
 				this.mDeltaAccum = 0f;
 			}

@@ -831,7 +831,7 @@ namespace StarChef
 		uint maxGoodies = (uint)SCUserDetailsManager.Instance.GetMaxLimitOfGoodies(true);
 		uint currentGoodies = (uint)SCUserDetailsManager.Instance.GetGoodiesCount();
 
-		double percent = ((double)currentGoodies * 1.0 / maxGoodies) * 100.0;
+		double percent = (currentGoodies * 1.0 / maxGoodies) * 100.0;
 		
 		if (percent <= GOODIES_CREDIT_FIRST_TRESHOLD)
 		{
@@ -884,7 +884,7 @@ namespace StarChef
 		uint maxGoodies = (uint)SCUserDetailsManager.Instance.GetMaxLimitOfGoodies(true);
 		uint currentGoodies = (uint)SCUserDetailsManager.Instance.GetGoodiesCount();
 		
-		double percent = ((double)currentGoodies * 1.0 / maxGoodies) * 100.0;
+		double percent = (currentGoodies * 1.0 / maxGoodies) * 100.0;
 		
 		if (percent < GOODIES_CREDIT_SECOND_TRESHOLD)
 		{
@@ -996,7 +996,7 @@ namespace StarChef
 				
 				
 				// calculate current progess
-				double currProgress = ((double)(currentLevel - minLevel) * 1.0 / (maxLevel - minLevel)) * 100.0;
+				double currProgress = ((currentLevel - minLevel) * 1.0 / (maxLevel - minLevel)) * 100.0;
 				
 				// Indexed in parallel with the storage's required item list, so both lists must
 				// share order and the upgrade list must be at least as long.
@@ -1012,7 +1012,7 @@ namespace StarChef
 					// An item not yet collected has 0% and always qualifies.
 					if(count_ > 0)
 					{
-						next = ((double)count_ * 1.0 / maxCount) * 100.0;
+						next = (count_ * 1.0 / maxCount) * 100.0;
 					}
 
 					// For example, 3 of 10 collected (30%) qualifies at 50% progress, and 6 of 10

@@ -196,7 +196,7 @@ namespace StarChef
 
             // Price is the hats earned plus a percentage of them, with the fraction dropped. For
             // example, 40 hats with a factor of 25 gives 40 + 10 = 50.
-            int curDayChefHatToSpend = (int)(((double)totalChefHatsSpent * (double)SCDailyCalendarEventConfigManager.Instance.GetChefHatAdditionFactor(SCDailyCalendarEventManager.Instance.GetDailyCalendarEventId()))/100d);
+            int curDayChefHatToSpend = (int)((totalChefHatsSpent * (double)SCDailyCalendarEventConfigManager.Instance.GetChefHatAdditionFactor(SCDailyCalendarEventManager.Instance.GetDailyCalendarEventId()))/100d);
 
             int totalChefHatsToSpend = totalChefHatsSpent + curDayChefHatToSpend;
 

@@ -681,7 +681,7 @@ namespace StarChef
                     CTextImageElement lCountInfo = lRecipeElement.ChildWithTag<CTextImageElement>(14916);
                     lCountInfo.SetText(lCountAdded.ToString() + "/" + lRequiredCount.ToString());
                     // For example, 6 of 8 added gives a bar value of 75.
-                    float lValue = (float)lCountAdded * 100.0f / (float)lRequiredCount;
+                    float lValue = lCountAdded * 100.0f / lRequiredCount;
 
                     CProgressElement lRecipeProgBar = lRecipeElement.ChildWithTag<CProgressElement>(12913);
                     lRecipeProgBar.SetValue(lValue);
@@ -1338,7 +1338,7 @@ namespace StarChef
 				lCountInfo.SetText(lCountAdded.ToString() + "/" + lRequiredCount.ToString());
 				
 				// Row progress is a percentage. For example, 3 of 12 added gives 25.
-				float lValue = (float)lCountAdded * 100.0f / (float)lRequiredCount;
+				float lValue = lCountAdded * 100.0f / lRequiredCount;
 
 				CProgressElement lRecipeProgBar = lButton.ChildWithTag<CProgressElement>(12913);
 				lRecipeProgBar.SetAnimatedFill(true);

@@ -226,7 +226,7 @@ namespace StarChef
 		                           CControlElement.TouchHandler inTouchBeginHandler = null,
 		                           CControlElement.TouchHandler inTouchEndedHandler = null) where T : Component
 		{
-			float rZOrder = (float)inZOrder;
+			float rZOrder = inZOrder;
 
 			string rSortingLayerName = "StoreScenes";
 			// Off iPad, the dialog's z order is raised above the top menu and its sorting layer is

@@ -106,7 +106,7 @@ namespace StarChef
                     double lPercent = 100.0;
                     if (lAchievementInfo.GetMaxCount() > 0 && !lUserAchievementInfo.IsCompleted())
                     {
-                        lPercent = (double)lCompletedCount * 100.0 / (double)lAchievementInfo.GetMaxCount();
+                        lPercent = lCompletedCount * 100.0 / lAchievementInfo.GetMaxCount();
                         if (lPercent > 100.0)
                             lPercent = 100.0;
                     }

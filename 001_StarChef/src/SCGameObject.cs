@@ -930,7 +930,7 @@ namespace StarChef {
                         CSegmentedAnimation pulseAnimation = (CSegmentedAnimation)anims[i];
                         uint frameRate = pulseAnimation.GetFrameRate();
                         int valueGet = UnityEngine.Random.Range(0, 100);
-                        uint updatedRate = (uint)((float)frameRate * (0.5f + (valueGet / 100.0f)));
+                        uint updatedRate = (uint)(frameRate * (0.5f + (valueGet / 100.0f)));
                         pulseAnimation.SetFrameRate(updatedRate);
                     }
                 }

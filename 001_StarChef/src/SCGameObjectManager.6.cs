@@ -1086,7 +1086,7 @@ namespace StarChef {
                                                             if (entitySubType == (uint)WorldTerrainType.WorldTerrainTypeLeftBush) {
                                                                 uint frameRate = currentAnimation.GetFrameRate();
                                                                 int randValue = (int)(UnityEngine.Random.value * 100);
-                                                                uint newFrameRate = (uint)((float)frameRate * (0.5f + (float)randValue / 100));
+                                                                uint newFrameRate = (uint)(frameRate * (0.5f + (float)randValue / 100));
                                                                 currentAnimation.SetFrameRate(newFrameRate);
                                                             }
                                                         }

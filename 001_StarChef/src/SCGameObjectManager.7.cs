@@ -1443,7 +1443,7 @@ namespace StarChef
 															// to 1.49. For example, 20 fps with a modifier of 37
 															// gives 20 × 0.87 = 17.4, truncated to 17 fps.
 															int newFrameRateModifier = (int)(UnityEngine.Random.value * 100);
-															uint newFrameRate = (uint) (((float)currentFrameRate) * (0.5f + ((float)newFrameRateModifier / 100.0f)));
+															uint newFrameRate = (uint) (currentFrameRate * (0.5f + (newFrameRateModifier / 100.0f)));
 															anim.SetFrameRate(newFrameRate);
 														}
 													}

@@ -357,7 +357,7 @@ namespace StarChef
 				int frames 							= 1;
 				// Advancing one frame's time, 1 / frame rate, puts the first frame on screen right
 				// away. At 30 fps that is about 0.033 s.
-				animationHelper.UpdateAnimation(((1.0f / (float)animationHelper.GetFrameRate())) * frames);
+				animationHelper.UpdateAnimation(((1.0f / animationHelper.GetFrameRate())) * frames);
 			}
 		}
 		

@@ -653,7 +653,7 @@ namespace StarChef
 
                         // Coins are split the same way as XP. Here the level's max coins are
                         // divided by the minimum order count.
-                        int orderCoinsGoal = Mathf.CeilToInt((float)curGameLevelObj.GetMaxCoins() / (float)curGameLevelObj.GetMinOrders());
+                        int orderCoinsGoal = Mathf.CeilToInt(curGameLevelObj.GetMaxCoins() / (float)curGameLevelObj.GetMinOrders());
                         int currentMinGoalCoins = curGameLevelObj.GetMinCoinsPerOrder();
 
                         if (orderCoinsGoal <= currentMinGoalCoins)
@@ -682,7 +682,7 @@ namespace StarChef
                     recentRecipes.Clear();
 
                     // this is to add extra orders to get more coins
-                    int itemsInNewOrder = (int)(Mathf.CeilToInt((float)inRequiredRecipeCount / 2) + (UnityEngine.Random.Range(0f, (float)inRequiredRecipeCount) + 1));
+                    int itemsInNewOrder = (int)(Mathf.CeilToInt((float)inRequiredRecipeCount / 2) + (UnityEngine.Random.Range(0f, inRequiredRecipeCount) + 1));
                     // This hard cap of 6 applies before the level rules below narrow it further.
                     if (itemsInNewOrder > 6) // max items in a order 
                     {
@@ -884,7 +884,7 @@ namespace StarChef
                 newOrder = new SCOrder(tableId);
 
                 // this is to add extra orders to get more coins
-                int itemsInNewOrder = (int)(Mathf.CeilToInt((float)inRequiredRecipeCount / 2) + (UnityEngine.Random.Range(0f, (float)inRequiredRecipeCount) + 1));
+                int itemsInNewOrder = (int)(Mathf.CeilToInt((float)inRequiredRecipeCount / 2) + (UnityEngine.Random.Range(0f, inRequiredRecipeCount) + 1));
                 if (itemsInNewOrder > 6) // max items in a order 
                 {
                     itemsInNewOrder = 6;

@@ -1593,7 +1593,7 @@ namespace StarChef {
             // The row count is rounded up. For example, 6 items give 3 rows and 7 items give 4
             // rows, and the last row then holds one real item and one padding cell.
             if (countNumber % 2 == 0) {
-                itemOrder = CGeometry.CPointMake(2.0f, (float)(countNumber / 2)) ;
+                itemOrder = CGeometry.CPointMake(2.0f, countNumber / 2) ;
             } else {
                 itemOrder = CGeometry.CPointMake(2.0f, (float)((countNumber / 2) + 1)) ;
             }

@@ -352,7 +352,7 @@ namespace StarChef {
 				// mInitialCapacity 2: 180 - 18 = 162, then 162 * 0.95^1 = 153.9, which rounds up
 				// to 154.
 				if (mRecipeCookCount[mSelectedSlotIndex] > 1) {
-					cookTime -= (int) ((float)cookTime * ((float)ssInfo.mCookTimeReduction / 100.0f));
+					cookTime -= (int) (cookTime * (ssInfo.mCookTimeReduction / 100.0f));
 
 					float reductionValue = ssInfo.mCookTimeReductionPercent / 100.0f;
 					// The exponent counts the units above the slot's initial capacity. When the
@@ -368,7 +368,7 @@ namespace StarChef {
 				// example, 154 with a multiplier of 20 loses 30 (from 30.8) and becomes 124.
 				if (cookeryStationObject.GetAssociatedChef () != null) {
 					int multiplier = cookeryStationObject.GetAssociatedChef().GetGameEntityRef().GetMultiplier();
-					cookTime -= (int) ((float)cookTime * ((float)multiplier / 100.0f));
+					cookTime -= (int) (cookTime * (multiplier / 100.0f));
 				}
 				SCUserBoosterPackInfo boosterPackInfo = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo ();
 				// The booster is applied last, on the value already reduced by the slot and chef.

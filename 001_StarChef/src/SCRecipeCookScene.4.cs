@@ -329,7 +329,7 @@ namespace StarChef
 			price = currentCookingStationSlotInfos[mSelectedSlotIndex].mServingsUnlockCash;
 			// The percentage is stored as a whole number, so 10 becomes 0.1 here.
 			float percIncr = currentCookingStationSlotInfos[mSelectedSlotIndex].mServingsUnlockCashIncresePercent / 100f;
-			float exp = (float)( cookInfo.mCurrentCapacity - currentCookingStationSlotInfos[mSelectedSlotIndex].mInitialCapacity );
+			float exp = cookInfo.mCurrentCapacity - currentCookingStationSlotInfos[mSelectedSlotIndex].mInitialCapacity;
 			// The upgrade price grows by a compound percentage for each capacity step already
 			// bought above the initial capacity, rounded up. Example: base 100, 10 percent,
 			// current 3, initial 1 gives 100 * 1.1^2 = 121.
@@ -337,7 +337,7 @@ namespace StarChef
 
 			float rt = 100 - currentCookingStationSlotInfos[mSelectedSlotIndex].mCookTimeReduction;
 			float rtPer = currentCookingStationSlotInfos[mSelectedSlotIndex].mCookTimeReductionPercent / 100f;
-			float rtExp = (float)(cookInfo.mCurrentCapacity + 1 - currentCookingStationSlotInfos[mSelectedSlotIndex].mInitialCapacity);
+			float rtExp = cookInfo.mCurrentCapacity + 1 - currentCookingStationSlotInfos[mSelectedSlotIndex].mInitialCapacity;
 			// The cook time reduction shown is for the capacity after the upgrade, hence the +1 in
 			// the exponent. Example: base reduction 0, 10 percent per step, current 1, initial 1
 			// gives 100 - 100 * 0.9^1 = 10, floored to an integer.

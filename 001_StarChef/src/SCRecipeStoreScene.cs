@@ -495,7 +495,7 @@ namespace StarChef
             CProgressElement progressBar = tContentBox.ChildWithTag<CProgressElement>((int)SCUIConstants.TagID.SCUIProgressBarTag, true);
             {
                 // The progress bar takes a percentage. For example, 15 over 30 gives 50.
-                progressBar.SetValue(((float)capacityVal / (float)capacityTotal) * 100.0f);
+                progressBar.SetValue((capacityVal / (float)capacityTotal) * 100.0f);
             }
         }
         #endregion

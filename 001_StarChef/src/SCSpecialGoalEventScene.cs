@@ -1330,7 +1330,7 @@ namespace StarChef
 
 			// The list is numberOfGoalItems by 1. Scrolling is turned on only for more than two
 			// goals.
-			order = CGeometry.CPointMake((float)numberOfGoalItems, 1.0f);
+			order = CGeometry.CPointMake(numberOfGoalItems, 1.0f);
 
 			if(order.x > 2)
 				inListElement.SetCanScroll(true);

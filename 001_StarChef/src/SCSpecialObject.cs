@@ -731,7 +731,7 @@ namespace StarChef
                             SCSlotInfo lSlot = lSlotInfos[mCurrentSlotLevel - 1];
                             // Percentage of the base time. Example: 80 with a build time of 3600
                             // gives int(3600 * 0.8) = 2880 s.
-                            lCookTimeReduction = (float)lSlot.mCookTimeReduction / 100.0f;
+                            lCookTimeReduction = lSlot.mCookTimeReduction / 100.0f;
                         }
                         int lBuildTime = (int)(lUtilityItemRef.GetBuildTime() * lCookTimeReduction);
 
@@ -929,7 +929,7 @@ namespace StarChef
                     if (mCurrentSlotLevel > 0)
                     {
                         SCSlotInfo lSlot = lSlotInfos[mCurrentSlotLevel - 1];
-                        lCookTimeReduction = (float)lSlot.mCookTimeReduction / 100.0f;
+                        lCookTimeReduction = lSlot.mCookTimeReduction / 100.0f;
                     }
                     // Same time calculation as in Update, so the notification fires when that
                     // cycle would end.

@@ -836,7 +836,7 @@ namespace StarChef
                 SCUtilityItem utilityItem = (SCUtilityItem)specialObject.GetGameEntityRef();
                 
                 UpdateUIValuesForCurrentState(false, true);
-                float opacity = 0.8f + 0.2f * ((float)specialObject.GetCurrentStageLevel() / 4f);
+                float opacity = 0.8f + 0.2f * (specialObject.GetCurrentStageLevel() / 4f);
                 
                 iconElement.RemoveAllAnimations();
                 CFadeAnimation inFadeAnimation = new CFadeAnimation().Init(0.6f, 1);
@@ -1107,10 +1107,10 @@ namespace StarChef
                 
                 // Icon opacity grows with the stage inside the current slot. Stage 0 gives 0.8,
                 // stage 2 gives 0.9 and stage 4 gives 1.0.
-                float opacity = 0.8f + 0.2f * ((float)specialObject.GetCurrentStageLevel() / 4f);
+                float opacity = 0.8f + 0.2f * (specialObject.GetCurrentStageLevel() / 4f);
                 // This is a fraction, not a percent. With 30 collected of a 120 maximum it is
                 // 0.25, and the progress bars below multiply it by 100 to get 25.
-                float progressValue = (float)specialObject.GetCollectedValueCount() / (float)specialObject.GetMaxCollectedValueCount(specialObject.GetCurrentSlotLevel());
+                float progressValue = specialObject.GetCollectedValueCount() / (float)specialObject.GetMaxCollectedValueCount(specialObject.GetCurrentSlotLevel());
                 
                 CTextImageElement collectTextElement = renderElement.ChildWithTag<CTextImageElement>(6686, true);
                 CControlElement collectButtonElement = renderElement.ChildWithTag<CControlElement>(5686, true);
@@ -1301,11 +1301,11 @@ namespace StarChef
                                     // Same layout rule for the stage rows, with offsets of -0.3
                                     // flipped and +0.21 unflipped. With width 100, padding -15 and
                                     // slot 2: listX + 170 - 30, or listX + 170 + 21.
-                                    setFillElementFrame.origin.x = listElementFrame.origin.x + fillSize.width * (float)specialObject.GetCurrentSlotLevel() + statusElement.GetHorizontalPadding() * (float)specialObject.GetCurrentSlotLevel() - fillSize.width * (0.3f);        
+                                    setFillElementFrame.origin.x = listElementFrame.origin.x + fillSize.width * specialObject.GetCurrentSlotLevel() + statusElement.GetHorizontalPadding() * specialObject.GetCurrentSlotLevel() - fillSize.width * (0.3f);        
                                 }   
                                 else
                                 {
-                                    setFillElementFrame.origin.x = listElementFrame.origin.x + fillSize.width * (float)specialObject.GetCurrentSlotLevel() + statusElement.GetHorizontalPadding() * (float)specialObject.GetCurrentSlotLevel() + fillSize.width * (0.21f);    
+                                    setFillElementFrame.origin.x = listElementFrame.origin.x + fillSize.width * specialObject.GetCurrentSlotLevel() + statusElement.GetHorizontalPadding() * specialObject.GetCurrentSlotLevel() + fillSize.width * (0.21f);    
                                 }
                                 
                                 CRect addSupplyElementFrame = addSupplyElement.GetFrame();
@@ -1432,7 +1432,7 @@ namespace StarChef
                             SCSlotInfo slotInfo = slotInfos[specialObject.GetCurrentSlotLevel()];
                             // Bottle fill percent for the current wine slot, from stage over
                             // capacity. Stage 1 of capacity 4 gives 25.
-                            float objectValue = (float)specialObject.GetCurrentStageLevel() / (float)slotInfo.mInitialCapacity * 100f;
+                            float objectValue = specialObject.GetCurrentStageLevel() / (float)slotInfo.mInitialCapacity * 100f;
                             wineElementFill.SetValue(objectValue);
                             
                             CRenderElement lights = currentStatusObject.ChildWithTag(4719);
@@ -1485,11 +1485,11 @@ namespace StarChef
                                 {
                                     // Wine rows use offsets of -0.25 flipped and +0.3 unflipped
                                     // against the wine_fill width.
-                                    setFillElementFrame.origin.x = listElementFrame.origin.x + fillSize.width * (float)specialObject.GetCurrentSlotLevel() + statusElement.GetHorizontalPadding() * (float)specialObject.GetCurrentSlotLevel() - fillSize.width * (0.25f);                      
+                                    setFillElementFrame.origin.x = listElementFrame.origin.x + fillSize.width * specialObject.GetCurrentSlotLevel() + statusElement.GetHorizontalPadding() * specialObject.GetCurrentSlotLevel() - fillSize.width * (0.25f);                      
                                 } 
                                 else
                                 {
-                                    setFillElementFrame.origin.x = listElementFrame.origin.x + fillSize.width * (float)specialObject.GetCurrentSlotLevel() + statusElement.GetHorizontalPadding() * (float)specialObject.GetCurrentSlotLevel() + fillSize.width * (0.3f);   
+                                    setFillElementFrame.origin.x = listElementFrame.origin.x + fillSize.width * specialObject.GetCurrentSlotLevel() + statusElement.GetHorizontalPadding() * specialObject.GetCurrentSlotLevel() + fillSize.width * (0.3f);   
                                 }
                                 
                                 if(!CGeometry.CPointEqualToPoint(addSupplyElement.GetFrame().origin, setFillElementFrame.origin))
@@ -1631,7 +1631,7 @@ namespace StarChef
                             // includes the default slots. Only list rows are shifted.
                             SCSlotInfo slotInfo = slotInfos[specialObject.GetCurrentSlotLevel()];
                             // Fill percent of the current slot. Stage 2 of capacity 4 gives 50.
-                            float objectValue = (float)specialObject.GetCurrentStageLevel() / (float)slotInfo.mInitialCapacity * 100f;
+                            float objectValue = specialObject.GetCurrentStageLevel() / (float)slotInfo.mInitialCapacity * 100f;
                             
                             if(!parkingElementFill.renderElement.IsVisible())
                             {
@@ -1817,7 +1817,7 @@ namespace StarChef
                 CProgressElement progressElement = renderElement.ChildWithTag<CProgressElement>(4690, true);
                 // This is an integer percent, while the bar holds a float. Both are cast to int
                 // before comparing.
-                int progressValue = (int)(((float)specialObject.GetCollectedValueCount() * 100.0f) / (float)specialObject.GetMaxCollectedValueCount(specialObject.GetCurrentSlotLevel()));
+                int progressValue = (int)((specialObject.GetCollectedValueCount() * 100.0f) / specialObject.GetMaxCollectedValueCount(specialObject.GetCurrentSlotLevel()));
                 if((int)progressElement.GetValue() != progressValue)
                 {
                     UpdateUIValuesForCurrentState(false, true);

@@ -158,7 +158,7 @@ namespace StarChef
 						CProgressElement progressBar = renderElement.ChildWithTag<CProgressElement>((int)SCSplDecorativeStatusSceneTags.TAG_SPL_DECORATIVE_STATUS_DIALOG_PROGRESS_BAR, true);
 						// Elapsed share in percent. With 600 and 450, this gives (150/600)*100 =
 						// 25.
-						float updateValue = ((float)(generateItemTime - remainTime) / (float)generateItemTime) * 100.0f;
+						float updateValue = ((generateItemTime - remainTime) / (float)generateItemTime) * 100.0f;
 						progressBar.SetValue(updateValue);
 
 						//update the remaining items

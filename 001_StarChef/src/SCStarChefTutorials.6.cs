@@ -655,7 +655,7 @@ namespace StarChef
                                 // Order XP is 110% of the level goal XP, truncated. For example, a
                                 // goal of 100 gives 110. This is set so one served order is enough
                                 // to reach the goal.
-                                pOrder.SetXpPoints((int)((float)xp * 1.1f));
+                                pOrder.SetXpPoints((int)(xp * 1.1f));
                                 // Steps 2 to 4 pay the level's minimum coins per order. Steps 11
                                 // and 12 always pay 70.
                                 pOrder.SetCoinPoints(currentLevelDetails.GetMinCoinsPerOrder());
@@ -674,7 +674,7 @@ namespace StarChef
                                 uint xp = currentLevelDetails.GetGoalXP();
 
                                 pOrder = new SCOrder(inTableID);
-                                pOrder.SetXpPoints((int)((float)xp * 1.1f));
+                                pOrder.SetXpPoints((int)(xp * 1.1f));
                                 pOrder.SetCoinPoints(70);
 
                                 SCDeliverableItem delItem = new SCDeliverableItem();
@@ -695,7 +695,7 @@ namespace StarChef
                                 // This order gives 120% of goal XP; for example, a goal of 50
                                 // gives 60. It is also marked for the tutorial, which is what the
                                 // order view code checks with GetIsMarked.
-                                pOrder.SetXpPoints((int)((float)xp * 1.2f));
+                                pOrder.SetXpPoints((int)(xp * 1.2f));
                                 pOrder.SetCoinPoints(70);
                                 pOrder.MarkedForTutorail(true);
 

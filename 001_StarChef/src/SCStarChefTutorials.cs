@@ -502,7 +502,7 @@ namespace StarChef
                                                 // cutoff of 15. Frames are stepped one by one, then
                                                 // the same span is applied as time, 15 / frame rate,
                                                 // so 0.5 seconds at 30 fps.
-                                                int animCutoff = (int)((float)frameCount * (3.0f / 4.0f));
+                                                int animCutoff = (int)(frameCount * (3.0f / 4.0f));
                                                 
                                                 for(int j=0; j<animCutoff; ++j)
                                                 {

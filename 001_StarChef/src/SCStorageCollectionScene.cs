@@ -203,7 +203,7 @@ namespace StarChef
 				capacityProgressView = renderElement.ChildWithTag<CProgressElement> ((int)SCStorageCollectionSceneTags.LocalStorageCapacityProgressBar, true);
 
 				// Update the capacity progress bar based on current value.
-				capacityProgressView.SetValue (((float)currentCapacityValue / (float)maxCapacity) * 100.0f);
+				capacityProgressView.SetValue ((currentCapacityValue / (float)maxCapacity) * 100.0f);
 			}
 		}
 

@@ -440,7 +440,7 @@ namespace StarChef
 				// Default units are half the stock, at least 1, capped by stock and maxSaleCount.
 				// When the stock exceeds the sale limit and that limit is over 10, the default
 				// becomes 10.
-				mUnitCount = (int)Math.Floor((float)num2 / 2f);
+				mUnitCount = (int)Math.Floor(num2 / 2f);
 				if (mUnitCount == 0)
 				{
 					mUnitCount = 1;
@@ -613,7 +613,7 @@ namespace StarChef
 			// the next check raises to 1.
 			if (inTabState == 0)
 			{
-				mUnitCount = (int)Math.Floor((float)num2 / 2f);
+				mUnitCount = (int)Math.Floor(num2 / 2f);
 			}
 			if (mUnitCount == 0)
 			{
@@ -635,7 +635,7 @@ namespace StarChef
 				mPriceCount = maximumSalePrice * mUnitCount;
 				// Half of the maximum total rounded up, e.g. maximum 5 per unit times 3 units is
 				// 15, giving a price of 8.
-				mPriceCount = (int)Math.Ceiling((decimal)((float)mPriceCount / 2f));
+				mPriceCount = (int)Math.Ceiling((decimal)(mPriceCount / 2f));
 			}
 			// Price is a total for all units, bounded by minimum times units and maximum times
 			// units. A price of 0 always means "not yet set" and becomes the minimum total.
@@ -830,7 +830,7 @@ namespace StarChef
 			CProgressElement cProgressElement = cRenderElement.ChildWithTag<CProgressElement>(9275u);
 			// Percentage of storage used, e.g. 30 of 120 gives 25. If no storage object exists the
 			// maximum is 0 and the division gives infinity or NaN.
-			float val = (float)num2 / (float)num * 100f;
+			float val = num2 / (float)num * 100f;
 			cProgressElement.SetValue(val);
 		}
 

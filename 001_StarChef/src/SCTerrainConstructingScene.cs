@@ -150,7 +150,7 @@ namespace StarChef
 					// Percent done, for example (600 - 450) / 600 * 100 = 25. A build time of zero
 					// is never divided here, because then the time left is already zero or less
 					// and the dialog closes.
-					float curProgrValue = (((float)objectGrowTime - (float)objectTimeLeft) / (float)objectGrowTime) * 100.0f;
+					float curProgrValue = ((objectGrowTime - (float)objectTimeLeft) / objectGrowTime) * 100.0f;
 					progressBar.SetValue (curProgrValue);
 
 					CTextImageElement cashTextElem = renderElement.ChildWithTag <CTextImageElement>(TERRAIN_CONSTRUCTING_SCR_REMAINING_CASH_TXT_TAG, true);

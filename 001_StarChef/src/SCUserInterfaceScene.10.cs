@@ -438,7 +438,7 @@ namespace StarChef
                 uint currentFR = animHelper.GetFrameRate();
                 // Playback runs at half the loaded frame rate. Example: 24 fps becomes 12. Integer
                 // truncation means 1 fps becomes 0.
-                uint newFR = (uint)((float)currentFR * 0.5f);
+                uint newFR = (uint)(currentFR * 0.5f);
                 animHelper.SetFrameRate(newFR);
                 animHelper.AlwaysPlay = true;
             }

@@ -100,7 +100,7 @@ namespace StarChef
 				// example, slot level 3 with a stage level gives 4, and slot level 0 with stage
 				// level 0 never enters this block. The count is used as a list index, so both slot
 				// lists must hold at least this many entries.
-				float autoFillSlotCount = (float)specialObj.GetCurrentSlotLevel();
+				float autoFillSlotCount = specialObj.GetCurrentSlotLevel();
 				if(specialObj.GetCurrentStageLevel() > 0)
 				{
 					autoFillSlotCount++;
@@ -328,7 +328,7 @@ namespace StarChef
 				SCSlotInfo slotInfo = slotInfos[inIndex];
 				SCSlotProcessInfo slotProcessInfo = slotProcessInfos[inIndex];
 
-				float neededIngredients = ((float)slotProcessInfo.mSelectedCountToProcess);
+				float neededIngredients = slotProcessInfo.mSelectedCountToProcess;
 
 				uint neededIngredientID = slotProcessInfo.mSelectedNextIngreID;
 				SCGameEntity ingredientToFill = SCGameEntityManager.Instance.GetGameEntity( neededIngredientID );
@@ -339,7 +339,7 @@ namespace StarChef
 				// The per-unit bonus is a percentage of the sale price, taken from the player
 				// level's fill info. For example, price 20 at rate 10 adds 2 per unit. So 5 units
 				// give 20·5 + 2·5 = 110 coins.
-				fCoinGain = ((float)ingredientToFill.GetMaximumSalePrice()) * (wineCtrFillInfo.mCoinGainIncRate / 100f);
+				fCoinGain = ingredientToFill.GetMaximumSalePrice() * (wineCtrFillInfo.mCoinGainIncRate / 100f);
 				fTotalGainCount = fTotalGainCount + (fCoinGain * (slotProcessInfo.mSelectedCountToProcess));
 
 				int neededIngreCount = 0;
@@ -619,7 +619,7 @@ namespace StarChef
 						}
 						if(ele != null && slotProcessInfo.mIsUnlocked && shouldRefresh)
 						{
-							float reqIngrCount = (float)slotProcessInfo.mSelectedCountToProcess;
+							float reqIngrCount = slotProcessInfo.mSelectedCountToProcess;
 
 							CControlElement completeBtn = null;
 							CRenderElement ingreImgContainer = null;

@@ -83,7 +83,7 @@ namespace StarChef {
 						// total used for the countdown. For example, an actual time of 600 with
 						// 450 remaining gives 0.25. The bar eases toward this value at 1.2 times
 						// deltaTime per frame instead of jumping.
-						var desiredProgress = (float)(actualConstructingTime - tempRemainingConstructionTimeInt) / (float)actualConstructingTime;
+						var desiredProgress = (actualConstructingTime - tempRemainingConstructionTimeInt) / (float)actualConstructingTime;
 
 						var currentValue = Mathf.Lerp(mProgressBar.fillAmount, desiredProgress, Time.deltaTime * 1.2f);
 						mProgressBar.fillAmount = currentValue;
