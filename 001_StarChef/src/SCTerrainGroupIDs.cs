@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Values passed on and compared by SCGameObjectManager.14.cs.
+	/// Values passed on and compared by SCGameObjectManager.WallDecorativesAndTerrainPlots.cs.
 	/// </summary>
 	public enum SCTerrainGroupIDs
 	{
