@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Tags read by SCAboutScene.cs, SCRecipeCookScene.6.cs.
+	/// Tags read by SCAboutScene.cs, SCRecipeCookScene.TutorialAndDelegates.cs.
 	/// A tag that names an element of a screen's own tag enum takes that enum's number, and the
 	/// about scene's buttons the numbers the user interface scene routes to it (7010, 7011); the
 	/// others have numbers of their own, unique in this class.
