@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Values passed on and compared by SCTileMapScene.2.cs.
+	/// Values passed on and compared by SCTileMapScene.DeliveryAndTrucks.cs.
 	/// </summary>
 	public enum SCOrderNowItemIds
 	{

@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Values passed on and compared by SCCookingStationObject.cs, SCGameObject.cs, SCGameObjectManager.Placement.cs, SCTileMapScene.3.cs and others.
+	/// Values passed on and compared by SCCookingStationObject.cs, SCGameObject.cs, SCGameObjectManager.Placement.cs, SCTileMapScene.ObjectPlacement.cs and others.
 	/// </summary>
 	public enum SCRedesignControlPosition
 	{

@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Values passed on and compared by SCTileMapScene.2.cs, SCTileMapScene.5.cs, SCTileMapScene.cs.
+	/// Values passed on and compared by SCTileMapScene.DeliveryAndTrucks.cs, SCTileMapScene.TouchesAndPanning.cs, SCTileMapScene.cs.
 	/// </summary>
 	public enum SCSCeneZoomDirection
 	{
