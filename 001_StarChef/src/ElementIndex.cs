@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Values passed on and compared by SCUserInterfaceScene.16.cs.
+	/// Values passed on and compared by SCUserInterfaceScene.CateringDialogsAndCurrencyAnimations.cs.
 	/// </summary>
 	public enum ElementIndex
 	{

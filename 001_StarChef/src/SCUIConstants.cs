@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Tags and constants read by SCDailyCalendarRedeemRewardScene.cs, SCOrderNowScene.cs, SCRecipeStoreScene.cs, SCUserInterfaceScene.9.cs.
+	/// Tags and constants read by SCDailyCalendarRedeemRewardScene.cs, SCOrderNowScene.cs, SCRecipeStoreScene.cs, SCUserInterfaceScene.FeatureScenes.cs.
 	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
 	/// others have numbers of their own, unique in this class.
 	/// </summary>

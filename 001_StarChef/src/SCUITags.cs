@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Tags and constants read by SCStarChefTutorials.SceneCallbacks.cs, SCUserInterfaceManager.cs, SCUserInterfaceScene.18.cs.
+	/// Tags and constants read by SCStarChefTutorials.SceneCallbacks.cs, SCUserInterfaceManager.cs, SCUserInterfaceScene.TextsAndTutorialDialog.cs.
 	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
 	/// others have numbers of their own, unique in this class.
 	/// </summary>

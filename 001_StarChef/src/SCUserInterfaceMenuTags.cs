@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Tags read by SCUserInterfaceScene.5.cs.
+	/// Tags read by SCUserInterfaceScene.SetupAndTopMenu.cs.
 	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
 	/// others have numbers of their own, unique in this class.
 	/// </summary>

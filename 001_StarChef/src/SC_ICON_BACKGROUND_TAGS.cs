@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Tags read by SCUserInterfaceScene.4.cs.
+	/// Tags read by SCUserInterfaceScene.AdsAndUIBuild.cs.
 	/// A tag that names an element of a screen's own tag enum takes that enum's number; the
 	/// others have numbers of their own, unique in this class.
 	/// </summary>

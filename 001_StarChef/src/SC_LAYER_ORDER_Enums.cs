@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Z orders that SCUserInterfaceScene.10.cs gives its dialogs and elements: values that
+	/// Z orders that SCUserInterfaceScene.OffersAndCreditDialogs.cs gives its dialogs and elements: values that
 	/// SCDialogScene.GetSortingLayerNameForZorder knows (75 DefaultUIDialog, 77 ChildUIDialog, 120 CollectionAnim).
 	/// </summary>
 	public enum SC_LAYER_ORDER_Enums

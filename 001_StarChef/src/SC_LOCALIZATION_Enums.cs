@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Localization keys that SCUserInterfaceScene.10.cs looks its texts up by.
+	/// Localization keys that SCUserInterfaceScene.OffersAndCreditDialogs.cs looks its texts up by.
 	/// </summary>
 	public static class SC_LOCALIZATION_Enums
 	{

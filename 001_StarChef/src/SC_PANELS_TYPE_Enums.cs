@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Values passed on and compared by SCUserInterfaceScene.10.cs.
+	/// Values passed on and compared by SCUserInterfaceScene.OffersAndCreditDialogs.cs.
 	/// </summary>
 	public enum SC_PANELS_TYPE_Enums
 	{

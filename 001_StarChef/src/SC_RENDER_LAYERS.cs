@@ -1,7 +1,7 @@
 namespace StarChef
 {
 	/// <summary>
-	/// Sorting layer names that SCUserInterfaceScene.4.cs puts its menus on.
+	/// Sorting layer names that SCUserInterfaceScene.AdsAndUIBuild.cs puts its menus on.
 	/// </summary>
 	public static class SC_RENDER_LAYERS
 	{
