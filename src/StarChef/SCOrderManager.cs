@@ -2463,7 +2463,7 @@ namespace StarChef
                 for (int k = 0; k < orderList.Count; k++)
                 {
                     int recipeID = (int)orderList[k].mRecipeID;
-                    if (itemList.Contains(recipeID))
+                    if (itemList.Contains(recipeID) == false)
                     {
                         itemList.Add(recipeID);
                     }

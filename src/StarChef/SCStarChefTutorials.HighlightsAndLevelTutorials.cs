@@ -559,17 +559,16 @@ namespace StarChef
                     if ((num4 == 0x35) && (availableIngredientCountForIngredient >= 0))
                     {
                         List<SCGameObject> gameObjectsOfEntitySubType = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeFarmItems, 1, false);
-                        // Every call adds the number of farm items without sub-objects to the
-                        // static counter. The step completes only when the running total is
-                        // exactly 3, so a total that jumps past 3 never completes it.
+                        // The step completes when exactly 3 farm items have no sub-objects.
+                        int emptyFarmItemCount = 0;
                         foreach (SCGameObject obj3 in gameObjectsOfEntitySubType)
                         {
                             if (obj3.GetSubObjects().Count == 0)
                             {
-                                tutNum53Counter++;
+                                emptyFarmItemCount++;
                             }
                         }
-                        if (tutNum53Counter == 3)
+                        if (emptyFarmItemCount == 3)
                         {
                             SCTutorialManager.Instance().TutorialStepCompleted();
                         }

@@ -224,6 +224,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void FoodTruckAsksForTheRecipesOfPendingGardenOrders()
+		{
+			NewGameState();
+			// A garden table's pending order (the garden list, as AddOrderToPendingList files it) of a soup.
+			SCOrder order = new SCOrder(500);
+			order.AddToOrderList(new SCDeliverableItem { mRecipeID = 7001, mCount = 1 });
+			GameLoop.SetField(SCOrderManager.Instance, "mPendingGardenOrders", new List<SCOrder> { order });
+			try
+			{
+				Assert.Equal(new List<int> { 7001 }, SCOrderManager.Instance.GetRequiredGardenItemListToRequestForFoodTruck());
+			}
+			finally
+			{
+				SCOrderManager.Instance.DeleteInstance();
+			}
+		}
+
+		[Fact]
 		public void ParkedVehicleWaitsOutItsParkTimeThenDrivesItsPathBack()
 		{
 			NewGameState();
