@@ -54,7 +54,7 @@ public class CCounterElement : CControlElement
 	}
 	
 	/// <summary>
-	/// The finalizer clears fields and unregisters UpdateCount from the time manager.
+	/// The finalizer clears fields; OnDestroy unregisters UpdateCount from the time manager.
 	/// </summary>
 	~CCounterElement()
 	{
@@ -75,7 +75,11 @@ public class CCounterElement : CControlElement
 		
 		mDelegate = null;
 		mCountDidChangeSel = null;
-		
+	}
+	
+	// The time manager holds UpdateCount until it is removed here, when the element is destroyed
+	void OnDestroy()
+	{
 		CTimeManager.Instance().RemoveUpdateDelegate(UpdateCount);
 	}
 	

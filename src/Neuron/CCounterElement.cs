@@ -61,6 +61,11 @@ namespace Neuron
 
         }
 
+        void OnDestroy()
+        {
+            CTimeManager.Instance().RemoveUpdateDelegate(UpdateCount);
+        }
+
         public void Init(BinaryReader reader, CRenderScene inScene, ElementType elementType = ElementType.RenderElement, bool shouldReadClass = true)
         {
             // The elementType argument is ignored; the control element is always initialised as a

@@ -139,6 +139,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ACounterSetUpOnAScreenLeavesTheTimeManagerWhenTheScreenCloses()
+		{
+			ResetEngine();
+			CRenderElement screen = new GameObject("screen").AddComponent<CRenderElement>();
+			CCounterElement counter = new GameObject("counter").AddComponent<CCounterElement>();
+			screen.AddChild(counter.GetComponent<CRenderElement>(), false);
+			counter.SetUp();
+			List<UpdateDelegate> updates = (List<UpdateDelegate>)GameLoop.GetField(CTimeManager.Instance(), "mUpdateDelegates");
+			Assert.Contains(updates, u => ReferenceEquals(u.Target, counter));
+
+			Object.Destroy(screen.gameObject);
+			PlayerLoop.RunFrames(1);
+			Assert.Empty(PlayerLoop.Errors);
+			Assert.DoesNotContain(updates, u => ReferenceEquals(u.Target, counter));
+		}
+
+		[Fact]
 		public void MoveAnimationReachesItsEndAndCallsItsEndSelectorOnce()
 		{
 			ResetEngine();
