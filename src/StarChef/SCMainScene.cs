@@ -688,7 +688,12 @@ namespace StarChef
 						SCUserStateManager.Instance.StopLoading();
 					}
 					
-					CCoroutineCreator.Instance().StopCoroutine(SCUserInterfaceManager.Instance().GetGameScene().PostLoadingCompleted());
+					// StopCoroutine matches the iterator instance that was started.
+					IEnumerator postLoadingRoutine = SCUserInterfaceManager.Instance().GetGameScene().mPostLoadingRoutine;
+					if(postLoadingRoutine != null)
+					{
+						CCoroutineCreator.Instance().StopCoroutine(postLoadingRoutine);
+					}
 				}
 				
 				// The fetch waits for time, and play is held, if the time difference is long, the

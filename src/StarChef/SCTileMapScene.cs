@@ -74,6 +74,7 @@ public partial class SCTileMapScene : MonoBehaviour
 	protected float mAchievementDeltaAccum;
 	protected float mTerrainUpdateAccum;
 	public float mDragUpdateAccum;
+	public IEnumerator mPostLoadingRoutine;
 	
 	protected SCGameEntityTypes mPlacableType;
 	protected uint mPlacableTypeID;
@@ -485,7 +486,8 @@ public partial class SCTileMapScene : MonoBehaviour
 	
 	public void GameUserStateLoadingCompleted()
 	{
-		CCoroutineCreator.Instance().MakeCoroutine(PostLoadingCompleted());
+		mPostLoadingRoutine = PostLoadingCompleted();
+		CCoroutineCreator.Instance().MakeCoroutine(mPostLoadingRoutine);
 	}
 	
 	/// <summary>
