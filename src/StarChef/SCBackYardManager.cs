@@ -1751,8 +1751,8 @@ namespace StarChef
 		
 		/// <summary>
 		/// This settles every in-progress gardener order at once. Pending baskets are collected,
-		/// seed bags are planted and harvest markers are removed, then every object goes back to
-		/// idle.
+		/// seed bags are planted and ordered harvests are called off (their markers removed, their
+		/// reserved cabinet room given back), then every object goes back to idle.
 		/// </summary>
 		public void RevertAnyGardenerRelatedUpdate()
 		{
@@ -1803,6 +1803,13 @@ namespace StarChef
 						{
 							objectRef.SetObjectStateStartTime(0);
 						}
+					}
+					else if(objectRef.GetObjectDesignState() == SCGameObjectDesignStates.eSCGameObjectStateOrderedForHarvest)
+					{
+						// The harvest is called off, so the yield it reserved in the cabinet is
+						// given back. A plot's yield is its crop's.
+						SCGameObject cropObj = (objectRef.GetSubObjects().Count > 0) ? SCGameObjectManager.Instance.GetGameObjectFromId(objectRef.GetSubObjects()[0]) : objectRef;
+						mCountOfItemToHarvest -= (uint)cropObj.GetYieldCount();
 					}
 					
 					objectRef.SetObjectDesignState(SCGameObjectDesignStates.eSCGameObjectStateIdle);
